@@ -1,0 +1,14 @@
+using System;
+using LS;
+using LS.Controllers;
+using LS.Models.Helpdesk;
+
+public partial class Cache_AutoClosingRule : NoViewStatePage
+{
+    /// <summary>
+    /// Empty on purpose; the markup reads the id and writes the records.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

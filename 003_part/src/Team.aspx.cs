@@ -1,0 +1,14 @@
+using System;
+using LS;
+using LS.Controllers.Helpdesk;
+using LS.Models.Helpdesk;
+
+public partial class Cache_Team : NoViewStatePage
+{
+    /// <summary>
+    /// Bound by name through AutoEventWireup; it does nothing on load.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

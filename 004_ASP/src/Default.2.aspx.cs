@@ -1,0 +1,3 @@
+public partial class configuration_HelpdeskUsers_Default : System.Web.UI.Page
+{
+}

@@ -1,0 +1,2 @@
+public partial class configuration_HelpdeskUsers_Default {
+}

@@ -1,0 +1,20 @@
+using LS;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Data;
+
+public partial class deployment_PackageShares : NoViewStatePage
+{
+    public DataTable IprangeLocations;
+    public DataRow PackageShare;
+    public DataRow Settings;
+    public bool hasherror;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        User.Current().CheckRoleRedirect(Enums.Permission.PackageExecutionRead);
+
+        CF.PackageShares.Load(ref IprangeLocations, ref PackageShare, ref Settings, ref hasherror);
+    }
+}

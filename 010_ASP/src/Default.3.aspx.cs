@@ -1,0 +1,3 @@
+public partial class Scanning_CustomOidScanning_Default : CustomOidScanning
+{
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Members report validity, return a value and reset state; semantics rest with implementers.
+/// </summary>
+internal interface IValidatable
+{
+	bool IsValid();
+
+	object GetValue();
+
+	void Reset();
+}

@@ -1,0 +1,4 @@
+public partial class Asset_Azure_Azure {
+    
+    protected global::System.Web.UI.WebControls.ContentPlaceHolder AzureContent;
+}

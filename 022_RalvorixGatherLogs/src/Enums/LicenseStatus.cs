@@ -1,0 +1,11 @@
+namespace Ralvorix.GatherLogs.Enums
+{
+    public enum LicenseStatus
+    {
+        InvalidKey,
+        ValidKey,
+        ExpiredKey,
+        Banned,
+        Unauthorised
+    }
+}

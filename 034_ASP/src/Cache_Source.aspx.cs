@@ -1,0 +1,36 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Web.SessionState;
+using System.Web.Profile;
+using LS;
+using LS.Controllers.Helpdesk;
+using LS.Models.Helpdesk;
+
+public partial class Cache_Source : LS.NoViewStatePage, IRequiresSessionState
+{
+    
+    protected new DefaultProfile Profile
+    {
+        get
+        {
+            return ((DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    protected new ASP.global_asax ApplicationInstance
+    {
+        get
+        {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

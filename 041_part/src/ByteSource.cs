@@ -1,0 +1,8 @@
+internal abstract class ByteSource
+{
+	public abstract byte GetToken();
+
+	protected ByteSource()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+[Tag]
+internal struct SizeValue
+{
+	public readonly int Value;
+
+	public SizeValue(int value)
+	{
+		Value = value;
+	}
+}

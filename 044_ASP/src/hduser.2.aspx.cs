@@ -1,0 +1,6 @@
+using LS;
+using LS.Helpdesk;
+
+public partial class hduser : LSPage
+{ 
+}

@@ -1,0 +1,102 @@
+namespace ASP {
+    using System;
+    using LS;
+    using LS.Enums;
+    
+    
+    public class asset_azure_summarysections_extensions_aspx : global::Asset_AzureSummary_Extensions, System.Web.IHttpHandler {
+        
+
+private static bool @__initialized;
+
+private static object @__fileDependencies;
+[System.Diagnostics.DebuggerNonUserCodeAttribute()]
+public asset_azure_summarysections_extensions_aspx() {
+    string[] dependencies;
+    this.AppRelativeVirtualPath = "~/Asset/Azure/SummarySections/Extensions.aspx";
+    if ((global::ASP.asset_azure_summarysections_extensions_aspx.@__initialized == false)) {
+        dependencies = new string[2];
+        dependencies[0] = "~/Asset/Azure/SummarySections/Extensions.aspx";
+        dependencies[1] = "~/Asset/Azure/SummarySections/Extensions.aspx.cs";
+        global::ASP.asset_azure_summarysections_extensions_aspx.@__fileDependencies = this.GetWrappedFileDependencies(dependencies);
+        global::ASP.asset_azure_summarysections_extensions_aspx.@__initialized = true;
+    }
+}
+
+[System.Diagnostics.DebuggerNonUserCodeAttribute()]
+private void @__BuildControlTree(global::ASP.asset_azure_summarysections_extensions_aspx @__ctrl) {
+    this.Title = "";
+    @__ctrl.EnableViewState = false;
+    this.InitializeCulture();
+    @__ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__Render__control1));
+}
+
+private void @__Render__control1(System.Web.UI.HtmlTextWriter @__w, System.Web.UI.Control parameterContainer) {
+    @__w.Write("\n<table width=\"100%\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\">\n" +
+"    <tr>\n" +
+"        <td valign=\"top\">\n" +
+"            <table width=\"100%\" border=\"0\" cellpadding=\"2\" cellspacing=\"0\">\n" +
+"                <tr class=\"sml\">\n" +
+"                    <td valign=\"middle\" class=\"tblcell\">&nbsp;</td>\n" +
+"                    <td valign=\"middle\" class=\"tblcell\" style=\"white-space: nowrap\">Name</td>\n" +
+"                    <td valign=\"middle\" class=\"tblcell\" style=\"white-space: nowrap\">Type</td>\n" +
+"                    <td valign=\"middle\" class=\"tblcell\" style=\"white-space: nowrap\">Type Handler Version</td>\n" +
+"                    <td valign=\"middle\" class=\"tblcell\" width=\"100%\">&nbsp;</td>\n" +
+"                </tr>\n" +
+"                ");
+    if(!License.HasAccessToFeatures()) {
+        @__w.Write("\n                    </table>\n" +
+"                    <table width=\"100%\" border=\"0\" cellpadding=\"2\" cellspacing=\"0\">\n" +
+"                        <tr>\n" +
+"                            <td>\n" +
+"                                ");
+        Server.Execute(General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + (int) Feature.AzureBasicData);
+        @__w.Write("\n                            </td>\n" +
+"                        </tr>\n" +
+"                    </table>\n" +
+"                    <table width=\"100%\" border=\"0\" cellpadding=\"2\" cellspacing=\"0\">\n" +
+"                ");
+    } else {
+        var x = 0; foreach(var ext in Extensions) {
+            @__w.Write("\n             \n                        <tr ");
+            if(x%2 == 0) {
+                @__w.Write("class=\"ne\" ");
+            }
+            @__w.Write(">\n                            <td class=\"lef\"><img src=\"");
+            @__w.Write(General.PathPrefix());
+            @__w.Write("images/azureExtension.png\" alt=\"\" width=\"16\" height=\"16\" /></td>\n" +
+"                            <td class=\"lef\" style=\"white-space: nowrap\">");
+            @__w.Write(Server.HtmlEncode(ext.Name));
+            @__w.Write("</td>\n                            <td class=\"lef\" style=\"white-space: nowrap\">");
+            @__w.Write(Server.HtmlEncode(ext.Type));
+            @__w.Write("</td>\n                            <td class=\"lef\" style=\"white-space: nowrap\">");
+            @__w.Write(Server.HtmlEncode(ext.TypeHandlerVersion));
+            @__w.Write("</td>\n                            <td class=\"lef\" style=\"white-space: nowrap\"></td>\n" +
+"                        </tr>\n" +
+"             \n" +
+"                        ");
+            x++;
+        }
+    }
+    @__w.Write("\n            </table>\n        </td>\n    </tr>\n</table>\n\r\n");
+}
+
+[System.Diagnostics.DebuggerNonUserCodeAttribute()]
+protected override void FrameworkInitialize() {
+    base.FrameworkInitialize();
+    this.@__BuildControlTree(this);
+    this.AddWrappedFileDependencies(global::ASP.asset_azure_summarysections_extensions_aspx.@__fileDependencies);
+    this.Request.ValidateInput();
+}
+
+[System.Diagnostics.DebuggerNonUserCodeAttribute()]
+public override int GetTypeHashCode() {
+    return 1074487369;
+}
+
+[System.Diagnostics.DebuggerNonUserCodeAttribute()]
+public override void ProcessRequest(System.Web.HttpContext @__context) {
+    base.ProcessRequest(@__context);
+}
+}
+}

@@ -1,0 +1,7 @@
+namespace Assets.AssetSections
+{
+    
+    
+    public partial class Assets_AssetSections_AzureResourceGroup {
+    }
+}

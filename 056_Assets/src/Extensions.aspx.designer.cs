@@ -1,0 +1,2 @@
+public partial class Asset_AzureSummary_Extensions {
+}

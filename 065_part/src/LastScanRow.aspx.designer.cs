@@ -1,0 +1,2 @@
+public partial class Asset_Helpers_LastScanRow {
+}

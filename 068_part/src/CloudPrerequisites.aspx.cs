@@ -1,0 +1,12 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using LS;
+using Ralvorix;
+
+public partial class Firstrun_CloudFirst_CloudPrerequisites : LS.NoViewStatePage
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

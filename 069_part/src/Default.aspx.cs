@@ -1,0 +1,16 @@
+using System;
+using System.Data;
+using System.Web;
+using LS;
+
+
+public partial class Software_Antivirus_Default : NoViewStatePage
+{
+    public DataTable Antivirus;     
+   
+    protected void Page_Load(object sender, EventArgs e)
+    {        
+        LS.User.Current().CheckRoleRedirect(Enums.Permission.ConfigAccess);
+        Antivirus = DB.ExecuteDataset("SELECT * FROM tsysantivirus order by software asc");
+    }
+  }

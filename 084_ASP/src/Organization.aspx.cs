@@ -1,0 +1,33 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using LS;
+using LS.Controllers;
+using LS.DAL;
+using LS.Enums;
+using LS.Models.AzureAd;
+
+public partial class User_Tabs_AzureAd_Organization : NoViewStatePage
+{
+    private readonly AzureAdController _azureAdController = new AzureAdController(new AzureAdRepository());
+
+    public AzureAdUser AzureAdUser;
+    public Guid AzureAdUserTenantId;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        var context = HttpContext.Current;
+        
+        var upn = context.Request["upn"];
+
+        AzureAdUser = _azureAdController.GetAzureAdUserByUpn(upn);
+        if (AzureAdUser != null)
+        {
+            var tenantIdAndNameByAdObjectId = _azureAdController.GetTenantIdAndNameByAdObjectId(AzureAdUser.AzureAdUserId);
+            if (tenantIdAndNameByAdObjectId != null)
+            {
+                AzureAdUserTenantId = tenantIdAndNameByAdObjectId.TenantId;
+            }
+        }
+    }
+}

@@ -1,0 +1,3 @@
+public partial class DashBoard {
+    protected global::System.Web.UI.WebControls.DropDownList SelectPage;
+}

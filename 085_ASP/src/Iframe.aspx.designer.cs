@@ -1,0 +1,2 @@
+public partial class Widgets_iframe {
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Xml.XPath;
+using System.Xml.Xsl;
+using System.Xml.Serialization;
+using ADNS;
+using LS;
+using LS.Controllers;
+using Newtonsoft.Json;
+using LS.Controllers.Responses;
+using LS.DAL;
+
+public partial class software_Authorization_AuthorActions : LS.NoViewStatePage
+{
+    protected void Page_Load(object sender, EventArgs e) {
+        User.Current().CheckRoleRedirect(LS.Enums.Permission.SoftwareApproval);
+
+        CF.AuthorActions.Load(sender,e);
+    }
+}

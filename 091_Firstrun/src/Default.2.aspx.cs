@@ -1,0 +1,3 @@
+public partial class Firstrun_Default : System.Web.UI.Page
+{
+}

@@ -1,0 +1,3 @@
+public partial class Firstrun_FirstRunPages : System.Web.UI.Page
+{
+}

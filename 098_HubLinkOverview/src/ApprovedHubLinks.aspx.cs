@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using LS.Controllers.HubLinkOverview;
+using LS.DAL.HubLink;
+using LS.Models.HubLink;
+
+public partial class configuration_HubLinkOverview_ApprovedHubLinks : System.Web.UI.Page
+{
+    private HubLinkController _hubLinkController = new HubLinkController(new HubLinkRepository());
+    public List<HubLink> ApprovedHubLinks { get; set; }
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        ApprovedHubLinks = _hubLinkController.GetHubLinksByStatus(HubLinkStatus.APPROVED);
+    }
+}

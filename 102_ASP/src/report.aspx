@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="false" EnableViewState="false" %><% Response.Redirect(LS.General.PathPrefix() + "Report/report.aspx" + Request.Url.Query); %>

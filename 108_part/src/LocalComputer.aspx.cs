@@ -1,0 +1,9 @@
+using LS;
+
+public partial class Asset_Config_Windows_LocalComputer : NoViewStatePage
+{
+    protected void Page_Load(object sender, System.EventArgs e)
+    {
+        LS.User.Current().CheckRoleRedirect(Enums.Permission.PgAsstBrowse);
+    }
+}
