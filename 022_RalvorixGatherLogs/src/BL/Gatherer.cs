@@ -152,7 +152,7 @@ namespace Ralvorix.GatherLogs.BL
         /// </summary>
         internal void SaveScans()
         {
-            var resultingFile = "Ralvorix." + Environment.MachineName + "." + Utils.GetFormattedDate() + ".zip";
+            var resultingFile = "Ralvorix." + Environment.MachineName + "." + Utils.GetFormattedDate().Replace('/', '-').Replace(':', '-') + ".zip";
             var resultingFilePath = Path.Combine(_outputDirectory, resultingFile);
             PConsole.Info("Saving results to zip file to: " + resultingFilePath);
             ZipStreamMethods.SaveToZipFile(resultingFilePath, _logFilesResult, _queryResults, Logger.GetLogFileLocation(), _binaryFilesForZip);

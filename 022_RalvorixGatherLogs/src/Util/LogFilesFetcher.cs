@@ -40,9 +40,9 @@ namespace Ralvorix.GatherLogs.Util
             return result;
         }
 
-        internal List<LogFileResult> FetchMultipleFiles(string path, string directory, string folder)
+        internal List<LogFileResult> FetchMultipleFiles(string path, string searchPattern, string folder)
         {
-            var files = Directory.GetFiles(Path.Combine(path, directory), "*.log");
+            var files = Directory.GetFiles(path, searchPattern);
             var logFileResult = new List<LogFileResult>();
 
             foreach (var file in files)

@@ -31,7 +31,7 @@ namespace Ralvorix.GatherLogs.Util
         {
             Print.Info("Detecting LsAgent install location");
 
-            var guids = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").GetSubKeyNames().Where(a => a.Contains("B057A10A-E927-4BF5-AAD3-"));
+            var guids = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall").GetSubKeyNames().Where(a => a.ToUpperInvariant().Contains("B057A10A-E927-4BF5-AAD3-"));
             var mostRecentGuid = guids?.FirstOrDefault();
 
             if (!string.IsNullOrEmpty(mostRecentGuid))
@@ -80,6 +80,11 @@ namespace Ralvorix.GatherLogs.Util
             rk?.Dispose();
 
             return result;
+        }
+
+        internal int ObtainDefinedInstallerAssetLimit()
+        {
+            return int.TryParse(AutoGenRegFind(RegistryHive.LocalMachine, @"SOFTWARE\Ralvorix", "AssetLimit"), out var assetLimit) ? assetLimit : 0;
         }
 
         public bool IsAutoGenRegMatching(string guid)
