@@ -1,0 +1,151 @@
+// Stand-in for System.Data.SqlServerCe, which hands the work on to SQLite: the T-SQL functions SQLite lacks,
+// registered with Mono.Data.Sqlite for every connection. Dates travel as text 'yyyy-MM-dd HH:mm:ss.fff'.
+using System;
+using System.Globalization;
+using Mono.Data.Sqlite;
+
+namespace System.Data.SqlServerCe
+{
+    internal static class SqlCeFunctions
+    {
+        internal const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
+        static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+
+        internal static void Register()
+        {
+            foreach (var type in typeof(SqlCeFunctions).GetNestedTypes(Reflection.BindingFlags.NonPublic))
+                SqliteFunction.RegisterFunction(type);
+        }
+
+        static DateTime? Date(object o) =>
+            o is string s ? DateTime.Parse(s, inv) : o is long || o is double ? new DateTime(1900, 1, 1).AddDays(System.Convert.ToDouble(o)) : (DateTime?)null;
+
+        static string Part(object o)
+        {
+            switch (o.ToString().ToLowerInvariant())
+            {
+                case "year": case "yy": case "yyyy": return "year";
+                case "quarter": case "qq": case "q": return "quarter";
+                case "month": case "mm": case "m": return "month";
+                case "dayofyear": case "dy": case "y": return "dayofyear";
+                case "day": case "dd": case "d": return "day";
+                case "week": case "wk": case "ww": return "week";
+                case "weekday": case "dw": return "weekday";
+                case "hour": case "hh": return "hour";
+                case "minute": case "mi": case "n": return "minute";
+                case "second": case "ss": case "s": return "second";
+                default: return "millisecond";
+            }
+        }
+
+        // a + b as SQL Server does it: two strings are joined, otherwise the values are added as numbers.
+        [SqliteFunction(Name = "tsql_add", Arguments = 2, FuncType = FunctionType.Scalar)]
+        class Add : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                if (a[0] is DBNull || a[1] is DBNull) return DBNull.Value;
+                if (a[0] is string && a[1] is string) return (string)a[0] + (string)a[1];
+                if (a[0] is double || a[1] is double || a[0] is string s0 && s0.Contains(".") || a[1] is string s1 && s1.Contains("."))
+                    return System.Convert.ToDouble(a[0], inv) + System.Convert.ToDouble(a[1], inv);
+                return System.Convert.ToInt64(a[0], inv) + System.Convert.ToInt64(a[1], inv);
+            }
+        }
+
+        [SqliteFunction(Name = "LEN", Arguments = 1, FuncType = FunctionType.Scalar)]
+        class Len : SqliteFunction
+        {
+            public override object Invoke(object[] a) => a[0] is DBNull ? (object)DBNull.Value : (long)System.Convert.ToString(a[0], inv).TrimEnd(' ').Length;
+        }
+
+        [SqliteFunction(Name = "NEWID", Arguments = 0, FuncType = FunctionType.Scalar)]
+        class NewId : SqliteFunction
+        {
+            public override object Invoke(object[] a) => Guid.NewGuid().ToString().ToUpperInvariant();
+        }
+
+        [SqliteFunction(Name = "DATEADD", Arguments = 3, FuncType = FunctionType.Scalar)]
+        class DateAdd : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                var d = Date(a[2]);
+                if (d == null || a[1] is DBNull) return DBNull.Value;
+                int n = System.Convert.ToInt32(a[1], inv);
+                DateTime r;
+                switch (Part(a[0]))
+                {
+                    case "year": r = d.Value.AddYears(n); break;
+                    case "quarter": r = d.Value.AddMonths(3 * n); break;
+                    case "month": r = d.Value.AddMonths(n); break;
+                    case "week": r = d.Value.AddDays(7 * n); break;
+                    case "hour": r = d.Value.AddHours(n); break;
+                    case "minute": r = d.Value.AddMinutes(n); break;
+                    case "second": r = d.Value.AddSeconds(n); break;
+                    case "millisecond": r = d.Value.AddMilliseconds(n); break;
+                    default: r = d.Value.AddDays(n); break;
+                }
+                return r.ToString(DateFormat, inv);
+            }
+        }
+
+        // Counts the boundaries crossed between the two dates, as SQL Server does.
+        [SqliteFunction(Name = "DATEDIFF", Arguments = 3, FuncType = FunctionType.Scalar)]
+        class DateDiff : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                DateTime? x = Date(a[1]), y = Date(a[2]);
+                if (x == null || y == null) return DBNull.Value;
+                DateTime f = x.Value, t = y.Value;
+                switch (Part(a[0]))
+                {
+                    case "year": return (long)(t.Year - f.Year);
+                    case "quarter": return (long)(t.Year * 4 + (t.Month - 1) / 3 - f.Year * 4 - (f.Month - 1) / 3);
+                    case "month": return (long)(t.Year * 12 + t.Month - f.Year * 12 - f.Month);
+                    case "week": return (long)((t.Date.AddDays(-(int)t.DayOfWeek) - f.Date.AddDays(-(int)f.DayOfWeek)).TotalDays / 7);
+                    case "hour": return (long)(t.Date.AddHours(t.Hour) - f.Date.AddHours(f.Hour)).TotalHours;
+                    case "minute": return (long)(Trunc(t, TimeSpan.TicksPerMinute) - Trunc(f, TimeSpan.TicksPerMinute)).TotalMinutes;
+                    case "second": return (long)(Trunc(t, TimeSpan.TicksPerSecond) - Trunc(f, TimeSpan.TicksPerSecond)).TotalSeconds;
+                    case "millisecond": return (long)(Trunc(t, TimeSpan.TicksPerMillisecond) - Trunc(f, TimeSpan.TicksPerMillisecond)).TotalMilliseconds;
+                    default: return (long)(t.Date - f.Date).TotalDays;
+                }
+            }
+
+            static DateTime Trunc(DateTime d, long ticks) => new DateTime(d.Ticks - d.Ticks % ticks);
+        }
+
+        [SqliteFunction(Name = "DATEPART", Arguments = 2, FuncType = FunctionType.Scalar)]
+        class DatePart : SqliteFunction
+        {
+            public override object Invoke(object[] a) => Date(a[1]) is DateTime d ? Of(Part(a[0]), d) : (object)DBNull.Value;
+        }
+
+        static object Of(string part, DateTime d)
+        {
+            switch (part)
+            {
+                case "year": return (long)d.Year;
+                case "quarter": return (long)(d.Month + 2) / 3;
+                case "month": return (long)d.Month;
+                case "dayofyear": return (long)d.DayOfYear;
+                case "week": return (long)inv.Calendar.GetWeekOfYear(d, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
+                case "weekday": return (long)d.DayOfWeek + 1;
+                case "hour": return (long)d.Hour;
+                case "minute": return (long)d.Minute;
+                case "second": return (long)d.Second;
+                case "millisecond": return (long)d.Millisecond;
+                default: return (long)d.Day;
+            }
+        }
+
+        [SqliteFunction(Name = "YEAR", Arguments = 1, FuncType = FunctionType.Scalar)]
+        class Year : SqliteFunction { public override object Invoke(object[] a) => Date(a[0]) is DateTime d ? Of("year", d) : DBNull.Value; }
+
+        [SqliteFunction(Name = "MONTH", Arguments = 1, FuncType = FunctionType.Scalar)]
+        class Month : SqliteFunction { public override object Invoke(object[] a) => Date(a[0]) is DateTime d ? Of("month", d) : DBNull.Value; }
+
+        [SqliteFunction(Name = "DAY", Arguments = 1, FuncType = FunctionType.Scalar)]
+        class Day : SqliteFunction { public override object Invoke(object[] a) => Date(a[0]) is DateTime d ? Of("day", d) : DBNull.Value; }
+    }
+}
