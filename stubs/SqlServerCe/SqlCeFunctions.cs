@@ -58,6 +58,13 @@ namespace System.Data.SqlServerCe
             public override object Invoke(object[] a) => a[0] is DBNull ? (object)DBNull.Value : (long)System.Convert.ToString(a[0], inv).TrimEnd(' ').Length;
         }
 
+        [SqliteFunction(Name = "CHARINDEX", Arguments = 2, FuncType = FunctionType.Scalar)]
+        class CharIndex : SqliteFunction
+        {
+            public override object Invoke(object[] a) => a[0] is DBNull || a[1] is DBNull ? (object)DBNull.Value :
+                (long)System.Convert.ToString(a[1], inv).IndexOf(System.Convert.ToString(a[0], inv), StringComparison.OrdinalIgnoreCase) + 1;
+        }
+
         [SqliteFunction(Name = "NEWID", Arguments = 0, FuncType = FunctionType.Scalar)]
         class NewId : SqliteFunction
         {

@@ -29,16 +29,20 @@ namespace System.Data.SqlServerCe
 
         sealed class Run
         {
-            readonly List<string> t = new List<string>();
+            readonly List<string> t;
 
-            public Run(string sql)
+            public Run(string sql) { t = Lex(sql); }
+
+            static List<string> Lex(string sql)
             {
+                var r = new List<string>();
                 foreach (Match m in tokenRx.Matches(sql))
                 {
-                    if (m.Groups["cm"].Success) t.Add(" ");
-                    else if (m.Groups["str"].Success) t.Add(m.Value.TrimStart('N', 'n'));
-                    else t.Add(m.Value);
+                    if (m.Groups["cm"].Success) r.Add(" ");
+                    else if (m.Groups["str"].Success) r.Add(m.Value.TrimStart('N', 'n'));
+                    else r.Add(m.Value);
                 }
+                return r;
             }
 
             bool Is(int i, string s) => i >= 0 && i < t.Count && string.Equals(t[i], s, StringComparison.OrdinalIgnoreCase);
@@ -93,6 +97,9 @@ namespace System.Data.SqlServerCe
                     else if (IsWord(i) && Is(Next(i), "(") && Is(Next(Next(i)), "max") && Is(Next(Next(Next(i))), ")"))
                         t.RemoveRange(i + 1, Next(Next(Next(i))) - i);
                     else if (Is(i, "CLUSTERED") || Is(i, "NONCLUSTERED")) t[i] = "";
+                    else if (Is(i, "WITH") && Is(Next(i), "(")) Set(i, Close(Next(i)), "");  // index options, table hints
+                    else if (Is(i, "TEXTIMAGE_ON") || Is(i, "ON") && (Is(Next(i), "[PRIMARY]") || Is(Next(i), "PRIMARY") && !Is(Next(Next(i)), "KEY")))
+                        Set(i, Next(i), "");
                     else if (Is(i, "SET") && Is(Next(i), "IDENTITY_INSERT"))
                         Set(i, Next(Next(Next(i))), "");
                     else if (Is(i, "DEFAULT") && IsWord(Next(i)) && Is(Next(Next(i)), "("))
@@ -116,8 +123,8 @@ namespace System.Data.SqlServerCe
                 if (c.Count == 0) return;
                 var type = t.GetRange(open + 1, c[0] - open - 1);
                 if (c.Count > 1) { t.RemoveRange(c[1], close - c[1]); close = c[1]; }
-                t.Insert(close, " AS ");
-                t.InsertRange(close + 1, type);
+                t.InsertRange(close, type);
+                t.InsertRange(close, Lex(" AS "));
                 t.RemoveRange(open + 1, c[0] - open);
                 t[i] = "CAST";
             }
@@ -134,9 +141,9 @@ namespace System.Data.SqlServerCe
                 t.RemoveRange(a, close - a);
                 if (type == "date") t[i] = "date";
                 else if (type.Contains("date") || type == "time") t[i] = "";
-                else if (textTypes.Contains(type) && n > 0) { t[i] = "substr"; t.InsertRange(open + 1, new[] { "CAST", "(" }); t.InsertRange(a + 2, new[] { " AS TEXT", ")", ",1," + n }); }
-                else t.Insert(a, textTypes.Contains(type) ? " AS TEXT" : type.Contains("int") || type == "bit" ? " AS INTEGER" :
-                    type == "float" || type == "real" ? " AS REAL" : " AS NUMERIC");
+                else if (textTypes.Contains(type) && n > 0) { t[i] = "substr"; t.InsertRange(open + 1, new[] { "CAST", "(" }); t.InsertRange(a + 2, Lex(" AS TEXT), 1, " + n)); }
+                else t.InsertRange(a, Lex(textTypes.Contains(type) ? " AS TEXT" : type.Contains("int") || type == "bit" ? " AS INTEGER" :
+                    type == "float" || type == "real" ? " AS REAL" : " AS NUMERIC"));
             }
 
             // SELECT [DISTINCT] TOP n|(n) ... -> SELECT ... LIMIT n, at the end of that SELECT.
@@ -152,10 +159,19 @@ namespace System.Data.SqlServerCe
                     else if (t[e] == ")" && --d < 0) break;
                     else if (d == 0 && (t[e] == ";" || Is(e, "UNION") || Is(e, "EXCEPT") || Is(e, "INTERSECT"))) break;
                 }
-                count.Insert(0, " LIMIT ");
+                count.InsertRange(0, Lex(" LIMIT "));
                 count.Add(" ");
                 t.InsertRange(e, count);
                 t.RemoveRange(i, last - i + 1);
+            }
+
+            // The END of the CASE at i (step 1), or the CASE of the END at i (step -1).
+            int Case(int i, int step)
+            {
+                for (int d = 0; i >= 0 && i < t.Count; i += step)
+                    if (Is(i, step > 0 ? "CASE" : "END")) d++;
+                    else if (Is(i, step > 0 ? "END" : "CASE") && --d == 0) return i;
+                return i - step;
             }
 
             bool Boundary(int i) => i < 0 || i >= t.Count || t[i] == "," || t[i] == ";" || t[i] == "=" || t[i] == "<" || t[i] == ">" ||
@@ -166,11 +182,12 @@ namespace System.Data.SqlServerCe
             void Plus(int p)
             {
                 int l = Prev(p);
-                if (l < 0 || t[l] == "(" || Boundary(l) || "+-*/%".Contains(t[l])) return; // unary plus
+                if (l < 0 || t[l] == "(" || Boundary(l) && !Is(l, "END") || "+-*/%".Contains(t[l])) return; // unary plus
                 int s = l;
                 for (int i = l; i >= 0; i = Prev(i))
                 {
                     if (t[i] == ")") i = Open(i);
+                    else if (Is(i, "END")) i = Case(i, -1);
                     else if (t[i] == "(" || Boundary(i) || t[i] == "+") break;
                     s = i;
                 }
@@ -179,6 +196,7 @@ namespace System.Data.SqlServerCe
                 for (int i = r; i < t.Count; i = Next(i))
                 {
                     if (t[i] == "(") i = Close(i);
+                    else if (Is(i, "CASE")) i = Case(i, 1);
                     else if (t[i] == ")" || Boundary(i) || (i != r && (t[i] == "+" || t[i] == "-"))) break;
                     e = i;
                 }
@@ -228,7 +246,7 @@ namespace System.Data.SqlServerCe
                     int cols = Next(Next(pk));
                     while (cols < c[k + 1] && t[cols] != "(") cols++;
                     var inner = Text(cols + 1, Close(cols) - 1).Replace("[", "").Replace("]", "").Replace("\"", "").Trim();
-                    if (inner.Split(' ')[0].Equals(identity, StringComparison.OrdinalIgnoreCase) && !inner.Contains(","))
+                    if (inner.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0].Equals(identity, StringComparison.OrdinalIgnoreCase) && !inner.Contains(","))
                         t.RemoveRange(c[k], c[k + 1] - c[k]);
                     else { t[pk] = "UNIQUE"; t[Next(pk)] = ""; }
                 }
