@@ -1,6 +1,7 @@
 // Stand-in for System.Data.SqlServerCe, which hands the work on to SQLite: reads the rows of a SQLite reader
 // with SQL Server's types: whole numbers of columns declared INTEGER and of expressions (COUNT(*), 1, ...) come
-// out as Int32, and expressions whose text is a date ('yyyy-MM-dd HH:mm:ss[.fff]', e.g. MAX(date)) as DateTime.
+// out as Int32 (bigint stays Int64), datetime2/smalldatetime as DateTime, and expressions whose text is a date
+// ('yyyy-MM-dd HH:mm:ss[.fff]', e.g. MAX(date) or GETDATE()) as DateTime.
 using System;
 using System.Collections;
 using System.Data.Common;
@@ -26,9 +27,12 @@ namespace System.Data.SqlServerCe
             types = new Type[inner.FieldCount];
             for (int i = 0; i < types.Length; i++)
             {
-                string decl = inner.GetDataTypeName(i) ?? "";
+                string decl = Regex.Replace(inner.GetDataTypeName(i) ?? "", @"[\[\]]|\(.*", "").Trim().ToLowerInvariant();
                 Type t = inner.GetFieldType(i);
-                if (decl.Equals("INTEGER", StringComparison.OrdinalIgnoreCase) || decl.Length == 0 && t == typeof(long)) t = typeof(int);
+                if (decl == "integer" || decl.Length == 0 && t == typeof(long)) t = typeof(int);
+                else if (decl == "datetime2" || decl == "smalldatetime") t = typeof(DateTime);
+                else if (decl == "smallmoney") t = typeof(decimal);
+                else if (decl == "xml" || decl == "sysname") t = typeof(string);
                 else if (decl.Length == 0 && aheadHas && !inner.IsDBNull(i) && inner.GetValue(i) is string s && dateRx.IsMatch(s)) t = typeof(DateTime);
                 types[i] = t;
             }
@@ -58,9 +62,10 @@ namespace System.Data.SqlServerCe
         {
             Types();
             object v = inner.GetValue(i);
-            if (types[i] == typeof(int) && v is long l && l >= int.MinValue && l <= int.MaxValue) return (int)l;
+            if (v is DBNull || v.GetType() == types[i] || types[i] == typeof(int) && v is long l && (l < int.MinValue || l > int.MaxValue)) return v;
             if (types[i] == typeof(DateTime) && v is string s) return DateTime.Parse(s, CultureInfo.InvariantCulture);
-            return v;
+            if (types[i] == typeof(int)) return v is long n ? (object)(int)n : v;
+            return types[i] == typeof(decimal) || types[i] == typeof(string) ? Convert.ChangeType(v, types[i], CultureInfo.InvariantCulture) : v;
         }
 
         public override int GetValues(object[] values)

@@ -27,10 +27,8 @@ namespace System.Data.SqlServerCe
                 case "year": case "yy": case "yyyy": return "year";
                 case "quarter": case "qq": case "q": return "quarter";
                 case "month": case "mm": case "m": return "month";
-                case "dayofyear": case "dy": case "y": return "dayofyear";
                 case "day": case "dd": case "d": return "day";
                 case "week": case "wk": case "ww": return "week";
-                case "weekday": case "dw": return "weekday";
                 case "hour": case "hh": return "hour";
                 case "minute": case "mi": case "n": return "minute";
                 case "second": case "ss": case "s": return "second";
@@ -121,38 +119,5 @@ namespace System.Data.SqlServerCe
 
             static DateTime Trunc(DateTime d, long ticks) => new DateTime(d.Ticks - d.Ticks % ticks);
         }
-
-        [SqliteFunction(Name = "DATEPART", Arguments = 2, FuncType = FunctionType.Scalar)]
-        class DatePart : SqliteFunction
-        {
-            public override object Invoke(object[] a) => Date(a[1]) is DateTime d ? Of(Part(a[0]), d) : (object)DBNull.Value;
-        }
-
-        static object Of(string part, DateTime d)
-        {
-            switch (part)
-            {
-                case "year": return (long)d.Year;
-                case "quarter": return (long)(d.Month + 2) / 3;
-                case "month": return (long)d.Month;
-                case "dayofyear": return (long)d.DayOfYear;
-                case "week": return (long)inv.Calendar.GetWeekOfYear(d, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
-                case "weekday": return (long)d.DayOfWeek + 1;
-                case "hour": return (long)d.Hour;
-                case "minute": return (long)d.Minute;
-                case "second": return (long)d.Second;
-                case "millisecond": return (long)d.Millisecond;
-                default: return (long)d.Day;
-            }
-        }
-
-        [SqliteFunction(Name = "YEAR", Arguments = 1, FuncType = FunctionType.Scalar)]
-        class Year : SqliteFunction { public override object Invoke(object[] a) => Date(a[0]) is DateTime d ? Of("year", d) : DBNull.Value; }
-
-        [SqliteFunction(Name = "MONTH", Arguments = 1, FuncType = FunctionType.Scalar)]
-        class Month : SqliteFunction { public override object Invoke(object[] a) => Date(a[0]) is DateTime d ? Of("month", d) : DBNull.Value; }
-
-        [SqliteFunction(Name = "DAY", Arguments = 1, FuncType = FunctionType.Scalar)]
-        class Day : SqliteFunction { public override object Invoke(object[] a) => Date(a[0]) is DateTime d ? Of("day", d) : DBNull.Value; }
     }
 }

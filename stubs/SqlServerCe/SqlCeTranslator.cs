@@ -92,7 +92,7 @@ namespace System.Data.SqlServerCe
                             Is(i, "GETUTCDATE") ? Now.Replace(",'localtime'", "") : Now);
                     else if (Is(i, "CURRENT_TIMESTAMP")) t[i] = Now;
                     else if (Is(i, "ISNULL") && Is(Next(i), "(")) t[i] = "IFNULL";
-                    else if ((Is(i, "DATEADD") || Is(i, "DATEDIFF") || Is(i, "DATEPART")) && Is(Next(i), "(") && IsWord(Next(Next(i))))
+                    else if ((Is(i, "DATEADD") || Is(i, "DATEDIFF")) && Is(Next(i), "(") && IsWord(Next(Next(i))))
                         t[Next(Next(i))] = "'" + t[Next(Next(i))].Trim('[', ']') + "'";
                     else if (IsWord(i) && Is(Next(i), "(") && Is(Next(Next(i)), "max") && Is(Next(Next(Next(i))), ")"))
                         t.RemoveRange(i + 1, Next(Next(Next(i))) - i);
