@@ -40,7 +40,7 @@ namespace System.Data.SqlServerCe
             if (CommandType != CommandType.Text) throw new SqlCeException("The command type " + CommandType + " is not supported.");
             string sql = SqlCeTranslator.Translate(CommandText);
             if (sql.Trim(' ', '\t', '\r', '\n', ';').Length == 0) return null;
-            var c = new SqliteCommand(sql, Connection.Inner, Transaction?.Inner) { CommandTimeout = CommandTimeout };
+            var c = new SqliteCommand(sql, Connection.Inner, Transaction?.Inner) { CommandTimeout = CommandTimeout == 0 ? 3600 : CommandTimeout };  // 0: no limit, as on SQL Server
             foreach (SqlCeParameter p in parameters) c.Parameters.Add(new SqliteParameter(p.SqliteName, p.SqliteValue));
             return c;
         }
