@@ -2,6 +2,7 @@
 // registered with Mono.Data.Sqlite for every connection. Dates travel as text 'yyyy-MM-dd HH:mm:ss.fff'.
 using System;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
@@ -14,7 +15,7 @@ namespace System.Data.SqlServerCe
         internal static void Register()
         {
             foreach (var type in typeof(SqlCeFunctions).GetNestedTypes(Reflection.BindingFlags.NonPublic))
-                SqliteFunction.RegisterFunction(type);
+                if (!type.IsAbstract) SqliteFunction.RegisterFunction(type);
         }
 
         static DateTime? Date(object o) =>
@@ -36,43 +37,65 @@ namespace System.Data.SqlServerCe
             }
         }
 
-        // a + b as SQL Server does it: two strings are joined, otherwise the values are added as numbers.
-        [SqliteFunction(Name = "tsql_add", Arguments = 2, FuncType = FunctionType.Scalar)]
-        class Add : SqliteFunction
+        static readonly Regex dateRx = new Regex(@"^\d{4}-\d\d-\d\d( \d\d:\d\d(:\d\d(\.\d+)?)?)?$");
+        static DateTime? AsDate(object o) => o is string s && dateRx.IsMatch(s) ? DateTime.Parse(s, inv) : (DateTime?)null;
+
+        // a + b and a - b as SQL Server does them: two strings are joined, a number of days is added to or taken
+        // from a date, two dates give their difference from 1900-01-01, otherwise the values are numbers.
+        static object Arith(object x, object y, int sign)
+        {
+            if (x is DBNull || y is DBNull) return DBNull.Value;
+            if (sign > 0 && x is string && y is string) return (string)x + (string)y;
+            DateTime? dx = AsDate(x), dy = AsDate(y);
+            if (dx != null && dy != null && sign < 0) return new DateTime(1900, 1, 1).Add(dx.Value - dy.Value).ToString(DateFormat, inv);
+            if (dx != null && !(y is string)) return dx.Value.AddDays(sign * System.Convert.ToDouble(y, inv)).ToString(DateFormat, inv);
+            if (dy != null && !(x is string) && sign > 0) return dy.Value.AddDays(System.Convert.ToDouble(x, inv)).ToString(DateFormat, inv);
+            if (x is double || y is double || x is string s0 && s0.Contains(".") || y is string s1 && s1.Contains("."))
+                return System.Convert.ToDouble(x, inv) + sign * System.Convert.ToDouble(y, inv);
+            return System.Convert.ToInt64(x, inv) + sign * System.Convert.ToInt64(y, inv);
+        }
+
+        // A failing T-SQL function gives NULL: an exception must not cross SQLite's native callback.
+        abstract class Fn : SqliteFunction
         {
             public override object Invoke(object[] a)
             {
-                if (a[0] is DBNull || a[1] is DBNull) return DBNull.Value;
-                if (a[0] is string && a[1] is string) return (string)a[0] + (string)a[1];
-                if (a[0] is double || a[1] is double || a[0] is string s0 && s0.Contains(".") || a[1] is string s1 && s1.Contains("."))
-                    return System.Convert.ToDouble(a[0], inv) + System.Convert.ToDouble(a[1], inv);
-                return System.Convert.ToInt64(a[0], inv) + System.Convert.ToInt64(a[1], inv);
+                try { return Run(a); }
+                catch (Exception) { return DBNull.Value; }
             }
+
+            protected abstract object Run(object[] a);
         }
 
+        [SqliteFunction(Name = "tsql_add", Arguments = 2, FuncType = FunctionType.Scalar)]
+        class Add : Fn { protected override object Run(object[] a) => Arith(a[0], a[1], 1); }
+
+        [SqliteFunction(Name = "tsql_sub", Arguments = 2, FuncType = FunctionType.Scalar)]
+        class Sub : Fn { protected override object Run(object[] a) => Arith(a[0], a[1], -1); }
+
         [SqliteFunction(Name = "LEN", Arguments = 1, FuncType = FunctionType.Scalar)]
-        class Len : SqliteFunction
+        class Len : Fn
         {
-            public override object Invoke(object[] a) => a[0] is DBNull ? (object)DBNull.Value : (long)System.Convert.ToString(a[0], inv).TrimEnd(' ').Length;
+            protected override object Run(object[] a) => a[0] is DBNull ? (object)DBNull.Value : (long)System.Convert.ToString(a[0], inv).TrimEnd(' ').Length;
         }
 
         [SqliteFunction(Name = "CHARINDEX", Arguments = 2, FuncType = FunctionType.Scalar)]
-        class CharIndex : SqliteFunction
+        class CharIndex : Fn
         {
-            public override object Invoke(object[] a) => a[0] is DBNull || a[1] is DBNull ? (object)DBNull.Value :
+            protected override object Run(object[] a) => a[0] is DBNull || a[1] is DBNull ? (object)DBNull.Value :
                 (long)System.Convert.ToString(a[1], inv).IndexOf(System.Convert.ToString(a[0], inv), StringComparison.OrdinalIgnoreCase) + 1;
         }
 
         [SqliteFunction(Name = "NEWID", Arguments = 0, FuncType = FunctionType.Scalar)]
-        class NewId : SqliteFunction
+        class NewId : Fn
         {
-            public override object Invoke(object[] a) => Guid.NewGuid().ToString().ToUpperInvariant();
+            protected override object Run(object[] a) => Guid.NewGuid().ToString().ToUpperInvariant();
         }
 
         [SqliteFunction(Name = "DATEADD", Arguments = 3, FuncType = FunctionType.Scalar)]
-        class DateAdd : SqliteFunction
+        class DateAdd : Fn
         {
-            public override object Invoke(object[] a)
+            protected override object Run(object[] a)
             {
                 var d = Date(a[2]);
                 if (d == null || a[1] is DBNull) return DBNull.Value;
@@ -96,9 +119,9 @@ namespace System.Data.SqlServerCe
 
         // Counts the boundaries crossed between the two dates, as SQL Server does.
         [SqliteFunction(Name = "DATEDIFF", Arguments = 3, FuncType = FunctionType.Scalar)]
-        class DateDiff : SqliteFunction
+        class DateDiff : Fn
         {
-            public override object Invoke(object[] a)
+            protected override object Run(object[] a)
             {
                 DateTime? x = Date(a[1]), y = Date(a[2]);
                 if (x == null || y == null) return DBNull.Value;

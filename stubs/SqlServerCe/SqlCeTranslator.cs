@@ -111,7 +111,7 @@ namespace System.Data.SqlServerCe
                 for (int i = 0; i < t.Count; i++)
                     if (Is(i, "CREATE") && Is(Next(i), "TABLE")) CreateTable(i);
                     else if (Is(i, "ALTER") && Is(Next(i), "TABLE")) { int a = i; while (a < t.Count && !Is(a, "ADD")) a++; if (a < t.Count && !Is(Next(a), "CONSTRAINT")) Collate(Next(a)); }
-                for (int i = 0; i < t.Count; i++) if (t[i] == "+") Plus(i);
+                for (int i = 0; i < t.Count; i++) if (t[i] == "+" || t[i] == "-") Arith(i);
                 return string.Concat(t);
             }
 
@@ -178,32 +178,34 @@ namespace System.Data.SqlServerCe
                 t[i] == "<=" || t[i] == ">=" || t[i] == "<>" || t[i] == "!=" || t[i] == "||" || t[i] == "&" || t[i] == "|" ||
                 (char.IsLetter(t[i][0]) && keywords.Contains(t[i]));
 
-            // a + b -> tsql_add(a, b): adds numbers, joins strings, as SQL Server's '+' does by the operands' types.
-            void Plus(int p)
+            bool Unary(int op) { int l = Prev(op); return l < 0 || t[l] == "(" || Boundary(l) && !Is(l, "END") || "+-*/%".Contains(t[l]); }
+
+            // a + b -> tsql_add(a, b), a - b -> tsql_sub(a, b): SQL Server decides by the operands' types whether
+            // strings are joined, numbers added or days added to a date (SqlCeFunctions).
+            void Arith(int p)
             {
-                int l = Prev(p);
-                if (l < 0 || t[l] == "(" || Boundary(l) && !Is(l, "END") || "+-*/%".Contains(t[l])) return; // unary plus
-                int s = l;
-                for (int i = l; i >= 0; i = Prev(i))
+                if (Unary(p)) return;
+                int s = Prev(p);
+                for (int i = s; i >= 0; i = Prev(i))
                 {
                     if (t[i] == ")") i = Open(i);
                     else if (Is(i, "END")) i = Case(i, -1);
-                    else if (t[i] == "(" || Boundary(i) || t[i] == "+") break;
+                    else if (t[i] == "+" || t[i] == "-") { if (Unary(i)) s = i; break; }
+                    else if (t[i] == "(" || Boundary(i)) break;
                     s = i;
                 }
-                int r = Next(p), e = r;
-                if (r < t.Count && (t[r] == "-" || t[r] == "+")) r = Next(r);
-                for (int i = r; i < t.Count; i = Next(i))
+                int e = Next(p);
+                for (int i = e; i < t.Count; i = Next(i))
                 {
                     if (t[i] == "(") i = Close(i);
                     else if (Is(i, "CASE")) i = Case(i, 1);
-                    else if (t[i] == ")" || Boundary(i) || (i != r && (t[i] == "+" || t[i] == "-"))) break;
+                    else if (t[i] == ")" || Boundary(i) || (t[i] == "+" || t[i] == "-") && !Unary(i)) break;
                     e = i;
                 }
                 if (e < Next(p)) return;
-                t[p] = ",";
                 t.Insert(e + 1, ")");
-                t.InsertRange(s, new[] { "tsql_add", "(" });
+                t.InsertRange(s, new[] { t[p] == "+" ? "tsql_add" : "tsql_sub", "(" });
+                t[p + 2] = ",";
             }
 
             // CREATE TABLE: an IDENTITY column becomes SQLite's INTEGER PRIMARY KEY AUTOINCREMENT (a table-level
