@@ -108,7 +108,7 @@ namespace System.Data.SqlServerCe
                 for (int i = 0; i < t.Count; i++) if (Is(i, "CONVERT") && Is(Next(i), "(")) Convert(i);
                 for (int i = t.Count - 1; i >= 0; i--) if (Is(i, "CAST") && Is(Next(i), "(")) Cast(i);
                 for (int i = 0; i < t.Count; i++)
-                    if (Is(i, "TOP") && (Is(Prev(i), "SELECT") || Is(Prev(i), "DISTINCT")) && Next(i) < t.Count && "(@0123456789".Contains(t[Next(i)][0])) Top(i);
+                    if (Is(i, "TOP") && (Is(Prev(i), "SELECT") || Is(Prev(i), "DISTINCT")) && Next(i) < t.Count && "(@0123456789".IndexOf(t[Next(i)][0]) >= 0) Top(i);
                 for (int i = 0; i < t.Count; i++)
                     if (Is(i, "CREATE") && Is(Next(i), "TABLE")) CreateTable(i);
                     else if (Is(i, "ALTER") && Is(Next(i), "TABLE")) { int a = i; while (a < t.Count && !Is(a, "ADD")) a++; if (a < t.Count && !Is(Next(a), "CONSTRAINT")) Collate(Next(a)); }
