@@ -1,0 +1,11 @@
+// A kind of the runtime's stack values that the given kinds copy from. Its values are made by the runtime's
+// interpreter, which is not in this part; the kinds here read them through the one member they call.
+internal abstract class ObjectRefValue : StackValue
+{
+	protected ObjectRefValue()
+		: base(4)
+	{
+	}
+
+	public abstract object azs();
+}

@@ -1,0 +1,4 @@
+// The base of the obfuscator runtime's padding transforms (PaddedTransform).
+internal abstract class TransformBase
+{
+}
