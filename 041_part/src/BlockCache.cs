@@ -73,6 +73,7 @@ internal sealed partial class BlockCache
 				if (this.slots[index].ayv < oldestTime)
 				{
 					oldest = index;
+					oldestTime = this.slots[index].ayv;
 				}
 			}
 			target = this.slots[oldest];
