@@ -12,7 +12,7 @@ namespace LS
     /// The web console's data layer: SQL Server, or the embedded SQL Server Compact database
     /// (<see cref="Global.IsSqlServer"/>, set from the connection string by <see cref="Global.SetDatabaseInfo"/>).
     /// </summary>
-    public static class DB
+    public static partial class DB
     {
         public static IDbConnection Connect()
         {

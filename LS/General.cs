@@ -8,7 +8,7 @@ namespace LS
     /// <summary>
     /// Helpers every page of the web console calls.
     /// </summary>
-    public static class General
+    public static partial class General
     {
         /// <summary>The database schema version this web console is written for.</summary>
         public const int SchemaVersion = 1110;

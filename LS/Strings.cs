@@ -5,7 +5,7 @@ namespace LS
     /// <summary>
     /// String helpers in the style of the VB string functions the pages call.
     /// </summary>
-    public static class Strings
+    public static partial class Strings
     {
         /// <summary>The index of <paramref name="find"/> in <paramref name="text"/>, -1 where it isn't there.</summary>
         public static int InStr(string text, string find)

@@ -10,7 +10,7 @@ namespace LS
     /// The user of the current session: who is logged in, how dates are shown to him and what his role permits.
     /// The built-in admin (domain "..", name "Unauthenticated") logs in through the login page and holds every permission.
     /// </summary>
-    public class User
+    public partial class User
     {
         public const string BuiltInDomain = "..";
         public const string BuiltInName = "Unauthenticated";

@@ -1,7 +1,7 @@
 namespace LS.Models
 {
     /// <summary>A user with a running session of the web console.</summary>
-    public class WebUser
+    public partial class WebUser
     {
         public string UserDomain { get; set; }
         public string UserName { get; set; }
