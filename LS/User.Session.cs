@@ -1,0 +1,24 @@
+using LS.Enums;
+
+namespace LS
+{
+    public partial class User
+    {
+        public int AgentId;
+        public Language Lang = Language.English;
+        public string AssetState = "";
+        public LoginPopupInfo LoginPopup;
+
+        /// <summary>True where the user is a helpdesk agent.</summary>
+        public bool IsAgent()
+        {
+            return AgentId > 0;
+        }
+
+        /// <summary>A message shown to the user once after logging in.</summary>
+        public class LoginPopupInfo
+        {
+            public string Title;
+        }
+    }
+}
