@@ -91,7 +91,7 @@ internal static class Program
 		{
 			// Any exception while opening the file or reading the RalvorixWebConsole entry aborts
 			// the run.
-			_ = ConnectionSettingsForm.OpenExeConfig(xmlFullname).ConnectionStrings.ConnectionStrings["RalvorixWebConsole"];
+			_ = ConnectionSettingsForm.OpenExeConfig(xmlFullname).ConnectionStrings.ConnectionStrings["RalvorixWebConsole"].ConnectionString;
 		}
 		catch (System.Exception)
 		{
