@@ -59,6 +59,39 @@ namespace Tests.ConnectionSettings
         }
 
         [Fact]
+        public void KeyPickerKeepsAValueThatWillNotConvertOut()
+        {
+            string path = WriteConfig("LsAppServer.exe.config", "<add name=\"RalvorixWebConsole\" connectionString=\"Data Source=dbhost;Connect Timeout=30\" />");
+            List<string> seen = new List<string>();
+            RunTool(window =>
+            {
+                if (window is ConnectionSettingsForm)
+                {
+                    Find<ListView>(window, "lvFields").Items[1].Selected = true;
+                    Find<Button>(window, "btnEditField").PerformClick();
+                    Find<Button>(window, "btnSave").PerformClick();
+                    window.Close();
+                }
+                else if (window is KeyPickerDialog)
+                {
+                    Find<TextBox>(window, "txtValue").Text = "soon";
+                    Find<Button>(window, "btnSave").PerformClick();
+                    seen.Add(window.Visible ? "still open" : "closed");
+                    Find<TextBox>(window, "txtValue").Text = "45";
+                    Find<Button>(window, "btnSave").PerformClick();
+                }
+                else
+                {
+                    seen.Add(window.Text);
+                    window.Close();
+                }
+            });
+
+            Assert.Equal(new[] { "Invalid input", "still open" }, seen);
+            Assert.Equal("Data Source=dbhost;Connect Timeout=45", ReadConnectionString(path));
+        }
+
+        [Fact]
         public void ClassicLogonStringEditedInEntryDialogIsSavedToTheFile()
         {
             string path = WriteConfig("ClassicLogon.exe.config", "<add name=\"RalvorixWebConsole\" connectionString=\"Data Source=oldhost\" />");
