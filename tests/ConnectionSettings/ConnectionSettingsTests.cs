@@ -119,9 +119,10 @@ namespace Tests.ConnectionSettings
         [Fact]
         public void DecryptShowsTheFieldsReadThroughTheConfiguration()
         {
-            // Mono decrypts no protected section (see README), so the section here is plain: decrypt mode reads it
-            // through the configuration, as it would read a protected one.
-            WriteConfig("LsAppServer.exe.config", "<add name=\"RalvorixWebConsole\" connectionString=\"Data Source=dbhost;User ID=sa\" />");
+            // Mono decrypts no protected section (see README). A section kept in a file of its own is, like a protected
+            // one, not in the config's text and can only be read through the configuration.
+            File.WriteAllText(Path.Combine(Folder, "LsAppServer.exe.config"), "<configuration><connectionStrings configSource=\"strings.config\" /><appSettings /></configuration>");
+            File.WriteAllText(Path.Combine(Folder, "strings.config"), "<connectionStrings><add name=\"RalvorixWebConsole\" connectionString=\"Data Source=dbhost;User ID=sa\" /></connectionStrings>");
             string[] shown = null;
             RunTool(window =>
             {
