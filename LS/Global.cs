@@ -40,9 +40,13 @@ namespace LS
             HttpApplicationState application = HttpContext.Current.Application;
             application["runningSessions"] = new Dictionary<string, WebUser>();
             application["lock_runningSessions"] = new object();
-            DataRow config = DB.ExecuteDataset("SELECT TOP 1 ForceHttps, HttpsPort FROM tsysConfig").Rows[0];
+            DataRow config = DB.ExecuteDataset("SELECT TOP 1 ForceHttps, HttpsPort, banner, showbanner FROM tsysConfig").Rows[0];
             application["forceHttps"] = (bool)config["ForceHttps"];
             application["httpsPort"] = config["HttpsPort"] == DBNull.Value ? (byte?)null : Convert.ToByte(config["HttpsPort"]);
+            application["banner"] = (bool)config["showbanner"] ? config["banner"].ToString() : "";
+            application["hdsetup"] = DB.ExecuteDataset("SELECT * FROM htblhdsetup");
+            application["webversion"] = General.GetWebversion(true);
+            application["LanguageUpdate"] = DateTime.UtcNow.Ticks;
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

@@ -8,6 +8,8 @@ namespace LS
         public Language Lang = Language.English;
         public string AssetState = "";
         public LoginPopupInfo LoginPopup;
+        public bool Inactive;
+        public System.Collections.Generic.Dictionary<string, object> SessionObjects = new System.Collections.Generic.Dictionary<string, object>();
 
         /// <summary>True where the user is a helpdesk agent.</summary>
         public bool IsAgent()

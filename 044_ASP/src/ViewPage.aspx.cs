@@ -41,4 +41,15 @@ public partial class ViewPage : LS.NoViewStatePage
     protected HtmlGenericControl mainWidgets;
 
     #endregion
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        System.Data.DataTable tabs = ((main)Master).dsTabs;
+        if (!int.TryParse(Request.QueryString["tabID"], out tabID) && tabs.Rows.Count > 0) tabID = (int)tabs.Rows[0]["tabid"];
+        System.Data.DataRow[] tab = tabs.Select("tabid = " + tabID);
+        isGlobal = tab.Length > 0 && (bool)tab[0]["GlobalTabs"];
+        NumberOfWidgets = (int)LS.DB.ExecuteScalar("SELECT COUNT(*) FROM tsysWebTabControls WHERE tabid = @tabID", LS.DB.NewDBParameter("@tabID", tabID));
+        listDiv.DataSource = LS.DB.ExecuteDataset("SELECT ControlID, Controlname, Icon FROM tsysWebControls ORDER BY Controlname");
+        listDiv.DataBind();
+    }
 }

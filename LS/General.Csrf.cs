@@ -1,0 +1,19 @@
+using System;
+using System.Web;
+
+namespace LS
+{
+    public static partial class General
+    {
+        private const string CsrfField = "csrftoken";
+
+        /// <summary>A hidden field with the session's token against cross-site request forgery, for the forms of the page.</summary>
+        public static string GetCsrfHtml()
+        {
+            var session = HttpContext.Current.Session;
+            var token = session[CsrfField] as string;
+            if (token == null) session[CsrfField] = token = Guid.NewGuid().ToString("N");
+            return "<input type=\"hidden\" name=\"" + CsrfField + "\" value=\"" + token + "\" />";
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace LS.Models.InfoBlocks
+{
+    /// <summary>An info block with fixed content, named by its id.</summary>
+    public class StaticInfoBlock
+    {
+        public int InfoBlockId { get; private set; }
+
+        private StaticInfoBlock(int infoBlockId)
+        {
+            InfoBlockId = infoBlockId;
+        }
+
+        public static readonly StaticInfoBlock RiskInsightsDashboard = new StaticInfoBlock(1);
+    }
+}

@@ -1,0 +1,105 @@
+-- The web console's tables and the rows a new installation starts with (T-SQL).
+CREATE TABLE tsysConfig (
+    Config nvarchar(50) NOT NULL PRIMARY KEY,
+    Schemaversion int NOT NULL,
+    adminlogin bit NOT NULL,
+    ForceHttps bit NOT NULL,
+    HttpsPort int NULL,
+    banner nvarchar(250) NOT NULL,
+    showbanner bit NOT NULL,
+    showrolechanges bit NOT NULL,
+    SendData bit NOT NULL,
+    LastUpdateCheck datetime NULL,
+    LicenseKey nvarchar(max) NULL,
+    WebsiteAccess nvarchar(max) NULL
+)
+GO
+INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess)
+VALUES ('LSW', 1110, 1, 0, NULL, '', 0, 0, 0, NULL, NULL, '')
+GO
+CREATE TABLE TsysCustomLayout (
+    showloginheader bit NOT NULL,
+    loginheaderheight int NOT NULL,
+    loginheaderimg nvarchar(250) NOT NULL,
+    loginheadercolor nvarchar(20) NOT NULL,
+    loginlogo nvarchar(250) NOT NULL,
+    showloginmessage bit NOT NULL,
+    loginmessage nvarchar(max) NOT NULL,
+    loginmessagecolor nvarchar(20) NOT NULL,
+    loginmessageposition int NOT NULL,
+    showloginfooter bit NOT NULL,
+    loginfooterheight int NOT NULL,
+    loginfooterimg nvarchar(250) NOT NULL,
+    loginfootercolor nvarchar(20) NOT NULL,
+    loginfootertext nvarchar(max) NOT NULL,
+    loginfootertextcolor nvarchar(20) NOT NULL
+)
+GO
+INSERT INTO TsysCustomLayout VALUES (1, 35, '', '#2E2E2E', 'logo.png', 0, '', '#FFFFFF', 1, 0, 35, '', '#2E2E2E', '', '#FFFFFF')
+GO
+CREATE TABLE tsysroles (
+    roleid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    rolename nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tsysrolepermissions (
+    roleid int NOT NULL,
+    permissionid int NOT NULL
+)
+GO
+CREATE TABLE htblusers (
+    userid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    username nvarchar(150) NOT NULL,
+    userdomain nvarchar(150) NOT NULL,
+    name nvarchar(250) NULL,
+    roleid int NULL
+)
+GO
+CREATE TABLE tsysASServers (
+    Servername nvarchar(150) NOT NULL PRIMARY KEY,
+    Version nvarchar(50) NULL,
+    Lastupdate datetime NULL
+)
+GO
+CREATE TABLE tsysDBObjects (
+    DBObjName nvarchar(150) NOT NULL PRIMARY KEY,
+    Query nvarchar(max) NOT NULL
+)
+GO
+CREATE TABLE tsysWebTabs (
+    tabid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TabName nvarchar(100) NOT NULL,
+    GlobalTabs bit NOT NULL,
+    userid int NULL,
+    TabOrder int NOT NULL
+)
+GO
+INSERT INTO tsysWebTabs (TabName, GlobalTabs, userid, TabOrder) VALUES ('Dashboard', 1, NULL, 1)
+GO
+CREATE TABLE htblhdsetup (
+    disablehelpdesk bit NOT NULL,
+    shortcuts bit NOT NULL,
+    kbenabled bit NOT NULL,
+    kbagentonly bit NOT NULL
+)
+GO
+INSERT INTO htblhdsetup (disablehelpdesk, shortcuts, kbenabled, kbagentonly) VALUES (0, 0, 1, 0)
+GO
+CREATE TABLE htblshortcuts (
+    ShortcutID int NOT NULL PRIMARY KEY,
+    Code nvarchar(10) NOT NULL
+)
+GO
+CREATE TABLE tsysWebControls (
+    ControlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Controlname nvarchar(100) NOT NULL,
+    Icon nvarchar(250) NOT NULL
+)
+GO
+CREATE TABLE tsysWebTabControls (
+    tabid int NOT NULL,
+    ControlID int NOT NULL,
+    col int NOT NULL,
+    row int NOT NULL
+)
+GO
