@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="PrivacyConfigurationActions.aspx.cs" Inherits="configuration_PrivacyOptions_PrivacyConfigurationActions" EnableViewState="false" %>

@@ -1,5 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="AuthorActions.aspx.cs" Inherits="software_Authorization_AuthorActions" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" ValidateRequest="false" %><%
-    Response.CacheControl = "no-cache";
-    Response.AddHeader("Pragma", "no-cache");
-    Response.Expires = -1;
-%>

@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="NotificationActions.aspx.cs" Inherits="configuration_Notifications_NotificationActions" EnableViewState="false" %>

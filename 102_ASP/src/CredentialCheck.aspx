@@ -1,5 +1,0 @@
-<%@ Page Language="C#" EnableViewState="false" ResponseEncoding="utf-8" EnableEventValidation="false" CodeFile="CredentialCheck.aspx.cs" Inherits="CredentialCheck" %>
-
-<%
-    LS.General.CheckWebsiteAccess();
-%>

@@ -1,4 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="KBArticle.aspx.cs" Inherits="Knowledgebase_KBArticle" EnableViewState="false" %>
-<div id="kbmess">
-    <%= System.Linq.Enumerable.First(kbData.Values).GetMessageTranslation(null) %>
-</div>

@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Default.aspx.cs" Inherits="configuration_HelpdeskLook_Default" EnableViewState="false" %>

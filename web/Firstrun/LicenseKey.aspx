@@ -1,0 +1,24 @@
+<%@ Assembly name="LS" %>
+<%@ page Language="C#" autoeventwireup="true" codebehind="LicenseKey.aspx.cs" inherits="Firstrun_LicenseKey" enableEventValidation="false" enableViewState="false" %>
+
+<div id="firstrunLicenseKey" style="display: none; text-align: center;" class="firstrunTopic">
+    <h3>You’re almost there!</h3>
+    <p style="text-align: center; color: grey;">
+        <span id="keyRequired2">You'll need a product key to unlock your installation.</span><br />
+        Copy-paste or drag-and-drop your key in the box below and you're all set.
+    </p>
+    <div align="center" style="margin-top: 40px;">
+        <img id="licenseUnlockIcon" class="unlockIcon" src="<%=General.PathPrefix() %>images/Unlock_icon.png" alt="lock"/>
+    </div>
+    <fieldset>            
+        <textarea id="licenseArea" name="license" spellcheck="false"></textarea>
+    </fieldset>
+    <div class="errorBlock">
+        <div style="text-align: center; color: #ff0000; font-weight: 400; margin-bottom: 10px; height: 45px;">
+        </div>
+    </div>
+    <p style="text-align: center; color: grey; margin-top: 10px;">
+        Don't have one? Check your inbox, we probably sent you one already.<br />
+        If you can't find it <a href="https://vendor.example/first-run-unlock/" target="_blank" id="keyRequestLink">request a new key</a> or contact <a href="https://vendor.example/contact-sales/" target = "_blank">sales</a>.
+    </p>
+</div>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Default.aspx.cs" Inherits="configuration_HelpdeskLook_Default" EnableViewState="false" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="TicketTransferActions.aspx.cs" Inherits="configuration_TicketTransfer_TicketTransferActions" %>

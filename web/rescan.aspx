@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="rescan.aspx.cs" Inherits="Rescan" EnableEventValidation="false" ResponseEncoding="utf-8" EnableViewState="false" %>
