@@ -1,0 +1,39 @@
+# Writes web/bin/*.compiled: one entry per precompiled class among the compiled files (pages, masters,
+# ASP.global_asax), so that Mono's System.Web (web/PrecompiledApp.config) answers the class's
+# AppRelativeVirtualPath with it. Usage: precompiled.py <file listing the Compile items> <output dir> <assembly>
+import glob, hashlib, os, re, subprocess, sys
+
+items, outdir, assembly = sys.argv[1:4]
+# the assembly's classes by their name without the namespace
+typedefs = subprocess.run(["monodis", "--typedef", os.path.join(outdir, assembly + ".dll")],
+                          capture_output=True, text=True, check=True).stdout
+types = {}
+for full in re.findall(r"^\d+: ([\w.]+) \(", typedefs, re.M):
+    types.setdefault(full.rsplit(".", 1)[-1], []).append(full)
+for old in glob.glob(os.path.join(outdir, "*.compiled")):
+    os.remove(old)
+seen = {}
+for path in open(items).read().splitlines():
+    text = open(path, encoding="utf-8-sig", errors="replace").read()
+    # Global.asax's class: Mono would compile web/Global.asax into a class of the same name.
+    found = re.finditer(r'AppRelativeVirtualPath\s*=\s*"~(/[^"]+)"|^\s*public\s+class\s+global_asax\b', text, re.M)
+    for m in found:
+        before = text[:m.end()]
+        cls = re.findall(r'^\s*(?:(?:public|internal|sealed|partial|abstract)\s+)*class\s+(\w+)', before, re.M)
+        ns = re.findall(r'^\s*namespace\s+([\w.]+)', before, re.M)
+        named = (ns[-1] + "." if ns else "") + cls[-1]
+        built = types.get(cls[-1], [])
+        if not built:
+            continue
+        vpath, type_name = m.group(1) or "/global.asax", named if named in built else built[0]
+        if vpath.lower() in seen:
+            if seen[vpath.lower()] != type_name:
+                print(f"precompiled.py: {vpath} is {seen[vpath.lower()]}, not also {type_name}")
+            continue
+        seen[vpath.lower()] = type_name
+        result = {".asax": "8", ".ashx": "2"}.get(os.path.splitext(vpath)[1].lower(), "3")
+        name = os.path.basename(vpath) + "." + hashlib.md5(vpath.lower().encode()).hexdigest()[:8] + ".compiled"
+        with open(os.path.join(outdir, name), "w") as f:
+            f.write('<?xml version="1.0" encoding="utf-8"?>\n'
+                    f'<preserve resultType="{result}" virtualPath="{vpath}" hash="1" filehash="1" flags="110000" '
+                    f'assembly="{assembly}" type="{type_name}">\n</preserve>\n')

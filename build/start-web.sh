@@ -1,0 +1,30 @@
+#!/usr/bin/env bash
+# Starts the web console (build it first): fastcgi-mono-server4 with web/ behind nginx on
+# 127.0.0.1:${PORT:-8080}. Runs until Ctrl-C or SIGTERM, then stops both.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+root=$PWD port=${PORT:-8080} fport=${FCGI_PORT:-$((${PORT:-8080} + 1000))}
+dir=$root/data/web-$port
+mkdir -p "$dir"
+[ -f data/ralvorix.sdf ] || [ ! -f build/newdb.sh ] || bash build/newdb.sh data/ralvorix.sdf
+# a run of this script on the same port that was not stopped
+for f in "$dir"/fcgi.pid "$dir"/nginx.pid; do
+    [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null && sleep 1
+    rm -f "$f"
+done
+sed "s#@DIR@#$dir#g; s#@ROOT@#$root#g; s#@PORT@#$port#g; s#@FCGI_PORT@#$fport#g" build/Web/nginx.conf > "$dir/nginx.conf"
+# MONO_IOMAP: System.Web then looks the precompiled pages (web/bin/*.compiled) up ignoring case, as IIS does.
+MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$root/web/" /socket=tcp:127.0.0.1:$fport &
+fcgi_pid=$!
+echo $fcgi_pid > "$dir/fcgi.pid"
+user=(); [ "$(id -u)" != 0 ] || user=(-g "user root;")  # nginx's workers would run as nobody
+nginx -p "$dir" -e "$dir/nginx-error.log" -c "$dir/nginx.conf" "${user[@]}" &
+nginx_pid=$!
+trap 'kill $fcgi_pid $nginx_pid 2>/dev/null; rm -f "$dir/fcgi.pid"' EXIT
+trap 'exit 1' INT TERM
+for _ in $(seq 120); do
+    status=$( (exec 3<>/dev/tcp/127.0.0.1/$port && printf 'GET /login.aspx HTTP/1.0\r\n\r\n' >&3 && head -c 12 <&3) 2>/dev/null || true)
+    case $status in HTTP/1.?\ [1-4]*|HTTP/1.?\ 500) echo "web console: http://127.0.0.1:$port/"; break ;; esac
+    sleep 1
+done
+wait -n
