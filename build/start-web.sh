@@ -6,7 +6,7 @@ cd "$(dirname "$0")/.."
 root=$PWD port=${PORT:-8080} fport=${FCGI_PORT:-$((${PORT:-8080} + 1000))}
 dir=$root/data/web-$port
 mkdir -p "$dir"
-[ -f data/ralvorix.sdf ] || [ ! -f build/newdb.sh ] || bash build/newdb.sh data/ralvorix.sdf
+[ -f data/ralvorix.sdf ] || bash build/newdb.sh data/ralvorix.sdf
 # a run of this script on the same port that was not stopped
 for f in "$dir"/fcgi.pid "$dir"/nginx.pid; do
     [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null && sleep 1
