@@ -9,6 +9,12 @@ namespace LS
         public string AssetState = "";
         public LoginPopupInfo LoginPopup;
         public bool Inactive;
+
+        /// <summary>The user's dashboard page: its tabs are kept under his user id.</summary>
+        public int PageId
+        {
+            get { return UserId; }
+        }
         public System.Collections.Generic.Dictionary<string, object> SessionObjects = new System.Collections.Generic.Dictionary<string, object>();
 
         /// <summary>True where the user is a helpdesk agent.</summary>

@@ -64,7 +64,7 @@ public class main : System.Web.UI.MasterPage
     protected System.Web.UI.WebControls.ContentPlaceHolder MainContent;
     protected System.Web.UI.HtmlControls.HtmlForm serverform;
 
-    protected void Page_init(object sender, EventArgs e)
+    protected void Page_Init(object sender, EventArgs e)
     {
         HttpContext ctx = HttpContext.Current;
         LS.General.UnsupportedBrowserRedirect();

@@ -8,7 +8,7 @@ public class Firstrun_Default : NoViewStatePage
     public FirstRunViewModel ViewModel;
     protected HtmlForm firstrunform;
 
-    protected void Page_init(object sender, EventArgs e)
+    protected void Page_Init(object sender, EventArgs e)
     {
         LS.User.Create();
         General.CheckWebsiteAccess();

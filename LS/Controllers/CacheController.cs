@@ -11,6 +11,7 @@ namespace LS.Controllers
     {
         public static void SetCacheItem(CacheItem item, object value)
         {
+            HttpRuntime.Cache.Remove(item.ToString());
             HttpRuntime.Cache.Insert(item.ToString(), value, null, Cache.NoAbsoluteExpiration, Cache.NoSlidingExpiration, CacheItemPriority.NotRemovable, null);
         }
 

@@ -16,7 +16,7 @@ namespace LS.CustomControls
         protected override void Render(HtmlTextWriter writer)
         {
             string trigger = Trigger == null ? null : NamingContainer.FindControl(Trigger)?.UniqueID;
-            writer.Write("<input type=\"password\" id=\"" + HttpUtility.HtmlAttributeEncode(FakeName) + "\" name=\"" + HttpUtility.HtmlAttributeEncode(RealName)
+            writer.Write("<input type=\"password\" id=\"" + HttpUtility.HtmlAttributeEncode(RealName) + "\" name=\"" + HttpUtility.HtmlAttributeEncode(RealName)
                 + "\" placeholder=\"" + HttpUtility.HtmlAttributeEncode(Tr.Do("Password")) + "\" autocomplete=\"off\" style=\"width: 100%;\""
                 + (trigger == null ? "" : " onkeydown=\"if (event.keyCode == 13) { document.getElementsByName('" + HttpUtility.JavaScriptStringEncode(trigger) + "')[0].click(); return false; }\"")
                 + " />");
