@@ -38,6 +38,8 @@ namespace LS
         public static void Application_Start(object sender, EventArgs e)
         {
             HttpApplicationState application = HttpContext.Current.Application;
+            CacheController.SetCacheItem(CacheItem.FailedLogonAttempts, new Dictionary<string, string>());
+            CacheController.SetCacheItem(CacheItem.FailedLogonAttemptsLock, new object());
             application["runningSessions"] = new Dictionary<string, WebUser>();
             application["lock_runningSessions"] = new object();
             DataRow config = DB.ExecuteDataset("SELECT TOP 1 ForceHttps, HttpsPort, banner, showbanner FROM tsysConfig").Rows[0];

@@ -4,9 +4,10 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 root=$PWD port=${PORT:-8080} fport=${FCGI_PORT:-$((${PORT:-8080} + 1000))}
-dir=$root/data/web-$port
+home=${WEB_HOME:-$root}  # the folder whose data/ralvorix.sdf the site uses (web.config names data/ralvorix.sdf)
+dir=$home/data/web-$port
 mkdir -p "$dir"
-[ -f data/ralvorix.sdf ] || bash build/newdb.sh data/ralvorix.sdf
+[ -f "$home/data/ralvorix.sdf" ] || bash build/newdb.sh "$home/data/ralvorix.sdf"
 # a run of this script on the same port that was not stopped
 for f in "$dir"/fcgi.pid "$dir"/nginx.pid; do
     [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null && sleep 1
@@ -14,7 +15,7 @@ for f in "$dir"/fcgi.pid "$dir"/nginx.pid; do
 done
 sed "s#@DIR@#$dir#g; s#@ROOT@#$root#g; s#@PORT@#$port#g; s#@FCGI_PORT@#$fport#g" build/Web/nginx.conf > "$dir/nginx.conf"
 # MONO_IOMAP: System.Web then looks the precompiled pages (web/bin/*.compiled) up ignoring case, as IIS does.
-MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$root/web/" /socket=tcp:127.0.0.1:$fport &
+(cd "$home" && MONO_IOMAP=all exec fastcgi-mono-server4 /applications=/:"$root/web/" /socket=tcp:127.0.0.1:$fport) &
 fcgi_pid=$!
 echo $fcgi_pid > "$dir/fcgi.pid"
 user=(); [ "$(id -u)" != 0 ] || user=(-g "user root;")  # nginx's workers would run as nobody

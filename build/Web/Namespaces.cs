@@ -5,3 +5,6 @@ namespace LS.Entities.LsMain.Users { }
 namespace DocumentationTools { }
 namespace Ralvorix.Data.Cached.Translations { }
 namespace Ralvorix.DOM { }
+namespace LS.Models.Administration.Reporting { }
+namespace LS.Models.Reporting.Fields { }
+namespace LS.Reporting.Fields.QueryParts { }

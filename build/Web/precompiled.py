@@ -33,6 +33,13 @@ for path in open(items).read().splitlines():
         seen[vpath.lower()] = type_name
         result = {".asax": "8", ".ashx": "2"}.get(os.path.splitext(vpath)[1].lower(), "3")
         name = os.path.basename(vpath) + "." + hashlib.md5(vpath.lower().encode()).hexdigest()[:8] + ".compiled"
+        # The marker file a precompiled site has at the page's path: Global.asax sends requests for files that
+        # aren't there to 404.aspx.
+        marker = os.path.join(outdir, "..", vpath.lstrip("/"))
+        if result != "8" and not os.path.exists(marker):
+            os.makedirs(os.path.dirname(marker), exist_ok=True)
+            with open(marker, "w") as f:
+                f.write("This is a marker file of a precompiled page; its class is in web/bin.\n")
         with open(os.path.join(outdir, name), "w") as f:
             f.write('<?xml version="1.0" encoding="utf-8"?>\n'
                     f'<preserve resultType="{result}" virtualPath="{vpath}" hash="1" filehash="1" flags="110000" '

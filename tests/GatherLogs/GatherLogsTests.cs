@@ -46,7 +46,7 @@ namespace Tests.GatherLogs
             var console = Console.Out;
             var output = new StringWriter();
             Console.SetOut(output);
-            try { Program.Main(new[] { "-d", outputDirectory }.Concat(args).ToArray()); }
+            try { Ralvorix.GatherLogs.Program.Main(new[] { "-d", outputDirectory }.Concat(args).ToArray()); }
             finally { Console.SetOut(console); }
 
             var entries = new Dictionary<string, string>();
