@@ -18,7 +18,7 @@ namespace LS
     {
         public static ConnectionStringSettingsCollection ConnectionStrings
         {
-            get { return WebConfigurationManager.ConnectionStrings; }
+            get { return ConfigurationManager.ConnectionStrings; }
         }
 
         /// <summary>False where the connection string points at the embedded Compact database.</summary>
