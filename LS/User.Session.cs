@@ -7,7 +7,7 @@ namespace LS
         public int AgentId;
         public Language Lang = Language.English;
         public string AssetState = "";
-        public LoginPopupInfo LoginPopup;
+        public Models.LoginPopup LoginPopup;
         public bool Inactive;
         public System.Collections.Generic.Dictionary<string, object> SessionObjects = new System.Collections.Generic.Dictionary<string, object>();
 

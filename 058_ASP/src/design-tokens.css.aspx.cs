@@ -37,7 +37,6 @@ namespace ASP {
         static object __fileDependencies;
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         public css_design_tokens_css_aspx() {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/css/design-tokens.css.aspx";
@@ -68,7 +67,6 @@ namespace ASP {
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         private void __BuildControlTree(css_design_tokens_css_aspx @__ctrl) {
             @__ctrl.ResponseEncoding = "utf-8";
             @__ctrl.EnableViewState = false;
@@ -114,7 +112,6 @@ namespace ASP {
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
             // __BuildControlTree selects UTF-8, turns off view state and event validation, and

@@ -1,0 +1,23 @@
+namespace LS
+{
+    public partial class License
+    {
+        /// <summary>The edition and buyer the key names; none without a valid key.</summary>
+        public string Edition = "";
+        public string Orderedby = "";
+
+        /// <summary>The number of assets the license lets the installation scan; none without a valid key.</summary>
+        public int AssetLimit;
+
+        public bool IsAssetScanningAllowed(int assetCount)
+        {
+            return assetCount <= AssetLimit;
+        }
+
+        /// <summary>True where the installation holds more than the limit and the 10 % margin above it.</summary>
+        public bool Above10PercentOfAssetLimitMargin(int assetCount)
+        {
+            return assetCount > AssetLimit * 1.1;
+        }
+    }
+}

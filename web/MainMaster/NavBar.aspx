@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ASP.mainmaster_navbar_aspx" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="js_main_master_js_aspx" %>
