@@ -1,0 +1,82 @@
+-- The tables the main master's partial pages read (navigation bar, alert menus, top bar, cloud information).
+CREATE TABLE tblAssets (
+    AssetID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetName nvarchar(150) NOT NULL,
+    Domain nvarchar(150) NULL,
+    Assettype int NOT NULL,
+    IPNumeric bigint NULL
+)
+GO
+CREATE TABLE tsysAssetTypes (
+    AssetType int NOT NULL PRIMARY KEY,
+    AssetTypename nvarchar(150) NOT NULL,
+    AssetTypeIcon16 nvarchar(250) NULL
+)
+GO
+CREATE TABLE tblAssetCustom (
+    AssetID int NOT NULL PRIMARY KEY,
+    State int NOT NULL
+)
+GO
+CREATE TABLE tblState (
+    State int NOT NULL PRIMARY KEY,
+    Statename nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tblAssetGroups (
+    AssetGroupID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetGroup nvarchar(150) NOT NULL,
+    Dynamic bit NOT NULL
+)
+GO
+CREATE TABLE tblAssetGroupLink (
+    AssetGroupID int NOT NULL,
+    AssetID int NOT NULL
+)
+GO
+CREATE TABLE tsysIPLocations (
+    IPLocation nvarchar(150) NOT NULL,
+    StartIP bigint NOT NULL,
+    EndIP bigint NOT NULL
+)
+GO
+CREATE TABLE tsysreports (
+    Reportquery nvarchar(150) NOT NULL PRIMARY KEY,
+    Reporttitle nvarchar(250) NOT NULL,
+    Total int NOT NULL
+)
+GO
+CREATE TABLE tsysChangeTypes (
+    display nvarchar(100) NOT NULL PRIMARY KEY
+)
+GO
+INSERT INTO tsysChangeTypes (display) VALUES ('Software')
+GO
+CREATE TABLE tblO365Organization (
+    TenantId uniqueidentifier NOT NULL PRIMARY KEY,
+    Displayname nvarchar(250) NOT NULL
+)
+GO
+CREATE TABLE tblExchangeServer (
+    AssetID int NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE tblCloudConfiguration (
+    CloudConfigurationId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ClientName nvarchar(250) NOT NULL,
+    Status int NOT NULL,
+    FeedbackMessage nvarchar(max) NULL
+)
+GO
+CREATE TABLE tblCloudSiteInstallation (
+    InstallationName nvarchar(250) NOT NULL,
+    IsOt bit NOT NULL
+)
+GO
+CREATE TABLE tsysWebsiteClicks (
+    Section nvarchar(250) NOT NULL,
+    ClickType int NOT NULL,
+    UserId int NOT NULL,
+    ClickDate datetime NOT NULL
+)
+GO
