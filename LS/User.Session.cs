@@ -7,7 +7,7 @@ namespace LS
         public int AgentId;
         public Language Lang = Language.English;
         public string AssetState = "";
-        public LoginPopupInfo LoginPopup;
+        public Models.LoginPopup LoginPopup;
         public bool Inactive;
 
         /// <summary>The user's dashboard page: its tabs are kept under his user id.</summary>
