@@ -82,7 +82,7 @@ public class assetmaster : System.Web.UI.MasterPage
     public int tickets;
     public int unclosedtickets;
     public bool createticket;
-    public LS.License license = (LS.License) CacheController.GetFromCache(CacheItem.CurrentLicense);
+    public LS.License license = LS.License.Current();
     public static readonly IEnumerable<string> NonDeployableOsCodes = new List<string>
     {
         "0",

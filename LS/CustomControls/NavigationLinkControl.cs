@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Text;
+using System.Web;
+using LS.Enums;
+
+namespace LS.CustomControls
+{
+    /// <summary>
+    /// A link of the left navigation (inside a <see cref="NavigationFrameControl"/>): icon, text and link, shown
+    /// only to users with <see cref="Permission"/> and where <see cref="SpecialRequirements"/> holds.
+    /// Pages write it with its ToString().
+    /// </summary>
+    public class NavigationLinkControl
+    {
+        public string ID;
+        public string CssClass;
+        public string Image;
+        public string ImageLocation = "images";
+        public string Text;
+        public string Link;
+        public bool IsButton;
+        public bool DefaultHidden;
+        public Permission? Permission;
+        public bool SpecialRequirements = true;
+        public Dictionary<string, string> ExtraAttributes;
+
+        public virtual bool Visible
+        {
+            get { return SpecialRequirements && (Permission == null || User.Current().IsInRole(Permission.Value)); }
+        }
+
+        public override string ToString()
+        {
+            var html = new StringBuilder("<div class=\"navigation-link\"" + (DefaultHidden ? " style=\"display: none;\"" : "") + ">");
+            html.Append("<a href=\"" + HttpUtility.HtmlAttributeEncode(Link) + "\"");
+            if (!string.IsNullOrEmpty(ID)) html.Append(" id=\"" + HttpUtility.HtmlAttributeEncode(ID) + "\"");
+            string css = ((CssClass ?? "") + (IsButton ? " Button-sm" : "")).Trim();
+            if (css != "") html.Append(" class=\"" + HttpUtility.HtmlAttributeEncode(css) + "\"");
+            if (ExtraAttributes != null)
+                foreach (KeyValuePair<string, string> attribute in ExtraAttributes)
+                    html.Append(" " + attribute.Key + "=\"" + HttpUtility.HtmlAttributeEncode(attribute.Value) + "\"");
+            html.Append("><table cellpadding=\"0\" cellspacing=\"0\"><tr><td>");
+            if (!string.IsNullOrEmpty(Image))
+                html.Append("<img src=\"" + General.PathPrefix() + HttpUtility.HtmlAttributeEncode(ImageLocation + "/" + Image) + "\" width=\"16\" height=\"16\" alt=\"\" />");
+            html.Append("</td><td>" + HttpUtility.HtmlEncode(Text) + "</td><td></td></tr></table></a></div>");
+            return html.ToString();
+        }
+    }
+}
