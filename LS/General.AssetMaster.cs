@@ -2,12 +2,6 @@ namespace LS
 {
     public static partial class General
     {
-        /// <summary>The height in pixels of the main master's top menu, above the page's fixed parts.</summary>
-        public static int GetMenuHeight()
-        {
-            return 50;
-        }
-
         /// <summary>The width in pixels of the left navigation (#navigationLeft).</summary>
         public static int GetNavigationLeftWidth()
         {

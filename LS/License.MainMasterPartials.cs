@@ -6,18 +6,10 @@ namespace LS
         public string Edition = "";
         public string Orderedby = "";
 
-        /// <summary>The number of assets the license lets the installation scan; none without a valid key.</summary>
-        public int AssetLimit;
-
-        public bool IsAssetScanningAllowed(int assetCount)
-        {
-            return assetCount <= AssetLimit;
-        }
-
         /// <summary>True where the installation holds more than the limit and the 10 % margin above it.</summary>
         public bool Above10PercentOfAssetLimitMargin(int assetCount)
         {
-            return assetCount > AssetLimit * 1.1;
+            return assetCount > Assets * 1.1;
         }
     }
 }
