@@ -22,7 +22,8 @@ CREATE TABLE tblAssets (
     SnmpOID nvarchar(300) NULL,
     LastAssetRadarScan datetime NULL,
     LastIPScan datetime NULL,
-    LastWorkgroupScan datetime NULL
+    LastWorkgroupScan datetime NULL,
+    IPNumeric bigint NULL
 )
 GO
 CREATE TABLE tblAssetCustom (

@@ -1,28 +1,5 @@
 -- The tables the main master's partial pages read (navigation bar, alert menus, top bar, cloud information).
-CREATE TABLE tblAssets (
-    AssetID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    AssetName nvarchar(150) NOT NULL,
-    Domain nvarchar(150) NULL,
-    Assettype int NOT NULL,
-    IPNumeric bigint NULL
-)
-GO
-CREATE TABLE tsysAssetTypes (
-    AssetType int NOT NULL PRIMARY KEY,
-    AssetTypename nvarchar(150) NOT NULL,
-    AssetTypeIcon16 nvarchar(250) NULL
-)
-GO
-CREATE TABLE tblAssetCustom (
-    AssetID int NOT NULL PRIMARY KEY,
-    State int NOT NULL
-)
-GO
-CREATE TABLE tblState (
-    State int NOT NULL PRIMARY KEY,
-    Statename nvarchar(100) NOT NULL
-)
-GO
+-- tblAssets, tsysAssetTypes, tblAssetCustom and tblState: db/asset.sql
 CREATE TABLE tblAssetGroups (
     AssetGroupID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetGroup nvarchar(150) NOT NULL,
