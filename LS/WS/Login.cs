@@ -19,9 +19,16 @@ namespace LS.WS
         public static void Load(object sender, EventArgs e, ref bool adminlogin, ref DataRow customlayout, ref string[] previouslogin, ref string thisdomain,
             ref bool indomain, ref string hostname, ref bool CloudFirstBlocked)
         {
+            HttpContext context = HttpContext.Current;
+            if (context.Request.QueryString["lo"] == "1" && context.Session["Webuser"] != null)
+            {
+                // "Log out" (login.aspx?lo=1)
+                Global.Session_End(sender, e, context.Session, context.Application, true);
+                context.Session.Remove("Webuser");
+            }
             adminlogin = (bool)DB.ExecuteScalar("SELECT TOP 1 adminlogin FROM tsysConfig");
             customlayout = DB.ExecuteDataset("SELECT * FROM TsysCustomLayout").Rows[0];
-            HttpCookie cookie = HttpContext.Current.Request.Cookies[PreviousLoginCookie];
+            HttpCookie cookie = context.Request.Cookies[PreviousLoginCookie];
             if (cookie != null)
             {
                 string[] values = cookie.Value.Split('\\');

@@ -14,7 +14,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void The_built_in_admin_logs_in_and_sees_the_start_page_inside_the_main_master()
+        public void The_built_in_admin_logs_in_sees_the_start_page_inside_the_main_master_and_logs_out()
         {
             using (HttpClient client = site.NewClient())
             {
@@ -27,6 +27,9 @@ namespace Tests.Web
                 Assert.Equal(HttpStatusCode.OK, start.StatusCode);
                 Assert.Contains("id=\"TopBar\"", page);          // the main master's top bar and navigation
                 Assert.Contains(">Dashboard</a>", page.Replace("\n", "").Replace(" ", ""));   // the tab row of tsysWebTabs
+
+                client.GetAsync("login.aspx?lo=1").Wait();   // "Log out"
+                Assert.Equal(HttpStatusCode.Found, client.GetAsync("Default.aspx").Result.StatusCode);
             }
         }
 
