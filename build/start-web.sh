@@ -13,6 +13,9 @@ for f in "$dir"/fcgi.pid "$dir"/nginx.pid; do
     [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null && sleep 1
     rm -f "$f"
 done
+for p in $port $fport; do
+    ! (exec 3<>/dev/tcp/127.0.0.1/$p) 2>/dev/null || { echo "port $p is in use" >&2; exit 1; }
+done
 sed "s#@DIR@#$dir#g; s#@ROOT@#$root#g; s#@PORT@#$port#g; s#@FCGI_PORT@#$fport#g" build/Web/nginx.conf > "$dir/nginx.conf"
 # MONO_IOMAP: System.Web then looks the precompiled pages (web/bin/*.compiled) up ignoring case, as IIS does.
 (cd "$home" && MONO_IOMAP=all exec fastcgi-mono-server4 /applications=/:"$root/web/" /socket=tcp:127.0.0.1:$fport) &
@@ -24,8 +27,9 @@ nginx_pid=$!
 trap 'kill $fcgi_pid $nginx_pid 2>/dev/null; rm -f "$dir/fcgi.pid"' EXIT
 trap 'exit 1' INT TERM
 for _ in $(seq 120); do
+    sleep 1
+    kill -0 $fcgi_pid $nginx_pid  # both still up
     status=$( (exec 3<>/dev/tcp/127.0.0.1/$port && printf 'GET /login.aspx HTTP/1.0\r\n\r\n' >&3 && head -c 12 <&3) 2>/dev/null || true)
     case $status in HTTP/1.?\ [1-4]*|HTTP/1.?\ 500) echo "web console: http://127.0.0.1:$port/"; break ;; esac
-    sleep 1
 done
 wait -n
