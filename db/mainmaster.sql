@@ -35,7 +35,7 @@ CREATE TABLE tblAssetGroupLink (
 )
 GO
 CREATE TABLE tsysIPLocations (
-    IPLocation nvarchar(150) NOT NULL,
+    IPLocation nvarchar(150) NULL,
     StartIP bigint NOT NULL,
     EndIP bigint NOT NULL
 )

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="js_main_master_js_aspx" %>
+<%@ Page Language="C#" Inherits="js_main_master_js_aspx" ClassName="Markers.js_main_master" %>
