@@ -80,3 +80,30 @@ CREATE TABLE tsysWebsiteClicks (
     ClickDate datetime NOT NULL
 )
 GO
+CREATE TABLE tsysLocalInstallationNotifications (
+    NotificationId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Title nvarchar(250) NOT NULL,
+    Icon nvarchar(250) NULL,
+    Description nvarchar(max) NULL,
+    MenuUrl nvarchar(250) NULL,
+    CustomMenuUrlTitle nvarchar(250) NULL,
+    KbUrl nvarchar(max) NULL,
+    CustomKbUrlTitle nvarchar(250) NULL,
+    Criticality int NOT NULL,
+    Category int NOT NULL,
+    PermissionId int NOT NULL,
+    IsDismissable bit NOT NULL
+)
+GO
+CREATE TABLE tsysNewFeatures (
+    FeatureId int NOT NULL PRIMARY KEY,
+    Version nvarchar(50) NOT NULL,
+    Name nvarchar(250) NOT NULL,
+    Description nvarchar(max) NULL,
+    Icon nvarchar(250) NULL,
+    Link nvarchar(250) NULL,
+    MenuLink nvarchar(250) NULL,
+    IsGated bit NOT NULL,
+    GatedPage nvarchar(250) NULL
+)
+GO

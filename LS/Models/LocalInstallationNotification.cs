@@ -2,7 +2,7 @@ using LS.Enums.Notification;
 
 namespace LS.Models
 {
-    /// <summary>An alert of the installation as the menu shows it: a link into this site and one to the knowledge base.</summary>
+    /// <summary>An alert of the installation (tsysLocalInstallationNotifications, written by the scanning service) as the menus show it: a link into this site and one to the knowledge base.</summary>
     public class LocalInstallationNotification
     {
         public string Title { get; set; }
@@ -13,5 +13,6 @@ namespace LS.Models
         public string KbUrl { get; set; }
         public string CustomKbUrlTitle { get; set; }
         public Criticality Criticality { get; set; }
+        public Category Category { get; set; }
     }
 }

@@ -2,16 +2,19 @@ using System.ComponentModel;
 
 namespace LS.Enums.Notification
 {
-    /// <summary>The sections of the installation status alerts; the menu lists them in this order under their descriptions.</summary>
+    /// <summary>The sections of the installation status alerts; the menus list them in this order under their
+    /// descriptions, and WarningsFeaturesInfo walks the values 1 to 5.</summary>
     public enum Category
     {
         [Description("General")]
-        Default = 0,
+        Default = 1,
         [Description("Prerequisites")]
-        Prerequisites = 1,
+        Prerequisites = 2,
         [Description("Applies to feature")]
-        AppliesToFeature = 2,
+        AppliesToFeature = 3,
         [Description("Cloud configuration")]
-        CloudConfiguration = 3
+        CloudConfiguration = 4,
+        [Description("Other")]
+        Other = 5
     }
 }
