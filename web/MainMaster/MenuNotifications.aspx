@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="ASP.mainmaster_menunotifications_aspx" ClassName="Markers.MainMaster_MenuNotifications" %>
+This is a marker file of a precompiled page; its class is in web/bin.

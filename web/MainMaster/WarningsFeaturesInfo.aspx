@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="ASP.mainmaster_warningsfeaturesinfo_aspx" ClassName="Markers.MainMaster_WarningsFeaturesInfo" %>
+This is a marker file of a precompiled page; its class is in web/bin.

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="ASP.css_topbar_css_aspx" ClassName="Markers.css_TopBar" %>
+This is a marker file of a precompiled page; its class is in web/bin.

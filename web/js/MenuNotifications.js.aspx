@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="ASP.js_menunotifications_js_aspx" ClassName="Markers.js_MenuNotifications" %>
+This is a marker file of a precompiled page; its class is in web/bin.
