@@ -11,7 +11,8 @@ CREATE TABLE tsysConfig (
     SendData bit NOT NULL,
     LastUpdateCheck datetime NULL,
     LicenseKey nvarchar(max) NULL,
-    WebsiteAccess nvarchar(max) NULL
+    WebsiteAccess nvarchar(max) NULL,
+    Actionpath nvarchar(max) NULL
 )
 GO
 INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess)

@@ -1,4 +1,4 @@
-// Namespaces that asset.master's code-behind (044_ASP/src/asset.master.cs) imports but takes no type from.
+// Namespaces that asset.master's code-behind (044_ASP/src/asset.master.cs) and CustomAssetPage import but take no type from.
 namespace LS.Models.Printer.BrotherInformationClasses { }
 namespace LS.Models.Printer.CanonInformationClasses { }
 namespace LS.Models.Printer.EpsonInformationClasses { }
@@ -19,3 +19,4 @@ namespace LS.Models.Deployment { }
 namespace LS.Models.Logon { }
 namespace LS.Models.Intune { }
 namespace LS.Models.VMWare { }
+namespace LsExtensions { }
