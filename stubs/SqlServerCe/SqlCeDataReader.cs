@@ -81,7 +81,15 @@ namespace System.Data.SqlServerCe
             var t = inner.GetSchemaTable();
             Types();
             if (t != null)
-                foreach (DataRow r in t.Rows) r["DataType"] = types[(int)r["ColumnOrdinal"]];
+                foreach (DataRow r in t.Rows)
+                {
+                    r["DataType"] = types[(int)r["ColumnOrdinal"]];
+                    // as SQL Server's reader without KeyInfo: no key, and NULL allowed (a NOT NULL column on the
+                    // empty side of an outer join is NULL), so DataTable.Load neither merges rows nor refuses NULLs
+                    r["IsKey"] = false;
+                    r["IsUnique"] = false;
+                    r["AllowDBNull"] = true;
+                }
             return t;
         }
 
