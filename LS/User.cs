@@ -63,6 +63,8 @@ namespace LS
                     DB.NewDBParameter("@userId", user.UserId)).Rows)
                     user.Rights.Add(Convert.ToInt32(row["permissionid"]));
             }
+            // the ticket type that "New ticket" opens
+            user.SessionObjects["newticket"] = Convert.ToInt32(DB.ExecuteScalar("SELECT TOP 1 tickettypeid FROM htbltickettypes WHERE enabled = 1 ORDER BY tickettypeid") ?? 0);
             return user;
         }
 

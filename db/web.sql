@@ -104,3 +104,10 @@ CREATE TABLE tsysWebTabControls (
     row int NOT NULL
 )
 GO
+CREATE TABLE htbltickettypes (
+    tickettypeid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    typename nvarchar(100) NOT NULL,
+    icon nvarchar(250) NULL,
+    enabled bit NOT NULL
+)
+GO
