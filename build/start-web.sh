@@ -10,12 +10,13 @@ mkdir -p "$dir"
 [ -f "$home/data/ralvorix.sdf" ] || bash build/newdb.sh "$home/data/ralvorix.sdf"
 # a run of this script on the same port that was not stopped
 for f in "$dir"/fcgi.pid "$dir"/nginx.pid; do
-    [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null && sleep 1
+    [ -f "$f" ] && grep -qE 'mono|nginx' "/proc/$(cat "$f")/comm" 2>/dev/null && kill "$(cat "$f")" && sleep 1
     rm -f "$f"
 done
 for p in $port $fport; do
     ! (exec 3<>/dev/tcp/127.0.0.1/$p) 2>/dev/null || { echo "port $p is in use" >&2; exit 1; }
 done
+# each file under web/ in its own case, for nginx (build/Web/nginx.conf)
 (cd web && find . -path ./bin -prune -o -type f -printf '%P\n') |
     sed 'h; s/[].^$()+?{}|*\\[]/\\&/g; G; s/\n/$ \//; s/^/~*^\//; s/$/;/' > "$dir/paths.map"
 sed "s#@DIR@#$dir#g; s#@ROOT@#$root#g; s#@PORT@#$port#g; s#@FCGI_PORT@#$fport#g" build/Web/nginx.conf > "$dir/nginx.conf"
