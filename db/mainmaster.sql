@@ -69,7 +69,8 @@ CREATE TABLE tsysLocalInstallationNotifications (
     Criticality int NOT NULL,
     Category int NOT NULL,
     PermissionId int NOT NULL,
-    IsDismissable bit NOT NULL
+    IsDismissable bit NOT NULL,
+    EventDateToShow datetime NULL
 )
 GO
 CREATE TABLE tsysNewFeatures (

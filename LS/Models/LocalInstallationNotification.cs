@@ -1,10 +1,12 @@
+using System;
 using LS.Enums.Notification;
 
 namespace LS.Models
 {
-    /// <summary>An alert of the installation (tsysLocalInstallationNotifications, written by the scanning service) as the menus show it: a link into this site and one to the knowledge base.</summary>
+    /// <summary>An alert of the installation (tsysLocalInstallationNotifications, written by the scanning service) as LocalInstallationNotificationsInfo.aspx shows it: links into this site (MenuUrl, several joined by "|||") and to the knowledge base.</summary>
     public class LocalInstallationNotification
     {
+        public int Id { get; set; }
         public string Title { get; set; }
         public string Icon { get; set; }
         public string Description { get; set; }
@@ -14,5 +16,7 @@ namespace LS.Models
         public string CustomKbUrlTitle { get; set; }
         public Criticality Criticality { get; set; }
         public Category Category { get; set; }
+        public bool IsDismissable { get; set; }
+        public DateTime? EventDateToShow { get; set; }
     }
 }

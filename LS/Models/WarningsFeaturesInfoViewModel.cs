@@ -33,12 +33,13 @@ namespace LS.Models
             License license = License.Current();
             var model = new WarningsFeaturesInfoViewModel { License = license, FeatureWarningQuerystring = license.HasAccessToFeatures() ? "" : "status=" + (int)license.Status };
             User user = User.Current();
-            foreach (DataRow row in DB.ExecuteDataset(@"SELECT Title, Icon, Description, MenuUrl, CustomMenuUrlTitle, KbUrl, CustomKbUrlTitle, Criticality, Category, PermissionId
+            foreach (DataRow row in DB.ExecuteDataset(@"SELECT NotificationId, Title, Icon, Description, MenuUrl, CustomMenuUrlTitle, KbUrl, CustomKbUrlTitle, Criticality, Category, PermissionId, IsDismissable, EventDateToShow
                 FROM tsysLocalInstallationNotifications ORDER BY Title").Rows)
             {
                 if (!user.IsInRole((Permission)Convert.ToInt32(row["PermissionId"]))) continue;
                 model.LocalInstallationNotifications.Add(new LocalInstallationNotification
                 {
+                    Id = Convert.ToInt32(row["NotificationId"]),
                     Title = General.MakeTextok(row["Title"]),
                     Icon = General.MakeTextok(row["Icon"]),
                     Description = General.MakeTextok(row["Description"]),
@@ -47,7 +48,9 @@ namespace LS.Models
                     KbUrl = General.MakeTextok(row["KbUrl"]),
                     CustomKbUrlTitle = row["CustomKbUrlTitle"] as string,
                     Criticality = (Criticality)Convert.ToInt32(row["Criticality"]),
-                    Category = (Category)Convert.ToInt32(row["Category"])
+                    Category = (Category)Convert.ToInt32(row["Category"]),
+                    IsDismissable = Convert.ToBoolean(row["IsDismissable"]),
+                    EventDateToShow = row["EventDateToShow"] as DateTime?
                 });
             }
             foreach (DataRow row in DB.ExecuteDataset("SELECT FeatureId, Version, Name, Description, Icon, Link, MenuLink, IsGated, GatedPage FROM tsysNewFeatures ORDER BY Version DESC, FeatureId").Rows)

@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlServerCe;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests.Web
@@ -49,17 +50,17 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void An_alert_the_scanning_service_left_is_listed_under_its_category_with_each_knowledge_base_link()
+        public void An_alert_the_scanning_service_left_is_listed_under_its_category_with_its_links()
         {
-            Sql.Execute(site.Database, @"INSERT INTO tsysLocalInstallationNotifications (Title, Icon, Description, KbUrl, CustomKbUrlTitle, Criticality, Category, PermissionId, IsDismissable)
-                VALUES (@p0, 'PLC_32x32.png', @p1, @p2, @p3, 1, 2, 5, 1)", "OT assets", "OT assets can be linked.", "https://kb.example/cloud|||https://kb.example/local", "Cloud info|||On-premises info");
+            Sql.Execute(site.Database, @"INSERT INTO tsysLocalInstallationNotifications (Title, Icon, Description, MenuUrl, CustomMenuUrlTitle, KbUrl, Criticality, Category, PermissionId, IsDismissable)
+                VALUES (@p0, 'PLC_32x32.png', @p1, @p2, @p3, @p4, 1, 2, 5, 1)", "OT assets", "OT assets can be linked.", "Configuration/LinkWithCloudSite/", "Link now", "https://kb.example/ot");
             using (HttpClient client = LoggedIn())
             {
-                string menu = client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result;
+                string menu = Regex.Replace(client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result, @"\s+", " ");
                 Assert.Contains(">Prerequisites</p>", menu);
-                Assert.Contains("<b>OT assets</b>", menu);
-                Assert.Contains("href=\"https://kb.example/cloud\">Cloud info</a>", menu);
-                Assert.Contains("href=\"https://kb.example/local\">On-premises info</a>", menu);
+                Assert.Contains("<strong>OT assets</strong>", menu);
+                Assert.Contains("<a href=\"/Configuration/LinkWithCloudSite/\" target=\"_blank\" class=\"btn\"> <b> Link now </b>", menu);
+                Assert.Contains("<a href=\"https://kb.example/ot\" target=\"_blank\" class=\"btn\" style=\"float: left;\"><b>More info</b>", menu);
             }
         }
 
