@@ -85,3 +85,7 @@ CREATE TABLE tsysNewFeatures (
     GatedPage nvarchar(250) NULL
 )
 GO
+CREATE TABLE tsysCloudIntroductionHidden (
+    UserId int NOT NULL PRIMARY KEY
+)
+GO
