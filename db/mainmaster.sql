@@ -69,7 +69,8 @@ CREATE TABLE tsysLocalInstallationNotifications (
     Criticality int NOT NULL,
     Category int NOT NULL,
     PermissionId int NOT NULL,
-    IsDismissable bit NOT NULL
+    IsDismissable bit NOT NULL,
+    EventDateToShow datetime NULL
 )
 GO
 CREATE TABLE tsysNewFeatures (
@@ -82,5 +83,9 @@ CREATE TABLE tsysNewFeatures (
     MenuLink nvarchar(250) NULL,
     IsGated bit NOT NULL,
     GatedPage nvarchar(250) NULL
+)
+GO
+CREATE TABLE tsysCloudIntroductionHidden (
+    UserId int NOT NULL PRIMARY KEY
 )
 GO
