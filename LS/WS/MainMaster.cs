@@ -56,7 +56,8 @@ namespace LS.WS
             DotNetVersion = Environment.Version.ToString();
 
             license = License.Current();
-            ShowLicenseWarning = !license.HasAccessToFeatures();
+            // a key that has expired or been banned; a missing key is shown by the top bar
+            ShowLicenseWarning = license.Status == LicenseStatus.Expired || license.Status == LicenseStatus.Banned;
             FeatureWarningQuerystring = ShowLicenseWarning ? "status=" + (int)license.Status : "";
         }
     }
