@@ -16,7 +16,6 @@ using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Logging;
 using PrineMex.Utilities;
-using PrineMex.Utilities.Unopinionated;
 
 internal sealed class ConfigInitializer
 {

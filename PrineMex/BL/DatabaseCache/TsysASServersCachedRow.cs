@@ -1,0 +1,13 @@
+namespace PrineMex.BL.DatabaseCache
+{
+    /// <summary>
+    /// The settings of one scanning server, as read from its tsysASServers row.
+    /// </summary>
+    public class TsysASServersCachedRow
+    {
+        public string Servername { get; set; }
+        public bool ClearQueue { get; set; }
+        public bool MAKEACTIVE { get; set; }
+        public bool EnableAssetRecognition { get; set; }
+    }
+}

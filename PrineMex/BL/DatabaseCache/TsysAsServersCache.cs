@@ -1,0 +1,41 @@
+/*
+ * The rows of tsysASServers, read again on Update; ThisServer is the row of this scanning server.
+ */
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using PrineMex.BL;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Utilities;
+
+namespace PrineMex.BL.DatabaseCache
+{
+    public class TsysAsServersCache
+    {
+        private readonly IScanConfig scanConfig;
+
+        public TsysAsServersCache(IScanConfig scanConfig)
+        {
+            this.scanConfig = scanConfig;
+        }
+
+        public List<TsysASServersCachedRow> Servers { get; private set; } = new List<TsysASServersCachedRow>();
+
+        public TsysASServersCachedRow ThisServer => Servers.FirstOrDefault(s => string.Equals(s.Servername, scanConfig.ThisServer, StringComparison.InvariantCultureIgnoreCase));
+
+        public void Update(IDbConnection connection)
+        {
+            using (DataTable table = scanConfig.SqlRepository.GetTsysAsServers(DB.Instance, connection))
+            {
+                Servers = table.Rows.Cast<DataRow>().Select(row => new TsysASServersCachedRow
+                {
+                    Servername = Utils.FixDbNull<string>(row["Servername"]),
+                    ClearQueue = Utils.FixDbNull<bool>(row["ClearQueue"]),
+                    MAKEACTIVE = Utils.FixDbNull<bool>(row["MAKEACTIVE"]),
+                    EnableAssetRecognition = Utils.FixDbNull<bool>(row["EnableAssetRecognition"])
+                }).ToList();
+            }
+        }
+    }
+}

@@ -1,0 +1,113 @@
+/*
+ * The settings of this scanning server, filled at start from the config file (SetupScanConfig), the
+ * database and the server row, and shared by the jobs and scanners (registered as itself and as
+ * IScanConfig).
+ */
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using PrineMex.BL;
+using PrineMex.BL.DatabaseCache;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Domain;
+using PrineMex.Domain.Enums;
+using PrineMex.Utilities;
+using PrineMex.Utilities.Data;
+using PrineMex.Utilities.Sql;
+
+namespace PrineMex.Config
+{
+    public class ScanConfiguration : IScanConfig
+    {
+        private int totalProcessed;
+
+        public ScanConfiguration()
+        {
+            SqlRepository = new SqlRepository();
+            TsysAsServersCache = new TsysAsServersCache(this);
+            TsysConfig = new TsysConfigCache();
+        }
+
+        public string ThisServer { get; set; }
+        public string ConnectionString { get; set; }
+
+        /// <summary>
+        /// SQL Server unless the connection string names a Compact database file (.sdf).
+        /// </summary>
+        public bool IsSqlServer => !new SqlConnectionStringBuilder(ConnectionString ?? string.Empty).DataSource.Trim().EndsWith(".sdf", System.StringComparison.OrdinalIgnoreCase);
+
+        public string ServiceVersion { get; set; }
+        public string SiteId { get; set; }
+        public bool ModeDebug { get; set; }
+        public bool DisableAutoUpdate { get; set; }
+        public bool EnableAutoUpdate { get; set; }
+        public bool NoGCCollect { get; set; }
+        public bool WaitForPendingFinalizers { get; set; }
+        public bool WWWHeaders { get; set; }
+        public bool ShowQueueStatus { get; set; }
+        public bool DisableScanQueue { get; set; }
+        public bool EnableServicePortOnHttp { get; set; }
+        public bool UseCustomSSLCertificate { get; set; }
+        public string CertificateThumbPrint { get; set; }
+        public string CertificateHashAlgorithm { get; set; }
+        public bool ScanServerIsVistaOrLater { get; set; }
+        public int SqlServerVersion { get; set; }
+        public string SqlServerVersionFull { get; set; }
+        public SqlServerEngines SqlServerEngine { get; set; }
+        public ISqlRepository SqlRepository { get; }
+        public TsysAsServersCache TsysAsServersCache { get; }
+        public TsysConfigCache TsysConfig { get; }
+        public object LockLocalIpAddresses { get; } = new object();
+        public List<Ipv4AndMask> LocalIpAddresses { get; } = new List<Ipv4AndMask>();
+        public string StartIpRange { get; set; }
+        public string EndIpRange { get; set; }
+        public string InterfaceName { get; set; }
+        public bool IsDomain { get; set; }
+        public string CurrentUser { get; set; }
+        public string CurrentDomain { get; set; }
+        public string CurrentDnsDomain { get; set; }
+        public int ListenPort { get; set; }
+        public int ComputerThreads { get; set; }
+        public int IpScanThreads { get; set; }
+        public int MaxDeploymentThreads { get; set; }
+        public int TotalProcessed => totalProcessed;
+
+        /// <summary>
+        /// True while the database holds no finished first run.
+        /// </summary>
+        public bool IsNewInstall { get; set; }
+
+        /// <summary>
+        /// Reads the config row; run after the database upgrade.
+        /// </summary>
+        public void InitDatabase(IDbConnection connection, IDB db)
+        {
+            TsysConfig.Update(connection);
+        }
+
+        public void UpdateInstallationMode(IDbConnection connection, IDB db)
+        {
+            TsysConfig.Update(connection);
+            IsNewInstall = TsysConfig.Config?.FirstRun ?? true;
+        }
+
+        /// <summary>
+        /// Reloads the cached rows of the database.
+        /// </summary>
+        public void Refresh(IDbConnection connection, IDB db, IDateTimeService dateTimeService)
+        {
+            TsysConfig.Update(connection);
+            TsysAsServersCache.Update(connection);
+        }
+
+        public void ResetTotalProcessed()
+        {
+            totalProcessed = 0;
+        }
+
+        public void IncrementTotalProcessed()
+        {
+            System.Threading.Interlocked.Increment(ref totalProcessed);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+/*
+ * Reads and writes the installation's one tsysConfig row.
+ */
+using System.Data;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Domain;
+using PrineMex.IDL;
+using PrineMex.Utilities;
+
+namespace PrineMex.DL
+{
+    public class SystemConfigRepository : ISystemConfigRepository
+    {
+        public SystemConfig GetConfig(DatabaseContext context)
+        {
+            using (DataTable table = DB.Instance.ExecuteDataset(context.Connection, "SELECT TOP 1 * FROM tsysConfig"))
+            {
+                return table.Rows.Count == 0 ? null : Utils.DataTableToList<SystemConfig>(table)[0];
+            }
+        }
+
+        public void SetIsExtendedDisplayScanningEnabled(bool enabled, DatabaseContext context)
+        {
+            DB.Instance.ExecuteNonQuery(context.Connection, "UPDATE tsysConfig SET IsExtendedDisplayScanningEnabled = @enabled", DB.Instance.NewDBParameter("@enabled", enabled));
+        }
+    }
+}

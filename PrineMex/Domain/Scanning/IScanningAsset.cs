@@ -1,0 +1,15 @@
+namespace PrineMex.Domain.Scanning
+{
+    /// <summary>
+    /// An asset as a scanner sees it.
+    /// </summary>
+    public interface IScanningAsset
+    {
+        string AssetName { get; set; }
+        string AssetUnique { get; set; }
+        string Domain { get; set; }
+        string IpAddress { get; set; }
+        int AssetIdNumeric { get; set; }
+        bool StopScanning { get; set; }
+    }
+}

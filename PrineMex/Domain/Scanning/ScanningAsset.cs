@@ -1,0 +1,29 @@
+using System;
+using PrineMex.Domain.Enums;
+using PrineMex.Utilities.BaseClasses;
+
+namespace PrineMex.Domain.Scanning
+{
+    /// <summary>
+    /// An asset on its way through the scan queues and the scanners.
+    /// </summary>
+    public class ScanningAsset : IScanningAsset
+    {
+        public string AssetName { get; set; }
+        public string AssetUnique { get; set; }
+        public string Domain { get; set; }
+        public string IpAddress { get; set; }
+        public int AssetIdNumeric { get; set; }
+        public bool StopScanning { get; set; }
+        public ScanMethod ScanMethod { get; set; }
+        public string ScanMethodDescription { get; set; }
+        public DateTime LoggedOn { get; set; }
+        public ScannedBy ScannedBy { get; set; }
+        public bool ForceFullRescan { get; set; }
+
+        public override string ToString()
+        {
+            return AssetUnique ?? AssetName;
+        }
+    }
+}

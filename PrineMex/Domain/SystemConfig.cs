@@ -1,0 +1,19 @@
+using System;
+using PrineMex.Domain.Enums;
+
+namespace PrineMex.Domain
+{
+    /// <summary>
+    /// The installation's settings, one tsysConfig row.
+    /// </summary>
+    public class SystemConfig
+    {
+        public string AssetState { get; set; }
+        public bool FirstRun { get; set; }
+        public InstallationMode InstallationMode { get; set; }
+        public InstallStatus InstallStatus { get; set; }
+        public int Schemaversion { get; set; }
+        public DateTime? LastUpdateCheck { get; set; }
+        public bool IsExtendedDisplayScanningEnabled { get; set; }
+    }
+}

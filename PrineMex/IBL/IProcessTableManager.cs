@@ -1,0 +1,13 @@
+using System.Collections.Concurrent;
+
+namespace PrineMex.IBL
+{
+    /// <summary>
+    /// The assets being scanned right now: lowercased asset key to IP address.
+    /// </summary>
+    public interface IProcessTableManager
+    {
+        object LockProcessTable { get; }
+        ConcurrentDictionary<string, string> ProcessTable { get; }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using PrineMex.Utilities.BaseClasses;
+
+namespace PrineMex.Queue
+{
+    public class IpWaitQueue : IIpWaitQueue
+    {
+        private readonly Queue<IpAddressToScan> queue = new Queue<IpAddressToScan>();
+
+        public object LockObject { get; } = new object();
+
+        public int Count => queue.Count;
+
+        public IpAddressToScan Dequeue()
+        {
+            return queue.Dequeue();
+        }
+
+        public void Clear()
+        {
+            queue.Clear();
+        }
+    }
+}

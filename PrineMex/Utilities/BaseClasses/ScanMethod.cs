@@ -1,0 +1,26 @@
+namespace PrineMex.Utilities.BaseClasses
+{
+    /// <summary>
+    /// How an asset came into the scan queue.
+    /// </summary>
+    public enum ScanMethod
+    {
+        Normal,
+        Device,
+        ActiveDirectory,
+        ActiveDirectoryLogin,
+        EventLogSchedule,
+        RealTimeScanning,
+        PassiveScan,
+        LsPush,
+        LsPushDiscoveryArp,
+        LsAgent,
+        WorkgroupScan,
+        Package,
+        AssetRadar,
+        NoCredentialsScan,
+        ChromeOS,
+        EventStream,
+        PerformanceCounters
+    }
+}

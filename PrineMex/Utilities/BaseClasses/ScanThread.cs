@@ -1,0 +1,19 @@
+using System.Threading;
+
+namespace PrineMex.Utilities.BaseClasses
+{
+    /// <summary>
+    /// A running scan thread and the key (IP address or asset) that it scans.
+    /// </summary>
+    public class ScanThread
+    {
+        public ScanThread(Thread theThread, string key)
+        {
+            TheThread = theThread;
+            Key = key;
+        }
+
+        public Thread TheThread { get; }
+        public string Key { get; }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+
+namespace PrineMex.Utilities
+{
+    public static class Utils
+    {
+        /// <summary>
+        /// The value as T, or default(T) for null and DBNull.
+        /// </summary>
+        public static T FixDbNull<T>(object value)
+        {
+            if (value == null || value == DBNull.Value)
+            {
+                return default(T);
+            }
+
+            Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            return type.IsEnum ? (T)Enum.ToObject(type, Convert.ToInt32(value)) : (T)Convert.ChangeType(value, type);
+        }
+
+        /// <summary>
+        /// One T a row, its properties set from the columns of the same name.
+        /// </summary>
+        public static List<T> DataTableToList<T>(DataTable table) where T : new()
+        {
+            PropertyInfo[] properties = typeof(T).GetProperties().Where(p => p.CanWrite && table.Columns.Contains(p.Name)).ToArray();
+            return table.Rows.Cast<DataRow>().Select(row =>
+            {
+                var item = new T();
+
+                foreach (PropertyInfo property in properties)
+                {
+                    object value = row[property.Name];
+
+                    if (value != DBNull.Value)
+                    {
+                        Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                        property.SetValue(item, Convert.ChangeType(value, type));
+                    }
+                }
+
+                return item;
+            }).ToList();
+        }
+    }
+}
