@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using PrineMex.BL.DatabaseCache;
 namespace PrineMex.Domain.Scanning
 {
     /// <summary>
@@ -11,5 +14,7 @@ namespace PrineMex.Domain.Scanning
         string IpAddress { get; set; }
         int AssetIdNumeric { get; set; }
         bool StopScanning { get; set; }
+        Dictionary<string, TsysWaitTimeCachedRow> TblWaitTime { get; }
+        Dictionary<int, DateTime> SectionLastScannedTimes { get; }
     }
 }

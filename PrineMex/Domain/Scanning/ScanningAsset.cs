@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using PrineMex.BL.DatabaseCache;
 using PrineMex.Domain.Enums;
 using PrineMex.Utilities.BaseClasses;
 
@@ -15,6 +17,8 @@ namespace PrineMex.Domain.Scanning
         public string IpAddress { get; set; }
         public int AssetIdNumeric { get; set; }
         public bool StopScanning { get; set; }
+        public Dictionary<string, TsysWaitTimeCachedRow> TblWaitTime { get; set; } = new Dictionary<string, TsysWaitTimeCachedRow>();
+        public Dictionary<int, DateTime> SectionLastScannedTimes { get; set; }
         public ScanMethod ScanMethod { get; set; }
         public string ScanMethodDescription { get; set; }
         public DateTime LoggedOn { get; set; }

@@ -54,7 +54,7 @@ namespace PrineMex.Jobs
         private readonly IScanHistory _scanHistory;
         private readonly Utilities.IDateTimeService _dateTimeService;
         private readonly IAssetFactory _assetFactory;
-        private readonly EF.Toolkit.IDbContextFactory _dbContextFactory;
+        private readonly Ralvorix.EF.Toolkit.IDbContextFactory _dbContextFactory;
 
         /// <summary>
         /// Every dependency is required, and a null one throws ArgumentNullException; the base
@@ -62,7 +62,7 @@ namespace PrineMex.Jobs
         /// </summary>
         public ChromeOsScanningJob(
             IScanConfig scanConfiguration,
-            EF.Toolkit.IDbContextFactory dbContextFactory,
+            Ralvorix.EF.Toolkit.IDbContextFactory dbContextFactory,
             IChromeOsManager chromeOsMager,
             IChromeOsScanningTargetRepository chromeOsScanningTargetRepository,
             IScanHistory scanHistory,
@@ -216,7 +216,7 @@ namespace PrineMex.Jobs
 
                     // A new context manager is created for each target and disposed at the end of
                     // that loop pass, after the save.
-                    using var contextManager = new EF.Toolkit.ContextManager(_dbContextFactory);
+                    using var contextManager = new Ralvorix.EF.Toolkit.ContextManager(_dbContextFactory);
                     // The database clock supplies the timestamp, and ScanNow is cleared whether or
                     // not the scan worked.
                     scanningTarget.LastScanned = this._dateTimeService.GetDatabaseDateTime();
@@ -252,7 +252,7 @@ namespace PrineMex.Jobs
         /// beneath the context. The cast to System.Data.Entity.DbContext throws
         /// InvalidCastException for any other IDbContext.
         /// </summary>
-        private void AddScanningAssetLastSeenLogEntry(Asset asset, ScanMethod scanMethod, string scanMethodDescription, EF.Toolkit.IDbContext dbContext)
+        private void AddScanningAssetLastSeenLogEntry(Asset asset, ScanMethod scanMethod, string scanMethodDescription, Ralvorix.EF.Toolkit.IDbContext dbContext)
         {
             var scanningAsset = this._assetFactory.Create();
             scanningAsset.AssetID = asset.Id.ToString();
@@ -267,7 +267,7 @@ namespace PrineMex.Jobs
         /// Callback handed to SaveChromeOsDevices; it fixes the scan method to ChromeOS with an
         /// empty description.
         /// </summary>
-        private void AddLastSeenLogEntry(Asset asset, EF.Toolkit.IDbContext dbContext)
+        private void AddLastSeenLogEntry(Asset asset, Ralvorix.EF.Toolkit.IDbContext dbContext)
         {
             this.AddScanningAssetLastSeenLogEntry(asset, ScanMethod.ChromeOS, string.Empty, dbContext);
         }

@@ -1,0 +1,12 @@
+namespace PrineMex.BL.DatabaseCache
+{
+    /// <summary>
+    /// The scan interval of one section (tsysWaitTime): its id and whether its changes are kept
+    /// as history.
+    /// </summary>
+    public class TsysWaitTimeCachedRow
+    {
+        public int Id { get; set; }
+        public bool? Trackchanges { get; set; }
+    }
+}

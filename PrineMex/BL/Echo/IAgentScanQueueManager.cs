@@ -1,0 +1,6 @@
+namespace PrineMex.BL.Echo
+{
+    public interface IAgentScanQueueManager
+    {
+    }
+}

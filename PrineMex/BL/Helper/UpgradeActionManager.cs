@@ -1,0 +1,6 @@
+namespace PrineMex.BL.Helper
+{
+    public class UpgradeActionManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.BL.Vmware
+{
+    public class VmwareGuestNetwork
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.BaseClasses
+{
+    public class ExtraDebugInfoEx
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.Domain.ActiveDirectory
+{
+    public class AdObjectStatusInfo
+    {
+    }
+}

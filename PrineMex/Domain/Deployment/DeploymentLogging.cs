@@ -1,0 +1,6 @@
+namespace PrineMex.Domain.Deployment
+{
+    public class DeploymentLogging
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.Domain.Echo
+{
+    public class EchoRelayConfig
+    {
+    }
+}

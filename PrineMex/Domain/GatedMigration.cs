@@ -1,0 +1,6 @@
+namespace PrineMex.Domain
+{
+    public class GatedMigration
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.Domain.Lec
+{
+    public class CloudConfiguration
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.Domain.Lec
+{
+    public interface ILecConnectionManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.Domain.Scanning
+{
+    public class ActiveScanWindowsInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IBL.Configuration
+{
+    public interface ICleanupConfigurationManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IBL.DatabaseCleaning
+{
+    public interface IDuplicatesCleanup
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IBL.Echo
+{
+    public interface IEchoGroupManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IBL.Helper
+{
+    public interface IFirstRunHelper
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IBL
+{
+    public interface IMuiCacheManager
+    {
+    }
+}

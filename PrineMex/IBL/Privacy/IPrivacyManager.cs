@@ -1,0 +1,6 @@
+namespace PrineMex.IBL.Privacy
+{
+    public interface IPrivacyManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IDL.ActiveDirectory
+{
+    public interface IWebsiteAdGroupRepository
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.IDL.ScanningTargets
+{
+    public interface IChromeOsScanningTargetRepository
+    {
+    }
+}

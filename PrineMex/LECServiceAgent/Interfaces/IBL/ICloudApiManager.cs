@@ -1,0 +1,6 @@
+namespace PrineMex.LECServiceAgent.Interfaces.IBL
+{
+    public interface ICloudApiManager
+    {
+    }
+}

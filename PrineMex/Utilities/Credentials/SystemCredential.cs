@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.Credentials
+{
+    public class SystemCredential
+    {
+    }
+}

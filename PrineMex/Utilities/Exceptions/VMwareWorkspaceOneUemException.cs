@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.Exceptions
+{
+    public class VMwareWorkspaceOneUemException
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace PrineMex.Utilities.Jobs
+{
+    public interface IJobRunner
+    {
+        void AddJobs(IEnumerable<IJobDefinition> jobs);
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.Jobs
+{
+    public class ProcessAgentQueue
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.License
+{
+    public enum LicenseType
+    {
+    }
+}

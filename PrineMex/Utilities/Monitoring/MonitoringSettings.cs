@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.Monitoring
+{
+    public static class MonitoringSettings
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Threading;
+
+namespace PrineMex.Utilities.PrineMexLifetime
+{
+    /// <summary>
+    /// The token that is cancelled when the service stops.
+    /// </summary>
+    public static class PrineMexLifetime
+    {
+        public static CancellationToken Token { get; private set; }
+
+        public static void SetToken(CancellationToken token)
+        {
+            Token = token;
+        }
+    }
+}

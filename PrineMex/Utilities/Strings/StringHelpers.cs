@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.Strings
+{
+    public static class StringHelpers
+    {
+    }
+}

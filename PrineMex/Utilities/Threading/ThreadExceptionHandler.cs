@@ -1,0 +1,6 @@
+namespace PrineMex.Utilities.Threading
+{
+    public class ThreadExceptionHandler
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Ralvorix.EF.Toolkit
+{
+    public interface IDbContextFactory
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Ralvorix.FeatureToggles
+{
+    public static class FeatureTogglesProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Ralvorix.Scanning
+{
+    public interface IAssetFactory
+    {
+    }
+}
