@@ -1,6 +1,0 @@
-namespace PrineMex.BL.Echo
-{
-    public interface IAgentScanQueueManager
-    {
-    }
-}

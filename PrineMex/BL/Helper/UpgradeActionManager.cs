@@ -1,6 +1,0 @@
-namespace PrineMex.BL.Helper
-{
-    public class UpgradeActionManager
-    {
-    }
-}

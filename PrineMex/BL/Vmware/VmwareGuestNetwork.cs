@@ -1,6 +1,0 @@
-namespace PrineMex.BL.Vmware
-{
-    public class VmwareGuestNetwork
-    {
-    }
-}

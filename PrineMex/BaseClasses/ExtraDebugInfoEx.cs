@@ -1,6 +1,0 @@
-namespace PrineMex.BaseClasses
-{
-    public class ExtraDebugInfoEx
-    {
-    }
-}

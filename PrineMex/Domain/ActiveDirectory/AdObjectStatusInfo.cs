@@ -1,6 +1,0 @@
-namespace PrineMex.Domain.ActiveDirectory
-{
-    public class AdObjectStatusInfo
-    {
-    }
-}

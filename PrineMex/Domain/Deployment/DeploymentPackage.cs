@@ -1,6 +1,0 @@
-namespace PrineMex.Domain.Deployment
-{
-    public class DeploymentPackage
-    {
-    }
-}

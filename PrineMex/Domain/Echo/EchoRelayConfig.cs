@@ -1,6 +1,0 @@
-namespace PrineMex.Domain.Echo
-{
-    public class EchoRelayConfig
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.Domain.Lec
-{
-    public class CloudConfiguration
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.Domain.Scanning
-{
-    public class ActiveScanWindowsInfo
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.Domain
-{
-    public class WebTabControl
-    {
-    }
-}

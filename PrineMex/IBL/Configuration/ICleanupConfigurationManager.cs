@@ -1,6 +1,0 @@
-namespace PrineMex.IBL.Configuration
-{
-    public interface ICleanupConfigurationManager
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.IBL.DatabaseCleaning
-{
-    public interface IDuplicatesCleanup
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.IBL.Echo
-{
-    public interface IEchoRelayConfigManager
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.IBL.Helper
-{
-    public interface IVMwareWorkspaceOneUemManager
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.IBL
-{
-    public interface IChromeOsManager
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.IBL.Privacy
-{
-    public interface IPrivacyManager
-    {
-    }
-}

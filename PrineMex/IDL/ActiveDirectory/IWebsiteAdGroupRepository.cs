@@ -1,6 +1,0 @@
-namespace PrineMex.IDL.ActiveDirectory
-{
-    public interface IWebsiteAdGroupRepository
-    {
-    }
-}

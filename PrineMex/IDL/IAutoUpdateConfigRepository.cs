@@ -1,6 +1,0 @@
-namespace PrineMex.IDL
-{
-    public interface IAutoUpdateConfigRepository
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.IDL.ScanningTargets
-{
-    public interface IChromeOsScanningTargetRepository
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.LECServiceAgent.Interfaces.IBL
-{
-    public interface ICloudApiManager
-    {
-    }
-}

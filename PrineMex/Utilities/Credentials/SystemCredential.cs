@@ -1,6 +1,0 @@
-namespace PrineMex.Utilities.Credentials
-{
-    public class SystemCredential
-    {
-    }
-}

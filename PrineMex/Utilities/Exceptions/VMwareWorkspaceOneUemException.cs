@@ -1,6 +1,0 @@
-namespace PrineMex.Utilities.Exceptions
-{
-    public class VMwareWorkspaceOneUemException
-    {
-    }
-}

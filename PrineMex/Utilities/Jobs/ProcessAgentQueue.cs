@@ -1,6 +1,0 @@
-namespace PrineMex.Utilities.Jobs
-{
-    public class ProcessAgentQueue
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.Utilities.License
-{
-    public enum LicenseType
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.Utilities.Monitoring
-{
-    public static class MonitoringSettings
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrineMex.Utilities.Strings
-{
-    public static class DbLogging
-    {
-    }
-}

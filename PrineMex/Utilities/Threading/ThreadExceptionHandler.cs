@@ -1,6 +1,0 @@
-namespace PrineMex.Utilities.Threading
-{
-    public class ThreadExceptionHandler
-    {
-    }
-}

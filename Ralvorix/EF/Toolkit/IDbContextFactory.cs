@@ -1,6 +1,0 @@
-namespace Ralvorix.EF.Toolkit
-{
-    public interface IDbContextFactory
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace Ralvorix.FeatureToggles
-{
-    public static class FeatureTogglesProvider
-    {
-    }
-}

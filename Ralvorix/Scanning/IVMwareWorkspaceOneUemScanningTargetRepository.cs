@@ -1,6 +1,0 @@
-namespace Ralvorix.Scanning
-{
-    public interface IVMwareWorkspaceOneUemScanningTargetRepository
-    {
-    }
-}

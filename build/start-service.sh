@@ -1,0 +1,9 @@
+#!/usr/bin/env bash
+# Runs the scanning service (088_PrineMex) under Mono from the repo root, in the foreground until it
+# is stopped (Ctrl+C or SIGTERM): bash build/start-service.sh
+# Builds nothing (build first with build/test.sh); makes data/ralvorix.sdf from db/ when it is missing.
+set -euo pipefail
+root="$(cd "$(dirname "$0")/.." && pwd)"
+cd "$root"
+[ -f data/ralvorix.sdf ] || bash build/newdb.sh data/ralvorix.sdf
+exec mono build/Service/bin/PrineMexService.exe "$@"

@@ -1,0 +1,78 @@
+-- Tables of the scanning service's start-up path (088_PrineMex): the installation's config row,
+-- the scanning-server rows, the scan queue, scan and service errors, and update stamps.
+CREATE TABLE tsysConfig (
+    AssetState nvarchar(50) NOT NULL,
+    FirstRun bit NOT NULL DEFAULT 1,
+    InstallationMode int NOT NULL DEFAULT 0,
+    InstallStatus int NOT NULL DEFAULT 0,
+    Schemaversion int NOT NULL DEFAULT 0,
+    LastUpdateCheck datetime NULL,
+    IsExtendedDisplayScanningEnabled bit NOT NULL DEFAULT 0
+)
+GO
+INSERT INTO tsysConfig (AssetState, FirstRun, InstallationMode, InstallStatus, Schemaversion) VALUES ('3b241bb2-8f3e-4c43-9a53-2c1f0b2f0d5a', 1, 0, 0, 0)
+GO
+CREATE TABLE tsysASServers (
+    Servername nvarchar(150) NOT NULL PRIMARY KEY,
+    Version nvarchar(50) NULL,
+    ConcurrentThreads int NOT NULL DEFAULT 15,
+    IPScanThreads int NOT NULL DEFAULT 50,
+    MaxDeploymentThreads int NOT NULL DEFAULT 12,
+    Listenport int NOT NULL DEFAULT 9524,
+    Mailserver bit NOT NULL DEFAULT 0,
+    IsDomain bit NOT NULL DEFAULT 0,
+    CurrentUser nvarchar(150) NULL,
+    CurrentDomain nvarchar(150) NULL,
+    CurrentDnsDomain nvarchar(250) NULL,
+    StartIpRange nvarchar(50) NULL,
+    EndIpRange nvarchar(50) NULL,
+    IsAssetRadarEnabled int NOT NULL DEFAULT 0,
+    AssetRadarModeIsDefault bit NOT NULL DEFAULT 0,
+    ClearQueue bit NOT NULL DEFAULT 0,
+    MAKEACTIVE bit NOT NULL DEFAULT 0,
+    EnableAssetRecognition bit NOT NULL DEFAULT 0,
+    NumberOfDevicesToSetInterfaceAsUplink int NULL,
+    LastStart datetime NULL
+)
+GO
+CREATE TABLE tsysLdapConfig (
+    LdapConfigID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Servername nvarchar(150) NOT NULL,
+    Port int NOT NULL DEFAULT 389,
+    UseSsl bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tsysUpdateDates (
+    TableName nvarchar(150) NOT NULL PRIMARY KEY,
+    UpdateDate datetime NULL
+)
+GO
+INSERT INTO tsysUpdateDates (TableName) VALUES ('tsysASServers')
+GO
+INSERT INTO tsysUpdateDates (TableName) VALUES ('tsysLdapConfig')
+GO
+CREATE TABLE tsysCurrentScans (
+    ScanID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    target nvarchar(300) NOT NULL,
+    scanserver nvarchar(150) NOT NULL,
+    priority bit NOT NULL DEFAULT 0,
+    scantype int NOT NULL DEFAULT 0,
+    IPAddress nvarchar(50) NULL
+)
+GO
+CREATE TABLE tblerrors (
+    ErrorID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    CFGname nvarchar(150) NULL,
+    Errortext nvarchar(4000) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tsyserrors (
+    Errorid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ErrorType int NOT NULL,
+    ErrorText nvarchar(4000) NULL,
+    Scanserver nvarchar(150) NULL,
+    Added datetime NOT NULL DEFAULT GETDATE()
+)
+GO
