@@ -10,6 +10,7 @@ using PrineMex.DL;
 using PrineMex.DL.Infrastructure;
 using PrineMex.IBL;
 using PrineMex.IDL;
+using PrineMex.Jobs;
 using PrineMex.Interfaces;
 using PrineMex.Queue;
 using PrineMex.Threading;
@@ -38,6 +39,8 @@ namespace PrineMex
             services.AddSingleton<IThreadListManager, ThreadListManager>();
             services.AddSingleton<IThreadFactory, ThreadFactory>();
             services.AddSingleton<IScanningBase, ScanErrorRecorder>();
+            services.AddSingleton<ServiceStatusJob>();
+            services.AddSingleton<LogThreadsJob>();
             return services;
         }
 

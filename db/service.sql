@@ -32,7 +32,9 @@ CREATE TABLE tsysASServers (
     MAKEACTIVE bit NOT NULL DEFAULT 0,
     EnableAssetRecognition bit NOT NULL DEFAULT 0,
     NumberOfDevicesToSetInterfaceAsUplink int NULL,
-    LastStart datetime NULL
+    LastStart datetime NULL,
+    LastStatus datetime NULL,
+    TotalProcessed int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tsysLdapConfig (

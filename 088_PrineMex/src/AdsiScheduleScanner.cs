@@ -252,7 +252,7 @@ internal sealed class AdsiScheduleScanner : IAdsiScheduleScanning
                 if (activeAsset.AssetName != String.Empty &&
                     activeDirectory.ValidateNetbiosForDomainByAssetName( activeAsset, ref errorText, LogSection.Schedule ))
                 {
-                    ScanProgressManager.Value.AddComputerToQueue( activeAsset );
+                    ScanProgressManager.Value.AddComputerToQueue( activeAsset, false );
                 }
 
                 // Cleared right after queueing, so a later failure in another schedule is not
@@ -574,7 +574,7 @@ internal sealed class AdsiScheduleScanner : IAdsiScheduleScanning
         {
             //has asset name
             Logger.LogSection( LogSection.Schedule, LogLevel.Info, $"Adding Windows {asset.AssetUnique} to queue" );
-            ScanProgressManager.Value.AddComputerToQueue( asset );
+            ScanProgressManager.Value.AddComputerToQueue( asset, false );
         }
         else
         {

@@ -31,5 +31,6 @@ namespace PrineMex.BL
         int ComputerThreads { get; set; }
         int IpScanThreads { get; set; }
         int MaxDeploymentThreads { get; set; }
+        int TotalProcessed { get; }
     }
 }

@@ -20,5 +20,6 @@ namespace PrineMex.DL.Infrastructure
         void UpdateLdapConfigurationUpdateDate(IDB db, IDbConnection connection);
         void ClearQueueForServer(IDB db, IDbConnection connection, string serverName);
         string GetCurrentDateCondition(int days);
+        void WriteServiceStatus(IDB db, string serverName, int totalProcessed);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 
 namespace PrineMex.Utilities.BaseClasses
@@ -11,9 +12,11 @@ namespace PrineMex.Utilities.BaseClasses
         {
             TheThread = theThread;
             Key = key;
+            StartTime = DateTime.UtcNow;
         }
 
         public Thread TheThread { get; }
         public string Key { get; }
+        public DateTime StartTime { get; }
     }
 }

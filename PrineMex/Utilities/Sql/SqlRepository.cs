@@ -75,6 +75,15 @@ namespace PrineMex.Utilities.Sql
             return $"DATEADD(day, {days}, GETDATE())";
         }
 
+        /// <summary>
+        /// The heartbeat of this server: the time of its last status and the items it processed.
+        /// </summary>
+        public void WriteServiceStatus(IDB db, string serverName, int totalProcessed)
+        {
+            db.ExecuteNonQuery("UPDATE tsysASServers SET LastStatus = GETDATE(), TotalProcessed = @totalprocessed WHERE Servername = @servername",
+                db.NewDBParameter("@totalprocessed", totalProcessed), db.NewDBParameter("@servername", serverName));
+        }
+
         private static void Stamp(IDB db, IDbConnection connection, string table)
         {
             db.ExecuteNonQuery(connection, "UPDATE tsysUpdateDates SET UpdateDate = GETDATE() WHERE TableName = @table", db.NewDBParameter("@table", table));
