@@ -12,4 +12,19 @@ public static class ResourceStrings
     {
         return ResourceManager;
     }
+
+    /// <summary>
+    /// The license whitelist resource; null when this build has none.
+    /// </summary>
+    public static string GetWhitelist()
+    {
+        try
+        {
+            return ResourceManager.GetString("Whitelist");
+        }
+        catch (MissingManifestResourceException)
+        {
+            return null;
+        }
+    }
 }

@@ -3,6 +3,8 @@
  * database and the server row, and shared by the jobs and scanners (registered as itself and as
  * IScanConfig).
  */
+using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -12,6 +14,8 @@ using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Utilities;
+using PrineMex.Utilities.Credentials;
+using PrineMex.Utilities.License;
 using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Sql;
 
@@ -71,6 +75,46 @@ namespace PrineMex.Config
         public int IpScanThreads { get; set; }
         public int MaxDeploymentThreads { get; set; }
         public int TotalProcessed => totalProcessed;
+        public LicenseCache LicenseCache { get; set; }
+        public CredentialEncryption CredentialEncryption { get; private set; }
+        public ExternalResource ExtendedDisplayData { get; private set; }
+        public ConcurrentDictionary<int, DateTime> LastScannedEvents { get; private set; }
+        public ConcurrentDictionary<int, DateTime> LastScannedUptimes { get; private set; }
+        public ConcurrentDictionary<string, int> TsysOsList { get; private set; }
+
+        public LicenseCache BuildLicenseCache()
+        {
+            return new LicenseCache();
+        }
+
+        public void InitCredentialEncryption(IDbConnection connection, IDB db)
+        {
+            CredentialEncryption = new CredentialEncryption();
+        }
+
+        /// <summary>
+        /// Starts the per-asset caches of the event log and uptime scans and of the OS codes empty;
+        /// the scans fill them.
+        /// </summary>
+        public void InitLastScannedEvents(IDbConnection connection, IDB db)
+        {
+            LastScannedEvents = new ConcurrentDictionary<int, DateTime>();
+        }
+
+        public void InitLastScannedUptimes(IDbConnection connection, IDB db)
+        {
+            LastScannedUptimes = new ConcurrentDictionary<int, DateTime>();
+        }
+
+        public void InitTsysOsList(IDbConnection connection, IDB db)
+        {
+            TsysOsList = new ConcurrentDictionary<string, int>(StringComparer.InvariantCultureIgnoreCase);
+        }
+
+        public void CacheExtendedDisplays(ExternalResource extendedDisplayData, bool force, bool log)
+        {
+            ExtendedDisplayData = extendedDisplayData;
+        }
 
         /// <summary>
         /// True while the database holds no finished first run.

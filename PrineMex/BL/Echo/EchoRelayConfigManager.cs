@@ -1,0 +1,46 @@
+/*
+ * The agents' relay settings: one tsysEchoRelayConfig row that names the installation (its asset
+ * state) and the scanning server that relays for the agents.
+ */
+using System;
+using System.Data;
+using PrineMex.BL.DatabaseCache;
+using PrineMex.DL;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Domain;
+using PrineMex.Domain.Echo;
+using PrineMex.IBL.Echo;
+using PrineMex.Utilities;
+using PrineMex.Utilities.Credentials;
+
+namespace PrineMex.BL.Echo
+{
+    public class EchoRelayConfigManager : IEchoRelayConfigManager, IEchoRelayConfigManagerFactory
+    {
+        public IEchoRelayConfigManager Create(TsysASServersCachedRow server, CredentialEncryption credentialEncryption)
+        {
+            return new EchoRelayConfigManager();
+        }
+
+        /// <summary>
+        /// The relay settings, of the given server or of any when none is given; null when none.
+        /// </summary>
+        public EchoRelayConfig GetEchoRelayConfig(DatabaseContext context, string servername)
+        {
+            using (DataTable table = DB.Instance.ExecuteDataset(context.Connection, "SELECT * FROM tsysEchoRelayConfig WHERE @servername IS NULL OR Servername = @servername", DB.Instance.NewDBParameter("@servername", servername)))
+            {
+                return table.Rows.Count == 0 ? null : Utils.DataTableToList<EchoRelayConfig>(table)[0];
+            }
+        }
+
+        public void CreateEchoRelayConfig(Guid assetState, AsServer asServer, DatabaseContext context)
+        {
+            DB.Instance.ExecuteNonQuery(context.Connection, "INSERT INTO tsysEchoRelayConfig (AssetState, Servername) VALUES (@assetstate, @servername)",
+                DB.Instance.NewDBParameter("@assetstate", assetState.ToString()), DB.Instance.NewDBParameter("@servername", asServer.Servername));
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

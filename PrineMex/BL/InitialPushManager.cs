@@ -1,0 +1,8 @@
+using PrineMex.IBL;
+
+namespace PrineMex.BL
+{
+    public class InitialPushManager : IInitialPushManager
+    {
+    }
+}

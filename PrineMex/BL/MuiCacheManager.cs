@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using PrineMex.DL.Infrastructure;
+using PrineMex.IBL;
+
+namespace PrineMex.BL
+{
+    /// <summary>
+    /// The cache of Windows resource strings (tsysMuiCache), read from the database on first use;
+    /// the start warms it up.
+    /// </summary>
+    public class MuiCacheManager : IMuiCacheManager
+    {
+        private readonly Lazy<Dictionary<string, string>> cache = new Lazy<Dictionary<string, string>>(Load);
+
+        public bool TryGetValue(string key, out string value)
+        {
+            return cache.Value.TryGetValue(key, out value);
+        }
+
+        private static Dictionary<string, string> Load()
+        {
+            var values = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
+
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT MuiKey, MuiValue FROM tsysMuiCache"))
+            {
+                foreach (DataRow row in table.Rows)
+                {
+                    values[(string)row["MuiKey"]] = row["MuiValue"] as string;
+                }
+            }
+
+            return values;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace PrineMex.Domain
+{
+    public static class Constants
+    {
+        /// <summary>
+        /// The short name of the cloud service in log lines.
+        /// </summary>
+        public const string CloudAbbreviation = "Cloud";
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+
+namespace PrineMex.Domain.Enums
+{
+    public static class EnumHelper
+    {
+        /// <summary>
+        /// The [Description] of an enum value, else its name.
+        /// </summary>
+        public static string GetDescription(Enum value)
+        {
+            FieldInfo field = value.GetType().GetField(value.ToString());
+            return field?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrineMex.Domain.Enums
+{
+    public enum ResourceType
+    {
+        ExtendedDisplaysData = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrineMex.Domain
+{
+    /// <summary>
+    /// A data file that the resource service delivers.
+    /// </summary>
+    public class ExternalResource
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrineMex.Domain.Lec
+{
+    /// <summary>
+    /// The link of this installation to the cloud service.
+    /// </summary>
+    public class CloudConfiguration
+    {
+    }
+}

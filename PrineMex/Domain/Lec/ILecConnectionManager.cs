@@ -1,0 +1,7 @@
+namespace PrineMex.Domain.Lec
+{
+    public interface ILecConnectionManager
+    {
+        void ImportLecConnectionDetails(string path);
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrineMex.IBL.Configuration
+{
+    public interface ICleanupConfigurationManager
+    {
+        void ReCreateAndSaveCleanupConfiguration(string serverName);
+    }
+}

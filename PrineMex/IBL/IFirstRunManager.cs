@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace PrineMex.IBL
+{
+    public interface IFirstRunManager
+    {
+        List<Tuple<string, Exception>> Run();
+    }
+}

@@ -1,0 +1,11 @@
+using PrineMex.Domain;
+using PrineMex.Domain.Enums;
+
+namespace PrineMex.IBL
+{
+    public interface IResourceApiManager
+    {
+        int? GetIdByResourceTypeIfResourceFileExist(ResourceType resourceType);
+        ExternalResource GetResourceFileByResourceType(ResourceType resourceType);
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Configuration;
+using System.Data;
+using PrineMex.Logging;
+using PrineMex.Utilities.License;
+
+namespace PrineMex.Utilities
+{
+    public static class PasswordChanger
+    {
+        /// <summary>
+        /// Only for SQL Server with one scanning server. No file shows which password is the
+        /// installer's default, so the connection keeps its password.
+        /// </summary>
+        public static void ChangeDefaultPassword(ref IDbConnection connection, ref string connectionString, LicenseCache licenseCache, Domain.Enums.InstallStatus installStatus, string whitelist)
+        {
+            Logger.LogSection(LogSection.General, LogLevel.Info, "Database password kept");
+        }
+
+        /// <summary>
+        /// Protects the connectionStrings section of the config file (Windows data protection); where
+        /// that is not available the section stays as it is and the error is logged.
+        /// </summary>
+        public static void EncryptConnectionString()
+        {
+            try
+            {
+                Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                ConfigurationSection section = config.ConnectionStrings;
+
+                if (!section.SectionInformation.IsProtected)
+                {
+                    section.SectionInformation.ProtectSection("DataProtectionConfigurationProvider");
+                    config.Save(ConfigurationSaveMode.Modified);
+                }
+            }
+            catch (Exception exception)
+            {
+                Logger.LogSection(LogSection.General, LogLevel.Info, exception, "Connection string not encrypted");
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using PrineMex.Domain.Scanning;
+
+namespace Ralvorix.Scanning
+{
+    public interface IAssetFactory
+    {
+        ScanningAsset Create();
+    }
+}

@@ -1,0 +1,56 @@
+/*
+ * The service's telemetry: runs the start-up as one activity (System.Diagnostics.Activity) with the
+ * default tags. Init names the collector that the activities are meant for; no exporter is part of
+ * this build, so the activities stay in the process.
+ */
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading.Tasks;
+using PrineMex.Logging;
+
+namespace Ralvorix.VCenterScanning.Domain
+{
+    public sealed class Telemetry
+    {
+        private readonly Dictionary<string, object> defaultTags = new Dictionary<string, object>();
+        private ActivitySource source;
+
+        public static Telemetry Instance { get; } = new Telemetry();
+
+        public bool IsInitialized => source != null;
+
+        public void Init(string serviceVersion, string collectorHost, int collectorPort, string collectorSourceName)
+        {
+            source = new ActivitySource(collectorSourceName, serviceVersion);
+            Logger.LogSection(LogSection.General, LogLevel.Info, $"Telemetry for {collectorHost}:{collectorPort}");
+        }
+
+        public void AddDefaultTag(string name, object value)
+        {
+            defaultTags[name] = value;
+        }
+
+        /// <summary>
+        /// Runs the work in an activity when telemetry is set up, else with none.
+        /// </summary>
+        public Task Execute(Func<Activity, Task> work)
+        {
+            using (Activity activity = source?.StartActivity("ServiceStart"))
+            {
+                foreach (KeyValuePair<string, object> tag in defaultTags)
+                {
+                    activity?.SetTag(tag.Key, tag.Value);
+                }
+
+                return work(activity);
+            }
+        }
+
+        public void Close()
+        {
+            source?.Dispose();
+            source = null;
+        }
+    }
+}
