@@ -7,7 +7,10 @@ CREATE TABLE tsysConfig (
     InstallStatus int NOT NULL DEFAULT 0,
     Schemaversion int NOT NULL DEFAULT 0,
     LastUpdateCheck datetime NULL,
-    IsExtendedDisplayScanningEnabled bit NOT NULL DEFAULT 0
+    IsExtendedDisplayScanningEnabled bit NOT NULL DEFAULT 0,
+    AllowMetrics bit NOT NULL DEFAULT 0,
+    WebServerType int NOT NULL DEFAULT 0,
+    LatestAgentVersion nvarchar(50) NULL
 )
 GO
 INSERT INTO tsysConfig (AssetState, FirstRun, InstallationMode, InstallStatus, Schemaversion) VALUES ('3b241bb2-8f3e-4c43-9a53-2c1f0b2f0d5a', 1, 0, 0, 0)
@@ -76,5 +79,33 @@ CREATE TABLE tsyserrors (
     ErrorText nvarchar(4000) NULL,
     Scanserver nvarchar(150) NULL,
     Added datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tsysAssetRadarInterfaces (
+    InterfaceID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Servername nvarchar(150) NOT NULL,
+    IpAddress nvarchar(50) NOT NULL,
+    SubnetMask nvarchar(50) NOT NULL
+)
+GO
+CREATE TABLE tsysEchoRelayConfig (
+    AssetState nvarchar(50) NOT NULL,
+    Servername nvarchar(150) NOT NULL
+)
+GO
+CREATE TABLE tsysEchoGroups (
+    GroupID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    GroupName nvarchar(150) NOT NULL,
+    Servername nvarchar(150) NOT NULL,
+    IsDefault bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tsysCleanupConfiguration (
+    Servername nvarchar(150) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE tsysMuiCache (
+    MuiKey nvarchar(450) NOT NULL PRIMARY KEY,
+    MuiValue nvarchar(4000) NULL
 )
 GO

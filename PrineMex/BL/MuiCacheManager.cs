@@ -7,8 +7,8 @@ using PrineMex.IBL;
 namespace PrineMex.BL
 {
     /// <summary>
-    /// The cache of Windows resource strings (tsysMuiCache), read from the database on first use;
-    /// the start warms it up.
+    /// The cache of Windows resource strings (tsysMuiCache), read from the database on the first
+    /// use after the database is set up (the start's warm-up may come before).
     /// </summary>
     public class MuiCacheManager : IMuiCacheManager
     {
@@ -16,7 +16,8 @@ namespace PrineMex.BL
 
         public bool TryGetValue(string key, out string value)
         {
-            return cache.Value.TryGetValue(key, out value);
+            value = null;
+            return DB.Instance.ConnectionString != null && cache.Value.TryGetValue(key, out value);
         }
 
         private static Dictionary<string, string> Load()

@@ -14,6 +14,7 @@ using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Utilities;
+using PrineMex.Domain.ResourceApi;
 using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.License;
 using PrineMex.Utilities.Data;

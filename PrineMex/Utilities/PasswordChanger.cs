@@ -18,11 +18,17 @@ namespace PrineMex.Utilities
         }
 
         /// <summary>
-        /// Protects the connectionStrings section of the config file (Windows data protection); where
-        /// that is not available the section stays as it is and the error is logged.
+        /// Protects the connectionStrings section of the config file with Windows data protection;
+        /// elsewhere (Mono's provider writes a broken file) the section stays as it is.
         /// </summary>
         public static void EncryptConnectionString()
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                Logger.LogSection(LogSection.General, LogLevel.Info, "Connection string not encrypted: Windows data protection is not available");
+                return;
+            }
+
             try
             {
                 Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);

@@ -18,8 +18,7 @@ namespace PrineMex.Utilities
                 return default(T);
             }
 
-            Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
-            return type.IsEnum ? (T)Enum.ToObject(type, Convert.ToInt32(value)) : (T)Convert.ChangeType(value, type);
+            return (T)ConvertTo(value, typeof(T));
         }
 
         /// <summary>
@@ -38,13 +37,18 @@ namespace PrineMex.Utilities
 
                     if (value != DBNull.Value)
                     {
-                        Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                        property.SetValue(item, Convert.ChangeType(value, type));
+                        property.SetValue(item, ConvertTo(value, property.PropertyType));
                     }
                 }
 
                 return item;
             }).ToList();
+        }
+
+        private static object ConvertTo(object value, Type target)
+        {
+            Type type = Nullable.GetUnderlyingType(target) ?? target;
+            return type.IsEnum ? Enum.ToObject(type, Convert.ToInt32(value)) : Convert.ChangeType(value, type);
         }
     }
 }

@@ -6,6 +6,8 @@ using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.Lec;
 using PrineMex.IBL;
+using PrineMex.IBL.ResourceApi;
+using PrineMex.Domain.ResourceApi;
 using PrineMex.LECServiceAgent.Interfaces.IBL;
 using PrineMex.Logging;
 

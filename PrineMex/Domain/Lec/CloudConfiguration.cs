@@ -5,5 +5,6 @@ namespace PrineMex.Domain.Lec
     /// </summary>
     public class CloudConfiguration
     {
+        public bool CanSyncToCloud { get; set; }
     }
 }

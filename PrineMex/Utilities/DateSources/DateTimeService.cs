@@ -6,7 +6,7 @@ using System;
 using System.Data;
 using PrineMex.DL.Infrastructure;
 
-namespace PrineMex.Utilities
+namespace PrineMex.Utilities.DateSources
 {
     public class DateTimeService : IDateTimeService
     {

@@ -1,7 +1,7 @@
-using PrineMex.Domain;
+using PrineMex.Domain.ResourceApi;
 using PrineMex.Domain.Enums;
 
-namespace PrineMex.IBL
+namespace PrineMex.IBL.ResourceApi
 {
     public interface IResourceApiManager
     {

@@ -1,4 +1,4 @@
-namespace PrineMex.Domain
+namespace PrineMex.Domain.ResourceApi
 {
     /// <summary>
     /// A data file that the resource service delivers.
