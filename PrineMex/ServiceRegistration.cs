@@ -32,6 +32,7 @@ using PrineMex.Utilities.DateSources;
 using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Jobs;
 using PrineMex.Utilities.Sql;
+using PrineMex.Utilities.Wmi;
 
 namespace PrineMex
 {
@@ -72,6 +73,8 @@ namespace PrineMex
             services.AddSingleton<ICloudSyncStatusManager>(provider => provider.GetRequiredService<CloudService>());
             services.AddSingleton<ILecConnectionManager>(provider => provider.GetRequiredService<CloudService>());
             services.AddSingleton<IResourceApiManager>(provider => provider.GetRequiredService<CloudService>());
+            services.AddSingleton<IWmiScanningManager, WmiScanningManager>();
+            services.AddSingleton<IDatabaseUpdater, DatabaseUpdater>();
             services.AddSingleton<ServiceStatusJob>();
             services.AddSingleton<LogThreadsJob>();
             return services;

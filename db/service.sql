@@ -109,3 +109,8 @@ CREATE TABLE tsysMuiCache (
     MuiValue nvarchar(4000) NULL
 )
 GO
+CREATE TABLE tsysDatabaseChanges (
+    ChangeName nvarchar(260) NOT NULL PRIMARY KEY,
+    Applied datetime NOT NULL DEFAULT GETDATE()
+)
+GO
