@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using PrineMex.BL.DatabaseCache;
+using PrineMex.Domain.Enums;
+using PrineMex.Utilities.BaseClasses;
+
+namespace PrineMex.Domain.Scanning
+{
+    /// <summary>
+    /// An asset on its way through the scan queues and the scanners.
+    /// </summary>
+    public class ScanningAsset : IScanningAsset
+    {
+        public string AssetName { get; set; }
+        public string AssetUnique { get; set; }
+        public string Domain { get; set; }
+        public string IpAddress { get; set; }
+        public int AssetIdNumeric { get; set; }
+        public bool StopScanning { get; set; }
+        public Dictionary<string, TsysWaitTimeCachedRow> TblWaitTime { get; set; } = new Dictionary<string, TsysWaitTimeCachedRow>();
+        public Dictionary<int, DateTime> SectionLastScannedTimes { get; set; }
+        public ScanMethod ScanMethod { get; set; }
+        public string ScanMethodDescription { get; set; }
+        public DateTime LoggedOn { get; set; }
+        public ScannedBy ScannedBy { get; set; }
+        public bool ForceFullRescan { get; set; }
+
+        public override string ToString()
+        {
+            return AssetUnique ?? AssetName;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+/*
+ * The service's one container: the shared configuration, data layer, clock, queues and managers
+ * as singletons. Build makes the provider and points the static locators (DiContainer,
+ * RepositoryBuilder) at it.
+ */
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex.BL;
+using PrineMex.BL.Configuration;
+using PrineMex.BL.Echo;
+using PrineMex.BL.Helper;
+using PrineMex.BL.Privacy;
+using PrineMex.Cloud;
+using PrineMex.Domain;
+using PrineMex.Domain.Lec;
+using PrineMex.IBL.Configuration;
+using PrineMex.IBL.Echo;
+using PrineMex.IBL.Privacy;
+using PrineMex.LECServiceAgent.Interfaces.IBL;
+using Ralvorix.Scanning;
+using PrineMex.Config;
+using PrineMex.DL;
+using PrineMex.DL.Infrastructure;
+using PrineMex.IBL;
+using PrineMex.IDL;
+using PrineMex.IBL.ResourceApi;
+using PrineMex.Jobs;
+using PrineMex.Interfaces;
+using PrineMex.Queue;
+using PrineMex.Threading;
+using PrineMex.Utilities;
+using PrineMex.Utilities.DateSources;
+using PrineMex.Utilities.Data;
+using PrineMex.Utilities.Jobs;
+using PrineMex.Utilities.Sql;
+using PrineMex.Utilities.Wmi;
+
+namespace PrineMex
+{
+    public static class ServiceRegistration
+    {
+        public static IServiceCollection Create()
+        {
+            var services = new ServiceCollection();
+            services.AddSingleton<ScanConfiguration>();
+            services.AddSingleton<IScanConfig>(provider => provider.GetRequiredService<ScanConfiguration>());
+            services.AddSingleton<IDB>(DB.Instance);
+            services.AddSingleton<IDateTimeService, DateTimeService>();
+            services.AddSingleton<IJobRunner, JobRunner>();
+            services.AddSingleton<ISqlRepository, SqlRepository>();
+            services.AddSingleton<ISystemConfigRepository, SystemConfigRepository>();
+            services.AddSingleton<IComputerWaitQueue, ComputerWaitQueue>();
+            services.AddSingleton<IIpWaitQueue, IpWaitQueue>();
+            services.AddSingleton<IProcessTableManager, ProcessTableManager>();
+            services.AddSingleton<IThreadListManager, ThreadListManager>();
+            services.AddSingleton<IThreadFactory, ThreadFactory>();
+            services.AddSingleton<IScanningBase, ScanErrorRecorder>();
+            services.AddSingleton<ISystemConfig, SystemConfigManager>();
+            services.AddSingleton<IAsServerManager, AsServerManager>();
+            services.AddSingleton<EchoRelayConfigManager>();
+            services.AddSingleton<IEchoRelayConfigManagerFactory>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
+            services.AddSingleton<IEchoGroupManager, EchoGroupManager>();
+            services.AddSingleton<IPrivacyManager, PrivacyManager>();
+            services.AddSingleton<ICleanupConfigurationManager, CleanupConfigurationManager>();
+            services.AddSingleton<IFirstRunManager, FirstRunManager>();
+            services.AddSingleton<IInitialPushManager, InitialPushManager>();
+            services.AddSingleton<IMuiCacheManager, MuiCacheManager>();
+            services.AddSingleton<IAssetRadarManager, AssetRadarManager>();
+            services.AddSingleton<IAssetFactory, AssetFactory>();
+            services.AddSingleton<UpgradeActionManager>();
+            services.AddSingleton<VerifyAndUpdateAgentVersions>();
+            services.AddSingleton<CloudService>();
+            services.AddSingleton<ICloudApiManager>(provider => provider.GetRequiredService<CloudService>());
+            services.AddSingleton<ICloudSyncStatusManager>(provider => provider.GetRequiredService<CloudService>());
+            services.AddSingleton<ILecConnectionManager>(provider => provider.GetRequiredService<CloudService>());
+            services.AddSingleton<IResourceApiManager>(provider => provider.GetRequiredService<CloudService>());
+            services.AddSingleton<IWmiScanningManager, WmiScanningManager>();
+            services.AddSingleton<IDatabaseUpdater, DatabaseUpdater>();
+            services.AddSingleton<ServiceStatusJob>();
+            services.AddSingleton<LogThreadsJob>();
+            return services;
+        }
+
+        public static ServiceProvider Build(IServiceCollection services)
+        {
+            ServiceProvider provider = services.BuildServiceProvider();
+            DiContainer.SetProvider(provider);
+            return provider;
+        }
+    }
+}
