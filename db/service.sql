@@ -1,45 +1,6 @@
 -- Tables of the scanning service's start-up path (088_PrineMex): the installation's config row,
 -- the scanning-server rows, the scan queue, scan and service errors, and update stamps.
-CREATE TABLE tsysConfig (
-    AssetState nvarchar(50) NOT NULL,
-    FirstRun bit NOT NULL DEFAULT 1,
-    InstallationMode int NOT NULL DEFAULT 0,
-    InstallStatus int NOT NULL DEFAULT 0,
-    Schemaversion int NOT NULL DEFAULT 0,
-    LastUpdateCheck datetime NULL,
-    IsExtendedDisplayScanningEnabled bit NOT NULL DEFAULT 0,
-    AllowMetrics bit NOT NULL DEFAULT 0,
-    WebServerType int NOT NULL DEFAULT 0,
-    LatestAgentVersion nvarchar(50) NULL
-)
-GO
-INSERT INTO tsysConfig (AssetState, FirstRun, InstallationMode, InstallStatus, Schemaversion) VALUES ('3b241bb2-8f3e-4c43-9a53-2c1f0b2f0d5a', 1, 0, 0, 0)
-GO
-CREATE TABLE tsysASServers (
-    Servername nvarchar(150) NOT NULL PRIMARY KEY,
-    Version nvarchar(50) NULL,
-    ConcurrentThreads int NOT NULL DEFAULT 15,
-    IPScanThreads int NOT NULL DEFAULT 50,
-    MaxDeploymentThreads int NOT NULL DEFAULT 12,
-    Listenport int NOT NULL DEFAULT 9524,
-    Mailserver bit NOT NULL DEFAULT 0,
-    IsDomain bit NOT NULL DEFAULT 0,
-    CurrentUser nvarchar(150) NULL,
-    CurrentDomain nvarchar(150) NULL,
-    CurrentDnsDomain nvarchar(250) NULL,
-    StartIpRange nvarchar(50) NULL,
-    EndIpRange nvarchar(50) NULL,
-    IsAssetRadarEnabled int NOT NULL DEFAULT 0,
-    AssetRadarModeIsDefault bit NOT NULL DEFAULT 0,
-    ClearQueue bit NOT NULL DEFAULT 0,
-    MAKEACTIVE bit NOT NULL DEFAULT 0,
-    EnableAssetRecognition bit NOT NULL DEFAULT 0,
-    NumberOfDevicesToSetInterfaceAsUplink int NULL,
-    LastStart datetime NULL,
-    LastStatus datetime NULL,
-    TotalProcessed int NOT NULL DEFAULT 0
-)
-GO
+-- tsysConfig and tsysASServers: db/web.sql
 CREATE TABLE tsysLdapConfig (
     LdapConfigID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Servername nvarchar(150) NOT NULL,

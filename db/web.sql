@@ -12,11 +12,19 @@ CREATE TABLE tsysConfig (
     LastUpdateCheck datetime NULL,
     LicenseKey nvarchar(max) NULL,
     WebsiteAccess nvarchar(max) NULL,
-    Actionpath nvarchar(max) NULL
+    Actionpath nvarchar(max) NULL,
+    AssetState nvarchar(50) NOT NULL,
+    FirstRun bit NOT NULL DEFAULT 1,
+    InstallationMode int NOT NULL DEFAULT 0,
+    InstallStatus int NOT NULL DEFAULT 0,
+    IsExtendedDisplayScanningEnabled bit NOT NULL DEFAULT 0,
+    AllowMetrics bit NOT NULL DEFAULT 0,
+    WebServerType int NOT NULL DEFAULT 0,
+    LatestAgentVersion nvarchar(50) NULL
 )
 GO
-INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess)
-VALUES ('LSW', 1110, 1, 0, NULL, '', 0, 0, 0, NULL, NULL, '')
+INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess, AssetState, FirstRun, InstallationMode, InstallStatus)
+VALUES ('LSW', 1110, 1, 0, NULL, '', 0, 0, 0, NULL, NULL, '', '3b241bb2-8f3e-4c43-9a53-2c1f0b2f0d5a', 1, 0, 0)
 GO
 CREATE TABLE TsysCustomLayout (
     showloginheader bit NOT NULL,
@@ -59,6 +67,26 @@ GO
 CREATE TABLE tsysASServers (
     Servername nvarchar(150) NOT NULL PRIMARY KEY,
     Version nvarchar(50) NULL,
+    ConcurrentThreads int NOT NULL DEFAULT 15,
+    IPScanThreads int NOT NULL DEFAULT 50,
+    MaxDeploymentThreads int NOT NULL DEFAULT 12,
+    Listenport int NOT NULL DEFAULT 9524,
+    Mailserver bit NOT NULL DEFAULT 0,
+    IsDomain bit NOT NULL DEFAULT 0,
+    CurrentUser nvarchar(150) NULL,
+    CurrentDomain nvarchar(150) NULL,
+    CurrentDnsDomain nvarchar(250) NULL,
+    StartIpRange nvarchar(50) NULL,
+    EndIpRange nvarchar(50) NULL,
+    IsAssetRadarEnabled int NOT NULL DEFAULT 0,
+    AssetRadarModeIsDefault bit NOT NULL DEFAULT 0,
+    ClearQueue bit NOT NULL DEFAULT 0,
+    MAKEACTIVE bit NOT NULL DEFAULT 0,
+    EnableAssetRecognition bit NOT NULL DEFAULT 0,
+    NumberOfDevicesToSetInterfaceAsUplink int NULL,
+    LastStart datetime NULL,
+    LastStatus datetime NULL,
+    TotalProcessed int NOT NULL DEFAULT 0,
     Lastupdate datetime NULL
 )
 GO
