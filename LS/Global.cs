@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using System.Data;
 using System.Web;
 using System.Web.Configuration;
@@ -49,6 +50,9 @@ namespace LS
             application["hdsetup"] = DB.ExecuteDataset("SELECT * FROM htblhdsetup");
             application["webversion"] = General.GetWebversion(true);
             application["LanguageUpdate"] = DateTime.UtcNow.Ticks;
+            CacheController.SetCacheItem(CacheItem.Translations, Enum.GetValues(typeof(Language)).Cast<Language>()
+                .ToDictionary(language => (int)language, language => new LanguageModel { Name = language.ToString(), Enabled = true }));
+            CacheController.SetCacheItem(CacheItem.KBCategories, new object());
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

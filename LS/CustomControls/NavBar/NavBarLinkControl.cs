@@ -19,7 +19,7 @@ namespace LS.CustomControls.NavBar
         {
         }
 
-        public NavBarLinkControl(string image, string text, string link, bool openInNewTab, bool isNew)
+        public NavBarLinkControl(string image, string text, string link, bool openInNewTab = false, bool isNew = false)
         {
             Image = image;
             Text = text;

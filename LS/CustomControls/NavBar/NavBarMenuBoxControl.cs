@@ -35,7 +35,7 @@ namespace LS.CustomControls.NavBar
                 foreach (KeyValuePair<string, List<NavBarFrameLinkControl>> list in FlyoutLists)
                 {
                     writer.Write("<div class=\"navigation-popup-list\" style=\"display: none;\"" + Attribute("id", list.Key) + ">");
-                    foreach (NavBarFrameLinkControl link in list.Value) writer.Write(link.ToString());
+                    foreach (NavBarFrameLinkControl link in list.Value) if (link != null) writer.Write(link.ToString());
                     writer.Write("</div>");
                 }
                 writer.Write("</td>");

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using LS.Enums;
+using LS.Models.Helpdesk;
+
+namespace LS.Controllers.Helpdesk
+{
+    /// <summary>
+    /// The knowledge base categories, read from the database when first asked for and kept for the application's
+    /// life; the cache item <see cref="CacheItem.KBCategories"/> is the lock around them.
+    /// </summary>
+    public static class KBCategoryController
+    {
+        private static Dictionary<int, KBCategory> categories;
+
+        /// <summary>The categories by id in name order, each a copy of the cached one.</summary>
+        public static Dictionary<int, KBCategory> GetClonedCachedKbCategories()
+        {
+            lock (CacheController.GetFromCache(CacheItem.KBCategories))
+            {
+                if (categories == null) categories = Load();
+                return categories.Values.ToDictionary(category => category.KBCatergoryID, category => category.Clone());
+            }
+        }
+
+        /// <summary>The categories the user may read (Session["kbcategories"]), each with whether he may add articles to it.</summary>
+        public static Dictionary<int, bool> GetUserCategories()
+        {
+            return GetClonedCachedKbCategories().Values.Where(category => category.UserAccess).ToDictionary(category => category.KBCatergoryID, category => false);
+        }
+
+        private static Dictionary<int, KBCategory> Load()
+        {
+            var result = new Dictionary<int, KBCategory>();
+            foreach (DataRow row in DB.ExecuteDataset(@"SELECT kbcatid, name, useraccess, (SELECT COUNT(*) FROM htblknowledgebase
+                WHERE htblknowledgebase.kbcatid = htblknowledgebasecategories.kbcatid) AS articles FROM htblknowledgebasecategories ORDER BY name").Rows)
+                result[Convert.ToInt32(row["kbcatid"])] = new KBCategory
+                {
+                    KBCatergoryID = Convert.ToInt32(row["kbcatid"]),
+                    Name = row["name"].ToString(),
+                    UserAccess = Convert.ToBoolean(row["useraccess"]),
+                    ArticleCount = Convert.ToInt32(row["articles"])
+                };
+            foreach (DataRow row in DB.ExecuteDataset("SELECT kbcatid, [language], name FROM htblknowledgebasecategoriesLang").Rows)
+                result[Convert.ToInt32(row["kbcatid"])].NameTranslations[(Language)Convert.ToInt32(row["language"])] = row["name"].ToString();
+            return result;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LS.Models
+{
+    /// <summary>A language the web console is shown in, as the translations cache holds it under the language's id.</summary>
+    public class LanguageModel
+    {
+        public string Name { get; set; }
+        public bool Enabled { get; set; }
+    }
+}
