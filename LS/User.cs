@@ -65,7 +65,7 @@ namespace LS
             }
             // the ticket type that "New ticket" opens
             user.SessionObjects["newticket"] = Convert.ToInt32(DB.ExecuteScalar("SELECT TOP 1 tickettypeid FROM htbltickettypes WHERE enabled = 1 ORDER BY tickettypeid") ?? 0);
-            HttpContext.Current.Session["kbcategories"] = Controllers.Helpdesk.KBCategoryController.GetUserCategories();
+            HttpContext.Current.Session["kbcategories"] = Controllers.Helpdesk.KBCategoryController.GetUserCategories(user);
             return user;
         }
 

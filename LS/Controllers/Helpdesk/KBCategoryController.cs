@@ -25,10 +25,14 @@ namespace LS.Controllers.Helpdesk
             }
         }
 
-        /// <summary>The categories the user may read (Session["kbcategories"]), each with whether he may add articles to it.</summary>
-        public static Dictionary<int, bool> GetUserCategories()
+        /// <summary>
+        /// The categories the user may read (Session["kbcategories"]), each with whether he may add articles to it: all of them
+        /// for one who configures the knowledge base, else those open to every user, to read.
+        /// </summary>
+        public static Dictionary<int, bool> GetUserCategories(User user)
         {
-            return GetClonedCachedKbCategories().Values.Where(category => category.UserAccess).ToDictionary(category => category.KBCatergoryID, category => false);
+            bool all = user.IsInRole(Permission.KB_OPTIONS);
+            return GetClonedCachedKbCategories().Values.Where(category => all || category.UserAccess).ToDictionary(category => category.KBCatergoryID, category => all);
         }
 
         private static Dictionary<int, KBCategory> Load()
