@@ -34,10 +34,11 @@ namespace LS
             return schemaversion >= SchemaVersion;
         }
 
-        /// <summary>True where a scan server has registered itself in the database.</summary>
+        /// <summary>True where the database holds the scanning servers' table, that is, where the scanning server's
+        /// part of the database is set up.</summary>
         public static bool ScanServerAvailable()
         {
-            return Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysASServers")) > 0;
+            return DB.ExecuteScalar("SELECT COUNT(*) FROM tsysASServers", false) != null;
         }
 
         public static void SetIISExpressVersion(bool iisExpress)
