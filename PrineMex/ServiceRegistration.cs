@@ -8,6 +8,7 @@ using PrineMex.BL;
 using PrineMex.BL.Configuration;
 using PrineMex.BL.Echo;
 using PrineMex.BL.Helper;
+using PrineMex.BL.Jobs;
 using PrineMex.BL.Privacy;
 using PrineMex.Cloud;
 using PrineMex.Domain;
@@ -77,6 +78,7 @@ namespace PrineMex
             services.AddSingleton<IDatabaseUpdater, DatabaseUpdater>();
             services.AddSingleton<ServiceStatusJob>();
             services.AddSingleton<LogThreadsJob>();
+            services.AddSingleton<AlignCloudInstallationDetailsJob>();
             return services;
         }
 

@@ -7,9 +7,13 @@ namespace PrineMex.Utilities
     /// </summary>
     public static class ConfigurationReader
     {
-        public static int GetIntSetting(string name, int defaultValue = 0)
+        /// <summary>
+        /// A setting below the minimum (when one is given) takes the minimum.
+        /// </summary>
+        public static int GetIntSetting(string name, int defaultValue = 0, int? minimumValue = null)
         {
-            return int.TryParse(ConfigurationManager.AppSettings[name], out int value) ? value : defaultValue;
+            int value = int.TryParse(ConfigurationManager.AppSettings[name], out int setting) ? setting : defaultValue;
+            return minimumValue.HasValue && value < minimumValue.Value ? minimumValue.Value : value;
         }
 
         public static string GetStringSetting(string name, string defaultValue)

@@ -30,7 +30,7 @@ namespace PrineMex.Cloud
             throw Unavailable();
         }
 
-        public void AlignInstallationDetails(CloudConfiguration cloudConfiguration)
+        public void AlignInstallationDetails(CloudConfiguration cloudConfiguration, System.Diagnostics.Activity activity = null)
         {
             throw Unavailable();
         }

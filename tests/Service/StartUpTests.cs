@@ -4,6 +4,8 @@ using PrineMex;
 using PrineMex.BL;
 using PrineMex.Config;
 using PrineMex.DL.Infrastructure;
+using PrineMex.Jobs;
+using PrineMex.Utilities.Jobs;
 using Xunit;
 
 namespace Tests.Service
@@ -71,6 +73,28 @@ namespace Tests.Service
                 Assert.Equal(4, config.MaxDeploymentThreads);
                 Assert.Equal(9600, config.ListenPort);
                 Assert.Equal(1, Row("Mailserver"));
+            }
+        }
+
+        [Fact]
+        public void ServiceStatusJobWritesTheHeartbeatOfThisServer()
+        {
+            string database = ServiceDatabase.Create();
+
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ScanConfiguration config = NewConfig(provider, database);
+                ConfigInitializer.SyncAsServerSettings(config, DB.Instance.NewDbConnection());
+                config.IncrementTotalProcessed();
+                config.IncrementTotalProcessed();
+
+                provider.GetRequiredService<ServiceStatusJob>().Execute(new JobExecutionResultEventArgs());
+
+                Assert.Equal(2, Row("TotalProcessed"));
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    Assert.NotEqual(System.DBNull.Value, DB.Instance.ExecuteScalar(connection, "SELECT LastStatus FROM tsysASServers WHERE Servername = 'scan01'"));
+                }
             }
         }
     }

@@ -1,3 +1,5 @@
+using PrineMex.Domain.Lec.Enums;
+
 namespace PrineMex.Domain.Lec
 {
     /// <summary>
@@ -5,6 +7,7 @@ namespace PrineMex.Domain.Lec
     /// </summary>
     public class CloudConfiguration
     {
+        public CloudConfigurationStatus Status { get; set; }
         public bool CanSyncToCloud { get; set; }
     }
 }

@@ -15,6 +15,12 @@ namespace PrineMex.Utilities.Jobs
             Interval = interval;
         }
 
+        protected JobDefinition(TimeSpan interval, bool runOnServiceStart)
+            : this(interval)
+        {
+            TriggerOnStartup = runOnServiceStart;
+        }
+
         public TimeSpan Interval { get; set; }
 
         public TimeSpan InitialDelay { get; set; }

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using PrineMex.Domain.Lec;
 
 namespace PrineMex.LECServiceAgent.Interfaces.IBL
@@ -5,6 +6,6 @@ namespace PrineMex.LECServiceAgent.Interfaces.IBL
     public interface ICloudSyncStatusManager
     {
         void AlignJournalSyncSettings(CloudConfiguration cloudConfiguration);
-        void AlignInstallationDetails(CloudConfiguration cloudConfiguration);
+        void AlignInstallationDetails(CloudConfiguration cloudConfiguration, Activity activity = null);
     }
 }
