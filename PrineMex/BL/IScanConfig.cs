@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using PrineMex.BL.DatabaseCache;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
+using PrineMex.Utilities.License;
 
 namespace PrineMex.BL
 {
@@ -32,5 +33,6 @@ namespace PrineMex.BL
         int IpScanThreads { get; set; }
         int MaxDeploymentThreads { get; set; }
         int TotalProcessed { get; }
+        LicenseCache LicenseCache { get; set; }
     }
 }

@@ -15,6 +15,11 @@ namespace PrineMex.Utilities.Jobs
             Interval = interval;
         }
 
+        protected JobDefinition(TimeSpan interval, string name, bool runOnServiceStart)
+            : this(interval, runOnServiceStart)
+        {
+        }
+
         protected JobDefinition(TimeSpan interval, bool runOnServiceStart)
             : this(interval)
         {

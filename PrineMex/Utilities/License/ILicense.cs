@@ -6,5 +6,6 @@ namespace PrineMex.Utilities.License
         LicenseStatus Status { get; }
         bool Validated { get; }
         string OrderReference { get; }
+        bool HasAccessToFeatures();
     }
 }

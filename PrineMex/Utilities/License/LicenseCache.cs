@@ -17,6 +17,11 @@ namespace PrineMex.Utilities.License
             public bool Validated => false;
             public string OrderReference => null;
 
+            public bool HasAccessToFeatures()
+            {
+                return false;
+            }
+
             public override string ToString()
             {
                 return "none";

@@ -1,0 +1,7 @@
+namespace PrineMex.IBL.Helper
+{
+    public interface IFirstRunHelper
+    {
+        bool IsSystemInFirstRunMode();
+    }
+}

@@ -1,0 +1,11 @@
+namespace PrineMex.IBL
+{
+    /// <summary>
+    /// The SSDP (UPnP) discovery of devices on the network.
+    /// </summary>
+    public interface ISsdpDiscovery
+    {
+        bool FirstSsdpRun { get; set; }
+        void DiscoverOnce(int timeoutSeconds);
+    }
+}
