@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using System.Data;
 using System.Web;
 using System.Web.Configuration;
@@ -18,7 +19,7 @@ namespace LS
     {
         public static ConnectionStringSettingsCollection ConnectionStrings
         {
-            get { return WebConfigurationManager.ConnectionStrings; }
+            get { return ConfigurationManager.ConnectionStrings; }
         }
 
         /// <summary>False where the connection string points at the embedded Compact database.</summary>
@@ -38,11 +39,20 @@ namespace LS
         public static void Application_Start(object sender, EventArgs e)
         {
             HttpApplicationState application = HttpContext.Current.Application;
+            CacheController.SetCacheItem(CacheItem.FailedLogonAttempts, new Dictionary<string, string>());
+            CacheController.SetCacheItem(CacheItem.FailedLogonAttemptsLock, new object());
             application["runningSessions"] = new Dictionary<string, WebUser>();
             application["lock_runningSessions"] = new object();
-            DataRow config = DB.ExecuteDataset("SELECT TOP 1 ForceHttps, HttpsPort FROM tsysConfig").Rows[0];
+            DataRow config = DB.ExecuteDataset("SELECT TOP 1 ForceHttps, HttpsPort, banner, showbanner FROM tsysConfig").Rows[0];
             application["forceHttps"] = (bool)config["ForceHttps"];
             application["httpsPort"] = config["HttpsPort"] == DBNull.Value ? (byte?)null : Convert.ToByte(config["HttpsPort"]);
+            application["banner"] = (bool)config["showbanner"] ? config["banner"].ToString() : "";
+            application["hdsetup"] = DB.ExecuteDataset("SELECT * FROM htblhdsetup");
+            application["webversion"] = General.GetWebversion(true);
+            application["LanguageUpdate"] = DateTime.UtcNow.Ticks;
+            CacheController.SetCacheItem(CacheItem.Translations, Enum.GetValues(typeof(Language)).Cast<Language>()
+                .ToDictionary(language => (int)language, language => new LanguageModel { Name = language.ToString(), Enabled = true }));
+            CacheController.SetCacheItem(CacheItem.KBCategories, new object());
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

@@ -1,0 +1,82 @@
+using System;
+using System.Data.SqlServerCe;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The main master's partial pages, asked for by a logged-in built-in admin as main.master's script and top bar ask.</summary>
+    public class MainMasterPartialsTests : IClassFixture<WebConsole>
+    {
+        private readonly WebConsole site;
+
+        public MainMasterPartialsTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private HttpClient LoggedIn()
+        {
+            HttpClient client = site.NewClient();
+            Assert.Equal(HttpStatusCode.Found, WebConsole.LogIn(client, "admin", "admin").StatusCode);
+            return client;
+        }
+
+        private int Count(string sql)
+        {
+            using (var connection = new SqlCeConnection("Data Source=" + site.Database))
+            using (var command = new SqlCeCommand(sql, connection))
+            {
+                connection.Open();
+                return Convert.ToInt32(command.ExecuteScalar());
+            }
+        }
+
+        [Fact]
+        public void Without_a_license_key_the_alert_menu_shows_the_asset_limit_reached_and_exceeded_past_the_margin()
+        {
+            using (HttpClient client = LoggedIn())
+            {
+                string menu = client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result;
+                Assert.Contains("Asset limit reached", menu);
+                Assert.Contains("upgradelicense/limitreached?data=status=", menu);
+
+                Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Domain, Assettype) VALUES (@p0, @p0, @p1, -1)", "PC1", "CORP");
+                menu = client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result;
+                Assert.Contains("upgradelicense/limitexceeded?data=status=", menu);
+            }
+        }
+
+        [Fact]
+        public void An_alert_the_scanning_service_left_is_listed_under_its_category_with_its_links()
+        {
+            Sql.Execute(site.Database, @"INSERT INTO tsysLocalInstallationNotifications (Title, Icon, Description, MenuUrl, CustomMenuUrlTitle, KbUrl, Criticality, Category, PermissionId, IsDismissable)
+                VALUES (@p0, 'PLC_32x32.png', @p1, @p2, @p3, @p4, 1, 2, 5, 1)", "OT assets", "OT assets can be linked.", "Configuration/LinkWithCloudSite/", "Link now", "https://kb.example/ot");
+            using (HttpClient client = LoggedIn())
+            {
+                string menu = Regex.Replace(client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result, @"\s+", " ");
+                Assert.Contains(">Prerequisites</p>", menu);
+                Assert.Contains("<strong>OT assets</strong>", menu);
+                Assert.Contains("<a href=\"/Configuration/LinkWithCloudSite/\" target=\"_blank\" class=\"btn\"> <b> Link now </b>", menu);
+                Assert.Contains("<a href=\"https://kb.example/ot\" target=\"_blank\" class=\"btn\" style=\"float: left;\"><b>More info</b>", menu);
+            }
+        }
+
+        [Fact]
+        public void The_information_on_a_cloud_feature_records_the_click_and_an_unknown_feature_shows_nothing()
+        {
+            using (HttpClient client = LoggedIn())
+            {
+                string info = client.GetStringAsync("MainMaster/CloudInfo.aspx?type=6").Result;
+                Assert.Contains("$('.ui-dialog-title').text('OT assets');", info);
+                Assert.Contains("Download OT Installer", info);
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM tsysWebsiteClicks WHERE Section = 'OT assets'"));
+
+                Assert.Equal("", client.GetStringAsync("MainMaster/CloudInfo.aspx?type=99").Result.Trim());
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM tsysWebsiteClicks"));
+            }
+        }
+    }
+}
