@@ -6,4 +6,5 @@ set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 cd "$root"
 [ -f data/ralvorix.sdf ] || bash build/newdb.sh data/ralvorix.sdf
+[ -f build/Service/bin/PrineMexService.exe ] || { echo "build/Service/bin/PrineMexService.exe is not built (README, Scanning service)" >&2; exit 1; }
 exec mono build/Service/bin/PrineMexService.exe "$@"
