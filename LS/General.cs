@@ -34,11 +34,10 @@ namespace LS
             return schemaversion >= SchemaVersion;
         }
 
-        /// <summary>True where the database holds the scanning servers' table, that is, where the scanning server's
-        /// part of the database is set up.</summary>
+        /// <summary>True where a scanning server is registered in the database.</summary>
         public static bool ScanServerAvailable()
         {
-            return DB.ExecuteScalar("SELECT COUNT(*) FROM tsysASServers", false) != null;
+            return Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysASServers")) > 0;
         }
 
         public static void SetIISExpressVersion(bool iisExpress)

@@ -24,6 +24,8 @@ namespace Tests.Web
         {
             Directory.CreateDirectory(Path.Combine(Home, "data"));
             Run("bash", "build/newdb.sh " + Database);
+            // The scanning service registers this machine on its first start; the site waits for that.
+            Sql.Execute(Database, "INSERT INTO tsysASServers (Servername, Version, Lastupdate) VALUES (@p0, '1', GETDATE())", Environment.MachineName);
             var start = new ProcessStartInfo("bash", "build/start-web.sh") { WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true };
             start.EnvironmentVariables["PORT"] = Port.ToString();
             start.EnvironmentVariables["WEB_HOME"] = Home;
