@@ -23,6 +23,9 @@ using PrineMex.DL;
 using PrineMex.DL.Infrastructure;
 using PrineMex.IBL;
 using PrineMex.IDL;
+using PrineMex.IDL.AutoUpdate;
+using PrineMex.IDL.Lec;
+using Ralvorix.EF.Toolkit;
 using PrineMex.IBL.ResourceApi;
 using PrineMex.Jobs;
 using PrineMex.Interfaces;
@@ -79,6 +82,12 @@ namespace PrineMex
             services.AddSingleton<ServiceStatusJob>();
             services.AddSingleton<LogThreadsJob>();
             services.AddSingleton<AlignCloudInstallationDetailsJob>();
+            // svc-upgrade
+            services.AddSingleton<IDbContextFactory, DbContextFactory>();
+            services.AddSingleton<ICloudSiteInstallationRepository, CloudSiteInstallationRepository>();
+            services.AddSingleton<IAutoUpdateConfigRepository, AutoUpdateConfigRepository>();
+            services.AddSingleton<ICloudConfigurationRepository, CloudConfigurationRepository>();
+            services.AddSingleton<IGatedMigrationRepository, GatedMigrationRepository>();
             return services;
         }
 

@@ -75,3 +75,12 @@ CREATE TABLE tsysDatabaseChanges (
     Applied datetime NOT NULL DEFAULT GETDATE()
 )
 GO
+-- svc-upgrade
+CREATE TABLE tsysGatedMigrations (
+    FeatureToggle nvarchar(250) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE tsysAutoUpdateConfig (
+    Type int NOT NULL
+)
+GO

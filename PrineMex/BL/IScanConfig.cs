@@ -34,5 +34,6 @@ namespace PrineMex.BL
         int MaxDeploymentThreads { get; set; }
         int TotalProcessed { get; }
         LicenseCache LicenseCache { get; set; }
+        LicenseCache BuildLicenseCache();
     }
 }

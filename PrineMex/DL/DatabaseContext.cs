@@ -5,10 +5,11 @@
 using System;
 using System.Data;
 using PrineMex.DL.Infrastructure;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.DL
 {
-    public class DatabaseContext : IDisposable
+    public class DatabaseContext : IDbContext
     {
         private readonly bool ownsConnection;
 
@@ -19,6 +20,14 @@ namespace PrineMex.DL
                 Connection = DB.Instance.NewDbConnection();
                 ownsConnection = true;
             }
+        }
+
+        /// <summary>
+        /// A context on a new connection; the line, member and file name the caller.
+        /// </summary>
+        public DatabaseContext(int callerLine, string callerMember, string callerFile)
+            : this()
+        {
         }
 
         public DatabaseContext(IDbConnection connection)

@@ -13,6 +13,7 @@ namespace PrineMex.Domain
         public InstallationMode InstallationMode { get; set; }
         public InstallStatus InstallStatus { get; set; }
         public int Schemaversion { get; set; }
+        public string WebsiteAccess { get; set; }
         public DateTime? LastUpdateCheck { get; set; }
         public bool IsExtendedDisplayScanningEnabled { get; set; }
     }

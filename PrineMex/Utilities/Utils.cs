@@ -22,6 +22,19 @@ namespace PrineMex.Utilities
         }
 
         /// <summary>
+        /// The value as an int, or the default for null and DBNull.
+        /// </summary>
+        public static int FixDbNullInt(object value, int defaultValue = 0)
+        {
+            return value == null || value == DBNull.Value ? defaultValue : Convert.ToInt32(value);
+        }
+
+        public static DateTime FixDbNullDateTime(object value)
+        {
+            return FixDbNull<DateTime>(value);
+        }
+
+        /// <summary>
         /// One T a row, its properties set from the columns of the same name.
         /// </summary>
         public static List<T> DataTableToList<T>(DataTable table) where T : new()

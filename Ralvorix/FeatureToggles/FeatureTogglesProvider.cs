@@ -65,6 +65,11 @@ namespace Ralvorix.FeatureToggles
             return JsonConvert.SerializeObject(Names.ToDictionary(n => n, n => Get(n)), Formatting.Indented);
         }
 
+        public static List<FeatureToggle> GetAllEnabledFeatureToggles()
+        {
+            return Names.Where(n => Get(n)).Select(n => new FeatureToggle { Key = n }).ToList();
+        }
+
         private static string Setting(string name)
         {
             return ConfigurationManager.AppSettings["FeatureToggle:" + name];

@@ -6,6 +6,7 @@ namespace PrineMex.Domain.Enums
     public enum InstallStatus
     {
         NotInstalled = 0,
-        Installed = 1
+        Installed = 1,
+        LicenseExpired = 2
     }
 }

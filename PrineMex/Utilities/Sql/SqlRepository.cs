@@ -16,6 +16,11 @@ namespace PrineMex.Utilities.Sql
             return db.ExecuteDataset(connection, "SELECT * FROM tsysASServers WHERE Servername = @servername", db.NewDBParameter("@servername", serverName));
         }
 
+        public int GetCloudConfigurationCount(IDB db, IDbConnection connection)
+        {
+            return System.Convert.ToInt32(db.ExecuteScalar(connection, "SELECT COUNT(1) FROM tblCloudConfiguration"));
+        }
+
         public DataTable GetTsysAsServers(IDB db, IDbConnection connection)
         {
             return db.ExecuteDataset(connection, "SELECT * FROM tsysASServers");

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading.Tasks;
 using PrineMex.Logging;
 
@@ -44,6 +45,33 @@ namespace Ralvorix.VCenterScanning.Domain
                 }
 
                 return work(activity);
+            }
+        }
+
+        /// <summary>
+        /// Runs the work in an activity of the given name (with the tags) when telemetry is set up,
+        /// else with none; logs the start and end when asked.
+        /// </summary>
+        public void Execute(Action<Activity> work, IDictionary<string, object> tags, bool writeToLogFile, string name)
+        {
+            using (Activity activity = source?.StartActivity(name))
+            {
+                foreach (KeyValuePair<string, object> tag in tags == null ? defaultTags : defaultTags.Concat(tags))
+                {
+                    activity?.SetTag(tag.Key, tag.Value);
+                }
+
+                if (writeToLogFile)
+                {
+                    Logger.Info("Start of " + name);
+                }
+
+                work(activity);
+
+                if (writeToLogFile)
+                {
+                    Logger.Info("End of " + name);
+                }
             }
         }
 

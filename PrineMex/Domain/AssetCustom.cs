@@ -1,0 +1,10 @@
+namespace PrineMex.Domain
+{
+    /// <summary>
+    /// An asset's custom fields (tblAssetCustom).
+    /// </summary>
+    public class AssetCustom
+    {
+        public int AssetId { get; set; }
+    }
+}

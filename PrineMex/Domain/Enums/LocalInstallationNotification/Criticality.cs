@@ -1,0 +1,8 @@
+namespace PrineMex.Domain.Enums.LocalInstallationNotification
+{
+    public enum Criticality
+    {
+        Warn,
+        Critical
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrineMex.Domain
+{
+    public enum LoginPopupType
+    {
+        Critical
+    }
+}

@@ -1,0 +1,8 @@
+namespace PrineMex.Domain
+{
+    public enum ScanItemMode
+    {
+        None,
+        Interval
+    }
+}

@@ -1,0 +1,9 @@
+using PrineMex.DL;
+
+namespace PrineMex.IBL
+{
+    public interface IRoleManager
+    {
+        void AddBitlockerPermissions(DatabaseContext context);
+    }
+}

@@ -1,0 +1,9 @@
+using PrineMex.DL;
+
+namespace PrineMex.IDL.AutoUpdate
+{
+    public interface IAutoUpdateConfigRepository
+    {
+        void UpdateType(int type, DatabaseContext context);
+    }
+}

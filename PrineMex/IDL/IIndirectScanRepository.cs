@@ -1,0 +1,6 @@
+namespace PrineMex.IDL
+{
+    public interface IIndirectScanRepository
+    {
+    }
+}

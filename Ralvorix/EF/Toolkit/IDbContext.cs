@@ -1,0 +1,13 @@
+using System;
+using System.Data;
+
+namespace Ralvorix.EF.Toolkit
+{
+    /// <summary>
+    /// A unit of work on one database connection (DatabaseContext).
+    /// </summary>
+    public interface IDbContext : IDisposable
+    {
+        IDbConnection Connection { get; }
+    }
+}
