@@ -88,6 +88,10 @@ namespace PrineMex
             services.AddSingleton<IAutoUpdateConfigRepository, AutoUpdateConfigRepository>();
             services.AddSingleton<ICloudConfigurationRepository, CloudConfigurationRepository>();
             services.AddSingleton<IGatedMigrationRepository, GatedMigrationRepository>();
+            // svc-misc
+            services.AddSingleton<PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator, PrineMex.BL.ActiveDirectory.LdapConnectionCreator>();
+            services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdComputerManager, PrineMex.BL.ActiveDirectory.AdComputerManager>();
+            services.AddSingleton<PrineMex.Domain.Scanning.IAdsiScheduleScanning, AdsiScheduleScanner>();
             return services;
         }
 

@@ -84,3 +84,29 @@ CREATE TABLE tsysAutoUpdateConfig (
     Type int NOT NULL
 )
 GO
+-- svc-misc
+CREATE TABLE tsysAdsischedule (
+    ScheduleID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Servername nvarchar(150) NOT NULL,
+    ScanType int NOT NULL,
+    ScanTarget nvarchar(500) NOT NULL,
+    NetbiosDomain nvarchar(150) NOT NULL,
+    IntervalMinutes int NULL,
+    LastScanned datetime NULL,
+    ScanNow bit NOT NULL DEFAULT 0,
+    ErrorText nvarchar(500) NULL
+)
+GO
+CREATE TABLE tsysDomainControllers (
+    DomainControllerID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Servername nvarchar(150) NOT NULL,
+    DomainNetbios nvarchar(150) NOT NULL,
+    DomainControllerDns nvarchar(300) NOT NULL
+)
+GO
+CREATE TABLE tsysupdate (
+    ScheduledComputerScanning datetime NULL
+)
+GO
+INSERT INTO tsysupdate (ScheduledComputerScanning) VALUES (NULL)
+GO

@@ -83,6 +83,7 @@ CREATE TABLE tsysASServers (
     ClearQueue bit NOT NULL DEFAULT 0,
     MAKEACTIVE bit NOT NULL DEFAULT 0,
     EnableAssetRecognition bit NOT NULL DEFAULT 0,
+    SADDCOMP bit NOT NULL DEFAULT 0,
     NumberOfDevicesToSetInterfaceAsUplink int NULL,
     LastStart datetime NULL,
     LastStatus datetime NULL,

@@ -116,7 +116,7 @@ namespace PrineMex
         private static readonly Queue<IScanningAsset> AdAsyncLookups = new Queue<IScanningAsset>();
         private static readonly object AdAsyncLook = new object();
         /// <summary>
-        /// Domain name mapped to the time until which queued lookups for that domain are skipped.
+        /// Utilities.BaseClasses.Domain name mapped to the time until which queued lookups for that domain are skipped.
         /// LookupComputerFqdn sets it five minutes ahead, and CleanupRecentDomainLookupsList prunes
         /// it.
         /// </summary>
@@ -585,14 +585,14 @@ namespace PrineMex
                     var ldapConnectionDomain = scanConfig.TsysDomainControllers.GetData(adUserDomain.Trim());
                     var preferredDcOrDomainDns = ldapConnectionDomain != null ? ldapConnectionDomain.DomainControllerDns : StringHelpers.GetDnsDomainFromAdsiPath(adPath).Trim();
 
-                    // The SecureString is disposed when this block ends, and the Domain and
+                    // The SecureString is disposed when this block ends, and the Utilities.BaseClasses.Domain and
                     // NetworkCredential built from it are only used inside the block.
                     using (var securePassword = MyStrings.StringToSecureString(password ?? ""))
                     {
                         // NetbiosName is trimmed and lowercased. Username keeps only the part
                         // after the last backslash, so CORP\bob becomes bob and a null username
                         // becomes empty.
-                        var userDomain = new Domain
+                        var userDomain = new Utilities.BaseClasses.Domain
                         {
                             DnsName = preferredDcOrDomainDns,
                             NetbiosName = adUserDomain.Trim().ToLowerInvariant(),
@@ -681,7 +681,7 @@ namespace PrineMex
         /// <param name="adPath">AD path</param>
         /// <param name="domain">Domain of the AD object</param>
         /// <param name="userLdapPath">LDAP path of the AD user</param>
-        private void SetLastLogins(Dictionary<string, object> extraParameters, bool multipleUsers, ITsysASServersCachedRow thisServer, string adPath, Domain domain, string userLdapPath)
+        private void SetLastLogins(Dictionary<string, object> extraParameters, bool multipleUsers, ITsysASServersCachedRow thisServer, string adPath, Utilities.BaseClasses.Domain domain, string userLdapPath)
         {
             // Nothing happens unless the server setting enables last-logon scanning.
             if (!thisServer.ScanLastLogon)
@@ -772,14 +772,14 @@ namespace PrineMex
                 // check for preferred dc on domain
                 var ldapConnectionDomains = scanConfig.TsysDomainControllers.GetData(domainNetbiosName.Trim());
 
-                // Get DCDNS or Domain DNS
+                // Get DCDNS or Utilities.BaseClasses.Domain DNS
                 var dnsDomain = StringHelpers.GetDnsDomainFromAdsiPath(adsiPath);
                 // A configured DC for the domain wins over the DNS domain taken from the path.
                 var preferredDcOrDomainDns = GetPreferredDcOrDomainDns(ldapConnectionDomains != null, ldapConnectionDomains, dnsDomain);
 
                 // DnsName here is the domain from the path, not the preferred host. ADSIName is
                 // its dc= form, used to keep search results to this domain.
-                var lsDomain = new Domain
+                var lsDomain = new Utilities.BaseClasses.Domain
                 {
                     DnsName = dnsDomain,
                     NetbiosName = domainNetbiosName.Trim(),
@@ -921,7 +921,7 @@ namespace PrineMex
         /// Fetches additional AD data when a domain part and a credential are available.
         /// </summary>
         /// <returns>Additional data, or the given extra parameters when nothing was fetched</returns>
-        private Dictionary<string, object> FetchAdditionalUserData(string adsiDomainName, NetworkCredential credential, Dictionary<string, object> extraParameters, string preferredDcOrDomainDns, Domain lsDomain, string credentialDisplayName, AuthType authenticationType)
+        private Dictionary<string, object> FetchAdditionalUserData(string adsiDomainName, NetworkCredential credential, Dictionary<string, object> extraParameters, string preferredDcOrDomainDns, Utilities.BaseClasses.Domain lsDomain, string credentialDisplayName, AuthType authenticationType)
         {
             // Both a domain part and a credential are needed. Otherwise the given dictionary comes
             // back unchanged, and later steps find no DomainControllers key.
@@ -939,7 +939,7 @@ namespace PrineMex
         /// those are needed. The key must not exist yet, since Dictionary.Add throws on a
         /// duplicate.
         /// </summary>
-        private void SetLastLogonsForOu(string adsiPath, ITsysASServersCachedRow thisServer, Dictionary<string, object> extraParameters, string preferredDcOrDomainDns, List<SearchResultEntry> userEntries, Dictionary<string, List<long>> allLastLogons, Domain lsDomain)
+        private void SetLastLogonsForOu(string adsiPath, ITsysASServersCachedRow thisServer, Dictionary<string, object> extraParameters, string preferredDcOrDomainDns, List<SearchResultEntry> userEntries, Dictionary<string, List<long>> allLastLogons, Utilities.BaseClasses.Domain lsDomain)
         {
             if (!thisServer.ScanLastLogon)
                 return;
@@ -962,7 +962,7 @@ namespace PrineMex
         /// no user returned a non-zero lastLogon. Otherwise it returns an empty dictionary without
         /// querying anything.
         /// </summary>
-        private Dictionary<string, List<long>> GetLastLogonsForOu(string adsiPath, bool serverIsNotWritableDc, bool hasLastLogons, List<Tuple<string, bool>> domainControllers, Domain lsDomain, string preferredDcOrDomainDns)
+        private Dictionary<string, List<long>> GetLastLogonsForOu(string adsiPath, bool serverIsNotWritableDc, bool hasLastLogons, List<Tuple<string, bool>> domainControllers, Utilities.BaseClasses.Domain lsDomain, string preferredDcOrDomainDns)
         {
             if (serverIsNotWritableDc || !hasLastLogons)
                 return GetAllLastLogonForOU(adsiPath, domainControllers, lsDomain.NetbiosName, preferredDcOrDomainDns);
@@ -1093,7 +1093,7 @@ namespace PrineMex
         /// <param name="adsiDomain"></param>
         /// <param name="logSection"></param>
         /// <returns></returns>
-        internal DirectoryEntry CreateDirectoryEntry(SearchResultEntry searchResultEntry, string dnsDomain, Domain adsiDomain, LogSection logSection)
+        internal DirectoryEntry CreateDirectoryEntry(SearchResultEntry searchResultEntry, string dnsDomain, Utilities.BaseClasses.Domain adsiDomain, LogSection logSection)
         {
             // Create directory entry.
             DirectoryEntry tmpADsiEntry = null;
@@ -1207,7 +1207,7 @@ namespace PrineMex
         /// <summary>
         /// Validates the NetBIOS name of a domain by connecting to its dns
         /// </summary>
-        /// <param name="connectionDns">DC DNS or Domain DNS</param>
+        /// <param name="connectionDns">DC DNS or Utilities.BaseClasses.Domain DNS</param>
         /// <param name="dns">Domain DNS</param>
         /// <param name="netbios"></param>
         /// <param name="username"></param>
@@ -1585,7 +1585,7 @@ namespace PrineMex
         /// list, with the reason in error.
         /// </summary>
         [CLSCompliant(false)]
-        public List<ActiveScanWindowsInfo> EnumerateDomainControllers(Domain myDomain, out string error, LogSection logSection)
+        public List<ActiveScanWindowsInfo> EnumerateDomainControllers(Utilities.BaseClasses.Domain myDomain, out string error, LogSection logSection)
         {
             var result = new List<ActiveScanWindowsInfo>();
             error = string.Empty;
@@ -1724,7 +1724,7 @@ namespace PrineMex
         /// or computer object is logged at Debug. Failures binding the nTDSDSA entry go to
         /// ADExceptionHandler, which may set error, so a later DC can overwrite an earlier message.
         /// </summary>
-        private void GetData(string dcAdsiPath, List<string> allowedSites, Domain myDomain, LogSection logSection, string preferredDcOrDomainDns, List<ActiveScanWindowsInfo> result, ref string error)
+        private void GetData(string dcAdsiPath, List<string> allowedSites, Utilities.BaseClasses.Domain myDomain, LogSection logSection, string preferredDcOrDomainDns, List<ActiveScanWindowsInfo> result, ref string error)
         {
             try
             {
@@ -1822,7 +1822,7 @@ namespace PrineMex
         /// An unreachable server is logged to the database and written into error; any other
         /// failure is only logged. If the database log itself fails, error is left unchanged.
         /// </summary>
-        private void ADExceptionHandler(string dcAdsiPath, Domain myDomain, Exception ex, ref string error)
+        private void ADExceptionHandler(string dcAdsiPath, Utilities.BaseClasses.Domain myDomain, Exception ex, ref string error)
         {
             if (ex.Message.Contains("server is not operational", StringComparison.OrdinalIgnoreCase))
             {
@@ -1849,7 +1849,7 @@ namespace PrineMex
         /// anything else is logged with its codes and host names. Both false cases move on to the
         /// next credential.
         /// </summary>
-        private bool COMExceptionHandler(COMException ex, string preferredDcOrDomainDns, ref string error, ICredential cachedDomain, List<ICredential> invalidCredentials, Domain myDomain)
+        private bool COMExceptionHandler(COMException ex, string preferredDcOrDomainDns, ref string error, ICredential cachedDomain, List<ICredential> invalidCredentials, Utilities.BaseClasses.Domain myDomain)
         {
             // Check server is not operational
             if (ex.Message.CaseInsensitiveContains("is not operational") || ex.Message.CaseInsensitiveContains("server is unavailable"))
@@ -2495,7 +2495,7 @@ namespace PrineMex
         /// <param name="credentialDisplayName">The display name of the credential</param>
         /// <param name="credentialType">The type of the credentials</param>
         /// <returns></returns>
-        private Dictionary<string, object> FetchDomainRelatedAdData(string adPath, string domainControllerPath, Domain domain, NetworkCredential credential, string credentialDisplayName, AuthType credentialType)
+        private Dictionary<string, object> FetchDomainRelatedAdData(string adPath, string domainControllerPath, Utilities.BaseClasses.Domain domain, NetworkCredential credential, string credentialDisplayName, AuthType credentialType)
         {
             // Opens one connection to the given host and reads two things into a new dictionary:
             // the computers under ou=Domain Controllers as (name, writable) pairs, and the domain
@@ -2616,7 +2616,7 @@ namespace PrineMex
             // https://msdn.microsoft.com/en-us/library/windows/desktop/aa746475(v=vs.85).aspx
             string[] attributes = { "cn", "sAMAccountName", "lastLogon" };
 
-            var domain = new Domain
+            var domain = new Utilities.BaseClasses.Domain
             {
                 DnsName = domainControllerPath,
                 NetbiosName = netBiosName.Trim(),

@@ -319,7 +319,7 @@ namespace PrineMex
         /// Logs an LDAP failure together with the domain's DNS name. A message containing "is not
         /// operational" is logged without a stack trace; any other message gets the full trace.
         /// </summary>
-        private static void HandleVerboseLdapLogging(Domain myDom, Exception ex)
+        private static void HandleVerboseLdapLogging(Utilities.BaseClasses.Domain myDom, Exception ex)
         {
             var domainDnsName = myDom.DnsName;
             if (ex.Message != null)

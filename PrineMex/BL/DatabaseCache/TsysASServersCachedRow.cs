@@ -1,13 +1,16 @@
+using PrineMex.IBL.DatabaseCache;
+
 namespace PrineMex.BL.DatabaseCache
 {
     /// <summary>
     /// The settings of one scanning server, as read from its tsysASServers row.
     /// </summary>
-    public class TsysASServersCachedRow
+    public class TsysASServersCachedRow : ITsysASServersCachedRow
     {
         public string Servername { get; set; }
         public bool ClearQueue { get; set; }
         public bool MAKEACTIVE { get; set; }
         public bool EnableAssetRecognition { get; set; }
+        public bool SADDCOMP { get; set; }
     }
 }

@@ -33,7 +33,8 @@ namespace PrineMex.BL.DatabaseCache
                     Servername = Utils.FixDbNull<string>(row["Servername"]),
                     ClearQueue = Utils.FixDbNull<bool>(row["ClearQueue"]),
                     MAKEACTIVE = Utils.FixDbNull<bool>(row["MAKEACTIVE"]),
-                    EnableAssetRecognition = Utils.FixDbNull<bool>(row["EnableAssetRecognition"])
+                    EnableAssetRecognition = Utils.FixDbNull<bool>(row["EnableAssetRecognition"]),
+                    SADDCOMP = Utils.FixDbNull<bool>(row["SADDCOMP"])
                 }).ToList();
             }
         }

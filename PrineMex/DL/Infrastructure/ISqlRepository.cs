@@ -20,6 +20,8 @@ namespace PrineMex.DL.Infrastructure
         void UpdateLdapConfigurationUpdateDate(IDB db, IDbConnection connection);
         void ClearQueueForServer(IDB db, IDbConnection connection, string serverName);
         string GetCurrentDateCondition(int days);
+        /// <summary>The SQL expression of the database's current time.</summary>
+        string GetCurrentDateSql { get; }
         void WriteServiceStatus(IDB db, string serverName, int totalProcessed);
     }
 }

@@ -80,6 +80,8 @@ namespace PrineMex.Utilities.Sql
             return $"DATEADD(day, {days}, GETDATE())";
         }
 
+        public string GetCurrentDateSql => "GETDATE()";
+
         /// <summary>
         /// The heartbeat of this server: the time of its last status and the items it processed.
         /// </summary>

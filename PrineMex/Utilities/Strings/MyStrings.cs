@@ -5,12 +5,12 @@ namespace PrineMex.Utilities.Strings
         /// <summary>
         /// The first length characters of the text, or all of it when it is shorter.
         /// </summary>
-        public static string Left(string text, int length)
+        public static string Left(this string text, int length)
         {
             return text == null || text.Length <= length ? text : text.Substring(0, length);
         }
 
-        public static string LCase(string text)
+        public static string LCase(this string text)
         {
             return text?.ToLowerInvariant();
         }

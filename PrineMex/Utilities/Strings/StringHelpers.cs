@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.Linq;
 
 namespace PrineMex.Utilities.Strings
 {
@@ -11,5 +13,25 @@ namespace PrineMex.Utilities.Strings
         {
             return (value > 0 ? "+" : string.Empty) + value.ToString(CultureInfo.InvariantCulture);
         }
-    }
+
+        /// <summary>
+        /// The DNS domain of a directory path: the DC parts joined by dots, so
+        /// "LDAP://OU=Servers,DC=corp,DC=local" gives "corp.local".
+        /// </summary>
+        public static string GetDnsDomainFromAdsiPath(string adsiPath)
+        {
+            return string.Join(".", (adsiPath ?? string.Empty).Split(',', '/')
+                .Select(part => part.Trim())
+                .Where(part => part.StartsWith("DC=", StringComparison.OrdinalIgnoreCase))
+                .Select(part => part.Substring(3)));
+        }
+
+        /// <summary>
+        /// The directory form of a DNS domain: "corp.local" gives "DC=corp,DC=local".
+        /// </summary>
+        public static string ConvertDnsToAdsi(string dnsDomain)
+        {
+            return string.Join(",", (dnsDomain ?? string.Empty).Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries).Select(part => "DC=" + part));
+        }
+}
 }

@@ -1,0 +1,15 @@
+using PrineMex.BL.DatabaseCache;
+using PrineMex.Utilities.Credentials;
+
+namespace PrineMex.Config
+{
+    public partial class ScanConfiguration
+    {
+        private TsysAdsiScheduleCache tsysAdsiSchedule;
+        private TsysDomainControllersCache tsysDomainControllers;
+
+        public TsysAdsiScheduleCache TsysAdsiSchedule => tsysAdsiSchedule ??= new TsysAdsiScheduleCache(this);
+        public TsysDomainControllersCache TsysDomainControllers => tsysDomainControllers ??= new TsysDomainControllersCache(this);
+        public CredentialManager CredentialManager { get; } = new CredentialManager();
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PrineMex.Logging;
+
+namespace PrineMex.Utilities.Credentials
+{
+    /// <summary>
+    /// The scanning credentials mapped to each domain. The credential that last worked for a
+    /// domain and family is tried first from then on.
+    /// </summary>
+    public class CredentialManager
+    {
+        private readonly object locker = new object();
+        private readonly Dictionary<string, List<ICredential>> credentialsPerDomain = new Dictionary<string, List<ICredential>>(StringComparer.OrdinalIgnoreCase);
+
+        public KeyRing GetAllCredentialsForDomain(string domain, LogSection logSection = LogSection.Main)
+        {
+            lock (locker)
+            {
+                return new KeyRing(credentialsPerDomain.TryGetValue(domain ?? string.Empty, out var credentials) ? credentials : Enumerable.Empty<ICredential>());
+            }
+        }
+
+        public void SetCorrectCredentialForDomain(string domain, CredentialFamily family, int credentialId)
+        {
+            lock (locker)
+            {
+                if (!credentialsPerDomain.TryGetValue(domain ?? string.Empty, out var credentials))
+                {
+                    return;
+                }
+
+                var correct = credentials.FirstOrDefault(c => c.Family == family && c.Id == credentialId);
+                if (correct != null)
+                {
+                    credentials.Remove(correct);
+                    credentials.Insert(0, correct);
+                }
+            }
+        }
+    }
+}
