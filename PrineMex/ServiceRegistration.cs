@@ -92,6 +92,10 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator, PrineMex.BL.ActiveDirectory.LdapConnectionCreator>();
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdComputerManager, PrineMex.BL.ActiveDirectory.AdComputerManager>();
             services.AddSingleton<PrineMex.Domain.Scanning.IAdsiScheduleScanning, AdsiScheduleScanner>();
+            services.AddSingleton<IScanFileManager, RelayScanFileManager>();
+            services.AddSingleton<PrineMex.IBL.Helper.ISystemInfoHelper, SystemInfoHelper>();
+            services.AddSingleton<ILocalInstallationNotificationManager, LocalInstallationNotificationManager>();
+            services.AddSingleton<SynchronizeEchoAssetsJob>();
             return services;
         }
 

@@ -110,3 +110,17 @@ CREATE TABLE tsysupdate (
 GO
 INSERT INTO tsysupdate (ScheduledComputerScanning) VALUES (NULL)
 GO
+ALTER TABLE tsysEchoRelayConfig ADD Enabled bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysEchoRelayConfig ADD RequestValidation bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysEchoRelayConfig ADD OverrideAvailable bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysEchoRelayConfig ADD RequestOverride bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysEchoRelayConfig ADD RequestDisable bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysEchoRelayConfig ADD RelayKey uniqueidentifier NULL
+GO
+ALTER TABLE tsysEchoRelayConfig ADD LastDataSync datetime NULL
+GO

@@ -1,3 +1,4 @@
+using System.Data;
 using PrineMex.BL.DatabaseCache;
 using PrineMex.Utilities.Credentials;
 
@@ -8,5 +9,7 @@ namespace PrineMex.BL
         TsysAdsiScheduleCache TsysAdsiSchedule { get; }
         TsysDomainControllersCache TsysDomainControllers { get; }
         CredentialManager CredentialManager { get; }
+        /// <summary>Whether scans may add no new assets (the licence is not valid).</summary>
+        bool ShouldStopAssetCreation(IDbConnection connection);
     }
 }

@@ -1,5 +1,7 @@
+using System.Data;
 using PrineMex.BL.DatabaseCache;
 using PrineMex.Utilities.Credentials;
+using PrineMex.Utilities.License;
 
 namespace PrineMex.Config
 {
@@ -11,5 +13,10 @@ namespace PrineMex.Config
         public TsysAdsiScheduleCache TsysAdsiSchedule => tsysAdsiSchedule ??= new TsysAdsiScheduleCache(this);
         public TsysDomainControllersCache TsysDomainControllers => tsysDomainControllers ??= new TsysDomainControllersCache(this);
         public CredentialManager CredentialManager { get; } = new CredentialManager();
+
+        public bool ShouldStopAssetCreation(IDbConnection connection)
+        {
+            return LicenseCache == null || LicenseCache.LicenseStatus != LicenseStatus.OK;
+        }
     }
 }

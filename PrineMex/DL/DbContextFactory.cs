@@ -9,5 +9,10 @@ namespace PrineMex.DL
         {
             return new DatabaseContext(connection);
         }
+
+        public IDbContext Create(int callerLine, string callerMember, string callerFile)
+        {
+            return new DatabaseContext(callerLine, callerMember, callerFile);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using PrineMex.DL;
 using PrineMex.Domain.LocalInstallationNotifications;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IBL
 {
@@ -7,5 +8,6 @@ namespace PrineMex.IBL
     {
         void DeleteLocalInstallationNotification(LocalInstallationNotification notification, DatabaseContext context);
         void AddAndSave(LocalInstallationNotification notification, DatabaseContext context);
+        void AddAndSaveNonExistingHighMemoryUsageNotification(string title, string description, IDbContext context);
     }
 }

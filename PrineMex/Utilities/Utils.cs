@@ -61,7 +61,7 @@ namespace PrineMex.Utilities
         private static object ConvertTo(object value, Type target)
         {
             Type type = Nullable.GetUnderlyingType(target) ?? target;
-            return type.IsEnum ? Enum.ToObject(type, Convert.ToInt32(value)) : Convert.ChangeType(value, type);
+            return type.IsEnum ? Enum.ToObject(type, Convert.ToInt32(value)) : type == typeof(Guid) ? new Guid(value.ToString()) : Convert.ChangeType(value, type);
         }
     }
 }

@@ -12,6 +12,7 @@ using PrineMex.Domain.Echo;
 using PrineMex.IBL.Echo;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Credentials;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.BL.Echo
 {
@@ -37,6 +38,18 @@ namespace PrineMex.BL.Echo
         {
             DB.Instance.ExecuteNonQuery(context.Connection, "INSERT INTO tsysEchoRelayConfig (AssetState, Servername) VALUES (@assetstate, @servername)",
                 DB.Instance.NewDBParameter("@assetstate", assetState.ToString()), DB.Instance.NewDBParameter("@servername", asServer.Servername));
+        }
+
+        /// <summary>
+        /// Stores the relay's state flags and last sync time on its row.
+        /// </summary>
+        public void UpdateRelayConfig(EchoRelayConfig relayConfig, IDbContext context)
+        {
+            DB.Instance.ExecuteNonQuery(context.Connection, "UPDATE tsysEchoRelayConfig SET Enabled = @enabled, RequestValidation = @requestvalidation, OverrideAvailable = @overrideavailable, RequestOverride = @requestoverride, RequestDisable = @requestdisable, LastDataSync = @lastdatasync WHERE Servername = @servername",
+                DB.Instance.NewDBParameter("@enabled", relayConfig.Enabled), DB.Instance.NewDBParameter("@requestvalidation", relayConfig.RequestValidation),
+                DB.Instance.NewDBParameter("@overrideavailable", relayConfig.OverrideAvailable), DB.Instance.NewDBParameter("@requestoverride", relayConfig.RequestOverride),
+                DB.Instance.NewDBParameter("@requestdisable", relayConfig.RequestDisable), DB.Instance.NewDBParameter("@lastdatasync", (object)relayConfig.LastDataSync ?? DBNull.Value),
+                DB.Instance.NewDBParameter("@servername", relayConfig.Servername));
         }
 
         public void Dispose()

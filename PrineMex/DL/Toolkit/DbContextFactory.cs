@@ -13,5 +13,10 @@ namespace PrineMex.DL.Toolkit
         {
             return new DatabaseContext(connection);
         }
+
+        public IDbContext Create(int callerLine, string callerMember, string callerFile)
+        {
+            return new DatabaseContext(callerLine, callerMember, callerFile);
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace PrineMex.Domain.Echo
 {
     /// <summary>
@@ -7,5 +9,13 @@ namespace PrineMex.Domain.Echo
     {
         public string AssetState { get; set; }
         public string Servername { get; set; }
+        public bool Enabled { get; set; }
+        public bool RequestValidation { get; set; }
+        public bool OverrideAvailable { get; set; }
+        public bool RequestOverride { get; set; }
+        public bool RequestDisable { get; set; }
+        /// <summary>The key under which the cloud relay keeps the agents' scans.</summary>
+        public Guid? RelayKey { get; set; }
+        public DateTime? LastDataSync { get; set; }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using PrineMex.DL;
 using PrineMex.Domain;
 using PrineMex.Domain.Echo;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IBL.Echo
 {
@@ -9,5 +10,6 @@ namespace PrineMex.IBL.Echo
     {
         EchoRelayConfig GetEchoRelayConfig(DatabaseContext context, string servername);
         void CreateEchoRelayConfig(Guid assetState, AsServer asServer, DatabaseContext context);
+        void UpdateRelayConfig(EchoRelayConfig relayConfig, IDbContext context);
     }
 }

@@ -3,7 +3,7 @@ namespace PrineMex.Utilities.License
     public enum LicenseStatus
     {
         NEVER = 0,
-        VALID = 1,
+        OK = 1,
         EXPIRED = 2
     }
 }

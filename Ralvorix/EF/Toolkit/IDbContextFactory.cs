@@ -1,4 +1,5 @@
 using System.Data;
+using System.Runtime.CompilerServices;
 
 namespace Ralvorix.EF.Toolkit
 {
@@ -7,6 +8,11 @@ namespace Ralvorix.EF.Toolkit
         /// <summary>
         /// A context on the given connection; the line, member and file name the caller.
         /// </summary>
-        IDbContext Create(IDbConnection connection, int callerLine, string callerMember, string callerFile);
+        IDbContext Create(IDbConnection connection, [CallerLineNumber] int callerLine = 0, [CallerMemberName] string callerMember = "", [CallerFilePath] string callerFile = "");
+
+        /// <summary>
+        /// A context on a new connection of its own.
+        /// </summary>
+        IDbContext Create([CallerLineNumber] int callerLine = 0, [CallerMemberName] string callerMember = "", [CallerFilePath] string callerFile = "");
     }
 }

@@ -9,6 +9,7 @@ using System;
 using System.Data;
 using Ralvorix.EF.Toolkit;
 using PrineMex.BL;
+using PrineMex.DL;
 using PrineMex.Domain.Echo;
 using PrineMex.IBL;
 using PrineMex.IBL.Echo;
@@ -58,6 +59,36 @@ namespace PrineMex.Jobs
             _localInstallationNotificationManager = localInstallationNotificationManager ?? throw new ArgumentNullException(nameof(localInstallationNotificationManager));
         }
 
+
+        /// <summary>
+        /// Behind the licence check, syncs the relay of which this server is the relaying server.
+        /// </summary>
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            if (!_scanConfig.LicenseCache.HasLicense)
+            {
+                LogMissingLicense();
+                return;
+            }
+
+            if (IsImportableLicense())
+            {
+                LogNoLicense();
+                return;
+            }
+
+            using var dbConn = _db.NewDbConnection();
+            using var dbContext = _dbContextFactory.Create(dbConn);
+            using var echoRelayConfigManager = _echoRelayConfigManagerFactory.Create(_scanConfig.TsysAsServersCache.ThisServer, null);
+            var rc = echoRelayConfigManager.GetEchoRelayConfig((DatabaseContext)dbContext, _scanConfig.ThisServer);
+            if (rc == null)
+            {
+                EchoRelayLog("Relay not enabled.");
+                return;
+            }
+
+            HandleSyncEchoAssets(rc, echoRelayConfigManager, dbContext, dbConn);
+        }
 
         #region loop
         /// <summary>
