@@ -21,6 +21,7 @@ namespace Tests.Service
                 var config = provider.GetRequiredService<ScanConfiguration>();
                 config.ConnectionString = "Data Source=" + database;
                 config.ThisServer = "scan01";
+                config.LicenseCache = config.BuildLicenseCache();
                 DB.Instance.ConnectionString = config.ConnectionString;
                 DB.Instance.IsSqlServer = config.IsSqlServer;
                 DB.Instance.ExecuteNonQuery("INSERT INTO tsysEchoRelayConfig (AssetState, Servername, Enabled, RelayKey) VALUES ('00000000-0000-0000-0000-000000000001', 'scan01', 1, '00000000-0000-0000-0000-000000000002')");
