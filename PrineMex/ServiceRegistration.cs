@@ -96,6 +96,10 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.Helper.ISystemInfoHelper, SystemInfoHelper>();
             services.AddSingleton<ILocalInstallationNotificationManager, LocalInstallationNotificationManager>();
             services.AddSingleton<SynchronizeEchoAssetsJob>();
+            services.AddSingleton<PrineMex.IBL.Helper.IFirstRunHelper, FirstRunHelper>();
+            services.AddSingleton<PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository, PrineMex.DL.ScanningTargets.VMwareWorkspaceOneUemScanningTargetRepository>();
+            services.AddSingleton<PrineMex.IBL.VMwareWorkspaceOneUem.IVMwareWorkspaceOneUemManager, PrineMex.BL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemManager>();
+            services.AddSingleton<VMwareWorkspaceOneUemScanningJob>();
             return services;
         }
 

@@ -124,3 +124,11 @@ ALTER TABLE tsysEchoRelayConfig ADD RelayKey uniqueidentifier NULL
 GO
 ALTER TABLE tsysEchoRelayConfig ADD LastDataSync datetime NULL
 GO
+CREATE TABLE tsysVMwareWorkspaceOneUemScanningTargets (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    IntervalMinutes int NULL,
+    LastScanned datetime NULL,
+    ScanNow bit NOT NULL DEFAULT 0,
+    ErrorText nvarchar(500) NULL
+)
+GO

@@ -9,6 +9,7 @@ namespace PrineMex.BL
         TsysAdsiScheduleCache TsysAdsiSchedule { get; }
         TsysDomainControllersCache TsysDomainControllers { get; }
         CredentialManager CredentialManager { get; }
+        VMwareWorkspaceOneUemScanningTargetCache VMwareWorkspaceOneUemScanningTargetCache { get; }
         /// <summary>Whether scans may add no new assets (the licence is not valid).</summary>
         bool ShouldStopAssetCreation(IDbConnection connection);
     }

@@ -13,12 +13,21 @@ namespace PrineMex.Utilities.Credentials
     {
         private readonly object locker = new object();
         private readonly Dictionary<string, List<ICredential>> credentialsPerDomain = new Dictionary<string, List<ICredential>>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<int, List<IApiCredential>> credentialsPerVMwareWorkspaceOneUemTarget = new Dictionary<int, List<IApiCredential>>();
 
         public KeyRing GetAllCredentialsForDomain(string domain, LogSection logSection = LogSection.Main)
         {
             lock (locker)
             {
                 return new KeyRing(credentialsPerDomain.TryGetValue(domain ?? string.Empty, out var credentials) ? credentials : Enumerable.Empty<ICredential>());
+            }
+        }
+
+        public List<IApiCredential> GetCredentialsForVMwareWorkspaceOneUemTarget(int targetId)
+        {
+            lock (locker)
+            {
+                return credentialsPerVMwareWorkspaceOneUemTarget.TryGetValue(targetId, out var credentials) ? credentials.ToList() : new List<IApiCredential>();
             }
         }
 

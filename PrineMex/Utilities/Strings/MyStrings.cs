@@ -1,3 +1,7 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
 namespace PrineMex.Utilities.Strings
 {
     public static class MyStrings
@@ -13,6 +17,27 @@ namespace PrineMex.Utilities.Strings
         public static string LCase(this string text)
         {
             return text?.ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// The plain text of a secure string; empty for null.
+        /// </summary>
+        public static string SecureStringToString(this SecureString value)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+
+            IntPtr pointer = Marshal.SecureStringToGlobalAllocUnicode(value);
+            try
+            {
+                return Marshal.PtrToStringUni(pointer);
+            }
+            finally
+            {
+                Marshal.ZeroFreeGlobalAllocUnicode(pointer);
+            }
         }
     }
 }

@@ -33,5 +33,5 @@ namespace PrineMex.Utilities.Strings
         {
             return string.Join(",", (dnsDomain ?? string.Empty).Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries).Select(part => "DC=" + part));
         }
-}
+    }
 }

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace PrineMex.Domain.VMwareWorkspaceOneUem
+{
+    public class VMwareWorkspaceOneUemScanResult
+    {
+        public List<VMwareWorkspaceOneUemOrganizationGroup> OrganizationGroups { get; set; }
+    }
+}

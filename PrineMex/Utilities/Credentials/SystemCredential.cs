@@ -1,0 +1,21 @@
+namespace PrineMex.Utilities.Credentials
+{
+    /// <summary>
+    /// A credential in plain text, as handed to a web API.
+    /// </summary>
+    public class SystemCredential
+    {
+        public SystemCredential(string displayName, string username, string password)
+        {
+            DisplayName = displayName;
+            Username = username;
+            Password = password;
+        }
+
+        public string DisplayName { get; }
+        public string Username { get; }
+        public string Password { get; }
+        public string ApiURL { get; set; }
+        public string ApiKey { get; set; }
+    }
+}
