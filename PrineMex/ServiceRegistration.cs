@@ -100,6 +100,10 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.ScanningTargets.IVMwareWorkspaceOneUemScanningTargetRepository, PrineMex.DL.ScanningTargets.VMwareWorkspaceOneUemScanningTargetRepository>();
             services.AddSingleton<PrineMex.IBL.VMwareWorkspaceOneUem.IVMwareWorkspaceOneUemManager, PrineMex.BL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemManager>();
             services.AddSingleton<VMwareWorkspaceOneUemScanningJob>();
+            services.AddSingleton<PrineMex.IDL.ScanningTargets.IChromeOsScanningTargetRepository, PrineMex.DL.ScanningTargets.ChromeOsScanningTargetRepository>();
+            services.AddSingleton<IChromeOsManager, PrineMex.BL.ChromeOs.ChromeOsManager>();
+            services.AddSingleton<IScanHistory, ScanHistory>();
+            services.AddSingleton<ChromeOsScanningJob>();
             return services;
         }
 

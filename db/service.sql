@@ -132,3 +132,20 @@ CREATE TABLE tsysVMwareWorkspaceOneUemScanningTargets (
     ErrorText nvarchar(500) NULL
 )
 GO
+CREATE TABLE tsysChromeOsScanningTargets (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    IntervalMinutes int NULL,
+    LastScanned datetime NULL,
+    ScanNow bit NOT NULL DEFAULT 0,
+    ErrorText nvarchar(500) NULL
+)
+GO
+CREATE TABLE tblScanHistory (
+    ScanHistoryID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    ScanMethod int NOT NULL,
+    Description nvarchar(500) NULL,
+    Scanned datetime NOT NULL,
+    Scanserver nvarchar(150) NULL
+)
+GO

@@ -10,6 +10,7 @@ namespace PrineMex.BL
         TsysDomainControllersCache TsysDomainControllers { get; }
         CredentialManager CredentialManager { get; }
         VMwareWorkspaceOneUemScanningTargetCache VMwareWorkspaceOneUemScanningTargetCache { get; }
+        ChromeOsScanningTargetCache ChromeOsScanningTargetCache { get; }
         /// <summary>Whether scans may add no new assets (the licence is not valid).</summary>
         bool ShouldStopAssetCreation(IDbConnection connection);
     }

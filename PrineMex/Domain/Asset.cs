@@ -15,7 +15,7 @@ namespace PrineMex.Domain
         public string ServiceVersion { get; set; }
         public DateTime Lastseen { get; set; }
         public DateTime Firstseen { get; set; }
-        public DateTime Lasttried { get; set; }
+        public DateTime? Lasttried { get; set; }
         public string AssetName { get; set; }
         public List<AssetCustom> AssetCustom { get; set; }
         public bool ManualMAC { get; set; }

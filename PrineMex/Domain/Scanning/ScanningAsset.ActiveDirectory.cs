@@ -4,6 +4,7 @@ namespace PrineMex.Domain.Scanning
 {
     public partial class ScanningAsset
     {
+        public string AssetID { get; set; }
         public AssetTypes AssetType { get; set; }
         /// <summary>The credentials to scan the asset with, in the order they are tried.</summary>
         public KeyRing Credentials { get; } = new KeyRing();

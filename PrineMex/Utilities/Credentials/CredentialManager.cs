@@ -14,6 +14,7 @@ namespace PrineMex.Utilities.Credentials
         private readonly object locker = new object();
         private readonly Dictionary<string, List<ICredential>> credentialsPerDomain = new Dictionary<string, List<ICredential>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<int, List<IApiCredential>> credentialsPerVMwareWorkspaceOneUemTarget = new Dictionary<int, List<IApiCredential>>();
+        private readonly Dictionary<int, List<IGoogleCredential>> credentialsPerChromeOsTarget = new Dictionary<int, List<IGoogleCredential>>();
 
         public KeyRing GetAllCredentialsForDomain(string domain, LogSection logSection = LogSection.Main)
         {
@@ -28,6 +29,14 @@ namespace PrineMex.Utilities.Credentials
             lock (locker)
             {
                 return credentialsPerVMwareWorkspaceOneUemTarget.TryGetValue(targetId, out var credentials) ? credentials.ToList() : new List<IApiCredential>();
+            }
+        }
+
+        public List<IGoogleCredential> GetCredentialsForChromeOsTarget(int targetId)
+        {
+            lock (locker)
+            {
+                return credentialsPerChromeOsTarget.TryGetValue(targetId, out var credentials) ? credentials.ToList() : new List<IGoogleCredential>();
             }
         }
 

@@ -17,5 +17,7 @@ namespace PrineMex.Utilities.Credentials
         public string Password { get; }
         public string ApiURL { get; set; }
         public string ApiKey { get; set; }
+        /// <summary>The JSON key of a Google service account.</summary>
+        public string JsonKey { get; set; }
     }
 }

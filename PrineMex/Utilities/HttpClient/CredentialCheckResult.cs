@@ -7,6 +7,8 @@ namespace PrineMex.Utilities.HttpClient
     {
         Success,
         InvalidCredentials,
-        ConnectionError
+        ConnectionError,
+        Successfull = Success,
+        DidNotConnect = ConnectionError
     }
 }

@@ -12,13 +12,12 @@ namespace PrineMex.Jobs
     using BL;
     using Domain;
     using Domain.ChromeOs;
-    using Domain.GlobalBackup;
     using Domain.ScanningTargets;
     using IBL;
     using IBL.Helper;
     using IDL.ScanningTargets;
     using Logging;
-    using Scanning;
+    using Ralvorix.Scanning;
     using System;
     using System.Data;
     using System.Linq;
@@ -28,7 +27,6 @@ namespace PrineMex.Jobs
     using Utilities.HttpClient;
     using Utilities.Jobs;
     using Utilities.Strings;
-    using Utilities.Validations;
 
     public sealed class ChromeOsScanningJob : JobDefinition
     {
