@@ -3,7 +3,7 @@ namespace PrineMex
     /// <summary>
     /// The computer-scan dispatch; arc pauses it while the scan queue is cleared, ard resumes it.
     /// </summary>
-    public static class AssetScanner
+    public static partial class AssetScanner
     {
         public static bool Paused { get; private set; }
 

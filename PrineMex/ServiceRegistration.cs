@@ -21,6 +21,7 @@ using Ralvorix.Scanning;
 using PrineMex.Config;
 using PrineMex.DL;
 using PrineMex.DL.Infrastructure;
+using PrineMex.Deployment;
 using PrineMex.IBL;
 using PrineMex.IDL;
 using PrineMex.IBL.ResourceApi;
@@ -79,6 +80,15 @@ namespace PrineMex
             services.AddSingleton<ServiceStatusJob>();
             services.AddSingleton<LogThreadsJob>();
             services.AddSingleton<AlignCloudInstallationDetailsJob>();
+            // svc-deploy
+            services.AddSingleton<ITaskHandler, TaskHandler>();
+            services.AddSingleton<IFolderConnecter, FolderConnecter>();
+            services.AddSingleton<PackageDeployer>();
+            services.AddSingleton<DeploymentScheduleJob>();
+            services.AddSingleton<DeploymentScheduleStarterJob>();
+            services.AddSingleton<DeploymentDeployerJob>();
+            services.AddSingleton<DeploymentWaitForDeployerJob>();
+            services.AddSingleton<DeploymentProcessJob>();
             return services;
         }
 

@@ -75,3 +75,26 @@ CREATE TABLE tsysDatabaseChanges (
     Applied datetime NOT NULL DEFAULT GETDATE()
 )
 GO
+-- svc-deploy
+CREATE TABLE tsysPackageLogs (
+    PackageLogID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    PackageID int NOT NULL,
+    TypeID int NOT NULL,
+    Servername nvarchar(150) NULL,
+    Ipaddress nvarchar(100) NULL,
+    Guid nvarchar(100) NULL,
+    Version nvarchar(150) NULL,
+    Errorcode int NOT NULL,
+    Errormessage nvarchar(max) NULL,
+    LastStepID int NULL,
+    Success bit NOT NULL,
+    IsVisible bit NOT NULL,
+    PackageScheduleID int NOT NULL,
+    Executor nvarchar(150) NULL,
+    ScheduleName nvarchar(300) NULL,
+    Destination nvarchar(300) NULL,
+    RunMode int NOT NULL,
+    Added datetime NOT NULL
+)
+GO

@@ -30,6 +30,7 @@ using PrineMex.BaseClasses;
 using PrineMex.Deployment;
 using Microsoft.Win32.TaskScheduler;
 using Task = System.Threading.Tasks.Task;
+using ITaskHandler = PrineMex.Deployment.ITaskHandler;
 
 /// <summary>
 /// The deployment process.
@@ -772,7 +773,7 @@ internal static class DeploymentWorkflow
         // Null user, domain and password make the Task Scheduler connection use the current,
         // impersonated identity; the last argument forces the version 1 interface for pre-Vista
         // assets.
-        using (var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, null, package.ThisScanningAsset.IsPreWindowsVista))
+        using (var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, (string)null, package.ThisScanningAsset.IsPreWindowsVista))
         {
             if (taskService.RootFolder.Tasks.Exists(package.Guid))
             {
@@ -833,7 +834,7 @@ internal static class DeploymentWorkflow
     {
         try
         {
-            using (var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, null, package.ThisScanningAsset.IsPreWindowsVista))
+            using (var taskService = new TaskService(package.ThisScanningAsset.ScanDestination, null, null, (string)null, package.ThisScanningAsset.IsPreWindowsVista))
             {
                 Logger.LogSection(LogSection.Deployment, LogLevel.Info, package.ThisScanningAsset, "Accessing task service successful.", LoggingType.Log);
                 if (taskService.RootFolder.Tasks.Exists(package.Guid))

@@ -22,7 +22,7 @@ using PrineMex.Utilities.Sql;
 
 namespace PrineMex.Config
 {
-    public class ScanConfiguration : IScanConfig
+    public partial class ScanConfiguration : IScanConfig
     {
         private int totalProcessed;
 

@@ -9,7 +9,7 @@ namespace PrineMex.Domain.Scanning
     /// <summary>
     /// An asset on its way through the scan queues and the scanners.
     /// </summary>
-    public class ScanningAsset : IScanningAsset
+    public partial class ScanningAsset : IScanningAsset
     {
         public string AssetName { get; set; }
         public string AssetUnique { get; set; }

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace PrineMex.Utilities.Strings
 {
-    public static class StringExtensions
+    public static partial class StringExtensions
     {
         public static bool CaseInsensitiveContains(this IEnumerable<string> items, string value)
         {
