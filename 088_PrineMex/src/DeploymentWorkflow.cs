@@ -130,6 +130,10 @@ internal static class DeploymentWorkflow
                 // The 10 ms pause between passes keeps the loop from spinning while nothing is
                 // due.
                 await Task.Delay(10);
+                lock (deployQueues.PackageProcessListLock)
+                {
+                    count = deployQueues.PackageProcessList.Count;
+                }
             }
         }
         catch (Exception ex)
