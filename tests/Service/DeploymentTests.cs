@@ -6,6 +6,7 @@ using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
 using PrineMex.Config;
 using PrineMex.DL.Infrastructure;
+using PrineMex.Deployment;
 using PrineMex.Domain.Deployment;
 using PrineMex.Domain.Scanning;
 using PrineMex.Jobs;
@@ -136,6 +137,26 @@ namespace Tests.Service
                 Assert.Empty(config.PackageDeploymentQueues.PackageProcessList);
                 Assert.Null(config.PackageDeploymentQueues.DeploymentProcessPriorityQueue.Peek());
             }
+        }
+
+        [Fact]
+        public void TaskHandlerRunsNoMoreDeploymentsThanAllowedAndStartsAWaitingOneWhenOneEnds()
+        {
+            var config = new ScanConfiguration { MaxDeploymentThreads = 1 };
+            var handler = new TaskHandler(config);
+            var gate = new ManualResetEventSlim();
+            var first = new System.Threading.Tasks.Task(() => gate.Wait());
+            var second = new System.Threading.Tasks.Task(() => { });
+
+            handler.AddTask(first);
+            handler.AddTask(second);
+
+            Assert.False(second.Wait(300));
+            Assert.Equal(1, config.DeploymentThreads);
+            gate.Set();
+            Assert.True(second.Wait(5000));
+            SpinWait.SpinUntil(() => config.DeploymentThreads == 0, 5000);
+            Assert.Equal(0, config.DeploymentThreads);
         }
     }
 }
