@@ -4,7 +4,6 @@ namespace PrineMex.Domain.Scanning
 {
     public partial class ScanningAsset
     {
-        public string AssetID { get; set; }
         public AssetTypes AssetType { get; set; }
         /// <summary>The credentials to scan the asset with, in the order they are tried.</summary>
         public KeyRing Credentials { get; } = new KeyRing();

@@ -1,0 +1,12 @@
+using System;
+
+namespace PrineMex.Utilities.Strings
+{
+    public static partial class StringExtensions
+    {
+        public static bool Contains(this string text, char value)
+        {
+            return text.IndexOf(value) >= 0;
+        }
+    }
+}
