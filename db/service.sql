@@ -147,6 +147,8 @@ CREATE TABLE tblScanHistory (
     Description nvarchar(500) NULL,
     Scanned datetime NOT NULL,
     Scanserver nvarchar(150) NULL
+)
+GO
 -- svc-deploy
 CREATE TABLE tsysPackageLogs (
     PackageLogID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
