@@ -105,6 +105,12 @@ namespace PrineMex
             services.AddSingleton<IChromeOsManager, PrineMex.BL.ChromeOs.ChromeOsManager>();
             services.AddSingleton<IScanHistory, ScanHistory>();
             services.AddSingleton<ChromeOsScanningJob>();
+            services.AddSingleton<IAssetRepository, AssetRepository>();
+            services.AddSingleton<IDynamicGroupRepository, DynamicGroupRepository>();
+            services.AddSingleton<PrineMex.IDL.PerformanceCounters.IPerformanceCounterTargetScanRepository, PrineMex.DL.PerformanceCounters.PerformanceCounterTargetScanRepository>();
+            services.AddSingleton<PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository, PrineMex.DL.PerformanceCounters.PerformanceCountersScanRepository>();
+            services.AddSingleton<IPerformanceCounterScanning, PerformanceCounterScanning>();
+            services.AddSingleton<PerformanceCounterScanningJob>();
             // svc-deploy
             services.AddSingleton<ITaskHandler, TaskHandler>();
             services.AddSingleton<IFolderConnecter, FolderConnecter>();

@@ -172,3 +172,27 @@ CREATE TABLE tsysPackageLogs (
     Added datetime NOT NULL
 )
 GO
+-- svc-misc
+CREATE TABLE tblPerformanceCounterTargets (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(150) NOT NULL,
+    TargetGroupType int NOT NULL,
+    ReportQuery nvarchar(300) NULL,
+    AssetGroupId int NULL,
+    Metrics bigint NULL,
+    DaysOfWeek int NOT NULL DEFAULT 127,
+    StartTime int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPerformanceCounterTargetScans (
+    PerformanceCounterTargetId int NOT NULL,
+    ScanServer nvarchar(150) NOT NULL,
+    ErrorText nvarchar(500) NULL,
+    Lastscanned datetime NULL
+)
+GO
+CREATE TABLE tblPerformanceCounterTargetAssets (
+    PerformanceCounterTargetId int NOT NULL,
+    AssetID int NOT NULL
+)
+GO

@@ -11,6 +11,7 @@ namespace PrineMex.BL
         CredentialManager CredentialManager { get; }
         VMwareWorkspaceOneUemScanningTargetCache VMwareWorkspaceOneUemScanningTargetCache { get; }
         ChromeOsScanningTargetCache ChromeOsScanningTargetCache { get; }
+        PerformanceCounterTargetsCache PerformanceCounterTargetsCache { get; }
         /// <summary>Whether scans may add no new assets (the licence is not valid).</summary>
         bool ShouldStopAssetCreation(IDbConnection connection);
     }

@@ -13,6 +13,7 @@ namespace PrineMex.Config
         public TsysAdsiScheduleCache TsysAdsiSchedule => tsysAdsiSchedule ??= new TsysAdsiScheduleCache(this);
         public TsysDomainControllersCache TsysDomainControllers => tsysDomainControllers ??= new TsysDomainControllersCache(this);
         public CredentialManager CredentialManager { get; } = new CredentialManager();
+        public PerformanceCounterTargetsCache PerformanceCounterTargetsCache { get; } = new PerformanceCounterTargetsCache(new PrineMex.DL.PerformanceCounters.PerformanceCounterTargetRepository());
         public ChromeOsScanningTargetCache ChromeOsScanningTargetCache { get; } = new ChromeOsScanningTargetCache(new PrineMex.DL.ScanningTargets.ChromeOsScanningTargetRepository());
         public VMwareWorkspaceOneUemScanningTargetCache VMwareWorkspaceOneUemScanningTargetCache { get; } = new VMwareWorkspaceOneUemScanningTargetCache(new PrineMex.DL.ScanningTargets.VMwareWorkspaceOneUemScanningTargetRepository());
 

@@ -5,7 +5,10 @@ namespace PrineMex.Domain
     /// </summary>
     public enum AssetTypes
     {
-        Windows = -1,
-        Unknown = 0
+        /// <summary>No type recognised: scanned as a Windows computer.</summary>
+        Undefined = -1,
+        Unknown = 0,
+        /// <summary>A Linux or Unix host (an appliance).</summary>
+        ApplianceHost = 11
     }
 }

@@ -1,5 +1,7 @@
 using PrineMex.DL;
+using System.Collections.Generic;
 using PrineMex.Domain;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IDL
 {
@@ -7,5 +9,7 @@ namespace PrineMex.IDL
     {
         Asset AddOrUpdateAndSave(Asset asset, DatabaseContext context);
         bool DoAnyLsAgentWindowsAssetsExist(DatabaseContext context);
+        IEnumerable<Asset> GetAssetByIdsAndScanServer(List<int> assetIds, string scanServer, IDbContext context);
+        IEnumerable<Asset> GetAssetsFromGroup(int assetGroupId, IDbContext context);
     }
 }

@@ -178,7 +178,7 @@ namespace PrineMex
               if (now - lastScanDateTime > scanInterval)
               {
                 var metricCode = (PerformanceMetrics)(target.Metrics ?? 4095L);
-                AssetScanner.AddScanToQueue(assetId, ScanMethod.PerformanceCounters, false, dbConnection, 0, addScanToQueueFrequency, metricCode);
+                AssetScanner.ActivateSmartEventFromASS(assetId, ScanMethod.PerformanceCounters, false, dbConnection, 0, addScanToQueueFrequency, metricCode);
                 //addScanToQueueFrequency is only relevant when we have an ongoing scan (unlikely because this method only runs when all scans are not ongoing, a few times a day at most).
                 addedCount++;
               }

@@ -1,0 +1,12 @@
+using System.Data;
+
+namespace PrineMex.IDL
+{
+    public interface IDynamicGroupRepository
+    {
+        /// <summary>
+        /// The assets (AssetID, Assettype) of the group that the scanning server scans.
+        /// </summary>
+        DataTable Querybuilder(int assetGroupId, string scanServer, IDbConnection connection, int assetType = 0, bool plugins = false);
+    }
+}

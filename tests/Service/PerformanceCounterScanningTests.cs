@@ -1,0 +1,45 @@
+using System.Data;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.Config;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Interfaces;
+using PrineMex.Queue;
+using Xunit;
+
+namespace Tests.Service
+{
+    public class PerformanceCounterScanningTests
+    {
+        [Fact]
+        public void ADueTargetQueuesItsAssetsOfThisServerOnceAndRecordsItsRun()
+        {
+            string database = ServiceDatabase.Create();
+
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                var config = provider.GetRequiredService<ScanConfiguration>();
+                config.ConnectionString = "Data Source=" + database;
+                config.ThisServer = "scan01";
+                DB.Instance.ConnectionString = config.ConnectionString;
+                DB.Instance.IsSqlServer = config.IsSqlServer;
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Scanserver) VALUES ('pc1', 'pc1', -1, 'scan01')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Scanserver) VALUES ('pc2', 'pc2', -1, 'scan02')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType) VALUES ('all', 3)");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargetAssets (PerformanceCounterTargetId, AssetID) SELECT 1, AssetID FROM tblAssets");
+                var scanning = provider.GetRequiredService<IPerformanceCounterScanning>();
+                var queue = provider.GetRequiredService<IComputerWaitQueue>();
+
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    scanning.Scan(connection);
+                    scanning.Scan(connection);
+
+                    Assert.Equal(1, queue.Count);
+                    Assert.Equal("pc1", queue.Dequeue().AssetName);
+                    Assert.Equal(string.Empty, DB.Instance.ExecuteScalar(connection, "SELECT ErrorText FROM tblPerformanceCounterTargetScans WHERE PerformanceCounterTargetId = 1 AND ScanServer = 'scan01'"));
+                }
+            }
+        }
+    }
+}
