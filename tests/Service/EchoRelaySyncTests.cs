@@ -1,7 +1,6 @@
 using System.Data;
 using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
-using PrineMex.Config;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Jobs;
 using PrineMex.Utilities.Jobs;
@@ -14,16 +13,9 @@ namespace Tests.Service
         [Fact]
         public void WithoutLicenceTheRelaySyncLeavesTheRelayUntouched()
         {
-            string database = ServiceDatabase.Create();
-
             using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
             {
-                var config = provider.GetRequiredService<ScanConfiguration>();
-                config.ConnectionString = "Data Source=" + database;
-                config.ThisServer = "scan01";
-                config.LicenseCache = config.BuildLicenseCache();
-                DB.Instance.ConnectionString = config.ConnectionString;
-                DB.Instance.IsSqlServer = config.IsSqlServer;
+                ServiceDatabase.Start(provider);
                 DB.Instance.ExecuteNonQuery("INSERT INTO tsysEchoRelayConfig (AssetState, Servername, Enabled, RelayKey) VALUES ('00000000-0000-0000-0000-000000000001', 'scan01', 1, '00000000-0000-0000-0000-000000000002')");
 
                 provider.GetRequiredService<SynchronizeEchoAssetsJob>().Execute(new JobExecutionResultEventArgs());

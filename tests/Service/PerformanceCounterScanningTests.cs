@@ -1,7 +1,6 @@
 using System.Data;
 using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
-using PrineMex.Config;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Interfaces;
 using PrineMex.Queue;
@@ -14,15 +13,9 @@ namespace Tests.Service
         [Fact]
         public void ADueTargetQueuesItsAssetsOfThisServerOnceAndRecordsItsRun()
         {
-            string database = ServiceDatabase.Create();
-
             using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
             {
-                var config = provider.GetRequiredService<ScanConfiguration>();
-                config.ConnectionString = "Data Source=" + database;
-                config.ThisServer = "scan01";
-                DB.Instance.ConnectionString = config.ConnectionString;
-                DB.Instance.IsSqlServer = config.IsSqlServer;
+                ServiceDatabase.Start(provider);
                 DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Scanserver) VALUES ('pc1', 'pc1', -1, 'scan01')");
                 DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Scanserver) VALUES ('pc2', 'pc2', -1, 'scan02')");
                 DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType) VALUES ('all', 3)");

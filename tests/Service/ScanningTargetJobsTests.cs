@@ -11,14 +11,9 @@ namespace Tests.Service
 {
     public class ScanningTargetJobsTests
     {
-        private static void Start(ServiceProvider provider, string database)
+        private static void Start(ServiceProvider provider)
         {
-            var config = provider.GetRequiredService<ScanConfiguration>();
-            config.ConnectionString = "Data Source=" + database;
-            config.ThisServer = "scan01";
-            config.LicenseCache = config.BuildLicenseCache();
-            DB.Instance.ConnectionString = config.ConnectionString;
-            DB.Instance.IsSqlServer = config.IsSqlServer;
+            ScanConfiguration config = ServiceDatabase.Start(provider);
             ConfigInitializer.SyncAsServerSettings(config, DB.Instance.NewDbConnection());
             DB.Instance.ExecuteNonQuery("UPDATE tsysConfig SET FirstRun = 0");
         }
@@ -36,7 +31,7 @@ namespace Tests.Service
         {
             using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
             {
-                Start(provider, ServiceDatabase.Create());
+                Start(provider);
                 DB.Instance.ExecuteNonQuery("INSERT INTO tsysVMwareWorkspaceOneUemScanningTargets (ScanNow) VALUES (1)");
 
                 provider.GetRequiredService<VMwareWorkspaceOneUemScanningJob>().Execute(new JobExecutionResultEventArgs());
@@ -50,7 +45,7 @@ namespace Tests.Service
         {
             using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
             {
-                Start(provider, ServiceDatabase.Create());
+                Start(provider);
                 DB.Instance.ExecuteNonQuery("INSERT INTO tsysChromeOsScanningTargets (ScanNow) VALUES (1)");
 
                 provider.GetRequiredService<ChromeOsScanningJob>().Execute(new JobExecutionResultEventArgs());

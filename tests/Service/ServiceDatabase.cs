@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex.Config;
+using PrineMex.DL.Infrastructure;
 
 namespace Tests.Service
 {
@@ -27,6 +30,21 @@ namespace Tests.Service
             }
 
             return file;
+        }
+
+        /// <summary>
+        /// The configuration of server scan01 on a new database file, licence cache built as the
+        /// start builds it.
+        /// </summary>
+        public static ScanConfiguration Start(ServiceProvider provider)
+        {
+            var config = provider.GetRequiredService<ScanConfiguration>();
+            config.ConnectionString = "Data Source=" + Create();
+            config.ThisServer = "scan01";
+            config.LicenseCache = config.BuildLicenseCache();
+            DB.Instance.ConnectionString = config.ConnectionString;
+            DB.Instance.IsSqlServer = config.IsSqlServer;
+            return config;
         }
     }
 }

@@ -1,5 +1,7 @@
 using System.Data;
 using PrineMex.BL.DatabaseCache;
+using PrineMex.Domain.PerformanceCounters;
+using PrineMex.Domain.ScanningTargets;
 using PrineMex.Utilities.Credentials;
 
 namespace PrineMex.BL
@@ -9,9 +11,9 @@ namespace PrineMex.BL
         TsysAdsiScheduleCache TsysAdsiSchedule { get; }
         TsysDomainControllersCache TsysDomainControllers { get; }
         CredentialManager CredentialManager { get; }
-        VMwareWorkspaceOneUemScanningTargetCache VMwareWorkspaceOneUemScanningTargetCache { get; }
-        ChromeOsScanningTargetCache ChromeOsScanningTargetCache { get; }
-        PerformanceCounterTargetsCache PerformanceCounterTargetsCache { get; }
+        TargetCache<VMwareWorkspaceOneUemScanningTarget> VMwareWorkspaceOneUemScanningTargetCache { get; }
+        TargetCache<ChromeOsScanningTarget> ChromeOsScanningTargetCache { get; }
+        TargetCache<PerformanceCounterTarget> PerformanceCounterTargetsCache { get; }
         /// <summary>Whether scans may add no new assets (the licence is not valid).</summary>
         bool ShouldStopAssetCreation(IDbConnection connection);
     }

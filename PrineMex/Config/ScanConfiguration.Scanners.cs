@@ -1,5 +1,9 @@
 using System.Data;
 using PrineMex.BL.DatabaseCache;
+using PrineMex.DL.PerformanceCounters;
+using PrineMex.DL.ScanningTargets;
+using PrineMex.Domain.PerformanceCounters;
+using PrineMex.Domain.ScanningTargets;
 using PrineMex.Utilities.Credentials;
 using PrineMex.Utilities.License;
 
@@ -13,9 +17,9 @@ namespace PrineMex.Config
         public TsysAdsiScheduleCache TsysAdsiSchedule => tsysAdsiSchedule ??= new TsysAdsiScheduleCache(this);
         public TsysDomainControllersCache TsysDomainControllers => tsysDomainControllers ??= new TsysDomainControllersCache(this);
         public CredentialManager CredentialManager { get; } = new CredentialManager();
-        public PerformanceCounterTargetsCache PerformanceCounterTargetsCache { get; } = new PerformanceCounterTargetsCache(new PrineMex.DL.PerformanceCounters.PerformanceCounterTargetRepository());
-        public ChromeOsScanningTargetCache ChromeOsScanningTargetCache { get; } = new ChromeOsScanningTargetCache(new PrineMex.DL.ScanningTargets.ChromeOsScanningTargetRepository());
-        public VMwareWorkspaceOneUemScanningTargetCache VMwareWorkspaceOneUemScanningTargetCache { get; } = new VMwareWorkspaceOneUemScanningTargetCache(new PrineMex.DL.ScanningTargets.VMwareWorkspaceOneUemScanningTargetRepository());
+        public TargetCache<PerformanceCounterTarget> PerformanceCounterTargetsCache { get; } = new TargetCache<PerformanceCounterTarget>(new PerformanceCounterTargetRepository().GetAll);
+        public TargetCache<ChromeOsScanningTarget> ChromeOsScanningTargetCache { get; } = new TargetCache<ChromeOsScanningTarget>(new ChromeOsScanningTargetRepository().GetAll);
+        public TargetCache<VMwareWorkspaceOneUemScanningTarget> VMwareWorkspaceOneUemScanningTargetCache { get; } = new TargetCache<VMwareWorkspaceOneUemScanningTarget>(new VMwareWorkspaceOneUemScanningTargetRepository().GetAll);
 
         public bool ShouldStopAssetCreation(IDbConnection connection)
         {
