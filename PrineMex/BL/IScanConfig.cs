@@ -9,7 +9,7 @@ namespace PrineMex.BL
     /// <summary>
     /// The settings of this scanning server that the scanners and jobs share.
     /// </summary>
-    public interface IScanConfig
+    public partial interface IScanConfig
     {
         string ThisServer { get; set; }
         string ConnectionString { get; set; }
@@ -34,6 +34,5 @@ namespace PrineMex.BL
         int MaxDeploymentThreads { get; set; }
         int TotalProcessed { get; }
         LicenseCache LicenseCache { get; set; }
-        LicenseCache BuildLicenseCache();
     }
 }

@@ -4,29 +4,11 @@ using System.Linq;
 
 namespace PrineMex.Utilities.Strings
 {
-    public static class StringExtensions
+    public static partial class StringExtensions
     {
         public static bool CaseInsensitiveContains(this IEnumerable<string> items, string value)
         {
             return items.Contains(value, StringComparer.InvariantCultureIgnoreCase);
-        }
-
-        public static bool CaseInsensitiveContains(this string text, string value)
-        {
-            return text != null && text.IndexOf(value, StringComparison.InvariantCultureIgnoreCase) >= 0;
-        }
-
-        public static bool CaseInsensitiveEquals(this string text, string value)
-        {
-            return string.Equals(text, value, StringComparison.InvariantCultureIgnoreCase);
-        }
-
-        /// <summary>
-        /// Whether any of the items holds the value (case-sensitive).
-        /// </summary>
-        public static bool ContainsSubstring(this IEnumerable<string> items, string value)
-        {
-            return items.Any(item => item != null && item.Contains(value));
         }
     }
 }
