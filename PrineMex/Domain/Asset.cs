@@ -9,7 +9,7 @@ namespace PrineMex.Domain
     public class Asset
     {
         public int Id { get; set; }
-        public int Assettype { get; set; }
+        public AssetTypes Assettype { get; set; }
         public bool AssetTypeLock { get; set; }
         public string Scanserver { get; set; }
         public string ServiceVersion { get; set; }

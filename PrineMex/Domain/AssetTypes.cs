@@ -1,14 +1,16 @@
 namespace PrineMex.Domain
 {
     /// <summary>
-    /// Asset type numbers (tblAssets.Assettype).
+    /// An asset's type (tsysAssetTypes.AssetType).
     /// </summary>
-    public static partial class AssetTypes
+    public enum AssetTypes
     {
+        Windows = -1,
+        Unknown = 0,
         /// <summary>
         /// The type of the VMware assets that the version 161 upgrade moves onto the host records.
         /// </summary>
-        public const int VMWareHost = 18;
-        public const int VMWareGuest = 19;
+        VMWareHost = 18,
+        VMWareGuest = 19
     }
 }
