@@ -24,6 +24,9 @@ using PrineMex.DL.Infrastructure;
 using PrineMex.Deployment;
 using PrineMex.IBL;
 using PrineMex.IDL;
+using PrineMex.IDL.AutoUpdate;
+using PrineMex.IDL.Lec;
+using Ralvorix.EF.Toolkit;
 using PrineMex.IBL.ResourceApi;
 using PrineMex.Jobs;
 using PrineMex.Interfaces;
@@ -89,6 +92,12 @@ namespace PrineMex
             services.AddSingleton<DeploymentDeployerJob>();
             services.AddSingleton<DeploymentWaitForDeployerJob>();
             services.AddSingleton<DeploymentProcessJob>();
+            // svc-upgrade
+            services.AddSingleton<IDbContextFactory, DbContextFactory>();
+            services.AddSingleton<ICloudSiteInstallationRepository, CloudSiteInstallationRepository>();
+            services.AddSingleton<IAutoUpdateConfigRepository, AutoUpdateConfigRepository>();
+            services.AddSingleton<ICloudConfigurationRepository, CloudConfigurationRepository>();
+            services.AddSingleton<IGatedMigrationRepository, GatedMigrationRepository>();
             return services;
         }
 

@@ -98,3 +98,12 @@ CREATE TABLE tsysPackageLogs (
     Added datetime NOT NULL
 )
 GO
+-- svc-upgrade
+CREATE TABLE tsysGatedMigrations (
+    FeatureToggle nvarchar(250) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE tsysAutoUpdateConfig (
+    Type int NOT NULL
+)
+GO
