@@ -1,0 +1,82 @@
+using System;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Threading;
+using PrineMex.Common.ArpLookup;
+using PrineMex.Logging;
+
+namespace PrineMex.Utilities.BaseClasses
+{
+    /// <summary>
+    /// Network look-ups of one host that the IP scan runs before it scans: ping and ARP.
+    /// Partial: each file holds the members of one kind.
+    /// </summary>
+    public static partial class HardwareScanners
+    {
+        private static readonly IArpProvider arpProvider = new ProcNetArpProvider();
+
+        /// <summary>
+        /// An ICMP echo within the timeout; the TTL of the reply, or 0.
+        /// </summary>
+        public static bool PingHost(string ipAddress, int timeoutSeconds, out int ttl)
+        {
+            ttl = 0;
+            try
+            {
+                using (var ping = new Ping())
+                {
+                    var reply = ping.Send(ipAddress, Math.Max(timeoutSeconds, 1) * 1000);
+                    if (reply == null || reply.Status != IPStatus.Success)
+                    {
+                        return false;
+                    }
+                    ttl = reply.Options?.Ttl ?? 0;
+                    return true;
+                }
+            }
+            catch (Exception ex) when (ex is PingException || ex is InvalidOperationException)
+            {
+                Logger.LogSection(LogSection.ScanQueues, LogLevel.Trace, "Ping of " + ipAddress + " failed: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The MAC address of a host on a subnet of this machine, from the ARP table. Unless
+        /// cacheOnly, a datagram to the host first makes the kernel resolve its address; the table
+        /// is read up to tries times, a second apart. Empty, with notFound, when it has no entry.
+        /// </summary>
+        public static string SendArp(IPAddress ipAddress, out bool notFound, int tries, bool cacheOnly)
+        {
+            if (!cacheOnly)
+            {
+                try
+                {
+                    using (var udp = new UdpClient(ipAddress.AddressFamily))
+                    {
+                        udp.Send(new byte[1], 1, new IPEndPoint(ipAddress, 9));
+                    }
+                }
+                catch (SocketException ex)
+                {
+                    Logger.LogSection(LogSection.ScanQueues, LogLevel.Trace, "ARP request to " + ipAddress + " failed: " + ex.Message);
+                }
+            }
+            for (var i = 0; i < Math.Max(tries, 1); i++)
+            {
+                if (i > 0)
+                {
+                    Thread.Sleep(1000);
+                }
+                if (arpProvider.GetIpInfo().TryGetValue(ipAddress.ToString(), out var mac))
+                {
+                    notFound = false;
+                    return mac;
+                }
+            }
+            notFound = true;
+            return string.Empty;
+        }
+    }
+}
