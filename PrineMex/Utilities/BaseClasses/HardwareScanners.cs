@@ -3,13 +3,16 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
+using PrineMex.BL;
 using PrineMex.Common.ArpLookup;
+using PrineMex.Helper;
 using PrineMex.Logging;
 
 namespace PrineMex.Utilities.BaseClasses
 {
     /// <summary>
-    /// Network look-ups of one host that the IP scan runs before it scans: ping and ARP.
+    /// Network look-ups of one host that the IP scan runs before it scans: ping, ARP and the
+    /// maker of its network adapter.
     /// Partial: each file holds the members of one kind.
     /// </summary>
     public static partial class HardwareScanners
@@ -77,6 +80,16 @@ namespace PrineMex.Utilities.BaseClasses
             }
             notFound = true;
             return string.Empty;
+        }
+
+        /// <summary>
+        /// The vendor that owns the MAC address's first three bytes (in any of the usual notations),
+        /// from the MAC vendor list; empty when unknown.
+        /// </summary>
+        public static string GetManufacturerFromMac(string mac, IScanConfig config)
+        {
+            var hex = (mac ?? string.Empty).Replace(":", string.Empty).Replace("-", string.Empty).Replace(".", string.Empty).ToUpperInvariant();
+            return hex.Length >= 6 && MacVendors.TryGetValue(hex.Substring(0, 6), out var vendor) ? vendor : string.Empty;
         }
     }
 }
