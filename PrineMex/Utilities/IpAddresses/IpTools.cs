@@ -1,0 +1,48 @@
+using System.Net;
+using System.Net.Sockets;
+
+namespace PrineMex.Utilities.IpAddresses
+{
+    /// <summary>
+    /// IPv4 address checks for the asset's IP columns: the number stored in IPNumeric, and whether
+    /// an address lies in a private range (RFC 1918) or on the public internet.
+    /// </summary>
+    public static class IpTools
+    {
+        /// <summary>
+        /// 192.168.1.1 is 3232235777; null for text that is no IPv4 address.
+        /// </summary>
+        public static long? IPtoIPnumeric(string ipAddress)
+        {
+            return TryParseV4(ipAddress, out var address) ? address.IPAddressToNumber() : (long?)null;
+        }
+
+        public static bool IsPrivateIp(string ipAddress)
+        {
+            if (!TryParseV4(ipAddress, out var address))
+            {
+                return false;
+            }
+            var b = address.GetAddressBytes();
+            return b[0] == 10 || b[0] == 172 && b[1] >= 16 && b[1] <= 31 || b[0] == 192 && b[1] == 168;
+        }
+
+        /// <summary>
+        /// Neither private nor loopback, link-local, "this network", multicast or reserved.
+        /// </summary>
+        public static bool IsPublicIp(string ipAddress)
+        {
+            if (!TryParseV4(ipAddress, out var address) || IsPrivateIp(ipAddress))
+            {
+                return false;
+            }
+            var b = address.GetAddressBytes();
+            return b[0] != 0 && b[0] != 127 && !(b[0] == 169 && b[1] == 254) && b[0] < 224;
+        }
+
+        private static bool TryParseV4(string ipAddress, out IPAddress address)
+        {
+            return IPAddress.TryParse((ipAddress ?? string.Empty).Trim(), out address) && address.AddressFamily == AddressFamily.InterNetwork && ipAddress.Trim().Split('.').Length == 4;
+        }
+    }
+}
