@@ -6,13 +6,14 @@ using System.Threading;
 using PrineMex.BL;
 using PrineMex.Common.ArpLookup;
 using PrineMex.Helper;
+using PrineMex.IpScanning.Protocols.EPM;
 using PrineMex.Logging;
 
 namespace PrineMex.Utilities.BaseClasses
 {
     /// <summary>
-    /// Network look-ups of one host that the IP scan runs before it scans: ping, ARP and the
-    /// maker of its network adapter.
+    /// Network look-ups of one host that the IP scan runs: ping, ARP, the maker of its network
+    /// adapter and its RPC endpoint mapper.
     /// Partial: each file holds the members of one kind.
     /// </summary>
     public static partial class HardwareScanners
@@ -90,6 +91,36 @@ namespace PrineMex.Utilities.BaseClasses
         {
             var hex = (mac ?? string.Empty).Replace(":", string.Empty).Replace("-", string.Empty).Replace(".", string.Empty).ToUpperInvariant();
             return hex.Length >= 6 && MacVendors.TryGetValue(hex.Substring(0, 6), out var vendor) ? vendor : string.Empty;
+        }
+
+        /// <summary>
+        /// Whether the RPC endpoint mapper on TCP port 135 accepts a bind (answers bind_ack).
+        /// </summary>
+        public static bool ProbeRpc(string ipAddress)
+        {
+            const int timeoutMilliseconds = 3000;
+            try
+            {
+                using (var client = new TcpClient())
+                {
+                    if (!client.ConnectAsync(ipAddress, 135).Wait(timeoutMilliseconds))
+                    {
+                        return false;
+                    }
+                    var stream = client.GetStream();
+                    stream.ReadTimeout = timeoutMilliseconds;
+                    var bind = DceRpcMessages.GetBindMessage(1);
+                    stream.Write(bind, 0, bind.Length);
+                    var answer = new byte[1024];
+                    var read = stream.Read(answer, 0, answer.Length);
+                    return read > 2 && answer[0] == 5 && answer[2] == 12;
+                }
+            }
+            catch (Exception ex) when (ex is SocketException || ex is System.IO.IOException || ex is AggregateException)
+            {
+                Logger.LogSection(LogSection.IPScanWindows, LogLevel.Trace, "RPC probe of " + ipAddress + " failed: " + ex.Message);
+                return false;
+            }
         }
     }
 }
