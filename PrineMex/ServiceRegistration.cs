@@ -79,6 +79,8 @@ namespace PrineMex
             services.AddSingleton<ServiceStatusJob>();
             services.AddSingleton<LogThreadsJob>();
             services.AddSingleton<AlignCloudInstallationDetailsJob>();
+            // svc-ipscan
+            services.AddSingleton<IMemoryHelper, MemoryHelper>();
             return services;
         }
 
