@@ -98,6 +98,8 @@ namespace PrineMex
             services.AddSingleton<IAutoUpdateConfigRepository, AutoUpdateConfigRepository>();
             services.AddSingleton<ICloudConfigurationRepository, CloudConfigurationRepository>();
             services.AddSingleton<IGatedMigrationRepository, GatedMigrationRepository>();
+            // svc-ipscan
+            services.AddSingleton<IMemoryHelper, MemoryHelper>();
             return services;
         }
 
