@@ -83,12 +83,23 @@ namespace PrineMex
             services.AddSingleton<ServiceStatusJob>();
             services.AddSingleton<LogThreadsJob>();
             services.AddSingleton<AlignCloudInstallationDetailsJob>();
+            // svc-deploy
+            services.AddSingleton<ITaskHandler, TaskHandler>();
+            services.AddSingleton<IFolderConnecter, FolderConnecter>();
+            services.AddSingleton<PackageDeployer>();
+            services.AddSingleton<DeploymentScheduleJob>();
+            services.AddSingleton<DeploymentScheduleStarterJob>();
+            services.AddSingleton<DeploymentDeployerJob>();
+            services.AddSingleton<DeploymentWaitForDeployerJob>();
+            services.AddSingleton<DeploymentProcessJob>();
             // svc-upgrade
             services.AddSingleton<IDbContextFactory, DbContextFactory>();
             services.AddSingleton<ICloudSiteInstallationRepository, CloudSiteInstallationRepository>();
             services.AddSingleton<IAutoUpdateConfigRepository, AutoUpdateConfigRepository>();
             services.AddSingleton<ICloudConfigurationRepository, CloudConfigurationRepository>();
             services.AddSingleton<IGatedMigrationRepository, GatedMigrationRepository>();
+            // svc-ipscan
+            services.AddSingleton<IMemoryHelper, MemoryHelper>();
             // svc-misc
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator, PrineMex.BL.ActiveDirectory.LdapConnectionCreator>();
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdComputerManager, PrineMex.BL.ActiveDirectory.AdComputerManager>();
@@ -111,15 +122,6 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository, PrineMex.DL.PerformanceCounters.PerformanceCountersScanRepository>();
             services.AddSingleton<IPerformanceCounterScanning, PerformanceCounterScanning>();
             services.AddSingleton<PerformanceCounterScanningJob>();
-            // svc-deploy
-            services.AddSingleton<ITaskHandler, TaskHandler>();
-            services.AddSingleton<IFolderConnecter, FolderConnecter>();
-            services.AddSingleton<PackageDeployer>();
-            services.AddSingleton<DeploymentScheduleJob>();
-            services.AddSingleton<DeploymentScheduleStarterJob>();
-            services.AddSingleton<DeploymentDeployerJob>();
-            services.AddSingleton<DeploymentWaitForDeployerJob>();
-            services.AddSingleton<DeploymentProcessJob>();
             return services;
         }
 

@@ -75,6 +75,29 @@ CREATE TABLE tsysDatabaseChanges (
     Applied datetime NOT NULL DEFAULT GETDATE()
 )
 GO
+-- svc-deploy
+CREATE TABLE tsysPackageLogs (
+    PackageLogID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    PackageID int NOT NULL,
+    TypeID int NOT NULL,
+    Servername nvarchar(150) NULL,
+    Ipaddress nvarchar(100) NULL,
+    Guid nvarchar(100) NULL,
+    Version nvarchar(150) NULL,
+    Errorcode int NOT NULL,
+    Errormessage nvarchar(max) NULL,
+    LastStepID int NULL,
+    Success bit NOT NULL,
+    IsVisible bit NOT NULL,
+    PackageScheduleID int NOT NULL,
+    Executor nvarchar(150) NULL,
+    ScheduleName nvarchar(300) NULL,
+    Destination nvarchar(300) NULL,
+    RunMode int NOT NULL,
+    Added datetime NOT NULL
+)
+GO
 -- svc-upgrade
 CREATE TABLE tsysGatedMigrations (
     FeatureToggle nvarchar(250) NOT NULL PRIMARY KEY
@@ -149,30 +172,6 @@ CREATE TABLE tblScanHistory (
     Scanserver nvarchar(150) NULL
 )
 GO
--- svc-deploy
-CREATE TABLE tsysPackageLogs (
-    PackageLogID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    AssetID int NOT NULL,
-    PackageID int NOT NULL,
-    TypeID int NOT NULL,
-    Servername nvarchar(150) NULL,
-    Ipaddress nvarchar(100) NULL,
-    Guid nvarchar(100) NULL,
-    Version nvarchar(150) NULL,
-    Errorcode int NOT NULL,
-    Errormessage nvarchar(max) NULL,
-    LastStepID int NULL,
-    Success bit NOT NULL,
-    IsVisible bit NOT NULL,
-    PackageScheduleID int NOT NULL,
-    Executor nvarchar(150) NULL,
-    ScheduleName nvarchar(300) NULL,
-    Destination nvarchar(300) NULL,
-    RunMode int NOT NULL,
-    Added datetime NOT NULL
-)
-GO
--- svc-misc
 CREATE TABLE tblPerformanceCounterTargets (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Name nvarchar(150) NOT NULL,

@@ -34,6 +34,5 @@ namespace PrineMex.BL
         int MaxDeploymentThreads { get; set; }
         int TotalProcessed { get; }
         LicenseCache LicenseCache { get; set; }
-        LicenseCache BuildLicenseCache();
     }
 }

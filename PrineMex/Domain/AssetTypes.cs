@@ -9,6 +9,11 @@ namespace PrineMex.Domain
         Undefined = -1,
         Unknown = 0,
         /// <summary>A Linux or Unix host (an appliance).</summary>
-        ApplianceHost = 11
+        ApplianceHost = 11,
+        /// <summary>
+        /// The type of the VMware assets that the version 161 upgrade moves onto the host records.
+        /// </summary>
+        VMWareHost = 18,
+        VMWareGuest = 19
     }
 }
