@@ -6,8 +6,8 @@ namespace PrineMex
     public static partial class AssetScanner
     {
         /// <summary>
-        /// Records that the directory lists the asset at this address: its row is marked seen now
-        /// (scanMethod and description name where it was found).
+        /// Records that the directory lists the asset at this address: its row is marked seen now.
+        /// The method, description and the three switches of the call don't change that.
         /// </summary>
         public static void AddUpdateAssetADInfo(string ipAddress, ScanMethod scanMethod, string scanMethodDescription, bool priority, bool fromSchedule, bool forceFullRescan)
         {
