@@ -93,7 +93,7 @@ namespace PrineMex
             services.AddSingleton<DeploymentWaitForDeployerJob>();
             services.AddSingleton<DeploymentProcessJob>();
             // svc-upgrade
-            services.AddSingleton<IDbContextFactory, DbContextFactory>();
+            services.AddSingleton<IDbContextFactory, PrineMex.DL.Toolkit.DbContextFactory>();
             services.AddSingleton<ICloudSiteInstallationRepository, CloudSiteInstallationRepository>();
             services.AddSingleton<IAutoUpdateConfigRepository, AutoUpdateConfigRepository>();
             services.AddSingleton<ICloudConfigurationRepository, CloudConfigurationRepository>();
