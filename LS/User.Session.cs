@@ -15,18 +15,13 @@ namespace LS
         {
             get { return UserId; }
         }
+
         public System.Collections.Generic.Dictionary<string, object> SessionObjects = new System.Collections.Generic.Dictionary<string, object>();
 
         /// <summary>True where the user is a helpdesk agent.</summary>
         public bool IsAgent()
         {
             return AgentId > 0;
-        }
-
-        /// <summary>A message shown to the user once after logging in.</summary>
-        public class LoginPopupInfo
-        {
-            public string Title;
         }
     }
 }
