@@ -29,12 +29,13 @@ namespace LS.WS
             ref bool ShowCloudIntroduction)
         {
             User user = User.Current();
-            DataRow config = DB.ExecuteDataset("SELECT TOP 1 LastUpdateCheck, showrolechanges, SendData, banner, showbanner FROM tsysConfig").Rows[0];
+            HttpApplicationState application = HttpContext.Current.Application;
+            DataRow config = DB.ExecuteDataset("SELECT TOP 1 LastUpdateCheck, showrolechanges, SendData FROM tsysConfig").Rows[0];
 
             dsTabs = DB.ExecuteDataset("SELECT tabid, TabName, GlobalTabs FROM tsysWebTabs WHERE GlobalTabs = 1 OR userid = @userId ORDER BY TabOrder, tabid",
                 DB.NewDBParameter("@userId", user.UserId));
             ScanServers = DB.ExecuteDataset("SELECT Servername, Version, Lastupdate FROM tsysASServers ORDER BY Servername");
-            hdSettings = DB.ExecuteDataset("SELECT TOP 1 shortcuts, kbenabled, kbagentonly FROM htblhdsetup");
+            hdSettings = (DataTable)application["hdsetup"];
             kbenabled = hdSettings.Rows.Count > 0 && (bool)hdSettings.Rows[0]["kbenabled"];
             hdcache = new JsHelpdeskCache();
             foreach (DataRow row in DB.ExecuteDataset("SELECT ShortcutID, Code FROM htblshortcuts").Rows)
@@ -47,7 +48,7 @@ namespace LS.WS
             Updatecheck = config["LastUpdateCheck"] == DBNull.Value || (DateTime)config["LastUpdateCheck"] < DateTime.Now.AddDays(-1);
             showrolechanges = (bool)config["showrolechanges"] && user.IsInRole(Permission.Configuration);
             sendData = (bool)config["SendData"];
-            banner = (bool)config["showbanner"] ? config["banner"].ToString() : "";
+            banner = (string)application["banner"];
             assetCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
 
             IISServer = string.Equals((string)CacheController.GetFromCache(CacheItem.IIS), "IIS Server");
