@@ -37,12 +37,7 @@ namespace LS
         /// unless <paramref name="raiseError"/> is set, an empty table is returned.</summary>
         public static DataTable ExecuteDataset(string sql, bool raiseError, params IDbDataParameter[] parameters)
         {
-            return Execute(sql, raiseError, CommandType.Text, parameters, command =>
-            {
-                var table = new DataTable();
-                using (IDataReader reader = command.ExecuteReader()) table.Load(reader);
-                return table;
-            }) ?? new DataTable();
+            return Execute(sql, raiseError, CommandType.Text, parameters, ReadTable) ?? new DataTable();
         }
 
         public static object ExecuteScalar(string sql, params IDbDataParameter[] parameters)
@@ -57,7 +52,7 @@ namespace LS
 
         public static int ExecuteNonQuery(string sql, params IDbDataParameter[] parameters)
         {
-            return (int)Execute(sql, true, CommandType.Text, parameters, command => command.ExecuteNonQuery());
+            return Execute(sql, true, CommandType.Text, parameters, command => command.ExecuteNonQuery());
         }
 
         /// <summary>Runs a stored database object (view or procedure) by name. The Compact database has none:
@@ -66,12 +61,7 @@ namespace LS
         {
             if (Global.IsSqlServer)
             {
-                return Execute(name, raiseError, CommandType.StoredProcedure, parameters, command =>
-                {
-                    var table = new DataTable();
-                    using (IDataReader reader = command.ExecuteReader()) table.Load(reader);
-                    return table;
-                }) ?? new DataTable();
+                return Execute(name, raiseError, CommandType.StoredProcedure, parameters, ReadTable) ?? new DataTable();
             }
             string query = (string)ExecuteScalar("SELECT Query FROM tsysDBObjects WHERE DBObjName = @name", raiseError, NewDBParameter("@name", name));
             if (query == null)
@@ -91,6 +81,13 @@ namespace LS
                 table = ExecuteDataset(sql, parameters);
                 HttpRuntime.Cache.Insert(key, table, null, DateTime.UtcNow.AddMinutes(minutes), Cache.NoSlidingExpiration);
             }
+            return table;
+        }
+
+        private static DataTable ReadTable(IDbCommand command)
+        {
+            var table = new DataTable();
+            using (IDataReader reader = command.ExecuteReader()) table.Load(reader);
             return table;
         }
 
