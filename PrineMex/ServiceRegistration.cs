@@ -18,10 +18,12 @@ using PrineMex.IBL.Echo;
 using PrineMex.IBL.Privacy;
 using PrineMex.LECServiceAgent.Interfaces.IBL;
 using Ralvorix.Scanning;
+using Ralvorix.Scanning.Helper;
 using PrineMex.Config;
 using PrineMex.DL;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Deployment;
+using PrineMex.Helper;
 using PrineMex.IBL;
 using PrineMex.IDL;
 using PrineMex.IDL.AutoUpdate;
@@ -122,6 +124,13 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository, PrineMex.DL.PerformanceCounters.PerformanceCountersScanRepository>();
             services.AddSingleton<IPerformanceCounterScanning, PerformanceCounterScanning>();
             services.AddSingleton<PerformanceCounterScanningJob>();
+            // svc-start
+            services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
+            services.AddSingleton<RelayJob>();
+            services.AddSingleton<UpgradeManager>();
+            services.AddSingleton<PrineMex.Domain.Scanning.IActiveScanning, ActiveScanning>();
+            services.AddSingleton<IScanProgress, ScanProgress>();
+            services.AddSingleton<IScanProgressManager, ScanProgressManager>();
             return services;
         }
 

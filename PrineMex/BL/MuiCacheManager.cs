@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using PrineMex.DL.Infrastructure;
 using PrineMex.IBL;
+using Ralvorix.Scanning.Helper;
 
 namespace PrineMex.BL
 {

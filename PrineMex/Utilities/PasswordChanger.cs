@@ -31,7 +31,7 @@ namespace PrineMex.Utilities
 
             try
             {
-                Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 ConfigurationSection section = config.ConnectionStrings;
 
                 if (!section.SectionInformation.IsProtected)

@@ -26,7 +26,7 @@ namespace PrineMex.BL.Echo
         /// <summary>
         /// The relay settings, of the given server or of any when none is given; null when none.
         /// </summary>
-        public EchoRelayConfig GetEchoRelayConfig(DatabaseContext context, string servername)
+        public EchoRelayConfig GetEchoRelayConfig(IDbContext context, string servername)
         {
             using (DataTable table = DB.Instance.ExecuteDataset(context.Connection, "SELECT * FROM tsysEchoRelayConfig WHERE @servername IS NULL OR Servername = @servername", DB.Instance.NewDBParameter("@servername", servername)))
             {
@@ -50,6 +50,15 @@ namespace PrineMex.BL.Echo
                 DB.Instance.NewDBParameter("@overrideavailable", relayConfig.OverrideAvailable), DB.Instance.NewDBParameter("@requestoverride", relayConfig.RequestOverride),
                 DB.Instance.NewDBParameter("@requestdisable", relayConfig.RequestDisable), DB.Instance.NewDBParameter("@lastdatasync", (object)relayConfig.LastDataSync ?? DBNull.Value),
                 DB.Instance.NewDBParameter("@servername", relayConfig.Servername));
+        }
+
+        /// <summary>
+        /// Asks the relay to validate its connection (and to take over from another relay when asked).
+        /// </summary>
+        public void RequestRelayValidation(IDbContext context, bool requestOverride)
+        {
+            DB.Instance.ExecuteNonQuery(context.Connection, "UPDATE tsysEchoRelayConfig SET RequestValidation = 1, RequestOverride = @requestoverride",
+                DB.Instance.NewDBParameter("@requestoverride", requestOverride));
         }
 
         public void Dispose()

@@ -8,8 +8,9 @@ namespace PrineMex.IBL.Echo
 {
     public interface IEchoRelayConfigManager : IDisposable
     {
-        EchoRelayConfig GetEchoRelayConfig(DatabaseContext context, string servername);
+        EchoRelayConfig GetEchoRelayConfig(IDbContext context, string servername);
         void CreateEchoRelayConfig(Guid assetState, AsServer asServer, DatabaseContext context);
         void UpdateRelayConfig(EchoRelayConfig relayConfig, IDbContext context);
+        void RequestRelayValidation(IDbContext context, bool requestOverride);
     }
 }

@@ -1,4 +1,4 @@
-namespace PrineMex.IBL
+namespace Ralvorix.Scanning.Helper
 {
     public interface IMuiCacheManager
     {

@@ -1,0 +1,16 @@
+using System;
+using PrineMex.Utilities.Jobs;
+
+namespace PrineMex.Jobs
+{
+    /// <summary>
+    /// Stands for the given job file until the scanner it calls builds; not registered.
+    /// </summary>
+    public abstract class DispatchJob : JobDefinition
+    {
+        protected DispatchJob(TimeSpan interval)
+            : base(interval)
+        {
+        }
+    }
+}
