@@ -10,5 +10,6 @@ using PrineMex.Utilities.Credentials;
 
 internal interface ICredentialScanner
 {
+    void ScanSnmp(ScanningAsset scanningAsset, IEnumerable<ICredential> credentials, IDbConnection connection, IDbContext dbContext, bool windowsCheck, bool alreadyScanned);
     void ScanWithCredentials(ScanningAsset scanningAsset, IEnumerable<ICredential> credentials, IDbConnection connection, IDbContext dbContext, bool manualScan, bool forceScan);
 }

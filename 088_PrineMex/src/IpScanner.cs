@@ -2601,7 +2601,7 @@ internal sealed class IpScanner : PrineMex.IBL.IIpScan
     /// at minute 0, a request at minute 10 is skipped, and one at minute 20 is queued and stores
     /// minute 20. IPs already in the set are skipped before the lock is taken.
     /// </summary>
-    private static void AddToScanQueue(string ipaddress, IReadOnlySet<string> existingAssetIps, ICollection<SystemScanQueue> itemsForAdd)
+    private static void AddToScanQueue(string ipaddress, ISet<string> existingAssetIps, ICollection<SystemScanQueue> itemsForAdd)
     {
         if (existingAssetIps.Contains(ipaddress)) return;
         lock (ServiceStart.ScanConfig.LockSwitchRangeLookups)

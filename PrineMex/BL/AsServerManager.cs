@@ -7,12 +7,13 @@ using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
 using PrineMex.IBL;
 using PrineMex.Utilities;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.BL
 {
     public class AsServerManager : IAsServerManager
     {
-        public List<AsServer> GetAsServers(DatabaseContext context)
+        public List<AsServer> GetAsServers(IDbContext context)
         {
             using (DataTable table = DB.Instance.ExecuteDataset(context.Connection, "SELECT * FROM tsysASServers ORDER BY Servername"))
             {
@@ -20,7 +21,7 @@ namespace PrineMex.BL
             }
         }
 
-        public AsServer GetAsServerByName(string serverName, DatabaseContext context)
+        public AsServer GetAsServerByName(string serverName, IDbContext context)
         {
             return GetAsServers(context).FirstOrDefault(s => string.Equals(s.Servername, serverName, StringComparison.InvariantCultureIgnoreCase));
         }

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Net;
 using System.Linq;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
 using PrineMex.IDL;
 using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.IpAddresses;
 using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.DL
@@ -54,6 +57,20 @@ namespace PrineMex.DL
             using (var table = DB.Instance.ExecuteDataset(context.Connection, $"SELECT {Columns} FROM tblAssets WHERE Scanserver = @server", DB.Instance.NewDBParameter("@server", scanServer)))
             {
                 return Utils.DataTableToList<Asset>(table).Where(e => ids.Contains(e.Id)).ToList();
+            }
+        }
+
+        public IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(IPAddress start, IPAddress end, IDbContext context)
+        {
+            return GetIpAddressOfAssetsWithinIpRange(start.ToString(), end.ToString(), context);
+        }
+
+        public IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(string start, string end, IDbContext context)
+        {
+            using (DataTable table = DB.Instance.ExecuteDataset(context.Connection, "SELECT IPAddress FROM tblAssets WHERE IPNumeric >= @start AND IPNumeric <= @end",
+                       DB.Instance.NewDBParameter("@start", IpTools.IPtoIPnumeric(start) ?? 0), DB.Instance.NewDBParameter("@end", IpTools.IPtoIPnumeric(end) ?? -1)))
+            {
+                return table.Rows.Cast<DataRow>().Select(row => Utils.FixDbNull<string>(row["IPAddress"])).ToList();
             }
         }
 

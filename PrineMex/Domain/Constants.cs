@@ -1,6 +1,6 @@
 namespace PrineMex.Domain
 {
-    public static class Constants
+    public static partial class Constants
     {
         /// <summary>
         /// The short name of the cloud service in log lines.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PrineMex.DL;
 using PrineMex.Domain;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IBL
 {
@@ -9,8 +10,8 @@ namespace PrineMex.IBL
     /// </summary>
     public interface IAsServerManager
     {
-        List<AsServer> GetAsServers(DatabaseContext context);
-        AsServer GetAsServerByName(string serverName, DatabaseContext context);
+        List<AsServer> GetAsServers(IDbContext context);
+        AsServer GetAsServerByName(string serverName, IDbContext context);
         void UpdateAsServer(AsServer asServer, DatabaseContext context);
     }
 }

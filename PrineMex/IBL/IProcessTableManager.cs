@@ -1,4 +1,4 @@
-using System.Collections.Concurrent;
+using System.Collections.Generic;
 
 namespace PrineMex.IBL
 {
@@ -8,6 +8,6 @@ namespace PrineMex.IBL
     public interface IProcessTableManager
     {
         object LockProcessTable { get; }
-        ConcurrentDictionary<string, string> ProcessTable { get; }
+        Dictionary<string, string> ProcessTable { get; }
     }
 }

@@ -1,3 +1,6 @@
+using PrineMex.Domain;
+using PrineMex.Domain.Scanning;
+
 namespace PrineMex.IBL
 {
     /// <summary>
@@ -7,5 +10,8 @@ namespace PrineMex.IBL
     {
         bool FirstSsdpRun { get; set; }
         void DiscoverOnce(int timeoutSeconds);
+        void WaitForFirstDiscovery();
+        void CheckSsdp(IScanningAsset asset);
+        void GetAssetInfo(IScanningAsset asset, SsdpDevice device);
     }
 }

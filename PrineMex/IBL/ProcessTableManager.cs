@@ -1,4 +1,4 @@
-using System.Collections.Concurrent;
+using System.Collections.Generic;
 
 namespace PrineMex.IBL
 {
@@ -6,6 +6,6 @@ namespace PrineMex.IBL
     {
         public object LockProcessTable { get; } = new object();
 
-        public ConcurrentDictionary<string, string> ProcessTable { get; } = new ConcurrentDictionary<string, string>();
+        public Dictionary<string, string> ProcessTable { get; } = new Dictionary<string, string>();
     }
 }

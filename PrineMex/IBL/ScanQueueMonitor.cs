@@ -44,7 +44,7 @@ namespace PrineMex.IBL
 
             foreach (ScanThread thread in threads.Where(which))
             {
-                Logger.LogSection(LogSection.Threads, LogLevel.Info, $"Thread {thread.TheThread.Name} ({thread.Key}): {thread.TheThread.ThreadState}, started {thread.StartTime:u}");
+                Logger.LogSection(LogSection.Threads, LogLevel.Info, $"Thread {thread.TheThread.Name} ({thread.UniqueScanId}): {thread.TheThread.ThreadState}, started {thread.StartTime:u}");
             }
         }
     }

@@ -1,5 +1,6 @@
 using PrineMex.DL;
 using System.Collections.Generic;
+using System.Net;
 using PrineMex.Domain;
 using Ralvorix.EF.Toolkit;
 
@@ -10,6 +11,11 @@ namespace PrineMex.IDL
         Asset AddOrUpdateAndSave(Asset asset, DatabaseContext context);
         bool DoAnyLsAgentWindowsAssetsExist(DatabaseContext context);
         IEnumerable<Asset> GetAssetByIdsAndScanServer(List<int> assetIds, string scanServer, IDbContext context);
+        /// <summary>
+        /// The addresses of the assets whose address lies from start to end.
+        /// </summary>
+        IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(IPAddress start, IPAddress end, IDbContext context);
+        IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(string start, string end, IDbContext context);
         IEnumerable<Asset> GetAssetsFromGroup(int assetGroupId, IDbContext context);
     }
 }

@@ -29,6 +29,19 @@ namespace PrineMex.Utilities
             return value == null || value == DBNull.Value ? defaultValue : Convert.ToInt32(value);
         }
 
+        public static DateTime? FixDbNullNullableDateTime(object value)
+        {
+            return value == null || value == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(value);
+        }
+
+        /// <summary>
+        /// Whether a lock column (bit) is set; null and DBNull are not.
+        /// </summary>
+        public static bool Locked(object value)
+        {
+            return value != null && value != DBNull.Value && Convert.ToBoolean(value);
+        }
+
         public static DateTime FixDbNullDateTime(object value)
         {
             return FixDbNull<DateTime>(value);

@@ -1,6 +1,7 @@
 using System;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
+using PrineMex.Utilities.BaseClasses;
 using PrineMex.IBL.ActiveDirectory;
 using PrineMex.Utilities.Data;
 using Ralvorix.EF.Toolkit;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain;
+using PrineMex.Utilities.BaseClasses;
 using PrineMex.Domain.PerformanceCounters;
 using PrineMex.IDL.PerformanceCounters;
 using PrineMex.Utilities;

@@ -6,7 +6,12 @@ namespace PrineMex.Domain.Enums
     public enum ScannedBy
     {
         Unknown = 0,
+        NotScanned = 0,
         ServiceItself = 1,
-        Schedule = 2
+        Schedule = 2,
+        /// <summary>Found by a scan of an IP range.</summary>
+        SubnetScan = 4,
+        /// <summary>Found by the passive AssetRadar listener.</summary>
+        AssetRadar = 8
     }
 }

@@ -1,3 +1,4 @@
+using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Credentials;
 
 namespace PrineMex.Domain.Scanning

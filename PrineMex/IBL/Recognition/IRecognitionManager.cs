@@ -1,3 +1,8 @@
+using System.Data;
+using Ralvorix.EF.Toolkit;
+using Ralvorix.PassiveScanning.Domain;
+using PrineMex.Domain.Scanning;
+
 namespace PrineMex.IBL.Recognition
 {
     /// <summary>
@@ -5,5 +10,7 @@ namespace PrineMex.IBL.Recognition
     /// </summary>
     public interface IRecognitionManager
     {
+        void UpdateDeviceData(IScanningAsset asset, CaptureProtocol protocol, string data, IDbContext dbContext);
+        object GetSystemRecognitionData(int assetId, CaptureProtocol protocol, IDbConnection conn);
     }
 }

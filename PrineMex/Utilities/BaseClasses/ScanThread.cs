@@ -11,12 +11,12 @@ namespace PrineMex.Utilities.BaseClasses
         public ScanThread(Thread theThread, string key)
         {
             TheThread = theThread;
-            Key = key;
+            UniqueScanId = key;
             StartTime = DateTime.UtcNow;
         }
 
         public Thread TheThread { get; }
-        public string Key { get; }
+        public string UniqueScanId { get; }
         public DateTime StartTime { get; }
     }
 }

@@ -9,6 +9,7 @@ namespace PrineMex.Utilities.Credentials
     {
         int Id { get; }
         CredentialFamily Family { get; }
+        CredentialType Type { get; }
         string DisplayName { get; }
         string Username { get; }
         SecureString Password { get; }

@@ -24,6 +24,11 @@ namespace PrineMex.Utilities.Credentials
             this.credentials.AddRange(credentials);
         }
 
+        public void AddAll(IEnumerable<ICredential> credentials)
+        {
+            Add(credentials);
+        }
+
         public void ClearAll()
         {
             credentials.Clear();

@@ -4,6 +4,16 @@ namespace PrineMex.Utilities.Exceptions
 {
     public static class ExceptionExtensions
     {
+        public static Exception GetInnermostException(this Exception exception)
+        {
+            while (exception.InnerException != null)
+            {
+                exception = exception.InnerException;
+            }
+
+            return exception;
+        }
+
         /// <summary>
         /// The message followed by the message of the innermost exception.
         /// </summary>

@@ -34,6 +34,28 @@ namespace PrineMex.Utilities.IpAddresses
             return TryParseV4(ipAddress, out var address) ? address.IPAddressToNumber() : (long?)null;
         }
 
+        /// <summary>
+        /// The name that the address resolves back to, or empty when it resolves to none or to the
+        /// scan server's own name (a host file entry of this machine says nothing of the device).
+        /// </summary>
+        public static string GetDnsNameForIpAddressExcludeScanServerName(string ipAddress, string scanServerName)
+        {
+            try
+            {
+                string name = Dns.GetHostEntry(IPAddress.Parse(ipAddress)).HostName ?? string.Empty;
+                if (name == ipAddress || string.Equals(name.Split('.')[0], scanServerName ?? string.Empty, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    return string.Empty;
+                }
+
+                return name;
+            }
+            catch (Exception ex) when (ex is SocketException || ex is FormatException || ex is ArgumentException)
+            {
+                return string.Empty;
+            }
+        }
+
         public static bool IsPrivateIp(string ipAddress)
         {
             if (!TryParseV4(ipAddress, out var address))

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
@@ -41,6 +42,29 @@ namespace PrineMex.Utilities.IpScanning
         /// <summary>
         /// The ports found open, in order.
         /// </summary>
+        /// <summary>
+        /// Whether a UDP port answers: a datagram (the given payload byte) gets a reply within the
+        /// timeout. A closed port answers with ICMP unreachable, which the receive reports as an error.
+        /// </summary>
+        public bool CheckOpenPortUdp(int port, byte payload)
+        {
+            try
+            {
+                using (var client = new UdpClient())
+                {
+                    client.Client.ReceiveTimeout = timeoutMilliseconds;
+                    client.Connect(ipAddress, port);
+                    client.Send(new[] { payload }, 1);
+                    var from = new IPEndPoint(IPAddress.Any, 0);
+                    return client.Receive(ref from).Length > 0;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
         public List<int> GetCheckedOpenPorts()
         {
             return checkedTcpPorts.Where(p => p.Value).Select(p => p.Key).OrderBy(p => p).ToList();

@@ -13,7 +13,7 @@ namespace PrineMex.Utilities.IpScanning
     /// What an SMB server on TCP port 445 tells of itself before any sign-in: the NTLM challenge
     /// that answers an SMB2 session setup names the host's NetBIOS computer name and domain.
     /// </summary>
-    public static class SmbOsDetector
+    public static partial class SmbOsDetector
     {
         private const int Port = 445;
         private const int TimeoutMilliseconds = 3000;

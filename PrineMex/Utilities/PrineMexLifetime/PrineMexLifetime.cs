@@ -9,6 +9,16 @@ namespace PrineMex.Utilities.PrineMexLifetime
     {
         public static CancellationToken Token { get; private set; }
 
+        public static bool IsServiceStopping => Token.IsCancellationRequested;
+
+        /// <summary>
+        /// Throws OperationCanceledException once the service is stopping.
+        /// </summary>
+        public static void ThrowIfServiceIsStopping()
+        {
+            Token.ThrowIfCancellationRequested();
+        }
+
         public static void SetToken(CancellationToken token)
         {
             Token = token;

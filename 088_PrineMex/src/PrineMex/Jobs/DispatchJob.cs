@@ -26,7 +26,6 @@ namespace PrineMex.Jobs
     using PrineMex.Logging;
     using PrineMex.Utilities;
     using PrineMex.Utilities.BaseClasses;
-    using PrineMex.Utilities.Caching;
     using PrineMex.Utilities.Collections;
     using PrineMex.Utilities.Exceptions;
     using PrineMex.Utilities.Jobs;

@@ -1,0 +1,16 @@
+namespace PrineMex.Domain.Enums
+{
+    /// <summary>
+    /// An asset field whose changes the change log attributes to a source.
+    /// </summary>
+    public enum AssetField
+    {
+        AssetType,
+        SerialNumber,
+        Model,
+        Manufacturer,
+        OsName,
+        OsVersion,
+        InstalledApps
+    }
+}

@@ -1,0 +1,13 @@
+namespace PrineMex.Domain.Scanning
+{
+    /// <summary>
+    /// Plain HTTP or HTTPS.
+    /// </summary>
+    public enum HttpProtocol
+    {
+        Http,
+        Https,
+        Unsecure = Http,
+        Secure = Https
+    }
+}
