@@ -102,6 +102,29 @@ namespace PrineMex
             services.AddSingleton<IGatedMigrationRepository, GatedMigrationRepository>();
             // svc-ipscan
             services.AddSingleton<IMemoryHelper, MemoryHelper>();
+            services.AddSingleton<ISsdpDiscovery, SsdpDiscovery>();
+            services.AddSingleton<PrineMex.IBL.Recognition.IRecognitionManager, PrineMex.BL.Recognition.RecognitionManager>();
+            services.AddSingleton<PrineMex.Recognition.IScannedAssetRecognitionManager, PrineMex.Recognition.ScannedAssetRecognitionManager>();
+            services.AddSingleton<PrineMex.IBL.AssetChangeLog.IAssetChangeTracker, PrineMex.BL.AssetChangeLog.AssetChangeTracker>();
+            services.AddSingleton<PrineMex.IBL.Credentials.IScannedCredentialsManager, PrineMex.BL.Credentials.ScannedCredentialsManager>();
+            services.AddSingleton<ICredentialScanner, PrineMex.BL.Credentials.CredentialScanner>();
+            services.AddSingleton<PrineMex.IBL.DuplicateMerging.IDuplicateChecker, PrineMex.BL.DuplicateMerging.DuplicateChecker>();
+            services.AddSingleton<PrineMex.IBL.SNMP.ISnmpInterfaceManager, PrineMex.BL.SNMP.SnmpInterfaceManager>();
+            services.AddSingleton<IAssetMacAddressManager, AssetMacAddressManager>();
+            services.AddSingleton<IAssetNetworkManager, AssetNetworkManager>();
+            services.AddSingleton<ISystemScanQueueRepository, SystemScanQueueRepository>();
+            services.AddSingleton<IScanningQueueStatusRepository, ScanningQueueStatusRepository>();
+            services.AddSingleton<PrineMex.IBL.NetworkDiscovery.OT.IDeduplicationManagerOT, PrineMex.BL.NetworkDiscovery.OT.DeduplicationManagerOT>();
+            services.AddSingleton<PrineMex.IBL.CatalogSoftware.ICatalogSoftwareManager, PrineMex.BL.CatalogSoftware.CatalogSoftwareManager>();
+            services.AddSingleton<PrineMex.Mac.IMacRepository, PrineMex.Mac.MacRepository>();
+            services.AddSingleton<PrineMex.IBL.Softwares.ISoftwareUniManager, PrineMex.BL.Softwares.SoftwareUniManager>();
+            services.AddSingleton<PrineMex.IBL.Linux.ILinuxScanningManager, PrineMex.BL.Linux.LinuxScanningManager>();
+            services.AddSingleton<PrineMex.IBL.Vmware.IVCenterManager, PrineMex.BL.Vmware.VCenterManager>();
+            services.AddSingleton<PrineMex.IBL.Vmware.IEsxiManager, PrineMex.BL.Vmware.EsxiManager>();
+            services.AddSingleton<ICitrixScanning, PrineMex.BL.Citrix.CitrixPoolScanning>();
+            services.AddSingleton<IWarrantyScanning, PrineMex.BL.WarrantyScanning.WarrantyQueue>();
+            services.AddSingleton<IComputerScanning, ComputerScanning>();
+            services.AddSingleton<DispatchJob>();
             // svc-misc
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator, PrineMex.BL.ActiveDirectory.LdapConnectionCreator>();
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdComputerManager, PrineMex.BL.ActiveDirectory.AdComputerManager>();

@@ -7,7 +7,7 @@ CREATE TABLE tblAssetGroups (
 )
 GO
 CREATE TABLE tblAssetGroupLink (
-    AssetGroupID int NOT NULL,
+    AssetGroupID int NOT NULL DEFAULT 0,
     AssetID int NOT NULL
 )
 GO

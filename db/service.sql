@@ -195,3 +195,260 @@ CREATE TABLE tblPerformanceCounterTargetAssets (
     AssetID int NOT NULL
 )
 GO
+-- svc-ipscan: what an IP scan stores of a device (IpScanner.UpdateAsset, SaveDevice) and the services it reads
+ALTER TABLE tblAssets ADD ServiceVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblAssets ADD SiteID nvarchar(50) NULL
+GO
+ALTER TABLE tblAssets ADD CloudStatusId int NULL
+GO
+ALTER TABLE tblAssets ADD CreatedBy int NULL
+GO
+ALTER TABLE tblAssets ADD LastTriggered datetime NULL
+GO
+ALTER TABLE tblAssets ADD LocationID int NULL
+GO
+ALTER TABLE tblAssets ADD ManualMAC bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssets ADD ScannedBy int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssets ADD LastLsAgent datetime NULL
+GO
+ALTER TABLE tblAssets ADD LsAgentVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblAssets ADD LastLsAgentThroughRelay datetime NULL
+GO
+ALTER TABLE tblAssets ADD LsAgentVersionThroughRelay nvarchar(50) NULL
+GO
+ALTER TABLE tblAssets ADD LastLsAgentDirect datetime NULL
+GO
+ALTER TABLE tblAssets ADD LsAgentVersionDirect nvarchar(50) NULL
+GO
+ALTER TABLE tblAssets ADD Assetnamelock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssets ADD Descriptionlock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssets ADD AssetTypeLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD HTTPTitle nvarchar(500) NULL
+GO
+ALTER TABLE tblAssetCustom ADD HttpServer nvarchar(500) NULL
+GO
+ALTER TABLE tblAssetCustom ADD HttpsServer nvarchar(500) NULL
+GO
+ALTER TABLE tblAssetCustom ADD FTPheader nvarchar(500) NULL
+GO
+ALTER TABLE tblAssetCustom ADD SMTPheader nvarchar(500) NULL
+GO
+ALTER TABLE tblAssetCustom ADD SnmpOID nvarchar(150) NULL
+GO
+ALTER TABLE tblAssetCustom ADD DNSName nvarchar(500) NULL
+GO
+ALTER TABLE tblAssetCustom ADD SSHServer nvarchar(255) NULL
+GO
+ALTER TABLE tblAssetCustom ADD DmidecodeError bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD Printerstatus nvarchar(100) NULL
+GO
+ALTER TABLE tblAssetCustom ADD HardwareVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblAssetCustom ADD SoftwareVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblAssetCustom ADD FirmwareVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblAssetCustom ADD DeviceVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblAssetCustom ADD Printedpages int NULL
+GO
+ALTER TABLE tblAssetCustom ADD PrintedColorPages int NULL
+GO
+ALTER TABLE tblAssetCustom ADD PrintedMonoPages int NULL
+GO
+ALTER TABLE tblAssetCustom ADD Locationlock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD Manufacturerlock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD Contactlock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD Modellock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD Serialnumberlock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD LockSystemSKU bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblAssetCustom ADD SerialNumberScanned nvarchar(100) NULL
+GO
+ALTER TABLE tblAssetCustom ADD Lastchanged datetime NULL
+GO
+ALTER TABLE tsysEchoGroups ADD IsExclusive bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysIPLocations ADD LocationID int NULL
+GO
+CREATE TABLE tsysEchoGroupMembers (
+    GroupID int NOT NULL,
+    AssetUnique nvarchar(300) NULL,
+    IPAddress nvarchar(100) NULL,
+    Mac nvarchar(100) NULL
+)
+GO
+CREATE TABLE tsysAssetTypeExclude (
+    AssetType int NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE tsysOIDLookup (
+    OID nvarchar(300) NOT NULL PRIMARY KEY,
+    AssetType int NOT NULL,
+    Manufacturer nvarchar(150) NULL,
+    Model nvarchar(150) NULL
+)
+GO
+CREATE TABLE tsysMacBlacklist (
+    Mac nvarchar(100) NOT NULL PRIMARY KEY
+)
+GO
+CREATE TABLE tblassetMacAddress (
+    AssetID int NOT NULL,
+    Mac nvarchar(100) NOT NULL,
+    FoundByLastScanTypeBitmask int NOT NULL DEFAULT 0,
+    LastSeen datetime NULL
+)
+GO
+CREATE TABLE tblAssetRadarDevice (
+    MacAddress nvarchar(100) NULL,
+    Ipv4Address nvarchar(100) NULL,
+    Ipv6Address nvarchar(100) NULL,
+    DetectedDuringFreshInstall bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblSNMPInfo (
+    AssetID int NOT NULL,
+    IfIndex int NOT NULL,
+    Uplink bit NOT NULL DEFAULT 0,
+    IfDescription nvarchar(255) NULL,
+    IfType int NULL,
+    IfMTU int NULL,
+    IfSpeed nvarchar(50) NULL,
+    IfIPAddress nvarchar(100) NULL,
+    IfMask nvarchar(100) NULL,
+    IfName nvarchar(255) NULL,
+    IfAlias nvarchar(255) NULL,
+    Vlan nvarchar(2048) NULL,
+    DefaultGateway nvarchar(50) NULL,
+    IfMacaddress nvarchar(50) NULL,
+    IfAdminstatus int NULL,
+    IfOperstatus int NULL,
+    PortName nvarchar(255) NULL
+)
+GO
+CREATE TABLE tblSNMPAssetMac (
+    AssetID int NOT NULL,
+    IfIndex int NOT NULL,
+    AssetMacAddress nvarchar(50) NOT NULL,
+    Online bit NOT NULL DEFAULT 1,
+    LastSeen datetime NULL
+)
+GO
+CREATE TABLE tblcustdevPrinter (
+    AssetID int NOT NULL,
+    Tonernr int NOT NULL,
+    Tonername nvarchar(255) NULL,
+    TonerColorName nvarchar(50) NULL,
+    TonerColorNr nvarchar(50) NULL,
+    TonerMaximum nvarchar(50) NULL,
+    TonerRemaining nvarchar(50) NULL
+)
+GO
+CREATE TABLE tblUps (
+    AssetId int NOT NULL PRIMARY KEY,
+    Manufacturer nvarchar(150) NULL,
+    Model nvarchar(150) NULL,
+    BatteryStatus nvarchar(50) NULL,
+    EstimatedMinutesRemaining int NULL
+)
+GO
+CREATE TABLE tsysScanQueue (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Type int NOT NULL,
+    ScanTarget nvarchar(300) NOT NULL,
+    ServerName nvarchar(150) NULL
+)
+GO
+CREATE TABLE tblRecognitionData (
+    AssetID int NOT NULL,
+    IPAddress nvarchar(100) NOT NULL,
+    Mac nvarchar(100) NULL,
+    Protocol int NOT NULL,
+    Data nvarchar(max) NULL
+)
+GO
+CREATE TABLE tblRecognitionFingerprints (
+    Mac nvarchar(100) NOT NULL PRIMARY KEY,
+    IPAddress nvarchar(100) NULL,
+    AssetName nvarchar(150) NULL,
+    Domain nvarchar(150) NULL,
+    FQDN nvarchar(300) NULL,
+    Lastseen datetime NULL
+)
+GO
+CREATE TABLE tblRecognizedDevices (
+    Mac nvarchar(100) NOT NULL PRIMARY KEY,
+    AssetType int NOT NULL,
+    Brand nvarchar(150) NULL,
+    Model nvarchar(150) NULL,
+    Serial nvarchar(150) NULL
+)
+GO
+CREATE TABLE tblAssetChangeLog (
+    ChangeID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    TableName nvarchar(100) NULL,
+    ColumnName nvarchar(100) NOT NULL,
+    OldValue nvarchar(max) NULL,
+    NewValue nvarchar(max) NULL,
+    Source int NOT NULL,
+    Changed datetime NOT NULL
+)
+GO
+CREATE TABLE tblScannedCredentials (
+    AssetID int NOT NULL,
+    CredentialID int NOT NULL,
+    Succeeded bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tsysCatalogSoftwareRescan (
+    AssetID int NOT NULL,
+    AssetType int NOT NULL
+)
+GO
+CREATE TABLE tblMacOSInfo (
+    AssetID int NOT NULL PRIMARY KEY,
+    OSInfo nvarchar(max) NULL
+)
+GO
+CREATE TABLE tblEsxiInfo (
+    AssetID int NOT NULL PRIMARY KEY,
+    Hostname nvarchar(150) NULL,
+    Vendor nvarchar(150) NULL,
+    Model nvarchar(150) NULL,
+    Serial nvarchar(150) NULL,
+    UpTime bigint NULL
+)
+GO
+CREATE TABLE tblVCenterInfo (
+    AssetID int NOT NULL PRIMARY KEY,
+    Vendor nvarchar(150) NULL,
+    FullName nvarchar(300) NULL
+)
+GO
+CREATE TABLE tsysWarrantyQueue (
+    AssetID int NOT NULL PRIMARY KEY,
+    Manufacturer nvarchar(150) NOT NULL,
+    Serialnumber nvarchar(150) NOT NULL
+)
+GO
+CREATE TABLE tblCitrixPool (
+    PoolID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    IPAddress nvarchar(100) NOT NULL,
+    LastTried datetime NULL
+)
+GO

@@ -18,6 +18,9 @@ namespace PrineMex.Domain
         public DateTime Firstseen { get; set; }
         public DateTime? Lasttried { get; set; }
         public string AssetName { get; set; }
+        public string Domain { get; set; }
+        public string FQDN { get; set; }
+        public string IPAddress { get; set; }
         public List<AssetCustom> AssetCustom { get; set; }
         public bool ManualMAC { get; set; }
         public string Mac { get; set; }

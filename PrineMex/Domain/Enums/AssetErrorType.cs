@@ -13,6 +13,7 @@ namespace PrineMex.Domain.Enums
         LinuxNoSsh,
         UnixNoSsh,
         MacNoSsh,
+        SNMP,
         CorruptEmptyLsFile,
         OutdatedLsPush
     }

@@ -1,6 +1,8 @@
 using System.Data;
 using Ralvorix.EF.Toolkit;
 using Ralvorix.PassiveScanning.Domain;
+using PrineMex.Domain;
+using PrineMex.Domain.Recognition;
 using PrineMex.Domain.Scanning;
 
 namespace PrineMex.IBL.Recognition
@@ -11,6 +13,8 @@ namespace PrineMex.IBL.Recognition
     public interface IRecognitionManager
     {
         void UpdateDeviceData(IScanningAsset asset, CaptureProtocol protocol, string data, IDbContext dbContext);
+        void AddAssetAsFingerPrintIfNotExists(Asset asset);
+        DeviceRecognition GetRecognizedDevice(string mac);
         object GetSystemRecognitionData(int assetId, CaptureProtocol protocol, IDbConnection conn);
     }
 }

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Domain.Enums;
+using PrineMex.IBL.AssetChangeLog;
+
+namespace PrineMex.BL.AssetChangeLog
+{
+    /// <summary>
+    /// The change log of assets (tblAssetChangeLog): one row per column that a save gave a new
+    /// value, with its old and new value and the source that changed it (the scan's source, or the
+    /// one that changedFields names for the field).
+    /// </summary>
+    public class AssetChangeTracker : IAssetChangeTracker
+    {
+        private static readonly Dictionary<AssetField, string> FieldColumns = new Dictionary<AssetField, string>
+        {
+            [AssetField.AssetType] = "AssetType",
+            [AssetField.SerialNumber] = "Serialnumber",
+            [AssetField.Model] = "Model",
+            [AssetField.Manufacturer] = "Manufacturer"
+        };
+
+        public void AddChangeLogForNewAsset(DataRow row, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            this.Log(row, assetId, source, changedFields, true);
+        }
+
+        public void AddChangeLogForChangedAsset(DataRow row, int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            var changes = Changes(row, false).ToList();
+            update();
+            this.Write(row.Table, changes, assetId, source, changedFields);
+        }
+
+        public void AddChangeLogForNewAssetCustom(DataRow row, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            this.Log(row, assetId, source, changedFields, true);
+        }
+
+        public void AddChangeLogForChangedAssetCustom(DataRow row, int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            this.AddChangeLogForChangedAsset(row, assetId, source, update, changedFields);
+        }
+
+        private void Log(DataRow row, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields, bool isNew)
+        {
+            this.Write(row.Table, Changes(row, isNew).ToList(), assetId, source, changedFields);
+        }
+
+        /// <summary>
+        /// The columns whose value differs from the one read (every filled column of a new row).
+        /// </summary>
+        private static IEnumerable<Tuple<string, string, string>> Changes(DataRow row, bool isNew)
+        {
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                string now = Text(row[column]);
+                string before = !isNew && row.HasVersion(DataRowVersion.Original) ? Text(row[column, DataRowVersion.Original]) : string.Empty;
+                if (now != before)
+                {
+                    yield return Tuple.Create(column.ColumnName, before, now);
+                }
+            }
+        }
+
+        private static string Text(object value)
+        {
+            return value == null || value is DBNull ? string.Empty : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private void Write(DataTable table, List<Tuple<string, string, string>> changes, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            if (changes.Count == 0 || assetId <= 0)
+            {
+                return;
+            }
+
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                foreach (var change in changes)
+                {
+                    var field = FieldColumns.FirstOrDefault(f => string.Equals(f.Value, change.Item1, StringComparison.OrdinalIgnoreCase));
+                    var fieldSource = changedFields != null && field.Value != null && changedFields.TryGetValue(field.Key, out var s) ? s : source;
+                    DB.Instance.ExecuteNonQuery(connection, "INSERT INTO tblAssetChangeLog (AssetID, TableName, ColumnName, OldValue, NewValue, Source, Changed) VALUES (@assetid, @table, @column, @old, @new, @source, GETDATE())",
+                        DB.Instance.NewDBParameter("@assetid", assetId), DB.Instance.NewDBParameter("@table", table.TableName ?? string.Empty),
+                        DB.Instance.NewDBParameter("@column", change.Item1), DB.Instance.NewDBParameter("@old", change.Item2), DB.Instance.NewDBParameter("@new", change.Item3),
+                        DB.Instance.NewDBParameter("@source", (int)fieldSource));
+                }
+            }
+        }
+    }
+}

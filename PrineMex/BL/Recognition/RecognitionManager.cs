@@ -1,0 +1,82 @@
+using System.Data;
+using System.Linq;
+using PrineMex.Domain;
+using PrineMex.Domain.Recognition;
+using PrineMex.Utilities;
+using PrineMex.Utilities.BaseClasses;
+using Newtonsoft.Json;
+using Ralvorix.EF.Toolkit;
+using Ralvorix.PassiveScanning.Domain;
+using PrineMex.Domain.Scanning;
+using PrineMex.IBL.Recognition;
+using PrineMex.Utilities.Data;
+
+namespace PrineMex.BL.Recognition
+{
+    /// <summary>
+    /// The device data that scans capture for recognition, one row per asset (or address, while the
+    /// asset has no ID) and capture protocol (tblRecognitionData).
+    /// </summary>
+    public class RecognitionManager : IRecognitionManager
+    {
+        private readonly IDB db;
+
+        public RecognitionManager(IDB db)
+        {
+            this.db = db;
+        }
+
+        public void UpdateDeviceData(IScanningAsset asset, CaptureProtocol protocol, string data, IDbContext dbContext)
+        {
+            var key = new[] { db.NewDBParameter("@assetid", asset.AssetIdNumeric), db.NewDBParameter("@ip", asset.IpAddress ?? string.Empty), db.NewDBParameter("@protocol", (int)protocol) };
+            db.OpenConn(dbContext.Connection);
+            db.ExecuteNonQuery(dbContext.Connection, "DELETE FROM tblRecognitionData WHERE AssetID = @assetid AND IPAddress = @ip AND Protocol = @protocol", key);
+            db.ExecuteNonQuery(dbContext.Connection, "INSERT INTO tblRecognitionData (AssetID, IPAddress, Mac, Protocol, Data) VALUES (@assetid, @ip, @mac, @protocol, @data)",
+                db.NewDBParameter("@assetid", asset.AssetIdNumeric), db.NewDBParameter("@ip", asset.IpAddress ?? string.Empty), db.NewDBParameter("@mac", asset.Mac ?? string.Empty),
+                db.NewDBParameter("@protocol", (int)protocol), db.NewDBParameter("@data", data ?? string.Empty));
+        }
+
+        /// <summary>
+        /// Registers the asset's MAC as a fingerprint for recognition (tblRecognitionFingerprints), once.
+        /// </summary>
+        public void AddAssetAsFingerPrintIfNotExists(Asset asset)
+        {
+            using (IDbConnection connection = db.NewDbConnection())
+            {
+                db.ExecuteNonQuery(connection, "INSERT INTO tblRecognitionFingerprints (Mac, IPAddress, AssetName, Domain, FQDN, Lastseen) SELECT @mac, @ip, @name, @domain, @fqdn, @lastseen WHERE NOT EXISTS (SELECT 1 FROM tblRecognitionFingerprints WHERE Mac = @mac)",
+                    db.NewDBParameter("@mac", asset.Mac), db.NewDBParameter("@ip", asset.IPAddress ?? string.Empty), db.NewDBParameter("@name", asset.AssetName ?? string.Empty),
+                    db.NewDBParameter("@domain", asset.Domain ?? string.Empty), db.NewDBParameter("@fqdn", asset.FQDN ?? string.Empty), db.NewDBParameter("@lastseen", asset.Lastseen));
+            }
+        }
+
+        /// <summary>
+        /// What recognition knows of the MAC (tblRecognizedDevices), or null.
+        /// </summary>
+        public DeviceRecognition GetRecognizedDevice(string mac)
+        {
+            using (IDbConnection connection = db.NewDbConnection())
+            using (DataTable table = db.ExecuteDataset(connection, "SELECT Mac, AssetType, Brand, Model, Serial FROM tblRecognizedDevices WHERE Mac = @mac", db.NewDBParameter("@mac", mac ?? string.Empty)))
+            {
+                return table.Rows.Cast<DataRow>().Select(row => new DeviceRecognition
+                {
+                    Mac = Utils.FixDbNull<string>(row["Mac"]),
+                    Type = (AssetTypes)Utils.FixDbNullInt(row["AssetType"]),
+                    Brand = Utils.FixDbNull<string>(row["Brand"]),
+                    Model = Utils.FixDbNull<string>(row["Model"]),
+                    Serial = Utils.FixDbNull<string>(row["Serial"])
+                }).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The data last captured for the asset under the protocol, or null when there is none.
+        /// </summary>
+        public object GetSystemRecognitionData(int assetId, CaptureProtocol protocol, IDbConnection conn)
+        {
+            db.OpenConn(conn);
+            object data = db.ExecuteScalar(conn, "SELECT Data FROM tblRecognitionData WHERE AssetID = @assetid AND Protocol = @protocol",
+                db.NewDBParameter("@assetid", assetId), db.NewDBParameter("@protocol", (int)protocol));
+            return data is string text && text.Length > 0 ? JsonConvert.DeserializeObject(text) : null;
+        }
+    }
+}

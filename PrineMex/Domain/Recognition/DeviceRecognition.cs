@@ -1,0 +1,16 @@
+using PrineMex.Utilities.BaseClasses;
+
+namespace PrineMex.Domain.Recognition
+{
+    /// <summary>
+    /// What recognition knows of a device by its MAC (tblRecognizedDevices).
+    /// </summary>
+    public class DeviceRecognition
+    {
+        public string Mac { get; set; }
+        public AssetTypes Type { get; set; }
+        public string Brand { get; set; }
+        public string Model { get; set; }
+        public string Serial { get; set; }
+    }
+}
