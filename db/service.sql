@@ -195,3 +195,46 @@ CREATE TABLE tblPerformanceCounterTargetAssets (
     AssetID int NOT NULL
 )
 GO
+-- svc-ipmaster
+CREATE TABLE tsysIPScanRanges (
+    IprangeID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Servername nvarchar(150) NOT NULL,
+    Ipstart nvarchar(50) NOT NULL,
+    Ipend nvarchar(50) NOT NULL,
+    Enabled bit NOT NULL DEFAULT 1,
+    ScanNow bit NOT NULL DEFAULT 0,
+    LastScanned datetime NULL,
+    Recurring bit NOT NULL DEFAULT 0,
+    WaitTime int NOT NULL DEFAULT 0,
+    Minutes bit NOT NULL DEFAULT 0,
+    Day1 bit NOT NULL DEFAULT 0,
+    Day1Time datetime NULL,
+    Day2 bit NOT NULL DEFAULT 0,
+    Day2Time datetime NULL,
+    Day3 bit NOT NULL DEFAULT 0,
+    Day3Time datetime NULL,
+    Day4 bit NOT NULL DEFAULT 0,
+    Day4Time datetime NULL,
+    Day5 bit NOT NULL DEFAULT 0,
+    Day5Time datetime NULL,
+    Day6 bit NOT NULL DEFAULT 0,
+    Day6Time datetime NULL,
+    Day7 bit NOT NULL DEFAULT 0,
+    Day7Time datetime NULL,
+    PingTimeout int NOT NULL DEFAULT 2,
+    DontPing bit NOT NULL DEFAULT 0,
+    SavePingedIP bit NOT NULL DEFAULT 0,
+    IPIgnoreWindows bit NOT NULL DEFAULT 0,
+    IPIgnoreKnownWindows bit NOT NULL DEFAULT 0,
+    NoSSH bit NOT NULL DEFAULT 0,
+    SSHPort int NOT NULL DEFAULT 22,
+    SIPPort int NOT NULL DEFAULT 5060
+)
+GO
+CREATE TABLE tsysIPExclude (
+    IPAddress nvarchar(100) NOT NULL,
+    ServerName nvarchar(150) NOT NULL,
+    AssetExclusionReasonId int NULL,
+    Comment nvarchar(500) NULL
+)
+GO

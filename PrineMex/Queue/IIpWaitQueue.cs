@@ -9,6 +9,7 @@ namespace PrineMex.Queue
     {
         object LockObject { get; }
         int Count { get; }
+        void Enqueue(IpAddressToScan ipAddress);
         IpAddressToScan Dequeue();
         void Clear();
     }

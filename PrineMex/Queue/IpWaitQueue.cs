@@ -11,6 +11,11 @@ namespace PrineMex.Queue
 
         public int Count => queue.Count;
 
+        public void Enqueue(IpAddressToScan ipAddress)
+        {
+            queue.Enqueue(ipAddress);
+        }
+
         public IpAddressToScan Dequeue()
         {
             return queue.Dequeue();

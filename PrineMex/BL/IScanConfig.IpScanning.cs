@@ -1,0 +1,9 @@
+using PrineMex.BL.DatabaseCache;
+
+namespace PrineMex.BL
+{
+    public partial interface IScanConfig
+    {
+        TsysIPExcludeCache TsysIPExclude { get; }
+    }
+}
