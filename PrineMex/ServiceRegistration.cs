@@ -124,6 +124,8 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository, PrineMex.DL.PerformanceCounters.PerformanceCountersScanRepository>();
             services.AddSingleton<IPerformanceCounterScanning, PerformanceCounterScanning>();
             services.AddSingleton<PerformanceCounterScanningJob>();
+            // svc-ipmaster
+            services.AddSingleton<IpMasterJob>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();
