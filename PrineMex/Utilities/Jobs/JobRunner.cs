@@ -1,7 +1,8 @@
 /*
  * Runs each job on its own background task, one run at a time, until the service's lifetime token
  * is cancelled (see JobDefinition for the schedule). A null in the list is a job type that is not
- * registered: it is skipped. An exception in a run is logged and the job keeps its schedule.
+ * registered: it is skipped. An exception in a run is logged (unless the service is stopping) and
+ * the job keeps its schedule.
  */
 using System;
 using System.Collections.Generic;
@@ -52,7 +53,7 @@ namespace PrineMex.Utilities.Jobs
                 {
                     job.Execute(new JobExecutionResultEventArgs());
                 }
-                catch (Exception exception)
+                catch (Exception exception) when (!token.IsCancellationRequested)
                 {
                     Logger.Error($"Error in job {job.GetType().Name}", exception);
                 }
