@@ -126,6 +126,8 @@ namespace PrineMex
             services.AddSingleton<PerformanceCounterScanningJob>();
             // svc-ipmaster
             services.AddSingleton<IpMasterJob>();
+            // svc-ad
+            services.AddSingleton<IActiveDirectory, ActiveDirectory>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();

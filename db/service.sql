@@ -238,3 +238,105 @@ CREATE TABLE tsysIPExclude (
     Comment nvarchar(500) NULL
 )
 GO
+-- svc-ad
+CREATE TABLE tsysUserschedule (
+    ScheduleID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Servername nvarchar(150) NOT NULL,
+    ScanType int NOT NULL,
+    ScanTarget nvarchar(500) NOT NULL,
+    NetbiosDomain nvarchar(150) NOT NULL,
+    IntervalMinutes int NULL,
+    LastScanned datetime NULL,
+    ScanNow bit NOT NULL DEFAULT 0,
+    ErrorText nvarchar(500) NULL
+)
+GO
+CREATE TABLE tblADObjects (
+    ADObjectID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    sAMAccountName nvarchar(300) NOT NULL,
+    Domain nvarchar(150) NOT NULL,
+    LastScanned datetime NULL
+)
+GO
+CREATE TABLE tblADusers (
+    ADObjectID int NOT NULL PRIMARY KEY,
+    Username nvarchar(300) NULL,
+    Userdomain nvarchar(300) NULL,
+    Displayname nvarchar(300) NULL,
+    Firstname nvarchar(300) NULL,
+    Lastname nvarchar(300) NULL,
+    Initials nvarchar(50) NULL,
+    email nvarchar(300) NULL,
+    UPN nvarchar(300) NULL,
+    Title nvarchar(300) NULL,
+    Department nvarchar(300) NULL,
+    Company nvarchar(300) NULL,
+    Office nvarchar(300) NULL,
+    Street nvarchar(500) NULL,
+    City nvarchar(300) NULL,
+    Zip nvarchar(50) NULL,
+    Country nvarchar(300) NULL,
+    Description nvarchar(500) NULL,
+    HomeDirectory nvarchar(500) NULL,
+    LogonScript nvarchar(500) NULL,
+    ProfilePath nvarchar(500) NULL,
+    OU nvarchar(300) NULL,
+    IsEnabled bit NULL,
+    WhenCreated datetime NULL,
+    WhenChanged datetime NULL,
+    LastLogon datetime NULL,
+    PasswordLastSet datetime NULL,
+    PasswordCanChange datetime NULL,
+    PasswordExpires datetime NULL,
+    ManagerADObjectId int NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tblADComputers (
+    AdcomputerID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ADObjectID int NOT NULL,
+    AssetID int NULL,
+    Description nvarchar(500) NULL,
+    Location nvarchar(300) NULL,
+    OperatingSystem nvarchar(300) NULL,
+    DnsHostName nvarchar(300) NULL,
+    OU nvarchar(300) NULL,
+    IsEnabled bit NULL,
+    WhenCreated datetime NULL,
+    WhenChanged datetime NULL,
+    ManagerADObjectId int NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tblADGroups (
+    ADObjectID int NOT NULL PRIMARY KEY,
+    Name nvarchar(300) NULL,
+    Description nvarchar(500) NULL,
+    Email nvarchar(300) NULL,
+    GroupType int NULL,
+    OU nvarchar(300) NULL,
+    WhenCreated datetime NULL,
+    WhenChanged datetime NULL,
+    ManagerADObjectId int NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tblADMembership (
+    ParentAdObjectID int NOT NULL,
+    ChildAdObjectID int NOT NULL
+)
+GO
+CREATE TABLE tblADObjectProperties (
+    ADObjectID int NOT NULL,
+    TypeId int NOT NULL,
+    Value nvarchar(max) NULL,
+    LastChanged datetime NOT NULL
+)
+GO
+CREATE TABLE tblADBitLockerRecoveryKeys (
+    ADObjectID int NOT NULL,
+    RecoveryKey nvarchar(100) NOT NULL,
+    RecoveryGuid nvarchar(50) NULL,
+    Created datetime NULL
+)
+GO

@@ -78,6 +78,8 @@ CREATE TABLE tsysASServers (
     CurrentDnsDomain nvarchar(250) NULL,
     StartIpRange nvarchar(50) NULL,
     EndIpRange nvarchar(50) NULL,
+    SADDUSER bit NOT NULL DEFAULT 0,
+    ScanLastLogon bit NOT NULL DEFAULT 0,
     IsAssetRadarEnabled int NOT NULL DEFAULT 0,
     AssetRadarModeIsDefault bit NOT NULL DEFAULT 0,
     ClearQueue bit NOT NULL DEFAULT 0,

@@ -11,5 +11,10 @@ namespace PrineMex.Utilities
         {
             Instance = dateTimeService;
         }
+
+        public static System.DateTime GetDatabaseDateTime()
+        {
+            return Instance.GetDatabaseDateTime();
+        }
     }
 }

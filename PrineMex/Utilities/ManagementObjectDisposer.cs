@@ -13,7 +13,7 @@ namespace PrineMex.Utilities
 
         public static EnumerationOptions DefaultEnumerationSettings => new EnumerationOptions { ReturnImmediately = true, Rewindable = false };
 
-        public ManagementObjectCollection Get(string query, ManagementScope scope, EnumerationOptions options = null)
+        public ManagementObjectCollection Get(string query, ManagementScope scope = null, EnumerationOptions options = null)
         {
             var searcher = new ManagementObjectSearcher(scope, new ObjectQuery(query), options ?? DefaultEnumerationSettings);
             _disposables.Add(searcher);

@@ -21,8 +21,21 @@ namespace PrineMex.BL.ActiveDirectory
     {
         public LdapConnection Connection { get; private set; }
 
+        private readonly AuthType bindType = AuthType.Negotiate;
+
         public LsLdapConnection(ILdapConnectionCreator ldapConnectionCreator, Utilities.BaseClasses.Domain domain, string netbiosName, string server, List<ICredential> credentials, List<ICredential> untestableCredentials, IScanConfig scanConfig, LogSection logSection, ScanningErrorType errorType, ref string error, ref NetworkCredential credential, ref string credentialDisplayName)
+            : this(ldapConnectionCreator, domain, netbiosName, server, credentials, untestableCredentials, scanConfig, logSection, errorType, ref error, ref credential, ref credentialDisplayName, true, AuthType.Negotiate)
         {
+        }
+
+        /// <summary>
+        /// logFailure false leaves the report of a failed bind to the caller; authType is the
+        /// binding to use, Anonymous meaning the default (Negotiate), since the credentials are
+        /// to be sent.
+        /// </summary>
+        public LsLdapConnection(ILdapConnectionCreator ldapConnectionCreator, Utilities.BaseClasses.Domain domain, string netbiosName, string server, List<ICredential> credentials, List<ICredential> untestableCredentials, IScanConfig scanConfig, LogSection logSection, ScanningErrorType errorType, ref string error, ref NetworkCredential credential, ref string credentialDisplayName, bool logFailure, AuthType authType)
+        {
+            bindType = authType == AuthType.Anonymous ? AuthType.Negotiate : authType;
             string host = string.IsNullOrEmpty(server) ? domain.DnsName : server;
             if (credentials == null || credentials.Count == 0)
             {
@@ -46,7 +59,8 @@ namespace PrineMex.BL.ActiveDirectory
                 }
             }
 
-            DbLogging.LogToDB(errorType, $"Unable to connect to LDAP server {host} of domain {netbiosName}: {error}", scanConfig.ThisServer);
+            if (logFailure)
+                DbLogging.LogToDB(errorType, $"Unable to connect to LDAP server {host} of domain {netbiosName}: {error}", scanConfig.ThisServer);
         }
 
         private bool TryBind(ILdapConnectionCreator ldapConnectionCreator, string host, NetworkCredential networkCredential, LogSection logSection, ref string error)
@@ -54,7 +68,7 @@ namespace PrineMex.BL.ActiveDirectory
             LdapConnection connection = null;
             try
             {
-                connection = ldapConnectionCreator.GetLdapConnection(logSection, host, networkCredential, AuthType.Negotiate);
+                connection = ldapConnectionCreator.GetLdapConnection(logSection, host, networkCredential, bindType);
                 connection.Bind();
                 Connection = connection;
                 return true;
@@ -76,6 +90,33 @@ namespace PrineMex.BL.ActiveDirectory
         /// <summary>
         /// DOMAIN\user names carry their domain; a bare user name gets the NetBIOS domain.
         /// </summary>
+        /// <summary>
+        /// One bind to the server (or the domain's DNS name) with the credential given, null for
+        /// the service's own account. A failure leaves Connection null and is handed back in
+        /// exception with authenticationType null; on success authenticationType is the binding
+        /// used (authType, Negotiate for Anonymous).
+        /// </summary>
+        public LsLdapConnection(ILdapConnectionCreator ldapConnectionCreator, Utilities.BaseClasses.Domain domain, string server, NetworkCredential credential, string credentialDisplayName, LogSection logSection, ref Exception exception, ref AuthType? authenticationType, AuthType authType)
+        {
+            bindType = authType == AuthType.Anonymous ? AuthType.Negotiate : authType;
+            string host = string.IsNullOrEmpty(server) ? domain?.DnsName : server;
+            LdapConnection connection = null;
+            try
+            {
+                connection = ldapConnectionCreator.GetLdapConnection(logSection, host, credential, bindType);
+                connection.Bind();
+                Connection = connection;
+                authenticationType = bindType;
+            }
+            catch (Exception ex)
+            {
+                connection?.Dispose();
+                exception = ex;
+                authenticationType = null;
+                Logger.LogSection(logSection, LogLevel.Info, "LDAP bind to " + host + " with " + credentialDisplayName + " failed: " + ex.Message);
+            }
+        }
+
         private static NetworkCredential ToNetworkCredential(ICredential credential, string netbiosName)
         {
             string username = credential.Username ?? string.Empty;

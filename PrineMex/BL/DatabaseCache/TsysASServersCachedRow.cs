@@ -8,6 +8,8 @@ namespace PrineMex.BL.DatabaseCache
     public class TsysASServersCachedRow : ITsysASServersCachedRow
     {
         public string Servername { get; set; }
+        public bool SADDUSER { get; set; }
+        public bool ScanLastLogon { get; set; }
         public bool ClearQueue { get; set; }
         public bool MAKEACTIVE { get; set; }
         public bool EnableAssetRecognition { get; set; }

@@ -31,6 +31,8 @@ namespace PrineMex.BL.DatabaseCache
                 Servers = table.Rows.Cast<DataRow>().Select(row => new TsysASServersCachedRow
                 {
                     Servername = Utils.FixDbNull<string>(row["Servername"]),
+                    SADDUSER = Utils.FixDbNull<bool>(row["SADDUSER"]),
+                    ScanLastLogon = Utils.FixDbNull<bool>(row["ScanLastLogon"]),
                     ClearQueue = Utils.FixDbNull<bool>(row["ClearQueue"]),
                     MAKEACTIVE = Utils.FixDbNull<bool>(row["MAKEACTIVE"]),
                     EnableAssetRecognition = Utils.FixDbNull<bool>(row["EnableAssetRecognition"]),

@@ -13,7 +13,7 @@ using PrineMex.Utilities.Data;
 
 namespace PrineMex.DL.Infrastructure
 {
-    public sealed class DB : IDB
+    public sealed partial class DB : IDB
     {
         public static DB Instance { get; } = new DB();
 

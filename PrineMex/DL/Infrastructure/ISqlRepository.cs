@@ -7,7 +7,7 @@ namespace PrineMex.DL.Infrastructure
     /// <summary>
     /// The service's own SQL on the scanning-server tables.
     /// </summary>
-    public interface ISqlRepository
+    public partial interface ISqlRepository
     {
         DataTable GetTsysAsServer(IDB db, IDbConnection connection, string serverName);
         DataTable GetTsysAsServers(IDB db, IDbConnection connection);

@@ -9,7 +9,7 @@ namespace PrineMex.Domain.Enums
         /// <summary>
         /// The [Description] of an enum value, else its name.
         /// </summary>
-        public static string GetDescription(Enum value)
+        public static string GetDescription(this Enum value)
         {
             FieldInfo field = value.GetType().GetField(value.ToString());
             return field?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();

@@ -6,7 +6,7 @@ namespace PrineMex.Domain.Scanning
     /// <summary>
     /// An asset as a scanner sees it.
     /// </summary>
-    public interface IScanningAsset
+    public partial interface IScanningAsset
     {
         string AssetName { get; set; }
         string AssetUnique { get; set; }

@@ -5,6 +5,10 @@ namespace PrineMex.Utilities.Credentials
     /// </summary>
     public class SystemCredential
     {
+        public SystemCredential()
+        {
+        }
+
         public SystemCredential(string displayName, string username, string password)
         {
             DisplayName = displayName;
@@ -13,8 +17,8 @@ namespace PrineMex.Utilities.Credentials
         }
 
         public string DisplayName { get; }
-        public string Username { get; }
-        public string Password { get; }
+        public string Username { get; set; }
+        public string Password { get; set; }
         public string ApiURL { get; set; }
         public string ApiKey { get; set; }
         /// <summary>The JSON key of a Google service account.</summary>

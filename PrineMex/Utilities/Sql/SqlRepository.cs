@@ -9,7 +9,7 @@ using PrineMex.Utilities.Data;
 
 namespace PrineMex.Utilities.Sql
 {
-    public class SqlRepository : ISqlRepository
+    public partial class SqlRepository : ISqlRepository
     {
         public DataTable GetTsysAsServer(IDB db, IDbConnection connection, string serverName)
         {

@@ -1,6 +1,6 @@
 namespace PrineMex.Utilities.Strings
 {
-    public static class MyStrings
+    public static partial class MyStrings
     {
         /// <summary>
         /// The first length characters of the text, or all of it when it is shorter.

@@ -18,7 +18,7 @@ namespace PrineMex.Utilities.Strings
         /// The DNS domain of a directory path: the DC parts joined by dots, so
         /// "LDAP://OU=Servers,DC=corp,DC=local" gives "corp.local".
         /// </summary>
-        public static string GetDnsDomainFromAdsiPath(string adsiPath)
+        public static string GetDnsDomainFromAdsiPath(this string adsiPath)
         {
             return string.Join(".", (adsiPath ?? string.Empty).Split(',', '/')
                 .Select(part => part.Trim())
