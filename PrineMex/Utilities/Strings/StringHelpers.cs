@@ -16,14 +16,16 @@ namespace PrineMex.Utilities.Strings
 
         /// <summary>
         /// The DNS domain of a directory path: the DC parts joined by dots, so
-        /// "LDAP://OU=Servers,DC=corp,DC=local" gives "corp.local".
+        /// "LDAP://OU=Servers,DC=corp,DC=local" gives "corp.local". A name without DC parts is
+        /// taken as a DNS name already and given back (EnumerateDomainControllers passes one).
         /// </summary>
         public static string GetDnsDomainFromAdsiPath(this string adsiPath)
         {
-            return string.Join(".", (adsiPath ?? string.Empty).Split(',', '/')
+            var parts = (adsiPath ?? string.Empty).Split(',', '/')
                 .Select(part => part.Trim())
                 .Where(part => part.StartsWith("DC=", StringComparison.OrdinalIgnoreCase))
-                .Select(part => part.Substring(3)));
+                .Select(part => part.Substring(3)).ToList();
+            return parts.Count == 0 ? adsiPath ?? string.Empty : string.Join(".", parts);
         }
 
         /// <summary>
