@@ -178,7 +178,7 @@ namespace PrineMex
                 // The asset is queued only when the name is not empty and
                 // ValidateNetbiosForDomainByAssetName returns true; whatever that call puts in
                 // errmsg is stored with the row below.
-                if (myScanningAsset.AssetName != string.Empty && _activeDirectory.ValidateNetbiosForDomainByAssetName(myScanningAsset, ref errmsg, logsection: LogSection.Main))
+                if (myScanningAsset.AssetName != string.Empty && _activeDirectory.ValidateNetbiosForDomainByAssetName(myScanningAsset, ref errmsg, logSection: LogSection.Main))
                     _scanProgressManager.AddComputerToQueue(myScanningAsset, true);
                 // Cleared so that a failure in the database updates below is not logged against an
                 // asset that was already handed off.
@@ -210,7 +210,7 @@ namespace PrineMex
             // Only the common name and DNS host name are fetched; the entry's distinguished name
             // is used later for the OU.
             var attributesToLoad = new[] { "cn", "DNShostname" };
-            var myDom = new Domain();
+            var myDom = new Utilities.BaseClasses.Domain();
             try
             {
                 // A missing controller row is not an error; the path's own DNS domain is used as
@@ -236,13 +236,13 @@ namespace PrineMex
                 activeDir = new LsLdapConnection(_ldapConnectionCreator, myDom, myDom.NetbiosName, myDom.DnsName, credentialList, myCers, _scanConfig, LogSection.Main, ScanningErrorType.UnableToConnectToLDAP, ref error, ref myCred, ref msg);
                 try
                 {
-                    if (_activeDirectory.ValidateNetbiosForDomainByDns(controllerDnsName, dnsNameFromAdsiPath, myDom.NetbiosName, CredentialUtils.GetUsernameWithDomain(myCred), myCred.Password, ref error, logsection: LogSection.Main))
+                    if (_activeDirectory.ValidateNetbiosForDomainByDns(controllerDnsName, dnsNameFromAdsiPath, myDom.NetbiosName, CredentialUtils.GetUsernameWithDomain(myCred), myCred.Password, ref error, logSection: LogSection.Main))
                     {
                         // The filter matches computer objects and leaves out those whose
                         // userAccountControl has flag 2 set. The search runs only when the NetBIOS
                         // name validates for the DNS domain, so a failed validation leaves the
                         // list empty.
-                        searchResultEntryCollection = _activeDirectory.PerformPagedSearch(activeDir.Connection, adsiPath, "(&(objectCategory=computer)(!userAccountControl:1.2.840.113556.1.4.803:=2))", attributesToLoad, myDom.ADSIName);
+                        searchResultEntryCollection = _activeDirectory.PerformPagedSearch(activeDir.Connection, adsiPath, "(&(objectCategory=computer)(!userAccountControl:1.2.840.113556.1.4.803:=2))", attributesToLoad, myDom.ADSIName, true);
                     }
                 }
                 finally
@@ -294,7 +294,7 @@ namespace PrineMex
                                 myScanningAsset.OU = sre.DistinguishedName.Substring(idx);
                             }
                             if (myScanningAsset.AssetName != string.Empty)
-                                _scanProgressManager.AddComputerToQueue(myScanningAsset);
+                                _scanProgressManager.AddComputerToQueue(myScanningAsset, false);
                         }
                         catch (Exception ex)
                         {

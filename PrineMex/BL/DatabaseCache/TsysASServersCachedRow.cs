@@ -12,5 +12,10 @@ namespace PrineMex.BL.DatabaseCache
         public bool MAKEACTIVE { get; set; }
         public bool EnableAssetRecognition { get; set; }
         public bool SADDCOMP { get; set; }
+        /// <summary>Which event types besides errors the event log scans keep.</summary>
+        public bool EVwarning { get; set; }
+        public bool EVinfo { get; set; }
+        public bool EVsuccess { get; set; }
+        public bool EVfailure { get; set; }
     }
 }

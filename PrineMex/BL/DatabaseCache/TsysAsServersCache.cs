@@ -34,7 +34,11 @@ namespace PrineMex.BL.DatabaseCache
                     ClearQueue = Utils.FixDbNull<bool>(row["ClearQueue"]),
                     MAKEACTIVE = Utils.FixDbNull<bool>(row["MAKEACTIVE"]),
                     EnableAssetRecognition = Utils.FixDbNull<bool>(row["EnableAssetRecognition"]),
-                    SADDCOMP = Utils.FixDbNull<bool>(row["SADDCOMP"])
+                    SADDCOMP = Utils.FixDbNull<bool>(row["SADDCOMP"]),
+                    EVwarning = Utils.FixDbNull<bool>(row["EVwarning"]),
+                    EVinfo = Utils.FixDbNull<bool>(row["EVinfo"]),
+                    EVsuccess = Utils.FixDbNull<bool>(row["EVsuccess"]),
+                    EVfailure = Utils.FixDbNull<bool>(row["EVfailure"])
                 }).ToList();
             }
         }

@@ -8,5 +8,6 @@ namespace PrineMex.BL.DatabaseCache
     {
         public int Id { get; set; }
         public bool? Trackchanges { get; set; }
+        public int WaitDays { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace PrineMex.Domain.Scanning
         int AssetIdNumeric { get; set; }
         bool StopScanning { get; set; }
         Dictionary<string, TsysWaitTimeCachedRow> TblWaitTime { get; }
-        Dictionary<int, DateTime> SectionLastScannedTimes { get; }
+        Dictionary<int, SectionLastScan> SectionLastScannedTimes { get; }
     }
 }

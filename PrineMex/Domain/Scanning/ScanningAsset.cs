@@ -18,7 +18,7 @@ namespace PrineMex.Domain.Scanning
         public int AssetIdNumeric { get; set; }
         public bool StopScanning { get; set; }
         public Dictionary<string, TsysWaitTimeCachedRow> TblWaitTime { get; set; } = new Dictionary<string, TsysWaitTimeCachedRow>();
-        public Dictionary<int, DateTime> SectionLastScannedTimes { get; set; }
+        public Dictionary<int, SectionLastScan> SectionLastScannedTimes { get; set; }
         public ScanMethod ScanMethod { get; set; }
         public string ScanMethodDescription { get; set; }
         public DateTime LoggedOn { get; set; }

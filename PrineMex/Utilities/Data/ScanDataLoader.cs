@@ -1,0 +1,22 @@
+using System.Data;
+using System.Data.Common;
+
+namespace PrineMex.Utilities.Data
+{
+    public static class ScanDataLoader
+    {
+        /// <summary>
+        /// Points the adapter's select at the table on the caller's connection and fills the data
+        /// table with its columns, named dataTableName; its rows too when loadRows is set. The
+        /// adapter is then ready for DataTableUpdater.UpdateTable.
+        /// </summary>
+        public static void ask(string tableName, string dataTableName, ref DbDataAdapter adapter, ref DataTable table, IDbConnection connection, bool loadRows)
+        {
+            var command = (DbCommand)connection.CreateCommand();
+            command.CommandText = "SELECT * FROM " + tableName + (loadRows ? string.Empty : " WHERE 1 = 0");
+            adapter.SelectCommand = command;
+            table.TableName = dataTableName;
+            adapter.Fill(table);
+        }
+    }
+}
