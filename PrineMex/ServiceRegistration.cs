@@ -124,6 +124,10 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.PerformanceCounters.IPerformanceCountersScanRepository, PrineMex.DL.PerformanceCounters.PerformanceCountersScanRepository>();
             services.AddSingleton<IPerformanceCounterScanning, PerformanceCounterScanning>();
             services.AddSingleton<PerformanceCounterScanningJob>();
+            // svc-eventlog
+            services.AddSingleton<System.Collections.Concurrent.ConcurrentQueue<EventAlert>>();
+            services.AddSingleton<IEventLogScanning, EventLogScanning>();
+            services.AddSingleton<EventLogScheduleJob>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();

@@ -195,3 +195,92 @@ CREATE TABLE tblPerformanceCounterTargetAssets (
     AssetID int NOT NULL
 )
 GO
+-- svc-eventlog
+CREATE TABLE tsyslogschedule (
+    ScheduleID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Servername nvarchar(150) NOT NULL,
+    ScanType int NOT NULL,
+    ScanTarget nvarchar(500) NOT NULL,
+    NetbiosDomain nvarchar(150) NOT NULL,
+    IntervalMinutes int NULL,
+    LastScanned datetime NULL,
+    ScanNow bit NOT NULL DEFAULT 0,
+    ErrorText nvarchar(500) NULL
+)
+GO
+ALTER TABLE tsysupdate ADD LogSchedule datetime NULL
+GO
+CREATE TABLE tblNtlog (
+    EventlogID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    Eventcode int NULL,
+    Eventtype int NULL,
+    Logfileid int NULL,
+    Loguserid int NULL,
+    SourcenameID int NULL,
+    MessageID int NULL,
+    TimeGenerated datetime NULL
+)
+GO
+CREATE TABLE tblNtlogFile (
+    LogfileID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Logfile nvarchar(300) NOT NULL
+)
+GO
+CREATE TABLE tblNtlogUser (
+    LoguserID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Loguser nvarchar(300) NOT NULL
+)
+GO
+CREATE TABLE tblNtlogSource (
+    SourcenameID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Sourcename nvarchar(300) NOT NULL
+)
+GO
+CREATE TABLE tblNtlogMessage (
+    MessageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Hash nvarchar(40) NOT NULL,
+    Message nvarchar(4000) NULL
+)
+GO
+CREATE TABLE TsysLastscan (
+    AssetID int NOT NULL,
+    CFGcode int NOT NULL,
+    Lasttime datetime NULL,
+    Scantime float NULL
+)
+GO
+CREATE TABLE tsyseventignore (
+    IgnoreID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Sourcename nvarchar(300) NOT NULL,
+    Eventcode int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tsysMailConfig (
+    ServerName nvarchar(150) NULL,
+    SMTPserver nvarchar(300) NULL,
+    SMTPport int NULL,
+    SMTPFrom nvarchar(300) NULL,
+    SMTPFromDisplay nvarchar(300) NULL,
+    SMTPAuthenticate bit NULL,
+    SMTPUsername nvarchar(300) NULL,
+    SMTPPassword nvarchar(300) NULL,
+    SendAlertReports bit NULL,
+    SendEventAlerts bit NULL,
+    SMTPUseSSL bit NULL
+)
+GO
+CREATE TABLE tsyseventalerts (
+    AlertID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Alertname nvarchar(300) NOT NULL,
+    MailRecipients nvarchar(1000) NULL
+)
+GO
+CREATE TABLE tsyseventalertsDetails (
+    DetailID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AlertID int NOT NULL,
+    Compare int NOT NULL,
+    Operator int NOT NULL,
+    Comparevalue nvarchar(500) NULL
+)
+GO
