@@ -21,11 +21,19 @@ namespace PrineMex.BL.DatabaseCache
 
         public IEnumerable<TsysAdsiScheduleCachedRow> GetData()
         {
+            return Read<TsysAdsiScheduleCachedRow>(scanConfig, "tsysAdsischedule");
+        }
+
+        /// <summary>
+        /// The rows of this server in a schedule table laid out as tsysAdsischedule.
+        /// </summary>
+        internal static List<T> Read<T>(IScanConfig scanConfig, string scheduleTable) where T : TsysAdsiScheduleCachedRow, new()
+        {
             using (IDbConnection connection = DB.Instance.NewDbConnection())
-            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT ScheduleID, ScanTarget, NetbiosDomain, ScanType, ScanNow, LastScanned, IntervalMinutes FROM tsysAdsischedule WHERE Servername = @servername",
+            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT ScheduleID, ScanTarget, NetbiosDomain, ScanType, ScanNow, LastScanned, IntervalMinutes FROM " + scheduleTable + " WHERE Servername = @servername",
                        DB.Instance.NewDBParameter("@servername", scanConfig.ThisServer)))
             {
-                return table.Rows.Cast<DataRow>().Select(row => new TsysAdsiScheduleCachedRow
+                return table.Rows.Cast<DataRow>().Select(row => new T
                 {
                     Id = Utils.FixDbNull<int>(row["ScheduleID"]),
                     ScanTarget = Utils.FixDbNull<string>(row["ScanTarget"]),

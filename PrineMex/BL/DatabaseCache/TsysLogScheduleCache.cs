@@ -1,9 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
-using PrineMex.DL.Infrastructure;
-using PrineMex.Utilities;
 
 namespace PrineMex.BL.DatabaseCache
 {
@@ -21,21 +16,7 @@ namespace PrineMex.BL.DatabaseCache
 
         public IEnumerable<TsysLogScheduleCachedRow> GetData()
         {
-            using (IDbConnection connection = DB.Instance.NewDbConnection())
-            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT ScheduleID, ScanTarget, NetbiosDomain, ScanType, ScanNow, LastScanned, IntervalMinutes FROM tsyslogschedule WHERE Servername = @servername",
-                       DB.Instance.NewDBParameter("@servername", scanConfig.ThisServer)))
-            {
-                return table.Rows.Cast<DataRow>().Select(row => new TsysLogScheduleCachedRow
-                {
-                    Id = Utils.FixDbNull<int>(row["ScheduleID"]),
-                    ScanTarget = Utils.FixDbNull<string>(row["ScanTarget"]),
-                    NetbiosDomain = Utils.FixDbNull<string>(row["NetbiosDomain"]),
-                    ScanType = Utils.FixDbNull<int>(row["ScanType"]),
-                    ScanNow = Utils.FixDbNull<bool>(row["ScanNow"]),
-                    LastScanned = row["LastScanned"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(row["LastScanned"]),
-                    Interval = row["IntervalMinutes"] == DBNull.Value ? (TimeSpan?)null : TimeSpan.FromMinutes(Convert.ToInt32(row["IntervalMinutes"]))
-                }).ToList();
-            }
+            return TsysAdsiScheduleCache.Read<TsysLogScheduleCachedRow>(scanConfig, "tsyslogschedule");
         }
     }
 }
