@@ -128,6 +128,10 @@ namespace PrineMex
             services.AddSingleton<IpMasterJob>();
             // svc-ad
             services.AddSingleton<IActiveDirectory, ActiveDirectory>();
+            // svc-eventlog
+            services.AddSingleton<System.Collections.Concurrent.ConcurrentQueue<EventAlert>>();
+            services.AddSingleton<IEventLogScanning, EventLogScanning>();
+            services.AddSingleton<EventLogScheduleJob>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();
