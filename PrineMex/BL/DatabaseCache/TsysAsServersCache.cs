@@ -31,10 +31,16 @@ namespace PrineMex.BL.DatabaseCache
                 Servers = table.Rows.Cast<DataRow>().Select(row => new TsysASServersCachedRow
                 {
                     Servername = Utils.FixDbNull<string>(row["Servername"]),
+                    SADDUSER = Utils.FixDbNull<bool>(row["SADDUSER"]),
+                    ScanLastLogon = Utils.FixDbNull<bool>(row["ScanLastLogon"]),
                     ClearQueue = Utils.FixDbNull<bool>(row["ClearQueue"]),
                     MAKEACTIVE = Utils.FixDbNull<bool>(row["MAKEACTIVE"]),
                     EnableAssetRecognition = Utils.FixDbNull<bool>(row["EnableAssetRecognition"]),
-                    SADDCOMP = Utils.FixDbNull<bool>(row["SADDCOMP"])
+                    SADDCOMP = Utils.FixDbNull<bool>(row["SADDCOMP"]),
+                    EVwarning = Utils.FixDbNull<bool>(row["EVwarning"]),
+                    EVinfo = Utils.FixDbNull<bool>(row["EVinfo"]),
+                    EVsuccess = Utils.FixDbNull<bool>(row["EVsuccess"]),
+                    EVfailure = Utils.FixDbNull<bool>(row["EVfailure"])
                 }).ToList();
             }
         }

@@ -13,7 +13,6 @@ namespace PrineMex.Domain.Scanning
     public partial interface IScanningAsset
     {
         List<AssetError> AssetErrors { get; }
-        string AssetID { get; set; }
         AssetTypes AssetType { get; set; }
         AssetCreatedBy CreatedBy { get; set; }
         KeyRing Credentials { get; }
