@@ -61,7 +61,7 @@ namespace System.Data.SqlServerCe
         public new SqlCeDataReader ExecuteReader(CommandBehavior behavior) => (SqlCeDataReader)ExecuteDbDataReader(behavior);
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            try { return new SqlCeDataReader((Build() ?? new SqliteCommand("SELECT 0 WHERE 0", Connection.Inner)).ExecuteReader(behavior)); }
+            try { return new SqlCeDataReader((Build() ?? new SqliteCommand("SELECT 0 WHERE 0", Connection.Inner)).ExecuteReader(behavior), behavior); }
             catch (SqliteException e) { throw new SqlCeException(e.Message, e); }
         }
     }

@@ -15,5 +15,26 @@ namespace System.Data.SqlServerCe
         public new SqlCeCommand InsertCommand { get => (SqlCeCommand)base.InsertCommand; set => base.InsertCommand = value; }
         public new SqlCeCommand UpdateCommand { get => (SqlCeCommand)base.UpdateCommand; set => base.UpdateCommand = value; }
         public new SqlCeCommand DeleteCommand { get => (SqlCeCommand)base.DeleteCommand; set => base.DeleteCommand = value; }
+
+        // A generated insert, update or delete names its values as @Column without parameters: each
+        // such name is bound to the row's column of that name (the key of a WHERE to its value as read).
+        protected override void OnRowUpdating(RowUpdatingEventArgs value)
+        {
+            var command = value.Command;
+            if (command != null && command.Parameters.Count == 0 && value.Row != null)
+            {
+                bool where = false;
+                foreach (Text.RegularExpressions.Match m in Text.RegularExpressions.Regex.Matches(command.CommandText, @"\bWHERE\b|@(\w+)", Text.RegularExpressions.RegexOptions.IgnoreCase))
+                {
+                    if (!m.Groups[1].Success) { where = true; continue; }
+                    string column = m.Groups[1].Value;
+                    if (!value.Row.Table.Columns.Contains(column) || command.Parameters.Contains("@" + column)) continue;
+                    var version = where && value.Row.HasVersion(DataRowVersion.Original) ? DataRowVersion.Original : DataRowVersion.Default;
+                    if (value.StatementType == StatementType.Delete) version = DataRowVersion.Original;
+                    command.Parameters.Add(new SqlCeParameter("@" + column, value.Row[column, version]));
+                }
+            }
+            base.OnRowUpdating(value);
+        }
     }
 }

@@ -18,7 +18,13 @@ namespace System.Data.SqlServerCe
         Type[] types;
         bool ahead, aheadHas;   // the first row is read ahead to decide the types of expressions
 
-        internal SqlCeDataReader(SqliteDataReader inner) { this.inner = inner; }
+        readonly bool keyInfo;
+
+        internal SqlCeDataReader(SqliteDataReader inner, CommandBehavior behavior = CommandBehavior.Default)
+        {
+            this.inner = inner;
+            keyInfo = (behavior & CommandBehavior.KeyInfo) != 0;
+        }
 
         void Types()
         {
@@ -84,6 +90,7 @@ namespace System.Data.SqlServerCe
                 foreach (DataRow r in t.Rows)
                 {
                     r["DataType"] = types[(int)r["ColumnOrdinal"]];
+                    if (keyInfo) continue;   // asked for the keys (FillSchema): SQLite's key, identity and NULL answer stands
                     // as SQL Server's reader without KeyInfo: no key, and NULL allowed (a NOT NULL column on the
                     // empty side of an outer join is NULL), so DataTable.Load neither merges rows nor refuses NULLs
                     r["IsKey"] = false;

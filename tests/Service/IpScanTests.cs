@@ -1,11 +1,16 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
 using PrineMex.Config;
 using PrineMex.DL.Infrastructure;
+using PrineMex.Domain.Enums;
+using PrineMex.Domain.Scanning;
 using PrineMex.IBL;
 using PrineMex.Jobs;
 using PrineMex.Queue;
+using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.Jobs;
 using Xunit;
@@ -14,31 +19,118 @@ namespace Tests.Service
 {
     public class IpScanTests
     {
+        /// <summary>
+        /// The configuration as the start leaves it (ServiceStart.ScanConfig, this server's tsysASServers row) on a new database.
+        /// </summary>
+        private static ScanConfiguration Start(ServiceProvider provider)
+        {
+            ScanConfiguration config = ServiceStart.ScanConfig = ServiceDatabase.Start(provider);
+            config.SiteId = "1";
+            DB.Instance.ExecuteNonQuery("INSERT INTO tsysASServers (Servername) VALUES ('scan01')");
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                config.TsysAsServersCache.Update(connection);
+            }
+
+            return config;
+        }
+
+        private static DataRow Row(string sql)
+        {
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                DataTable rows = DB.Instance.ExecuteDataset(connection, sql);
+                return rows.Rows.Count == 0 ? null : rows.Rows[0];
+            }
+        }
+
+        /// <summary>
+        /// The IP scan begins behind the licence check: without a licence the address is taken
+        /// from the queue and scanned on its own thread, which stores no asset.
+        /// </summary>
         [Fact]
-        public void DispatchJobScansAQueuedAddressOfThisMachineAndStoresItAsAnAsset()
+        public void DispatchJobRunsAQueuedAddressOnItsOwnThreadAndStoresNoAssetWithoutALicence()
         {
             using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
             {
-                ScanConfiguration config = ServiceDatabase.Start(provider);
-                config.SiteId = "1";
+                ScanConfiguration config = Start(provider);
                 config.IpScanThreads = 1;
                 provider.GetRequiredService<ISsdpDiscovery>().FirstSsdpRun = false;
-                provider.GetRequiredService<IIpWaitQueue>().Enqueue(new IpAddressToScan { IPToPing = "127.0.0.1", PingTimeOut = 1, SavePingedIP = true, SshPort = 22, SipPort = 5060 });
+                var queue = provider.GetRequiredService<IIpWaitQueue>();
+                queue.Enqueue(new IpAddressToScan { IPToPing = "127.0.0.1", PingTimeOut = 1, SavePingedIP = true });
 
                 provider.GetRequiredService<DispatchJob>().Execute(new JobExecutionResultEventArgs());
-                foreach (ScanThread thread in provider.GetRequiredService<IThreadListManager>().IpThreadList.ToArray())
+                var threads = provider.GetRequiredService<IThreadListManager>().IpThreadList.ToArray();
+                Assert.Single(threads);
+                Assert.True(threads[0].TheThread.Join(60000));
+
+                Assert.Equal(0, queue.Count);
+                Assert.DoesNotContain("127.0.0.1", provider.GetRequiredService<PrineMex.Helper.IScanProgressManager>().IpProcessList);
+                Assert.Null(Row("SELECT AssetID FROM tblAssets"));
+            }
+        }
+
+        /// <summary>
+        /// A rescan of a stored device updates its row: a scanned Network type does not replace a
+        /// stored Printer, a locked model stays, the rest is written and logged as changed by the scan.
+        /// </summary>
+        [Fact]
+        public void UpdateAssetKeepsAStoredTypeAndLockedModelOfAKnownDeviceAndLogsTheChanges()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, IPAddress) VALUES ('127.0.0.1\\1', 'printer', 16, '127.0.0.1')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID, Model, Modellock, Manufacturer) SELECT AssetID, 'LaserJet', 1, 'HP' FROM tblAssets");
+                var asset = new ScanningAsset
                 {
-                    Assert.True(thread.TheThread.Join(120000));
-                }
+                    AssetUnique = "127.0.0.1\\1",
+                    AssetName = "printer",
+                    IpAddress = "127.0.0.1",
+                    AssetType = AssetTypes.Network,
+                    Model = "Generic",
+                    Manufacturer = "Acme",
+                    SerialNumber = "SN1",
+                    SavePingedIP = true,
+                    LoggedOn = DateTime.Now
+                };
 
                 using (IDbConnection connection = DB.Instance.NewDbConnection())
                 {
-                    DataTable assets = DB.Instance.ExecuteDataset(connection, "SELECT a.AssetID, a.Assettype, a.IPAddress, a.Scanserver, a.LastIPScan, c.State FROM tblAssets a INNER JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE a.AssetUnique = '127.0.0.1\\1'");
-                    Assert.Equal(1, assets.Rows.Count);
-                    Assert.Equal("127.0.0.1", assets.Rows[0]["IPAddress"]);
-                    Assert.Equal("scan01", assets.Rows[0]["Scanserver"]);
-                    Assert.NotEqual(System.DBNull.Value, assets.Rows[0]["LastIPScan"]);
+                    DB.Instance.OpenConn(connection);
+                    Assert.Same(asset, IpScanner.UpdateAsset(asset, connection, provider.GetRequiredService<IDateTimeService>(), false, false, new Dictionary<AssetField, AssetChangeSource>()));
                 }
+
+                DataRow row = Row("SELECT a.Assettype, a.Scanserver, a.LastIPScan, a.ScannedBy, c.Model, c.Manufacturer, c.Serialnumber FROM tblAssets a INNER JOIN tblAssetCustom c ON c.AssetID = a.AssetID");
+                Assert.Equal(16, Convert.ToInt32(row["Assettype"]));
+                Assert.Equal("LaserJet", row["Model"]);
+                Assert.Equal("Acme", row["Manufacturer"]);
+                Assert.Equal("SN1", row["Serialnumber"]);
+                Assert.Equal("scan01", row["Scanserver"]);
+                Assert.NotEqual(DBNull.Value, row["LastIPScan"]);
+                Assert.Equal((int)ScannedBy.SubnetScan, Convert.ToInt32(row["ScannedBy"]) & (int)ScannedBy.SubnetScan);
+                Assert.NotNull(Row("SELECT NewValue FROM tblAssetChangeLog WHERE ColumnName = 'Manufacturer' AND OldValue = 'HP' AND NewValue = 'Acme' AND Source = " + (int)AssetChangeSource.Scan));
+                Assert.Null(Row("SELECT NewValue FROM tblAssetChangeLog WHERE ColumnName = 'Model'"));
+            }
+        }
+
+        /// <summary>
+        /// A device that no stored row knows is created only with a licence: without one the save stops.
+        /// </summary>
+        [Fact]
+        public void UpdateAssetCreatesNoNewAssetWithoutALicence()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                var asset = new ScanningAsset { AssetUnique = "127.0.0.2\\1", AssetName = "dev", IpAddress = "127.0.0.2", AssetType = AssetTypes.Network };
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    DB.Instance.OpenConn(connection);
+                    Assert.Null(IpScanner.UpdateAsset(asset, connection, provider.GetRequiredService<IDateTimeService>(), false, false, null));
+                }
+
+                Assert.Null(Row("SELECT AssetID FROM tblAssets"));
             }
         }
     }

@@ -15,7 +15,8 @@ namespace PrineMex.Domain.Scanning
         public string AssetUnique { get; set; }
         public string Domain { get; set; }
         public string IpAddress { get; set; }
-        public int AssetIdNumeric { get; set; }
+        /// <summary>AssetID as a number (0 while the asset has none).</summary>
+        public int AssetIdNumeric { get => int.TryParse(AssetID, out var id) ? id : 0; set => AssetID = value.ToString(); }
         public bool StopScanning { get; set; }
         public Dictionary<string, TsysWaitTimeCachedRow> TblWaitTime { get; set; } = new Dictionary<string, TsysWaitTimeCachedRow>();
         public Dictionary<int, SectionLastScan> SectionLastScannedTimes { get; set; }
