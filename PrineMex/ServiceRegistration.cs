@@ -124,6 +124,7 @@ namespace PrineMex
             services.AddSingleton<ICitrixScanning, PrineMex.BL.Citrix.CitrixPoolScanning>();
             services.AddSingleton<IWarrantyScanning, PrineMex.BL.WarrantyScanning.WarrantyQueue>();
             services.AddSingleton<IComputerScanning, ComputerScanning>();
+            services.AddSingleton<SsdpDiscoveryJob>();
             services.AddSingleton<DispatchJob>();
             // svc-misc
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.ILdapConnectionCreator, PrineMex.BL.ActiveDirectory.LdapConnectionCreator>();

@@ -6,7 +6,8 @@ using PrineMex.Utilities;
 namespace PrineMex.Linux
 {
     /// <summary>
-    /// Saves the Linux data that an SSH scan read from an asset.
+    /// Saves the Linux data that an SSH login read from an asset. The build has no SSH client, so no
+    /// scan reads Linux data and there is nothing to save: ScanningAsset carries none.
     /// </summary>
     public class LinuxScanningRepository
     {
@@ -21,6 +22,7 @@ namespace PrineMex.Linux
 
         public void SaveLinuxInfo(ScanningAsset asset, IDbConnection conn)
         {
+            // The Linux data of an SSH login would be saved here; see above.
         }
     }
 }
