@@ -166,7 +166,7 @@ internal sealed class SsdpProbe
                 p_ip_asset_info.HttpData.Add(new HttpInfo
                 {
                     Port = GetLocation().GetPortFromUrl(),
-                    HttpProtocol = GetLocation().StartsWith("https://", StringComparison.InvariantCultureIgnoreCase) ? HttpProtocol.Secure : HttpProtocol.Unsecure,
+                    HttpProtocol = GetLocation().StartsWith("https://", StringComparison.InvariantCultureIgnoreCase) ? HttpProtocol.Https : HttpProtocol.Http,
                     HttpServer = GetServer()
                 });
             }

@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
 using PrineMex.Config;
@@ -12,6 +17,7 @@ using PrineMex.Jobs;
 using PrineMex.Queue;
 using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.IpScanning;
 using PrineMex.Utilities.Jobs;
 using Xunit;
 
@@ -131,6 +137,48 @@ namespace Tests.Service
                 }
 
                 Assert.Null(Row("SELECT AssetID FROM tblAssets"));
+            }
+        }
+
+        /// <summary>
+        /// The web probe of the IP scan reads a device's page: its title and Server header, and an
+        /// Apache server that is not a Win32 one makes the device Linux.
+        /// </summary>
+        [Fact]
+        public void WebProbeReadsTitleAndServerOfADevicesPageAndTakesAnApacheOneForLinux()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Task.Run(() =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    using (NetworkStream stream = client.GetStream())
+                    {
+                        new StreamReader(stream).ReadLine();
+                        byte[] page = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nServer: Apache/2.4.57 (Debian)\r\nContent-Type: text/html\r\nConnection: close\r\n\r\n<html><head><title> Lab printer </title></head></html>");
+                        stream.Write(page, 0, page.Length);
+                    }
+                }
+            });
+
+            try
+            {
+                var asset = new ScanningAsset { IpAddress = "127.0.0.1", PortScanner = new PortScanner("127.0.0.1", 2) };
+                bool isWindows = false;
+                WebProbe.ProbeHttpEndpoint(port, HttpProtocol.Http, asset, new ScanConfiguration(), ref isWindows);
+
+                HttpInfo http = Assert.Single(asset.HttpData);
+                Assert.Equal("Lab printer", http.HttpTitle);
+                Assert.Equal("Apache/2.4.57 (Debian)", http.HttpServer);
+                Assert.Equal(AssetTypes.Linux, asset.AssetType);
+                Assert.False(isWindows);
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
     }

@@ -6,8 +6,6 @@ namespace PrineMex.Domain.Scanning
     public enum HttpProtocol
     {
         Http,
-        Https,
-        Unsecure = Http,
-        Secure = Https
+        Https
     }
 }
