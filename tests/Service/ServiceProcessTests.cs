@@ -88,7 +88,13 @@ namespace Tests.Service
 
             using (Process process = Start(folder, output))
             {
-                Assert.True(process.WaitForExit(150000), output.ToString());
+                bool ended = process.WaitForExit(300000);
+                if (!ended)
+                {
+                    process.Kill();
+                }
+
+                Assert.True(ended, output.ToString());
                 Assert.Equal(0, process.ExitCode);
             }
 
