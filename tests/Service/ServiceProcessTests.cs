@@ -60,10 +60,20 @@ namespace Tests.Service
 
             using (Process process = Start(folder, output))
             {
-                Assert.True(WaitFor(output, "Jobs scheduled", 60), output.ToString());
-                Process.Start("kill", "-INT " + process.Id).WaitForExit();
-                Assert.True(process.WaitForExit(30000), output.ToString());
-                Assert.Equal(0, process.ExitCode);
+                try
+                {
+                    Assert.True(WaitFor(output, "Jobs scheduled", 60), output.ToString());
+                    Process.Start("kill", "-INT " + process.Id).WaitForExit();
+                    Assert.True(process.WaitForExit(30000), output.ToString());
+                    Assert.Equal(0, process.ExitCode);
+                }
+                finally
+                {
+                    if (!process.HasExited)
+                    {
+                        process.Kill();
+                    }
+                }
             }
 
             string log = output.ToString();
