@@ -56,6 +56,7 @@ namespace Tests.Service
                 Assert.Equal(1, onStartup.Runs);
                 Assert.Equal(0, delayed.Runs);
                 stop.Cancel();
+                PrineMexLifetime.SetToken(CancellationToken.None);
             }
         }
     }
