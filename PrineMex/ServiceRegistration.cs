@@ -156,6 +156,12 @@ namespace PrineMex
             services.AddSingleton<System.Collections.Concurrent.ConcurrentQueue<EventAlert>>();
             services.AddSingleton<IEventLogScanning, EventLogScanning>();
             services.AddSingleton<EventLogScheduleJob>();
+            // svc-recog
+            services.AddSingleton<IAssetCustomRepository, AssetCustomRepository>();
+            services.AddSingleton<PrineMex.IDL.Linux.ILinuxSystemRepository, PrineMex.DL.Linux.LinuxSystemRepository>();
+            services.AddSingleton<PrineMex.IDL.Mac.IMacOsInfoRepository, PrineMex.DL.Mac.MacOsInfoRepository>();
+            services.AddSingleton<PrineMex.IDL.ChromeOs.IChromeOsRepository, PrineMex.DL.ChromeOs.ChromeOsRepository>();
+            services.AddSingleton<PrineMex.IDL.Recognition.ICatalogOsRepository, PrineMex.DL.Recognition.CatalogOsRepository>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();

@@ -686,3 +686,43 @@ CREATE TABLE tblCitrixPool (
     LastTried datetime NULL
 )
 GO
+-- svc-recog: what recognition of scanned assets reads and fills
+ALTER TABLE tblAssets ADD Version nvarchar(100) NULL
+GO
+ALTER TABLE tblAssets ADD BuildNumber nvarchar(100) NULL
+GO
+ALTER TABLE tblAssets ADD LastChanged datetime NULL
+GO
+ALTER TABLE tblRecognizedDevices ADD OsName nvarchar(150) NULL
+GO
+ALTER TABLE tblRecognizedDevices ADD OsVersion nvarchar(150) NULL
+GO
+ALTER TABLE tblRecognizedDevices ADD OsBuild nvarchar(150) NULL
+GO
+ALTER TABLE tblRecognizedDevices ADD OsId int NULL
+GO
+ALTER TABLE tblMacOSInfo ADD SystemVersion nvarchar(300) NULL
+GO
+ALTER TABLE tblMacOSInfo ADD LastChanged datetime NULL
+GO
+CREATE TABLE tblLinuxSystem (
+    AssetID int NOT NULL PRIMARY KEY,
+    OsRelease nvarchar(300) NULL,
+    LastChanged datetime NULL
+)
+GO
+CREATE TABLE tblChromeOs (
+    AssetID int NOT NULL PRIMARY KEY,
+    DeviceId nvarchar(150) NOT NULL,
+    SerialNumber nvarchar(150) NOT NULL,
+    Status nvarchar(100) NOT NULL,
+    OsVersion nvarchar(150) NULL,
+    Model nvarchar(300) NULL,
+    LastChanged datetime NULL
+)
+GO
+CREATE TABLE tsysCatalogOS (
+    OSID int NOT NULL PRIMARY KEY,
+    FullName nvarchar(300) NULL
+)
+GO

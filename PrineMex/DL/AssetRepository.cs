@@ -81,5 +81,25 @@ namespace PrineMex.DL
                 return Utils.DataTableToList<Asset>(table);
             }
         }
+
+        public Asset GetAssetByAssetUnique(string assetUnique)
+        {
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            using (var table = DB.Instance.ExecuteDataset(connection, $"SELECT {Columns}, OScode, Version, BuildNumber, LastChanged FROM tblAssets WHERE AssetUnique = @unique", DB.Instance.NewDBParameter("@unique", assetUnique ?? string.Empty)))
+            {
+                return Utils.DataTableToList<Asset>(table).FirstOrDefault();
+            }
+        }
+
+        public void UpdateAndSave(Asset asset)
+        {
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                DB.Instance.ExecuteNonQuery(connection, "UPDATE tblAssets SET Assettype = @type, OScode = @os, Version = @version, BuildNumber = @build, LastChanged = @changed WHERE AssetID = @id",
+                    DB.Instance.NewDBParameter("@type", (int)asset.Assettype), DB.Instance.NewDBParameter("@os", (object)asset.OScode ?? DBNull.Value),
+                    DB.Instance.NewDBParameter("@version", (object)asset.Version ?? DBNull.Value), DB.Instance.NewDBParameter("@build", (object)asset.BuildNumber ?? DBNull.Value),
+                    DB.Instance.NewDBParameter("@changed", asset.LastChanged), DB.Instance.NewDBParameter("@id", asset.Id));
+            }
+        }
     }
 }

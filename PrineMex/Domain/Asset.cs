@@ -7,7 +7,7 @@ namespace PrineMex.Domain
     /// <summary>
     /// An asset (tblAssets).
     /// </summary>
-    public class Asset
+    public partial class Asset
     {
         public int Id { get; set; }
         public AssetTypes Assettype { get; set; }

@@ -3,7 +3,7 @@ namespace PrineMex.Domain
     /// <summary>
     /// An asset's custom fields (tblAssetCustom).
     /// </summary>
-    public class AssetCustom
+    public partial class AssetCustom
     {
         public int AssetId { get; set; }
     }

@@ -17,5 +17,13 @@ namespace PrineMex.IDL
         IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(IPAddress start, IPAddress end, IDbContext context);
         IEnumerable<string> GetIpAddressOfAssetsWithinIpRange(string start, string end, IDbContext context);
         IEnumerable<Asset> GetAssetsFromGroup(int assetGroupId, IDbContext context);
+        /// <summary>
+        /// The asset of the unique key, or null.
+        /// </summary>
+        Asset GetAssetByAssetUnique(string assetUnique);
+        /// <summary>
+        /// Saves the asset's type, OS name, version, build number and time of change.
+        /// </summary>
+        void UpdateAndSave(Asset asset);
     }
 }

@@ -48,6 +48,15 @@ namespace PrineMex.Utilities
         }
 
         /// <summary>
+        /// The build number's leading digits and dots, without what follows them (such as
+        /// "19045.3803 (22H2)" giving "19045.3803"); null stays null.
+        /// </summary>
+        public static string CleanBuildNumber(string buildNumber)
+        {
+            return buildNumber == null ? null : new string(buildNumber.Trim().TakeWhile(c => char.IsDigit(c) || c == '.').ToArray()).Trim('.');
+        }
+
+        /// <summary>
         /// One T a row, its properties set from the columns of the same name.
         /// </summary>
         public static List<T> DataTableToList<T>(DataTable table) where T : new()

@@ -20,7 +20,10 @@ namespace PrineMex.BL.AssetChangeLog
             [AssetField.AssetType] = "AssetType",
             [AssetField.SerialNumber] = "Serialnumber",
             [AssetField.Model] = "Model",
-            [AssetField.Manufacturer] = "Manufacturer"
+            [AssetField.Manufacturer] = "Manufacturer",
+            [AssetField.OsName] = "OScode",
+            [AssetField.OsVersion] = "Version",
+            [AssetField.InstalledApps] = "BuildNumber"
         };
 
         public void AddChangeLogForNewAsset(DataRow row, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields)
@@ -43,6 +46,59 @@ namespace PrineMex.BL.AssetChangeLog
         public void AddChangeLogForChangedAssetCustom(DataRow row, int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields)
         {
             this.AddChangeLogForChangedAsset(row, assetId, source, update, changedFields);
+        }
+
+        public void AddChangeLogForChangedAsset(int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            this.LogUpdate("tblAssets", assetId, source, update, changedFields);
+        }
+
+        public void AddChangeLogForChangedAssetCustom(int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            this.LogUpdate("tblAssetCustom", assetId, source, update, changedFields);
+        }
+
+        public bool IsAssetFieldUpdatedBySource(int assetId, AssetField assetField, AssetChangeSource source)
+        {
+            if (!FieldColumns.TryGetValue(assetField, out string column))
+            {
+                return false;
+            }
+
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                object last = DB.Instance.ExecuteScalar(connection, "SELECT TOP 1 Source FROM tblAssetChangeLog WHERE AssetID = @assetid AND ColumnName = @column ORDER BY ChangeID DESC",
+                    DB.Instance.NewDBParameter("@assetid", assetId), DB.Instance.NewDBParameter("@column", column));
+                return last != null && last != DBNull.Value && Convert.ToInt32(last) == (int)source;
+            }
+        }
+
+        /// <summary>
+        /// Reads the asset's row of the table before and after the update, and logs the columns that differ.
+        /// </summary>
+        private void LogUpdate(string tableName, int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields)
+        {
+            DataTable before = ReadRow(tableName, assetId);
+            update();
+            DataTable after = ReadRow(tableName, assetId);
+            if (after.Rows.Count == 0)
+            {
+                return;
+            }
+
+            after.TableName = tableName;
+            var changes = after.Columns.Cast<DataColumn>()
+                .Select(column => Tuple.Create(column.ColumnName, before.Rows.Count > 0 ? Text(before.Rows[0][column.ColumnName]) : string.Empty, Text(after.Rows[0][column])))
+                .Where(change => change.Item2 != change.Item3).ToList();
+            this.Write(after, changes, assetId, source, changedFields);
+        }
+
+        private static DataTable ReadRow(string tableName, int assetId)
+        {
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                return DB.Instance.ExecuteDataset(connection, $"SELECT * FROM {tableName} WHERE AssetID = @assetid", DB.Instance.NewDBParameter("@assetid", assetId));
+            }
         }
 
         private void Log(DataRow row, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields, bool isNew)

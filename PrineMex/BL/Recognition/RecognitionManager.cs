@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Linq;
 using PrineMex.Domain;
@@ -41,10 +42,16 @@ namespace PrineMex.BL.Recognition
         /// </summary>
         public void AddAssetAsFingerPrintIfNotExists(Asset asset)
         {
+            string mac = asset.Mac ?? asset.AssetMacAddresses.FirstOrDefault()?.Mac;
+            if (string.IsNullOrEmpty(mac))
+            {
+                return;
+            }
+
             using (IDbConnection connection = db.NewDbConnection())
             {
                 db.ExecuteNonQuery(connection, "INSERT INTO tblRecognitionFingerprints (Mac, IPAddress, AssetName, Domain, FQDN, Lastseen) SELECT @mac, @ip, @name, @domain, @fqdn, @lastseen WHERE NOT EXISTS (SELECT 1 FROM tblRecognitionFingerprints WHERE Mac = @mac)",
-                    db.NewDBParameter("@mac", asset.Mac), db.NewDBParameter("@ip", asset.IPAddress ?? string.Empty), db.NewDBParameter("@name", asset.AssetName ?? string.Empty),
+                    db.NewDBParameter("@mac", mac), db.NewDBParameter("@ip", asset.IPAddress ?? string.Empty), db.NewDBParameter("@name", asset.AssetName ?? string.Empty),
                     db.NewDBParameter("@domain", asset.Domain ?? string.Empty), db.NewDBParameter("@fqdn", asset.FQDN ?? string.Empty), db.NewDBParameter("@lastseen", asset.Lastseen));
             }
         }
@@ -55,7 +62,7 @@ namespace PrineMex.BL.Recognition
         public DeviceRecognition GetRecognizedDevice(string mac)
         {
             using (IDbConnection connection = db.NewDbConnection())
-            using (DataTable table = db.ExecuteDataset(connection, "SELECT Mac, AssetType, Brand, Model, Serial FROM tblRecognizedDevices WHERE Mac = @mac", db.NewDBParameter("@mac", mac ?? string.Empty)))
+            using (DataTable table = db.ExecuteDataset(connection, "SELECT Mac, AssetType, Brand, Model, Serial, OsName, OsVersion, OsBuild, OsId FROM tblRecognizedDevices WHERE Mac = @mac", db.NewDBParameter("@mac", mac ?? string.Empty)))
             {
                 return table.Rows.Cast<DataRow>().Select(row => new DeviceRecognition
                 {
@@ -63,7 +70,11 @@ namespace PrineMex.BL.Recognition
                     Type = (AssetTypes)Utils.FixDbNullInt(row["AssetType"]),
                     Brand = Utils.FixDbNull<string>(row["Brand"]),
                     Model = Utils.FixDbNull<string>(row["Model"]),
-                    Serial = Utils.FixDbNull<string>(row["Serial"])
+                    Serial = Utils.FixDbNull<string>(row["Serial"]),
+                    OsName = Utils.FixDbNull<string>(row["OsName"]),
+                    OsVersion = Utils.FixDbNull<string>(row["OsVersion"]),
+                    OsBuild = Utils.FixDbNull<string>(row["OsBuild"]),
+                    OsId = row["OsId"] is DBNull ? (int?)null : Convert.ToInt32(row["OsId"])
                 }).FirstOrDefault();
             }
         }

@@ -7,6 +7,7 @@ namespace PrineMex.Domain.Enums
     {
         AssetType,
         SerialNumber,
+        Serialnumber = SerialNumber,
         Model,
         Manufacturer,
         OsName,

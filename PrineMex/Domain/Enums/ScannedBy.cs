@@ -6,6 +6,7 @@ namespace PrineMex.Domain.Enums
     public enum ScannedBy
     {
         Unknown = 0,
+        None = 0,
         NotScanned = 0,
         ServiceItself = 1,
         Schedule = 2,

@@ -12,5 +12,10 @@ namespace PrineMex.Domain.Recognition
         public string Brand { get; set; }
         public string Model { get; set; }
         public string Serial { get; set; }
+        public string OsName { get; set; }
+        public string OsVersion { get; set; }
+        public string OsBuild { get; set; }
+        /// <summary>The catalog id of the OS (tsysCatalogOS), when recognition knows it.</summary>
+        public int? OsId { get; set; }
     }
 }

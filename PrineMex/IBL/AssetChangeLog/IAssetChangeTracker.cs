@@ -13,6 +13,18 @@ namespace PrineMex.IBL.AssetChangeLog
         void AddChangeLogForNewAsset(DataRow row, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields);
         void AddChangeLogForChangedAsset(DataRow row, int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields);
         void AddChangeLogForNewAssetCustom(DataRow row, int assetId, AssetChangeSource source, Dictionary<AssetField, AssetChangeSource> changedFields);
+        /// <summary>
+        /// Runs the update and logs the columns of the asset's row (tblAssets) that it changed.
+        /// </summary>
+        void AddChangeLogForChangedAsset(int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields);
+        /// <summary>
+        /// Runs the update and logs the columns of the asset's custom row (tblAssetCustom) that it changed.
+        /// </summary>
+        void AddChangeLogForChangedAssetCustom(int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields);
+        /// <summary>
+        /// Whether the source made the last logged change of the asset's field.
+        /// </summary>
+        bool IsAssetFieldUpdatedBySource(int assetId, AssetField assetField, AssetChangeSource source);
         void AddChangeLogForChangedAssetCustom(DataRow row, int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields);
     }
 }

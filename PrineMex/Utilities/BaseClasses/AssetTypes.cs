@@ -44,6 +44,10 @@ namespace PrineMex.Utilities.BaseClasses
         /// <summary>A VMware ESXi host, as the IP scan names it.</summary>
         Esxi = 18,
         VMwareEsx = 18,
-        VMWareGuest = 19
+        VMWareGuest = 19,
+        /// <summary>A Chromebook or other ChromeOS device.</summary>
+        ChromeOS = 25,
+        /// <summary>A device that recognition knows only as a generic one, untyped like Unknown.</summary>
+        Generic = 0
     }
 }

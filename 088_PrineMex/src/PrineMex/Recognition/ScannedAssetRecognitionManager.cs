@@ -35,7 +35,7 @@ using PrineMex.Domain.Extensions;
 
 namespace PrineMex.Recognition
 {
-    public class ScannedAssetRecognitionManager : IScannedAssetRecognitionManager
+    public partial class ScannedAssetRecognitionManager : IScannedAssetRecognitionManager
     {
         /// <summary>
         /// Supplies the recognized device for a MAC and accepts new fingerprints.

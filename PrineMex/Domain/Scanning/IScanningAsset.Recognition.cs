@@ -1,0 +1,8 @@
+using PrineMex.Logging;
+
+namespace PrineMex.Domain.Scanning
+{
+    public partial interface IScanningAsset : IHasLoggingDescription
+    {
+    }
+}
