@@ -122,7 +122,6 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.Vmware.IVCenterManager, PrineMex.BL.Vmware.VCenterManager>();
             services.AddSingleton<PrineMex.IBL.Vmware.IEsxiManager, PrineMex.BL.Vmware.EsxiManager>();
             services.AddSingleton<ICitrixScanning, PrineMex.BL.Citrix.CitrixPoolScanning>();
-            services.AddSingleton<IWarrantyScanning, PrineMex.BL.WarrantyScanning.WarrantyQueue>();
             services.AddSingleton<IComputerScanning, ComputerScanning>();
             services.AddSingleton<SsdpDiscoveryJob>();
             services.AddSingleton<DispatchJob>();
@@ -156,6 +155,13 @@ namespace PrineMex
             services.AddSingleton<System.Collections.Concurrent.ConcurrentQueue<EventAlert>>();
             services.AddSingleton<IEventLogScanning, EventLogScanning>();
             services.AddSingleton<EventLogScheduleJob>();
+            // svc-warranty
+            services.AddSingleton<IRegistryManager, RegistryManager>();
+            services.AddSingleton<Ralvorix.WarrantyScanning.IWarrantyScanner>(new Stubs.WarrantySites.UnreachableWarrantyScanner(Ralvorix.WarrantyScanning.WarrantyManufacturer.Hp));
+            services.AddSingleton<Ralvorix.WarrantyScanning.IWarrantyScanner>(new Stubs.WarrantySites.UnreachableWarrantyScanner(Ralvorix.WarrantyScanning.WarrantyManufacturer.Hpe));
+            services.AddSingleton<Ralvorix.WarrantyScanning.IWarrantyScanner>(new Stubs.WarrantySites.UnreachableWarrantyScanner(Ralvorix.WarrantyScanning.WarrantyManufacturer.Lenovo));
+            services.AddSingleton<IWarrantyScannerFactory, PrineMex.WarrantyScanning.WarrantyScannerFactory>();
+            services.AddSingleton<IWarrantyScanning, global::WarrantyScanner>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();

@@ -675,14 +675,54 @@ CREATE TABLE tblVCenterInfo (
 )
 GO
 CREATE TABLE tsysWarrantyQueue (
-    AssetID int NOT NULL PRIMARY KEY,
-    Manufacturer nvarchar(150) NOT NULL,
-    Serialnumber nvarchar(150) NOT NULL
+    AssetID int NOT NULL PRIMARY KEY
 )
 GO
 CREATE TABLE tblCitrixPool (
     PoolID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     IPAddress nvarchar(100) NOT NULL,
     LastTried datetime NULL
+)
+GO
+-- svc-warranty: the warranty lookup (WarrantyScanner): its wait times, its proxy stamp, the warranties found and the locks on the dates they set
+CREATE TABLE tsysWaitTime (
+    CFGCode int NOT NULL PRIMARY KEY,
+    CFGname nvarchar(100) NOT NULL,
+    WaitDays int NOT NULL DEFAULT 0,
+    Mode int NOT NULL DEFAULT 1,
+    Trackchanges bit NULL
+)
+GO
+INSERT INTO tsysWaitTime (CFGCode, CFGname, WaitDays, Mode) VALUES (69, 'warranty', 30, 1)
+GO
+INSERT INTO tsysWaitTime (CFGCode, CFGname, WaitDays, Mode) VALUES (70, 'warrantyretry', 7, 1)
+GO
+ALTER TABLE tsysupdate ADD proxy datetime NULL
+GO
+UPDATE tsysupdate SET proxy = GETDATE()
+GO
+ALTER TABLE tblAssetCustom ADD PurchaseDateLock bit NULL
+GO
+ALTER TABLE tblAssetCustom ADD WarrantydateLock bit NULL
+GO
+ALTER TABLE tblComputersystem ADD Model nvarchar(150) NULL
+GO
+CREATE TABLE tblWarranty (
+    WarrantyId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    LastWarrantyTry datetime NULL,
+    LastWarrantySuccess datetime NULL,
+    ForceUpdate bit NOT NULL DEFAULT 0,
+    Error nvarchar(4000) NULL,
+    ShipDate datetime NULL,
+    PurchaseCountry nvarchar(150) NULL
+)
+GO
+CREATE TABLE tblWarrantyDetails (
+    WarrantyDetailsId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    WarrantyId int NOT NULL,
+    WarrantyStartDate datetime NULL,
+    WarrantyEndDate datetime NULL,
+    ServiceType nvarchar(1024) NULL
 )
 GO

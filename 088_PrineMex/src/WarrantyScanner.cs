@@ -357,7 +357,7 @@ internal sealed class WarrantyScanner : IWarrantyScanning
                                   }
                               }
 
-                              this.TsysLastScan(connection2, this.dateTimeService.GetDatabaseDateTime() - starTime, assetWarranty.Key);
+                              this.TsysLastScan(connection2, this.dateTimeService.GetDatabaseDateTime() - starTime, assetWarranty.Value.ScanningAsset.AssetID);
                               BatchItemQueue.TryRemove(assetWarranty.Key, out _);
                           }
                       }

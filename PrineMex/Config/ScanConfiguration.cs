@@ -143,6 +143,7 @@ namespace PrineMex.Config
         {
             TsysConfig.Update(connection);
             TsysAsServersCache.Update(connection);
+            TsysWaitTime.Update(connection);
         }
 
         public void ResetTotalProcessed()

@@ -19,5 +19,16 @@ namespace PrineMex.BL.DatabaseCache
         public bool EVinfo { get; set; }
         public bool EVsuccess { get; set; }
         public bool EVfailure { get; set; }
+        /// <summary>Whether this server looks up warranties, and the proxy it uses for them.</summary>
+        public bool enableWarrantyScanning { get; set; }
+        public bool EnableProxy { get; set; }
+        public string ProxyName { get; set; }
+        public int ProxyPort { get; set; }
+        public int ProxyTimeout { get; set; }
+        public bool EnableProxyAuth { get; set; }
+        public string ProxyLogin { get; set; }
+        public string ProxyPassword { get; set; }
+        public string ProxyPasswordEncryptionKeyHash { get; set; }
+        public string ProxyDomain { get; set; }
     }
 }

@@ -40,7 +40,17 @@ namespace PrineMex.BL.DatabaseCache
                     EVwarning = Utils.FixDbNull<bool>(row["EVwarning"]),
                     EVinfo = Utils.FixDbNull<bool>(row["EVinfo"]),
                     EVsuccess = Utils.FixDbNull<bool>(row["EVsuccess"]),
-                    EVfailure = Utils.FixDbNull<bool>(row["EVfailure"])
+                    EVfailure = Utils.FixDbNull<bool>(row["EVfailure"]),
+                    enableWarrantyScanning = Utils.FixDbNull<bool>(row["enableWarrantyScanning"]),
+                    EnableProxy = Utils.FixDbNull<bool>(row["EnableProxy"]),
+                    ProxyName = Utils.FixDbNull<string>(row["ProxyName"]),
+                    ProxyPort = Utils.FixDbNull<int>(row["ProxyPort"]),
+                    ProxyTimeout = Utils.FixDbNull<int>(row["ProxyTimeout"]),
+                    EnableProxyAuth = Utils.FixDbNull<bool>(row["EnableProxyAuth"]),
+                    ProxyLogin = Utils.FixDbNull<string>(row["ProxyLogin"]),
+                    ProxyPassword = Utils.FixDbNull<string>(row["ProxyPassword"]),
+                    ProxyPasswordEncryptionKeyHash = Utils.FixDbNull<string>(row["ProxyPasswordEncryptionKeyHash"]),
+                    ProxyDomain = Utils.FixDbNull<string>(row["ProxyDomain"])
                 }).ToList();
             }
         }

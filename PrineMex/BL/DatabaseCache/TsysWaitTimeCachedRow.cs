@@ -9,5 +9,6 @@ namespace PrineMex.BL.DatabaseCache
         public int Id { get; set; }
         public bool? Trackchanges { get; set; }
         public int WaitDays { get; set; }
+        public PrineMex.Domain.ScanItemMode Mode { get; set; }
     }
 }

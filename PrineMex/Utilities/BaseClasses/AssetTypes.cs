@@ -44,6 +44,8 @@ namespace PrineMex.Utilities.BaseClasses
         /// <summary>A VMware ESXi host, as the IP scan names it.</summary>
         Esxi = 18,
         VMwareEsx = 18,
-        VMWareGuest = 19
+        VMWareGuest = 19,
+        /// <summary>A monitor, whose warranty can be looked up.</summary>
+        Monitor = 25
     }
 }

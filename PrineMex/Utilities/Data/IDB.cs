@@ -14,6 +14,8 @@ namespace PrineMex.Utilities.Data
         bool IsLocalDb { get; set; }
         IDbConnection NewDbConnection();
         IDbConnection NewDbConnection(string connectionString);
+        /// <summary>A connection on ConnectionString; the number tells the caller's place apart.</summary>
+        IDbConnection NewDbConnection(int caller);
         void OpenConn(IDbConnection connection);
         void CloseConn(IDbConnection connection);
         DbCommand NewDbCommand();
@@ -25,6 +27,9 @@ namespace PrineMex.Utilities.Data
         int ExecuteNonQuery(string sql, params IDbDataParameter[] parameters);
         object ExecuteScalar(IDbConnection connection, string sql, params IDbDataParameter[] parameters);
         DataTable ExecuteDataset(IDbConnection connection, string sql, params IDbDataParameter[] parameters);
+        DataTable ExecuteDataset(string sql, params IDbDataParameter[] parameters);
+        /// <summary>Runs an insert and returns the identity value it generated.</summary>
+        int ExecuteInsert(string sql, out int id, params IDbDataParameter[] parameters);
         void ExecuteDelete(string table, string keyField, string where, IDbConnection connection);
         int GetUniqueKey(IDbConnection connection, string selectSql, string insertSql, params IDbDataParameter[] parameters);
     }
