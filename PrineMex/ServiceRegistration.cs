@@ -122,7 +122,6 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.Vmware.IVCenterManager, PrineMex.BL.Vmware.VCenterManager>();
             services.AddSingleton<PrineMex.IBL.Vmware.IEsxiManager, PrineMex.BL.Vmware.EsxiManager>();
             services.AddSingleton<ICitrixScanning, PrineMex.BL.Citrix.CitrixPoolScanning>();
-            services.AddSingleton<IWarrantyScanning, PrineMex.BL.WarrantyScanning.WarrantyQueue>();
             services.AddSingleton<IComputerScanning, ComputerScanning>();
             services.AddSingleton<SsdpDiscoveryJob>();
             services.AddSingleton<DispatchJob>();
@@ -162,6 +161,13 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.Mac.IMacOsInfoRepository, PrineMex.DL.Mac.MacOsInfoRepository>();
             services.AddSingleton<PrineMex.IDL.ChromeOs.IChromeOsRepository, PrineMex.DL.ChromeOs.ChromeOsRepository>();
             services.AddSingleton<PrineMex.IDL.Recognition.ICatalogOsRepository, PrineMex.DL.Recognition.CatalogOsRepository>();
+            // svc-warranty
+            services.AddSingleton<IRegistryManager, RegistryManager>();
+            services.AddSingleton<Ralvorix.WarrantyScanning.IWarrantyScanner>(new Stubs.WarrantySites.UnreachableWarrantyScanner(Ralvorix.WarrantyScanning.WarrantyManufacturer.Hp));
+            services.AddSingleton<Ralvorix.WarrantyScanning.IWarrantyScanner>(new Stubs.WarrantySites.UnreachableWarrantyScanner(Ralvorix.WarrantyScanning.WarrantyManufacturer.Hpe));
+            services.AddSingleton<Ralvorix.WarrantyScanning.IWarrantyScanner>(new Stubs.WarrantySites.UnreachableWarrantyScanner(Ralvorix.WarrantyScanning.WarrantyManufacturer.Lenovo));
+            services.AddSingleton<IWarrantyScannerFactory, PrineMex.WarrantyScanning.WarrantyScannerFactory>();
+            services.AddSingleton<IWarrantyScanning, global::WarrantyScanner>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();

@@ -48,6 +48,8 @@ namespace PrineMex.Utilities.BaseClasses
         /// <summary>A Chromebook or other ChromeOS device.</summary>
         ChromeOS = 25,
         /// <summary>A device that recognition knows only as a generic one, untyped like Unknown.</summary>
-        Generic = 0
+        Generic = 0,
+        /// <summary>A monitor, whose warranty can be looked up.</summary>
+        Monitor = 26
     }
 }
