@@ -722,6 +722,8 @@ GO
 CREATE TABLE tsysCatalogOS (
     OSID int NOT NULL PRIMARY KEY,
     FullName nvarchar(300) NULL
+)
+GO
 -- svc-warranty: the warranty lookup (WarrantyScanner): its wait times, its proxy stamp, the warranties found and the locks on the dates they set
 CREATE TABLE tsysWaitTime (
     CFGCode int NOT NULL PRIMARY KEY,
