@@ -121,7 +121,6 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.Linux.ILinuxScanningManager, PrineMex.BL.Linux.LinuxScanningManager>();
             services.AddSingleton<PrineMex.IBL.Vmware.IVCenterManager, PrineMex.BL.Vmware.VCenterManager>();
             services.AddSingleton<PrineMex.IBL.Vmware.IEsxiManager, PrineMex.BL.Vmware.EsxiManager>();
-            services.AddSingleton<ICitrixScanning, PrineMex.BL.Citrix.CitrixPoolScanning>();
             services.AddSingleton<IWarrantyScanning, PrineMex.BL.WarrantyScanning.WarrantyQueue>();
             services.AddSingleton<IComputerScanning, ComputerScanning>();
             services.AddSingleton<SsdpDiscoveryJob>();
@@ -156,6 +155,10 @@ namespace PrineMex
             services.AddSingleton<System.Collections.Concurrent.ConcurrentQueue<EventAlert>>();
             services.AddSingleton<IEventLogScanning, EventLogScanning>();
             services.AddSingleton<EventLogScheduleJob>();
+            // svc-citrix
+            services.AddSingleton<PrineMex.IBL.Citrix.ICitrixManager, PrineMex.BL.Citrix.CitrixManager>();
+            services.AddSingleton<PrineMex.Utilities.Citrix.ICitrixClient, PrineMex.Utilities.Citrix.CitrixClient>();
+            services.AddSingleton<ICitrixScanning, CitrixScanning>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();

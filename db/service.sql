@@ -686,3 +686,30 @@ CREATE TABLE tblCitrixPool (
     LastTried datetime NULL
 )
 GO
+-- svc-citrix: the XenServer pools that the IP scan finds (CitrixScanning, CitrixManager), their hosts and their hosts' physical interfaces
+ALTER TABLE tblCitrixPool ADD AssetID int NULL
+GO
+ALTER TABLE tblCitrixPool ADD LastScanned datetime NULL
+GO
+ALTER TABLE tblCitrixPool ADD HasMaster bit NULL
+GO
+ALTER TABLE tblCitrixPool ADD FailedCredentials nvarchar(2000) NULL
+GO
+ALTER TABLE tblCitrixPool ADD Scanserver nvarchar(150) NULL
+GO
+ALTER TABLE tblCitrixPool ADD ServiceVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblCitrixPool ADD LocationID int NULL
+GO
+CREATE TABLE tblCitrixHost (
+    HostID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PoolID int NOT NULL,
+    IsMaster bit NOT NULL
+)
+GO
+CREATE TABLE tblCitrixPhysicalInterface (
+    HostID int NOT NULL,
+    IPAddress nvarchar(100) NOT NULL,
+    Mac nvarchar(100) NOT NULL
+)
+GO

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using PrineMex.DL.Infrastructure;
+using PrineMex.ISA;
 using PrineMex.Utilities.IpAddresses;
 
 namespace PrineMex.BL.DatabaseCache
@@ -8,7 +9,7 @@ namespace PrineMex.BL.DatabaseCache
     /// <summary>
     /// The IP locations (tsysIPLocations: named ranges of addresses as numbers).
     /// </summary>
-    public class TsysIPLocationsCache
+    public class TsysIPLocationsCache : ITsysIpLocations
     {
         /// <summary>
         /// The LocationID of the narrowest range that holds the address, or DBNull when none does.

@@ -71,16 +71,5 @@ namespace PrineMex.DL.Infrastructure
             db.ExecuteNonQuery(connection, sql, parameters);
             return Convert.ToInt32(db.ExecuteScalar(connection, "SELECT @@IDENTITY"));
         }
-
-        /// <summary>
-        /// The database's clock.
-        /// </summary>
-        public static DateTime GetDBDate(this DB db)
-        {
-            using (IDbConnection connection = db.NewDbConnection())
-            {
-                return Convert.ToDateTime(db.ExecuteScalar(connection, "SELECT GETDATE()"));
-            }
-        }
     }
 }

@@ -30,7 +30,7 @@ namespace PrineMex.Utilities.Credentials
         /// The credentials of an IP scan of the address: the one that worked before for the MAC
         /// or address first.
         /// </summary>
-        public List<ICredential> GetAllCredentialsForIp(string ipAddress, LogSection logSection, string mac)
+        public KeyRing GetAllCredentialsForIp(string ipAddress, LogSection logSection, string mac)
         {
             lock (locker)
             {
@@ -45,7 +45,7 @@ namespace PrineMex.Utilities.Credentials
                     }
                 }
 
-                return all;
+                return new KeyRing(all);
             }
         }
 

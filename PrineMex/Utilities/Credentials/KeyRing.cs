@@ -24,9 +24,9 @@ namespace PrineMex.Utilities.Credentials
             this.credentials.AddRange(credentials);
         }
 
-        public void AddAll(IEnumerable<ICredential> credentials)
+        public void AddAll(KeyRing keyRing)
         {
-            Add(credentials);
+            Add(keyRing.credentials);
         }
 
         public void ClearAll()
@@ -40,6 +40,14 @@ namespace PrineMex.Utilities.Credentials
         public List<ICredential> Get(CredentialFamily family)
         {
             return credentials.Where(c => c.Family == family).ToList();
+        }
+
+        /// <summary>
+        /// The credentials of one type, in order.
+        /// </summary>
+        public List<ICredential> Get(CredentialType type)
+        {
+            return credentials.Where(c => c.Type == type).ToList();
         }
     }
 }

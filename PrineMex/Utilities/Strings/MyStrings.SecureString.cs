@@ -3,7 +3,7 @@ using System.Security;
 
 namespace PrineMex.Utilities.Strings
 {
-    public static class SecureStringExtensions
+    public static partial class MyStrings
     {
         /// <summary>
         /// The plain text of a secure string; null stays null.

@@ -1,0 +1,10 @@
+namespace PrineMex.ISA
+{
+    /// <summary>
+    /// The IP locations (tsysIPLocations).
+    /// </summary>
+    public interface ITsysIpLocations
+    {
+        object GetLocationIdForIp(string ipAddress);
+    }
+}
