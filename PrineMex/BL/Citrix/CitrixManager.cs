@@ -74,7 +74,7 @@ namespace PrineMex.BL.Citrix
             }
             else
             {
-                db.ExecuteNonQuery(connection, "INSERT INTO tblCitrixPool (IPAddress, AssetID) SELECT @ip, (SELECT TOP 1 AssetID FROM tblAssets WHERE IPAddress = @ip)",
+                db.ExecuteNonQuery(connection, "INSERT INTO tblCitrixPool (IPAddress, AssetID) SELECT @ip, (SELECT MIN(AssetID) FROM tblAssets WHERE IPAddress = @ip)",
                     db.NewDBParameter("@ip", ipAddress));
                 poolId = Convert.ToInt32(db.ExecuteScalar(connection, "SELECT MAX(PoolID) FROM tblCitrixPool"));
             }
