@@ -121,7 +121,6 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.Linux.ILinuxScanningManager, PrineMex.BL.Linux.LinuxScanningManager>();
             services.AddSingleton<PrineMex.IBL.Vmware.IVCenterManager, PrineMex.BL.Vmware.VCenterManager>();
             services.AddSingleton<PrineMex.IBL.Vmware.IEsxiManager, PrineMex.BL.Vmware.EsxiManager>();
-            services.AddSingleton<ICitrixScanning, PrineMex.BL.Citrix.CitrixPoolScanning>();
             services.AddSingleton<IComputerScanning, ComputerScanning>();
             services.AddSingleton<SsdpDiscoveryJob>();
             services.AddSingleton<DispatchJob>();
@@ -168,6 +167,10 @@ namespace PrineMex
             services.AddSingleton<Ralvorix.WarrantyScanning.IWarrantyScanner>(new Stubs.WarrantySites.UnreachableWarrantyScanner(Ralvorix.WarrantyScanning.WarrantyManufacturer.Lenovo));
             services.AddSingleton<IWarrantyScannerFactory, PrineMex.WarrantyScanning.WarrantyScannerFactory>();
             services.AddSingleton<IWarrantyScanning, global::WarrantyScanner>();
+            // svc-citrix
+            services.AddSingleton<PrineMex.IBL.Citrix.ICitrixManager, PrineMex.BL.Citrix.CitrixManager>();
+            services.AddSingleton<PrineMex.Utilities.Citrix.ICitrixClient, PrineMex.Utilities.Citrix.CitrixClient>();
+            services.AddSingleton<ICitrixScanning, CitrixScanning>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();
