@@ -1,10 +1,12 @@
+using System;
 using System.Net;
 using System.Net.Http;
 using Xunit;
 
 namespace Tests.Web
 {
-    public class AssetMasterTests : IClassFixture<WebConsole>
+    [Collection("Web")]
+    public class AssetMasterTests
     {
         private readonly WebConsole site;
 
@@ -19,26 +21,29 @@ namespace Tests.Web
             Sql.Execute(site.Database, "UPDATE tsysConfig SET Actionpath = @p0", @"\\server\actions\");
             Sql.Execute(site.Database, @"INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress, Scanserver, OScode, FQDN, Lastseen, Lasttried)
                 VALUES ('PC01', 'PC01', -1, 'CORP', '10.0.0.5', 'SCAN1', '10.0.19045', 'pc01.corp.local', GETDATE(), GETDATE())");
-            Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, Manufacturer, State) VALUES (1, 'Dell Inc.', 1)");
+            int pc = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets"));
+            Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, Manufacturer, State) VALUES (@p0, 'Dell Inc.', 1)", pc);
             Sql.Execute(site.Database, "INSERT INTO tsysOS (OScode, OSname) VALUES ('10.0.19045', 'Microsoft Windows 10 Pro')");
             Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('Office', 'Office', 66)");
-            Sql.Execute(site.Database, "INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type) VALUES (2, 1, 1)");
-            Sql.Execute(site.Database, "INSERT INTO tblAssetComments (AssetID, Comment) VALUES (1, 'new disk')");
+            int office = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets"));
+            Sql.Execute(site.Database, "INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type) VALUES (@p0, @p1, 1)", office, pc);
+            int relation = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(RelationID) FROM tblAssetRelations"));
+            Sql.Execute(site.Database, "INSERT INTO tblAssetComments (AssetID, Comment) VALUES (@p0, 'new disk')", pc);
             Sql.Execute(site.Database, @"INSERT INTO tsysactions (Description, Action, Icon, Sortorder, enabled, confirmation, advanced, ishyperlink)
                 VALUES ('Remote desktop', '{actionpath}rdp.exe {smartname}', 'rdp.png', 1, 1, 1, 0, 0)");
 
             using (HttpClient client = site.NewClient())
             {
                 WebConsole.LogIn(client, "admin", "admin");
-                HttpResponseMessage response = client.GetAsync("CustomAssetPage.aspx?AssetID=1").Result;
+                HttpResponseMessage response = client.GetAsync("CustomAssetPage.aspx?AssetID=" + pc).Result;
                 string page = response.Content.ReadAsStringAsync().Result;
                 Assert.Equal(HttpStatusCode.OK, response.StatusCode);
                 Assert.Contains("Windows 10 Pro", page);                                      // the header: OS without its maker
                 Assert.Contains("href=\"\\\\server\\actions\\rdp.exe pc01.corp.local\"", page); // a basic action, its parameters filled in
-                Assert.Contains("asset.aspx?AssetID=2&rid=1", page);                          // the location it stands in
+                Assert.Contains("asset.aspx?AssetID=" + office + "&rid=" + relation, page);                          // the location it stands in
                 Assert.Contains("(1)", page);                                                  // the comments tab's count
 
-                HttpResponseMessage unknown = client.GetAsync("CustomAssetPage.aspx?AssetID=99").Result;
+                HttpResponseMessage unknown = client.GetAsync("CustomAssetPage.aspx?AssetID=99999").Result;
                 Assert.Equal(HttpStatusCode.Found, unknown.StatusCode);
                 Assert.EndsWith("/Default.aspx", unknown.Headers.Location.ToString());
             }

@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Tests.Web
 {
-    public class DataLayerTests : IClassFixture<WebConsole>
+    [Collection("Web")]
+    public class DataLayerTests
     {
         private readonly WebConsole site;
 
@@ -16,8 +17,9 @@ namespace Tests.Web
         [Fact]
         public void A_query_that_fails_raises_the_database_error_to_the_page()
         {
-            Sql.Execute(site.Database, "DROP TABLE tsysWebTabs");
+            Sql.Execute(site.Database, "ALTER TABLE tsysWebTabs RENAME TO tsysWebTabsAway");   // back after the test: the site is shared
             using (HttpClient client = site.NewClient())
+            try
             {
                 WebConsole.LogIn(client, "admin", "admin");
                 HttpResponseMessage start = client.GetAsync("Default.aspx").Result;
@@ -25,6 +27,10 @@ namespace Tests.Web
                 Assert.Equal(HttpStatusCode.InternalServerError, start.StatusCode);
                 Assert.Contains("SqlCeException", page);
                 Assert.Contains("tsysWebTabs", page);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "ALTER TABLE tsysWebTabsAway RENAME TO tsysWebTabs");
             }
         }
     }

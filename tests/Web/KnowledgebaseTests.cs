@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Tests.Web
 {
-    public class KnowledgebaseTests : IClassFixture<WebConsole>
+    [Collection("Web")]
+    public class KnowledgebaseTests
     {
         private readonly WebConsole site;
 
@@ -16,10 +17,7 @@ namespace Tests.Web
         [Fact]
         public void The_navigation_bar_lists_the_categories_open_to_users_and_an_article_opens_for_editing()
         {
-            // written before the login: the knowledge base is read from the database when first asked for
-            Sql.Execute(site.Database, "INSERT INTO htblknowledgebasecategories (name, useraccess) VALUES (@p0, 1)", "Printers");
-            Sql.Execute(site.Database, "INSERT INTO htblknowledgebasecategories (name, useraccess) VALUES (@p0, 0)", "Agents only");
-            Sql.Execute(site.Database, "INSERT INTO htblknowledgebase (kbcatid, name, message, added) VALUES (1, @p0, @p1, GETDATE())", "Paper jam", "Open the tray");
+            // the categories and article that the site's start wrote (WebConsole.KnowledgeBase)
             using (HttpClient client = site.NewClient())
             {
                 Assert.Equal(HttpStatusCode.Found, WebConsole.LogIn(client, "admin", "admin").StatusCode);

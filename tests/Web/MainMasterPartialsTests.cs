@@ -8,7 +8,8 @@ using Xunit;
 namespace Tests.Web
 {
     /// <summary>The main master's partial pages, asked for by a logged-in built-in admin as main.master's script and top bar ask.</summary>
-    public class MainMasterPartialsTests : IClassFixture<WebConsole>
+    [Collection("Web")]
+    public class MainMasterPartialsTests
     {
         private readonly WebConsole site;
 
@@ -37,6 +38,7 @@ namespace Tests.Web
         [Fact]
         public void Without_a_license_key_the_alert_menu_shows_the_asset_limit_reached_and_exceeded_past_the_margin()
         {
+            Sql.Execute(site.Database, "DELETE FROM tblAssets");   // the shared site's assets of other tests
             using (HttpClient client = LoggedIn())
             {
                 string menu = client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result;
@@ -69,13 +71,15 @@ namespace Tests.Web
         {
             using (HttpClient client = LoggedIn())
             {
+                int clicks = Count("SELECT COUNT(*) FROM tsysWebsiteClicks");
                 string info = client.GetStringAsync("MainMaster/CloudInfo.aspx?type=6").Result;
                 Assert.Contains("$('.ui-dialog-title').text('OT assets');", info);
                 Assert.Contains("Download OT Installer", info);
-                Assert.Equal(1, Count("SELECT COUNT(*) FROM tsysWebsiteClicks WHERE Section = 'OT assets'"));
+                Assert.Equal(clicks + 1, Count("SELECT COUNT(*) FROM tsysWebsiteClicks"));
+                Assert.Equal("OT assets", Convert.ToString(Sql.Scalar(site.Database, "SELECT Section FROM tsysWebsiteClicks ORDER BY ClickDate DESC")));
 
                 Assert.Equal("", client.GetStringAsync("MainMaster/CloudInfo.aspx?type=99").Result.Trim());
-                Assert.Equal(1, Count("SELECT COUNT(*) FROM tsysWebsiteClicks"));
+                Assert.Equal(clicks + 1, Count("SELECT COUNT(*) FROM tsysWebsiteClicks"));
             }
         }
     }

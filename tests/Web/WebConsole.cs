@@ -8,6 +8,10 @@ using System.Threading.Tasks;
 
 namespace Tests.Web
 {
+    /// <summary>The one started site that every web test class shares (<c>[Collection("Web")]</c>).</summary>
+    [Xunit.CollectionDefinition("Web")]
+    public class WebCollection : Xunit.ICollectionFixture<WebConsole> { }
+
     /// <summary>
     /// The web console started as the README starts it (build/start-web.sh: nginx in front of fastcgi-mono-server4)
     /// on a database of its own made from db/.
@@ -26,12 +30,24 @@ namespace Tests.Web
             Run("bash", "build/newdb.sh " + Database);
             // The scanning service registers this machine on its first start; the site waits for that.
             Sql.Execute(Database, "INSERT INTO tsysASServers (Servername, Version, Lastupdate) VALUES (@p0, '1', GETDATE())", Environment.MachineName);
+            KnowledgeBase();
             var start = new ProcessStartInfo("bash", "build/start-web.sh") { WorkingDirectory = Root, UseShellExecute = false, RedirectStandardOutput = true };
             start.EnvironmentVariables["PORT"] = Port.ToString();
             start.EnvironmentVariables["WEB_HOME"] = Home;
             host = Process.Start(start);
             Task<string> started = Task.Run(() => { string line; while ((line = host.StandardOutput.ReadLine()) != null && !line.StartsWith("web console:")) { } return line; });
             if (!started.Wait(TimeSpan.FromMinutes(3)) || started.Result == null) throw new Exception("The web console did not start.");
+        }
+
+        /// <summary>
+        /// Knowledge base categories and an article (KnowledgebaseTests), written before the site starts: the site reads the
+        /// categories from the database when they are first asked for and keeps them.
+        /// </summary>
+        private void KnowledgeBase()
+        {
+            Sql.Execute(Database, "INSERT INTO htblknowledgebasecategories (name, useraccess) VALUES (@p0, 1)", "Printers");
+            Sql.Execute(Database, "INSERT INTO htblknowledgebasecategories (name, useraccess) VALUES (@p0, 0)", "Agents only");
+            Sql.Execute(Database, "INSERT INTO htblknowledgebase (kbcatid, name, message, added) VALUES (1, @p0, @p1, GETDATE())", "Paper jam", "Open the tray");
         }
 
         public HttpClient NewClient()

@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Tests.Web
 {
-    public class WebConsoleTests : IClassFixture<WebConsole>
+    [Collection("Web")]
+    public class WebConsoleTests
     {
         private readonly WebConsole site;
 
