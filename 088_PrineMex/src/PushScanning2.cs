@@ -65,7 +65,7 @@ using PrineMex.Utilities.Xml;
 using PrineMex;
 using PrineMex.BaseClasses.PushScanning;
 using PrineMex.Database;
-using PrineMex.EventLogScanning;
+using static PrineMex.EventLogScanning;
 using PrineMex.Interfaces;
 using PrineMex.Recognition;
 using Newtonsoft.Json;

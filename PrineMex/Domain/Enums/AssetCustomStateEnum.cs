@@ -1,0 +1,11 @@
+namespace PrineMex.Domain.Enums
+{
+    /// <summary>
+    /// The state of an asset (tblAssetCustom.State, named in tblState).
+    /// </summary>
+    public enum AssetCustomStateEnum
+    {
+        Active = 1,
+        NotActive = 2
+    }
+}

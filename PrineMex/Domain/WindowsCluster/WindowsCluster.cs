@@ -1,0 +1,11 @@
+namespace PrineMex.Domain.WindowsCluster
+{
+    /// <summary>
+    /// The Windows failover cluster that a scanned node belongs to (tblWindowsCluster).
+    /// </summary>
+    public class WindowsCluster
+    {
+        public string Name { get; set; }
+        public string Description { get; set; }
+    }
+}
