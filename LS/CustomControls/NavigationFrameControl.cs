@@ -7,16 +7,18 @@ namespace LS.CustomControls
 {
     /// <summary>
     /// A titled group of links in the left navigation. It is left out for users without <see cref="Permission"/>
-    /// and where none of its links is shown. Pages write it with its ToString().
+    /// where <see cref="SpecialRequirements"/> is false and where none of its links is shown. Pages write it with its ToString().
     /// </summary>
     public class NavigationFrameControl
     {
         public string Text;
         public Permission? Permission;
         public NavigationLinkControl[] Links = new NavigationLinkControl[0];
+        public bool SpecialRequirements = true;
 
         public override string ToString()
         {
+            if (!SpecialRequirements) return "";
             if (Permission != null && !User.Current().IsInRole(Permission.Value)) return "";
             NavigationLinkControl[] shown = Links.Where(x => x.Visible).ToArray();
             if (shown.Length == 0) return "";

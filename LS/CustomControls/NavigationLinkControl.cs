@@ -23,6 +23,13 @@ namespace LS.CustomControls
         public Permission? Permission;
         public bool SpecialRequirements = true;
         public Dictionary<string, string> ExtraAttributes;
+        public bool IsNew;
+        public string IsNewText;
+        public bool IsCloud;
+        public string Rel;
+        public string CypressAttribute;
+        /// <summary>The id of a <see cref="NavigationPopupControl"/> that the link's chevron opens (none where empty).</summary>
+        public string PopupId;
 
         public virtual bool Visible
         {
@@ -34,15 +41,20 @@ namespace LS.CustomControls
             var html = new StringBuilder("<div class=\"navigation-link\"" + (DefaultHidden ? " style=\"display: none;\"" : "") + ">");
             html.Append("<a href=\"" + HttpUtility.HtmlAttributeEncode(Link) + "\"");
             if (!string.IsNullOrEmpty(ID)) html.Append(" id=\"" + HttpUtility.HtmlAttributeEncode(ID) + "\"");
-            string css = ((CssClass ?? "") + (IsButton ? " Button-sm" : "")).Trim();
+            string css = ((CssClass ?? "") + (IsButton ? " Button-sm" : "") + (IsNew ? " is-new" : "")).Trim();
             if (css != "") html.Append(" class=\"" + HttpUtility.HtmlAttributeEncode(css) + "\"");
+            if (!string.IsNullOrEmpty(Rel)) html.Append(" rel=\"" + HttpUtility.HtmlAttributeEncode(Rel) + "\"");
+            if (!string.IsNullOrEmpty(CypressAttribute)) html.Append(" data-cy=\"" + HttpUtility.HtmlAttributeEncode(CypressAttribute) + "\"");
             if (ExtraAttributes != null)
                 foreach (KeyValuePair<string, string> attribute in ExtraAttributes)
                     html.Append(" " + attribute.Key + "=\"" + HttpUtility.HtmlAttributeEncode(attribute.Value) + "\"");
             html.Append("><table cellpadding=\"0\" cellspacing=\"0\"><tr><td>");
             if (!string.IsNullOrEmpty(Image))
                 html.Append("<img src=\"" + General.PathPrefix() + HttpUtility.HtmlAttributeEncode(ImageLocation + "/" + Image) + "\" width=\"16\" height=\"16\" alt=\"\" />");
-            html.Append("</td><td>" + HttpUtility.HtmlEncode(Text) + "</td><td></td></tr></table></a></div>");
+            html.Append("</td><td>" + HttpUtility.HtmlEncode(Text) + "</td>");
+            if (IsNew) html.Append("<td><span class=\"newMenuItem\">" + HttpUtility.HtmlEncode(IsNewText ?? Tr.Do("New")) + "</span></td>");
+            if (IsCloud) html.Append("<td><span class=\"cloudMenuItem\"><img src=\"" + General.PathPrefix() + "images/cloudcomp16_orange.png\" width=\"12\" height=\"12\" alt=\"\" /></span></td>");
+            html.Append("<td>" + (string.IsNullOrEmpty(PopupId) ? "" : "<span class=\"left-menu-chevron\" data-target=\"" + HttpUtility.HtmlAttributeEncode(PopupId) + "\">&rsaquo;</span>") + "</td></tr></table></a></div>");
             return html.ToString();
         }
     }

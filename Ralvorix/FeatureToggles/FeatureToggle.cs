@@ -5,6 +5,10 @@ namespace Ralvorix.FeatureToggles
     /// </summary>
     public class FeatureToggle
     {
+        public static readonly FeatureToggle IntegrationsPage = new FeatureToggle { Key = nameof(FeatureTogglesProvider.IsIntegrationsPageEnabled) };
+
         public string Key { get; set; }
+
+        public bool IsEnabled => FeatureTogglesProvider.Get(Key);
     }
 }

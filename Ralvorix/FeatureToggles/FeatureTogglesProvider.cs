@@ -75,7 +75,7 @@ namespace Ralvorix.FeatureToggles
             return ConfigurationManager.AppSettings["FeatureToggle:" + name];
         }
 
-        private static bool Get([CallerMemberName] string name = null)
+        internal static bool Get([CallerMemberName] string name = null)
         {
             return bool.TryParse(Setting(name), out bool value) && value;
         }

@@ -1,0 +1,16 @@
+<%@ Page Language="C#" MasterPageFile="~/configuration/Config.master" AutoEventWireup="true" CodeBehind="Default.aspx.cs" Inherits="configuration_HubLinkOverview_Default" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<asp:Content ContentPlaceHolderID="HeadContent" runat="server">
+    <title>Discovery Hub Links | Configuration</title>
+    <script type="text/javascript">
+        $(document).ready(function () {
+            $("#navigationLeft a#hubLinksOverview").addClass("active");
+        });
+    </script>
+</asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <div class="configbartop">Discovery Hub Links</div>
+    <div class="content">
+        <div id="pendinghublinks"></div>
+        <div id="approvedhublinks"></div>
+    </div>
+</asp:Content>
