@@ -2,6 +2,7 @@ using System;
 using System.Data;
 
 using LS;
+using CF = LS.CF;
 
 public partial class configuration_RelationalMapping_Default : NoViewStatePage
 {

@@ -6,6 +6,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LS;
+using CF = LS.CF;
+using Enums = LS.Enums;
 
 public partial class configuration_RelationalMapping_RelationalMappingActions : NoViewStatePage
 {

@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.Web;
+using LS.Exceptions;
+using LS.WS.Exclude;
+
+namespace LS.CF
+{
+    /// <summary>
+    /// What the configuration pages' actions handlers share: the fields that ConfigTable.js posts for a table row
+    /// (each cell by its axis, the row's id as row_id, the action) and the answer it expects back.
+    /// </summary>
+    internal static class ConfigActions
+    {
+        internal static HttpRequest Request
+        {
+            get { return HttpContext.Current.Request; }
+        }
+
+        internal static string Action
+        {
+            get { return Request["action"] ?? ""; }
+        }
+
+        /// <summary>
+        /// The cell of a row that an in-place edit changed: the one of <paramref name="columns"/> that the posted row
+        /// leaves out (while it is edited, it holds the edit form); its new value comes as "value".
+        /// </summary>
+        internal static string EditedColumn(params string[] columns)
+        {
+            return columns.FirstOrDefault(c => Request.Form[c] == null);
+        }
+
+        /// <summary>
+        /// Runs the action and writes its answer as JSON in place of the page; an error becomes the answer's
+        /// Error and Emsg (logged unless it was logged when thrown).
+        /// </summary>
+        internal static void Answer(Func<JsReturnObject> action)
+        {
+            JsReturnObject answer;
+            try
+            {
+                answer = action();
+            }
+            catch (Exception ex)
+            {
+                Exception error = ex.InnerException ?? ex;
+                if (!(error is CustomException)) ErrorLogging.LogToFile(error);
+                answer = Failed(error.Message);
+            }
+            HttpContext.Current.Response.Clear();
+            HttpContext.Current.Response.Write(answer.GetJson());
+        }
+
+        internal static JsReturnObject Failed(string message)
+        {
+            return new JsReturnObject { Error = true, Emsg = message };
+        }
+
+        internal static JsReturnObject Row(params object[] cells)
+        {
+            var answer = new JsReturnObject();
+            answer.AddedRows.Add(cells);
+            return answer;
+        }
+    }
+}
