@@ -11,7 +11,7 @@ using System.Web;
 using System.Text.RegularExpressions;
 using Ralvorix.FeatureToggles;
 
-public partial class asset : System.Web.UI.Page
+public partial class asset
 {
   private assetmaster PageMaster
   {

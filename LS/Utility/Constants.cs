@@ -1,6 +1,6 @@
 namespace LS.Utility
 {
-    public static class Constants
+    public static partial class Constants
     {
         /// <summary>The menu text of the page that links this installation with a cloud site.</summary>
         public const string CloudPlatformMenuItem = "Link with Cloud";

@@ -37,7 +37,24 @@ namespace LS.WS
     tblAssetCustom.Custom16, tblAssetCustom.Custom17, tblAssetCustom.Custom18, tblAssetCustom.Custom19, tblAssetCustom.Custom20,
     tblState.Statename, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon48,
     tsysOS.OSname AS OS, tblComputersystem.SystemType, tsysAssetVendors.Vendorlogo,
-    (SELECT MIN(tblHyperVGuest.AssetID) FROM tblHyperVGuest WHERE tblHyperVGuest.GuestAssetID = tblAssets.AssetID) AS hostAssetIdFromCurrentGuest
+    (SELECT MIN(tblHyperVGuest.AssetID) FROM tblHyperVGuest WHERE tblHyperVGuest.GuestAssetID = tblAssets.AssetID) AS hostAssetIdFromCurrentGuest,
+    (SELECT MIN(host.AssetName) FROM tblHyperVGuest INNER JOIN tblAssets host ON host.AssetID = tblHyperVGuest.AssetID WHERE tblHyperVGuest.GuestAssetID = tblAssets.AssetID) AS hostNameFromCurrentGuest,
+    tblAssets.Firstseen AS [First seen], tblAssets.Username, tblAssets.Userdomain, tblADusers.Displayname, tblAssets.NrProcessors AS Processors,
+    tblAssets.Processor AS [Processor type], tblAssets.ScannedBy, tblAssets.Version, tblAssets.BuildNumber, tblAssets.BuildNumber AS Build,
+    tblAssetCustom.Comments, tblAssetCustom.LastPatched, tblAssetCustom.LastFullbackup, tblAssetCustom.LastFullimage, tblAssetCustom.HTTPTitle,
+    tblAssetCustom.HttpsServer, tblAssetCustom.FTPheader, tblAssetCustom.SMTPheader, tblAssetCustom.DNSName, tblAssetCustom.SSHServer,
+    tblAssetCustom.HardwareVersion, tblAssetCustom.SoftwareVersion, tblAssetCustom.FirmwareVersion, tblAssetCustom.DeviceVersion,
+    tsysOS.OSname AS OSName, tsysOS.Image AS WinBuildIcon, tsysOS.Sortorder, tblLinuxSystem.OsRelease AS OSRelease, tblMacOSInfo.SystemVersion,
+    (SELECT MIN(tsysIPLocations.IPLocation) FROM tsysIPLocations WHERE tblAssets.IPNumeric BETWEEN tsysIPLocations.StartIP AND tsysIPLocations.EndIP) AS iplocation,
+    tblAirWatchDevice.AirWatchDeviceId, tblAirWatchDevice.LastChanged AS AirWatchDeviceLastChanged, tblAirWatchUser.Username AS AirWatchUsername,
+    tblAirWatchUser.Userdomain AS AirWatchUserdomain, tblAirWatchUser.Displayname AS AirWatchUserDisplayname, tblAirWatchUser.LastChanged AS AirWatchUserLastChanged,
+    (SELECT MIN(tblIntuneDevice.Id) FROM tblIntuneDevice WHERE tblIntuneDevice.AssetId = tblAssets.AssetID) AS IntuneDeviceId,
+    (SELECT MIN(tblAzureVirtualMachine.Id) FROM tblAzureVirtualMachine WHERE tblAzureVirtualMachine.AssetID = tblAssets.AssetID) AS azureVmID,
+    (SELECT MIN(tblOTModule.Id) FROM tblOTModule WHERE tblOTModule.AssetId = tblAssets.AssetID) AS OtModuleId,
+    (SELECT MIN(tblVmwareInfo.AssetID) FROM tblVmwareGuest INNER JOIN tblVmwareInfo ON tblVmwareInfo.VmwareID = tblVmwareGuest.HostID WHERE tblVmwareGuest.AssetID = tblAssets.AssetID) AS esxihostassetid,
+    (SELECT MIN(host.AssetName) FROM tblVmwareGuest INNER JOIN tblVmwareInfo ON tblVmwareInfo.VmwareID = tblVmwareGuest.HostID
+        INNER JOIN tblAssets host ON host.AssetID = tblVmwareInfo.AssetID WHERE tblVmwareGuest.AssetID = tblAssets.AssetID) AS esxihostname,
+    NULL AS xenpool, NULL AS xenpoolassetid, NULL AS vcentername, NULL AS vcenterassetid, NULL AS ManagementServerIp, NULL AS vCenterIpAddress
 FROM tblAssets
     LEFT OUTER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID
     LEFT OUTER JOIN tblState ON tblState.State = tblAssetCustom.State
@@ -45,6 +62,11 @@ FROM tblAssets
     LEFT OUTER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode
     LEFT OUTER JOIN tblComputersystem ON tblComputersystem.AssetID = tblAssets.AssetID
     LEFT OUTER JOIN tsysAssetVendors ON tsysAssetVendors.Vendor = tblAssetCustom.Manufacturer
+    LEFT OUTER JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain
+    LEFT OUTER JOIN tblLinuxSystem ON tblLinuxSystem.AssetID = tblAssets.AssetID
+    LEFT OUTER JOIN tblMacOSInfo ON tblMacOSInfo.AssetID = tblAssets.AssetID
+    LEFT OUTER JOIN tblAirWatchDevice ON tblAirWatchDevice.AssetId = tblAssets.AssetID
+    LEFT OUTER JOIN tblAirWatchUser ON tblAirWatchUser.AirWatchUserId = tblAirWatchDevice.AirWatchUserId
 WHERE tblAssets.AssetID = @assetId";
 
         public static void Init(object sender, EventArgs e, ref string Actionpath, ref DataTable DsAdvanced, ref DataTable DsAsset, ref DataTable DsAssetVendor,

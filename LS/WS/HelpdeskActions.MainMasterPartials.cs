@@ -6,7 +6,7 @@ namespace LS.WS
         /// after an upgrade.</summary>
         public static string GetUserImageVersion(string userId, string userDomain, string userName)
         {
-            return "v=" + General.GetWebversion(false) + "." + userId;
+            return "&v=" + General.GetWebversion(false) + "." + userId;
         }
     }
 }

@@ -1,0 +1,28 @@
+namespace LS.Models.Assets
+{
+    /// <summary>A row of an asset page's summary table (<see cref="LS.WS.AssetPageActions.MakeSummaryRow"/>).</summary>
+    public class AssetSummaryRow
+    {
+        /// <summary>The row's id.</summary>
+        public string Id;
+        public string Title;
+        public string Data;
+        /// <summary>Values shown one under the other, each with the icon.</summary>
+        public string[] RowData;
+        /// <summary>The link the data opens; the caller encodes its values.</summary>
+        public string Url;
+        /// <summary>The link opens in a new window.</summary>
+        public bool BlankLink;
+        /// <summary>The icon under images/.</summary>
+        public string Icon;
+        /// <summary>The row's classes and rel, besides assetsummaryrow.</summary>
+        public string Class;
+        public string Rel;
+        /// <summary>Data is HTML already.</summary>
+        public bool DoNotEncodeData;
+        /// <summary>The text of the info balloon after the data.</summary>
+        public string Info;
+        /// <summary>The text of the warning balloon after the data.</summary>
+        public string Warning;
+    }
+}

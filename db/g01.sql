@@ -1,0 +1,62 @@
+-- The site shell's pages (G01): what asset.aspx, the actions handlers, api.aspx and export.aspx read and write (T-SQL).
+-- asset.aspx: the asset's last user, processors, maintenance dates and comments
+ALTER TABLE tblAssets ADD Username nvarchar(300) NULL
+GO
+ALTER TABLE tblAssets ADD Userdomain nvarchar(300) NULL
+GO
+ALTER TABLE tblAssets ADD NrProcessors int NULL
+GO
+ALTER TABLE tblAssets ADD Processor nvarchar(300) NULL
+GO
+ALTER TABLE tblAssetCustom ADD Comments nvarchar(max) NULL
+GO
+ALTER TABLE tblAssetCustom ADD LastPatched datetime NULL
+GO
+ALTER TABLE tblAssetCustom ADD LastFullbackup datetime NULL
+GO
+ALTER TABLE tblAssetCustom ADD LastFullimage datetime NULL
+GO
+-- the devices of the VMware Workspace One UEM (AirWatch), Intune, Azure and OT scans, and the guests of the ESXi hosts
+CREATE TABLE tblAirWatchUser (
+    AirWatchUserId int NOT NULL PRIMARY KEY,
+    Username nvarchar(300) NULL,
+    Userdomain nvarchar(300) NULL,
+    Displayname nvarchar(300) NULL,
+    LastChanged datetime NULL
+)
+GO
+CREATE TABLE tblAirWatchDevice (
+    AirWatchDeviceId int NOT NULL PRIMARY KEY,
+    AssetId int NOT NULL,
+    AirWatchUserId int NULL,
+    LastChanged datetime NULL
+)
+GO
+CREATE TABLE tblIntuneDevice (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetId int NOT NULL
+)
+GO
+CREATE TABLE tblAzureVirtualMachine (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL
+)
+GO
+CREATE TABLE tblOTModule (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetId int NULL
+)
+GO
+CREATE TABLE tblVmwareInfo (
+    VmwareID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    Version nvarchar(100) NULL
+)
+GO
+CREATE TABLE tblVmwareGuest (
+    GuestID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HostID int NOT NULL,
+    AssetID int NULL,
+    Name nvarchar(150) NULL
+)
+GO
