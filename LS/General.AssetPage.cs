@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Numerics;
 using System.Text.RegularExpressions;
+using System.Web;
 
 namespace LS
 {
@@ -73,6 +74,20 @@ namespace LS
         public static string FirstIPAddress(string addresses)
         {
             return (addresses ?? "").Split(',', ';')[0].Trim();
+        }
+
+        /// <summary>The link of an image of the site (images/).</summary>
+        public static string GetImagePath(string image)
+        {
+            return PathPrefix() + "images/" + image;
+        }
+
+        /// <summary>The class of a sub-tab's link: "seltext" for the tab the request shows (maindet or subdet).</summary>
+        public static string getSubclass(string name)
+        {
+            HttpRequest request = HttpContext.Current.Request;
+            return string.Equals(request["maindet"], name, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(request["subdet"], name, StringComparison.OrdinalIgnoreCase) ? "seltext" : "";
         }
     }
 }

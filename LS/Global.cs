@@ -53,6 +53,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.Translations, Enum.GetValues(typeof(Language)).Cast<Language>()
                 .ToDictionary(language => (int)language, language => new LanguageModel { Name = language.ToString(), Enabled = true }));
             CacheController.SetCacheItem(CacheItem.KBCategories, new object());
+            License.Current();
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

@@ -18,7 +18,8 @@ namespace LS
             get { return Status == LicenseStatus.Valid || Status == LicenseStatus.ValidKey ? OrderReference : ""; }
         }
 
-        /// <summary>The license of the installation, kept in the cache once read.</summary>
+        /// <summary>The license of the installation, kept in the cache once read (under License and LicenseSettings, the names the
+        /// pages read it by).</summary>
         public static License Current()
         {
             var license = CacheController.GetFromCache(CacheItem.License) as License;
@@ -26,6 +27,7 @@ namespace LS
             object key = DB.ExecuteScalar("SELECT TOP 1 LicenseKey FROM tsysConfig");
             license = new License { Status = key == null || key == DBNull.Value || key.ToString() == "" ? LicenseStatus.NoKey : LicenseStatus.Unauthorized };
             CacheController.SetCacheItem(CacheItem.License, license);
+            CacheController.SetCacheItem(CacheItem.LicenseSettings, license);
             return license;
         }
 

@@ -60,3 +60,15 @@ CREATE TABLE tblVmwareGuest (
     Name nvarchar(150) NULL
 )
 GO
+-- the SCCM servers scanned and the assets of their clients (Sccm.master, HardwareConfigMenu.aspx)
+CREATE TABLE tblSccmServer (
+    SccmServerId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetId int NOT NULL
+)
+GO
+CREATE TABLE tblSccmAsset (
+    SccmAssetId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetId int NOT NULL,
+    LastScanDate datetime NULL
+)
+GO

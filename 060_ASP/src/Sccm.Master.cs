@@ -6,7 +6,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using LS;
 
-public class Asset_SCCM_Sccm : System.Web.UI.MasterPage
+public partial class Asset_SCCM_Sccm : LS.NoViewStateMasterPage
 {
     protected System.Web.UI.WebControls.ContentPlaceHolder SccmContent;
 

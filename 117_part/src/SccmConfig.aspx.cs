@@ -23,7 +23,7 @@ public partial class Asset_SCCM_SccmConfig : LS.NoViewStatePage
 
 	protected void Page_Load(object sender, EventArgs e)
 	{
-		User.Current().CheckRoleRedirect(Permission.Asset_View);
+		LS.User.Current().CheckRoleRedirect(Permission.Asset_View);
 
 		Licence = (License)CacheController.GetFromCache(CacheItem.LicenseSettings);
 

@@ -1,0 +1,6 @@
+// Namespaces that the site shell's pages (G01) import but whose types no file of the first commit names.
+namespace LS.Gui { }
+namespace LS.Gui.Menu { }
+namespace LS.Gui.Pagination { }
+namespace LS.Collections { }
+namespace LS.Config { }
