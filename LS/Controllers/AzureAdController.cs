@@ -1,0 +1,13 @@
+namespace LS.Controllers
+{
+    /// <summary>The Azure AD objects.</summary>
+    public class AzureAdController
+    {
+        private readonly LS.DAL.AzureAdRepository _repository;
+
+        public AzureAdController(LS.DAL.AzureAdRepository repository)
+        {
+            _repository = repository;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace LS.Controllers.Sccm
+{
+    /// <summary>The SCCM data of the assets.</summary>
+    public class SccmController
+    {
+        private readonly LS.DAL.SccmRepository _repository;
+
+        public SccmController(LS.DAL.SccmRepository repository)
+        {
+            _repository = repository;
+        }
+    }
+}

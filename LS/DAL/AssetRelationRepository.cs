@@ -1,0 +1,7 @@
+namespace LS.DAL
+{
+    /// <summary>The relations between assets (tblAssetRelations).</summary>
+    public class AssetRelationRepository
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace LS.DAL
+{
+    /// <summary>The certificates of the assets.</summary>
+    public class CertificateRepository
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace LS.DAL
+{
+    /// <summary>The Intune devices of the assets.</summary>
+    public class IntuneRepository
+    {
+    }
+}

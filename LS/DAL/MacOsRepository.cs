@@ -1,0 +1,7 @@
+namespace LS.DAL
+{
+    /// <summary>The Mac OS data of the assets (tblMacOSInfo).</summary>
+    public class MacOsRepository
+    {
+    }
+}

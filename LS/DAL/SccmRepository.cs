@@ -1,0 +1,7 @@
+namespace LS.DAL
+{
+    /// <summary>The SCCM data of the assets.</summary>
+    public class SccmRepository
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace LS.DAL
+{
+    /// <summary>The VMware hosts and guests of the assets.</summary>
+    public class VmwareRepository
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace LS.DAL.Windows
+{
+    /// <summary>The Windows clusters.</summary>
+    public class WindowsClusterRepository
+    {
+    }
+}

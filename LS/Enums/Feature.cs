@@ -1,0 +1,13 @@
+namespace LS.Enums
+{
+    /// <summary>
+    /// The licensed features that a page names when it shows FeatureError.aspx (its "feature" value).
+    /// </summary>
+    public enum Feature
+    {
+        CpuSensorData = 23,
+        DiskSensorData = 24,
+        MemorySensorData = 25,
+        Performance = 36
+    }
+}
