@@ -11,9 +11,10 @@ public partial class Asset_Performance_PerformanceActions : PageBase
 {
     private readonly PerformanceController _performanceController = new PerformanceController(new PerformanceCounterRepository());
 
-    protected void Page_Load(object sender, EventArgs e)
+    protected override void Page_Load(object sender, EventArgs e)
     {
         LS.User.Current().CheckRoleRedirect(Permission.Reports_Viewer);
+        base.Page_Load(sender, e);
     }
 
     private JsReturnObject SetChartInterval()

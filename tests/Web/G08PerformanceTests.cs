@@ -55,5 +55,26 @@ namespace Tests.Web
                 Assert.Contains("Last scan attempt:&nbsp;" + DateTime.Now.AddHours(-1).ToString("dd/MM/yyyy HH"), lastScan);
             }
         }
+
+        [Fact]
+        public void Choosing_a_chart_interval_keeps_it_for_the_metric_and_a_bad_interval_answers_the_error()
+        {
+            int pc = Asset("PERF02");
+            const long link = 256;
+            Scan(pc, link, "eth0", 1000, DateTime.Now.AddDays(-3));
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string set = client.GetStringAsync("Asset/Performance/PerformanceActions.aspx?action=SetChartInterval&MetricType=" + link + "&chartInterval=168").Result;
+                Assert.Contains("\"Error\":false", set);
+                string chart = client.GetStringAsync("Asset/Performance/PerformanceChart.aspx?assetId=" + pc + "&performanceMetricType=" + link).Result;
+                Assert.Contains("var interval = 168;", chart);
+                Assert.Contains("\"Identifier\":\"eth0\"", chart);
+
+                string bad = client.GetStringAsync("Asset/Performance/PerformanceActions.aspx?action=SetChartInterval&MetricType=" + link + "&chartInterval=week").Result;
+                Assert.Contains("\"Error\":true", bad);
+                Assert.Contains("Input string was not in a correct format", bad);
+            }
+        }
     }
 }
