@@ -117,7 +117,8 @@ CREATE TABLE tsysWebTabs (
     TabName nvarchar(100) NOT NULL,
     GlobalTabs bit NOT NULL,
     userid int NULL,
-    TabOrder int NOT NULL
+    TabOrder int NOT NULL,
+    TemplateID int NOT NULL DEFAULT 1
 )
 GO
 INSERT INTO tsysWebTabs (TabName, GlobalTabs, userid, TabOrder) VALUES ('Dashboard', 1, NULL, 1)
@@ -139,14 +140,21 @@ GO
 CREATE TABLE tsysWebControls (
     ControlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Controlname nvarchar(100) NOT NULL,
-    Icon nvarchar(250) NOT NULL
+    Icon nvarchar(250) NOT NULL,
+    URL nvarchar(250) NOT NULL DEFAULT '',
+    Editable bit NOT NULL DEFAULT 0
 )
 GO
+-- the widgets a tab can hold (G11), by their pages
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web note', 'images/widgets/note.png', 'Controls/note.aspx', 0)
+GO
 CREATE TABLE tsysWebTabControls (
+    TabControlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     tabid int NOT NULL,
     ControlID int NOT NULL,
     col int NOT NULL,
-    row int NOT NULL
+    row int NOT NULL,
+    State nvarchar(max) NULL
 )
 GO
 CREATE TABLE htbltickettypes (

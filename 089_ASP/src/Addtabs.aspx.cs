@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 using LS.WS;
 
-public class AddTabs : LS.NoViewStatePage
+public class AddTabs : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     protected System.Web.UI.HtmlControls.HtmlInputText txtTabs;
     protected System.Web.UI.WebControls.CheckBox isGlobal;

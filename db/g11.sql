@@ -1,0 +1,1 @@
+-- The dashboard's and widgets' tables (G11); the widget list itself is in db/web.sql beside its table.
