@@ -4,14 +4,17 @@ using Newtonsoft.Json;
 namespace LS.WS.Exclude
 {
     /// <summary>
-    /// The answer of an action to the page script that sent it, as JSON: <c>Error</c> and its message <c>Emsg</c>
-    /// (the dialogs show it), the rows the action added and a value it returns.
+    /// The answer of an actions handler to the page's script (ConfigTable.js, ralvorix.js): the rows that an add or
+    /// edit yields (AddedRows[row][column]), or Error with its message Emsg.
     /// </summary>
-    public partial class JsReturnObject
+    public class JsReturnObject
     {
         public bool Error;
         public string Emsg = "";
-        public List<string[]> AddedRows = new List<string[]>();
+        /// <summary>"Cascade": the delete needs a confirmation, after which the script posts <see cref="Action"/>.</summary>
+        public string ErrorType = "";
+        public string Action = "";
+        public List<object[]> AddedRows = new List<object[]>();
         public object ReturnObject;
 
         public string GetJson()
