@@ -3,7 +3,7 @@ using LS.Models.Sccm;
 
 namespace LS.DAL
 {
-    /// <summary>What the SCCM scans store: the SCCM servers scanned (tblSccmServer) and the assets of their clients
+    /// <summary>The SCCM data of the assets: the SCCM servers scanned (tblSccmServer) and the assets of their clients
     /// (tblSccmAsset).</summary>
     public class SccmRepository
     {

@@ -1,25 +1,25 @@
-using LS.DAL;
 using LS.Models.Sccm;
 
 namespace LS.Controllers.Sccm
 {
+    /// <summary>The SCCM data of the assets.</summary>
     public class SccmController
     {
-        private readonly SccmRepository repository;
+        private readonly LS.DAL.SccmRepository _repository;
 
-        public SccmController(SccmRepository repository)
+        public SccmController(LS.DAL.SccmRepository repository)
         {
-            this.repository = repository;
+            _repository = repository;
         }
 
         public SccmServer GetSccmServerByAssetId(int assetId)
         {
-            return repository.GetSccmServerByAssetId(assetId);
+            return _repository.GetSccmServerByAssetId(assetId);
         }
 
         public SccmAsset GetSccmInfoByAssetId(int assetId)
         {
-            return repository.GetSccmInfoByAssetId(assetId);
+            return _repository.GetSccmInfoByAssetId(assetId);
         }
     }
 }
