@@ -178,6 +178,12 @@ namespace PrineMex
             services.AddSingleton<PrineMex.Domain.Scanning.IActiveScanning, ActiveScanning>();
             services.AddSingleton<IScanProgress, ScanProgress>();
             services.AddSingleton<IScanProgressManager, ScanProgressManager>();
+            // svc-cleanup
+            services.AddSingleton<WarrantyScanJob>();
+            services.AddSingleton<AdsiScheduleJob>();
+            services.AddSingleton<ScanProgressJob>();
+            services.AddSingleton<ConfigRefreshJob>();
+            services.AddSingleton<SyncNetworkInterfacesJob>();
             return services;
         }
 

@@ -9,5 +9,6 @@ namespace PrineMex.Interfaces
     public interface IWarrantyScanning
     {
         void AddAssetIfNeeded(IScanningAsset asset, IDbConnection connection);
+        void StartScanning();
     }
 }

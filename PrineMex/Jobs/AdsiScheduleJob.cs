@@ -1,17 +1,24 @@
 using System;
+using PrineMex.Domain.Scanning;
 using PrineMex.Utilities.Jobs;
 
 namespace PrineMex.Jobs
 {
     /// <summary>
-    /// Named by ServiceStart.GetJobs; no file shows its work, so it is declared only and not
-    /// registered (GetService returns null for it and the job runner skips it).
+    /// Every 15 seconds, and at start, runs the directory-scan schedules that are due
+    /// (IAdsiScheduleScanning.ADSISchedule).
     /// </summary>
-    public abstract class AdsiScheduleJob : JobDefinition
+    public class AdsiScheduleJob : JobDefinition
     {
-        protected AdsiScheduleJob(TimeSpan interval)
-            : base(interval)
+        private readonly IAdsiScheduleScanning adsiScheduleScanning;
+
+        public AdsiScheduleJob(IAdsiScheduleScanning adsiScheduleScanning)
+            : base(TimeSpan.FromSeconds(15))
         {
+            this.adsiScheduleScanning = adsiScheduleScanning ?? throw new ArgumentNullException(nameof(adsiScheduleScanning));
+            this.TriggerOnStartup = true;
         }
+
+        public override void Execute(JobExecutionResultEventArgs e) => this.adsiScheduleScanning.ADSISchedule();
     }
 }

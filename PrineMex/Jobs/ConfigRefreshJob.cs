@@ -1,17 +1,37 @@
 using System;
+using System.Data;
+using PrineMex.Config;
+using PrineMex.Utilities.Data;
+using PrineMex.Utilities;
 using PrineMex.Utilities.Jobs;
 
 namespace PrineMex.Jobs
 {
     /// <summary>
-    /// Named by ServiceStart.GetJobs; no file shows its work, so it is declared only and not
-    /// registered (GetService returns null for it and the job runner skips it).
+    /// Every minute reads the configuration that the start read (ScanConfiguration.Refresh: tsysconfig,
+    /// the scanning servers' settings and wait times) again, so that changes made in the web
+    /// console reach the running service.
     /// </summary>
-    public abstract class ConfigRefreshJob : JobDefinition
+    public class ConfigRefreshJob : JobDefinition
     {
-        protected ConfigRefreshJob(TimeSpan interval)
-            : base(interval)
+        private readonly ScanConfiguration scanConfig;
+        private readonly IDB db;
+        private readonly IDateTimeService dateTimeService;
+
+        public ConfigRefreshJob(ScanConfiguration scanConfig, IDB db, IDateTimeService dateTimeService)
+            : base(TimeSpan.FromMinutes(1))
         {
+            this.scanConfig = scanConfig ?? throw new ArgumentNullException(nameof(scanConfig));
+            this.db = db ?? throw new ArgumentNullException(nameof(db));
+            this.dateTimeService = dateTimeService ?? throw new ArgumentNullException(nameof(dateTimeService));
+        }
+
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            using (IDbConnection connection = this.db.NewDbConnection())
+            {
+                this.scanConfig.Refresh(connection, this.db, this.dateTimeService);
+            }
         }
     }
 }

@@ -1,17 +1,42 @@
 using System;
+using System.Data;
+using PrineMex.BL;
+using PrineMex.IBL;
+using PrineMex.Utilities.Data;
 using PrineMex.Utilities.Jobs;
 
 namespace PrineMex.Jobs
 {
     /// <summary>
-    /// Named by ServiceStart.GetJobs; no file shows its work, so it is declared only and not
-    /// registered (GetService returns null for it and the job runner skips it).
+    /// Every 500 ms, and at start, writes the pending scan requests to this server's scan queue
+    /// table (IScanProgress.ProcessScanQueue). When the run cleared the queue, the server's cached
+    /// row is read again, so that its cleared ClearQueue flag doesn't clear the queue once more.
     /// </summary>
-    public abstract class ScanProgressJob : JobDefinition
+    public class ScanProgressJob : JobDefinition
     {
-        protected ScanProgressJob(TimeSpan interval)
-            : base(interval)
+        private readonly IScanProgress scanProgress;
+        private readonly IScanConfig scanConfig;
+        private readonly IDB db;
+
+        public ScanProgressJob(IScanProgress scanProgress, IScanConfig scanConfig, IDB db)
+            : base(TimeSpan.FromMilliseconds(500))
         {
+            this.scanProgress = scanProgress ?? throw new ArgumentNullException(nameof(scanProgress));
+            this.scanConfig = scanConfig ?? throw new ArgumentNullException(nameof(scanConfig));
+            this.db = db ?? throw new ArgumentNullException(nameof(db));
+            this.TriggerOnStartup = true;
+        }
+
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            this.scanProgress.ProcessScanQueue(out bool interrupted);
+            if (interrupted)
+            {
+                using (IDbConnection connection = this.db.NewDbConnection())
+                {
+                    this.scanConfig.TsysAsServersCache.Update(connection);
+                }
+            }
         }
     }
 }

@@ -1,17 +1,24 @@
 using System;
+using PrineMex.Interfaces;
 using PrineMex.Utilities.Jobs;
 
 namespace PrineMex.Jobs
 {
     /// <summary>
-    /// Named by ServiceStart.GetJobs; no file shows its work, so it is declared only and not
-    /// registered (GetService returns null for it and the job runner skips it).
+    /// Every minute, and at start, runs one pass of the warranty lookup over the assets that wait
+    /// in the warranty queue (IWarrantyScanning.StartScanning).
     /// </summary>
-    public abstract class WarrantyScanJob : JobDefinition
+    public class WarrantyScanJob : JobDefinition
     {
-        protected WarrantyScanJob(TimeSpan interval)
-            : base(interval)
+        private readonly IWarrantyScanning warrantyScanning;
+
+        public WarrantyScanJob(IWarrantyScanning warrantyScanning)
+            : base(TimeSpan.FromMinutes(1))
         {
+            this.warrantyScanning = warrantyScanning ?? throw new ArgumentNullException(nameof(warrantyScanning));
+            this.TriggerOnStartup = true;
         }
+
+        public override void Execute(JobExecutionResultEventArgs e) => this.warrantyScanning.StartScanning();
     }
 }

@@ -8,7 +8,9 @@ using PrineMex.Config;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Domain.Scanning;
 using PrineMex.Interfaces;
+using PrineMex.Jobs;
 using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.Jobs;
 using Xunit;
 
 namespace Tests.Service
@@ -53,7 +55,7 @@ namespace Tests.Service
         }
 
         /// <summary>
-        /// An asset of a supported maker is queued, taken from the queue by the scan, looked up
+        /// An asset of a supported maker is queued, taken from the queue by the warranty job, looked up
         /// at its maker's site (which can't be reached) and the failure stored as its warranty error.
         /// </summary>
         [Fact]
@@ -73,7 +75,7 @@ namespace Tests.Service
 
                 Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tsysWarrantyQueue")));
 
-                ((WarrantyScanner)warranty).StartScanning();
+                provider.GetRequiredService<WarrantyScanJob>().Execute(new JobExecutionResultEventArgs());
 
                 Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tsysWarrantyQueue")));
                 var watch = Stopwatch.StartNew();

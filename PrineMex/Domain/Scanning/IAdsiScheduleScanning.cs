@@ -1,11 +1,12 @@
 namespace PrineMex.Domain.Scanning
 {
     /// <summary>
-    /// A scanner that the scan queue pauses while it is cleared.
+    /// The directory-scan schedules; the scan queue pauses them while it is cleared.
     /// </summary>
     public interface IAdsiScheduleScanning
     {
         void Interrupt();
         void Continue();
+        void ADSISchedule();
     }
 }

@@ -1,0 +1,139 @@
+using System;
+using System.Data;
+using System.Net;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.BL.DatabaseCache;
+using PrineMex.Config;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Domain;
+using PrineMex.IBL;
+using PrineMex.Jobs;
+using PrineMex.Utilities.Jobs;
+using Xunit;
+
+namespace Tests.Service
+{
+    /// <summary>
+    /// The jobs that run a class of the service on their schedule: directory-scan schedules, the
+    /// scan queue table, the configuration refresh and the asset radar's interfaces.
+    /// </summary>
+    public class ScheduledJobsTests
+    {
+        private static ScanConfiguration Start(ServiceProvider provider)
+        {
+            ScanConfiguration config = ServiceStart.ScanConfig = ServiceDatabase.Start(provider);
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                ConfigInitializer.SyncAsServerSettings(config, connection);
+                config.TsysAsServersCache.Update(connection);
+            }
+
+            return config;
+        }
+
+        private static DataRow Row(string sql)
+        {
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                DataTable table = DB.Instance.ExecuteDataset(connection, sql);
+                return table.Rows.Count == 0 ? null : table.Rows[0];
+            }
+        }
+
+        private static void Run<T>(ServiceProvider provider) where T : IJobDefinition
+        {
+            provider.GetRequiredService<T>().Execute(new JobExecutionResultEventArgs());
+        }
+
+        /// <summary>
+        /// A due directory-path schedule is run: the directory can't be reached here, so its row
+        /// is stamped with the error and no longer asked for now.
+        /// </summary>
+        [Fact]
+        public void AdsiScheduleJobRunsTheDueScheduleAndStampsItsRow()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysAdsischedule (Servername, ScanType, ScanTarget, NetbiosDomain, ScanNow) VALUES ('scan01', 2, 'LDAP://OU=PCs,DC=corp,DC=example', 'CORP', 1)");
+
+                Run<AdsiScheduleJob>(provider);
+
+                DataRow schedule = Row("SELECT ScanNow, LastScanned, ErrorText FROM tsysAdsischedule");
+                Assert.False(Convert.ToBoolean(schedule["ScanNow"]));
+                Assert.NotEqual(DBNull.Value, schedule["LastScanned"]);
+                Assert.NotEqual("", schedule["ErrorText"].ToString());
+            }
+        }
+
+        /// <summary>
+        /// A new scan is written to this server's scan queue table; when the server's ClearQueue
+        /// flag is set, the run clears the table and the flag, and the cached row no longer asks
+        /// for it.
+        /// </summary>
+        [Fact]
+        public void ScanProgressJobWritesTheQueuedScanAndClearsTheQueueOnce()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ScanConfiguration config = Start(provider);
+                provider.GetRequiredService<IScanProgress>().NewScan("pc7", false, ScanProgressType.Created, "10.1.2.3");
+
+                Run<ScanProgressJob>(provider);
+
+                Assert.Equal("10.1.2.3", Row("SELECT IPAddress FROM tsysCurrentScans WHERE target = 'pc7' AND scanserver = 'scan01'")["IPAddress"]);
+
+                DB.Instance.ExecuteNonQuery("UPDATE tsysASServers SET ClearQueue = 1");
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    config.TsysAsServersCache.Update(connection);
+                }
+
+                Run<ScanProgressJob>(provider);
+
+                Assert.Null(Row("SELECT * FROM tsysCurrentScans"));
+                Assert.False(config.TsysAsServersCache.ThisServer.ClearQueue);
+            }
+        }
+
+        /// <summary>
+        /// A setting changed in the database after the start reaches the cached server row.
+        /// </summary>
+        [Fact]
+        public void ConfigRefreshJobReadsTheChangedServerSettings()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ScanConfiguration config = Start(provider);
+                DB.Instance.ExecuteNonQuery("UPDATE tsysASServers SET EnableAssetRecognition = 1 WHERE Servername = 'scan01'");
+                Assert.False(config.TsysAsServersCache.ThisServer.EnableAssetRecognition);
+
+                Run<ConfigRefreshJob>(provider);
+
+                Assert.True(config.TsysAsServersCache.ThisServer.EnableAssetRecognition);
+            }
+        }
+
+        /// <summary>
+        /// This server's interfaces as last read replace its rows of the asset radar's list.
+        /// </summary>
+        [Fact]
+        public void SyncNetworkInterfacesJobWritesThisServersInterfaces()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ScanConfiguration config = Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysAssetRadarInterfaces (Servername, IpAddress, SubnetMask) VALUES ('scan01', '10.9.9.9', '255.0.0.0')");
+                config.LocalIpAddresses.Clear();
+                config.LocalIpAddresses.Add(new Ipv4AndMask(IPAddress.Parse("192.168.5.20"), IPAddress.Parse("255.255.255.0")));
+
+                Run<SyncNetworkInterfacesJob>(provider);
+
+                DataRow row = Row("SELECT IpAddress, SubnetMask, (SELECT COUNT(*) FROM tsysAssetRadarInterfaces) AS n FROM tsysAssetRadarInterfaces");
+                Assert.Equal("192.168.5.20", row["IpAddress"]);
+                Assert.Equal(1, Convert.ToInt32(row["n"]));
+            }
+        }
+    }
+}
