@@ -15,7 +15,7 @@ public partial class Assets : LSPage
     protected void Page_Load(object sender, EventArgs e)
     {
         if(Request["edit"] != null && Request["edit"] == "1") {
-            if (LS.User.Current().IsInRole(Enums.Permission.mEditAssetsPage) == false) {
+            if (LS.User.Current().IsInRole(LS.Enums.Permission.mEditAssetsPage) == false) {
                 Response.Redirect(General.PathPrefix() + "error.aspx");
             }
         }
