@@ -615,8 +615,8 @@ CREATE TABLE tblRecognitionData (
     Data nvarchar(max) NULL
 )
 GO
-CREATE TABLE tblRecognitionFingerprints (
-    Mac nvarchar(100) NOT NULL PRIMARY KEY,
+CREATE TABLE tblDeviceFingerPrint (
+    MacAddress nvarchar(100) NOT NULL PRIMARY KEY,
     IPAddress nvarchar(100) NULL,
     AssetName nvarchar(150) NULL,
     Domain nvarchar(150) NULL,
@@ -624,9 +624,9 @@ CREATE TABLE tblRecognitionFingerprints (
     Lastseen datetime NULL
 )
 GO
-CREATE TABLE tblRecognizedDevices (
-    Mac nvarchar(100) NOT NULL PRIMARY KEY,
-    AssetType int NOT NULL,
+CREATE TABLE tblDeviceRecognition (
+    MacAddress nvarchar(100) NOT NULL PRIMARY KEY,
+    Type int NOT NULL,
     Brand nvarchar(150) NULL,
     Model nvarchar(150) NULL,
     Serial nvarchar(150) NULL
@@ -691,13 +691,13 @@ ALTER TABLE tblAssets ADD BuildNumber nvarchar(100) NULL
 GO
 ALTER TABLE tblAssets ADD LastChanged datetime NULL
 GO
-ALTER TABLE tblRecognizedDevices ADD OsName nvarchar(150) NULL
+ALTER TABLE tblDeviceRecognition ADD OsName nvarchar(150) NULL
 GO
-ALTER TABLE tblRecognizedDevices ADD OsVersion nvarchar(150) NULL
+ALTER TABLE tblDeviceRecognition ADD OsVersion nvarchar(150) NULL
 GO
-ALTER TABLE tblRecognizedDevices ADD OsBuild nvarchar(150) NULL
+ALTER TABLE tblDeviceRecognition ADD OsBuild nvarchar(150) NULL
 GO
-ALTER TABLE tblRecognizedDevices ADD OsId int NULL
+ALTER TABLE tblDeviceRecognition ADD OsId int NULL
 GO
 ALTER TABLE tblMacOSInfo ADD SystemVersion nvarchar(300) NULL
 GO

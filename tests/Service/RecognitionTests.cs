@@ -30,7 +30,7 @@ namespace Tests.Service
         {
             DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('dev1', 'dev1', @type)", DB.Instance.NewDBParameter("@type", (int)type));
             DB.Instance.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID, Model, Modellock) VALUES (1, 'Mine', 1)");
-            DB.Instance.ExecuteNonQuery("INSERT INTO tblRecognizedDevices (Mac, AssetType, Brand, Model, OsName, OsVersion) VALUES (@mac, @type, 'Acme', 'Theirs', @os, '22.04')",
+            DB.Instance.ExecuteNonQuery("INSERT INTO tblDeviceRecognition (MacAddress, Type, Brand, Model, OsName, OsVersion) VALUES (@mac, @type, 'Acme', 'Theirs', @os, '22.04')",
                 DB.Instance.NewDBParameter("@mac", Mac), DB.Instance.NewDBParameter("@type", (int)type), DB.Instance.NewDBParameter("@os", osName));
             var device = new ScanningAsset { AssetUnique = "dev1", AssetType = type };
             device.MacAddresses.AddLast(Mac);

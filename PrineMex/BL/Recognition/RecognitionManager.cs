@@ -38,7 +38,7 @@ namespace PrineMex.BL.Recognition
         }
 
         /// <summary>
-        /// Registers the asset's MAC as a fingerprint for recognition (tblRecognitionFingerprints), once.
+        /// Registers the asset's MAC as a fingerprint for recognition (tblDeviceFingerPrint), once.
         /// </summary>
         public void AddAssetAsFingerPrintIfNotExists(Asset asset)
         {
@@ -50,24 +50,24 @@ namespace PrineMex.BL.Recognition
 
             using (IDbConnection connection = db.NewDbConnection())
             {
-                db.ExecuteNonQuery(connection, "INSERT INTO tblRecognitionFingerprints (Mac, IPAddress, AssetName, Domain, FQDN, Lastseen) SELECT @mac, @ip, @name, @domain, @fqdn, @lastseen WHERE NOT EXISTS (SELECT 1 FROM tblRecognitionFingerprints WHERE Mac = @mac)",
+                db.ExecuteNonQuery(connection, "INSERT INTO tblDeviceFingerPrint (MacAddress, IPAddress, AssetName, Domain, FQDN, Lastseen) SELECT @mac, @ip, @name, @domain, @fqdn, @lastseen WHERE NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint WHERE MacAddress = @mac)",
                     db.NewDBParameter("@mac", mac), db.NewDBParameter("@ip", asset.IPAddress ?? string.Empty), db.NewDBParameter("@name", asset.AssetName ?? string.Empty),
                     db.NewDBParameter("@domain", asset.Domain ?? string.Empty), db.NewDBParameter("@fqdn", asset.FQDN ?? string.Empty), db.NewDBParameter("@lastseen", asset.Lastseen));
             }
         }
 
         /// <summary>
-        /// What recognition knows of the MAC (tblRecognizedDevices), or null.
+        /// What recognition knows of the MAC (tblDeviceRecognition), or null.
         /// </summary>
         public DeviceRecognition GetRecognizedDevice(string mac)
         {
             using (IDbConnection connection = db.NewDbConnection())
-            using (DataTable table = db.ExecuteDataset(connection, "SELECT Mac, AssetType, Brand, Model, Serial, OsName, OsVersion, OsBuild, OsId FROM tblRecognizedDevices WHERE Mac = @mac", db.NewDBParameter("@mac", mac ?? string.Empty)))
+            using (DataTable table = db.ExecuteDataset(connection, "SELECT MacAddress, Type, Brand, Model, Serial, OsName, OsVersion, OsBuild, OsId FROM tblDeviceRecognition WHERE MacAddress = @mac", db.NewDBParameter("@mac", mac ?? string.Empty)))
             {
                 return table.Rows.Cast<DataRow>().Select(row => new DeviceRecognition
                 {
-                    Mac = Utils.FixDbNull<string>(row["Mac"]),
-                    Type = (AssetTypes)Utils.FixDbNullInt(row["AssetType"]),
+                    MacAddress = Utils.FixDbNull<string>(row["MacAddress"]),
+                    Type = (AssetTypes)Utils.FixDbNullInt(row["Type"]),
                     Brand = Utils.FixDbNull<string>(row["Brand"]),
                     Model = Utils.FixDbNull<string>(row["Model"]),
                     Serial = Utils.FixDbNull<string>(row["Serial"]),

@@ -3,11 +3,11 @@ using PrineMex.Utilities.BaseClasses;
 namespace PrineMex.Domain.Recognition
 {
     /// <summary>
-    /// What recognition knows of a device by its MAC (tblRecognizedDevices).
+    /// What recognition knows of a device by its MAC (tblDeviceRecognition).
     /// </summary>
     public class DeviceRecognition
     {
-        public string Mac { get; set; }
+        public string MacAddress { get; set; }
         public AssetTypes Type { get; set; }
         public string Brand { get; set; }
         public string Model { get; set; }
