@@ -184,6 +184,10 @@ namespace PrineMex
             services.AddSingleton<ScanProgressJob>();
             services.AddSingleton<ConfigRefreshJob>();
             services.AddSingleton<SyncNetworkInterfacesJob>();
+            services.AddSingleton<PrineMex.IBL.Softwares.ISoftwareManager, PrineMex.BL.Softwares.SoftwareManager>();
+            services.AddSingleton<PrineMex.IBL.Softwares.ISoftwareHistoryManager, PrineMex.BL.Softwares.SoftwareHistoryManager>();
+            services.AddSingleton<PrineMex.IBL.DatabaseCleaning.IDuplicatesCleanup, Service.DatabaseCleaning.DuplicatesCleanup>();
+            services.AddSingleton<Service.Jobs.DuplicateCleanupJob>();
             return services;
         }
 

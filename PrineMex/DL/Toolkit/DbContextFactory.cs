@@ -18,5 +18,10 @@ namespace PrineMex.DL.Toolkit
         {
             return new DatabaseContext(callerLine, callerMember, callerFile);
         }
+
+        public IDbContext Create(string name)
+        {
+            return new DatabaseContext();
+        }
     }
 }

@@ -14,5 +14,10 @@ namespace Ralvorix.EF.Toolkit
         /// A context on a new connection of its own.
         /// </summary>
         IDbContext Create([CallerLineNumber] int callerLine = 0, [CallerMemberName] string callerMember = "", [CallerFilePath] string callerFile = "");
+
+        /// <summary>
+        /// A context on a new connection of its own; the name tells the caller's work apart.
+        /// </summary>
+        IDbContext Create(string name);
     }
 }
