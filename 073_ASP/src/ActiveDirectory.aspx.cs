@@ -15,7 +15,7 @@ public partial class Asset_Summary_ActiveDirectory : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         int assetid = int.Parse(Request["AssetID"]);
 
         DsActiveDirectory = DB.ExecuteObject("Web50GetAD", true, DB.NewDBParameter("@comp", assetid));

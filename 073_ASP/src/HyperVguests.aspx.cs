@@ -14,7 +14,7 @@ public partial class Asset_Summary_HyperVguests : NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         int assetid = int.Parse(Request["AssetID"]);
         DsHyperVGuest = DB.ExecuteObject("web50HyperVguests", true, DB.NewDBParameter("@assetid", assetid));
     }

@@ -13,7 +13,7 @@ public partial class Asset_Summary_IISPool : NoViewStatePage
     protected DataTable ds = new DataTable();
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         string cat = "web50getiisapppools";
         int assetid = int.Parse(Request["AssetID"]);
 

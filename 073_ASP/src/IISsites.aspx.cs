@@ -15,7 +15,7 @@ public partial class Asset_Summary_iisSite : NoViewStatePage
     protected DataTable ds = new DataTable();
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         string cat = "web50getiissites";
         int assetid = int.Parse(Request["AssetID"]);
 

@@ -16,7 +16,7 @@ public partial class Asset_Summary_MacPartitions : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         int assetid = int.Parse(Request["AssetID"]);
 
         DsMacPartition = DB.ExecuteDataset("SELECT * FROM tblMacPartitions WHERE assetid = @assetid", true, DB.NewDBParameter("@assetid", assetid));

@@ -1,0 +1,63 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The summary sections that asset.aspx loads into the asset's summary (Asset/Summary/*.aspx?AssetID=&amp;type=).</summary>
+    [Collection("Web")]
+    public class G08SummaryTests
+    {
+        private readonly WebConsole site;
+
+        public G08SummaryTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        /// <summary>Inserts a row and answers the highest <paramref name="key"/> of its table, the new row's.</summary>
+        private int Insert(string key, string sql, params object[] values)
+        {
+            Sql.Execute(site.Database, sql, values);
+            string table = System.Text.RegularExpressions.Regex.Match(sql, @"INSERT INTO (\w+)").Groups[1].Value;
+            return Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(" + key + ") FROM " + table));
+        }
+
+        private static string Section(HttpClient client, string page, int asset, string more = "")
+        {
+            return client.GetStringAsync("Asset/Summary/" + page + ".aspx?AssetID=" + asset + "&type=-1" + more).Result;
+        }
+
+        [Fact]
+        public void The_windows_sections_show_the_scanned_directory_groups_keyboard_iis_and_hyperv_rows_of_the_asset()
+        {
+            int pc = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain) VALUES ('SUM01', 'SUM01', -1, 'CORP')");
+            int computer = Insert("ADObjectID", "INSERT INTO tblADObjects (sAMAccountName, Domain) VALUES ('SUM01$', 'CORP')");
+            Sql.Execute(site.Database, "INSERT INTO tblADComputers (ADObjectID, AssetID, OU) VALUES (@p0, @p1, 'OU=Sales,DC=corp,DC=local')", computer, pc);
+            int group = Insert("ADObjectID", "INSERT INTO tblADObjects (sAMAccountName, Domain) VALUES ('Sales', 'CORP')");
+            Sql.Execute(site.Database, "INSERT INTO tblADGroups (ADObjectID, Name, Description, GroupType) VALUES (@p0, 'Sales PCs', 'sales', -2147483646)", group);
+            Sql.Execute(site.Database, "INSERT INTO tblADMembership (ParentAdObjectID, ChildAdObjectID) VALUES (@p0, @p1)", group, computer);
+            Sql.Execute(site.Database, "INSERT INTO tblKeyboard (AssetID, Layout) VALUES (@p0, '00000813')", pc);
+            Sql.Execute(site.Database, "INSERT INTO tblIISSite (AssetID, Name, IISSiteId, State) VALUES (@p0, 'Intranet', 2, 'Started')", pc);
+            Sql.Execute(site.Database, "INSERT INTO tblHyperVGuest (AssetID, Name, EnabledState, HealthState, Memory) VALUES (@p0, 'VM-BUILD', 3, 20, 2048)", pc);
+
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string ad = Section(client, "ActiveDirectory", pc);
+                Assert.Contains("check-round-16.png", ad);                           // a member of the domain
+                Assert.Contains(">OU=Sales</a>", ad);
+                Assert.Contains("Global security group", Section(client, "AdGroups", pc));
+                Assert.Contains("Belgian (Period) (Dutch (Belgium))", Section(client, "KeyboardLayouts", pc));
+                string sites = Section(client, "IISSites", pc);
+                Assert.Contains("Intranet", sites);
+                Assert.DoesNotContain(">assetid<", sites);
+                string guests = Section(client, "HyperVguests", pc);
+                Assert.Contains("nok.png", guests);                                  // switched off
+                Assert.Contains("Failure", guests);
+                Assert.Contains("2048 MB", guests);
+                Assert.DoesNotContain("<table", Section(client, "MacPartitions", pc)); // nothing scanned: no section
+            }
+        }
+    }
+}
