@@ -1,3 +1,5 @@
+using LS.Models.Sccm;
+
 namespace LS.Controllers.Sccm
 {
     /// <summary>The SCCM data of the assets.</summary>
@@ -8,6 +10,16 @@ namespace LS.Controllers.Sccm
         public SccmController(LS.DAL.SccmRepository repository)
         {
             _repository = repository;
+        }
+
+        public SccmServer GetSccmServerByAssetId(int assetId)
+        {
+            return _repository.GetSccmServerByAssetId(assetId);
+        }
+
+        public SccmAsset GetSccmInfoByAssetId(int assetId)
+        {
+            return _repository.GetSccmInfoByAssetId(assetId);
         }
     }
 }
