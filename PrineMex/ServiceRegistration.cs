@@ -188,6 +188,13 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.Softwares.ISoftwareHistoryManager, PrineMex.BL.Softwares.SoftwareHistoryManager>();
             services.AddSingleton<PrineMex.IBL.DatabaseCleaning.IDuplicatesCleanup, Service.DatabaseCleaning.DuplicatesCleanup>();
             services.AddSingleton<Service.Jobs.DuplicateCleanupJob>();
+            services.AddSingleton<ICloudUnlinkingManager>(provider => provider.GetRequiredService<CloudService>());
+            services.AddSingleton<PrineMex.IBL.Recognition.INegotiatedTermsManager, PrineMex.BL.Recognition.NegotiatedTermsManager>();
+            services.AddSingleton<PrineMex.IDL.Recognition.IDeviceRecognitionRepository, PrineMex.DL.Recognition.DeviceRecognitionRepository>();
+            // the upgrade actions, in the order of their upgrades
+            services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.CheckNegotiatedTerms>();
+            services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.CreateAssetChangeLog>();
+            services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.PerformUnlinkCloudInstallationWithoutDataDeletion>();
             return services;
         }
 

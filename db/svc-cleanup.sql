@@ -27,3 +27,20 @@ CREATE TABLE tblMacApplications (
     Lastchanged datetime NULL
 )
 GO
+-- The upgrade actions that ran on this database (UpgradeActionManager runs each once).
+CREATE TABLE tsysUpgradeActions (
+    ActionName nvarchar(150) NOT NULL PRIMARY KEY,
+    Version nvarchar(50) NULL,
+    Executed datetime NOT NULL
+)
+GO
+-- Recognition: the devices waiting to be recognized, and when recognition last learnt of a device.
+-- (The installation's negotiated terms are tsysConfig.NegotiatedTerms and NegotiatedTermsSet, in web.sql.)
+CREATE TABLE tsysRecognitionQueue (
+    QueueID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MacAddress nvarchar(100) NOT NULL,
+    Added datetime NOT NULL
+)
+GO
+ALTER TABLE tblDeviceRecognition ADD LastChanged datetime NULL
+GO

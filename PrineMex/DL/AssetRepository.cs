@@ -91,6 +91,14 @@ namespace PrineMex.DL
             }
         }
 
+        public List<Asset> GetAssetsWithDeviceRecognition(IDbContext context)
+        {
+            using (var table = DB.Instance.ExecuteDataset(context.Connection, $"SELECT {Columns} FROM tblAssets WHERE Mac IN (SELECT MacAddress FROM tblDeviceRecognition)"))
+            {
+                return Utils.DataTableToList<Asset>(table).ToList();
+            }
+        }
+
         public void UpdateAndSave(Asset asset)
         {
             using (IDbConnection connection = DB.Instance.NewDbConnection())

@@ -37,6 +37,10 @@ namespace PrineMex.DL
 
         public IDbConnection Connection { get; }
 
+        public void SaveChanges()
+        {
+        }
+
         public void Dispose()
         {
             if (ownsConnection)

@@ -25,5 +25,9 @@ namespace PrineMex.IDL
         /// Saves the asset's type, OS name, version, build number and time of change.
         /// </summary>
         void UpdateAndSave(Asset asset);
+        /// <summary>
+        /// The assets whose MAC recognition knows (tblDeviceRecognition).
+        /// </summary>
+        List<Asset> GetAssetsWithDeviceRecognition(IDbContext context);
     }
 }

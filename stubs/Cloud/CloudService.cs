@@ -1,6 +1,7 @@
 // Stand-in for the cloud service that an installation can be linked to (a server that can't be had
 // here): this installation is never linked. It has no cloud configuration, so the start skips the
-// cloud settings; connection details can't be imported and resource files can't be fetched.
+// cloud settings; connection details can't be imported, resource files can't be fetched and an
+// unlinking is never confirmed.
 using System;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
@@ -13,7 +14,7 @@ using PrineMex.Logging;
 
 namespace PrineMex.Cloud
 {
-    public class CloudService : ICloudApiManager, ICloudSyncStatusManager, ILecConnectionManager, IResourceApiManager
+    public class CloudService : ICloudApiManager, ICloudSyncStatusManager, ILecConnectionManager, IResourceApiManager, ICloudUnlinkingManager
     {
         public CloudConfiguration GetCloudConfiguration(string serverName)
         {
@@ -51,6 +52,12 @@ namespace PrineMex.Cloud
         public ExternalResource GetResourceFileByResourceType(ResourceType resourceType)
         {
             throw Unavailable();
+        }
+
+        public bool Unlink(string serverName)
+        {
+            Logger.Warn($"{serverName} is not unlinked from {Constants.CloudAbbreviation}: the cloud service is not available");
+            return false;
         }
 
         private static Exception Unavailable()

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using PrineMex.DL.Infrastructure;
+using PrineMex.Domain;
 using PrineMex.Domain.Enums;
+using PrineMex.Domain.Recognition;
+using Ralvorix.EF.Toolkit;
 using PrineMex.IBL.AssetChangeLog;
 
 namespace PrineMex.BL.AssetChangeLog
@@ -70,6 +73,28 @@ namespace PrineMex.BL.AssetChangeLog
                 object last = DB.Instance.ExecuteScalar(connection, "SELECT TOP 1 Source FROM tblAssetChangeLog WHERE AssetID = @assetid AND ColumnName = @column ORDER BY ChangeID DESC",
                     DB.Instance.NewDBParameter("@assetid", assetId), DB.Instance.NewDBParameter("@column", column));
                 return last != null && last != DBNull.Value && Convert.ToInt32(last) == (int)source;
+            }
+        }
+
+        public void CreateChangeLogsForExistingAsset(Asset asset, DeviceRecognition deviceRecognition, IDbContext dbContext)
+        {
+            using (DataTable table = DB.Instance.ExecuteDataset(dbContext.Connection, "SELECT a.AssetType, c.Manufacturer, c.Model, c.Serialnumber, a.OScode, a.Version FROM tblAssets a LEFT JOIN tblAssetCustom c ON c.AssetID = a.AssetID WHERE a.AssetID = @assetid",
+                       DB.Instance.NewDBParameter("@assetid", asset.Id)))
+            {
+                if (table.Rows.Count == 0)
+                {
+                    return;
+                }
+
+                DataRow row = table.Rows[0];
+                var known = new Dictionary<string, string>
+                {
+                    ["AssetType"] = ((int)deviceRecognition.Type).ToString(), ["Manufacturer"] = deviceRecognition.Brand, ["Model"] = deviceRecognition.Model,
+                    ["Serialnumber"] = deviceRecognition.Serial, ["OScode"] = deviceRecognition.OsName, ["Version"] = deviceRecognition.OsVersion
+                };
+                var changes = known.Where(field => !string.IsNullOrEmpty(field.Value) && string.Equals(Text(row[field.Key]), field.Value, StringComparison.OrdinalIgnoreCase))
+                    .Select(field => Tuple.Create(field.Key, string.Empty, field.Value)).ToList();
+                this.Write(table, changes, asset.Id, AssetChangeSource.Recognition, null);
             }
         }
 

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using PrineMex.Domain;
 using PrineMex.Domain.Enums;
+using PrineMex.Domain.Recognition;
+using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IBL.AssetChangeLog
 {
@@ -25,6 +28,11 @@ namespace PrineMex.IBL.AssetChangeLog
         /// Whether the source made the last logged change of the asset's field.
         /// </summary>
         bool IsAssetFieldUpdatedBySource(int assetId, AssetField assetField, AssetChangeSource source);
+        /// <summary>
+        /// Logs recognition as the source of the asset's fields that hold what recognition knows
+        /// of its device.
+        /// </summary>
+        void CreateChangeLogsForExistingAsset(Asset asset, DeviceRecognition deviceRecognition, IDbContext dbContext);
         void AddChangeLogForChangedAssetCustom(DataRow row, int assetId, AssetChangeSource source, Action update, Dictionary<AssetField, AssetChangeSource> changedFields);
     }
 }

@@ -9,5 +9,8 @@ namespace Ralvorix.EF.Toolkit
     public interface IDbContext : IDisposable
     {
         IDbConnection Connection { get; }
+
+        /// <summary>Ends the unit of work: the repositories have written their changes at once.</summary>
+        void SaveChanges();
     }
 }
