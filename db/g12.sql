@@ -9,3 +9,30 @@ CREATE TABLE tsysAssetRelationTypes (
     CloudId uniqueidentifier NULL
 )
 GO
+CREATE TABLE tsysNotificationCategories (
+    NotificationCategoryId int NOT NULL PRIMARY KEY,
+    CategoryName nvarchar(100) NOT NULL,
+    Description nvarchar(max) NULL,
+    IsSelected bit NOT NULL DEFAULT 1
+)
+GO
+INSERT INTO tsysNotificationCategories (NotificationCategoryId, CategoryName, Description, IsSelected)
+VALUES (-1, 'General', 'Notifications about the installation itself; these are always shown.', 1)
+GO
+CREATE TABLE tsysMetrics (
+    MetricId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Title nvarchar(250) NOT NULL,
+    Description nvarchar(max) NULL,
+    Data nvarchar(max) NULL,
+    LastSent datetime NULL
+)
+GO
+CREATE TABLE htblnews (
+    newsid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    type int NOT NULL,
+    description nvarchar(250) NOT NULL,
+    text nvarchar(max) NULL,
+    enabled bit NOT NULL DEFAULT 1,
+    sort int NOT NULL DEFAULT 0
+)
+GO

@@ -20,7 +20,8 @@ CREATE TABLE tsysConfig (
     IsExtendedDisplayScanningEnabled bit NOT NULL DEFAULT 0,
     AllowMetrics bit NOT NULL DEFAULT 0,
     WebServerType int NOT NULL DEFAULT 0,
-    LatestAgentVersion nvarchar(50) NULL
+    LatestAgentVersion nvarchar(50) NULL,
+    MetricsScanServer nvarchar(250) NULL
 )
 GO
 INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess, AssetState, FirstRun, InstallationMode, InstallStatus)

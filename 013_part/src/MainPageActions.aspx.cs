@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using LS;
+using Enums = LS.Enums;
 using LS.CF;
 
 

@@ -1,0 +1,8 @@
+namespace LS.Models
+{
+    /// <summary>A scanning server registered in tsysASServers.</summary>
+    public class ScanServer
+    {
+        public string ServerName { get; set; }
+    }
+}
