@@ -21,6 +21,8 @@ CREATE TABLE tsysConfig (
     AllowMetrics bit NOT NULL DEFAULT 0,
     WebServerType int NOT NULL DEFAULT 0,
     LatestAgentVersion nvarchar(50) NULL,
+    NegotiatedTerms bit NOT NULL DEFAULT 0,
+    NegotiatedTermsSet datetime NULL,
     MetricsScanServer nvarchar(250) NULL
 )
 GO
