@@ -92,3 +92,143 @@ ALTER TABLE tblHyperVGuest ADD HealthState int NULL
 GO
 ALTER TABLE tblHyperVGuest ADD Memory int NULL
 GO
+-- The last time another asset's scan gathered data of an asset (a Hyper-V host's scan of its guests).
+CREATE TABLE tblIndirectScan (
+    AssetId int NOT NULL,
+    ScannedById int NOT NULL,
+    LastChanged datetime NOT NULL
+)
+GO
+-- The monitor model (tblExtendedDisplayUni) an asset is.
+ALTER TABLE tblAssetCustom ADD ExtendedDisplayUniId int NULL
+GO
+CREATE TABLE tblExtendedDisplayUni (
+    ExtendedDisplayUniId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SizeInInch float NULL, MaxResolution nvarchar(50) NULL, AspectRatio nvarchar(20) NULL, ResponseTimeInMs float NULL,
+    HDType nvarchar(50) NULL, DisplayTech nvarchar(50) NULL, RefreshRate float NULL, Panel nvarchar(50) NULL,
+    HeightInCm float NULL, WidthInCm float NULL, DiagonalInCm float NULL,
+    HasSpeakers bit NULL, HasCamera bit NULL, HasUsbHub bit NULL,
+    UsbUpstream nvarchar(50) NULL, NrOfUsbUpstream int NULL, UsbTypeADownstream int NULL, NrOfVga int NULL, NrOfDvi int NULL,
+    NrOfHdmi int NULL, HdmiVersion nvarchar(20) NULL, NumberOfDisplayPorts int NULL, DisplayPortVersion nvarchar(20) NULL, SdrPer1000u float NULL,
+    EnergyClass nvarchar(10) NULL, AverageWattUsage float NULL, StandByWattUsage float NULL, MaxWattUsage float NULL,
+    WattUsageWhenOff float NULL, WattPowerSave float NULL, AcVoltage nvarchar(50) NULL, AcFreqInHz nvarchar(50) NULL, CurrentInA float NULL
+)
+GO
+-- The AWS scan's VPCs and instances (each an asset) with their details.
+CREATE TABLE tblAWSContainer (
+    AWSContainerId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetId int NOT NULL,
+    VpcId nvarchar(100) NOT NULL,
+    State nvarchar(50) NULL,
+    IsDefault bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblAWSInstance (
+    AWSInstanceId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetId int NOT NULL,
+    AWSContainerId int NOT NULL,
+    InstanceId nvarchar(100) NOT NULL,
+    State nvarchar(50) NULL, InstanceType nvarchar(50) NULL, AWSAmiId int NULL, Platform nvarchar(50) NULL, Architecture nvarchar(50) NULL,
+    Kernel nvarchar(100) NULL, CoreCount int NULL, ThreadsPerCore int NULL, CpuCredits nvarchar(50) NULL, Environment nvarchar(100) NULL,
+    Hypervisor nvarchar(50) NULL, InstanceProfileArn nvarchar(300) NULL, InstanceProfileId nvarchar(100) NULL, KeyPairName nvarchar(150) NULL,
+    PublicDnsName nvarchar(300) NULL, PublicIpAddress nvarchar(50) NULL, RootDeviceName nvarchar(100) NULL, RootDeviceType nvarchar(50) NULL,
+    VirtualizationType nvarchar(50) NULL, GroupName nvarchar(150) NULL, LifeCycle nvarchar(50) NULL, Region nvarchar(50) NULL,
+    AvailabilityZone nvarchar(50) NULL, AWSSubnetId int NULL, AWSHostId int NULL
+)
+GO
+CREATE TABLE tblAWSAmi (
+    AWSAmiId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ImageId nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tblAWSSubnet (
+    AWSSubnetId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SubnetId nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tblAWSHost (
+    AWSHostId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HostId nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tblAWSElasticGpu (
+    AWSInstanceId int NOT NULL,
+    ElasticGpuId nvarchar(100) NOT NULL,
+    Type nvarchar(50) NULL,
+    State nvarchar(50) NULL
+)
+GO
+CREATE TABLE tblAWSProductCode (
+    AWSInstanceId int NOT NULL,
+    ProductCodeId nvarchar(100) NOT NULL,
+    ProductCodeType nvarchar(50) NULL
+)
+GO
+-- The Azure scan's resource groups and virtual machines (each an asset), their subnets and networks; tags as JSON.
+CREATE TABLE tblAzureResourceGroup (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetId int NOT NULL,
+    Name nvarchar(150) NOT NULL,
+    SubscriptionId nvarchar(100) NULL,
+    Region nvarchar(50) NULL,
+    Tags nvarchar(max) NULL
+)
+GO
+ALTER TABLE tblAzureVirtualMachine ADD ResourceGroupId int NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD SubnetId int NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD Size nvarchar(50) NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD MaxDataDiskCount int NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD ResourceDiskSizeInMb int NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD Region nvarchar(50) NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD Tags nvarchar(max) NULL
+GO
+CREATE TABLE tblAzureVirtualNetwork (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(150) NOT NULL
+)
+GO
+CREATE TABLE tblAzureSubnet (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NetworkId int NOT NULL,
+    AddressPrefix nvarchar(50) NULL
+)
+GO
+-- The Intune and Workspace One UEM devices' OS and identity.
+ALTER TABLE tblIntuneDevice ADD OsName nvarchar(100) NULL
+GO
+ALTER TABLE tblIntuneDevice ADD OsVersion nvarchar(100) NULL
+GO
+ALTER TABLE tblIntuneDevice ADD CodeName nvarchar(100) NULL
+GO
+ALTER TABLE tblIntuneDevice ADD AndroidSecurityPatchLevel nvarchar(50) NULL
+GO
+ALTER TABLE tblIntuneDevice ADD Imei nvarchar(50) NULL
+GO
+ALTER TABLE tblIntuneDevice ADD Meid nvarchar(50) NULL
+GO
+ALTER TABLE tblIntuneDevice ADD SubscriberCarrier nvarchar(100) NULL
+GO
+ALTER TABLE tblIntuneDevice ADD FreeStorageSpaceInBytes bigint NULL
+GO
+ALTER TABLE tblIntuneDevice ADD TotalStorageSpaceInBytes bigint NULL
+GO
+ALTER TABLE tblIntuneDevice ADD EnrolledDateTime datetime NULL
+GO
+ALTER TABLE tblIntuneDevice ADD LastSyncDateTime datetime NULL
+GO
+ALTER TABLE tblAirWatchDevice ADD OsName nvarchar(100) NULL
+GO
+ALTER TABLE tblAirWatchDevice ADD OsVersion nvarchar(100) NULL
+GO
+ALTER TABLE tblAirWatchDevice ADD CodeName nvarchar(100) NULL
+GO
+ALTER TABLE tblAirWatchDevice ADD Imei nvarchar(50) NULL
+GO
+ALTER TABLE tblAirWatchDevice ADD LastEnrolledOn datetime NULL
+GO

@@ -12,6 +12,8 @@ using Ralvorix.FeatureToggles;
 using LS.Models;
 using LS.WS;
 using LS.Models.Assets;
+using System.Web.Profile;
+using ASP;
 
 public partial class Asset_Summary_ExtendedDisplay : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
@@ -36,7 +38,7 @@ protected global_asax ApplicationInstance
 //-----------------------------------------------------------------------------
 protected void Page_Load(object sender, System.EventArgs e)
 {
-    User.Current().CheckRoleRedirect(Enums.Permission.USER);
+    LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.USER);
 
     int iAssetId = int.Parse(Request["AssetID"]);
     if (FeatureTogglesProvider.IsProductivityDisplaysEnabled)

@@ -14,7 +14,7 @@ public partial class Asset_Summary_Intune : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         int.Parse(Request["AssetID"]);
         Type = (AssetType)int.Parse(Request["type"]);
 

@@ -11,7 +11,7 @@ public partial class Asset_Summary_WarrantySummaryData : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         int assetid = int.Parse(Request["AssetID"]);
 
         DsWarranty = DB.ExecuteDataset(@"SELECT tblWarranty.PurchaseCountry, tblWarranty.ShipDate, tblWarrantyDetails.WarrantyStartDate,

@@ -20,7 +20,7 @@ public partial class Asset_Summary_Aws : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(Permission.ViewAssets);
 
         int assetIdForDetails = int.Parse(Request["AssetID"]);
         AssetType assetType = (AssetType)(int.Parse(Request["type"]));

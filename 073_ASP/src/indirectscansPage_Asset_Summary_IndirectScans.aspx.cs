@@ -20,7 +20,7 @@ public partial class Asset_Summary_IndirectScans : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(Permission.ViewAssets);
 
         int assetId = int.Parse(Request["AssetID"]);
         IndirectScans = IndirectScanController.GetAll(assetId);

@@ -4,7 +4,22 @@ namespace LS.Enums
     public enum AssetType
     {
         Windows = -1,
+        Unknown = 0,
+        Macintosh = 3,
+        AppleMacs = 3,
         Printer = 16,
-        Location = 66
+        AwsEc2Environment = 45,
+        Location = 66,
+        AndroidsAndTablets = 83,
+        Android = 83,
+        Ipads = 84,
+        IPad = 84,
+        Iphones = 85,
+        IPhone = 85,
+        IPod = 86,
+        WindowsCellphones = 87,
+        WindowsPhone = 87,
+        Cellphones = 88,
+        CellPhone = 88
     }
 }

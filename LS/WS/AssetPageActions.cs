@@ -44,7 +44,7 @@ namespace LS.WS
 
         /// <summary>A heading row over <paramref name="colspan"/> columns, in the group <paramref name="group"/> (rel); an
         /// expandable one shows its icon. <paramref name="cssClass"/> is the row's class.</summary>
-        public static string MakeSummaryHeaderRow(string title, bool expandable, int colspan, string icon, string group, string cssClass, string id)
+        public static string MakeSummaryHeaderRow(string title, bool expandable = false, int colspan = 2, string icon = "", string group = "", string cssClass = "", string id = "")
         {
             var html = new StringBuilder("\n<tr");
             if (!string.IsNullOrEmpty(id)) html.Append(" id=\"" + HttpUtility.HtmlAttributeEncode(id) + "\"");

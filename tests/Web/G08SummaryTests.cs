@@ -59,5 +59,42 @@ namespace Tests.Web
                 Assert.DoesNotContain("<table", Section(client, "MacPartitions", pc)); // nothing scanned: no section
             }
         }
+
+        [Fact]
+        public void The_cloud_and_mobile_sections_show_the_instance_machine_or_device_that_the_asset_is()
+        {
+            int vpcAsset = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('vpc-7', 'vpc-7', 45)");
+            int vpc = Insert("AWSContainerId", "INSERT INTO tblAWSContainer (AssetId, VpcId, State, IsDefault) VALUES (@p0, 'vpc-7', 'pending', 0)", vpcAsset);
+            int ec2 = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('i-77', 'i-77', -1)");
+            int ami = Insert("AWSAmiId", "INSERT INTO tblAWSAmi (ImageId) VALUES ('ami-77')");
+            Sql.Execute(site.Database, @"INSERT INTO tblAWSInstance (AssetId, AWSContainerId, InstanceId, State, InstanceType, AWSAmiId, Platform, Region, AvailabilityZone)
+                VALUES (@p0, @p1, 'i-77', 'stopped', 't3.large', @p2, 'windows', 'eu-west-1', 'eu-west-1b')", ec2, vpc, ami);
+            int vm = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('AZVM', 'AZVM', -1)");
+            int group = Insert("Id", "INSERT INTO tblAzureResourceGroup (AssetId, Name, SubscriptionId, Tags) VALUES (@p0, 'rg-test', 'sub-77', '{\"env\":\"test\"}')", vpcAsset);
+            Sql.Execute(site.Database, "INSERT INTO tblAzureVirtualMachine (AssetID, ResourceGroupId, Size, ResourceDiskSizeInMb, Tags) VALUES (@p0, @p1, 'B1s', 4096, '{\"owner\":\"ops\"}')", vm, group);
+            int phone = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('PHONE', 'PHONE', 83)");
+            int intune = Insert("Id", "INSERT INTO tblIntuneDevice (AssetId, OsName, OsVersion, CodeName) VALUES (@p0, 'Android', '14', 'UpsideDownCake')", phone);
+            Sql.Execute(site.Database, "INSERT INTO tblAirWatchDevice (AirWatchDeviceId, AssetId, OsName, Imei, LastEnrolledOn) VALUES (77, @p0, 'Android', '35-209900', GETDATE())", phone);
+            Sql.Execute(site.Database, "INSERT INTO tblIndirectScan (AssetId, ScannedById, LastChanged) VALUES (@p0, 16, GETDATE())", vm);
+
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string instance = Section(client, "Aws", ec2);
+                Assert.Contains("t3.large", instance);
+                Assert.Contains("ami-77", instance);
+                Assert.Contains("s2_16.png", instance);                      // stopped
+                Assert.Contains("AssetID=" + vpcAsset, instance);            // its VPC
+                Assert.Contains("pending", client.GetStringAsync("Asset/Summary/Aws.aspx?AssetID=" + vpcAsset + "&type=45").Result);
+                string azure = Section(client, "Azure", vm, "&vmid=1");
+                Assert.Contains("rg-test", azure);
+                Assert.Contains("4GB", azure);
+                Assert.Contains("owner: ops", azure);
+                Assert.Contains("env: test", client.GetStringAsync("Asset/Summary/Azure.aspx?AssetID=" + vpcAsset + "&type=40").Result);
+                Assert.Contains("UpsideDownCake", client.GetStringAsync("Asset/Summary/Intune.aspx?AssetID=" + phone + "&type=83&deviceid=" + intune).Result);
+                Assert.Contains("35-209900", client.GetStringAsync("Asset/Summary/VMwareWorkspaceOneUem.aspx?AssetID=" + phone + "&type=83&deviceid=77").Result);
+                Assert.Contains("Last Hyper-V scan", Section(client, "IndirectScans", vm));
+            }
+        }
     }
 }

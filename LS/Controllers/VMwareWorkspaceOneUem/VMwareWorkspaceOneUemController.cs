@@ -1,13 +1,22 @@
+using LS.DAL;
+using LS.DAL.VMwareWorkspaceOneUem;
+using LS.Models.VMwareWorkspaceOneUem;
+
 namespace LS.Controllers.VMwareWorkspaceOneUem
 {
     /// <summary>The VMware Workspace One UEM devices of the assets.</summary>
     public class VMwareWorkspaceOneUemController
     {
-        private readonly LS.DAL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemRepository _repository;
+        private readonly VMwareWorkspaceOneUemRepository _repository;
 
-        public VMwareWorkspaceOneUemController(LS.DAL.VMwareWorkspaceOneUem.VMwareWorkspaceOneUemRepository repository)
+        public VMwareWorkspaceOneUemController(VMwareWorkspaceOneUemRepository repository)
         {
             _repository = repository;
+        }
+
+        public VMwareWorkspaceOneUemDevice GetVMwareWorkspaceOneUEMDeviceForAssetId(int assetId)
+        {
+            return RowMapper.MapFirst<VMwareWorkspaceOneUemDevice>(_repository.GetDeviceByAssetId(assetId));
         }
     }
 }

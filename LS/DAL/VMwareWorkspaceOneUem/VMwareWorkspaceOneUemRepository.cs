@@ -1,7 +1,13 @@
+using System.Data;
+
 namespace LS.DAL.VMwareWorkspaceOneUem
 {
-    /// <summary>The VMware Workspace One UEM devices of the assets.</summary>
+    /// <summary>The VMware Workspace One UEM devices of the assets (tblAirWatchDevice).</summary>
     public class VMwareWorkspaceOneUemRepository
     {
+        public DataTable GetDeviceByAssetId(int assetId)
+        {
+            return DB.ExecuteDataset("SELECT * FROM tblAirWatchDevice WHERE AssetId = @assetId", DB.NewDBParameter("@assetId", assetId));
+        }
     }
 }

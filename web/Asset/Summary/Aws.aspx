@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Aws.aspx.cs" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Aws.aspx.cs" Inherits="Asset_Summary_Aws" %>
 <% if(DsAwsContainer != null || DsAwsInstance!= null) { %>
     <table width="100%" border="0" cellpadding="3" cellspacing="1" style="border-collapse: collapse">
         <%=AssetPageActions.MakeSummaryHeaderRow("AWS", false, 2 ,"", "", "", "") %>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Azure.aspx.cs" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Azure.aspx.cs" Inherits="Asset_Summary_Azure" %>
 <% if(AzureVirtualMachine != null || ResourceGroup != null) { %>
     <table width="100%" border="0" cellpadding="3" cellspacing="1" style="border-collapse: collapse">
           <%=AssetPageActions.MakeSummaryHeaderRow("Azure", false, 2 ,"", "", "", "") %>

@@ -95,14 +95,14 @@
           <td width="90" align="right" valign="top" style="white-space: nowrap"><strong>Enrollment date:</strong></td>
           <td align="left" class="stippel"><img align="absbottom" alt="" height="16" width="16" style="margin-right: 3px;" src="<%=LS.General.PathPrefix()%>images/enrolled.png"/><%
               try
-              {%><%= IntuneDevice.EnrolledDateTime.Value.ToString(User.Current().DateTimeFormat)%><%}
+              {%><%= IntuneDevice.EnrolledDateTime.Value.ToString(LS.User.Current().DateTimeFormat)%><%}
               catch{%><%= HttpUtility.HtmlEncode(IntuneDevice.EnrolledDateTime)%><%} %></td>
      </tr>
 				  <tr>
           <td width="90" align="right" valign="top" style="white-space: nowrap"><strong>Last sync:</strong></td>
           <td align="left" class="stippel"><img align="absbottom" alt="" height="16" width="16" style="margin-right: 3px;" src="<%=LS.General.PathPrefix()%>images/swap.png"/><%
               try
-              {%><%= IntuneDevice.LastSyncDateTime.Value.ToString(User.Current().DateTimeFormat)%><%}
+              {%><%= IntuneDevice.LastSyncDateTime.Value.ToString(LS.User.Current().DateTimeFormat)%><%}
               catch{%><%= HttpUtility.HtmlEncode(IntuneDevice.LastSyncDateTime)%><%} %></td>
      </tr>
 <%}  %>

@@ -1,0 +1,8 @@
+namespace LS.Models.AWS
+{
+    /// <summary>An AWS dedicated host (tblAWSHost).</summary>
+    public class AwsHost
+    {
+        public string HostId;
+    }
+}

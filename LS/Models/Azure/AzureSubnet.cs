@@ -1,0 +1,11 @@
+namespace LS.Models.Azure
+{
+    /// <summary>A subnet of an Azure virtual network (tblAzureSubnet).</summary>
+    public class AzureSubnet
+    {
+        public int Id;
+        public int NetworkId;
+        public string AddressPrefix;
+        public AzureVirtualNetwork Network;
+    }
+}

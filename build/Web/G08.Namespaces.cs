@@ -1,0 +1,3 @@
+// Namespaces that the asset detail pages (G08) import (using directives) but whose types no file of the first commit names.
+namespace LS.Helpers { }
+namespace LS.Models.List { }
