@@ -36,3 +36,22 @@ CREATE TABLE htblnews (
     sort int NOT NULL DEFAULT 0
 )
 GO
+CREATE TABLE tsysLanguages (
+    LanguageId int NOT NULL PRIMARY KEY,
+    Name nvarchar(100) NOT NULL,
+    Enabled bit NOT NULL DEFAULT 1,
+    IsDefault bit NOT NULL DEFAULT 0
+)
+GO
+INSERT INTO tsysLanguages (LanguageId, Name, Enabled, IsDefault) VALUES (1, 'English', 1, 1)
+GO
+INSERT INTO tsysLanguages (LanguageId, Name, Enabled, IsDefault) VALUES (2, 'German', 1, 0)
+GO
+CREATE TABLE tsysHubLinks (
+    HubLinkId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HubName nvarchar(250) NOT NULL,
+    HubAddress nvarchar(250) NULL,
+    Status int NOT NULL DEFAULT 0,
+    Requested datetime NOT NULL DEFAULT GETDATE()
+)
+GO

@@ -4,6 +4,21 @@
     <script type="text/javascript">
         $(document).ready(function () {
             $("#navigationLeft a#hubLinksOverview").addClass("active");
+            LoadHubLinks();
+        });
+
+        function LoadHubLinks() {
+            $("#pendinghublinks").load("<%= LS.General.PathPrefix() %>configuration/HubLinkOverview/PendingHubLinks.aspx");
+            $("#approvedhublinks").load("<%= LS.General.PathPrefix() %>configuration/HubLinkOverview/ApprovedHubLinks.aspx");
+        }
+
+        $(document).on('click', '.hublinkaction', function (e) {
+            e.preventDefault();
+            $.post("<%= LS.General.PathPrefix() %>configuration/HubLinkOverview/HubLinkOverviewActions.aspx?action=" + $(this).attr('data-action'), { id: $(this).attr('data-id') }, function (data) {
+                data = JSON.parse(data);
+                if (data.Error) CustomAlert(data.Emsg, 'Error', 'error');
+                LoadHubLinks();
+            });
         });
     </script>
 </asp:Content>

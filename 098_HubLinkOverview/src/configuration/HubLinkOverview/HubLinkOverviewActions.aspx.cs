@@ -21,7 +21,7 @@ namespace configuration.HubLinkOverview
             JsReturnObject retObj = null;
             try
             {
-                User.Current().CheckRoleRedirect(Permission.MANAGE_HUB);
+                LS.User.Current().CheckRoleRedirect(Permission.MANAGE_HUB);
                 var pg = new HubLinkOverviewActions(new HubLinkController(new HubLinkRepository()));
                 retObj = pg.Load(HttpContext.Current, httpCurrentPage.IsPostBack);
             }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HubLinkOverviewActions.aspx.cs" Inherits="configuration.HubLinkOverview.Configuration_HubLinkOverview_HubLinkOverviewActions" EnableViewState="false" %>
