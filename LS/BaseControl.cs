@@ -8,7 +8,7 @@ namespace LS
     /// (<c>tsysWebTabControls</c>, asked for with <c>?TabControlID=</c>). A widget's settings are its state, an XML
     /// element kept with the widget; its edit panel posts them back to <see cref="FormAction"/>.
     /// </summary>
-    public class BaseControl : NoViewStatePage
+    public class BaseControl : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
     {
         public XElement State;
 

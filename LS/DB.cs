@@ -72,13 +72,14 @@ namespace LS
             return ExecuteDataset(query, raiseError, parameters);
         }
 
-        /// <summary>The rows of <paramref name="sql"/>, kept in the cache under <paramref name="key"/> for <paramref name="minutes"/> minutes.</summary>
+        /// <summary>The rows of <paramref name="sql"/> (a query, or the name of a database object: one word), kept in the cache under
+        /// <paramref name="key"/> for <paramref name="minutes"/> minutes.</summary>
         public static DataTable GetDataFromCache(bool refresh, int minutes, string key, string sql, params IDbDataParameter[] parameters)
         {
             var table = HttpRuntime.Cache[key] as DataTable;
             if (table == null || refresh)
             {
-                table = ExecuteDataset(sql, parameters);
+                table = sql.Trim().IndexOf(' ') < 0 ? ExecuteObject(sql.Trim(), true, parameters) : ExecuteDataset(sql, parameters);
                 HttpRuntime.Cache.Insert(key, table, null, DateTime.UtcNow.AddMinutes(minutes), Cache.NoSlidingExpiration);
             }
             return table;

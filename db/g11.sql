@@ -1,1 +1,29 @@
 -- The dashboard's and widgets' tables (G11); the widget list itself is in db/web.sql beside its table.
+CREATE TABLE tblOperatingsystem (
+    OSID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    Caption nvarchar(300) NULL,
+    Version nvarchar(100) NULL
+)
+GO
+CREATE TABLE tblSystemEnclosure (
+    AssetID int NOT NULL PRIMARY KEY,
+    ChassisTypes int NOT NULL
+)
+GO
+CREATE TABLE tsysChassisTypes (
+    ChassisTypes int NOT NULL PRIMARY KEY,
+    ChassisName nvarchar(100) NOT NULL,
+    Image nvarchar(100) NOT NULL
+)
+GO
+INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (3, 'Desktop', 'desktop10.png')
+GO
+INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (9, 'Laptop', 'laptop10.png')
+GO
+INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (10, 'Notebook', 'laptop10.png')
+GO
+INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (17, 'Main System Chassis', 'server10.png')
+GO
+INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (23, 'Rack Mount Chassis', 'server10.png')
+GO

@@ -147,9 +147,6 @@ CREATE TABLE tsysWebControls (
     Editable bit NOT NULL DEFAULT 0
 )
 GO
--- the widgets a tab can hold (G11), by their pages
-INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web note', 'images/widgets/note.png', 'Controls/note.aspx', 0)
-GO
 CREATE TABLE tsysWebTabControls (
     TabControlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     tabid int NOT NULL,

@@ -7,7 +7,7 @@ public partial class Widgets_IPLocations : System.Web.UI.Page
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");
         Response.Expires = -1;
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.ViewReportCenter);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewReportCenter);
 
         // Counts active assets (State = 1) that have a non-empty IP address, grouped per named
         // location; location -1 and blank names are kept out of this query.
@@ -78,7 +78,7 @@ public partial class Widgets_IPLocations : System.Web.UI.Page
         </table>
        ");
             // The config link is shown only to users who may configure the web console.
-            if (LS.User.Current().IsInRole(Enums.Permission.ConfigureWebConsole))
+            if (LS.User.Current().IsInRole(LS.Enums.Permission.ConfigureWebConsole))
             {
                 Response.Write("<div style=\"float:right\"><a href=\"" + LS.General.PathPrefix() + "configuration/AssetGroups/\" class=\"sml\">config</a></div>");
             }

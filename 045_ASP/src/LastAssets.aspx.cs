@@ -13,7 +13,7 @@ public partial class LastAssets : BaseControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.ViewReportCenter);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewReportCenter);
         dt = DB.ExecuteObject("Web50LastSeenAssets");
     }
 

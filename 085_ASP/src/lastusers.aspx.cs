@@ -14,7 +14,7 @@ public partial class Lastusers : BaseControl
     protected void Page_Load(object sender, EventArgs e)
     {
         // Only administrators see the last seen users; others are redirected.
-        User.Current().CheckRoleRedirect(Enums.Permission.Admin);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Admin);
 
         dt = DB.ExecuteObject("Web50LastSeenUsers", true);
     }

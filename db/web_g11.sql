@@ -1,0 +1,63 @@
+-- The dashboard's rows in the web console's tables of db/web.sql (G11): the widgets a tab can hold (tsysWebControls)
+-- and the widgets' queries (tsysDBObjects).
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web note', 'images/widgets/note.png', 'Controls/note.aspx', 0)
+GO
+-- The widgets' queries (views and procedures on SQL Server; their text here, as LS.DB.ExecuteObject reads it)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50assetoverview', 'SELECT tsysAssetTypes.AssetType, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10 AS Assettypeicon10, COUNT(tblAssets.AssetID) AS Total FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssetCustom.State = 1 GROUP BY tsysAssetTypes.AssetType, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon10 ORDER BY tsysAssetTypes.AssetTypename')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50chassis', 'SELECT COALESCE(tsysChassisTypes.ChassisName, ''Not scanned'') AS chassis, COALESCE(tblSystemEnclosure.ChassisTypes, 0) AS chassistype, COALESCE(tsysChassisTypes.Image, ''chassis10.png'') AS image, COUNT(tblAssets.AssetID) AS Total FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID LEFT OUTER JOIN tblSystemEnclosure ON tblSystemEnclosure.AssetID = tblAssets.AssetID LEFT OUTER JOIN tsysChassisTypes ON tsysChassisTypes.ChassisTypes = tblSystemEnclosure.ChassisTypes WHERE tblAssets.Assettype = -1 AND tblAssetCustom.State = 1 GROUP BY tsysChassisTypes.ChassisName, tblSystemEnclosure.ChassisTypes, tsysChassisTypes.Image ORDER BY COUNT(tblAssets.AssetID) DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50manufactureroverview', 'SELECT COALESCE(tblAssetCustom.Manufacturer, '''') AS Vendor, COUNT(tblAssets.AssetID) AS Total FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 GROUP BY COALESCE(tblAssetCustom.Manufacturer, '''') ORDER BY COUNT(tblAssets.AssetID) DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50OSOverview', 'SELECT tsysOS.OSname AS Description, tsysOS.Image, COUNT(tblAssets.AssetID) AS Total FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode WHERE tblAssetCustom.State = 1 GROUP BY tsysOS.OSname, tsysOS.Image ORDER BY tsysOS.OSname')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50computervendortotal', 'SELECT COALESCE(tblAssetCustom.Manufacturer, '''') AS Vendor, COUNT(tblAssets.AssetID) AS Total FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID WHERE tblAssets.Assettype = -1 AND tblAssetCustom.State = 1 GROUP BY COALESCE(tblAssetCustom.Manufacturer, '''') ORDER BY COUNT(tblAssets.AssetID) DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50Getmodels', 'SELECT COALESCE(tblAssetCustom.Model, '''') AS themodel, COUNT(tblAssets.AssetID) AS total FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID WHERE tblAssets.Assettype = -1 AND tblAssetCustom.State = 1 AND COALESCE(tblAssetCustom.Manufacturer, '''') = @manufacturer GROUP BY COALESCE(tblAssetCustom.Model, '''') ORDER BY COUNT(tblAssets.AssetID) DESC, COALESCE(tblAssetCustom.Model, '''')')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getdomains', 'SELECT tblADObjects.Domain AS domain, SUM(CASE WHEN tblADComputers.IsEnabled = 1 THEN 1 ELSE 0 END) AS Enabled, COUNT(tblADComputers.ADObjectID) AS Total FROM tblADComputers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADComputers.ADObjectID GROUP BY tblADObjects.Domain ORDER BY tblADObjects.Domain')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetOUsbydomain', 'SELECT tblADObjects.Domain AS domain, tblADComputers.OU AS ou, SUM(CASE WHEN tblADComputers.IsEnabled = 1 THEN 1 ELSE 0 END) AS enabled, COUNT(tblADComputers.ADObjectID) AS total FROM tblADComputers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADComputers.ADObjectID WHERE tblADObjects.Domain = @domain AND tblADComputers.OU <> '''' GROUP BY tblADObjects.Domain, tblADComputers.OU ORDER BY tblADComputers.OU')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getuserdomains', 'SELECT tblADObjects.Domain AS domain, SUM(CASE WHEN tblADusers.IsEnabled = 1 THEN 1 ELSE 0 END) AS Enabled, COUNT(tblADusers.ADObjectID) AS Total FROM tblADusers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADusers.ADObjectID GROUP BY tblADObjects.Domain ORDER BY tblADObjects.Domain')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetuserOUsbydomain', 'SELECT tblADObjects.Domain AS domain, tblADusers.OU AS myOU, SUM(CASE WHEN tblADusers.IsEnabled = 1 THEN 1 ELSE 0 END) AS enabled, COUNT(tblADusers.ADObjectID) AS total FROM tblADusers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADusers.ADObjectID WHERE tblADObjects.Domain = @domain AND LEN(tblADusers.OU) > 2 GROUP BY tblADObjects.Domain, tblADusers.OU ORDER BY tblADusers.OU')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50companytotal', 'SELECT COALESCE(tblADusers.Company, '''') AS company, SUM(CASE WHEN tblADusers.IsEnabled = 1 THEN 1 ELSE 0 END) AS Enabled, COUNT(tblADusers.ADObjectID) AS Total FROM tblADusers GROUP BY COALESCE(tblADusers.Company, '''') ORDER BY COALESCE(tblADusers.Company, '''')')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getdepartments', 'SELECT COALESCE(tblADusers.Department, '''') AS department, SUM(CASE WHEN tblADusers.IsEnabled = 1 THEN 1 ELSE 0 END) AS Enabled, COUNT(tblADusers.ADObjectID) AS Total FROM tblADusers WHERE COALESCE(tblADusers.Company, '''') = @company GROUP BY COALESCE(tblADusers.Department, '''') ORDER BY COALESCE(tblADusers.Department, '''')')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50LastSeenAssets', 'SELECT TOP 10 tblAssets.AssetID, tblAssets.AssetName, tblAssets.Assettype AS assettype, COALESCE(tsysOS.Image, ''windows10.png'') AS compimage, tsysAssetTypes.AssetTypeIcon10, tblAssets.Lastseen AS lasttime FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT OUTER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode WHERE tblAssetCustom.State = 1 AND tblAssets.Lastseen IS NOT NULL ORDER BY tblAssets.Lastseen DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50LastSeenUsers', 'SELECT TOP 10 tblAssets.Username AS username, tblAssets.Userdomain AS userdomain, COALESCE(tblADusers.Displayname, tblAssets.Username) AS Displayname, COALESCE(tsysOS.Image, tsysAssetTypes.AssetTypeIcon10) AS compimage, tblAssets.AssetID, tblAssets.AssetName, tblAssets.Lastseen AS lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype LEFT OUTER JOIN tsysOS ON tsysOS.OScode = tblAssets.OScode LEFT OUTER JOIN tblADusers ON tblADusers.Username = tblAssets.Username AND tblADusers.Userdomain = tblAssets.Userdomain WHERE tblAssetCustom.State = 1 AND tblAssets.Username <> '''' AND tblAssets.Lastseen IS NOT NULL ORDER BY tblAssets.Lastseen DESC')
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Asset overview', 'images/widgets/assets.png', 'Widgets/AssetOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Chassis overview', 'images/widgets/chassis.png', 'Widgets/ChassisOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Manufacturer overview', 'images/widgets/vendor.png', 'Widgets/ManufacturerOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('OS overview', 'images/widgets/os.png', 'Widgets/OSOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Windows versions', 'images/widgets/windows.png', 'widgets/windowsos.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Windows 10 versions', 'images/widgets/windows.png', 'Widgets/Windows10OS.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Computer models', 'images/widgets/vendor.png', 'widgets/compmodel.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Domain overview', 'images/widgets/domain.png', 'widgets/domainoverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Computer OU overview', 'images/widgets/ou.png', 'Widgets/CompOUOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('User OU overview', 'images/widgets/userou.png', 'Widgets/UserOUOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('User departments', 'images/widgets/department.png', 'Widgets/UserDepartments.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Assets per scanning server', 'images/widgets/server.png', 'Widgets/ScanserverAssetsOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('IP locations', 'images/widgets/iplocation.png', 'Widgets/IPLocations.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Last seen assets', 'images/widgets/assets.png', 'LastAssets.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Last seen users', 'images/widgets/users.png', 'widgets/lastusers.aspx', 0)
+GO
