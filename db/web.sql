@@ -22,7 +22,8 @@ CREATE TABLE tsysConfig (
     WebServerType int NOT NULL DEFAULT 0,
     LatestAgentVersion nvarchar(50) NULL,
     NegotiatedTerms bit NOT NULL DEFAULT 0,
-    NegotiatedTermsSet datetime NULL
+    NegotiatedTermsSet datetime NULL,
+    MetricsScanServer nvarchar(250) NULL
 )
 GO
 INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess, AssetState, FirstRun, InstallationMode, InstallStatus)
