@@ -22,7 +22,8 @@ CREATE TABLE tsysConfig (
     WebServerType int NOT NULL DEFAULT 0,
     LatestAgentVersion nvarchar(50) NULL,
     NegotiatedTerms bit NOT NULL DEFAULT 0,
-    NegotiatedTermsSet datetime NULL
+    NegotiatedTermsSet datetime NULL,
+    MetricsScanServer nvarchar(250) NULL
 )
 GO
 INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess, AssetState, FirstRun, InstallationMode, InstallStatus)
@@ -146,9 +147,6 @@ CREATE TABLE tsysWebControls (
     URL nvarchar(250) NOT NULL DEFAULT '',
     Editable bit NOT NULL DEFAULT 0
 )
-GO
--- the widgets a tab can hold (G11), by their pages
-INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web note', 'images/widgets/note.png', 'Controls/note.aspx', 0)
 GO
 CREATE TABLE tsysWebTabControls (
     TabControlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
