@@ -43,11 +43,12 @@ using PrineMex.Utilities.Wmi;
 
 namespace PrineMex
 {
-    public static class ServiceRegistration
+    public static partial class ServiceRegistration
     {
         public static IServiceCollection Create()
         {
             var services = new ServiceCollection();
+            AddPushScanning(services);
             services.AddSingleton<ScanConfiguration>();
             services.AddSingleton<IScanConfig>(provider => provider.GetRequiredService<ScanConfiguration>());
             services.AddSingleton<IDB>(DB.Instance);

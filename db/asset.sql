@@ -176,6 +176,7 @@ CREATE TABLE tblAssetRelations (
 )
 GO
 CREATE TABLE tblDiskdrives (
+    DiskID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     Caption nvarchar(100) NOT NULL,
     Volumename nvarchar(150) NULL,
@@ -185,6 +186,7 @@ CREATE TABLE tblDiskdrives (
 )
 GO
 CREATE TABLE tblNetwork (
+    NetworkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     Description nvarchar(300) NULL,
     MACAddress nvarchar(100) NULL,
@@ -199,23 +201,27 @@ CREATE TABLE tblNetwork (
 )
 GO
 CREATE TABLE tblSoundDevice (
+    SoundID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     Caption nvarchar(300) NULL
 )
 GO
 CREATE TABLE tblBaseBoard (
+    BaseBoardID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     Manufacturer nvarchar(150) NULL,
     Product nvarchar(150) NULL
 )
 GO
 CREATE TABLE tblVideoController (
+    VideoControllerID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     Caption nvarchar(300) NULL,
     MaxRam decimal(18, 0) NULL
 )
 GO
 CREATE TABLE tblCDROMDrive (
+    CDROMID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     Drive nvarchar(20) NULL,
     Caption nvarchar(300) NULL
@@ -253,6 +259,7 @@ CREATE TABLE tblOIDData (
 )
 GO
 CREATE TABLE tblHyperVGuest (
+    HyperVGuestID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     GuestAssetID int NULL,
     Name nvarchar(150) NOT NULL

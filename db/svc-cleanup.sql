@@ -6,6 +6,10 @@ CREATE TABLE tblSoftware (
     softID int NOT NULL,
     softwareVersion nvarchar(300) NULL,
     Installdate nvarchar(50) NULL,
+    InstallLocation nvarchar(1000) NULL,
+    CurrentUser bit NOT NULL DEFAULT 0,
+    MSI bit NOT NULL DEFAULT 0,
+    MsStore bit NOT NULL DEFAULT 0,
     Lastchanged datetime NULL
 )
 GO

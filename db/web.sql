@@ -21,6 +21,7 @@ CREATE TABLE tsysConfig (
     AllowMetrics bit NOT NULL DEFAULT 0,
     WebServerType int NOT NULL DEFAULT 0,
     LatestAgentVersion nvarchar(50) NULL,
+    LatestLsPushVersion nvarchar(50) NULL,
     NegotiatedTerms bit NOT NULL DEFAULT 0,
     NegotiatedTermsSet datetime NULL,
     MetricsScanServer nvarchar(250) NULL
@@ -87,6 +88,8 @@ CREATE TABLE tsysASServers (
     AssetRadarModeIsDefault bit NOT NULL DEFAULT 0,
     ClearQueue bit NOT NULL DEFAULT 0,
     MAKEACTIVE bit NOT NULL DEFAULT 0,
+    MAKEACTIVEINDIRECT bit NULL,
+    MergeAzureAdDevice bit NOT NULL DEFAULT 0,
     EnableAssetRecognition bit NOT NULL DEFAULT 0,
     SADDCOMP bit NOT NULL DEFAULT 0,
     EVwarning bit NOT NULL DEFAULT 0,

@@ -198,16 +198,18 @@ internal sealed class DataTableUpdater
 
     /// <summary>
     /// Snapshots the adapter's three commands into a new SQLCommands with separate parameter
-    /// objects, so the cache shares no parameters with this adapter. Command text and parameters
-    /// are copied only when the database is SQL Server; otherwise the result is returned as
-    /// SQLCommands.Create made it.
+    /// objects, so the cache shares no parameters with this adapter. The command text is copied for
+    /// every database (ApplyCachedCommands builds the next adapter's commands from it); parameters
+    /// only when the database is SQL Server, as only there they are built.
     /// </summary>
     private static SQLCommands CopyCommands(DbDataAdapter adapter)
     {
         SQLCommands sQLCommands = SQLCommands.Create(DB.Instance);
+        sQLCommands.DBInsertCommand.CommandText = adapter.InsertCommand.CommandText;
+        sQLCommands.DBUpdateCommand.CommandText = adapter.UpdateCommand.CommandText;
+        sQLCommands.DBDeleteCommand.CommandText = adapter.DeleteCommand.CommandText;
         if (DB.Instance.IsSqlServer)
         {
-            sQLCommands.DBInsertCommand.CommandText = adapter.InsertCommand.CommandText;
             foreach (SqlParameter sqlParameter in adapter.InsertCommand.Parameters)
             {
                 sQLCommands.DBInsertCommand.Parameters.Add(new SqlParameter
@@ -218,7 +220,6 @@ internal sealed class DataTableUpdater
                     SqlDbType = sqlParameter.SqlDbType
                 });
             }
-            sQLCommands.DBUpdateCommand.CommandText = adapter.UpdateCommand.CommandText;
             foreach (SqlParameter sqlParameter2 in adapter.UpdateCommand.Parameters)
             {
                 sQLCommands.DBUpdateCommand.Parameters.Add(new SqlParameter
@@ -229,7 +230,6 @@ internal sealed class DataTableUpdater
                     SqlDbType = sqlParameter2.SqlDbType
                 });
             }
-            sQLCommands.DBDeleteCommand.CommandText = adapter.DeleteCommand.CommandText;
             foreach (SqlParameter sqlParameter3 in adapter.DeleteCommand.Parameters)
             {
                 sQLCommands.DBDeleteCommand.Parameters.Add(new SqlParameter

@@ -383,10 +383,10 @@ internal sealed class PushScanning2 : IPushScanning
     {
         // This connection exists only for the stop check and is disposed before parsing begins.
         // When the check says stop, the XML is dropped without a log entry.
-        using (var mySqlCon = _db.NewDbConnection())
+        using (var stopCheckConnection = _db.NewDbConnection())
         {
-            _db.OpenConn(mySqlCon);
-            if (_scanConfig.ShouldStopAssetCreation(mySqlCon))
+            _db.OpenConn(stopCheckConnection);
+            if (_scanConfig.ShouldStopAssetCreation(stopCheckConnection))
             {
                 return;
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using PrineMex.Domain.Enums;
 using PrineMex.IBL;
 using PrineMex.Utilities.Data;
@@ -36,6 +37,27 @@ namespace PrineMex.BL
                         : "UPDATE tblassetMacAddress SET FoundByLastScanTypeBitmask = FoundByLastScanTypeBitmask | @type, LastSeen = GETDATE() WHERE Mac = @mac",
                     db.NewDBParameter("@type", (int)scannedBy), db.NewDBParameter("@mac", mac ?? string.Empty));
             }
+        }
+
+        /// <summary>
+        /// The assets that have the MAC address, lowest id first.
+        /// </summary>
+        public List<int> GetAllAssetIdsByMacAddress(string macAddress, IDbContext dbContext)
+        {
+            using (var table = db.ExecuteDataset(dbContext.Connection, "SELECT DISTINCT AssetID FROM tblassetMacAddress WHERE Mac = @mac ORDER BY AssetID", db.NewDBParameter("@mac", macAddress ?? string.Empty)))
+            {
+                return table.Rows.Cast<System.Data.DataRow>().Select(row => System.Convert.ToInt32(row["AssetID"])).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Stores the MAC address of the asset as found by the scan type.
+        /// </summary>
+        public void CreateMacAddress(PrineMex.Domain.AssetMacAddress macAddress, ScannedBy scannedBy, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, "INSERT INTO tblassetMacAddress (AssetID, Mac, FoundByLastScanTypeBitmask, LastSeen) VALUES (@assetid, @mac, @type, @seen)",
+                db.NewDBParameter("@assetid", macAddress.AssetID), db.NewDBParameter("@mac", macAddress.Mac), db.NewDBParameter("@type", (int)scannedBy),
+                db.NewDBParameter("@seen", macAddress.LastChanged));
         }
     }
 }

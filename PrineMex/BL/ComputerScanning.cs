@@ -1,6 +1,7 @@
 /*
  * The computer (WMI) scan of Windows machines, as far as the IP scan and the dispatcher use it: the
- * WMI access check of an address and the removal of an asset's old scan errors. The WMI scan itself
+ * WMI access check of an address and the removal of an asset's old scan errors (the steps that an
+ * agent's scan takes are in ComputerScanning.PushScanning.cs). The WMI scan itself
  * (ScanOneComputer and the steps it is made of) is no file of this build, and Mono's
  * System.Management answers every WMI connection with NotImplementedException: a queued computer is
  * logged as not scanned, and the other steps throw NotSupportedException.
@@ -18,7 +19,7 @@ using PrineMex.Threading;
 
 namespace PrineMex.BL
 {
-    public class ComputerScanning : IComputerScanning
+    public partial class ComputerScanning : IComputerScanning
     {
         private const string NotInBuild = "The computer (WMI) scan is not in this build";
 
@@ -68,19 +69,16 @@ namespace PrineMex.BL
             DB.Instance.ExecuteNonQuery(sqlCon, "DELETE FROM tblerrors WHERE AssetID = @assetid", DB.Instance.NewDBParameter("@assetid", myScanningAsset.AssetIdNumeric));
         }
 
-        public void AwsAssetCheckAndMerge(ScanningAsset myScanningAsset, IDbConnection sqlConThread) => throw new NotSupportedException(NotInBuild);
 
         public bool AssetIsExcluded(string assetName, string domain, string ipAddress) => throw new NotSupportedException(NotInBuild);
 
         public void DeleteUnknownDevice(ScanningAsset myScanningAsset, IDbConnection SQLcon) => throw new NotSupportedException(NotInBuild);
 
-        public ScanningAsset InitAsset(ScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
         public void WriteLastSeen(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
         public void WriteLastPerformanceScan(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
-        public void InsertCompCustomTable(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
         public bool IsAssetValidForEventLogOnly(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
@@ -108,9 +106,7 @@ namespace PrineMex.BL
 
         public void WritePremiumOnly(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
-        public void MakeAssetActive(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
-        public void GetAssetIDFromAssetUnique(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
         public (bool, string) CompareIpAddressFromFQDNAndName(string fqdn, string name) => throw new NotSupportedException(NotInBuild);
 
@@ -118,14 +114,9 @@ namespace PrineMex.BL
 
         public string RefreshIpAddress(ScanningAsset myScanningAsset) => throw new NotSupportedException(NotInBuild);
 
-        public void CheckRenamedComputer(ScanningAsset scanningAsset, IDbConnection conn) => throw new NotSupportedException(NotInBuild);
 
-        public void CheckAndMergeHyperVGuestVmIntoWindowsAsset(ScanningAsset scanningAsset, IDbConnection conn) => throw new NotSupportedException(NotInBuild);
 
-        public void CheckAndMergeAzureAssetIntoWindowsAsset(ScanningAsset scanningAsset, IDbConnection conn) => throw new NotSupportedException(NotInBuild);
 
-        public void CheckAndMergeAzureAdAssetIntoWindowsAsset(ScanningAsset scanningAsset, IDbConnection conn) => throw new NotSupportedException(NotInBuild);
 
-        public bool CheckNewerScan(ScanningAsset scanningAsset, DateTime date, IDbConnection conn, LogSection logSection = LogSection.Scanning) => throw new NotSupportedException(NotInBuild);
     }
 }

@@ -26,7 +26,7 @@ namespace PrineMex.Domain
         public string Mac { get; set; }
         public DateTime LastChanged { get; set; }
         public int LocationID { get; set; }
-        public decimal Memory { get; set; }
+        public decimal? Memory { get; set; }
         public string AssetUnique { get; set; }
     }
 }

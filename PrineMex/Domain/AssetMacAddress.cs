@@ -7,7 +7,9 @@ namespace PrineMex.Domain
     /// </summary>
     public class AssetMacAddress
     {
+        public int AssetID { get; set; }
         public string Mac { get; set; }
+        public System.DateTime LastChanged { get; set; }
         public ScannedBy FoundByLastScanTypeBitmask { get; set; }
     }
 }

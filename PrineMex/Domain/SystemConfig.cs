@@ -16,5 +16,7 @@ namespace PrineMex.Domain
         public string WebsiteAccess { get; set; }
         public DateTime? LastUpdateCheck { get; set; }
         public bool IsExtendedDisplayScanningEnabled { get; set; }
+        /// <summary>The newest LsPush version; a scan by an older one is flagged on its asset.</summary>
+        public string LatestLsPushVersion { get; set; }
     }
 }

@@ -11,5 +11,7 @@ namespace PrineMex.IBL
     {
         void RemoveMacAddressesForAssetId(int assetId, IDbContext dbContext);
         void MarkLastSeenByScanType(List<string> macAddresses, ScannedBy scannedBy, bool lastChanged, IDbContext dbContext);
+        List<int> GetAllAssetIdsByMacAddress(string macAddress, IDbContext dbContext);
+        void CreateMacAddress(PrineMex.Domain.AssetMacAddress macAddress, ScannedBy scannedBy, IDbContext dbContext);
     }
 }

@@ -1,17 +1,26 @@
+/*
+ * Every fifteen seconds, takes the LsPush fallback files of the assets that wait for them into the
+ * import folder (IPushScanning.GetScanFallBackFile, which itself runs at most once a minute).
+ */
 using System;
+using PrineMex.Interfaces;
 using PrineMex.Utilities.Jobs;
 
 namespace PrineMex.Jobs
 {
-    /// <summary>
-    /// Named by ServiceStart.GetJobs; no file shows its work, so it is declared only and not
-    /// registered (GetService returns null for it and the job runner skips it).
-    /// </summary>
-    public abstract class GetScanFallBackFileJob : JobDefinition
+    public class GetScanFallBackFileJob : JobDefinition
     {
-        protected GetScanFallBackFileJob(TimeSpan interval)
-            : base(interval)
+        private readonly IPushScanning _pushScanning;
+
+        public GetScanFallBackFileJob(IPushScanning pushScanning)
+            : base(TimeSpan.FromSeconds(15.0), (string)null, true)
         {
+            _pushScanning = pushScanning ?? throw new ArgumentNullException(nameof(pushScanning));
+        }
+
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            _pushScanning.GetScanFallBackFile();
         }
     }
 }

@@ -1,17 +1,26 @@
+/*
+ * Every minute, gives up on the assets whose LsPush fallback file has not come for twenty minutes
+ * (IPushScanning.ScanFallBack).
+ */
 using System;
+using PrineMex.Interfaces;
 using PrineMex.Utilities.Jobs;
 
 namespace PrineMex.Jobs
 {
-    /// <summary>
-    /// Named by ServiceStart.GetJobs; no file shows its work, so it is declared only and not
-    /// registered (GetService returns null for it and the job runner skips it).
-    /// </summary>
-    public abstract class LsFallBackJob : JobDefinition
+    public class LsFallBackJob : JobDefinition
     {
-        protected LsFallBackJob(TimeSpan interval)
-            : base(interval)
+        private readonly IPushScanning _pushScanning;
+
+        public LsFallBackJob(IPushScanning pushScanning)
+            : base(TimeSpan.FromMinutes(1.0), (string)null, true)
         {
+            _pushScanning = pushScanning ?? throw new ArgumentNullException(nameof(pushScanning));
+        }
+
+        public override void Execute(JobExecutionResultEventArgs e)
+        {
+            _pushScanning.ScanFallBack();
         }
     }
 }

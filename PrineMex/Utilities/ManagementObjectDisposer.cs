@@ -13,13 +13,13 @@ namespace PrineMex.Utilities
 
         public static EnumerationOptions DefaultEnumerationSettings => new EnumerationOptions { ReturnImmediately = true, Rewindable = false };
 
-        public ManagementObjectCollection Get(string query, ManagementScope scope = null, EnumerationOptions options = null)
+        public IEnumerable<ManagementObject> Get(string query, ManagementScope scope = null, EnumerationOptions options = null)
         {
             var searcher = new ManagementObjectSearcher(scope, new ObjectQuery(query), options ?? DefaultEnumerationSettings);
             _disposables.Add(searcher);
             var result = searcher.Get();
             _disposables.Add(result);
-            return result;
+            return System.Linq.Enumerable.Cast<ManagementObject>(result);
         }
 
         public void Dispose()

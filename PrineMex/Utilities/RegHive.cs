@@ -6,6 +6,7 @@ namespace PrineMex.Utilities
     public enum RegHive : uint
     {
         HKEY_LOCAL_MACHINE = 0x80000002,
+        LocalMachine = 0x80000002,
         HKEY_USERS = 0x80000003
     }
 }

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace PrineMex.Utilities
 {
-    public static class Utils
+    public static partial class Utils
     {
         /// <summary>
         /// The value as T, or default(T) for null and DBNull.

@@ -1,7 +1,8 @@
 // Stand-in for the WMI computer scan (Windows Management Instrumentation on the scanned Windows
 // machines, which can't be had here). The local OS questions are answered from this machine; every
 // scan section fails as a WMI connection does when WMI can't be reached, and the caller records the
-// error for the asset.
+// error for the asset. What a scan's data needs without WMI is in
+// PrineMex/Utilities/Wmi/WmiScanningManager.PushScanning.cs.
 using System;
 using System.Data;
 using PrineMex.Domain.Scanning;
@@ -10,7 +11,7 @@ using PrineMex.Logging;
 
 namespace PrineMex.Utilities.Wmi
 {
-    public class WmiScanningManager : IWmiScanningManager
+    public partial class WmiScanningManager : IWmiScanningManager
     {
         public string GetLocalOSandSPVersionAsString()
         {
@@ -23,11 +24,6 @@ namespace PrineMex.Utilities.Wmi
         }
 
         public void GetWindowsVersion(ScanningAsset myScanningAsset, IDbConnection sqlconLSWIndowsversion, LogSection logSection, bool deployment = false)
-        {
-            throw Unavailable();
-        }
-
-        public void UpdateTsysOsList(string osCode, IDbConnection sqlConnection, IScanningAsset asset = null)
         {
             throw Unavailable();
         }
@@ -313,16 +309,6 @@ namespace PrineMex.Utilities.Wmi
         }
 
         public void LSVolume(ScanningAsset myScanningAsset, string section, IDbConnection sqlConnection)
-        {
-            throw Unavailable();
-        }
-
-        public void UpdateAssetCustomFromCSP(IDbConnection sqlConnection, ScanningAsset myScanningAsset, DateTime dbDateTime)
-        {
-            throw Unavailable();
-        }
-
-        public void UpdateAssetCustomFromCS(IDbConnection sqlConnection, string model, string manufacturer, string assetId)
         {
             throw Unavailable();
         }

@@ -36,5 +36,22 @@ namespace PrineMex.BL.Credentials
 
             db.CloseConn(conn);
         }
+
+        /// <summary>
+        /// One row a type (CustomCredential, CredentialID 0), stamped as succeeded by the scan.
+        /// </summary>
+        public void SaveCustomScannedCredential(ScanningAsset asset, string type, IDbConnection conn)
+        {
+            if (asset.AssetIdNumeric <= 0)
+            {
+                return;
+            }
+
+            db.OpenConn(conn);
+            db.ExecuteNonQuery(conn, "DELETE FROM tblScannedCredentials WHERE AssetID = @assetid AND CustomCredential = @type", db.NewDBParameter("@assetid", asset.AssetIdNumeric), db.NewDBParameter("@type", type));
+            db.ExecuteNonQuery(conn, "INSERT INTO tblScannedCredentials (AssetID, CredentialID, Succeeded, CustomCredential) VALUES (@assetid, 0, 1, @type)",
+                db.NewDBParameter("@assetid", asset.AssetIdNumeric), db.NewDBParameter("@type", type));
+            db.CloseConn(conn);
+        }
     }
 }

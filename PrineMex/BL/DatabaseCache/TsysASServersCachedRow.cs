@@ -12,6 +12,10 @@ namespace PrineMex.BL.DatabaseCache
         public bool ScanLastLogon { get; set; }
         public bool ClearQueue { get; set; }
         public bool MAKEACTIVE { get; set; }
+        /// <summary>Whether an asset found through another asset's scan is made active; unset follows MAKEACTIVE.</summary>
+        public bool? MAKEACTIVEINDIRECT { get; set; }
+        /// <summary>Whether an Azure AD joined workgroup computer is merged with its Azure AD device.</summary>
+        public bool MergeAzureAdDevice { get; set; }
         public bool EnableAssetRecognition { get; set; }
         public bool SADDCOMP { get; set; }
         /// <summary>Which event types besides errors the event log scans keep.</summary>

@@ -35,6 +35,8 @@ namespace PrineMex.BL.DatabaseCache
                     ScanLastLogon = Utils.FixDbNull<bool>(row["ScanLastLogon"]),
                     ClearQueue = Utils.FixDbNull<bool>(row["ClearQueue"]),
                     MAKEACTIVE = Utils.FixDbNull<bool>(row["MAKEACTIVE"]),
+                    MAKEACTIVEINDIRECT = row["MAKEACTIVEINDIRECT"] is System.DBNull ? (bool?)null : Utils.FixDbNull<bool>(row["MAKEACTIVEINDIRECT"]),
+                    MergeAzureAdDevice = Utils.FixDbNull<bool>(row["MergeAzureAdDevice"]),
                     EnableAssetRecognition = Utils.FixDbNull<bool>(row["EnableAssetRecognition"]),
                     SADDCOMP = Utils.FixDbNull<bool>(row["SADDCOMP"]),
                     EVwarning = Utils.FixDbNull<bool>(row["EVwarning"]),

@@ -19,13 +19,19 @@ namespace PrineMex.BL.DatabaseCache
             return rows.TryGetValue(id, out var row) ? row : null;
         }
 
+        public IEnumerable<TsysWaitTimeCachedRow> GetData()
+        {
+            return rows.Values;
+        }
+
         public void Update(IDbConnection connection)
         {
-            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT CFGCode, WaitDays, Mode, Trackchanges FROM tsysWaitTime"))
+            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT CFGCode, CFGname, WaitDays, Mode, Trackchanges FROM tsysWaitTime"))
             {
                 rows = table.Rows.Cast<DataRow>().Select(row => new TsysWaitTimeCachedRow
                 {
                     Id = Utils.FixDbNull<int>(row["CFGCode"]),
+                    Name = Utils.FixDbNull<string>(row["CFGname"]),
                     WaitDays = Utils.FixDbNull<int>(row["WaitDays"]),
                     Mode = (ScanItemMode)Utils.FixDbNull<int>(row["Mode"]),
                     Trackchanges = row["Trackchanges"] is System.DBNull ? (bool?)null : Utils.FixDbNull<bool>(row["Trackchanges"])

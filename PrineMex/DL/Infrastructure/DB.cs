@@ -58,7 +58,7 @@ namespace PrineMex.DL.Infrastructure
             return IsSqlServer ? new SqlCommand() : new SqlCeCommand();
         }
 
-        public DbCommand NewDbCommand(string sql, IDbConnection connection, params DbParameter[] parameters)
+        public DbCommand NewDbCommand(string sql, IDbConnection connection, params IDbDataParameter[] parameters)
         {
             DbCommand command = NewDbCommand();
             command.CommandText = sql;
@@ -97,6 +97,22 @@ namespace PrineMex.DL.Infrastructure
             {
                 OpenConn(connection);
                 return ExecuteNonQuery(connection, sql, parameters);
+            }
+        }
+
+        public IDbDataParameter NewDBParameter()
+        {
+            return IsSqlServer ? new SqlParameter() : new SqlCeParameter();
+        }
+
+        /// <summary>
+        /// The first value of the query's result, on a connection of its own.
+        /// </summary>
+        public object ExecuteScalar(string sql, params IDbDataParameter[] parameters)
+        {
+            using (IDbConnection connection = NewDbConnection())
+            {
+                return ExecuteScalar(connection, sql, parameters);
             }
         }
 

@@ -13,6 +13,8 @@ namespace PrineMex.Domain.Enums
         /// <summary>Found by a scan of an IP range.</summary>
         SubnetScan = 4,
         /// <summary>Found by the passive AssetRadar listener.</summary>
-        AssetRadar = 8
+        AssetRadar = 8,
+        /// <summary>Found through another asset's scan, as a Hyper-V host's guest.</summary>
+        Indirect = 16
     }
 }

@@ -16,5 +16,7 @@ namespace PrineMex.Domain.Scanning
         bool StopScanning { get; set; }
         Dictionary<string, TsysWaitTimeCachedRow> TblWaitTime { get; }
         Dictionary<int, SectionLastScan> SectionLastScannedTimes { get; }
+        /// <summary>When the scanned user logged on, as the scan reports it.</summary>
+        DateTime LoggedOn { get; set; }
     }
 }

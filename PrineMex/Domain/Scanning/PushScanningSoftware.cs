@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using PrineMex.Logging;
+using PrineMex.Utilities.Xml;
 using PrineMex.Utilities.Strings;
 
 namespace PrineMex.Domain.Scanning

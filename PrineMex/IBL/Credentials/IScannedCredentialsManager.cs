@@ -9,5 +9,10 @@ namespace PrineMex.IBL.Credentials
     public interface IScannedCredentialsManager
     {
         void SaveScannedCredentials(ScanningAsset asset, IDbConnection conn);
+        /// <summary>
+        /// Records that the asset was scanned by what the type names (an agent or LsPush) instead
+        /// of a stored credential.
+        /// </summary>
+        void SaveCustomScannedCredential(ScanningAsset asset, string type, IDbConnection conn);
     }
 }

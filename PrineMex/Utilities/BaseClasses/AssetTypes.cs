@@ -50,6 +50,8 @@ namespace PrineMex.Utilities.BaseClasses
         /// <summary>A device that recognition knows only as a generic one, untyped like Unknown.</summary>
         Generic = 0,
         /// <summary>A monitor, whose warranty can be looked up.</summary>
-        Monitor = 26
+        Monitor = 26,
+        /// <summary>A guest machine of a Hyper-V host (the type that the asset type exclusions name 92).</summary>
+        VIRTUALMACHINE = 92
     }
 }

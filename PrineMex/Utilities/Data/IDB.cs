@@ -19,13 +19,16 @@ namespace PrineMex.Utilities.Data
         void OpenConn(IDbConnection connection);
         void CloseConn(IDbConnection connection);
         DbCommand NewDbCommand();
-        DbCommand NewDbCommand(string sql, IDbConnection connection, params DbParameter[] parameters);
+        DbCommand NewDbCommand(string sql, IDbConnection connection, params IDbDataParameter[] parameters);
         DbDataAdapter NewDbDataAdapter();
         IDbDataParameter NewDBParameter(string name, object value);
+        /// <summary>A parameter without name or value, to be filled by the caller.</summary>
+        IDbDataParameter NewDBParameter();
         void AddParameterWithValue(DbCommand command, string name, object value);
         int ExecuteNonQuery(IDbConnection connection, string sql, params IDbDataParameter[] parameters);
         int ExecuteNonQuery(string sql, params IDbDataParameter[] parameters);
         object ExecuteScalar(IDbConnection connection, string sql, params IDbDataParameter[] parameters);
+        object ExecuteScalar(string sql, params IDbDataParameter[] parameters);
         DataTable ExecuteDataset(IDbConnection connection, string sql, params IDbDataParameter[] parameters);
         DataTable ExecuteDataset(string sql, params IDbDataParameter[] parameters);
         /// <summary>Runs an insert and returns the identity value it generated.</summary>

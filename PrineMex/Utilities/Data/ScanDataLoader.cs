@@ -10,6 +10,15 @@ namespace PrineMex.Utilities.Data
         /// table with its columns, named dataTableName; its rows too when loadRows is set. The
         /// adapter is then ready for DataTableUpdater.UpdateTable.
         /// </summary>
+        /// <summary>
+        /// Prepares the adapter and the data table for rows to be added to the table: its columns,
+        /// without its rows.
+        /// </summary>
+        public static void FillData(string tableName, string dataTableName, ref DbDataAdapter adapter, ref DataTable table, IDbConnection connection)
+        {
+            ask(tableName, dataTableName, ref adapter, ref table, connection, false);
+        }
+
         public static void ask(string tableName, string dataTableName, ref DbDataAdapter adapter, ref DataTable table, IDbConnection connection, bool loadRows)
         {
             var command = (DbCommand)connection.CreateCommand();

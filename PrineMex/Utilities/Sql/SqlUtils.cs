@@ -77,5 +77,28 @@ namespace PrineMex.Utilities.Sql
 
             return result.ToString();
         }
-    }
+    
+        /// <summary>
+        /// The service pack of a SQL Server 2016 build ("13.0.5026.0" is SP2), which SQL Server
+        /// reports as 0; null for its first release and for other versions.
+        /// </summary>
+        public static string GenerateSpLevelForSqlServer2016(string version)
+        {
+            var parts = (version ?? string.Empty).Split('.');
+            if (parts.Length < 3 || parts[0] != "13" || !int.TryParse(parts[2], out int build))
+            {
+                return null;
+            }
+
+            return build >= 6300 ? "3" : build >= 5026 ? "2" : build >= 4001 ? "1" : null;
+        }
+
+        /// <summary>
+        /// Whether SQL Server's datetime can hold the date (1753-01-01 to 9999-12-31).
+        /// </summary>
+        public static bool IsValidSqlDate(System.DateTime date)
+        {
+            return date >= new System.DateTime(1753, 1, 1);
+        }
+}
 }

@@ -35,5 +35,15 @@ namespace PrineMex.Utilities.Strings
         {
             return string.Join(",", (dnsDomain ?? string.Empty).Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries).Select(part => "DC=" + part));
         }
-    }
+    
+        /// <summary>
+        /// The name without trademark marks ((R), (TM), (C) and their signs) and repeated spaces,
+        /// as processor names carry them ("Intel(R) Core(TM)  i7" gives "Intel Core i7").
+        /// </summary>
+        public static string RemoveJunk(string value)
+        {
+            string text = System.Text.RegularExpressions.Regex.Replace(value ?? string.Empty, @"\((R|TM|C)\)|[\u00AE\u2122\u00A9]", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            return System.Text.RegularExpressions.Regex.Replace(text, @"\s{2,}", " ").Trim();
+        }
+}
 }

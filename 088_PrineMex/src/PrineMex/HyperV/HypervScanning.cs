@@ -14,7 +14,6 @@ using System.Linq;
 using System.Management;
 using JetBrains.Annotations;
 using PrineMex.Database;
-using PrineMex.Extensions;
 using PrineMex.Interfaces;
 using Ralvorix.EF.Toolkit;
 using Ralvorix.Scanning.Extensions;
@@ -619,7 +618,7 @@ namespace PrineMex.HyperV
 				var sb = new System.Text.StringBuilder();
 				for (int i = 0; i <= 10; i += 2)
 				{
-					sb.Append($"{macAddress.AsSpan(i, 2)}:");
+					sb.Append($"{macAddress.Substring(i, 2)}:");
 				}
 				designedMac = sb.ToString().TrimEnd(':');
 			}
