@@ -1,3 +1,4 @@
+using System;
 using LS.Enums;
 
 namespace LS
@@ -16,6 +17,20 @@ namespace LS
                 case AssetType.WindowsPhone: return "windows16.png";
                 default: return "cellphone16.png";
             }
+        }
+
+        /// <summary>An interface speed in bits per second (tblSNMPInfo.IfSpeed) as "100 Mbps"; text that is no number stays.</summary>
+        public static string GetSpeed(object bitsPerSecond)
+        {
+            if (!double.TryParse(Convert.ToString(bitsPerSecond), out double speed)) return Convert.ToString(bitsPerSecond);
+            string[] units = { "bps", "Kbps", "Mbps", "Gbps", "Tbps" };
+            int unit = 0;
+            while (speed >= 1000 && unit < units.Length - 1)
+            {
+                speed /= 1000;
+                unit++;
+            }
+            return Math.Round(speed, 1) + " " + units[unit];
         }
     }
 }

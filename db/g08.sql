@@ -232,3 +232,81 @@ ALTER TABLE tblAirWatchDevice ADD Imei nvarchar(50) NULL
 GO
 ALTER TABLE tblAirWatchDevice ADD LastEnrolledOn datetime NULL
 GO
+-- Relations: when an asset relation starts and ends, and the relations of assets with users (a domain, local or Azure
+-- AD user, the users of a directory group or of an OU).
+ALTER TABLE tblAssetRelations ADD StartDate datetime NULL
+GO
+ALTER TABLE tblAssetRelations ADD EndDate datetime NULL
+GO
+CREATE TABLE tblAssetUserRelations (
+    RelationID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    Username nvarchar(300) NULL,
+    Userdomain nvarchar(300) NULL,
+    Upn nvarchar(300) NULL,
+    AdObjectID int NULL,
+    OU nvarchar(500) NULL,
+    IsLocalUser bit NOT NULL DEFAULT 0,
+    Type int NOT NULL,
+    Comments nvarchar(max) NULL,
+    StartDate datetime NULL,
+    EndDate datetime NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+-- Network interfaces: the SNMP interface type names, and the adapters that a Linux (SSH) and a Mac scan find.
+CREATE TABLE tblSNMPIfTypes (
+    IfType int NOT NULL PRIMARY KEY,
+    IfTypename nvarchar(150) NOT NULL
+)
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (1, 'other')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (6, 'ethernetCsmacd')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (24, 'softwareLoopback')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (53, 'propVirtual')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (71, 'ieee80211')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (131, 'tunnel')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (135, 'l2vlan')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (136, 'l3ipvlan')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (161, 'ieee8023adLag')
+GO
+CREATE TABLE tblLinuxNetworkDetection (
+    AssetID int NOT NULL,
+    Name nvarchar(150) NULL,
+    Ipv4 nvarchar(100) NULL,
+    Ipv6 nvarchar(300) NULL,
+    Subnetmask nvarchar(100) NULL,
+    Mac nvarchar(50) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tblMacNetwork (
+    AssetID int NOT NULL,
+    Name nvarchar(150) NULL,
+    Ipv4 nvarchar(100) NULL,
+    Ipv4Mask nvarchar(100) NULL,
+    Mac nvarchar(50) NULL,
+    Gateway nvarchar(100) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+-- The volumes of a Linux or Unix asset as its "df" lists them (sizes in KB).
+CREATE TABLE tblLinuxHardDisks (
+    AssetID int NOT NULL,
+    Filesystem nvarchar(300) NULL,
+    Size nvarchar(50) NULL,
+    Used nvarchar(50) NULL,
+    Available nvarchar(50) NULL,
+    Percentage nvarchar(10) NULL,
+    MountedOn nvarchar(300) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO

@@ -18,3 +18,19 @@ FROM tblHyperVGuest LEFT OUTER JOIN tblAssets Guest ON Guest.AssetID = tblHyperV
     LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = Guest.Assettype
 WHERE tblHyperVGuest.AssetID = @assetid ORDER BY tblHyperVGuest.Name')
 GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getEvent1comp', 'SELECT TOP 10 tblNtlog.Eventtype, tblNtlog.TimeGenerated AS Timegenerated, tblNtlogSource.Sourcename,
+    tblNtlogMessage.Message
+FROM tblNtlog LEFT OUTER JOIN tblNtlogSource ON tblNtlogSource.SourcenameID = tblNtlog.SourcenameID
+    LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblNtlog.MessageID
+WHERE tblNtlog.AssetID = @comp ORDER BY tblNtlog.TimeGenerated DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50eventsummary', 'SELECT tblNtlog.Eventtype, tblNtlogSource.Sourcename, COUNT(tblNtlog.EventlogID) AS Total
+FROM tblNtlog LEFT OUTER JOIN tblNtlogSource ON tblNtlogSource.SourcenameID = tblNtlog.SourcenameID
+WHERE tblNtlog.AssetID = @comp AND tblNtlog.TimeGenerated > DATEADD(day, -7, GETDATE()) GROUP BY tblNtlog.Eventtype, tblNtlogSource.Sourcename ORDER BY COUNT(tblNtlog.EventlogID) DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50hwlinuxDiskpartition', 'SELECT Filesystem AS filesystem, Size, Available, Used AS used, Percentage AS percentage,
+    MountedOn AS mountedon FROM tblLinuxHardDisks WHERE AssetID = @AssetID ORDER BY MountedOn')
+GO
+-- The reports on the dashboard that an asset can be listed in (their queries are views of this table too).
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetReportpages', 'SELECT Reportquery AS HomepageQuery, Reporttitle AS Homepagetitle FROM tsysreports ORDER BY Reporttitle')
+GO

@@ -39,7 +39,7 @@ public partial class Asset_Relations_EditRelations : LS.NoViewStatePage, IRequir
         protected void Page_Load(object sender, EventArgs e)
         {
             // Permission is checked before any relation data is read.
-            User.Current().CheckRoleRedirect(Permission.EditAssets);
+            LS.User.Current().CheckRoleRedirect(Permission.EditAssets);
             AssetRelationController relations = new AssetRelationController(new AssetRelationRepository());
             int assetID = 0;
             if (int.TryParse(Request["AssetID"], out assetID))

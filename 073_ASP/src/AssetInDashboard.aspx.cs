@@ -21,12 +21,12 @@ public class Asset_Summary_AssetInDashboard : System.Web.UI.Page
 
     protected override void Render(HtmlTextWriter writer)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.ReportsView);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ReportsView);
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");
         Response.Expires = -1;
 
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.ReportsView);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ReportsView);
 
         DataTable dsObj = DB.ExecuteObject("web50GetReportpages", true);
         int assetincompliant = 0;

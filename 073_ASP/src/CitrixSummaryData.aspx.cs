@@ -28,7 +28,7 @@ public partial class Asset_Summary_CitrixSummaryData : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.ReportsView);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ReportsView);
         var assetId = int.Parse(Request["AssetID"]);
         Type = int.Parse(Request["type"]);
 

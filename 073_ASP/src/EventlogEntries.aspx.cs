@@ -14,7 +14,7 @@ public partial class Asset_Summary_EventlogEntries : NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewAssets);
         int assetid = int.Parse(Request["AssetID"]);
         DsEventLogs = DB.ExecuteObject("web50getEvent1comp", true, DB.NewDBParameter("@comp", assetid));
         DsEvents = DB.ExecuteObject("web50eventsummary", true, DB.NewDBParameter("@comp", assetid));

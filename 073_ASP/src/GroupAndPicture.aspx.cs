@@ -17,7 +17,7 @@ public partial class Asset_Summary_GroupAndPicture : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.ReportsView);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ReportsView);
         AssetId = int.Parse(Request["AssetID"]);
         Showfilename = "assetpictures\\" + AssetId + ".jpg";
         FileExists = System.IO.File.Exists(Server.MapPath("..\\..\\" + Showfilename));

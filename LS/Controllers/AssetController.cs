@@ -1,3 +1,4 @@
+using System.Data;
 using LS.Controllers.Aws;
 using LS.Controllers.Azure;
 using LS.Controllers.ChromeOs;
@@ -34,6 +35,12 @@ namespace LS.Controllers
         public int GetAssetType(int assetId)
         {
             return _assetRepository.GetAssetType(assetId);
+        }
+
+        /// <summary>The asset's IP address and MAC addresses with the switch ports they were seen on, for assets without a scanned network adapter list.</summary>
+        public DataTable LoadLimitedNetworkInfo(int assetId)
+        {
+            return _assetRepository.LoadLimitedNetworkInfo(assetId);
         }
     }
 }

@@ -5,8 +5,10 @@ namespace LS.Enums
     {
         Windows = -1,
         Unknown = 0,
+        Linux = 2,
         Macintosh = 3,
         AppleMacs = 3,
+        UNIX = 4,
         Printer = 16,
         AwsEc2Environment = 45,
         Location = 66,

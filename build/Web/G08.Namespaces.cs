@@ -1,3 +1,4 @@
 // Namespaces that the asset detail pages (G08) import (using directives) but whose types no file of the first commit names.
 namespace LS.Helpers { }
 namespace LS.Models.List { }
+namespace RalvorixSecurity.Authentications { }

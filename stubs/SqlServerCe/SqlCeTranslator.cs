@@ -113,7 +113,61 @@ namespace System.Data.SqlServerCe
                     if (Is(i, "CREATE") && Is(Next(i), "TABLE")) CreateTable(i);
                     else if (Is(i, "ALTER") && Is(Next(i), "TABLE")) { int a = i; while (a < t.Count && !Is(a, "ADD")) a++; if (a < t.Count && !Is(Next(a), "CONSTRAINT")) Collate(Next(a)); }
                 for (int i = 0; i < t.Count; i++) if (t[i] == "+" || t[i] == "-") Arith(i);
+                NestedJoins();
                 return string.Concat(t);
+            }
+
+            // "A JOIN B JOIN C ON c1 ON c2": each ON belongs to the latest join still without one, so B JOIN C nests;
+            // SQLite needs that nesting in parentheses: "A JOIN (B JOIN C ON c1) ON c2".
+            void NestedJoins()
+            {
+                var waiting = new Stack<List<int>>();  // per parenthesis level: the first token of each join's table without its ON yet
+                waiting.Push(new List<int>());
+                for (int i = 0; i < t.Count; i++)
+                {
+                    if (t[i] == "(") waiting.Push(new List<int>());
+                    else if (t[i] == ")") { if (waiting.Count > 1) waiting.Pop(); }
+                    else if (Is(i, "JOIN") && !Is(Prev(i), "CROSS")) waiting.Peek().Add(Next(i));
+                    else if (Is(i, "ON") && waiting.Peek().Count > 0)
+                    {
+                        List<int> joins = waiting.Peek();
+                        int table = joins[joins.Count - 1];
+                        joins.RemoveAt(joins.Count - 1);
+                        bool nested = false;
+                        for (int j = table, d = 0; j < i; j++)
+                            if (t[j] == "(") d++; else if (t[j] == ")") d--; else if (d == 0 && Is(j, "JOIN")) nested = true;
+                        if (!nested) continue;
+                        t.Insert(i, ")");
+                        t.Insert(table, "(");
+                        i += 2;
+                        nestedJoins = true;
+                    }
+                }
+                if (nestedJoins) NameColumns();
+            }
+
+            bool nestedJoins;
+
+            // SQLite names a result column taken from a parenthesized join by its place there ("IfIndex:2") where two of its
+            // tables have the column: a plain "table.column" of a select list gets its own name as alias, as SQL Server names it.
+            void NameColumns()
+            {
+                for (int i = 0; i < t.Count; i++)
+                {
+                    if (!Is(i, "SELECT")) continue;
+                    int item = Next(i);
+                    for (int j = item, d = 0; j < t.Count; j++)
+                    {
+                        if (t[j] == "(") d++;
+                        else if (t[j] == ")" && --d < 0) break;
+                        if (d != 0 || t[j] != "," && !Is(j, "FROM")) continue;
+                        int last = Prev(j);
+                        if (last == Next(Next(item)) && Is(Next(item), ".") && IsWord(item) && IsWord(last))
+                        { t.Insert(last + 1, " AS " + t[last]); j++; }
+                        if (Is(j, "FROM")) break;
+                        item = Next(j);
+                    }
+                }
             }
 
             // CONVERT(type, expr[, style]) -> CAST(expr AS type); the style is dropped.

@@ -96,5 +96,50 @@ namespace Tests.Web
                 Assert.Contains("Last Hyper-V scan", Section(client, "IndirectScans", vm));
             }
         }
+
+        [Fact]
+        public void The_network_relations_volumes_events_groups_warranty_and_dashboard_sections_show_the_assets_rows()
+        {
+            int sw = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('SW-NET', 'SW-NET', 21)");
+            int linux = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, IPAddress) VALUES ('LNX-NET', 'LNX-NET', 2, '10.9.0.9')");
+            Sql.Execute(site.Database, @"INSERT INTO tblSNMPInfo (AssetID, IfIndex, IfDescription, IfType, IfSpeed, IfMacaddress, IfAdminstatus, IfOperstatus)
+                VALUES (@p0, 7, 'Gi0/7', 6, '100000000', 'AA0000000007', 1, 1)", sw);
+            Sql.Execute(site.Database, "INSERT INTO tblSNMPAssetMac (AssetID, IfIndex, AssetMacAddress, LastSeen) VALUES (@p0, 7, 'BB0000000009', GETDATE())", sw);
+            Sql.Execute(site.Database, "INSERT INTO tblLinuxNetworkDetection (AssetID, Name, Ipv4, Mac) VALUES (@p0, 'ens18', '10.9.0.9', 'BB0000000009')", linux);
+            Sql.Execute(site.Database, "INSERT INTO tblLinuxHardDisks (AssetID, Filesystem, Size, Used, Available, Percentage, MountedOn) VALUES (@p0, '/dev/vda1', '2097152', '1048576', '1048576', '50%', '/srv')", linux);
+            int type = Insert("RelationTypeID", "INSERT INTO tsysAssetRelationTypes (Name, ReverseName) VALUES ('Uplink of', 'Connected through')");
+            Sql.Execute(site.Database, "INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, EndDate) VALUES (@p0, @p1, @p2, '2001-01-01')", sw, linux, type);
+            Sql.Execute(site.Database, "INSERT INTO tblAssetUserRelations (AssetID, Username, Userdomain, Type, Comments) VALUES (@p0, 'ops', 'LAB', @p1, 'on call')", linux, type);
+            int source = Insert("SourcenameID", "INSERT INTO tblNtlogSource (Sourcename) VALUES ('Microsoft-Windows-Disk')");
+            int message = Insert("MessageID", "INSERT INTO tblNtlogMessage (Hash, Message) VALUES ('g08', 'The device has a bad block')");
+            Sql.Execute(site.Database, "INSERT INTO tblNtlog (AssetID, Eventtype, SourcenameID, MessageID, TimeGenerated) VALUES (@p0, 1, @p1, @p2, GETDATE())", linux, source, message);
+            Sql.Execute(site.Database, "INSERT INTO tblNtlog (AssetID, Eventtype, SourcenameID, MessageID, TimeGenerated) VALUES (@p0, 1, @p1, @p2, GETDATE())", linux, source, message);
+            int group = Insert("AssetGroupID", "INSERT INTO tblAssetGroups (AssetGroup, Dynamic) VALUES ('Lab servers', 0)");
+            Sql.Execute(site.Database, "INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) VALUES (@p0, @p1)", group, linux);
+            int warranty = Insert("WarrantyId", "INSERT INTO tblWarranty (AssetID, PurchaseCountry, LastWarrantySuccess) VALUES (@p0, 'Norway', GETDATE())", linux);
+            Sql.Execute(site.Database, "INSERT INTO tblWarrantyDetails (WarrantyId, WarrantyEndDate, ServiceType) VALUES (@p0, '2030-05-01', 'Onsite')", warranty);
+
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string ports = client.GetStringAsync("Asset/Summary/Interfaces.aspx?AssetID=" + sw + "&type=21").Result;
+                Assert.Contains("Gi0/7", ports);
+                Assert.Contains("100 Mbps", ports);
+                string adapters = client.GetStringAsync("Asset/Summary/Interfaces.aspx?AssetID=" + linux + "&type=2").Result;
+                Assert.Contains("ens18", adapters);
+                Assert.Contains("SW-NET", adapters);                                   // the switch port it was seen on
+                string relations = Section(client, "ShowRelations", linux);
+                Assert.Contains("greyRelation", relations);                            // ended
+                Assert.Contains("Connected through", relations);                       // read from the child
+                Assert.Contains("LAB\\ops", relations);
+                Assert.Contains("2 GB", client.GetStringAsync("Asset/Summary/SshVolumes.aspx?AssetID=" + linux + "&type=2&passed=1").Result);
+                string events = Section(client, "EventlogEntries", linux);
+                Assert.Contains("The device has a bad block", events);
+                Assert.Matches(@">\s*2\s*<", events);                                 // the week's count of the source
+                Assert.Contains("Lab servers", Section(client, "GroupAndPIcture", linux));
+                Assert.Contains("Onsite", Section(client, "WarrantySummaryData", linux));
+                Assert.Contains("Dashboard compliance", Section(client, "AssetInDashboard", linux));
+            }
+        }
     }
 }

@@ -11,7 +11,7 @@ using LS.Models;
 using LS.Models.Sccm;
 
 namespace ASP {
-    public class asset_sccm_summarysections_sccmsitedetails_aspx : global::Asset_SCCM_SummarySections_SccmSiteDetails, System.Web.IHttpHandler {
+    public class asset_sccm_summarysections_sccmsitedetails_aspx : global::Asset_SCCM_SummarySections_SccmSiteDetails, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         private static bool __initialized;
         private static object __fileDependencies;
         [System.Diagnostics.DebuggerNonUserCode()]

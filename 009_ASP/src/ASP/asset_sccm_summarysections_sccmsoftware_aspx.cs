@@ -10,7 +10,7 @@ using LS.Models;
 using LS.Models.Sccm;
 
 namespace ASP {
-    public class asset_sccm_summarysections_sccmsoftware_aspx : global::Asset_SCCM_SummarySections_sccmsoftware, System.Web.IHttpHandler {
+    public class asset_sccm_summarysections_sccmsoftware_aspx : global::Asset_SCCM_SummarySections_sccmsoftware, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         private static bool __initialized;
         private static object __fileDependencies;
         [System.Diagnostics.DebuggerNonUserCode()]

@@ -3,7 +3,7 @@ namespace ASP {
     /// Page class bound to the .aspx file; the rendering below depends on ActionResults and License
     /// being set in Page_Load.
     /// </summary>
-    public class asset_intune_summarysections_intunedeviceactionresults_aspx : global::Asset_Intune_SummarySections_IntuneDeviceActionResults, System.Web.IHttpHandler {
+    public class asset_intune_summarysections_intunedeviceactionresults_aspx : global::Asset_Intune_SummarySections_IntuneDeviceActionResults, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         private static bool __initialized;
         private static object __fileDependencies;
         [System.Diagnostics.DebuggerNonUserCode]

@@ -30,7 +30,7 @@ namespace ASP {
     /// itself the IHttpHandler that serves the request.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class asset_assetscantime_aspx : global::Asset_AssetScanTime, System.Web.IHttpHandler {
+    public class asset_assetscantime_aspx : global::Asset_AssetScanTime, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         /// <summary>
         /// Set only after the shared dependency list has been stored, so every later instance skips

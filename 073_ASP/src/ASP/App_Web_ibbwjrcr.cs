@@ -14,7 +14,7 @@ namespace ASP {
     using System.Diagnostics;
     
     
-    public class asset_summary_warrantysummarydata_aspx : global::Asset_Summary_WarrantySummaryData, System.Web.IHttpHandler {
+    public class asset_summary_warrantysummarydata_aspx : global::Asset_Summary_WarrantySummaryData, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         
@@ -157,7 +157,7 @@ namespace ASP {
         }
     }
     
-    public class asset_summary_showrelations_aspx : global::Asset_Summary_ShowRelations, System.Web.IHttpHandler {
+    public class asset_summary_showrelations_aspx : global::Asset_Summary_ShowRelations, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         
@@ -428,7 +428,7 @@ namespace ASP {
         }
     }
     
-    public class asset_summary_sshvolumes_aspx : global::Asset_Summary_SshVolumes, System.Web.IHttpHandler {
+    public class asset_summary_sshvolumes_aspx : global::Asset_Summary_SshVolumes, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         

@@ -13,7 +13,7 @@ namespace ASP {
     using LS;
     
     
-    public class asset_summary_chromeossummarydata_aspx : global::Asset_Summary_ChromeOsSummaryData, System.Web.IHttpHandler {
+    public class asset_summary_chromeossummarydata_aspx : global::Asset_Summary_ChromeOsSummaryData, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

@@ -15,7 +15,7 @@ namespace ASP {
     using LS;
     
     
-    public class asset_summary_eventlogentries_aspx : global::Asset_Summary_EventlogEntries, System.Web.IHttpHandler {
+    public class asset_summary_eventlogentries_aspx : global::Asset_Summary_EventlogEntries, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

@@ -14,7 +14,7 @@ namespace ASP {
     using LS;
     
     
-    public class asset_summary_groupandpicture_aspx : global::Asset_Summary_GroupAndPicture, System.Web.IHttpHandler {
+    public class asset_summary_groupandpicture_aspx : global::Asset_Summary_GroupAndPicture, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

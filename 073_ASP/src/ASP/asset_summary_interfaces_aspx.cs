@@ -1,7 +1,7 @@
 namespace ASP {
     
     
-    public class asset_summary_interfaces_aspx : Asset_Summary_Interfaces, System.Web.IHttpHandler {
+    public class asset_summary_interfaces_aspx : Asset_Summary_Interfaces, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

@@ -14,7 +14,7 @@ namespace ASP {
     using Ralvorix.FeatureToggles;
     
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class asset_summary_ot_aspx : global::Asset_Summary_Ot, System.Web.IHttpHandler {
+    public class asset_summary_ot_aspx : global::Asset_Summary_Ot, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         static bool @__initialized;
         
         static object @__fileDependencies;

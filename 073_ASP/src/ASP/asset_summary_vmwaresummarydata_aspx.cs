@@ -39,7 +39,7 @@ namespace ASP {
     using System.Web.UI.Adapters;
     
     
-    public class asset_summary_vmwaresummarydata_aspx : global::Asset_Summary_VmwareSummaryData, System.Web.IHttpHandler {
+    public class asset_summary_vmwaresummarydata_aspx : global::Asset_Summary_VmwareSummaryData, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         

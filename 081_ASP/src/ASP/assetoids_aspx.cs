@@ -1,7 +1,7 @@
 namespace ASP
 {
     // ASP.assetoids_aspx
-    public class assetoids_aspx: assetOIDs, System.Web.IHttpHandler
+    public class assetoids_aspx: assetOIDs, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
     {
         private static bool __initialized;
         private static object __fileDependencies;

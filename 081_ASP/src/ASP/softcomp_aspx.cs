@@ -13,7 +13,7 @@ namespace ASP {
     ///softcomp_aspx 的类。
     ///</summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class softcomp_aspx : global::softcomp, System.Web.IHttpHandler {
+    public class softcomp_aspx : global::softcomp, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

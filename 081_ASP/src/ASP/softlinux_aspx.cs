@@ -1,7 +1,7 @@
 namespace ASP
 {
     // ASP.softlinux_aspx
-    public class softlinux_aspx : global::softlinux, System.Web.IHttpHandler
+    public class softlinux_aspx : global::softlinux, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler
     {
         private static bool __initialized;
         private static object __fileDependencies;

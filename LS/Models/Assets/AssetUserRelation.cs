@@ -1,0 +1,29 @@
+using System;
+
+namespace LS.Models.Assets
+{
+    /// <summary>
+    /// A relation of an asset with a user (tblAssetUserRelations): a domain or local user, an Azure AD user (Upn), the
+    /// users of a directory group (AdObjectId) or of an OU.
+    /// </summary>
+    public class AssetUserRelation
+    {
+        public int RelationId;
+        public int AssetId;
+        public string Username;
+        public string Userdomain;
+        /// <summary>The user as shown: the directory's display name, else domain\name.</summary>
+        public string User;
+        public string Upn;
+        public string AzureAdDisplayName;
+        public int? AdObjectId;
+        public string AdGroupName;
+        public string Ou;
+        public bool IsLocalUser;
+        public string Comments;
+        public DateTime? StartDate;
+        public DateTime? EndDate;
+        public int TypeId;
+        public AssetRelationType Type;
+    }
+}
