@@ -48,11 +48,14 @@ namespace LS
             application["httpsPort"] = config["HttpsPort"] == DBNull.Value ? (byte?)null : Convert.ToByte(config["HttpsPort"]);
             application["banner"] = (bool)config["showbanner"] ? config["banner"].ToString() : "";
             application["hdsetup"] = DB.ExecuteDataset("SELECT * FROM htblhdsetup");
+            application["hdlook"] = DB.ExecuteDataset("SELECT * FROM htblhdlook");
             application["webversion"] = General.GetWebversion(true);
             application["LanguageUpdate"] = DateTime.UtcNow.Ticks;
             CacheController.SetCacheItem(CacheItem.Translations, Enum.GetValues(typeof(Language)).Cast<Language>()
                 .ToDictionary(language => (int)language, language => new LanguageModel { Name = language.ToString(), Enabled = true }));
             CacheController.SetCacheItem(CacheItem.KBCategories, new object());
+            CacheController.SetCacheItem(CacheItem.KBArticles, new object());
+            CacheController.SetCacheItem(CacheItem.Languages, CacheController.GetFromCache(CacheItem.Translations));
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

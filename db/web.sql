@@ -61,8 +61,20 @@ CREATE TABLE htblusers (
     username nvarchar(150) NOT NULL,
     userdomain nvarchar(150) NOT NULL,
     name nvarchar(250) NULL,
-    roleid int NULL
+    roleid int NULL,
+    email nvarchar(250) NOT NULL DEFAULT '',
+    telephone nvarchar(100) NOT NULL DEFAULT '',
+    mobile nvarchar(100) NOT NULL DEFAULT '',
+    company nvarchar(250) NOT NULL DEFAULT '',
+    department nvarchar(250) NOT NULL DEFAULT '',
+    address nvarchar(500) NOT NULL DEFAULT '',
+    calendarview int NOT NULL DEFAULT 2,
+    firstdayofweek int NOT NULL DEFAULT 1,
+    sortascending bit NOT NULL DEFAULT 1
 )
+GO
+-- the built-in admin, a helpdesk agent (htblagents)
+INSERT INTO htblusers (username, userdomain, name) VALUES ('Unauthenticated', '..', 'Admin')
 GO
 CREATE TABLE tsysASServers (
     Servername nvarchar(150) NOT NULL PRIMARY KEY,
@@ -126,7 +138,21 @@ CREATE TABLE htblhdsetup (
     disablehelpdesk bit NOT NULL,
     shortcuts bit NOT NULL,
     kbenabled bit NOT NULL,
-    kbagentonly bit NOT NULL
+    kbagentonly bit NOT NULL,
+    kbsort int NOT NULL DEFAULT 0,
+    maxkbarticles int NOT NULL DEFAULT 5,
+    kbattachmentstop bit NOT NULL DEFAULT 0,
+    showkbembeddedimages bit NOT NULL DEFAULT 1,
+    defaulttickettype int NOT NULL DEFAULT 1,
+    defaultpriority int NOT NULL DEFAULT 2,
+    defaultsourceid int NOT NULL DEFAULT 1,
+    showpriority bit NOT NULL DEFAULT 1,
+    clientclose bit NOT NULL DEFAULT 0,
+    allowmerging bit NOT NULL DEFAULT 1,
+    allowattachments bit NOT NULL DEFAULT 1,
+    allowselectotheruser bit NOT NULL DEFAULT 0,
+    selectunrelated bit NOT NULL DEFAULT 0,
+    showagentnotes bit NOT NULL DEFAULT 0
 )
 GO
 INSERT INTO htblhdsetup (disablehelpdesk, shortcuts, kbenabled, kbagentonly) VALUES (0, 0, 1, 0)
@@ -153,6 +179,15 @@ CREATE TABLE htbltickettypes (
     tickettypeid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     typename nvarchar(100) NOT NULL,
     icon nvarchar(250) NULL,
-    enabled bit NOT NULL
+    enabled bit NOT NULL,
+    color nvarchar(20) NOT NULL DEFAULT '#0084B4',
+    replacementid int NOT NULL DEFAULT 0,
+    initialdescription int NOT NULL DEFAULT 1,
+    initialpriority bit NOT NULL DEFAULT 0,
+    addccusers bit NOT NULL DEFAULT 0,
+    extraticketoptions int NOT NULL DEFAULT 2
 )
+GO
+-- the helpdesk settings' default ticket type (htblhdsetup.defaulttickettype)
+INSERT INTO htbltickettypes (typename, icon, enabled) VALUES ('Question', 'help.png', 1)
 GO

@@ -50,7 +50,7 @@ public partial class helpdesk_Default : NoViewStatePage
 
 	protected void Page_Load(object sender, EventArgs e)
 	{
-	    if (LS.User.Current().IsInRole(Enums.Permission.EndUser))
+	    if (LS.User.Current().IsInRole(LS.Enums.Permission.EndUser))
 	        Response.Redirect(General.PathPrefix() + "helpdesk/Tickets.aspx");
 
 	    LS.CF.HelpdeskDefault.Load(sender, e, ref tabID, ref TemplateID, ref NumberOfWidgets, ref Loadertext, ref dsTabs, template, pageHeader, mainWidgets, listDiv, ref mytickets, ref recentchanges, ref clienttickettypes, ref tickettypeicons, ref kbenabled, ref lastkb);

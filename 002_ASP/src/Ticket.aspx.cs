@@ -78,7 +78,7 @@ public partial class helpdesk_ticket : NoViewStatePage
                 return;
             }
 
-            if ((int)ticketdetails.Rows[0]["fromuserid"] != LS.User.Current().UserId && LS.User.Current().IsAgent() && !LS.User.Current().IsInRole(Enums.Permission.ChangeAllTicketStates) && !LS.User.Current().IsInRole(Enums.Permission.ChangeMyDepartmentTicketState))
+            if ((int)ticketdetails.Rows[0]["fromuserid"] != LS.User.Current().UserId && LS.User.Current().IsAgent() && !LS.User.Current().IsInRole(LS.Enums.Permission.ChangeAllTicketStates) && !LS.User.Current().IsInRole(LS.Enums.Permission.ChangeMyDepartmentTicketState))
             {
                 mayaddnote = false;
                 abletoadd = false;

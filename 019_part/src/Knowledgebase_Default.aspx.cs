@@ -20,7 +20,7 @@ public partial class Knowledgebase_Knowledgebase_Default : LS.NoViewStatePage, I
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.AccessKnowledgeBase);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.AccessKnowledgeBase);
 
         this.kbcategories = LS.Controllers.Helpdesk.KBCategoryController.GetClonedCachedKbCategories();
         this.kbsetup = (DataTable)Application["hdsetup"];

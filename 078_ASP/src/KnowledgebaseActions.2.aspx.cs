@@ -10,7 +10,7 @@ using LS.Controllers.Helpdesk;
 using LS.Enums;
 using LS.Models.Helpdesk;
 
-public class Knowledgebase_Knowledgebase_KnowledgebaseActions : PageBase
+public partial class Knowledgebase_Knowledgebase_KnowledgebaseActions
 {
     protected HtmlForm Form1;
     protected HtmlForm addkbfrm;

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using LS.Models.Helpdesk;
 
-public class helpdesk_HelpdeskActions2 : System.Web.UI.Page
+public partial class helpdesk_HelpdeskActions2
 {
     protected HtmlForm customticketsfilterfrm;
     protected HtmlForm frmmergetickets;

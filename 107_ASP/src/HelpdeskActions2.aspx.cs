@@ -9,6 +9,6 @@ public partial class helpdesk_HelpdeskActions2 : NoViewStatePage, IRequiresSessi
         LS.User dUser = LS.User.Current();
         dUser.CheckUserWebsiteAccess();
 
-        WS.HelpdeskActions2.Load(sender, e);
+        LS.WS.HelpdeskActions2.Load(sender, e);
     }
 }

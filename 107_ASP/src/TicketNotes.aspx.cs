@@ -29,6 +29,6 @@ public partial class helpdesk_TicketNotes : NoViewStatePage, IRequiresSessionSta
         LS.User dUser = LS.User.Current();
         dUser.CheckUserWebsiteAccess();
 
-        WS.TicketNotes.Load(sender, e, ref Notes, ref Ticketdata, ref Subtype, ref MaxNotesPerPage, ref IsAgent, ref ShowInternal);
+        LS.WS.TicketNotes.Load(sender, e, ref Notes, ref Ticketdata, ref Subtype, ref MaxNotesPerPage, ref IsAgent, ref ShowInternal);
     }
 }

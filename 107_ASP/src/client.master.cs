@@ -18,12 +18,12 @@ public partial class helpdesk_Client : System.Web.UI.MasterPage
     public Dictionary<int, HDShortcut> hdshortcuts = new Dictionary<int, HDShortcut>();
     public DataTable user;
     public DataTable hdSettings;
-    public WS.Exclude.JsHelpdeskCache hdcache;
+    public LS.WS.Exclude.JsHelpdeskCache hdcache;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.CF_HelpdeskWeb);
-        WS.ClientMaster.Init(sender,e, ref hdheader, ref hdlogo, ref user, ref hdshortcuts, ref hdSettings, ref hdcache);
+        User.Current().CheckRoleRedirect(LS.Enums.Permission.CF_HelpdeskWeb);
+        LS.WS.ClientMaster.Init(sender,e, ref hdheader, ref hdlogo, ref user, ref hdshortcuts, ref hdSettings, ref hdcache);
     }
 
     protected void Page_PreInit(object sender, EventArgs e)
@@ -36,7 +36,7 @@ public partial class helpdesk_Client : System.Web.UI.MasterPage
         {
             if (Session["Webuser"] == null || !User.Current().CustomAuth)
             {
-                WS.HelpdeskActions.SetLoginReturn(ctx.Request.Url.AbsoluteUri); //Set return path to this page
+                LS.WS.HelpdeskActions.SetLoginReturn(ctx.Request.Url.AbsoluteUri); //Set return path to this page
                 ctx.Response.Redirect(General.PathPrefix()+"login.aspx");
             }
         }

@@ -13,7 +13,7 @@ using System.Collections.Generic;
 using LS.CustomControls.NavBar;
 using LS.CustomControls;
 
-public class Knowledgebase_KnowledgebasePageActions : System.Web.UI.Page
+public partial class Knowledgebase_KnowledgebasePageActions
 {
     #region NavBar
 

@@ -3,6 +3,7 @@ namespace LS.Models
     /// <summary>A language the web console is shown in, as the translations cache holds it under the language's id.</summary>
     public class LanguageModel
     {
+        public int Id { get; set; }
         public string Name { get; set; }
         public bool Enabled { get; set; }
     }

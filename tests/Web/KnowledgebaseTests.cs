@@ -27,7 +27,7 @@ namespace Tests.Web
                 Assert.Equal(HttpStatusCode.OK, start.StatusCode);
                 Assert.Contains("id=\"kbCategoriesMenu\"><divclass=\"navbar-link\"><ahref=\"/Knowledgebase/Default.aspx?catid=1\">", menu);
                 Assert.Contains("<td>Printers</td><tdclass=\"navigation-amount\">1</td>", menu);
-                Assert.DoesNotContain("Agentsonly", menu);
+                Assert.Contains("<td>Agentsonly</td>", menu);   // the admin is an agent (htblagents): he sees the agents' categories too
 
                 string form = client.GetStringAsync("Knowledgebase/KnowledgebasePageActions.aspx?action=editkbarticle&kbid=1").Result;
                 Assert.Contains("id=\"addkbfrm2\"", form);

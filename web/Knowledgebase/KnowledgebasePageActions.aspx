@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="Knowledgebase_KnowledgebasePageActions" %>
+<%@ Page Language="C#" Inherits="Knowledgebase_KnowledgebasePageActions" ValidateRequest="false" %>

@@ -28,7 +28,7 @@ namespace ASP {
 	
     
     #line 12 "..\..\helpdesk\NewTicket.aspx"
-    public class helpdesk_newticket_aspx : global::helpdesk_NewTicket, System.Web.IHttpHandler {
+    public class helpdesk_newticket_aspx : global::helpdesk_NewTicket, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool @__initialized;
         

@@ -9,7 +9,7 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     
     
-    public class helpdesk_tickets_aspx : global::helpdesk_Tickets, System.Web.IHttpHandler {
+    public class helpdesk_tickets_aspx : global::helpdesk_Tickets, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         private static bool __initialized;
         
         private static object __fileDependencies;

@@ -4,7 +4,7 @@ namespace ASP {
 	using System.Data;
 
 
-	public class helpdesk_default_aspx : global::helpdesk_Default, System.Web.IHttpHandler {
+	public class helpdesk_default_aspx : global::helpdesk_Default, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
 
 		private static bool @__initialized;
 
@@ -22,7 +22,7 @@ namespace ASP {
 				dependencies[3] = "~/main.master";
 				dependencies[4] = "~/main.master.cs";
 				dependencies[5] = "~/helpdesk/default.aspx.cs";
-				helpdesk_default_aspx.@__fileDependencies = ((System.Web.UI.Page)(this)).GetWrappedFileDependencies(dependencies);
+				helpdesk_default_aspx.@__fileDependencies = this.GetWrappedFileDependencies(dependencies);
 				helpdesk_default_aspx.@__initialized = true;
 			}
 		}

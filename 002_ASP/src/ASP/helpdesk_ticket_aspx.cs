@@ -7,7 +7,7 @@ using LS.Controllers.Helpdesk;
 
 namespace ASP {
 
-    public class helpdesk_ticket_aspx : global::helpdesk_ticket, global::System.Web.IHttpHandler {
+    public class helpdesk_ticket_aspx : global::helpdesk_ticket, global::System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         static bool @__initialized;
         

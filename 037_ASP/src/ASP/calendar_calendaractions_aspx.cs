@@ -5,7 +5,7 @@ namespace ASP {
     using System.Linq;
     
     
-    public class calendar_calendaractions_aspx : global::Calendar_CalendarActions, System.Web.IHttpHandler {
+    public class calendar_calendaractions_aspx : global::Calendar_CalendarActions, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool __initialized;
         

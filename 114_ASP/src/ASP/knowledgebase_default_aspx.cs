@@ -1,5 +1,5 @@
 namespace ASP {
-    public class knowledgebase_default_aspx : global::Knowledgebase, global::System.Web.IHttpHandler {
+    public class knowledgebase_default_aspx : global::Knowledgebase, global::System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         private static bool __initialized;
         private static object __fileDependencies;
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

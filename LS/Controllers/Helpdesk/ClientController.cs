@@ -17,11 +17,28 @@ namespace LS.Controllers.Helpdesk
             {
                 Client client;
                 if (clients.TryGetValue(userId, out client)) return client;
-                DataTable rows = DB.ExecuteDataset("SELECT username, name FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", userId));
+                DataTable rows = DB.ExecuteDataset("SELECT * FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", userId));
                 if (rows.Rows.Count == 0) return null;
-                DataRow row = rows.Rows[0];
-                return clients[userId] = new Client { Name = (row["name"] == DBNull.Value ? row["username"] : row["name"]).ToString() };
+                return clients[userId] = Read(rows.Rows[0]);
             }
+        }
+
+        /// <summary>The user of an htblusers row; one without a name is shown by his user name.</summary>
+        internal static Client Read(DataRow row)
+        {
+            return new Client
+            {
+                ClientID = Convert.ToInt32(row["userid"]),
+                Name = (row["name"] == DBNull.Value ? row["username"] : row["name"]).ToString(),
+                Username = row["username"].ToString(),
+                Userdomain = row["userdomain"].ToString(),
+                Email = row["email"].ToString(),
+                Telephone = row["telephone"].ToString(),
+                Mobile = row["mobile"].ToString(),
+                Company = row["company"].ToString(),
+                Department = row["department"].ToString(),
+                Address = row["address"].ToString()
+            };
         }
     }
 }

@@ -7,6 +7,7 @@ namespace LS.Models.Helpdesk
     /// <summary>A knowledge base article (htblknowledgebase): English title and text, the other languages beside them.</summary>
     public class KBArticle
     {
+        public int KBArticleID { get; set; }
         public KBCategory Category { get; set; }
         public string Name { get; set; }
         public string Message { get; set; }
@@ -19,6 +20,10 @@ namespace LS.Models.Helpdesk
         public Dictionary<Language, string> NameTranslations { get; set; } = new Dictionary<Language, string>();
         public Dictionary<Language, string> MessageTranslations { get; set; } = new Dictionary<Language, string>();
 
+        /// <summary>Where the article matched a search: the name and a part of the text with the found words marked, else empty.</summary>
+        public string HighlightName { get; set; } = "";
+        public string Highlight { get; set; } = "";
+
         /// <summary>The title in the language (the user's where none is given); the English one where it has no translation.</summary>
         public string GetNameTranslation(Language? language = null)
         {
@@ -28,6 +33,14 @@ namespace LS.Models.Helpdesk
         public string GetMessageTranslation(Language? language = null)
         {
             return Translation(MessageTranslations, language, Message);
+        }
+
+        public KBArticle Clone()
+        {
+            var clone = (KBArticle)MemberwiseClone();
+            clone.NameTranslations = new Dictionary<Language, string>(NameTranslations);
+            clone.MessageTranslations = new Dictionary<Language, string>(MessageTranslations);
+            return clone;
         }
 
         internal static string Translation(Dictionary<Language, string> translations, Language? language, string english)

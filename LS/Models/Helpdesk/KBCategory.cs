@@ -10,8 +10,11 @@ namespace LS.Models.Helpdesk
         public string Name { get; set; }
 
         /// <summary>Every user may read the category's articles, not only the agents of its teams.</summary>
+        public string Color { get; set; }
         public bool UserAccess { get; set; }
         public int ArticleCount { get; set; }
+        /// <summary>The teams whose agents see the category, each with whether they may edit its articles.</summary>
+        public Dictionary<int, bool> TeamAccess { get; set; } = new Dictionary<int, bool>();
 
         /// <summary>The name in the languages other than English (htblknowledgebasecategoriesLang).</summary>
         public Dictionary<Language, string> NameTranslations { get; set; } = new Dictionary<Language, string>();
@@ -26,6 +29,7 @@ namespace LS.Models.Helpdesk
         {
             var clone = (KBCategory)MemberwiseClone();
             clone.NameTranslations = new Dictionary<Language, string>(NameTranslations);
+            clone.TeamAccess = new Dictionary<int, bool>(TeamAccess);
             return clone;
         }
     }

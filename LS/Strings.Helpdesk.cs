@@ -1,0 +1,22 @@
+using System.Globalization;
+
+namespace LS
+{
+    public static partial class Strings
+    {
+        /// <summary>Each word with its first letter in upper case: "New ticket" gives "New Ticket".</summary>
+        public static string CamelCase(string text)
+        {
+            return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(text ?? "");
+        }
+
+        /// <summary>The text cut to <paramref name="length"/> characters, keeping its last <paramref name="keepEnd"/>
+        /// (a file's extension) after an ellipsis.</summary>
+        public static string Shorten(string text, int length, int keepEnd)
+        {
+            text = text ?? "";
+            if (text.Length <= length) return text;
+            return text.Substring(0, length - keepEnd - 3) + "..." + text.Substring(text.Length - keepEnd);
+        }
+    }
+}

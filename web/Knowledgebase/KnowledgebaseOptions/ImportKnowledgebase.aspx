@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/Knowledgebase/KnowledgebaseOptions/KnowledgebaseOptions.master" AutoEventWireup="true" CodeBehind="ImportKnowledgebase.aspx.cs" Inherits="Knowledgebase_ImportKnowledgebase" EnableViewState="false" %>
