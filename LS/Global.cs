@@ -56,6 +56,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.KBCategories, new object());
             CacheController.SetCacheItem(CacheItem.KBArticles, new object());
             CacheController.SetCacheItem(CacheItem.Languages, CacheController.GetFromCache(CacheItem.Translations));
+            License.Current();
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

@@ -66,13 +66,6 @@ CREATE TABLE htblcustomfieldvalues (
     name nvarchar(250) NOT NULL
 )
 GO
-CREATE TABLE htblnews (
-    newsid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    text nvarchar(max) NOT NULL,
-    type int NOT NULL DEFAULT 1,
-    enabled bit NOT NULL DEFAULT 1
-)
-GO
 ALTER TABLE htblticket ADD subject nvarchar(250) NOT NULL DEFAULT ''
 GO
 ALTER TABLE htblticket ADD description nvarchar(max) NOT NULL DEFAULT ''

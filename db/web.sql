@@ -20,7 +20,10 @@ CREATE TABLE tsysConfig (
     IsExtendedDisplayScanningEnabled bit NOT NULL DEFAULT 0,
     AllowMetrics bit NOT NULL DEFAULT 0,
     WebServerType int NOT NULL DEFAULT 0,
-    LatestAgentVersion nvarchar(50) NULL
+    LatestAgentVersion nvarchar(50) NULL,
+    NegotiatedTerms bit NOT NULL DEFAULT 0,
+    NegotiatedTermsSet datetime NULL,
+    MetricsScanServer nvarchar(250) NULL
 )
 GO
 INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess, AssetState, FirstRun, InstallationMode, InstallStatus)
@@ -129,7 +132,8 @@ CREATE TABLE tsysWebTabs (
     TabName nvarchar(100) NOT NULL,
     GlobalTabs bit NOT NULL,
     userid int NULL,
-    TabOrder int NOT NULL
+    TabOrder int NOT NULL,
+    TemplateID int NOT NULL DEFAULT 1
 )
 GO
 INSERT INTO tsysWebTabs (TabName, GlobalTabs, userid, TabOrder) VALUES ('Dashboard', 1, NULL, 1)
@@ -165,14 +169,18 @@ GO
 CREATE TABLE tsysWebControls (
     ControlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Controlname nvarchar(100) NOT NULL,
-    Icon nvarchar(250) NOT NULL
+    Icon nvarchar(250) NOT NULL,
+    URL nvarchar(250) NOT NULL DEFAULT '',
+    Editable bit NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tsysWebTabControls (
+    TabControlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     tabid int NOT NULL,
     ControlID int NOT NULL,
     col int NOT NULL,
-    row int NOT NULL
+    row int NOT NULL,
+    State nvarchar(max) NULL
 )
 GO
 CREATE TABLE htbltickettypes (

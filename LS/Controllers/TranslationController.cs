@@ -1,15 +1,29 @@
-using LS.Enums;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using LS.Models;
 
 namespace LS.Controllers
 {
-    /// <summary>The languages of the web console's texts.</summary>
+    /// <summary>The languages of the web console (tsysLanguages): which are enabled, and the default one.</summary>
     public static class TranslationController
     {
-        /// <summary>The language that texts are written in first (English); the others are their translations.</summary>
+        public static Dictionary<int, LanguageModel> GetAllLanguages()
+        {
+            return DB.ExecuteDataset("SELECT LanguageId, Name, Enabled FROM tsysLanguages ORDER BY LanguageId").Rows.Cast<DataRow>()
+                .ToDictionary(row => Convert.ToInt32(row["LanguageId"]), row => new LanguageModel
+                {
+                    Id = Convert.ToInt32(row["LanguageId"]),
+                    Name = row["Name"].ToString(),
+                    Enabled = Convert.ToBoolean(row["Enabled"])
+                });
+        }
+
         public static LanguageModel GetDefaultLanguage()
         {
-            return new LanguageModel { Id = (int)Language.English, Name = Language.English.ToString(), Enabled = true };
+            int id = Convert.ToInt32(DB.ExecuteScalar("SELECT LanguageId FROM tsysLanguages WHERE IsDefault = 1"));
+            return GetAllLanguages()[id];
         }
     }
 }

@@ -11,8 +11,8 @@ namespace LS.Controllers.Helpdesk
     {
         public static Dictionary<int, News> GetClonedCachedNews()
         {
-            return DB.ExecuteDataset("SELECT newsid, text, type, enabled FROM htblnews ORDER BY newsid DESC").Rows.Cast<DataRow>()
-                .Select(row => new News { NewsID = Convert.ToInt32(row["newsid"]), Text = row["text"].ToString(), Type = Convert.ToInt32(row["type"]), Enabled = Convert.ToBoolean(row["enabled"]) })
+            return DB.ExecuteDataset("SELECT newsid, text, type, enabled FROM htblnews ORDER BY sort, newsid").Rows.Cast<DataRow>()
+                .Select(row => new News { NewsID = Convert.ToInt32(row["newsid"]), Text = row["text"] == DBNull.Value ? "" : row["text"].ToString(), Type = Convert.ToInt32(row["type"]), Enabled = Convert.ToBoolean(row["enabled"]) })
                 .ToDictionary(news => news.NewsID);
         }
     }

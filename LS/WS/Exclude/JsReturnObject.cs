@@ -4,15 +4,18 @@ using Newtonsoft.Json;
 namespace LS.WS.Exclude
 {
     /// <summary>
-    /// The answer of an action to the page's script, as JSON: whether it failed and why (<see cref="Emsg"/>, "known" in
-    /// <see cref="ErrorType"/> for a message the user is shown as it is), and the rows it added or found.
+    /// The answer of an actions handler to the page's script (ConfigTable.js, ralvorix.js): the rows that an add or
+    /// edit yields (AddedRows[row][column]), or Error with its message Emsg.
     /// </summary>
     public class JsReturnObject
     {
         public bool Error;
         public string Emsg = "";
+        /// <summary>"Cascade": the delete needs a confirmation, after which the script posts <see cref="Action"/>.</summary>
         public string ErrorType = "";
+        public string Action = "";
         public List<object[]> AddedRows = new List<object[]>();
+        public object ReturnObject;
 
         public string GetJson()
         {
