@@ -10,6 +10,7 @@ using Mono.Unix;
 using Mono.Unix.Native;
 using PrineMex.IBL;
 using PrineMex.Logging;
+using PrineMex.Utilities.Jobs;
 
 namespace PrineMex
 {
@@ -36,6 +37,7 @@ namespace PrineMex
 
                 Logger.Info("Stopping service");
                 serviceStart.StopSweeper(CancellationToken.None).Wait();
+                provider.GetRequiredService<IJobRunner>().WaitForRuns(TimeSpan.FromSeconds(30));
                 Logger.Info("Service stopped");
             }
         }

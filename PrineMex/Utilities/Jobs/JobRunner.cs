@@ -2,7 +2,8 @@
  * Runs each job on its own background task, one run at a time, until the service's lifetime token
  * is cancelled (see JobDefinition for the schedule). A null in the list is a job type that is not
  * registered: it is skipped. An exception in a run is logged (unless the service is stopping) and
- * the job keeps its schedule.
+ * the job keeps its schedule. At the stop the program waits for the runs to end (WaitForRuns): Mono aborts a process
+ * whose job starts a thread while the runtime shuts down.
  */
 using System;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace PrineMex.Utilities.Jobs
     public class JobRunner : IJobRunner
     {
         private readonly List<IJobDefinition> jobs = new List<IJobDefinition>();
+        private readonly List<Task> runs = new List<Task>();
 
         public IReadOnlyList<IJobDefinition> Jobs => jobs;
 
@@ -31,16 +33,23 @@ namespace PrineMex.Utilities.Jobs
                     continue;
                 }
 
+                Logger.LogSection(LogSection.General, LogLevel.Info, $"Scheduled job {job.GetType().Name}: every {job.Interval}{(job.TriggerOnStartup ? ", on start-up" : string.Empty)}");
                 lock (jobs)
                 {
                     jobs.Add(job);
+                    runs.Add(Task.Factory.StartNew(() => Run(job, PrineMexLifetime.PrineMexLifetime.Token), TaskCreationOptions.LongRunning));
                 }
-
-                Logger.LogSection(LogSection.General, LogLevel.Info, $"Scheduled job {job.GetType().Name}: every {job.Interval}{(job.TriggerOnStartup ? ", on start-up" : string.Empty)}");
-                Task.Factory.StartNew(() => Run(job, PrineMexLifetime.PrineMexLifetime.Token), TaskCreationOptions.LongRunning);
             }
 
             Logger.LogSection(LogSection.General, LogLevel.Info, $"Jobs scheduled: {jobs.Count}, not registered: {skipped}");
+        }
+
+        public bool WaitForRuns(TimeSpan timeout)
+        {
+            lock (jobs)
+            {
+                return Task.WaitAll(runs.ToArray(), timeout);
+            }
         }
 
         private static void Run(IJobDefinition job, CancellationToken token)
