@@ -41,22 +41,33 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO tblIISSite (AssetID, Name, IISSiteId, State) VALUES (@p0, 'Intranet', 2, 'Started')", pc);
             Sql.Execute(site.Database, "INSERT INTO tblHyperVGuest (AssetID, Name, EnabledState, HealthState, Memory) VALUES (@p0, 'VM-BUILD', 3, 20, 2048)", pc);
 
-            using (HttpClient client = site.NewClient())
+            try
             {
-                WebConsole.LogIn(client, "admin", "admin");
-                string ad = Section(client, "ActiveDirectory", pc);
-                Assert.Contains("check-round-16.png", ad);                           // a member of the domain
-                Assert.Contains(">OU=Sales</a>", ad);
-                Assert.Contains("Global security group", Section(client, "AdGroups", pc));
-                Assert.Contains("Belgian (Period) (Dutch (Belgium))", Section(client, "KeyboardLayouts", pc));
-                string sites = Section(client, "IISSites", pc);
-                Assert.Contains("Intranet", sites);
-                Assert.DoesNotContain(">assetid<", sites);
-                string guests = Section(client, "HyperVguests", pc);
-                Assert.Contains("nok.png", guests);                                  // switched off
-                Assert.Contains("Failure", guests);
-                Assert.Contains("2048 MB", guests);
-                Assert.DoesNotContain("<table", Section(client, "MacPartitions", pc)); // nothing scanned: no section
+                using (HttpClient client = site.NewClient())
+                {
+                    WebConsole.LogIn(client, "admin", "admin");
+                    string ad = Section(client, "ActiveDirectory", pc);
+                    Assert.Contains("check-round-16.png", ad);                           // a member of the domain
+                    Assert.Contains(">OU=Sales</a>", ad);
+                    Assert.Contains("Global security group", Section(client, "AdGroups", pc));
+                    Assert.Contains("Belgian (Period) (Dutch (Belgium))", Section(client, "KeyboardLayouts", pc));
+                    string sites = Section(client, "IISSites", pc);
+                    Assert.Contains("Intranet", sites);
+                    Assert.DoesNotContain(">assetid<", sites);
+                    string guests = Section(client, "HyperVguests", pc);
+                    Assert.Contains("nok.png", guests);                                  // switched off
+                    Assert.Contains("Failure", guests);
+                    Assert.Contains("2048 MB", guests);
+                    Assert.DoesNotContain("<table", Section(client, "MacPartitions", pc)); // nothing scanned: no section
+                }
+            }
+            finally
+            {
+                // the directory widgets (G11InventoryWidgetsTests) draw every domain's computers
+                Sql.Execute(site.Database, "DELETE FROM tblADMembership WHERE ChildAdObjectID = @p0", computer);
+                Sql.Execute(site.Database, "DELETE FROM tblADComputers WHERE ADObjectID = @p0", computer);
+                Sql.Execute(site.Database, "DELETE FROM tblADGroups WHERE ADObjectID = @p0", group);
+                Sql.Execute(site.Database, "DELETE FROM tblADObjects WHERE ADObjectID IN (@p0, @p1)", computer, group);
             }
         }
 
