@@ -25,5 +25,15 @@ namespace LS.Models.Assets
         public DateTime? EndDate;
         public int TypeId;
         public AssetRelationType Type;
+
+        /// <summary>What a new user relation names (the relation editor's choice).</summary>
+        public enum UserType
+        {
+            User = 1,
+            Ou = 2,
+            AdGroup = 3,
+            LocalUser = 4,
+            AzureAdUser = 5
+        }
     }
 }
