@@ -310,3 +310,74 @@ CREATE TABLE tblLinuxHardDisks (
     Lastchanged datetime NOT NULL DEFAULT GETDATE()
 )
 GO
+-- SCCM: an SCCM server's sites, and what SCCM holds of a client (the asset, its OS and hardware, adapters and software).
+CREATE TABLE tblSccmSite (
+    SccmSiteId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SccmServerId int NOT NULL,
+    Name nvarchar(150) NOT NULL,
+    Code nvarchar(10) NULL,
+    Version nvarchar(50) NULL,
+    BuildNumber int NULL,
+    Status nvarchar(50) NULL
+)
+GO
+ALTER TABLE tblSccmAsset ADD ResourceId int NULL
+GO
+ALTER TABLE tblSccmAsset ADD SccmSiteId int NULL
+GO
+ALTER TABLE tblSccmAsset ADD Name nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD FullDomainName nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD ResourceDomainORWorkgroup nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD IpAddress nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsName nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsCaption nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsManufacturer nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsSerialNumber nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OperatingSystemNameandVersion nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD CsdVersion nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD PcManufacturer nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD PcModel nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD BiosSerialNumber nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD CpuManufacturer nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD NumberOfProcessors int NULL
+GO
+ALTER TABLE tblSccmAsset ADD NumberOfCores int NULL
+GO
+ALTER TABLE tblSccmAsset ADD NormSpeed int NULL
+GO
+ALTER TABLE tblSccmAsset ADD TotalPhysicalMemory bigint NULL
+GO
+CREATE TABLE tblSccmNetworkAdapter (
+    SccmAssetId int NOT NULL,
+    [Index] int NOT NULL,
+    ServiceName nvarchar(150) NULL,
+    IpAddress nvarchar(300) NULL,
+    IpSubnet nvarchar(300) NULL,
+    MacAddress nvarchar(50) NULL
+)
+GO
+CREATE TABLE tblSccmSoftware (
+    SccmAssetId int NOT NULL,
+    DisplayName nvarchar(300) NOT NULL,
+    Publisher nvarchar(300) NULL,
+    Version nvarchar(100) NULL,
+    InstallDate datetime NULL,
+    Is64Bit bit NOT NULL DEFAULT 0
+)
+GO

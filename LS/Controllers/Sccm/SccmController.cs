@@ -21,5 +21,15 @@ namespace LS.Controllers.Sccm
         {
             return _repository.GetSccmInfoByAssetId(assetId);
         }
+
+        public SccmSite GetSccmSiteInfoBySccmSiteId(int sccmSiteId)
+        {
+            return _repository.GetSccmSiteInfoBySccmSiteId(sccmSiteId);
+        }
+
+        public System.Data.DataTable GetAssetsForSccmSiteId(int sccmSiteId)
+        {
+            return _repository.GetAssetsForSccmSiteId(sccmSiteId);
+        }
     }
 }

@@ -1,8 +1,12 @@
+using System.Collections.Generic;
+
 namespace LS.Models.Sccm
 {
-    /// <summary>The SCCM server an asset's client data was read from.</summary>
+    /// <summary>An SCCM server that is scanned (tblSccmServer), with its sites.</summary>
     public class SccmServer
     {
+        public int SccmServerId;
         public int AssetId;
+        public List<SccmSite> SccmSites = new List<SccmSite>();
     }
 }
