@@ -381,3 +381,19 @@ CREATE TABLE tblSccmSoftware (
     Is64Bit bit NOT NULL DEFAULT 0
 )
 GO
+-- Intune: the applications of a device and the results of the actions sent to it.
+CREATE TABLE tblIntuneApplication (
+    IntuneDeviceId int NOT NULL,
+    DisplayName nvarchar(300) NOT NULL,
+    Version nvarchar(100) NULL,
+    SizeInByte bigint NULL
+)
+GO
+CREATE TABLE tblIntuneDeviceActionResult (
+    IntuneDeviceId int NOT NULL,
+    ActionName nvarchar(150) NOT NULL,
+    ActionState nvarchar(50) NULL,
+    StartDateTime datetime NULL,
+    LastUpdatedDateTime datetime NULL
+)
+GO

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LS.DAL;
 using LS.Models.Intune;
 
@@ -16,6 +17,21 @@ namespace LS.Controllers.Intune
         public IntuneDevice GetIntuneDeviceForDeviceId(int id)
         {
             return RowMapper.MapFirst<IntuneDevice>(_repository.GetIntuneDevice(id));
+        }
+
+        public List<IntuneDevice> GetIntuneDevicesForAssetId(int assetId)
+        {
+            return RowMapper.MapAll<IntuneDevice>(_repository.GetIntuneDevicesForAssetId(assetId));
+        }
+
+        public List<IntuneApplication> GetApplicationsForDeviceByAssetId(int assetId)
+        {
+            return RowMapper.MapAll<IntuneApplication>(_repository.GetApplicationsForDeviceByAssetId(assetId));
+        }
+
+        public List<IntuneDeviceActionResult> GetDeviceActionResultsForDeviceByAssetId(int assetId)
+        {
+            return RowMapper.MapAll<IntuneDeviceActionResult>(_repository.GetDeviceActionResultsForDeviceByAssetId(assetId));
         }
     }
 }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/asset.master" Inherits="Asset_Intune_Applications" %>
