@@ -44,6 +44,7 @@ namespace LS
             SortAscending = Convert.ToBoolean(row["sortascending"]);
             AgentId = Convert.ToInt32(DB.ExecuteScalar("SELECT agentid FROM htblagents WHERE userid = @userId AND active = 1", DB.NewDBParameter("@userId", UserId)) ?? 0);
             if (HttpContext.Current != null) IP = HttpContext.Current.Request.UserHostAddress;
+            Tabs = WS.HelpdeskActions2.LoadFilterTabs(UserId);
         }
     }
 }

@@ -64,8 +64,8 @@ namespace LS
                     DB.NewDBParameter("@userId", user.UserId)).Rows)
                     user.Rights.Add(Convert.ToInt32(row["permissionid"]));
             }
-            // the ticket type that "New ticket" opens
-            user.SessionObjects["newticket"] = Convert.ToInt32(DB.ExecuteScalar("SELECT TOP 1 tickettypeid FROM htbltickettypes WHERE enabled = 1 ORDER BY tickettypeid") ?? 0);
+            // the key of the new-ticket tab that "New ticket" opens (helpdesk/NewTicket.aspx?tid=); the keys of such tabs are -5 and lower
+            user.SessionObjects["newticket"] = -5;
             HttpContext.Current.Session["kbcategories"] = Controllers.Helpdesk.KBCategoryController.GetUserCategories(user);
             return user;
         }

@@ -122,7 +122,9 @@ CREATE TABLE htblcustomticketfilters (
     filterid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     userid int NOT NULL,
     title nvarchar(250) NOT NULL,
-    filters nvarchar(max) NOT NULL DEFAULT ''
+    filters nvarchar(max) NOT NULL DEFAULT '',
+    search nvarchar(250) NOT NULL DEFAULT '',
+    sortorder int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE htbleventtypes (
@@ -194,4 +196,36 @@ INSERT INTO htblhdlook (customheader, tabcolor, tabtext, selectedtabcolor, selec
 VALUES (0, '#E6E6E6', '#333333', '#FFFFFF', '#000000', 1, '#2E2E2E', '#2E2E2E', '#2E2E2E')
 GO
 INSERT INTO htblagents (userid, active) VALUES (1, 1)
+GO
+-- the filter tabs a user left open in the ticket list (LS.WS.HelpdeskActions2.SaveFilterTabs)
+CREATE TABLE htblopenfiltertabs (
+    userid int NOT NULL,
+    tabid int NOT NULL,
+    filterid int NOT NULL,
+    title nvarchar(250) NOT NULL,
+    search nvarchar(250) NOT NULL DEFAULT '',
+    filters nvarchar(max) NOT NULL DEFAULT ''
+)
+GO
+-- type 1: the agent follows the ticket, 2: he gets its notes, 3: he only sees it
+CREATE TABLE htblticketsubscribers (
+    subscriberid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ticketid int NOT NULL,
+    agentid int NOT NULL,
+    type int NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE htblticketcustomfields (
+    ticketid int NOT NULL,
+    fieldid int NOT NULL,
+    value nvarchar(max) NOT NULL DEFAULT ''
+)
+GO
+-- the files of a ticket template's text (images named by their content id)
+CREATE TABLE htbltemplateattachements (
+    templateid int NOT NULL,
+    fileid int NOT NULL,
+    filename nvarchar(250) NOT NULL,
+    contentid nvarchar(250) NOT NULL
+)
 GO

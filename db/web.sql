@@ -133,7 +133,8 @@ CREATE TABLE tsysWebTabs (
     GlobalTabs bit NOT NULL,
     userid int NULL,
     TabOrder int NOT NULL,
-    TemplateID int NOT NULL DEFAULT 1
+    TemplateID int NOT NULL DEFAULT 1,
+    HelpdeskTab bit NOT NULL DEFAULT 0
 )
 GO
 INSERT INTO tsysWebTabs (TabName, GlobalTabs, userid, TabOrder) VALUES ('Dashboard', 1, NULL, 1)

@@ -7,7 +7,7 @@ namespace LS.Controllers
     /// <summary>
     /// The application-wide cache of the web console, keyed by <see cref="CacheItem"/>.
     /// </summary>
-    public static class CacheController
+    public static partial class CacheController
     {
         public static void SetCacheItem(CacheItem item, object value)
         {

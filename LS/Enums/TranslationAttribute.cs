@@ -6,6 +6,8 @@ namespace LS.Enums
         Name,
         Color,
         Icon,
+        Icon64,
+        IconUrl,
         Description,
         UserName,
         UserDomain

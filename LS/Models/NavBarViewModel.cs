@@ -47,7 +47,7 @@ namespace LS.Models
             User user = User.Current();
             var model = new NavBarViewModel
             {
-                DsTabs = DB.ExecuteDataset("SELECT tabid, TabName AS tabname, GlobalTabs FROM tsysWebTabs WHERE GlobalTabs = @global OR userid = @userId ORDER BY TabOrder, tabid",
+                DsTabs = DB.ExecuteDataset("SELECT tabid, TabName AS tabname, GlobalTabs FROM tsysWebTabs WHERE (GlobalTabs = @global OR userid = @userId) AND HelpdeskTab = 0 ORDER BY TabOrder, tabid",
                     DB.NewDBParameter("@global", true), DB.NewDBParameter("@userId", user.UserId)),
                 Dsdomains = DB.ExecuteDataset("SELECT Domain AS domain, COUNT(AssetID) AS Total FROM tblAssets GROUP BY Domain ORDER BY Domain"),
                 Dsdevices = DB.ExecuteDataset(@"SELECT tsysAssetTypes.AssetType, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16 AS Assettypeicon16, COUNT(tblAssets.AssetID) AS Total

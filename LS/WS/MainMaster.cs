@@ -32,7 +32,7 @@ namespace LS.WS
             HttpApplicationState application = HttpContext.Current.Application;
             DataRow config = DB.ExecuteDataset("SELECT TOP 1 LastUpdateCheck, showrolechanges, SendData FROM tsysConfig").Rows[0];
 
-            dsTabs = DB.ExecuteDataset("SELECT tabid, TabName, GlobalTabs FROM tsysWebTabs WHERE GlobalTabs = 1 OR userid = @userId ORDER BY TabOrder, tabid",
+            dsTabs = DB.ExecuteDataset("SELECT tabid, TabName, GlobalTabs FROM tsysWebTabs WHERE (GlobalTabs = 1 OR userid = @userId) AND HelpdeskTab = 0 ORDER BY TabOrder, tabid",
                 DB.NewDBParameter("@userId", user.UserId));
             ScanServers = DB.ExecuteDataset("SELECT Servername, Version, Lastupdate FROM tsysASServers ORDER BY Servername");
             hdSettings = (DataTable)application["hdsetup"];

@@ -81,7 +81,7 @@ namespace LS.WS
         public static void DeleteTabs(HttpContext context)
         {
             int tabId = ToInt(context.Request["tabID"]);
-            object next = DB.ExecuteScalar("SELECT TOP 1 tabid FROM tsysWebTabs WHERE (GlobalTabs = 1 OR userid = @userId) AND tabid <> @tabId ORDER BY TabOrder, tabid",
+            object next = DB.ExecuteScalar("SELECT TOP 1 tabid FROM tsysWebTabs WHERE (GlobalTabs = 1 OR userid = @userId) AND tabid <> @tabId AND HelpdeskTab = 0 ORDER BY TabOrder, tabid",
                 DB.NewDBParameter("@userId", User.Current().PageId), DB.NewDBParameter("@tabId", tabId));
             if (next == null || !CanEditTab(tabId)) { context.Response.Write("0"); return; }
             DB.ExecuteNonQuery("DELETE FROM tsysWebTabControls WHERE tabid = @tabId", DB.NewDBParameter("@tabId", tabId));

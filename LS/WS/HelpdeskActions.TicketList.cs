@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text;
+using System.Web;
+using LS.Controllers.Helpdesk;
+using LS.Enums;
+using LS.Models.Helpdesk;
+using LS.WS.Exclude;
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>The sort columns of the list's sort menu, in its order (1 ticket number ... 8 priority).</summary>
+        private static readonly string[] SortColumns =
+            { "htblticket.ticketid", "htblticket.ticketid", "htblticket.subject", "fromuser.name", "htblticket.lastchanged", "htblticket.tickettypeid",
+              "agentuser.name", "htblticket.ticketstateid", "htblticket.priority" };
+
+        /// <summary>
+        /// The tickets of the filter tab that the user may see, a page of them as the list's rows: the first row the
+        /// header, then one row per ticket (HTML). <see cref="JsReturnObject.Emsg"/> starts with how many tickets the
+        /// filter holds ("12,"). With <paramref name="countOnly"/> only that count is made.
+        /// </summary>
+        public static JsReturnObject AllTickets(bool countOnly, bool firstRun, int filtertabid, bool export)
+        {
+            var ret = new JsReturnObject();
+            User user = User.Current();
+            DataRow tab;
+            lock (user.TabsLock)
+                if (!user.Tabs.TryGetValue(filtertabid, out tab))
+                {
+                    ret.Error = true;
+                    ret.ErrorType = "known";
+                    ret.Emsg = Tr.Do("This tab no longer exists");
+                    return ret;
+                }
+            var parameters = new List<System.Data.IDbDataParameter>();
+            string where = FilterSql(tab, user, parameters);
+            int total = Convert.ToInt32(DB.ExecuteScalar(@"SELECT COUNT(*) FROM htblticket LEFT JOIN htblusers AS fromuser ON fromuser.userid = htblticket.fromuserid
+                WHERE " + where, parameters.ToArray()));
+            ret.Emsg = total + ",";
+            if (countOnly) return ret;
+
+            int sort = Convert.ToInt32(tab["sort"]), top = Convert.ToInt32(tab["top"]), page = Math.Max(1, Convert.ToInt32(tab["page"]));
+            string order = SortColumns[sort > 0 && sort < SortColumns.Length ? sort : 1] + (tab["order"].ToString().ToLower() == "asc" ? " ASC" : " DESC");
+            DataTable tickets = DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.[date], htblticket.lastchanged, htblticket.ticketstateid,
+                htblticket.tickettypeid, htblticket.priority, fromuser.name AS fromname, agentuser.name AS agentname FROM htblticket
+                LEFT JOIN htblusers AS fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid
+                LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid WHERE " + where + " ORDER BY " + order,
+                parameters.Select(p => DB.NewDBParameter(p.ParameterName, p.Value)).ToArray());
+
+            string prefix = General.PathPrefix();
+            bool priority = user.IsAgent() || (bool)((DataTable)HttpContext.Current.Application["hdsetup"]).Rows[0]["showpriority"];
+            ret.AddedRows.Add(new object[] { "<tr><th></th><th></th><th>#</th><th>" + Tr.Do("Subject") + "</th><th>" + Tr.Do("State") + "</th><th>" + Tr.Do("Type")
+                + "</th>" + (priority ? "<th>" + Tr.Do("Priority") + "</th>" : "") + "<th>" + Tr.Do("User name") + "</th><th>" + Tr.Do("Agent name") + "</th><th>"
+                + Tr.Do("Last changed") + "</th></tr>" });
+            foreach (DataRow ticket in tickets.Rows.Cast<DataRow>().Skip(top > 0 ? (page - 1) * top : 0).Take(top > 0 ? top : int.MaxValue))
+            {
+                string id = ticket["ticketid"].ToString(), typeId = ticket["tickettypeid"].ToString();
+                var row = new StringBuilder("<tr data-id=\"" + id + "\"><td><input type=\"checkbox\" class=\"selectticket\"/></td>");
+                row.Append("<td><img src=\"" + prefix + Controllers.CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Icon, typeId) + "\" width=\"16\" height=\"16\" alt=\"\"/></td>");
+                row.Append("<td><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "&fid=" + filtertabid + "\">#" + id + "</a></td>");
+                row.Append("<td class=\"ticketsubject\"><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "&fid=" + filtertabid + "\">" + HttpUtility.HtmlEncode(ticket["subject"]) + "</a></td>");
+                row.Append("<td><span class=\"ticketstate\" style=\"" + GetStateStyle(ticket["ticketstateid"].ToString()) + "\">"
+                    + HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, ticket["ticketstateid"].ToString())) + "</span></td>");
+                row.Append("<td>" + HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Name, typeId)) + "</td>");
+                if (priority)
+                    row.Append("<td><span class=\"ticketpriority\" style=\"" + GetPriorityStyle(ticket["priority"].ToString()) + "\">"
+                        + HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.TicketPriority, TranslationAttribute.Name, ticket["priority"].ToString())) + "</span></td>");
+                row.Append("<td>" + HttpUtility.HtmlEncode(ticket["fromname"]) + "</td><td>" + HttpUtility.HtmlEncode(ticket["agentname"]) + "</td>");
+                object changed = ticket["lastchanged"] == DBNull.Value ? ticket["date"] : ticket["lastchanged"];
+                row.Append("<td>" + (changed == DBNull.Value ? "" : ((DateTime)changed).ToString(user.DateTimeFormat)) + "</td></tr>");
+                ret.AddedRows.Add(new object[] { row.ToString() });
+            }
+            return ret;
+        }
+
+        /// <summary>The filter of the tab as JSON for the list's script: its rows [type, itemid], then ["search", text].</summary>
+        public static JsReturnObject GetCustomFilterInternal(int filtertabid, bool fromPage)
+        {
+            var ret = new JsReturnObject();
+            User user = User.Current();
+            DataRow tab;
+            lock (user.TabsLock) user.Tabs.TryGetValue(filtertabid, out tab);
+            if (tab == null) return ret;
+            foreach (DataRow row in ((DataTable)tab["filters"]).Rows) ret.AddedRows.Add(new object[] { row["type"], row["itemid"] });
+            ret.AddedRows.Add(new object[] { "search", tab["search"] });
+            return ret;
+        }
+
+        /// <summary>
+        /// The WHERE clause of the tab's tickets: not deleted; for a user who isn't an agent, those he sent or is named on;
+        /// for an agent who may not see all tickets, those of him, his teams or no one; then the tab's filter rows (rows
+        /// of one type are alternatives) and search words.
+        /// </summary>
+        internal static string FilterSql(DataRow tab, User user, List<System.Data.IDbDataParameter> parameters)
+        {
+            parameters.Add(DB.NewDBParameter("@userId", user.UserId));
+            parameters.Add(DB.NewDBParameter("@agentId", user.AgentId));
+            var where = new List<string> { "htblticket.deleted = 0" };
+            if (!user.IsAgent())
+                where.Add("(htblticket.fromuserid = @userId OR htblticket.ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @userId))");
+            else if (!user.IsInRole(Permission.AccessAllTickets))
+                where.Add(@"(htblticket.agentid IS NULL OR htblticket.agentid = @agentId OR htblticket.ticketid IN (SELECT htblticketteam.ticketid FROM htblticketteam
+                    INNER JOIN htblagentteam ON htblagentteam.teamid = htblticketteam.teamid WHERE htblagentteam.agentid = @agentId))");
+            string[] columns = { "", "htblticket.ticketstateid", "htblticket.tickettypeid", "htblticket.priority",
+                "htblticket.ticketid IN (SELECT ticketid FROM htblticketteam WHERE teamid = {0})", "htblticket.agentid", "htblticket.fromuserid", "htblticket.sourceid" };
+            foreach (IGrouping<int, DataRow> type in ((DataTable)tab["filters"]).Rows.Cast<DataRow>().GroupBy(row => (int)row["type"]))
+            {
+                var any = new List<string>();
+                foreach (DataRow row in type)
+                {
+                    string item = row["itemid"].ToString(), name = "@f" + parameters.Count;
+                    int id;
+                    if (type.Key == 0)
+                    {
+                        string[] dates = item.Split('|');
+                        DateTime date;
+                        if (DateTime.TryParse(dates[0], out date)) { any.Add("htblticket.[date] >= " + name + "a"); parameters.Add(DB.NewDBParameter(name + "a", date)); }
+                        if (dates.Length > 1 && DateTime.TryParse(dates[1], out date)) { any.Add("htblticket.[date] < " + name + "b"); parameters.Add(DB.NewDBParameter(name + "b", date.AddDays(1))); }
+                        if (any.Count > 0) where.Add(string.Join(" AND ", any));
+                        any.Clear();
+                    }
+                    else if (type.Key == 1 && item == "-1") any.Add("htblticket.ticketstateid <> 1");
+                    else if (type.Key == 9) any.Add(item == "assigned" ? "htblticket.agentid = @agentId" : "htblticket.agentid IS NULL");
+                    else if (type.Key < columns.Length && int.TryParse(item, out id))
+                    {
+                        parameters.Add(DB.NewDBParameter(name, id));
+                        any.Add(type.Key == 4 ? string.Format(columns[4], name) : columns[type.Key] + " = " + name);
+                    }
+                }
+                if (any.Count > 0) where.Add("(" + string.Join(" OR ", any) + ")");
+            }
+            string[] words = tab["search"].ToString().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string word in words)
+            {
+                string name = "@s" + parameters.Count;
+                parameters.Add(DB.NewDBParameter(name, "%" + HttpUtility.HtmlDecode(word.Trim('"')) + "%"));
+                where.Add("(htblticket.subject LIKE " + name + " OR htblticket.description LIKE " + name + " OR fromuser.name LIKE " + name
+                    + " OR htblticket.ticketid IN (SELECT ticketid FROM htblnotes WHERE note LIKE " + name + "))");
+            }
+            return string.Join(" AND ", where);
+        }
+
+        /// <summary>A link to a user's helpdesk page (popup where the user may browse users, else his name).</summary>
+        public static string MakeClientLink(int clientId, bool newWindow)
+        {
+            Client client = ClientController.GetCachedClient(clientId);
+            if (client == null) return "";
+            return "<a class=\"popup clientname\" rel=\"hdu||" + clientId + "\" href=\"" + General.PathPrefix() + "hduser.aspx?id=" + clientId + "\""
+                + (newWindow ? " target=\"_blank\"" : "") + ">" + HttpUtility.HtmlEncode(client.Name) + "</a>";
+        }
+
+        /// <summary>The custom fields of a ticket with their values, as rows of its details table.</summary>
+        public static string RenderTicketCustomFields(int ticketId, int ticketTypeId)
+        {
+            var html = new StringBuilder();
+            foreach (DataRow field in DB.ExecuteDataset(@"SELECT htblcustomfields.name, htblticketcustomfields.value FROM htblticketcustomfields
+                INNER JOIN htblcustomfields ON htblcustomfields.fieldid = htblticketcustomfields.fieldid WHERE htblticketcustomfields.ticketid = @ticketId ORDER BY htblcustomfields.name",
+                DB.NewDBParameter("@ticketId", ticketId)).Rows)
+                html.Append("<tr class=\"customfield\"><td><label>" + HttpUtility.HtmlEncode(field["name"]) + ":</label></td><td>" + HttpUtility.HtmlEncode(field["value"]) + "</td></tr>");
+            return html.ToString();
+        }
+    }
+}

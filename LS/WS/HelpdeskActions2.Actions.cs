@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Web;
+using LS.Controllers.Helpdesk;
+using LS.Enums;
+using LS.Models.Helpdesk;
+using LS.WS.Exclude;
+using Newtonsoft.Json.Linq;
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions2
+    {
+        /// <summary>
+        /// The helpdesk's small actions (helpdesk/HelpdeskActions2.aspx): the ticket list's filter tabs and saved filters,
+        /// closing tabs, changing ticket states, closing, ignoring and merging tickets, a note sent from a ticket's page
+        /// (sendmessage), and the user's notifications and event reminders. The forms (a GET of addcustomfilter,
+        /// mergetickets, merge, selectticketforevent) are left to the page's markup.
+        /// </summary>
+        public static void Load(object sender, EventArgs e)
+        {
+            HttpContext context = HttpContext.Current;
+            HttpRequest request = context.Request;
+            User user = User.Current();
+            var ret = new JsReturnObject();
+            string answer = null;
+            switch (request["action"])
+            {
+                case "refreshsessionfilter":
+                    RefreshSessionFilter(ref ret, false, int.Parse(request.QueryString["fid"] ?? "0"));
+                    SaveFilterTabs();
+                    break;
+                case "addcustomfilter":
+                    if (request.HttpMethod != "POST") return;
+                    SaveCustomFilter(request, user, ret);
+                    break;
+                case "delcustomticketfilter":
+                    int filter = int.Parse(request["id"]);
+                    DB.ExecuteNonQuery("DELETE FROM htblcustomticketfilters WHERE filterid = @id AND (userid = @userId OR @setup = 1)",
+                        DB.NewDBParameter("@id", filter), DB.NewDBParameter("@userId", user.UserId), DB.NewDBParameter("@setup", user.IsInRole(Permission.Setup)));
+                    lock (user.TabsLock)
+                        foreach (DataRow tab in user.Tabs.Values.Where(tab => Convert.ToInt32(tab["filterid"]) == filter)) tab["filterid"] = -2;
+                    SaveFilterTabs();
+                    break;
+                case "checkfilteropen":
+                    lock (user.TabsLock)
+                        foreach (KeyValuePair<int, DataRow> tab in user.Tabs.Where(tab => tab.Value["filterid"].ToString() == request["filterid"]))
+                            ret.AddedRows.Add(new object[] { tab.Key });
+                    break;
+                case "changefiltersorder":
+                    string[] order = (request["order"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    for (int i = 0; i < order.Length; i++)
+                        DB.ExecuteNonQuery("UPDATE htblcustomticketfilters SET sortorder = @order WHERE filterid = @id",
+                            DB.NewDBParameter("@order", i), DB.NewDBParameter("@id", int.Parse(order[i])));
+                    break;
+                case "closetab":
+                    int id = int.Parse(request.Form["id"] ?? "0");
+                    if (request["type"] == "2")
+                    {
+                        lock (user.TabsLock) if (user.Tabs.Count > 1) user.Tabs.Remove(id);
+                        lock (user.Cache.TabTicketCount) user.Cache.TabTicketCount.Remove(id.ToString());
+                        SaveFilterTabs();
+                        lock (user.TabsLock) answer = user.Tabs.Count.ToString();
+                    }
+                    else
+                    {
+                        Dictionary<int, string> open = HelpdeskMaster.OpenTabs(user);
+                        open.Remove(id);
+                        answer = open.Count.ToString();
+                    }
+                    break;
+                case "changestates":
+                    int state = int.Parse(request["state"]);
+                    foreach (JProperty ticket in JObject.Parse(request.Form["change"] ?? "{}").Properties())
+                        ChangeState(int.Parse(ticket.Name), state, request["onlyown"] == "1");
+                    ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, state.ToString())),
+                        HelpdeskActions.GetStateStyle(state.ToString()), state });
+                    break;
+                case "closeticket":
+                    ChangeState(int.Parse(request["id"]), 1, false);
+                    break;
+                case "declarespam":
+                    int spam = int.Parse(request["tid"]);
+                    if (!TicketController.HasEditRights(spam)) Deny(ret);
+                    else DB.ExecuteNonQuery("UPDATE htblticket SET spam = 1, lastchanged = @now WHERE ticketid = @id", DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@id", spam));
+                    break;
+                case "sendmessage":
+                    SendMessage(request, user, ret);
+                    break;
+                case "inactiveagenterror":
+                    context.Session["inactiveagenterror"] = true;
+                    break;
+                case "templatecategorytosession":
+                    context.Session["templatecategory"] = request["cid"];
+                    break;
+                case "checknotification":
+                    int notification;
+                    if (int.TryParse(request["id"], out notification)) lock (user.Cache.Notifications) user.Cache.Notifications.Remove(notification);
+                    break;
+                case "clearallnotifications":
+                    lock (user.Cache.Notifications) user.Cache.Notifications.Clear();
+                    lock (user.Cache.Unassigned) user.Cache.Unassigned.Clear();
+                    break;
+                case "checkevent":
+                case "snoozeevent":
+                    // a reminder seen, or put off: it goes from the list of reminders to show
+                    int eventId = int.Parse(request["eid"]);
+                    lock (user.Cache.EventReminders) user.Cache.EventReminders.RemoveAll(reminder => reminder.Event.EventID == eventId);
+                    break;
+                case "asksubmitemail":
+                    DB.ExecuteNonQuery("UPDATE htblusers SET email = @email WHERE userid = @userId",
+                        DB.NewDBParameter("@email", (request["email"] ?? "").Trim()), DB.NewDBParameter("@userId", user.UserId));
+                    break;
+                case "mergetickets":
+                    if (request.HttpMethod != "POST") return;
+                    Merge(request, ret);
+                    break;
+                default:
+                    return;
+            }
+            context.Response.Write(answer ?? ret.GetJson());
+            context.Response.End();
+        }
+
+        /// <summary>Saves the tab's filter under the form's title, as a new filter or over the one chosen (overwritefilter).</summary>
+        private static void SaveCustomFilter(HttpRequest request, User user, JsReturnObject ret)
+        {
+            string title = (request.Form["title"] ?? "").Trim();
+            if (title == "")
+            {
+                ret.Error = true;
+                ret.Emsg = Tr.Do("Please fill in a title");
+                return;
+            }
+            int fid = int.Parse(request["fid"] ?? "0"), overwrite = int.Parse(request.Form["overwritefilter"] ?? "0");
+            DataRow tab;
+            lock (user.TabsLock) user.Tabs.TryGetValue(fid, out tab);
+            if (tab == null)
+            {
+                ret.Error = true;
+                ret.Emsg = Tr.Do("This tab no longer exists");
+                return;
+            }
+            var values = new[] { DB.NewDBParameter("@title", title), DB.NewDBParameter("@filters", WriteFilters((DataTable)tab["filters"])),
+                DB.NewDBParameter("@search", tab["search"].ToString()), DB.NewDBParameter("@userId", user.UserId), DB.NewDBParameter("@id", overwrite) };
+            if (overwrite > 0)
+                DB.ExecuteNonQuery("UPDATE htblcustomticketfilters SET title = @title, filters = @filters, search = @search WHERE filterid = @id AND userid = @userId", values);
+            else
+            {
+                DB.ExecuteNonQuery("INSERT INTO htblcustomticketfilters (userid, title, filters, search) VALUES (@userId, @title, @filters, @search)", values);
+                overwrite = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(filterid) FROM htblcustomticketfilters WHERE userid = @userId", DB.NewDBParameter("@userId", user.UserId)));
+            }
+            tab["filterid"] = overwrite;
+            tab["title"] = title;
+            SaveFilterTabs();
+            ret.AddedRows.Add(new object[] { overwrite, HttpUtility.HtmlEncode(title) });
+        }
+
+        /// <summary>
+        /// Gives a ticket another state, where the user may change it (with <paramref name="onlyOwn"/> only a ticket
+        /// assigned to him), and notes the change on the ticket.
+        /// </summary>
+        private static void ChangeState(int ticketId, int state, bool onlyOwn)
+        {
+            User user = User.Current();
+            Models.Helpdesk.Ticket ticket = TicketController.GetTicket(ticketId);
+            if (ticket == null || ticket.StateID == state) return;
+            bool clientClose = (bool)((DataTable)HttpContext.Current.Application["hdsetup"]).Rows[0]["clientclose"];
+            bool allowed = TicketController.HasEditRights(ticketId) && (!onlyOwn || ticket.AgentID == user.AgentId)
+                || state == 1 && clientClose && ticket.FromUserID == user.UserId;
+            if (!allowed) throw new HttpException(403, Tr.Do("You are not allowed to change this ticket"));
+            DB.ExecuteNonQuery("UPDATE htblticket SET ticketstateid = @state, lastchanged = @now WHERE ticketid = @id",
+                DB.NewDBParameter("@state", state), DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@id", ticketId));
+            AddNote(ticketId, user.UserId, Tr.Do("State changed to") + " " + Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, state.ToString()), 3);
+        }
+
+        /// <summary>
+        /// A note sent from a ticket's page (txtmail): a public reply (notetype 1) or, from an agent, an internal note (2),
+        /// with its attachments; notestatechange gives the ticket another state with it. An empty note is refused.
+        /// </summary>
+        private static void SendMessage(HttpRequest request, User user, JsReturnObject ret)
+        {
+            int ticketId = int.Parse(request["tid"]);
+            string text = (request.Form["txtmail"] ?? "").Trim();
+            if (!TicketController.HasTicketAccess(ticketId))
+            {
+                Deny(ret);
+                return;
+            }
+            if (text == "" && request.Files.Count == 0)
+            {
+                ret.Error = true;
+                ret.Emsg = Tr.Do("The note is empty");
+                return;
+            }
+            int type = user.IsAgent() && request.Form["notetype"] == "2" ? 2 : 1;
+            int noteId = AddNote(ticketId, user.UserId, text, type);
+            for (int i = 0; i < request.Files.Count; i++)
+            {
+                HttpPostedFile file = request.Files[i];
+                if (file.ContentLength == 0) continue;
+                var data = new byte[file.ContentLength];
+                file.InputStream.Read(data, 0, data.Length);
+                string uid = Guid.NewGuid().ToString();
+                DB.ExecuteNonQuery("INSERT INTO htblfiles (uid, data) VALUES (@uid, @data)", DB.NewDBParameter("@uid", uid), DB.NewDBParameter("@data", data));
+                DB.ExecuteNonQuery("INSERT INTO htblattachements (noteid, fileid, filename) SELECT @noteid, fileid, @filename FROM htblfiles WHERE uid = @uid",
+                    DB.NewDBParameter("@noteid", noteId), DB.NewDBParameter("@filename", System.IO.Path.GetFileName(file.FileName)), DB.NewDBParameter("@uid", uid));
+            }
+            int state;
+            if (int.TryParse(request.Form["notestatechange"], out state) && state > 0 && state != TicketController.GetTicket(ticketId).StateID)
+            {
+                ChangeState(ticketId, state, false);
+                ret.AddedRows.Add(new object[] { Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Color, state.ToString()),
+                    HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, state.ToString())) });
+            }
+        }
+
+        /// <summary>
+        /// Merges the tickets of the list (ids) into the one chosen (parentid): their notes move to it, each gets the
+        /// state chosen (mergestatus) and a note of the merge.
+        /// </summary>
+        private static void Merge(HttpRequest request, JsReturnObject ret)
+        {
+            int parent = int.Parse(request.Form["parentid"]);
+            int state = int.Parse(request.Form["mergestatus"] ?? "1");
+            foreach (int child in (request["ids"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).Where(child => child != parent))
+            {
+                if (!TicketController.HasEditRights(child))
+                {
+                    Deny(ret);
+                    return;
+                }
+                DB.ExecuteNonQuery("UPDATE htblnotes SET ticketid = @parent WHERE ticketid = @child", DB.NewDBParameter("@parent", parent), DB.NewDBParameter("@child", child));
+                DB.ExecuteNonQuery("UPDATE htblticket SET ticketstateid = @state, lastchanged = @now WHERE ticketid = @child",
+                    DB.NewDBParameter("@state", state), DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@child", child));
+                AddNote(child, User.Current().UserId, Tr.Do("Merged into ticket") + " #" + parent, 3);
+                AddNote(parent, User.Current().UserId, Tr.Do("Ticket merged") + " #" + child, 3);
+            }
+            ret.AddedRows.Add(new object[] { parent });
+        }
+
+        /// <summary>Adds a note to a ticket (notetype 1 public, 2 internal, 3 system) and marks the ticket changed.</summary>
+        internal static int AddNote(int ticketId, int userId, string text, int type)
+        {
+            DateTime now = DateTime.Now;
+            DB.ExecuteNonQuery("INSERT INTO htblnotes (ticketid, userid, note, [date], notetype) VALUES (@ticketId, @userId, @note, @now, @type)",
+                DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@userId", userId), DB.NewDBParameter("@note", text), DB.NewDBParameter("@now", now), DB.NewDBParameter("@type", type));
+            DB.ExecuteNonQuery("UPDATE htblticket SET lastchanged = @now WHERE ticketid = @ticketId", DB.NewDBParameter("@now", now), DB.NewDBParameter("@ticketId", ticketId));
+            return Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(noteid) FROM htblnotes WHERE ticketid = @ticketId", DB.NewDBParameter("@ticketId", ticketId)));
+        }
+
+        private static void Deny(JsReturnObject ret)
+        {
+            ret.Error = true;
+            ret.Emsg = Tr.Do("You are not allowed to change this ticket");
+        }
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CheckIdleTimeLogoutNeeded.aspx.cs" Inherits="CheckIdleTimeLogoutNeeded" %>
