@@ -55,3 +55,11 @@ CREATE TABLE tsysHubLinks (
     Requested datetime NOT NULL DEFAULT GETDATE()
 )
 GO
+CREATE TABLE tsysWebsiteAccessGroups (
+    GroupId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(450) NOT NULL,
+    Found bit NOT NULL DEFAULT 0,
+    Custom bit NOT NULL DEFAULT 0,
+    WebsiteAccess bit NOT NULL DEFAULT 0
+)
+GO

@@ -1,4 +1,5 @@
 using LS;
+using CF = LS.CF;
 using System;
 
 

@@ -9,7 +9,7 @@ using LS.Models;
 
 namespace ASP
 {
-    public class configuration_webusers_default_aspx : global::configuration_WebUsers_Default, IHttpHandler
+    public class configuration_webusers_default_aspx : global::configuration_WebUsers_Default, System.Web.SessionState.IRequiresSessionState, IHttpHandler
     {
         protected override void FrameworkInitialize()
         {

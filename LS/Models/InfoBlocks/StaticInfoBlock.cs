@@ -11,5 +11,6 @@ namespace LS.Models.InfoBlocks
         }
 
         public static readonly StaticInfoBlock RiskInsightsDashboard = new StaticInfoBlock(1);
+        public static readonly StaticInfoBlock MultiFactorAuthentication = new StaticInfoBlock(2);
     }
 }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ASP.configuration_webusers_default_aspx" %>
