@@ -232,3 +232,168 @@ ALTER TABLE tblAirWatchDevice ADD Imei nvarchar(50) NULL
 GO
 ALTER TABLE tblAirWatchDevice ADD LastEnrolledOn datetime NULL
 GO
+-- Relations: when an asset relation starts and ends, and the relations of assets with users (a domain, local or Azure
+-- AD user, the users of a directory group or of an OU).
+ALTER TABLE tblAssetRelations ADD StartDate datetime NULL
+GO
+ALTER TABLE tblAssetRelations ADD EndDate datetime NULL
+GO
+CREATE TABLE tblAssetUserRelations (
+    RelationID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    Username nvarchar(300) NULL,
+    Userdomain nvarchar(300) NULL,
+    Upn nvarchar(300) NULL,
+    AdObjectID int NULL,
+    OU nvarchar(500) NULL,
+    IsLocalUser bit NOT NULL DEFAULT 0,
+    Type int NOT NULL,
+    Comments nvarchar(max) NULL,
+    StartDate datetime NULL,
+    EndDate datetime NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+-- Network interfaces: the SNMP interface type names, and the adapters that a Linux (SSH) and a Mac scan find.
+CREATE TABLE tblSNMPIfTypes (
+    IfType int NOT NULL PRIMARY KEY,
+    IfTypename nvarchar(150) NOT NULL
+)
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (1, 'other')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (6, 'ethernetCsmacd')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (24, 'softwareLoopback')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (53, 'propVirtual')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (71, 'ieee80211')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (131, 'tunnel')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (135, 'l2vlan')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (136, 'l3ipvlan')
+GO
+INSERT INTO tblSNMPIfTypes (IfType, IfTypename) VALUES (161, 'ieee8023adLag')
+GO
+CREATE TABLE tblLinuxNetworkDetection (
+    AssetID int NOT NULL,
+    Name nvarchar(150) NULL,
+    Ipv4 nvarchar(100) NULL,
+    Ipv6 nvarchar(300) NULL,
+    Subnetmask nvarchar(100) NULL,
+    Mac nvarchar(50) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tblMacNetwork (
+    AssetID int NOT NULL,
+    Name nvarchar(150) NULL,
+    Ipv4 nvarchar(100) NULL,
+    Ipv4Mask nvarchar(100) NULL,
+    Mac nvarchar(50) NULL,
+    Gateway nvarchar(100) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+-- The volumes of a Linux or Unix asset as its "df" lists them (sizes in KB).
+CREATE TABLE tblLinuxHardDisks (
+    AssetID int NOT NULL,
+    Filesystem nvarchar(300) NULL,
+    Size nvarchar(50) NULL,
+    Used nvarchar(50) NULL,
+    Available nvarchar(50) NULL,
+    Percentage nvarchar(10) NULL,
+    MountedOn nvarchar(300) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+-- SCCM: an SCCM server's sites, and what SCCM holds of a client (the asset, its OS and hardware, adapters and software).
+CREATE TABLE tblSccmSite (
+    SccmSiteId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SccmServerId int NOT NULL,
+    Name nvarchar(150) NOT NULL,
+    Code nvarchar(10) NULL,
+    Version nvarchar(50) NULL,
+    BuildNumber int NULL,
+    Status nvarchar(50) NULL
+)
+GO
+ALTER TABLE tblSccmAsset ADD ResourceId int NULL
+GO
+ALTER TABLE tblSccmAsset ADD SccmSiteId int NULL
+GO
+ALTER TABLE tblSccmAsset ADD Name nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD FullDomainName nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD ResourceDomainORWorkgroup nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD IpAddress nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsName nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsCaption nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsManufacturer nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OsSerialNumber nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD OperatingSystemNameandVersion nvarchar(300) NULL
+GO
+ALTER TABLE tblSccmAsset ADD CsdVersion nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD PcManufacturer nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD PcModel nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD BiosSerialNumber nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD CpuManufacturer nvarchar(150) NULL
+GO
+ALTER TABLE tblSccmAsset ADD NumberOfProcessors int NULL
+GO
+ALTER TABLE tblSccmAsset ADD NumberOfCores int NULL
+GO
+ALTER TABLE tblSccmAsset ADD NormSpeed int NULL
+GO
+ALTER TABLE tblSccmAsset ADD TotalPhysicalMemory bigint NULL
+GO
+CREATE TABLE tblSccmNetworkAdapter (
+    SccmAssetId int NOT NULL,
+    [Index] int NOT NULL,
+    ServiceName nvarchar(150) NULL,
+    IpAddress nvarchar(300) NULL,
+    IpSubnet nvarchar(300) NULL,
+    MacAddress nvarchar(50) NULL
+)
+GO
+CREATE TABLE tblSccmSoftware (
+    SccmAssetId int NOT NULL,
+    DisplayName nvarchar(300) NOT NULL,
+    Publisher nvarchar(300) NULL,
+    Version nvarchar(100) NULL,
+    InstallDate datetime NULL,
+    Is64Bit bit NOT NULL DEFAULT 0
+)
+GO
+-- Intune: the applications of a device and the results of the actions sent to it.
+CREATE TABLE tblIntuneApplication (
+    IntuneDeviceId int NOT NULL,
+    DisplayName nvarchar(300) NOT NULL,
+    Version nvarchar(100) NULL,
+    SizeInByte bigint NULL
+)
+GO
+CREATE TABLE tblIntuneDeviceActionResult (
+    IntuneDeviceId int NOT NULL,
+    ActionName nvarchar(150) NOT NULL,
+    ActionState nvarchar(50) NULL,
+    StartDateTime datetime NULL,
+    LastUpdatedDateTime datetime NULL
+)
+GO
