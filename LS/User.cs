@@ -66,6 +66,8 @@ namespace LS
             }
             // the ticket type that "New ticket" opens
             user.SessionObjects["newticket"] = Convert.ToInt32(DB.ExecuteScalar("SELECT TOP 1 tickettypeid FROM htbltickettypes WHERE enabled = 1 ORDER BY tickettypeid") ?? 0);
+            // the installation's asset count, that the licence pages hand on with the licence
+            user.SessionObjects["assetcount"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
             HttpContext.Current.Session["kbcategories"] = Controllers.Helpdesk.KBCategoryController.GetUserCategories(user);
             return user;
         }

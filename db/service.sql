@@ -526,7 +526,10 @@ CREATE TABLE tsysEchoGroupMembers (
 )
 GO
 CREATE TABLE tsysAssetTypeExclude (
-    AssetType int NOT NULL PRIMARY KEY
+    AssetType int NOT NULL,
+    ServerName nvarchar(150) NULL,
+    AssetExclusionReasonId int NULL,
+    Comment nvarchar(500) NULL
 )
 GO
 CREATE TABLE tsysOIDLookup (

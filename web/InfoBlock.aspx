@@ -1,4 +1,3 @@
-<%@ Assembly Name="Ralvorix" %>
 <%@ Page language="c#" Trace="False" CodeBehind="InfoBlock.aspx.cs" Inherits="InfoBlock" EnableViewState="false" ValidateRequest="true" %>
 <% if (InfoBlockObject != null) { %>
     <div <% if (!string.IsNullOrEmpty(ElementId)) { %>id="<%: ElementId %>"<% } %><% if (!Display) { %>style="display: none;"<% } %><% if (!string.IsNullOrEmpty(CallbackFunction)) { %>data-func="<%: CallbackFunction %>"<% } %>>

@@ -22,7 +22,7 @@ public partial class Scanning_ScanningMethods_ShowOptions : NoViewStatePage {
     protected void Page_Load(object sender, EventArgs e) {
         // The permission check has to come first so that option, site and extra data are only
         // queried for permitted users.
-        User.Current().CheckRoleRedirect(Permission.Scanning);
+        LS.User.Current().CheckRoleRedirect(Permission.Scanning);
         LS.CF.ScanningServerActions.LoadOptions(sender, e, ref OptionInformations, ref SiteInformation, ref ExtraInformation);
     }
 }

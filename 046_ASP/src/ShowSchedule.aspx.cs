@@ -19,7 +19,7 @@ public partial class Scanning_ScanningMethods_ShowSchedule : NoViewStatePage {
     {
         // The role check runs before any schedule data is loaded, so a user lacking the Scanning
         // permission is redirected first.
-        User.Current().CheckRoleRedirect(Permission.Scanning);
+        LS.User.Current().CheckRoleRedirect(Permission.Scanning);
         LS.CF.ScanningServerActions.LoadSchedule(sender, e, ref SchedInformation);
     }
 }

@@ -6,6 +6,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Newtonsoft.Json;
 using LS;
+using CF = LS.CF;
+using Enums = LS.Enums;
 
 public partial class Scanning_ScanningMethods_ScanServer : NoViewStatePage
 {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Web;
 using System.Web.SessionState;
 using LS;
+using CF = LS.CF;
 using LS.Controllers;
 using LS.Enums;
 

@@ -18,7 +18,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : System.Web
         return textBox;
     }
 
-    private HtmlForm BuildUploadScanningTextForm()
+    protected HtmlForm __BuildControlfrmUploadScanningText()
     {
         FileText = new FileUpload();
         FileText.ApplyStyleSheetSkin(this);
@@ -44,7 +44,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : System.Web
         return frmUploadScanningText;
     }
 
-    private HtmlForm BuildForm4()
+    protected HtmlForm __BuildControlForm4()
     {
         exclude = CreateTextBox("exclude", "required netbios", "width: 200px");
         exclude.Attributes["name"] = "exclude";
@@ -56,7 +56,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : System.Web
         return Form4;
     }
 
-    private HtmlForm BuildImportForm()
+    protected HtmlForm __BuildControlimportForm()
     {
         FileUpload = new FileUpload();
         FileUpload.ApplyStyleSheetSkin(this);
@@ -74,7 +74,7 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : System.Web
         return importForm;
     }
 
-    private HtmlForm BuildScanningExclusionForm()
+    protected HtmlForm __BuildControladdscanningexclusionfrm()
     {
         excludewindows = CreateTextBox("excludewindows", "required targetadd netbios", "width: 250px");
         excludewindows.Attributes["name"] = "excludewindows";
@@ -88,76 +88,76 @@ public partial class Scanning_ScanningMethods_ScanningServerActions : System.Web
         return addscanningexclusionfrm;
     }
 
-    private TextBox BuildDomDNS()
+    protected TextBox __BuildControlDomDNS()
     {
         DomDNS = CreateTextBox("DomDNS", "required dns", "width: 250px;");
         return DomDNS;
     }
 
-    private TextBox BuildAdsi()
+    protected TextBox __BuildControlAdsi()
     {
         Adsi = CreateTextBox("Adsi", "required adsi", "width: 250px;");
         Adsi.Attributes["data-testid"] = "text-adsi";
         return Adsi;
     }
 
-    private TextBox BuildDomNetbios()
+    protected TextBox __BuildControlDomNetbios()
     {
         DomNetbios = CreateTextBox("DomNetbios", "required netbios", "width: 250px;");
         DomNetbios.Attributes["data-testid"] = "text-domain-netbios";
         return DomNetbios;
     }
 
-    private TextBox BuildWorkgroupTxt()
+    protected TextBox __BuildControlWorkgroupTxt()
     {
         WorkgroupTxt = CreateTextBox("WorkgroupTxt", "required", "width: 250px;");
         WorkgroupTxt.Attributes["data-testid"] = "text-workgroup";
         return WorkgroupTxt;
     }
 
-    private TextBox BuildTarget()
+    protected TextBox __BuildControlTarget()
     {
         Target = CreateTextBox("Target", "required", "width: 250px;");
         Target.Attributes["data-cy"] = "txt-target-name";
         return Target;
     }
 
-    private TextBox BuildCloudServiceCredentialName()
+    protected TextBox __BuildControlmicrosoftcloudservicecredentialname()
     {
         microsoftcloudservicecredentialname = CreateTextBox("microsoftcloudservicecredentialname", "microsoftCloudServiceCredRequiredField", "width: 250px;");
         microsoftcloudservicecredentialname.Attributes["data-cy"] = "input-cred-name";
         return microsoftcloudservicecredentialname;
     }
 
-    private TextBox BuildCloudServiceApplicationId()
+    protected TextBox __BuildControlmicrosoftcloudserviceapplicationid()
     {
         microsoftcloudserviceapplicationid = CreateTextBox("microsoftcloudserviceapplicationid", "microsoftCloudServiceCredRequiredField", "width: 250px;");
         microsoftcloudserviceapplicationid.Attributes["data-cy"] = "input-cred-application-id";
         return microsoftcloudserviceapplicationid;
     }
 
-    private TextBox BuildCloudServiceDirectoryId()
+    protected TextBox __BuildControlmicrosoftcloudservicedirectoryid()
     {
         microsoftcloudservicedirectoryid = CreateTextBox("microsoftcloudservicedirectoryid", "microsoftCloudServiceCredRequiredField", "width: 250px;");
         microsoftcloudservicedirectoryid.Attributes["data-cy"] = "input-cred-login";
         return microsoftcloudservicedirectoryid;
     }
 
-    private TextBox BuildSccmServer()
+    protected TextBox __BuildControlSccmServer()
     {
         SccmServer = CreateTextBox("SccmServer", "required", "width: 250px;");
         SccmServer.Attributes["data-cy"] = "input-sccm-server";
         return SccmServer;
     }
 
-    private TextBox BuildTxtIpStart()
+    protected TextBox __BuildControltxtIpStart()
     {
         txtIpStart = CreateTextBox("txtIpStart", "required ipv4 startip", "width: 250px;");
         txtIpStart.Attributes["data-cy"] = "txt-ip-start";
         return txtIpStart;
     }
 
-    private TextBox BuildTxtIpend()
+    protected TextBox __BuildControltxtIpend()
     {
         txtIpend = CreateTextBox("txtIpend", "required ipv4 endip", "width: 250px;");
         txtIpend.Attributes["data-cy"] = "txt-ip-end";

@@ -30,6 +30,10 @@ namespace LS.CustomControls
         public string CypressAttribute;
         /// <summary>The id of a <see cref="NavigationPopupControl"/> that the link's chevron opens (none where empty).</summary>
         public string PopupId;
+        /// <summary>The popup of <see cref="PopupId"/> opens downwards from the link instead of upwards.</summary>
+        public bool PopupBottomDrop;
+        /// <summary>The row count of the report the link opens, shown beside its text (none where null).</summary>
+        public int? AmountOfRowsInReport;
 
         public virtual bool Visible
         {
@@ -52,9 +56,10 @@ namespace LS.CustomControls
             if (!string.IsNullOrEmpty(Image))
                 html.Append("<img src=\"" + General.PathPrefix() + HttpUtility.HtmlAttributeEncode(ImageLocation + "/" + Image) + "\" width=\"16\" height=\"16\" alt=\"\" />");
             html.Append("</td><td>" + HttpUtility.HtmlEncode(Text) + "</td>");
+            if (AmountOfRowsInReport != null) html.Append("<td class=\"navigation-amount\">" + AmountOfRowsInReport + "</td>");
             if (IsNew) html.Append("<td><span class=\"newMenuItem\">" + HttpUtility.HtmlEncode(IsNewText ?? Tr.Do("New")) + "</span></td>");
             if (IsCloud) html.Append("<td><span class=\"cloudMenuItem\"><img src=\"" + General.PathPrefix() + "images/cloudcomp16_orange.png\" width=\"12\" height=\"12\" alt=\"\" /></span></td>");
-            html.Append("<td>" + (string.IsNullOrEmpty(PopupId) ? "" : "<span class=\"left-menu-chevron\" data-target=\"" + HttpUtility.HtmlAttributeEncode(PopupId) + "\">&rsaquo;</span>") + "</td></tr></table></a></div>");
+            html.Append("<td>" + (string.IsNullOrEmpty(PopupId) ? "" : "<span class=\"left-menu-chevron\" data-target=\"" + HttpUtility.HtmlAttributeEncode(PopupId) + "\"" + (PopupBottomDrop ? " data-bottomdrop=\"1\"" : "") + ">&rsaquo;</span>") + "</td></tr></table></a></div>");
             return html.ToString();
         }
     }

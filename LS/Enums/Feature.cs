@@ -5,6 +5,7 @@ namespace LS.Enums
     /// </summary>
     public enum Feature
     {
+        UnlimitedTargets = 12,
         CpuSensorData = 23,
         DiskSensorData = 24,
         MemorySensorData = 25,

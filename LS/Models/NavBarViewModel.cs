@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
+using System.Linq;
 using System.Web;
 using LS.Controllers;
 using LS.Enums;
@@ -42,6 +43,12 @@ namespace LS.Models
         public bool IsKbEnabled { get; set; }
         public bool ShowRiskInsightsPage { get; set; }
 
+        /// <summary>The row counts of the reports that the menus count (also the scanning pages' left menu, Scanning.master).</summary>
+        public static int[] ReportAmounts()
+        {
+            return CountedReports.Select(report => Convert.ToInt32(DB.ExecuteScalar("SELECT total FROM tsysreports WHERE reportquery = @reportQuery", DB.NewDBParameter("@reportQuery", report)) ?? 0)).ToArray();
+        }
+
         public static NavBarViewModel GetViewModel(CloudConfigurationController cloudConfigurationController)
         {
             User user = User.Current();
@@ -67,15 +74,13 @@ namespace LS.Models
                 Dschanges = DB.ExecuteDataset("SELECT display FROM tsysChangeTypes ORDER BY display"),
                 Dsreports = DB.ExecuteDataset("SELECT Reporttitle AS reporttitle, Reportquery, Total FROM tsysreports ORDER BY Reporttitle"),
                 ScanServers = DB.ExecuteDataset("SELECT Servername FROM tsysASServers ORDER BY Servername"),
-                Reportamounts = new int[CountedReports.Length],
+                Reportamounts = ReportAmounts(),
                 LastTickets = HttpContext.Current.Session["lasttickets"] as OrderedDictionary ?? new OrderedDictionary(),
                 CloudSiteName = cloudConfigurationController.GetCloudSiteName(),
                 HasOtInstall = cloudConfigurationController.GetHasOtInstall(),
                 IsKbEnabled = Convert.ToBoolean(DB.ExecuteScalar("SELECT TOP 1 kbenabled FROM htblhdsetup") ?? false),
                 ShowRiskInsightsPage = user.IsInRole(Permission.RiskInsightsTab)
             };
-            for (int i = 0; i < CountedReports.Length; i++)
-                model.Reportamounts[i] = Convert.ToInt32(DB.ExecuteScalar("SELECT total FROM tsysreports WHERE reportquery = @reportQuery", DB.NewDBParameter("@reportQuery", CountedReports[i])) ?? 0);
             foreach (DataRow row in DB.ExecuteDataset("SELECT TenantId, Displayname FROM tblO365Organization ORDER BY Displayname").Rows)
                 model.Office365Organizations.Add(new Office365Organization { TenantId = new Guid(row["TenantId"].ToString()), Displayname = row["Displayname"].ToString() });
             foreach (DataRow row in DB.ExecuteDataset(@"SELECT tblExchangeServer.AssetID, tblAssets.AssetName FROM tblExchangeServer

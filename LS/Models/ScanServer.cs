@@ -4,5 +4,6 @@ namespace LS.Models
     public class ScanServer
     {
         public string ServerName { get; set; }
+        public bool Is64bit { get; set; }
     }
 }

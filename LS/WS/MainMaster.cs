@@ -5,6 +5,7 @@ using System.Data;
 using System.Web;
 using LS.Controllers;
 using LS.Enums;
+using LS.Models;
 using LS.Models.Cloud;
 using LS.Models.Exchange;
 using LS.Models.Helpdesk;
@@ -50,6 +51,7 @@ namespace LS.WS
             sendData = (bool)config["SendData"];
             banner = (string)application["banner"];
             assetCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
+            reportamounts = NavBarViewModel.ReportAmounts();
 
             IISServer = string.Equals((string)CacheController.GetFromCache(CacheItem.IIS), "IIS Server");
             SQLServer = Global.IsSqlServer;

@@ -3,7 +3,7 @@
 namespace ASP {
     
     
-    public class scanning_scanningmethods_default_aspx : global::Scanning_ScanningMethods_ScanServer, System.Web.IHttpHandler {
+    public class scanning_scanningmethods_default_aspx : global::Scanning_ScanningMethods_ScanServer, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool @__initialized;
         

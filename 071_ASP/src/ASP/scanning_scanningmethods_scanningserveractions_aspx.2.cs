@@ -26,7 +26,7 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     
     
-    public class scanning_scanningmethods_scanningserveractions_aspx : Scanning_ScanningMethods_ScanningServerActions, System.Web.IHttpHandler {
+    public partial class scanning_scanningmethods_scanningserveractions_aspx : Scanning_ScanningMethods_ScanningServerActions, System.Web.IHttpHandler {
 
         private void __Renderaddscanningtargetfrm(System.Web.UI.HtmlTextWriter __w, System.Web.UI.Control parameterContainer) {
             __w.Write("\n        <span style=\"display: none;\"><input type=\"text\"autofocus/></span>\r\n        <" +
