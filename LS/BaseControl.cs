@@ -13,15 +13,20 @@ namespace LS
         public XElement State;
 
         /// <summary>The widget of the tab that this page shows.</summary>
-        public string TabControlID
+        public int TabControlID
         {
-            get { return Request["TabControlID"]; }
+            get
+            {
+                int id;
+                int.TryParse(Request["TabControlID"], out id);
+                return id;
+            }
         }
 
         /// <summary>Where the widget's edit panel posts its settings: this page for this widget.</summary>
         public string FormAction
         {
-            get { return Request.Path + "?TabControlID=" + Uri.EscapeDataString(TabControlID ?? ""); }
+            get { return Request.Path + "?TabControlID=" + TabControlID; }
         }
 
         /// <summary>True where the request posts the widget's settings.</summary>
@@ -33,25 +38,21 @@ namespace LS
         /// <summary>Reads the widget's saved settings into <see cref="State"/>; null where it has none.</summary>
         public void LoadState()
         {
-            int id;
-            int.TryParse(TabControlID, out id);
-            string state = DB.ExecuteScalar("SELECT State FROM tsysWebTabControls WHERE TabControlID = @id", DB.NewDBParameter("@id", id)) as string;
+            string state = DB.ExecuteScalar("SELECT State FROM tsysWebTabControls WHERE TabControlID = @id", DB.NewDBParameter("@id", TabControlID)) as string;
             State = string.IsNullOrEmpty(state) ? null : XElement.Parse(state);
         }
 
         /// <summary>Keeps <see cref="State"/> as the widget's settings.</summary>
         public void SaveState()
         {
-            int id;
-            int.TryParse(TabControlID, out id);
             DB.ExecuteNonQuery("UPDATE tsysWebTabControls SET State = @state WHERE TabControlID = @id",
-                DB.NewDBParameter("@state", State == null ? null : State.ToString(SaveOptions.DisableFormatting)), DB.NewDBParameter("@id", id));
+                DB.NewDBParameter("@state", State == null ? null : State.ToString(SaveOptions.DisableFormatting)), DB.NewDBParameter("@id", TabControlID));
         }
 
         /// <summary>A script that loads the widget into its box again every <paramref name="seconds"/> seconds while the dashboard shows it.</summary>
         public string AutoRefresh(int seconds)
         {
-            string id = HttpUtilityJs(TabControlID);
+            string id = TabControlID.ToString();
             return "<script type=\"text/javascript\">if (window.WidgetIntervals) { clearInterval(window.WidgetIntervals['" + id + "']);"
                 + " window.WidgetIntervals['" + id + "'] = setInterval(function () { $.get('" + HttpUtilityJs(Request.Path) + "', { TabControlID: '" + id
                 + "', _: $.now() }, function (data) { $('#drbox" + id + "').html(data); }); }, " + seconds * 1000 + "); }</script>";

@@ -171,7 +171,9 @@ CREATE TABLE tsysWebControls (
     Controlname nvarchar(100) NOT NULL,
     Icon nvarchar(250) NOT NULL,
     URL nvarchar(250) NOT NULL DEFAULT '',
-    Editable bit NOT NULL DEFAULT 0
+    Editable bit NOT NULL DEFAULT 0,
+    Custom bit NOT NULL DEFAULT 0,
+    Category int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tsysWebTabControls (

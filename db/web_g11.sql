@@ -61,3 +61,13 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Last see
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Last seen users', 'images/widgets/users.png', 'widgets/lastusers.aspx', 0)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('RSS feed', 'images/widgets/rss.png', 'Widgets/RSS.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('News', 'images/widgets/news.png', 'Widgets/Ralvorixnews.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Bookmarks', 'images/widgets/bookmarks.png', 'Widgets/bookmarks.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web page', 'images/widgets/iframe.png', 'Widgets/Iframe.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Number', 'images/widgets/number.png', 'Widgets/Number.aspx', 1)
+GO

@@ -78,7 +78,7 @@ public partial class ViewPage : LS.NoViewStatePage
                     + LS.Tr.Do("Delete") + "'/><img class='arrow-4' src='" + prefix + "images/move.png' height='16' width='16' title='" + LS.Tr.Do("Move") + "'/>"
                     + ((bool)widget["Editable"] ? "<img class='editb' src='" + prefix + "images/edit.png' title='" + LS.Tr.Do("Edit") + "'/>" : "")
                     + "</div><div id='drbox" + id + "' class='box_main'><div style='text-align:center'><img src='" + prefix + "images/loading.gif' width='32' height='32'/></div></div></div>");
-                loader.Append("$.get('" + HttpUtility.JavaScriptStringEncode(prefix + widget["URL"]) + "', { TabControlID: " + id + ", _: $.now() }, function (data) { $('#drbox"
+                loader.Append("$.get('" + HttpUtility.JavaScriptStringEncode(LS.WS.WidgetHandler.WidgetUrl(widget["URL"])) + "', { TabControlID: " + id + ", _: $.now() }, function (data) { $('#drbox"
                     + id + "').html(data); WidgetLoaded('drbox" + id + "'); });\n");
             }
             html.Append("</div>");

@@ -17,7 +17,7 @@ public class Controls_bookmarks : BaseControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!User.Current().IsInRole(LS.Enums.Permission.SettingsChange) && !User.Current().IsAgent())
+        if (!LS.User.Current().IsInRole(LS.Enums.Permission.SettingsChange) && !LS.User.Current().IsAgent())
         {
             Response.Redirect(LS.General.PathPrefix() + "noaccess.aspx?failed=1&permissions=" + LS.Models.WebUser.GetPermissionDescription(LS.Enums.Permission.SettingsChange) + "%20or%20Agent%20Permissions");
         }

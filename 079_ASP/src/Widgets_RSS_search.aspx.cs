@@ -10,7 +10,7 @@ public class Widgets_RSS_search : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(LS.Enums.Permission.SettingsChange);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SettingsChange);
 
         if (IsPostBack)
         {

@@ -7,7 +7,7 @@ public class Widgets_widgetactions : NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-		User.Current().CheckRoleRedirect(LS.Enums.Permission.SettingsChange);
+		LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SettingsChange);
 
         LS.Widgets.WidgetActions.Load();
     }

@@ -43,7 +43,7 @@ namespace LS.WS
                 DB.NewDBParameter("@row", rows + 1));
             object id = DB.ExecuteScalar("SELECT MAX(TabControlID) FROM tsysWebTabControls WHERE tabid = @tabId", DB.NewDBParameter("@tabId", tabId));
             context.Response.Write(id + "|" + HttpUtility.HtmlEncode(row["Controlname"].ToString()) + "|" + row["Icon"] + "|"
-                + ((bool)row["Editable"] ? "true" : "false") + "|" + General.PathPrefix() + row["URL"]);
+                + ((bool)row["Editable"] ? "true" : "false") + "|" + WidgetUrl(row["URL"]));
         }
 
         /// <summary>Moves the widget <c>ID</c> to the <c>row</c> of the <c>column</c>.</summary>
@@ -118,6 +118,12 @@ namespace LS.WS
             new[] { 33, 33, 33 }, new[] { 50, 50 }, new[] { 100 }, new[] { 66, 33 },
             new[] { 33, 66 }, new[] { 25, 25, 25, 25 }, new[] { 25, 50, 25 }, new[] { 50, 25, 25 }
         };
+
+        /// <summary>The page of a widget: under the web root, or the custom widget's own address.</summary>
+        public static string WidgetUrl(object url)
+        {
+            return url.ToString().Contains("://") ? url.ToString() : General.PathPrefix() + url;
+        }
 
         /// <summary>True where the current user may change the tab: his own, or a shared one for an admin.</summary>
         public static bool CanEditTab(int tabId)

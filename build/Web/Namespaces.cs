@@ -29,3 +29,4 @@ namespace LS.Models.Logon { }
 namespace LS.Models.Intune { }
 namespace LS.Models.VMWare { }
 namespace LsExtensions { }
+namespace System.Web.HtmlControls { }

@@ -86,6 +86,8 @@ namespace System.Data.SqlServerCe
                         throw new SqlCeException("Temporary tables are not supported. [ Token = " + w + " ]");
                     if ((Is(i, "dbo") || Is(i, "[dbo]")) && Is(i + 1, ".")) { t.RemoveRange(i, 2); i--; }
                     else if (Is(i, "@@IDENTITY")) t[i] = "last_insert_rowid()";
+                    else if (Is(i, "INFORMATION_SCHEMA") && Is(i + 1, ".") && Is(i + 2, "TABLES"))
+                        Set(i, i + 2, "(SELECT name AS TABLE_NAME, 'TABLE' AS TABLE_TYPE FROM sqlite_master WHERE type = 'table')");
                     else if (Is(Next(i), "(") && Is(Next(Next(i)), ")") &&
                              (Is(i, "GETDATE") || Is(i, "SYSDATETIME") || Is(i, "GETUTCDATE") || Is(i, "SCOPE_IDENTITY")))
                         Set(i, Next(Next(i)), Is(i, "SCOPE_IDENTITY") ? "last_insert_rowid()" :

@@ -26,7 +26,7 @@ namespace ASP {
                 dependencies = new string[2];
                 dependencies[0] = "~/Widgets/RSS.aspx";
                 dependencies[1] = "~/Widgets/RSS.aspx.cs";
-                global::ASP.widgets_rss_aspx.@__fileDependencies = ((global::System.Web.UI.Page)(this)).GetWrappedFileDependencies(dependencies);
+                global::ASP.widgets_rss_aspx.@__fileDependencies = this.GetWrappedFileDependencies(dependencies);
                 global::ASP.widgets_rss_aspx.@__initialized = true;
             }
         }
