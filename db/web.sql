@@ -133,7 +133,8 @@ CREATE TABLE tsysWebTabs (
     GlobalTabs bit NOT NULL,
     userid int NULL,
     TabOrder int NOT NULL,
-    TemplateID int NOT NULL DEFAULT 1
+    TemplateID int NOT NULL DEFAULT 1,
+    HelpdeskTab bit NOT NULL DEFAULT 0
 )
 GO
 INSERT INTO tsysWebTabs (TabName, GlobalTabs, userid, TabOrder) VALUES ('Dashboard', 1, NULL, 1)
@@ -171,7 +172,9 @@ CREATE TABLE tsysWebControls (
     Controlname nvarchar(100) NOT NULL,
     Icon nvarchar(250) NOT NULL,
     URL nvarchar(250) NOT NULL DEFAULT '',
-    Editable bit NOT NULL DEFAULT 0
+    Editable bit NOT NULL DEFAULT 0,
+    Custom bit NOT NULL DEFAULT 0,
+    Category int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tsysWebTabControls (
