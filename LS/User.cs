@@ -66,6 +66,8 @@ namespace LS
             }
             // the key of the new-ticket tab that "New ticket" opens (helpdesk/NewTicket.aspx?tid=); the keys of such tabs are -5 and lower
             user.SessionObjects["newticket"] = -5;
+            // the installation's asset count, that the licence pages hand on with the licence
+            user.SessionObjects["assetcount"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
             HttpContext.Current.Session["kbcategories"] = Controllers.Helpdesk.KBCategoryController.GetUserCategories(user);
             return user;
         }
