@@ -735,8 +735,8 @@ CREATE TABLE tblWindowsDrivers (
     Lastchanged datetime NULL
 )
 GO
--- The logons of users on assets, the agents known to this installation, and the assets and
--- domains that this server must not scan.
+-- The logons of users on assets and the agents known to this installation (the assets and domains
+-- that this server must not scan: db/g06.sql).
 CREATE TABLE tblCPlogoninfo (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
@@ -751,20 +751,6 @@ CREATE TABLE tsysEchoAssets (
     Version nvarchar(50) NULL,
     AssetID int NULL,
     LastChanged datetime NULL
-)
-GO
-CREATE TABLE TsysDonotscan (
-    ServerName nvarchar(150) NOT NULL,
-    AssetName nvarchar(150) NOT NULL,
-    AssetExclusionReasonId int NULL,
-    Comment nvarchar(300) NULL
-)
-GO
-CREATE TABLE tsysDomainExclude (
-    ServerName nvarchar(150) NOT NULL,
-    DomainName nvarchar(150) NOT NULL,
-    AssetExclusionReasonId int NULL,
-    Comment nvarchar(300) NULL
 )
 GO
 -- What the scans report of an asset beyond the columns of the other files.
