@@ -72,3 +72,6 @@ CREATE TABLE tblSccmAsset (
     LastScanDate datetime NULL
 )
 GO
+-- the place of an asset's pin on its location's map ("left;top", -1;-1 where it is not placed), location.aspx and Map.aspx
+ALTER TABLE tblAssetRelations ADD Coordinates nvarchar(50) NULL
+GO

@@ -1,6 +1,9 @@
+using System;
+using System.Data;
 using System.Linq;
 using System.Text;
 using System.Web;
+using System.Web.UI;
 using LS.Models.Assets;
 
 namespace LS.WS
@@ -59,6 +62,30 @@ namespace LS.WS
         public static string MakeSummaryHeaderRow(AssetSummaryHeaderRow row)
         {
             return MakeSummaryHeaderRow(row.Title, false, 2, "", "", "", row.Id);
+        }
+
+        /// <summary>
+        /// location.aspx?AssetID=n: the location that the asset stands in (a parent of asset type 66), its pin's place on
+        /// the location's map ("left;top", "0;0" where it has none) and the location's id. An asset in no location goes
+        /// to its summary.
+        /// </summary>
+        public static void LoadLocation(object sender, EventArgs e, ref DataTable assetdata, ref string relationoffset, ref int ParentAssetId)
+        {
+            var page = (Page)sender;
+            int assetId;
+            int.TryParse(page.Request["AssetID"], out assetId);
+            DataTable relation = DB.ExecuteDataset(@"SELECT tblAssetRelations.ParentAssetID, tblAssetRelations.Coordinates FROM tblAssetRelations
+    INNER JOIN tblAssets ON tblAssets.AssetID = tblAssetRelations.ParentAssetID WHERE tblAssetRelations.ChildAssetID = @assetId AND tblAssets.Assettype = 66",
+                DB.NewDBParameter("@assetId", assetId));
+            if (relation.Rows.Count == 0)
+            {
+                page.Response.Redirect(General.PathPrefix() + "asset.aspx?AssetID=" + assetId);
+                return;
+            }
+            ParentAssetId = Convert.ToInt32(relation.Rows[0]["ParentAssetID"]);
+            string coordinates = relation.Rows[0]["Coordinates"].ToString();
+            relationoffset = coordinates == "" || coordinates.StartsWith("-1") ? "0;0" : coordinates;
+            assetdata = DB.ExecuteDataset("SELECT AssetID, AssetName, Description FROM tblAssets WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", ParentAssetId));
         }
     }
 }
