@@ -397,3 +397,45 @@ CREATE TABLE tblIntuneDeviceActionResult (
     LastUpdatedDateTime datetime NULL
 )
 GO
+-- Windows clusters and their nodes, the cluster log and the Hyper-V log (events by id of tblNtlogMessage), as an
+-- asset's scan stores them.
+ALTER TABLE tblHyperVGuest ADD HyperVGuestID int NULL
+GO
+CREATE TABLE tblWindowsCluster (
+    WindowsClusterId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(150) NOT NULL,
+    Fqdn nvarchar(300) NULL,
+    IpAddress nvarchar(100) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tblWindowsClusterNode (
+    WindowsClusterNodeId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    WindowsClusterId int NOT NULL,
+    AssetId int NOT NULL,
+    Name nvarchar(150) NOT NULL,
+    State nvarchar(50) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tblWindowsClusterLog (
+    WindowsClusterLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    WindowsClusterId int NOT NULL,
+    WindowsClusterNodeScannedId int NOT NULL,
+    HyperVGuestId int NULL,
+    Eventtype int NULL,
+    Source nvarchar(300) NULL,
+    EventMessageId int NULL,
+    TimeGenerated datetime NOT NULL
+)
+GO
+CREATE TABLE tblHyperVLog (
+    HyperVLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HyperVHostScannedId int NOT NULL,
+    HyperVGuestId int NULL,
+    Eventtype int NULL,
+    Source nvarchar(300) NULL,
+    EventMessageId int NULL,
+    TimeGenerated datetime NOT NULL
+)
+GO

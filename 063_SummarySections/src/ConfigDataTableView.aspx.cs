@@ -22,8 +22,8 @@ public partial class Asset_WindowsCluster_ConfigDataTableView : NoViewStatePage
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.View);
-        Licence = (License)LS.Controllers.CacheController.GetFromCache(Enums.CacheItem.License);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.View);
+        Licence = (License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
 
         int assetId = int.Parse(Request["assetId"]);
 

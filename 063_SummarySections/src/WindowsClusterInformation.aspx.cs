@@ -27,8 +27,8 @@ public partial class Asset_WindowsCluster_WindowsClusterInformation : NoViewStat
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.View);
-        Licence = (License)LS.Controllers.CacheController.GetFromCache(Enums.CacheItem.License);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.View);
+        Licence = (License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
 
         //Fill object with windows cluster nodes and windows cluster
         FillObjectWithWindowsCluster();

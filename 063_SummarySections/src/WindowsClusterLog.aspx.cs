@@ -16,8 +16,8 @@ public partial class Asset_WindowsCluster_WindowsClusterLog : NoViewStatePage
     public License Licence;
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.View);
-        Licence = (License)LS.Controllers.CacheController.GetFromCache(Enums.CacheItem.License);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.View);
+        Licence = (License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
         // Throws if assetId is missing or not an integer, so the page never renders without a
         // valid asset.
         int assetId = int.Parse(Request["assetId"]);

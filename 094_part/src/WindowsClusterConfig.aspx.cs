@@ -15,7 +15,7 @@ public partial class Asset_WindowsCluster_WindowsClusterConfig : LS.NoViewStateP
 
     protected void Page_Load(object sender, System.EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.ViewAssets);
+        LS.User.Current().CheckRoleRedirect(Permission.ViewAssets);
         Licence = (LS.License)(LS.Controllers.CacheController.GetFromCache(CacheItem.LicenseData));
         lastScanRowPath = General.PathPrefix() + "Asset/Helpers/LastScanRow.aspx?assetid=" + Request["assetid"] + "&cfgname=" + Request["cfgname"];
         sectionName = Request["subdet"];

@@ -29,7 +29,7 @@ public partial class Asset_HyperVLog_HyperVLogConfig : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.AssetsReadonly);
+        LS.User.Current().CheckRoleRedirect(Permission.AssetsReadonly);
 
         Licence = (License)CacheController.GetFromCache(CacheItem.License);
         sectionName = Request["subdet"];

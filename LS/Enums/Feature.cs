@@ -8,6 +8,7 @@ namespace LS.Enums
         CpuSensorData = 23,
         DiskSensorData = 24,
         MemorySensorData = 25,
-        Performance = 36
+        Performance = 36,
+        WindowsCluster = 40
     }
 }

@@ -2,3 +2,4 @@
 namespace LS.Helpers { }
 namespace LS.Models.List { }
 namespace RalvorixSecurity.Authentications { }
+namespace LS.IDAL.Windows { }

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using LS.DAL;
 using LS.DAL.HyperV;
 using LS.DAL.Windows;
+using LS.Models.HyperV;
 
 namespace LS.Controllers.HyperV
 {
@@ -15,6 +18,11 @@ namespace LS.Controllers.HyperV
             _repository = repository;
             _clusterLogRepository = clusterLogRepository;
             _logRepository = logRepository;
+        }
+
+        public List<HyperVGuest> GetHyperVGuestsByGuestAssetId(int guestAssetId)
+        {
+            return RowMapper.MapAll<HyperVGuest>(_repository.GetHyperVGuestsByGuestAssetId(guestAssetId));
         }
     }
 }

@@ -1,7 +1,12 @@
 namespace LS.Models.WindowsCluster
 {
-    /// <summary>The Windows cluster an asset is a node of.</summary>
+    /// <summary>An asset that is a node of a Windows cluster (tblWindowsClusterNode).</summary>
     public class WindowsClusterNode
     {
+        public int WindowsClusterNodeId;
+        public int WindowsClusterId;
+        public int AssetId;
+        public string Name;
+        public WindowsCluster WindowsCluster;
     }
 }
