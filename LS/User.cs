@@ -52,19 +52,22 @@ namespace LS
         public static User Load(string domain, string name, bool customAuth)
         {
             var user = new User { UserDomain = domain, UserName = name, Displayname = name, CustomAuth = customAuth };
-            DataTable rows = DB.ExecuteDataset("SELECT userid, name FROM htblusers WHERE userdomain = @domain AND username = @name",
+            DataTable rows = DB.ExecuteDataset("SELECT userid, name, calendarview, firstdayofweek, sortascending FROM htblusers WHERE userdomain = @domain AND username = @name",
                 DB.NewDBParameter("@domain", domain), DB.NewDBParameter("@name", name));
             if (rows.Rows.Count > 0)
             {
                 user.UserId = Convert.ToInt32(rows.Rows[0]["userid"]);
                 if (rows.Rows[0]["name"] != DBNull.Value) user.Displayname = rows.Rows[0]["name"].ToString();
+                user.LoadHelpdeskSettings(rows.Rows[0]);
                 foreach (DataRow row in DB.ExecuteDataset(@"SELECT tsysrolepermissions.permissionid FROM tsysrolepermissions
                     JOIN htblusers ON htblusers.roleid = tsysrolepermissions.roleid WHERE htblusers.userid = @userId",
                     DB.NewDBParameter("@userId", user.UserId)).Rows)
                     user.Rights.Add(Convert.ToInt32(row["permissionid"]));
             }
-            // the ticket type that "New ticket" opens
-            user.SessionObjects["newticket"] = Convert.ToInt32(DB.ExecuteScalar("SELECT TOP 1 tickettypeid FROM htbltickettypes WHERE enabled = 1 ORDER BY tickettypeid") ?? 0);
+            // the key of the new-ticket tab that "New ticket" opens (helpdesk/NewTicket.aspx?tid=); the keys of such tabs are -5 and lower
+            user.SessionObjects["newticket"] = -5;
+            // the installation's asset count, that the licence pages hand on with the licence
+            user.SessionObjects["assetcount"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
             HttpContext.Current.Session["kbcategories"] = Controllers.Helpdesk.KBCategoryController.GetUserCategories(user);
             return user;
         }

@@ -9,3 +9,57 @@ CREATE TABLE tsysAssetRelationTypes (
     CloudId uniqueidentifier NULL
 )
 GO
+CREATE TABLE tsysNotificationCategories (
+    NotificationCategoryId int NOT NULL PRIMARY KEY,
+    CategoryName nvarchar(100) NOT NULL,
+    Description nvarchar(max) NULL,
+    IsSelected bit NOT NULL DEFAULT 1
+)
+GO
+INSERT INTO tsysNotificationCategories (NotificationCategoryId, CategoryName, Description, IsSelected)
+VALUES (-1, 'General', 'Notifications about the installation itself; these are always shown.', 1)
+GO
+CREATE TABLE tsysMetrics (
+    MetricId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Title nvarchar(250) NOT NULL,
+    Description nvarchar(max) NULL,
+    Data nvarchar(max) NULL,
+    LastSent datetime NULL
+)
+GO
+CREATE TABLE htblnews (
+    newsid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    type int NOT NULL,
+    description nvarchar(250) NOT NULL,
+    text nvarchar(max) NULL,
+    enabled bit NOT NULL DEFAULT 1,
+    sort int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tsysLanguages (
+    LanguageId int NOT NULL PRIMARY KEY,
+    Name nvarchar(100) NOT NULL,
+    Enabled bit NOT NULL DEFAULT 1,
+    IsDefault bit NOT NULL DEFAULT 0
+)
+GO
+INSERT INTO tsysLanguages (LanguageId, Name, Enabled, IsDefault) VALUES (1, 'English', 1, 1)
+GO
+INSERT INTO tsysLanguages (LanguageId, Name, Enabled, IsDefault) VALUES (2, 'German', 1, 0)
+GO
+CREATE TABLE tsysHubLinks (
+    HubLinkId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HubName nvarchar(250) NOT NULL,
+    HubAddress nvarchar(250) NULL,
+    Status int NOT NULL DEFAULT 0,
+    Requested datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tsysWebsiteAccessGroups (
+    GroupId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(450) NOT NULL,
+    Found bit NOT NULL DEFAULT 0,
+    Custom bit NOT NULL DEFAULT 0,
+    WebsiteAccess bit NOT NULL DEFAULT 0
+)
+GO

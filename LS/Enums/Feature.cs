@@ -5,9 +5,11 @@ namespace LS.Enums
     /// </summary>
     public enum Feature
     {
+        UnlimitedTargets = 12,
         CpuSensorData = 23,
         DiskSensorData = 24,
         MemorySensorData = 25,
-        Performance = 36
+        Performance = 36,
+        WindowsCluster = 40
     }
 }

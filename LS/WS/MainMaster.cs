@@ -5,6 +5,7 @@ using System.Data;
 using System.Web;
 using LS.Controllers;
 using LS.Enums;
+using LS.Models;
 using LS.Models.Cloud;
 using LS.Models.Exchange;
 using LS.Models.Helpdesk;
@@ -32,7 +33,7 @@ namespace LS.WS
             HttpApplicationState application = HttpContext.Current.Application;
             DataRow config = DB.ExecuteDataset("SELECT TOP 1 LastUpdateCheck, showrolechanges, SendData FROM tsysConfig").Rows[0];
 
-            dsTabs = DB.ExecuteDataset("SELECT tabid, TabName, GlobalTabs FROM tsysWebTabs WHERE GlobalTabs = 1 OR userid = @userId ORDER BY TabOrder, tabid",
+            dsTabs = DB.ExecuteDataset("SELECT tabid, TabName, GlobalTabs FROM tsysWebTabs WHERE (GlobalTabs = 1 OR userid = @userId) AND HelpdeskTab = 0 ORDER BY TabOrder, tabid",
                 DB.NewDBParameter("@userId", user.UserId));
             ScanServers = DB.ExecuteDataset("SELECT Servername, Version, Lastupdate FROM tsysASServers ORDER BY Servername");
             hdSettings = (DataTable)application["hdsetup"];
@@ -50,6 +51,7 @@ namespace LS.WS
             sendData = (bool)config["SendData"];
             banner = (string)application["banner"];
             assetCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets"));
+            reportamounts = NavBarViewModel.ReportAmounts();
 
             IISServer = string.Equals((string)CacheController.GetFromCache(CacheItem.IIS), "IIS Server");
             SQLServer = Global.IsSqlServer;

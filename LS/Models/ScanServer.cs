@@ -1,0 +1,9 @@
+namespace LS.Models
+{
+    /// <summary>A scanning server registered in tsysASServers.</summary>
+    public class ScanServer
+    {
+        public string ServerName { get; set; }
+        public bool Is64bit { get; set; }
+    }
+}

@@ -1,0 +1,72 @@
+-- The views that G08's pages run by name (LS.DB.ExecuteObject): on the Compact database their query text is kept in
+-- tsysDBObjects, which web.sql creates; this file runs after it (db/*.sql run in name order).
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50GetAD', 'SELECT tblAssets.AssetID AS AssetId, tblAssets.AssetName AS cName, tblAssets.Domain AS dom, tblADComputers.OU AS ou,
+    CASE WHEN tblADComputers.ADObjectID IS NULL THEN 0 ELSE 1 END AS member
+FROM tblAssets LEFT OUTER JOIN tblADComputers ON tblADComputers.AssetID = tblAssets.AssetID
+WHERE tblAssets.AssetID = @comp AND tblAssets.Assettype = -1')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getiisapppools', 'SELECT AssetID AS assetid, Name, State, ManagedRuntimeVersion AS [.NET CLR version],
+    ManagedPipelineMode AS [Pipeline mode], IdentityType AS Identity FROM tblIISAppPool WHERE AssetID = @assetid ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getiissites', 'SELECT AssetID AS assetid, Name, IISSiteId AS ID, State, Bindings, PhysicalPath AS [Physical path],
+    AppPool AS [Application pool] FROM tblIISSite WHERE AssetID = @assetid ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVguests', 'SELECT tblHyperVGuest.Name AS name, tblHyperVGuest.GuestAssetID AS guestassetid, tblHyperVGuest.EnabledState AS enabledstate,
+    tblHyperVGuest.HealthState AS healthstate, tblHyperVGuest.Memory AS memory, Guest.AssetName, Guest.Domain AS domain, Guest.Description AS description,
+    COALESCE(tsysAssetTypes.AssetTypeIcon16, ''computer16.png'') AS Icon
+FROM tblHyperVGuest LEFT OUTER JOIN tblAssets Guest ON Guest.AssetID = tblHyperVGuest.GuestAssetID
+    LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = Guest.Assettype
+WHERE tblHyperVGuest.AssetID = @assetid ORDER BY tblHyperVGuest.Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getEvent1comp', 'SELECT TOP 10 tblNtlog.Eventtype, tblNtlog.TimeGenerated AS Timegenerated, tblNtlogSource.Sourcename,
+    tblNtlogMessage.Message
+FROM tblNtlog LEFT OUTER JOIN tblNtlogSource ON tblNtlogSource.SourcenameID = tblNtlog.SourcenameID
+    LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblNtlog.MessageID
+WHERE tblNtlog.AssetID = @comp ORDER BY tblNtlog.TimeGenerated DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50eventsummary', 'SELECT tblNtlog.Eventtype, tblNtlogSource.Sourcename, COUNT(tblNtlog.EventlogID) AS Total
+FROM tblNtlog LEFT OUTER JOIN tblNtlogSource ON tblNtlogSource.SourcenameID = tblNtlog.SourcenameID
+WHERE tblNtlog.AssetID = @comp AND tblNtlog.TimeGenerated > DATEADD(day, -7, GETDATE()) GROUP BY tblNtlog.Eventtype, tblNtlogSource.Sourcename ORDER BY COUNT(tblNtlog.EventlogID) DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50hwlinuxDiskpartition', 'SELECT Filesystem AS filesystem, Size, Available, Used AS used, Percentage AS percentage,
+    MountedOn AS mountedon FROM tblLinuxHardDisks WHERE AssetID = @AssetID ORDER BY MountedOn')
+GO
+-- The reports on the dashboard that an asset can be listed in (their queries are views of this table too).
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetReportpages', 'SELECT Reportquery AS HomepageQuery, Reporttitle AS Homepagetitle FROM tsysreports ORDER BY Reporttitle')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getScantime', 'SELECT TsysWaittime.Waitdays, TsysLastscan.Lasttime, TsysLastscan.Scantime, TsysWaittime.Mode
+FROM TsysWaittime INNER JOIN TsysLastscan ON TsysWaittime.CFGCode = TsysLastscan.CFGcode
+WHERE TsysWaittime.CFGname = @CFGNAME AND TsysLastscan.AssetID = @comp')
+GO
+-- The reports of the Windows cluster and Hyper-V log sections (ReportInsert.aspx?det=...&@param=...).
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterAndWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
+WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId OR tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId
+ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
+WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsCluster', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
+WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByHyperVGuestId', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
+WHERE tblWindowsClusterLog.HyperVGuestId = @HyperVGuestId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHostAssetId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
+    tblHyperVLog.Source, tblNtlogMessage.Message
+FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
+WHERE tblHyperVLog.HyperVHostScannedId = @AssetId ORDER BY tblHyperVLog.TimeGenerated DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHyperVGuestId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
+    tblHyperVLog.Source, tblNtlogMessage.Message
+FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
+WHERE tblHyperVLog.HyperVGuestId = @HyperVGuestId ORDER BY tblHyperVLog.TimeGenerated DESC')
+GO
