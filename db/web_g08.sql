@@ -38,35 +38,47 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getScantime', 'SELECT
 FROM TsysWaittime INNER JOIN TsysLastscan ON TsysWaittime.CFGCode = TsysLastscan.CFGcode
 WHERE TsysWaittime.CFGname = @CFGNAME AND TsysLastscan.AssetID = @comp')
 GO
+-- The Windows clusters (db/svc-agent.sql's tables, which the agent scans fill): a cluster's name and address, and the Hyper-V
+-- guest that a cluster or Hyper-V log entry is about.
+ALTER TABLE tblWindowsCluster ADD Fqdn nvarchar(300) NULL
+GO
+ALTER TABLE tblWindowsCluster ADD IpAddress nvarchar(100) NULL
+GO
+ALTER TABLE tblWindowsClusterLog ADD HyperVGuestId int NULL
+GO
+ALTER TABLE tblHyperVLog ADD HyperVGuestId int NULL
+GO
 -- The reports of the Windows cluster and Hyper-V log sections (ReportInsert.aspx?det=...&@param=...).
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterAndWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
-WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId OR tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId
+WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId
+    OR tblWindowsClusterLog.WindowsClusterNodeScannedId IN (SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE WindowsClusterId = @WindowsClusterId)
 ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsCluster', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
-WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
+WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId IN (SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE WindowsClusterId = @WindowsClusterId)
+ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByHyperVGuestId', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.HyperVGuestId = @HyperVGuestId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
-INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHostAssetId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
-    tblHyperVLog.Source, tblNtlogMessage.Message
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHostAssetId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.EventType AS Type,
+    tblHyperVLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVHostScannedId = @AssetId ORDER BY tblHyperVLog.TimeGenerated DESC')
 GO
-INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHyperVGuestId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
-    tblHyperVLog.Source, tblNtlogMessage.Message
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHyperVGuestId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.EventType AS Type,
+    tblHyperVLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVGuestId = @HyperVGuestId ORDER BY tblHyperVLog.TimeGenerated DESC')
 GO

@@ -46,8 +46,8 @@ namespace Tests.Web
             int node1 = Asset("CL-NODE1"), node2 = Asset("CL-NODE2");
             Sql.Execute(site.Database, "INSERT INTO tblWindowsCluster (Name) VALUES ('CL-G08')");
             int cluster = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(WindowsClusterId) FROM tblWindowsCluster"));
-            Sql.Execute(site.Database, "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetId, Name) VALUES (@p0, @p1, 'CL-NODE1')", cluster, node1);
-            Sql.Execute(site.Database, "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetId, Name) VALUES (@p0, @p1, 'CL-NODE2')", cluster, node2);
+            Sql.Execute(site.Database, "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetId) VALUES (@p0, @p1)", cluster, node1);
+            Sql.Execute(site.Database, "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetId) VALUES (@p0, @p1)", cluster, node2);
             Sql.Execute(site.Database, "INSERT INTO tsysWaitTime (CFGCode, CFGname, WaitDays, Mode) VALUES (908, 'windowscluster', 3, 0)");
             Sql.Execute(site.Database, "INSERT INTO TsysLastscan (AssetID, CFGcode, Lasttime, Scantime) VALUES (@p0, 908, '2025-03-04 05:06:07', 2.25)", node1);
             try

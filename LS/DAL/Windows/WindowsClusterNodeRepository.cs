@@ -7,7 +7,8 @@ namespace LS.DAL.Windows
     {
         public DataTable GetWindowsClusterNodeByAssetId(int assetId)
         {
-            return DB.ExecuteDataset("SELECT WindowsClusterNodeId, WindowsClusterId, AssetId, Name FROM tblWindowsClusterNode WHERE AssetId = @assetId",
+            return DB.ExecuteDataset(@"SELECT tblWindowsClusterNode.WindowsClusterNodeId, tblWindowsClusterNode.WindowsClusterId, tblWindowsClusterNode.AssetId,
+    tblAssets.AssetName AS Name FROM tblWindowsClusterNode INNER JOIN tblAssets ON tblAssets.AssetID = tblWindowsClusterNode.AssetId WHERE tblWindowsClusterNode.AssetId = @assetId",
                 DB.NewDBParameter("@assetId", assetId));
         }
 
@@ -17,10 +18,11 @@ namespace LS.DAL.Windows
                 DB.NewDBParameter("@id", windowsClusterId));
         }
 
-        /// <summary>The nodes of the cluster: each node's name and state, and its asset.</summary>
+        /// <summary>The nodes of the cluster: each node's asset name, its last scan and its asset.</summary>
         public DataTable GetWindowsClusterNodesByWindowsClusterId(int windowsClusterId)
         {
-            return DB.ExecuteDataset("SELECT Name AS ClusterNode, State, AssetId FROM tblWindowsClusterNode WHERE WindowsClusterId = @id ORDER BY Name",
+            return DB.ExecuteDataset(@"SELECT tblAssets.AssetName AS ClusterNode, tblAssets.Lastseen AS LastSeen, tblWindowsClusterNode.AssetId FROM tblWindowsClusterNode
+    INNER JOIN tblAssets ON tblAssets.AssetID = tblWindowsClusterNode.AssetId WHERE tblWindowsClusterNode.WindowsClusterId = @id ORDER BY tblAssets.AssetName",
                 DB.NewDBParameter("@id", windowsClusterId));
         }
     }
