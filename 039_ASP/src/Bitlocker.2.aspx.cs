@@ -14,11 +14,8 @@ using LS.Models.ActiveDirectory;
 
 #endregion
 
-public class Asset_Bitlocker : System.Web.UI.Page
+public partial class Asset_Bitlocker
 {
-    protected DateTime? LastScan;
-
-    protected List<BitLockerRecoveryKey> Keys { get; set; }
 
     protected override void OnPreInit(EventArgs e)
     {

@@ -6,7 +6,7 @@ using LS.Models.ActiveDirectory;
 using LS.Controllers;
 using LS.DAL;
 
-public class Asset_Bitlocker : NoViewStatePage
+public partial class Asset_Bitlocker : NoViewStatePage
 {
 	protected void Page_Load(object sender, EventArgs e)
 	{

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -25,6 +26,18 @@ namespace LS.Controllers
                 Description = x["Description"].ToString(),
                 Type = GroupTypeName(Utils.FixDbNull<int>(x["GroupType"]))
             }).ToList();
+        }
+
+        public List<BitLockerRecoveryKey> GetBitLockerRecoveryKeys(int assetId)
+        {
+            return RowMapper.MapAll<BitLockerRecoveryKey>(_repository.GetBitLockerRecoveryKeys(assetId));
+        }
+
+        /// <summary>When the directory scan last read the asset's computer object; null where it never did.</summary>
+        public DateTime? GetLastScan(int assetId)
+        {
+            object last = _repository.GetLastScan(assetId);
+            return last == null || last == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(last);
         }
 
         /// <summary>The directory's groupType flags: 2 global, 4 domain local, 8 universal; the sign bit makes it a security group.</summary>

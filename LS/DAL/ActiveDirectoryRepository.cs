@@ -13,5 +13,20 @@ namespace LS.DAL
     INNER JOIN tblADGroups ON tblADGroups.ADObjectID = tblADMembership.ParentAdObjectID
 WHERE tblADComputers.AssetID = @assetId ORDER BY tblADGroups.Name", DB.NewDBParameter("@assetId", assetId));
         }
+
+        /// <summary>The BitLocker recovery keys of the asset's computer object, newest first.</summary>
+        public DataTable GetBitLockerRecoveryKeys(int assetId)
+        {
+            return DB.ExecuteDataset(@"SELECT tblADBitLockerRecoveryKeys.RecoveryKey, tblADBitLockerRecoveryKeys.RecoveryGuid, tblADBitLockerRecoveryKeys.Created
+FROM tblADComputers INNER JOIN tblADBitLockerRecoveryKeys ON tblADBitLockerRecoveryKeys.ADObjectID = tblADComputers.ADObjectID
+WHERE tblADComputers.AssetID = @assetId ORDER BY tblADBitLockerRecoveryKeys.Created DESC", DB.NewDBParameter("@assetId", assetId));
+        }
+
+        /// <summary>When the directory scan last read the asset's computer object.</summary>
+        public object GetLastScan(int assetId)
+        {
+            return DB.ExecuteScalar(@"SELECT tblADObjects.LastScanned FROM tblADComputers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADComputers.ADObjectID
+WHERE tblADComputers.AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
+        }
     }
 }

@@ -128,7 +128,7 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
 
             CommentCount = Count("SELECT COUNT(*) FROM tblAssetComments WHERE AssetID = @assetId", assetId);
             DocCount = Count("SELECT COUNT(*) FROM tblAssetDocs WHERE AssetID = @assetId", assetId);
-            ErrorCount = Count("SELECT COUNT(*) FROM tblAssetErrors WHERE AssetID = @assetId", assetId);
+            ErrorCount = Count("SELECT COUNT(*) FROM tblerrors WHERE AssetID = @assetId", assetId);
             DeploymentCount = Count("SELECT COUNT(*) FROM tblDeploymentLog WHERE AssetID = @assetId", assetId);
             tickets = Count("SELECT COUNT(*) FROM htblticketasset WHERE assetid = @assetId", assetId);
             unclosedtickets = Count(@"SELECT COUNT(*) FROM htblticketasset INNER JOIN htblticket ON htblticket.ticketid = htblticketasset.ticketid

@@ -3,3 +3,5 @@ namespace LS.Helpers { }
 namespace LS.Models.List { }
 namespace RalvorixSecurity.Authentications { }
 namespace LS.IDAL.Windows { }
+namespace LS.Controllers.ActiveDirectory { }
+namespace LS.DAL.ActiveDirectory { }

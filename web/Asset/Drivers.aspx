@@ -74,7 +74,7 @@
     }
 
     </script>
-<% if (LS.User.Current().IsInRole(Enums.Permission.SystemOverview))
+<% if (LS.User.Current().IsInRole(LS.Enums.Permission.SystemOverview))
    { %>
 <tr>
     <td>
@@ -189,7 +189,7 @@
                                            else
                                            { %>
                                         <td style="padding: 25px">&nbsp;<span style="color: #FF0000">Scanning of this item is disabled</span><br />
-                                            <% if (LS.User.Current().IsInRole(Enums.Permission.EditScanned))
+                                            <% if (LS.User.Current().IsInRole(LS.Enums.Permission.EditScanned))
                                                { %><br />
                                             &nbsp;<a class="btn" href="<%=General.PathPrefix() %>Scanning/Itemwaittime/" style="color: #000000"><img src="<%=General.PathPrefix() %>images/lastseen.png" alt="" width="16" height="16" align="absbottom" />&nbsp;Edit scanned items</a>
                                             <% }
@@ -293,7 +293,7 @@
                                            else
                                            { %>
                                         <td style="padding: 25px">&nbsp;<span style="color: #FF0000">Scanning of this item is disabled</span><br />
-                                            <% if (LS.User.Current().IsInRole(Enums.Permission.EditScanned))
+                                            <% if (LS.User.Current().IsInRole(LS.Enums.Permission.EditScanned))
                                                { %><br />
                                             &nbsp;<a class="btn" href="<%=General.PathPrefix() %>Scanning/Itemwaittime/" style="color: #000000"><img src="<%=General.PathPrefix() %>images/lastseen.png" alt="" width="16" height="16" align="absbottom" />&nbsp;Edit scanned items</a>
                                             <% }
@@ -393,7 +393,7 @@
                                            else
                                            { %>
                                         <td style="padding: 25px">&nbsp;<span style="color: #FF0000">Scanning of this item is disabled</span><br />
-                                            <% if (LS.User.Current().IsInRole(Enums.Permission.EditScanned))
+                                            <% if (LS.User.Current().IsInRole(LS.Enums.Permission.EditScanned))
                                                { %><br />
                                             &nbsp;<a class="btn" href="<%=General.PathPrefix() %>Scanning/Itemwaittime/" style="color: #000000"><img src="<%=General.PathPrefix() %>images/lastseen.png" alt="" width="16" height="16" align="absbottom" />&nbsp;Edit scanned items</a>
                                         </td>

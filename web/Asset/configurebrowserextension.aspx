@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ASP.asset_configurebrowserextension_aspx" %>
