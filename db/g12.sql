@@ -63,3 +63,54 @@ CREATE TABLE tsysWebsiteAccessGroups (
     WebsiteAccess bit NOT NULL DEFAULT 0
 )
 GO
+ALTER TABLE tblState ADD CloudId uniqueidentifier NULL
+GO
+CREATE TABLE tsysassetlinks (
+    Vendor nvarchar(150) NOT NULL PRIMARY KEY,
+    Assetlink nvarchar(max) NULL
+)
+GO
+CREATE TABLE tsysAssetCustomFieldTypes (
+    typeid int NOT NULL PRIMARY KEY,
+    typename nvarchar(100) NOT NULL
+)
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (0, 'Text')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (1, 'Numeric')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (2, 'Date')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (3, 'Date and time')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (4, 'Drop-down list')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (5, 'Multiple choice list')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (6, 'Yes/No')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (7, 'Hyperlink')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (8, 'E-mail address')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (9, 'Multi-line text')
+GO
+INSERT INTO tsysAssetCustomFieldTypes (typeid, typename) VALUES (12, 'Editable drop-down list')
+GO
+CREATE TABLE tsysuseractions (
+    ActionID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Description nvarchar(150) NOT NULL,
+    Action nvarchar(max) NOT NULL,
+    Icon nvarchar(100) NULL,
+    Sortorder int NOT NULL,
+    Enabled bit NOT NULL,
+    Confirmation bit NOT NULL,
+    Advanced bit NOT NULL
+)
+GO
+CREATE TABLE tsysadmins (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Domain nvarchar(150) NOT NULL,
+    AdminName nvarchar(150) NOT NULL
+)
+GO

@@ -24,7 +24,9 @@ CREATE TABLE tsysConfig (
     LatestLsPushVersion nvarchar(50) NULL,
     NegotiatedTerms bit NOT NULL DEFAULT 0,
     NegotiatedTermsSet datetime NULL,
-    MetricsScanServer nvarchar(250) NULL
+    MetricsScanServer nvarchar(250) NULL,
+    wolport int NOT NULL DEFAULT 9,
+    Qrcodehostname nvarchar(250) NOT NULL DEFAULT ''
 )
 GO
 INSERT INTO tsysConfig (Config, Schemaversion, adminlogin, ForceHttps, HttpsPort, banner, showbanner, showrolechanges, SendData, LastUpdateCheck, LicenseKey, WebsiteAccess, AssetState, FirstRun, InstallationMode, InstallStatus)

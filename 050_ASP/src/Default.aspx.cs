@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.IO;
 using LS;
+using Enums = LS.Enums;
 
 public partial class Configuration_UserPages_Default : NoViewStatePage
 {
@@ -14,7 +15,7 @@ public partial class Configuration_UserPages_Default : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.AdminConfig);
+        LS.User.Current().CheckRoleRedirect(Enums.Permission.AdminConfig);
 
         Tsysadmins = DB.ExecuteDataset("SELECT * FROM tsysadmins");
         Tsysuseractions = DB.ExecuteDataset("SELECT * FROM tsysuseractions");

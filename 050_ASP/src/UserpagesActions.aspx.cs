@@ -5,6 +5,8 @@ using System.Data;
 using System.Web.Security;
 using System.Web.UI.WebControls;
 using LS;
+using CF = LS.CF;
+using Enums = LS.Enums;
 
 public partial class Configuration_UserPages_UserpagesActions : NoViewStatePage
 {
@@ -15,11 +17,13 @@ public partial class Configuration_UserPages_UserpagesActions : NoViewStatePage
     protected CheckBox Enabled;
     protected CheckBox Confirmation;
     protected CheckBox Advanced;
+    protected System.Web.UI.HtmlControls.HtmlForm Form1;
+    protected System.Web.UI.HtmlControls.HtmlForm Form2;
    	public int count;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.AdminConfig);
+        LS.User.Current().CheckRoleRedirect(Enums.Permission.AdminConfig);
         CF.UserpagesActions.Load(sender, e, ref DsAdmins, ref count);
     }
 }

@@ -52,6 +52,26 @@ namespace LS.CF
             HttpContext.Current.Response.Write(answer.GetJson());
         }
 
+        /// <summary>Sets a row's column (the row found by its key) and answers the new value.</summary>
+        internal static JsReturnObject Update(string table, string column, object value, string key, object id)
+        {
+            DB.ExecuteNonQuery("UPDATE " + table + " SET " + column + " = @value WHERE " + key + " = @id", DB.NewDBParameter("@value", value), DB.NewDBParameter("@id", id));
+            return Row(HttpUtility.HtmlEncode(value.ToString()));
+        }
+
+        internal static JsReturnObject Delete(string table, string key, object id)
+        {
+            DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE " + key + " = @id", DB.NewDBParameter("@id", id));
+            return new JsReturnObject();
+        }
+
+        /// <summary>The icon select of an actions table's new row: the icons in ~/actions.</summary>
+        internal static string IconSelect(string selected)
+        {
+            return "<select title=\"Icon\" name=\"Icon\" style=\"font-size:11px;\">" + string.Concat(AssetPages.Icons().Where(f => f.Name != "Thumbs.db").Select(f =>
+                "<option value=\"" + HttpUtility.HtmlAttributeEncode(f.Name) + "\"" + (f.Name == selected ? " selected='selected'" : "") + ">" + HttpUtility.HtmlEncode(f.Name) + "</option>")) + "</select>";
+        }
+
         internal static JsReturnObject Failed(string message)
         {
             return new JsReturnObject { Error = true, Emsg = message };

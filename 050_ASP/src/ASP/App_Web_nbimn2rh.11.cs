@@ -15,7 +15,7 @@ namespace ASP {
     using LS;
     
     
-    public class configuration_userpages_userpagesactions_aspx : global::Configuration_UserPages_UserpagesActions, System.Web.IHttpHandler {
+    public class configuration_userpages_userpagesactions_aspx : global::Configuration_UserPages_UserpagesActions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         static bool __initialized;
 

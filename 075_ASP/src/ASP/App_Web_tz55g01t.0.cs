@@ -22,7 +22,7 @@ namespace ASP {
     using System.Xml.XPath;
     
     
-    public class configuration_assetpages_assetpagesactions_aspx : global::Configuration_AssetPages_AssetpagesActions, System.Web.IHttpHandler {
+    public class configuration_assetpages_assetpagesactions_aspx : global::Configuration_AssetPages_AssetpagesActions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         
