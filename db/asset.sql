@@ -230,7 +230,9 @@ GO
 CREATE TABLE tblAssetComments (
     CommentID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
-    Comment nvarchar(max) NOT NULL
+    Comment nvarchar(max) NOT NULL,
+    Added datetime NOT NULL DEFAULT GETDATE(),
+    AddedBy nvarchar(300) NULL
 )
 GO
 CREATE TABLE tblAssetDocs (

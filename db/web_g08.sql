@@ -82,3 +82,13 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByH
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVGuestId = @HyperVGuestId ORDER BY tblHyperVLog.TimeGenerated DESC')
 GO
+-- An asset's history (Hist.aspx): when it was first seen and what its scans added or removed, newest first, by the hour.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50comphistory', 'SELECT ''firstseen'' AS item, 1 AS action, tblAssets.Firstseen AS lastchanged,
+    DATEADD(hour, DATEDIFF(hour, ''2000-01-01'', tblAssets.Firstseen), ''2000-01-01'') AS byhour, 0 AS trackercode
+FROM tblAssets WHERE tblAssets.AssetID = @comp AND tblAssets.Firstseen IS NOT NULL
+UNION ALL
+SELECT ''software'', tblSoftwareHist.Action, tblSoftwareHist.Lastchanged,
+    DATEADD(hour, DATEDIFF(hour, ''2000-01-01'', tblSoftwareHist.Lastchanged), ''2000-01-01''), tblSoftwareHist.Trackercode
+FROM tblSoftwareHist WHERE tblSoftwareHist.AssetID = @comp
+ORDER BY 3 DESC')
+GO

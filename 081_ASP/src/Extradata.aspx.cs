@@ -6,7 +6,7 @@ using LS;
 using LS.Enums;
 using LS.Models.Powershell;
 
-public partial class Extradata : Page
+public partial class Extradata
 {
     protected override void FrameworkInitialize()
     {

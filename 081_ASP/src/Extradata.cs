@@ -1,4 +1,4 @@
-public class Extradata : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState {
+public partial class Extradata : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState {
     
     /// <summary>
     /// Profile property.
@@ -31,5 +31,5 @@ public class Extradata : LS.NoViewStatePage, System.Web.SessionState.IRequiresSe
         
     }
     
-    public LS.License License = (LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.CurrentLicense);
+    public LS.License License = (LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
 }

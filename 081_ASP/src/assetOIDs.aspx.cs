@@ -14,7 +14,7 @@ public class assetOIDs : NoViewStatePage, IRequiresSessionState
     new protected System.Web.Profile.DefaultProfile Profile { get { return Context.Profile as System.Web.Profile.DefaultProfile; } }
     new protected ASP.global_asax ApplicationInstance { get { return Context.ApplicationInstance as ASP.global_asax; } }
     new public ASP.asset_master Master { get { return base.Master as ASP.asset_master; } }
-    public LS.License License = (LS.License)CacheController.GetFromCache(Enums.CacheItem.License);
+    public LS.License License = (LS.License)CacheController.GetFromCache(LS.Enums.CacheItem.License);
 
     protected void Page_Load(object sender, EventArgs e)
     {

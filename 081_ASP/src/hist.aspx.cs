@@ -36,7 +36,7 @@ public class Hist : Page
 
     private void RenderDetail(HtmlTextWriter writer, Control container)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.Use);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Use);
         var dt = LS.DB.ExecuteObject("web50comphistory", true, LS.DB.NewDBParameter("@comp", Request["AssetID"]));
         var dtitem = new System.Data.DataTable();
 
@@ -291,7 +291,7 @@ public class Hist : Page
 
     private static void WriteActionIcon(HtmlTextWriter writer, object action)
     {
-        string icon = Enums.ActionMethods.GetIcon((Enums.HistoryAction)(int)LS.Utils.FixDbNull<decimal>(action));
+        string icon = LS.Enums.ActionMethods.GetIcon((LS.Enums.HistoryAction)(int)LS.Utils.FixDbNull<decimal>(action));
         writer.Write("<img src=\"" + LS.General.PathPrefix() + "images/" + HttpUtility.HtmlEncode(icon) + "\" width=\"10\" height=\"10\" alt=\"\"/>\n");
     }
 

@@ -10,6 +10,7 @@ namespace LS.Enums
         DiskSensorData = 24,
         MemorySensorData = 25,
         Performance = 36,
-        WindowsCluster = 40
+        WindowsCluster = 40,
+        PowershellCfg = 42
     }
 }

@@ -5,3 +5,6 @@ namespace RalvorixSecurity.Authentications { }
 namespace LS.IDAL.Windows { }
 namespace LS.Controllers.ActiveDirectory { }
 namespace LS.DAL.ActiveDirectory { }
+namespace LS.Languages { }
+namespace LS.Memory { }
+namespace LS.ViewModel { }

@@ -147,6 +147,9 @@ namespace ASP {
         }
     }
 }
+// The precompiled build's object factory names configvmwareserver_aspx and configcitrixpool_aspx, which Mono makes at run
+// time from their markup; nothing calls it here, so it is left out of the build.
+#if PRECOMPILED_OBJECT_FACTORY
 namespace __ASP {
     using System;
     using System.Web;
@@ -250,3 +253,4 @@ namespace __ASP {
         }
     }
 }
+#endif

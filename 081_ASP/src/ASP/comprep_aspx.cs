@@ -23,7 +23,6 @@ namespace ASP {
         ///构造函数 comprep_aspx。
         ///</summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         public comprep_aspx() {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/comprep.aspx";

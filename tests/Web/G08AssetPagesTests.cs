@@ -1,0 +1,80 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The asset pages of 081_ASP inside asset.master (history, comments, OIDs, extra data) and the tabs behind the licence.</summary>
+    [Collection("Web")]
+    public class G08AssetPagesTests
+    {
+        private readonly WebConsole site;
+
+        public G08AssetPagesTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private int Asset(string name)
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Firstseen) VALUES (@p0, @p0, -1, '2024-05-06 07:30:00')", name);
+            return Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets"));
+        }
+
+        [Fact]
+        public void The_history_lists_the_assets_first_sighting_and_software_changes_by_the_hour()
+        {
+            int pc = Asset("HIST-PC");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('Paint.NET', 'dotPDN')");
+            int soft = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(SoftID) FROM tblSoftwareUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareHist (AssetID, softid, softwareVersion, Action, Lastchanged) VALUES (@p0, @p1, '5.0', 2, '2024-05-07 09:15:00')", pc, soft);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string history = client.GetStringAsync("Hist.aspx?AssetID=" + pc).Result;
+                Assert.Contains("HIST-PC", history);                                   // inside asset.master
+                Assert.Contains("Paint.NET - 5.0 - dotPDN", history);
+                Assert.Contains("removed.png", history);
+                Assert.True(history.IndexOf("Paint.NET") < history.IndexOf("06/05/2024"));  // newest first
+            }
+        }
+
+        [Fact]
+        public void The_comments_tab_lists_the_assets_comments_with_who_added_them()
+        {
+            int pc = Asset("COMMENT-PC");
+            Sql.Execute(site.Database, "INSERT INTO tblAssetComments (AssetID, Comment, Added, AddedBy) VALUES (@p0, 'Replaced the fan', '2024-02-01 10:00:00', 'CORP\\tech')", pc);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string comments = client.GetStringAsync("AssetComments.aspx?AssetID=" + pc).Result;
+                Assert.Contains("Replaced the fan", comments);
+                Assert.Contains("CORP\\tech", comments);
+                Assert.Contains("01/02/2024 10:00:00", comments);
+            }
+        }
+
+        [Fact]
+        public void The_tabs_behind_the_licence_show_its_notice_inside_the_asset_page()
+        {
+            int pc = Asset("LIC-PC");
+            Sql.Execute(site.Database, "INSERT INTO tblWindowsCluster (Name) VALUES ('LIC-CLUSTER')");
+            Sql.Execute(site.Database, "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetId) VALUES (@p0, @p1)",
+                Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(WindowsClusterId) FROM tblWindowsCluster")), pc);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                foreach (string tab in new[] { "Asset/Performance/CPU.aspx?AssetID=", "Asset/Performance/Disks.aspx?AssetID=", "assetOIDs.aspx?AssetID=", "Extradata.aspx?AssetID=",
+                    "Asset/WindowsCluster/WindowsClusterConfig.aspx?subdet=WindowsClusterInformation&cfgname=windowscluster&assetid=" })
+                {
+                    HttpResponseMessage response = client.GetAsync(tab + pc).Result;
+                    string page = response.Content.ReadAsStringAsync().Result;
+                    Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                    Assert.Contains("LIC-PC", page);
+                    Assert.Contains("Enable This Feature", page);
+                }
+            }
+        }
+    }
+}
