@@ -2,8 +2,8 @@ namespace LS
 {
     public partial class License
     {
-        /// <summary>The edition and buyer the key names; none without a valid key.</summary>
-        public string Edition = "";
+        /// <summary>The edition and buyer the key names; Free and none without a valid key.</summary>
+        public Enums.LicenseType Edition;
         public string Orderedby = "";
 
         /// <summary>True where the installation holds more than the limit and the 10 % margin above it.</summary>

@@ -94,3 +94,12 @@ CREATE TABLE tsysInfoBlocks (
     IsGlobal bit NOT NULL DEFAULT 0
 )
 GO
+-- What the web console's users change (LS.Controllers.LoggingController; Action: LS.Enums.LogAction)
+CREATE TABLE tsysWebLog (
+    LogID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Logdate datetime NOT NULL,
+    Username nvarchar(300) NOT NULL,
+    Action int NOT NULL,
+    Description nvarchar(4000) NULL
+)
+GO

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using LS;
+using CF = LS.CF;
 using Permission = LS.Enums.Permission;
 
 public class Scanning_ScanningQueue_ScanningQueueActions : NoViewStatePage

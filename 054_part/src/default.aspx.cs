@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Web;
 using LS;
+using CF = LS.CF;
 using Permission = LS.Enums.Permission;
 
 

@@ -278,6 +278,6 @@ public partial class Scanning_PerformanceScanning_PerformanceActions : PageBase
             }
         }
 
-        LoggingController.InsertLogItem(logAction, description + " " + target.Name + " - " + target.TargetGroupType + " - " + assets, User.Current());
+        LoggingController.InsertLogItem(logAction, description + " " + target.Name + " - " + target.TargetGroupType + " - " + assets, LS.User.Current());
     }
 }

@@ -38,6 +38,7 @@ public class PageBase : LS.NoViewStatePage {
                         jsReturnObject = errMsg;
                     }
                     Response.Write(jsReturnObject.GetJson());
+                    Response.End();
                 }
             }
         }

@@ -42,5 +42,11 @@ namespace LS.Controllers
         {
             return _assetRepository.LoadLimitedNetworkInfo(assetId);
         }
+
+        /// <summary>The asset's name (tblAssets.AssetName); empty for an unknown asset.</summary>
+        public string GetAssetName(int assetId)
+        {
+            return DB.ExecuteScalar("SELECT AssetName FROM tblAssets WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId))?.ToString() ?? "";
+        }
     }
 }

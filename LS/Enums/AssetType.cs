@@ -4,6 +4,7 @@ namespace LS.Enums
     public enum AssetType
     {
         Windows = -1,
+        Workstation = -1,
         Unknown = 0,
         Linux = 2,
         Macintosh = 3,

@@ -9,5 +9,11 @@ namespace LS.Exceptions
         {
             ErrorLogging.LogToFile(this, message);
         }
+
+        /// <summary>An error with <paramref name="details"/> for the log beside the message that the user sees.</summary>
+        public CustomException(string message, string details) : base(message)
+        {
+            ErrorLogging.LogToFile(this, message + (string.IsNullOrEmpty(details) ? "" : " " + details));
+        }
     }
 }

@@ -9,3 +9,4 @@ namespace LS.Models.Cloud.AzureAd { }
 namespace Ralvorix.Extensions { }
 namespace Ralvorix.Model.Agents { }
 namespace Ralvorix.Utilities.Services { }
+namespace Ralvorix.Application.Sessions { }

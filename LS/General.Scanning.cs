@@ -16,5 +16,11 @@ namespace LS
                 default: return "info16.png";
             }
         }
+
+        /// <summary>Whether a report (report.aspx's det) lists the assets of an asset group: a static or a dynamic one.</summary>
+        public static bool IsGroup(string det)
+        {
+            return string.Equals(det, "web50getassetgroups", StringComparison.OrdinalIgnoreCase) || string.Equals(det, "dynamicGroup", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

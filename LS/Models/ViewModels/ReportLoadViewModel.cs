@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+namespace LS.Models.ViewModels
+{
+    /// <summary>
+    /// A report page (report.aspx?det=&amp;title=&amp;@param=): the report's name and title, its parameters as the page
+    /// hands them on to ReportJson.aspx (DbParams), and for the Asset Radar logs the scanning servers and the chosen one.
+    /// </summary>
+    public class ReportLoadViewModel
+    {
+        public string ReportName = "";
+        public string Title = "";
+        public string DbParams = "";
+        public bool IsAssetRadar;
+        /// <summary>Whether the chosen scanning server's Asset Radar runs (tsysASServers.IsAssetRadarEnabled).</summary>
+        public bool IsCdrEnabled;
+        public string Servername = "";
+        public List<ScanServer> ScanServers = new List<ScanServer>();
+        public License License;
+        public int LicensedAssets;
+    }
+}

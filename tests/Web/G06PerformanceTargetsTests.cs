@@ -1,0 +1,48 @@
+using System;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The performance scanning targets' actions (Scanning/PerformanceScanning/PerformanceActions.aspx, dispatched by PageBase).</summary>
+    [Collection("Web")]
+    public class G06PerformanceTargetsTests
+    {
+        private const string Actions = "Scanning/PerformanceScanning/PerformanceActions.aspx?action=";
+        private readonly WebConsole site;
+
+        public G06PerformanceTargetsTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void A_target_is_added_with_its_form_edited_renamed_and_deleted_and_each_post_needs_the_pages_token()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssetGroups (AssetGroup, Dynamic) VALUES ('Perf servers', 0)");
+            object group = Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string form = client.GetStringAsync(Actions + "AddPerformanceTarget&isLoad=true").Result;
+                Assert.Contains("<option value=\"" + group + "\" >Perf servers</option>", form);
+                string token = Regex.Match(client.GetStringAsync("Scanning/ScanningQueue/").Result, "name=\"csrftoken\" value=\"([^\"]*)\"").Groups[1].Value;
+
+                Assert.Contains("\"Emsg\":\"The request could not be verified.", G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "name", "Perf", "csrftoken", "wrong"));
+                Assert.Contains("\"Emsg\":\"The interval must be at least 15 minutes.\"", G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget",
+                    "csrftoken", token, "name", "Perf", "targetGroupType", "1", "assetGroup", group.ToString(), "intervalHours", "0", "intervalMin", "5", "performanceGroup512", "on"));
+                string added = G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "csrftoken", token, "name", "Perf", "targetGroupType", "1",
+                    "assetGroup", group.ToString(), "intervalHours", "1", "intervalMin", "30", "performanceGroup512", "on", "performanceGroup2048", "on");
+                object id = Sql.Scalar(site.Database, "SELECT Id FROM tblPerformanceCounterTargets WHERE Name = 'Perf' AND Interval = 90 AND Metrics = 2560 AND AssetGroupId = @p0", group);
+                Assert.Contains("[\"" + id + "\",\"<input type='checkbox' checked />\",\"Perf\",\"AssetGroup\",\"Perf servers\",\"CPU and memory, Hardware\",\"1 hour(s) 30 minute(s)\"", added);
+
+                Assert.Contains("value=\"Perf\"", client.GetStringAsync(Actions + "EditPerformanceTarget&isLoad=true&TargetId=" + id).Result);
+                Assert.Contains("[[\"Perf renamed\"]]", G06ScanningTargetsTests.Post(client, Actions + "TblPerformanceTargets", "csrftoken", token, "TargetId", id.ToString(), "Value", "Perf renamed"));
+                G06ScanningTargetsTests.Post(client, Actions + "DeletePerformanceTarget", "csrftoken", token, "TargetId", id.ToString());
+                Assert.Null(Sql.Scalar(site.Database, "SELECT Id FROM tblPerformanceCounterTargets WHERE Id = @p0", id));
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysWebLog WHERE Description LIKE '%performance target: Perf%'")));
+            }
+        }
+    }
+}
