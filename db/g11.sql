@@ -27,3 +27,28 @@ INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (17, 'Mai
 GO
 INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (23, 'Rack Mount Chassis', 'server10.png')
 GO
+-- The alert report dashboard: its pages, each with reports of tsysreports by priority (1 high, 2 important, 3 informational)
+CREATE TABLE tsysDashboardPages (
+    PageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PageName nvarchar(100) NOT NULL,
+    PageImage nvarchar(100) NOT NULL DEFAULT 'dashboardsm.gif'
+)
+GO
+INSERT INTO tsysDashboardPages (PageName) VALUES ('Alerts')
+GO
+CREATE TABLE tsysDashboardReports (
+    HomepageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PageID int NOT NULL,
+    Reportquery nvarchar(150) NOT NULL,
+    Priority int NOT NULL DEFAULT 1,
+    Sortorder int NOT NULL DEFAULT 0,
+    Showcolor bit NOT NULL DEFAULT 1
+)
+GO
+-- minutes between reloads of the alert report widget, -1 for none
+CREATE TABLE tsysDashboardSettings (
+    Refresh int NOT NULL
+)
+GO
+INSERT INTO tsysDashboardSettings (Refresh) VALUES (60)
+GO

@@ -71,3 +71,5 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web page
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Number', 'images/widgets/number.png', 'Widgets/Number.aspx', 1)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Alert report', 'images/widgets/dashboard.png', 'DashBoard.aspx', 1)
+GO

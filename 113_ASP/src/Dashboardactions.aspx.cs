@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class configuration_Dashboard_Dashboardactions : LS.NoViewStatePage
+public partial class configuration_Dashboard_Dashboardactions : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public DataTable Results;
 

@@ -30,3 +30,8 @@ namespace LS.Models.Intune { }
 namespace LS.Models.VMWare { }
 namespace LsExtensions { }
 namespace System.Web.HtmlControls { }
+namespace LS.Db { }
+namespace LS.Logging { }
+namespace LS.Models.DTO { }
+namespace LS.Conversions { }
+namespace LS.Events { }
