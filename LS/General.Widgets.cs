@@ -5,6 +5,12 @@ namespace LS
 {
     public static partial class General
     {
+        /// <summary>An event source's name as the event widgets show it.</summary>
+        public static string FixSourcename(string sourcename)
+        {
+            return (sourcename ?? "").Trim();
+        }
+
         /// <summary>The OU tree of a domain's computers (the OU widget): each OU under its parent, linked to its computers.</summary>
         public static void GenerateComputerOU(OU ou, ref string html)
         {

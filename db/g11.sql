@@ -52,3 +52,21 @@ CREATE TABLE tsysDashboardSettings (
 GO
 INSERT INTO tsysDashboardSettings (Refresh) VALUES (60)
 GO
+-- the domain roles of Windows computers (tblComputersystem.Domainrole), as the event widgets filter on them
+CREATE TABLE tsysDomainroles (
+    Domainrole int NOT NULL PRIMARY KEY,
+    Domainrolename nvarchar(100) NOT NULL
+)
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (0, 'Standalone workstation')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (1, 'Member workstation')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (2, 'Standalone server')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (3, 'Member server')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (4, 'Backup domain controller')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (5, 'Primary domain controller')
+GO

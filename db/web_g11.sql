@@ -73,3 +73,7 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Number',
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Alert report', 'images/widgets/dashboard.png', 'DashBoard.aspx', 1)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Event log', 'images/widgets/events.png', 'Controls/EventFilter.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Event summary', 'images/widgets/events.png', 'Controls/eventsummary.aspx', 1)
+GO

@@ -32,7 +32,7 @@ public class Controls_eventfilter : BaseControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-		User.Current().CheckRoleRedirect(LS.Enums.Permission.SettingsChange);
+		LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SettingsChange);
         Eventfilter.Load(sender, e, ref WidgetForm, ref domainroles, ref filters, ref height, ref ntlogfiles, ref result, ref sources, ref title, ref txtdays, ref txttitle, ref txttop, ref txtheight, ref nrFilters);
 		save.Text = Tr.Do("Save Settings");
 	}

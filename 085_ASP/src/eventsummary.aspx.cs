@@ -18,10 +18,10 @@ public partial class Controls_eventsummary : BaseControl
     protected void Page_Load(object sender, EventArgs e)
     {
         // Non-admins are redirected before any settings load.
-        User.Current().CheckRoleRedirect(Enums.Permission.Admin);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Admin);
 
         //WIDGET LOAD
-        Widgets.EventSummary.Load(sender, e, ref WidgetForm, ref dayss, ref displaydomainrole, ref domain, ref result, ref thedomainrole, ref txtdomain, ref days, ref domainrole);
+        LS.Widgets.EventSummary.Load(sender, e, ref WidgetForm, ref dayss, ref displaydomainrole, ref domain, ref result, ref thedomainrole, ref txtdomain, ref days, ref domainrole);
 
         save.Text = Tr.Do("Save Settings");
     }

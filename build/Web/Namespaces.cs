@@ -35,3 +35,7 @@ namespace LS.Logging { }
 namespace LS.Models.DTO { }
 namespace LS.Conversions { }
 namespace LS.Events { }
+namespace LS.Widgets.Dashboards { }
+namespace LS.LSBase { }
+namespace LS.WS.Exclude.DashboardServerClasses { }
+namespace ApiTypes { }
