@@ -17,5 +17,11 @@ namespace LS
         {
             return UCaseFirst(value?.ToString());
         }
+
+        /// <summary>True for null, DBNull and empty text.</summary>
+        public static bool IsDBNullOrEmpty(object value)
+        {
+            return value == null || value == System.DBNull.Value || value.ToString() == "";
+        }
     }
 }

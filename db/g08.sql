@@ -397,3 +397,19 @@ CREATE TABLE tblIntuneDeviceActionResult (
     LastUpdatedDateTime datetime NULL
 )
 GO
+-- The software that a Linux asset's scan finds, by kind (1 package, 2 snap, 3 flatpak, 4 not bundled).
+CREATE TABLE tblLinuxSoftware (
+    LinuxSoftwareID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
+    softID int NOT NULL,
+    Version nvarchar(300) NULL,
+    Type int NOT NULL DEFAULT 1,
+    Description nvarchar(1000) NULL,
+    Size bigint NULL,
+    Architecture nvarchar(50) NULL,
+    ApplicationId nvarchar(300) NULL,
+    Path nvarchar(1000) NULL,
+    Installdate nvarchar(50) NULL,
+    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+)
+GO

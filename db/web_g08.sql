@@ -92,3 +92,29 @@ SELECT ''software'', tblSoftwareHist.Action, tblSoftwareHist.Lastchanged,
 FROM tblSoftwareHist WHERE tblSoftwareHist.AssetID = @comp
 ORDER BY 3 DESC')
 GO
+-- The software tabs (softcomp.aspx, softlinux.aspx): a program's approval (0 none, 1 approved, 2 denied) and the product
+-- keys of an asset's software (db/svc-agent.sql's tables).
+ALTER TABLE tblSoftwareUni ADD Approved int NULL
+GO
+ALTER TABLE tblSerialnumber ADD Product nvarchar(300) NULL
+GO
+ALTER TABLE tblSerialnumber ADD ProductID nvarchar(300) NULL
+GO
+ALTER TABLE tblSerialnumber ADD Productkey nvarchar(300) NULL
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinux', 'SELECT tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version,
+    tblSoftwareUni.SoftwarePublisher AS Publisher, COALESCE(tblSoftwareUni.Approved, 0) AS approved,
+    CASE tblLinuxSoftware.Type WHEN 1 THEN ''Package'' WHEN 2 THEN ''Snap'' WHEN 3 THEN ''Flatpak'' ELSE ''Not bundled'' END AS Type,
+    tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path,
+    tblLinuxSoftware.Installdate AS installdate
+FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
+WHERE tblLinuxSoftware.AssetID = @assetid ORDER BY tblSoftwareUni.softwareName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinuxfiltered', 'SELECT tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version,
+    tblSoftwareUni.SoftwarePublisher AS Publisher, COALESCE(tblSoftwareUni.Approved, 0) AS approved,
+    CASE tblLinuxSoftware.Type WHEN 1 THEN ''Package'' WHEN 2 THEN ''Snap'' WHEN 3 THEN ''Flatpak'' ELSE ''Not bundled'' END AS Type,
+    tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path,
+    tblLinuxSoftware.Installdate AS installdate
+FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
+WHERE tblLinuxSoftware.AssetID = @assetid AND tblLinuxSoftware.Type = @type ORDER BY tblSoftwareUni.softwareName')
+GO

@@ -8,3 +8,4 @@ namespace LS.DAL.ActiveDirectory { }
 namespace LS.Languages { }
 namespace LS.Memory { }
 namespace LS.ViewModel { }
+namespace LS.Attributes { }

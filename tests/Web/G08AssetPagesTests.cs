@@ -76,5 +76,41 @@ namespace Tests.Web
                 }
             }
         }
+
+        [Fact]
+        public void The_software_tabs_list_programs_keys_features_antivirus_and_sql_servers_and_filter_the_kinds()
+        {
+            int pc = Asset("SOFT-PC"), linux = Asset("SOFT-LNX");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('Greenshot', 'Greenshot team')");
+            int desktop = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(SoftID) FROM tblSoftwareUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('Calculator', 'Microsoft')");
+            int store = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(SoftID) FROM tblSoftwareUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion, Installdate, MSI) VALUES (@p0, @p1, '1.2', '20230405', 1)", pc, desktop);
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion, MsStore) VALUES (@p0, @p1, '11.0', 1)", pc, store);
+            Sql.Execute(site.Database, "INSERT INTO tblSerialnumber (AssetID, Product, Productkey) VALUES (@p0, 'Office 2019', 'ABCDE-12345')", pc);
+            Sql.Execute(site.Database, "INSERT INTO tblSqlServers (AssetID, Name, Edition, Version) VALUES (@p0, 'SQLEXPRESS', 'Express Edition', '16.0')", pc);
+            int sql = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(SqlServerId) FROM tblSqlServers"));
+            Sql.Execute(site.Database, "INSERT INTO tblSqlServerServices (SqlServerId, Name, State, StartMode) VALUES (@p0, 'MSSQL$SQLEXPRESS', 'Stopped', 'Manual')", sql);
+            Sql.Execute(site.Database, "INSERT INTO tblSqlDatabases (SqlServerId, Name, Size) VALUES (@p0, 'inventory', 20480)", sql);
+            Sql.Execute(site.Database, "INSERT INTO tblLinuxSoftware (AssetID, softID, Version, Type) VALUES (@p0, @p1, '2.0', 2)", linux, desktop);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string all = client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=software").Result;
+                Assert.Contains("Greenshot", all);
+                Assert.Contains("05/04/2023", all);                                          // the scanned install date
+                Assert.Contains("Calculator", all);
+                string storeApps = client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=software&filter=ShowMsStoreApps").Result;
+                Assert.Contains("Calculator", storeApps);
+                Assert.DoesNotContain("Greenshot", storeApps);
+                Assert.Contains("ABCDE-12345", client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=licenses").Result);
+                string servers = client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=sqlserverinfo").Result;
+                Assert.Contains("Express Edition", servers);
+                Assert.Contains("Manual", servers);
+                Assert.Contains("20,480", servers);
+                Assert.Contains("Snap", client.GetStringAsync("softlinux.aspx?AssetID=" + linux + "&filter=Snap").Result);
+                Assert.DoesNotContain("Greenshot", client.GetStringAsync("softlinux.aspx?AssetID=" + linux + "&filter=Flatpak").Result);
+            }
+        }
     }
 }
