@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Web;
 
@@ -5,6 +6,14 @@ namespace LS
 {
     public static partial class General
     {
+        /// <summary>True where the scanning service of <paramref name="servername"/> has sent no heartbeat (tsysASServers.LastStatus,
+        /// written every minute) for five minutes.</summary>
+        public static bool ServiceDown(string servername)
+        {
+            object last = DB.ExecuteScalar("SELECT LastStatus FROM tsysASServers WHERE Servername = @server", DB.NewDBParameter("@server", servername));
+            return !(last is DateTime) || (DateTime)last < DateTime.Now.AddMinutes(-5);
+        }
+
         /// <summary>An event source's name as the event widgets show it.</summary>
         public static string FixSourcename(string sourcename)
         {

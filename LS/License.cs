@@ -18,7 +18,7 @@ namespace LS
             get { return Status == LicenseStatus.Valid || Status == LicenseStatus.ValidKey ? OrderReference : ""; }
         }
 
-        /// <summary>The license of the installation, kept in the cache once read (under License and LicenseSettings, the names the
+        /// <summary>The license of the installation, kept in the cache once read (under License, LicenseSettings and license, the names the
         /// pages read it by).</summary>
         public static License Current()
         {
@@ -28,6 +28,7 @@ namespace LS
             license = new License { Status = key == null || key == DBNull.Value || key.ToString() == "" ? LicenseStatus.NoKey : LicenseStatus.Unauthorized };
             CacheController.SetCacheItem(CacheItem.License, license);
             CacheController.SetCacheItem(CacheItem.LicenseSettings, license);
+            CacheController.SetCacheItem(CacheItem.license, license);
             return license;
         }
 

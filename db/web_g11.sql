@@ -77,3 +77,13 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Event lo
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Event summary', 'images/widgets/events.png', 'Controls/eventsummary.aspx', 1)
 GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50assetgroupoverview', 'SELECT tblAssetGroups.AssetGroupID AS AssetGroupid, tblAssetGroups.AssetGroup, COUNT(tblAssetGroupLink.AssetID) AS Total FROM tblAssetGroups LEFT OUTER JOIN tblAssetGroupLink ON tblAssetGroupLink.AssetGroupID = tblAssetGroups.AssetGroupID WHERE tblAssetGroups.Dynamic = 0 GROUP BY tblAssetGroups.AssetGroupID, tblAssetGroups.AssetGroup ORDER BY tblAssetGroups.AssetGroup')
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Scan status', 'images/widgets/scanning.png', 'Widgets/ScanStatus.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Asset groups', 'images/widgets/assetgroup.png', 'Widgets/GroupOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Active discovery hubs', 'images/widgets/hub.png', 'Widgets/NumberOfConnectedHubs.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('OT assets', 'images/widgets/ot.png', 'Widgets/NumberOfOtAssets.aspx', 0)
+GO

@@ -21,7 +21,7 @@ public class Widgets_GroupOverview : LS.NoViewStatePage, IReadOnlySessionState, 
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        User.Current().CheckRoleRedirect(LS.Enums.Permission.Overview);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Overview);
 
         HttpContext ctx = HttpContext.Current;
 

@@ -23,6 +23,7 @@ namespace LS.Enums
         WindowsCellphones = 87,
         WindowsPhone = 87,
         Cellphones = 88,
-        CellPhone = 88
+        CellPhone = 88,
+        OperationalTechnology = 210
     }
 }
