@@ -75,3 +75,32 @@ GO
 -- the place of an asset's pin on its location's map ("left;top", -1;-1 where it is not placed), location.aspx and Map.aspx
 ALTER TABLE tblAssetRelations ADD Coordinates nvarchar(50) NULL
 GO
+-- AssetActions.aspx: a document's display name, the users
+-- that the Entra ID (Azure AD) scans find (the user selection dialog)
+ALTER TABLE tblAssetDocs ADD Displayname nvarchar(300) NULL
+GO
+CREATE TABLE tblAzureAdUser (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UserPrincipalName nvarchar(300) NOT NULL,
+    DisplayName nvarchar(300) NULL
+)
+GO
+-- the label sheets that QR codes are printed on (columns x rows), AssetActions.aspx?action=labeldocs
+CREATE TABLE tsysLabelDocs (
+    type nvarchar(20) NOT NULL PRIMARY KEY
+)
+GO
+INSERT INTO tsysLabelDocs (type) VALUES ('2x2')
+GO
+INSERT INTO tsysLabelDocs (type) VALUES ('4x3')
+GO
+INSERT INTO tsysLabelDocs (type) VALUES ('5x3')
+GO
+INSERT INTO tsysLabelDocs (type) VALUES ('5x4')
+GO
+INSERT INTO tsysLabelDocs (type) VALUES ('7x3')
+GO
+INSERT INTO tsysLabelDocs (type) VALUES ('8x2')
+GO
+INSERT INTO tsysLabelDocs (type) VALUES ('8x3')
+GO

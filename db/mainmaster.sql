@@ -3,7 +3,8 @@
 CREATE TABLE tblAssetGroups (
     AssetGroupID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetGroup nvarchar(150) NOT NULL,
-    Dynamic bit NOT NULL
+    Dynamic bit NOT NULL,
+    Builtin bit NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tblAssetGroupLink (

@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-public partial class AssetActions : System.Web.UI.Page
+public partial class AssetActions
 {
     protected HtmlForm frmAddComment;
     protected HtmlForm adddocfrm;

@@ -40,6 +40,11 @@ namespace LS.Controllers
             return last == null || last == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(last);
         }
 
+        public List<string> GetAllUserdomains()
+        {
+            return _repository.GetAllUserdomains().Rows.Cast<DataRow>().Select(x => x["Userdomain"].ToString()).ToList();
+        }
+
         /// <summary>The directory's groupType flags: 2 global, 4 domain local, 8 universal; the sign bit makes it a security group.</summary>
         private static string GroupTypeName(int groupType)
         {

@@ -73,6 +73,12 @@ namespace LS.Controllers
             return table;
         }
 
+        /// <summary>True where the asset stands in a location (a parent of asset type 66).</summary>
+        public bool HasLocation(int assetId)
+        {
+            return _repository.GetLocationRelations(assetId).Rows.Count > 0;
+        }
+
         /// <summary>Gives each relation its type (an unknown type id gets an empty type).</summary>
         private List<T> WithTypes<T>(List<T> relations, Action<T, AssetRelationType> set, Func<T, int> typeId)
         {

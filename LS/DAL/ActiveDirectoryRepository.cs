@@ -28,5 +28,11 @@ WHERE tblADComputers.AssetID = @assetId ORDER BY tblADBitLockerRecoveryKeys.Crea
             return DB.ExecuteScalar(@"SELECT tblADObjects.LastScanned FROM tblADComputers INNER JOIN tblADObjects ON tblADObjects.ADObjectID = tblADComputers.ADObjectID
 WHERE tblADComputers.AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
         }
+
+        /// <summary>The domains of the directory's users.</summary>
+        public DataTable GetAllUserdomains()
+        {
+            return DB.ExecuteDataset("SELECT DISTINCT Userdomain FROM tblADusers WHERE Userdomain IS NOT NULL ORDER BY Userdomain");
+        }
     }
 }

@@ -48,5 +48,12 @@ ORDER BY tblAssetUserRelations.StartDate DESC", DB.NewDBParameter("@assetId", as
             return DB.ExecuteDataset(@"SELECT RelationTypeID AS RelationTypeId, Name, ReverseName, RelationTypeIcon10, RelationTypeIcon16
 FROM tsysAssetRelationTypes ORDER BY Name");
         }
+
+        /// <summary>The asset's relations with the location it stands in (parents of asset type 66).</summary>
+        public DataTable GetLocationRelations(int assetId)
+        {
+            return DB.ExecuteDataset(@"SELECT tblAssetRelations.RelationID FROM tblAssetRelations INNER JOIN tblAssets ON tblAssets.AssetID = tblAssetRelations.ParentAssetID
+WHERE tblAssetRelations.ChildAssetID = @assetId AND tblAssets.Assettype = 66", DB.NewDBParameter("@assetId", assetId));
+        }
     }
 }

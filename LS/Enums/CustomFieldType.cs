@@ -15,6 +15,8 @@ namespace LS.Enums
         Time = 10,
         DateTimeR = 11,
         ComboBox2 = 12,
-        MultiSelect = 13
+        MultiSelect = 13,
+        /// <summary>An asset custom field whose values are chosen from its list, several at once.</summary>
+        CustomFieldSmartList = 14
     }
 }

@@ -4,3 +4,7 @@ namespace LS.Gui.Menu { }
 namespace LS.Gui.Pagination { }
 namespace LS.Collections { }
 namespace LS.Config { }
+namespace LS.Commands { }
+namespace LS.SQL { }
+namespace LS.lib { }
+namespace LS.Web.lib { }
