@@ -413,3 +413,18 @@ CREATE TABLE tblLinuxSoftware (
     Lastchanged datetime NOT NULL DEFAULT GETDATE()
 )
 GO
+-- The applications of a Workspace One UEM device.
+CREATE TABLE tblAirWatchApplication (
+    AirWatchDeviceId int NOT NULL,
+    Name nvarchar(300) NOT NULL,
+    ApplicationIdentifier nvarchar(300) NULL,
+    Version nvarchar(100) NULL,
+    BuildVersion nvarchar(100) NULL,
+    Type nvarchar(50) NULL,
+    Status nvarchar(50) NULL,
+    Size bigint NULL,
+    IsManaged bit NOT NULL DEFAULT 0
+)
+GO
+ALTER TABLE tblAirWatchDevice ADD AirWatchOrganizationGroupId int NULL
+GO

@@ -118,3 +118,13 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinuxfiltered
 FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
 WHERE tblLinuxSoftware.AssetID = @assetid AND tblLinuxSoftware.Type = @type ORDER BY tblSoftwareUni.softwareName')
 GO
+-- The local computer's certificate store of a Windows asset (Asset/Config/Windows/LocalComputer.aspx; db/svc-agent.sql's
+-- tblCertificates with whether the private key is there and whether the certificate is archived).
+ALTER TABLE tblCertificates ADD HasPrivateKey bit NULL
+GO
+ALTER TABLE tblCertificates ADD Archived bit NULL
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwlocalcomputer', 'SELECT HasPrivateKey AS Icon, FriendlyName AS [Friendly name], Subject, Issuer,
+    Thumbprint, StoreName AS Store, NotBefore AS [Valid from], NotAfter AS [Valid to], Archived
+FROM tblCertificates WHERE AssetID = @AssetID ORDER BY StoreName, Subject')
+GO

@@ -10,7 +10,14 @@ namespace LS.Enums
         Macintosh = 3,
         AppleMacs = 3,
         UNIX = 4,
+        SNMPDevice = 12,
+        VMWareCenter = 13,
+        XenServer = 14,
+        XenPool = 15,
         Printer = 16,
+        VMWareHost = 18,
+        Network_Router = 20,
+        ChromeOS = 25,
         AwsEc2Environment = 45,
         Location = 66,
         AndroidsAndTablets = 83,
@@ -24,6 +31,12 @@ namespace LS.Enums
         WindowsPhone = 87,
         Cellphones = 88,
         CellPhone = 88,
+        Computer = 89,
+        WifiDevice = 90,
+        XenHost = 91,
+        Network_Firewall = 92,
+        LS_AccessPoint = 93,
+        ChromeVR = 94,
         OperationalTechnology = 210
     }
 }

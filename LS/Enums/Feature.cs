@@ -11,6 +11,7 @@ namespace LS.Enums
         MemorySensorData = 25,
         Performance = 36,
         WindowsCluster = 40,
-        PowershellCfg = 42
+        PowershellCfg = 42,
+        VMwareWorkspaceOneUEMData = 43
     }
 }

@@ -49,7 +49,14 @@ namespace LS.Enums
         WarningLicenseVCenter = 139,
         WarningLicenseVirtualMachine = 140,
         WarningLicenseWindowsPerformance = 141,
-        WarningLicenseXenServer = 142
+        WarningLicenseXenServer = 142,
+        // the asset page's notices for an asset that no scan could reach fully (Asset/AssetPageFeatureError.aspx)
+        vmwareremote = 143,
+        xenServer = 144,
+        firewallscripting = 145,
+        idscpanel = 146,
+        chromevr_nonversion = 147,
+        asset_never_scanned_overwrite_hint = 148
     }
 
     public static class FeatureErrorTypeMethods

@@ -65,7 +65,8 @@ namespace Tests.Web
             using (HttpClient client = site.NewClient())
             {
                 WebConsole.LogIn(client, "admin", "admin");
-                foreach (string tab in new[] { "Asset/Performance/CPU.aspx?AssetID=", "Asset/Performance/Disks.aspx?AssetID=", "assetOIDs.aspx?AssetID=", "Extradata.aspx?AssetID=",
+                foreach (string tab in new[] { "Asset/Performance/CPU.aspx?AssetID=", "Asset/Performance/Disks.aspx?AssetID=", "assetOIDs.aspx?AssetID=", "Extradata.aspx?AssetID=", "Asset/VMwareWorkspaceOneUEM/VMwareWorkspaceOneUEMApplications.aspx?AssetID=",
+                    "Asset/VMwareWorkspaceOneUEM/VMwareWorkspaceOneUEMDeviceDetails.aspx?AssetID=",
                     "Asset/WindowsCluster/WindowsClusterConfig.aspx?subdet=WindowsClusterInformation&cfgname=windowscluster&assetid=" })
                 {
                     HttpResponseMessage response = client.GetAsync(tab + pc).Result;

@@ -92,5 +92,23 @@ namespace Tests.Web
                 Assert.Contains("browser configuration issue", client.GetStringAsync("asset/configurebrowserextension.aspx").Result);
             }
         }
+
+        [Fact]
+        public void The_local_computer_section_lists_the_certificate_store_and_the_feature_notice_names_what_no_scan_reached()
+        {
+            int pc = Asset("CERT-PC");
+            Sql.Execute(site.Database, @"INSERT INTO tblCertificates (AssetID, Thumbprint, Subject, Issuer, StoreName, HasPrivateKey, Archived, NotBefore, NotAfter)
+                VALUES (@p0, 'C0FFEE', 'CN=web.corp.local', 'CN=Corp CA', 'My', 1, 1, '2024-01-01', '2026-01-01')", pc);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string store = client.GetStringAsync("Asset/Config/Windows/LocalComputer.aspx?AssetID=" + pc).Result;
+                Assert.Contains("CN=web.corp.local", store);
+                Assert.Contains("certificatewithkey.png", store);
+                Assert.Contains("01/01/2026 00:00:00", store);
+                Assert.Contains("Enable This Feature", client.GetStringAsync("Asset/AssetPageFeatureError.aspx?assettype=14&manufacturer=&hosttypeid=&mac=").Result);
+                Assert.Equal("", client.GetStringAsync("Asset/AssetPageFeatureError.aspx?assettype=-1&manufacturer=Dell&hosttypeid=&mac=").Result.Trim());
+            }
+        }
     }
 }

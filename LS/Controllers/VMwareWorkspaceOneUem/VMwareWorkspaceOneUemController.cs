@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LS.DAL;
 using LS.DAL.VMwareWorkspaceOneUem;
 using LS.Models.VMwareWorkspaceOneUem;
@@ -17,6 +18,11 @@ namespace LS.Controllers.VMwareWorkspaceOneUem
         public VMwareWorkspaceOneUemDevice GetVMwareWorkspaceOneUEMDeviceForAssetId(int assetId)
         {
             return RowMapper.MapFirst<VMwareWorkspaceOneUemDevice>(_repository.GetDeviceByAssetId(assetId));
+        }
+
+        public List<VMwareWorkspaceOneUemApplication> GetVMwareWorkspaceOneUEMApplicationsForDeviceByAssetId(int assetId)
+        {
+            return RowMapper.MapAll<VMwareWorkspaceOneUemApplication>(_repository.GetApplicationsByAssetId(assetId));
         }
     }
 }

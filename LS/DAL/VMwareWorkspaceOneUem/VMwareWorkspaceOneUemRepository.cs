@@ -9,5 +9,12 @@ namespace LS.DAL.VMwareWorkspaceOneUem
         {
             return DB.ExecuteDataset("SELECT * FROM tblAirWatchDevice WHERE AssetId = @assetId", DB.NewDBParameter("@assetId", assetId));
         }
+
+        public DataTable GetApplicationsByAssetId(int assetId)
+        {
+            return DB.ExecuteDataset(@"SELECT tblAirWatchApplication.* FROM tblAirWatchApplication
+    INNER JOIN tblAirWatchDevice ON tblAirWatchDevice.AirWatchDeviceId = tblAirWatchApplication.AirWatchDeviceId WHERE tblAirWatchDevice.AssetId = @assetId
+ORDER BY tblAirWatchApplication.Name", DB.NewDBParameter("@assetId", assetId));
+        }
     }
 }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="Asset_VMwareWorkspaceOneUEM_Applications"
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_VMwareWorkspaceOneUEM_Applications"
     CodeBehind="VMwareWorkspaceOneUEMApplications.aspx.cs" MasterPageFile="~/asset.master" EnableViewState="false" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="assethead" runat="Server"></asp:Content>

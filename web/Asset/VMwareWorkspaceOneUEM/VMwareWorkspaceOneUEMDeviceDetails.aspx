@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="Asset_VMwareWorkspaceOneUEM_VMwareWorkspaceOneUEMDeviceDetails"
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Asset_VMwareWorkspaceOneUEM_VMwareWorkspaceOneUEMDeviceDetails"
     CodeBehind="VMwareWorkspaceOneUEMDeviceDetails.aspx.cs" MasterPageFile="~/asset.master" EnableViewState="false" %>
 
 <%@ Import Namespace="System.Linq" %>
