@@ -398,9 +398,7 @@ CREATE TABLE tblIntuneDeviceActionResult (
 )
 GO
 -- Windows clusters and their nodes, the cluster log and the Hyper-V log (events by id of tblNtlogMessage), as an
--- asset's scan stores them.
-ALTER TABLE tblHyperVGuest ADD HyperVGuestID int NULL
-GO
+-- asset's scan stores them (tblHyperVGuest.HyperVGuestID: db/asset.sql).
 CREATE TABLE tblWindowsCluster (
     WindowsClusterId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Name nvarchar(150) NOT NULL,

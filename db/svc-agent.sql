@@ -643,8 +643,8 @@ CREATE TABLE tblSoftwareUni (
     SoftwarePublisher nvarchar(150) NULL
 )
 GO
--- The sections saved by their own managers: SQL Server instances, Windows clusters and their
--- nodes' logs, Hyper-V hosts' logs, certificates and drivers.
+-- The sections saved by their own managers: SQL Server instances, certificates and drivers (Windows
+-- clusters, their logs and Hyper-V hosts' logs: db/g08.sql).
 CREATE TABLE tblSqlServers (
     SqlServerId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
@@ -672,42 +672,6 @@ GO
 CREATE TABLE tblSqlServerClusterNodes (
     SqlServerId int NOT NULL,
     Name nvarchar(300) NOT NULL
-)
-GO
-CREATE TABLE tblWindowsCluster (
-    WindowsClusterId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Name nvarchar(300) NOT NULL,
-    Domain nvarchar(150) NULL,
-    Description nvarchar(300) NULL
-)
-GO
-CREATE TABLE tblWindowsClusterNode (
-    WindowsClusterNodeId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    WindowsClusterId int NOT NULL,
-    AssetId int NOT NULL,
-    Lastchanged datetime NULL
-)
-GO
-CREATE TABLE tblWindowsClusterLog (
-    WindowsClusterLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    WindowsClusterNodeScannedId int NOT NULL,
-    TimeGenerated datetime NULL,
-    EventCode int NULL,
-    EventType int NULL,
-    SourceName nvarchar(300) NULL,
-    EventMessageId int NULL,
-    Lastchanged datetime NULL
-)
-GO
-CREATE TABLE tblHyperVLog (
-    HyperVLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    HyperVHostScannedId int NOT NULL,
-    TimeGenerated datetime NULL,
-    EventCode int NULL,
-    EventType int NULL,
-    SourceName nvarchar(300) NULL,
-    EventMessageId int NULL,
-    Lastchanged datetime NULL
 )
 GO
 CREATE TABLE tblCertificates (

@@ -8,7 +8,7 @@ namespace PrineMex.BL.HyperV
 {
     /// <summary>
     /// The Hyper-V log events of hosts (tblHyperVLog); an event already stored for the host (same
-    /// time, code, source and message) is not stored again.
+    /// time, source and message) is not stored again.
     /// </summary>
     public class HyperVLogManager : IHyperVLogManager
     {
@@ -25,13 +25,12 @@ namespace PrineMex.BL.HyperV
             {
                 var parameters = new Func<System.Data.IDbDataParameter[]>(() => new[]
                 {
-                    db.NewDBParameter("@assetid", assetId), db.NewDBParameter("@time", log.TimeGenerated), db.NewDBParameter("@code", log.EventCode),
-                    db.NewDBParameter("@type", log.EventType), db.NewDBParameter("@source", log.SourceName ?? string.Empty),
-                    db.NewDBParameter("@message", log.NtlogMessage?.MessageID ?? 0), db.NewDBParameter("@scanned", scanStart)
+                    db.NewDBParameter("@assetid", assetId), db.NewDBParameter("@time", log.TimeGenerated), db.NewDBParameter("@type", log.EventType),
+                    db.NewDBParameter("@source", log.Source ?? string.Empty), db.NewDBParameter("@message", log.NtlogMessage?.MessageID ?? 0)
                 });
-                if (db.ExecuteScalar(dbContext.Connection, "SELECT HyperVLogId FROM tblHyperVLog WHERE HyperVHostScannedId = @assetid AND TimeGenerated = @time AND EventCode = @code AND SourceName = @source AND EventMessageId = @message", parameters()) == null)
+                if (db.ExecuteScalar(dbContext.Connection, "SELECT HyperVLogId FROM tblHyperVLog WHERE HyperVHostScannedId = @assetid AND TimeGenerated = @time AND Source = @source AND EventMessageId = @message", parameters()) == null)
                 {
-                    db.ExecuteNonQuery(dbContext.Connection, "INSERT INTO tblHyperVLog (HyperVHostScannedId, TimeGenerated, EventCode, EventType, SourceName, EventMessageId, Lastchanged) VALUES (@assetid, @time, @code, @type, @source, @message, @scanned)", parameters());
+                    db.ExecuteNonQuery(dbContext.Connection, "INSERT INTO tblHyperVLog (HyperVHostScannedId, Eventtype, Source, EventMessageId, TimeGenerated) VALUES (@assetid, @type, @source, @message, @time)", parameters());
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using PrineMex.Domain.WindowsCluster;
 using PrineMex.IBL.WindowsCluster;
 using PrineMex.Utilities;
@@ -9,8 +10,8 @@ namespace PrineMex.BL.WindowsCluster
 {
     /// <summary>
     /// The log events of Windows cluster nodes (tblWindowsClusterLog), kept against the asset's
-    /// node (tblWindowsClusterNode); an asset that is no node stores none, and an event already
-    /// stored for the node (same time, code, source and message) is not stored again.
+    /// node and its cluster (tblWindowsClusterNode); an asset that is no node stores none, and an
+    /// event already stored for the node (same time, source and message) is not stored again.
     /// </summary>
     public class WindowsClusterLogManager : IWindowsClusterLogManager
     {
@@ -23,23 +24,25 @@ namespace PrineMex.BL.WindowsCluster
 
         public void SaveWindowsClusterLogsOfAsset(WindowsClusterLogs windowsClusterLogs, int assetId, IDbContext dbContext, DateTime scanStart)
         {
-            int nodeId = Utils.FixDbNullInt(db.ExecuteScalar(dbContext.Connection, "SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE AssetID = @assetid", db.NewDBParameter("@assetid", assetId)));
-            if (nodeId == 0)
+            using (DataTable node = db.ExecuteDataset(dbContext.Connection, "SELECT WindowsClusterNodeId, WindowsClusterId FROM tblWindowsClusterNode WHERE AssetId = @assetid", db.NewDBParameter("@assetid", assetId)))
             {
-                return;
-            }
+                if (node.Rows.Count == 0)
+                {
+                    return;
+                }
 
-            foreach (var log in windowsClusterLogs.Logs)
-            {
-                var parameters = new Func<System.Data.IDbDataParameter[]>(() => new[]
+                foreach (var log in windowsClusterLogs.Logs)
                 {
-                    db.NewDBParameter("@node", nodeId), db.NewDBParameter("@time", log.TimeGenerated), db.NewDBParameter("@code", log.EventCode),
-                    db.NewDBParameter("@type", log.EventType), db.NewDBParameter("@source", log.SourceName ?? string.Empty),
-                    db.NewDBParameter("@message", log.NtlogMessage?.MessageID ?? 0), db.NewDBParameter("@scanned", scanStart)
-                });
-                if (db.ExecuteScalar(dbContext.Connection, "SELECT WindowsClusterLogId FROM tblWindowsClusterLog WHERE WindowsClusterNodeScannedId = @node AND TimeGenerated = @time AND EventCode = @code AND SourceName = @source AND EventMessageId = @message", parameters()) == null)
-                {
-                    db.ExecuteNonQuery(dbContext.Connection, "INSERT INTO tblWindowsClusterLog (WindowsClusterNodeScannedId, TimeGenerated, EventCode, EventType, SourceName, EventMessageId, Lastchanged) VALUES (@node, @time, @code, @type, @source, @message, @scanned)", parameters());
+                    var parameters = new Func<IDbDataParameter[]>(() => new[]
+                    {
+                        db.NewDBParameter("@node", node.Rows[0]["WindowsClusterNodeId"]), db.NewDBParameter("@cluster", node.Rows[0]["WindowsClusterId"]),
+                        db.NewDBParameter("@time", log.TimeGenerated), db.NewDBParameter("@type", log.EventType), db.NewDBParameter("@source", log.Source ?? string.Empty),
+                        db.NewDBParameter("@message", log.NtlogMessage?.MessageID ?? 0)
+                    });
+                    if (db.ExecuteScalar(dbContext.Connection, "SELECT WindowsClusterLogId FROM tblWindowsClusterLog WHERE WindowsClusterNodeScannedId = @node AND TimeGenerated = @time AND Source = @source AND EventMessageId = @message", parameters()) == null)
+                    {
+                        db.ExecuteNonQuery(dbContext.Connection, "INSERT INTO tblWindowsClusterLog (WindowsClusterId, WindowsClusterNodeScannedId, Eventtype, Source, EventMessageId, TimeGenerated) VALUES (@cluster, @node, @type, @source, @message, @time)", parameters());
+                    }
                 }
             }
         }

@@ -6,6 +6,5 @@ namespace PrineMex.Domain.WindowsCluster
     public class WindowsCluster
     {
         public string Name { get; set; }
-        public string Description { get; set; }
     }
 }

@@ -8,9 +8,8 @@ namespace PrineMex.Domain.WindowsCluster
     public class WindowsClusterLog
     {
         public DateTime TimeGenerated { get; set; }
-        public int EventCode { get; set; }
         public int EventType { get; set; }
-        public string SourceName { get; set; }
+        public string Source { get; set; }
         public string MessageContent { get; set; }
         public NtlogMessage NtlogMessage { get; set; }
     }
