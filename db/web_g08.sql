@@ -38,35 +38,83 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getScantime', 'SELECT
 FROM TsysWaittime INNER JOIN TsysLastscan ON TsysWaittime.CFGCode = TsysLastscan.CFGcode
 WHERE TsysWaittime.CFGname = @CFGNAME AND TsysLastscan.AssetID = @comp')
 GO
+-- The Windows clusters (db/svc-agent.sql's tables, which the agent scans fill): a cluster's name and address, and the Hyper-V
+-- guest that a cluster or Hyper-V log entry is about.
+ALTER TABLE tblWindowsCluster ADD Fqdn nvarchar(300) NULL
+GO
+ALTER TABLE tblWindowsCluster ADD IpAddress nvarchar(100) NULL
+GO
+ALTER TABLE tblWindowsClusterLog ADD HyperVGuestId int NULL
+GO
+ALTER TABLE tblHyperVLog ADD HyperVGuestId int NULL
+GO
 -- The reports of the Windows cluster and Hyper-V log sections (ReportInsert.aspx?det=...&@param=...).
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterAndWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
-WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId OR tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId
+WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId
+    OR tblWindowsClusterLog.WindowsClusterNodeScannedId IN (SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE WindowsClusterId = @WindowsClusterId)
 ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsCluster', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
-WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
+WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId IN (SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE WindowsClusterId = @WindowsClusterId)
+ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByHyperVGuestId', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.EventType AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.HyperVGuestId = @HyperVGuestId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
-INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHostAssetId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
-    tblHyperVLog.Source, tblNtlogMessage.Message
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHostAssetId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.EventType AS Type,
+    tblHyperVLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVHostScannedId = @AssetId ORDER BY tblHyperVLog.TimeGenerated DESC')
 GO
-INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHyperVGuestId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
-    tblHyperVLog.Source, tblNtlogMessage.Message
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHyperVGuestId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.EventType AS Type,
+    tblHyperVLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVGuestId = @HyperVGuestId ORDER BY tblHyperVLog.TimeGenerated DESC')
+GO
+-- An asset's history (Hist.aspx): when it was first seen and what its scans added or removed, newest first, by the hour.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50comphistory', 'SELECT ''firstseen'' AS item, 1 AS action, tblAssets.Firstseen AS lastchanged,
+    DATEADD(hour, DATEDIFF(hour, ''2000-01-01'', tblAssets.Firstseen), ''2000-01-01'') AS byhour, 0 AS trackercode
+FROM tblAssets WHERE tblAssets.AssetID = @comp AND tblAssets.Firstseen IS NOT NULL
+UNION ALL
+SELECT ''software'', tblSoftwareHist.Action, tblSoftwareHist.Lastchanged,
+    DATEADD(hour, DATEDIFF(hour, ''2000-01-01'', tblSoftwareHist.Lastchanged), ''2000-01-01''), tblSoftwareHist.Trackercode
+FROM tblSoftwareHist WHERE tblSoftwareHist.AssetID = @comp
+ORDER BY 3 DESC')
+GO
+-- The software tabs (softcomp.aspx, softlinux.aspx): a program's approval (0 none, 1 approved, 2 denied) and the product
+-- keys of an asset's software (db/svc-agent.sql's tables).
+ALTER TABLE tblSoftwareUni ADD Approved int NULL
+GO
+ALTER TABLE tblSerialnumber ADD Product nvarchar(300) NULL
+GO
+ALTER TABLE tblSerialnumber ADD ProductID nvarchar(300) NULL
+GO
+ALTER TABLE tblSerialnumber ADD Productkey nvarchar(300) NULL
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinux', 'SELECT tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version,
+    tblSoftwareUni.SoftwarePublisher AS Publisher, COALESCE(tblSoftwareUni.Approved, 0) AS approved,
+    CASE tblLinuxSoftware.Type WHEN 1 THEN ''Package'' WHEN 2 THEN ''Snap'' WHEN 3 THEN ''Flatpak'' ELSE ''Not bundled'' END AS Type,
+    tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path,
+    tblLinuxSoftware.Installdate AS installdate
+FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
+WHERE tblLinuxSoftware.AssetID = @assetid ORDER BY tblSoftwareUni.softwareName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinuxfiltered', 'SELECT tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version,
+    tblSoftwareUni.SoftwarePublisher AS Publisher, COALESCE(tblSoftwareUni.Approved, 0) AS approved,
+    CASE tblLinuxSoftware.Type WHEN 1 THEN ''Package'' WHEN 2 THEN ''Snap'' WHEN 3 THEN ''Flatpak'' ELSE ''Not bundled'' END AS Type,
+    tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path,
+    tblLinuxSoftware.Installdate AS installdate
+FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
+WHERE tblLinuxSoftware.AssetID = @assetid AND tblLinuxSoftware.Type = @type ORDER BY tblSoftwareUni.softwareName')
 GO

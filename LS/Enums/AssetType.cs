@@ -4,6 +4,7 @@ namespace LS.Enums
     public enum AssetType
     {
         Windows = -1,
+        Workstation = -1,
         Unknown = 0,
         Linux = 2,
         Macintosh = 3,
@@ -22,6 +23,7 @@ namespace LS.Enums
         WindowsCellphones = 87,
         WindowsPhone = 87,
         Cellphones = 88,
-        CellPhone = 88
+        CellPhone = 88,
+        OperationalTechnology = 210
     }
 }

@@ -6,5 +6,6 @@ namespace PrineMex.Domain.WindowsCluster
     public class WindowsCluster
     {
         public string Name { get; set; }
+        public string Description { get; set; }
     }
 }
