@@ -57,6 +57,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.KBArticles, new object());
             CacheController.SetCacheItem(CacheItem.Languages, CacheController.GetFromCache(CacheItem.Translations));
             License.Current();
+            CacheController.SetCacheItem(CacheItem.Shortcuts, Controllers.Helpdesk.HDShortcutController.Load());
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

@@ -1,4 +1,3 @@
-<%@ Assembly Name="Ralvorix" %>
 <%@ Assembly Name="HtmlAgilityPack" %>
 <%@ Page Language="c#" Trace="False" CompilerOptions="/optimize+" CodeBehind="GlobalActions.aspx.cs" Inherits="GlobalActions" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
 

@@ -1,3 +1,2 @@
-<%@ Assembly Name="Ralvorix" %>
 <%@ Page language="c#" Trace="False" CompilerOptions="/optimize+" CodeBehind="Thumbnail.aspx.cs" Inherits="Thumbnail" EnableViewState="false" EnableEventValidation="false" EnableSessionState="ReadOnly" %>
 <% Response.Expires = 10080; %>

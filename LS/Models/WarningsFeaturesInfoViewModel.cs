@@ -34,7 +34,8 @@ namespace LS.Models
             var model = new WarningsFeaturesInfoViewModel { License = license, FeatureWarningQuerystring = license.HasAccessToFeatures() ? "" : "status=" + (int)license.Status };
             User user = User.Current();
             foreach (DataRow row in DB.ExecuteDataset(@"SELECT NotificationId, Title, Icon, Description, MenuUrl, CustomMenuUrlTitle, KbUrl, CustomKbUrlTitle, Criticality, Category, PermissionId, IsDismissable, EventDateToShow
-                FROM tsysLocalInstallationNotifications ORDER BY Title").Rows)
+                FROM tsysLocalInstallationNotifications WHERE NotificationId NOT IN (SELECT NotificationId FROM tsysLocalInstallationNotificationsHidden)
+                ORDER BY Title").Rows)
             {
                 if (!user.IsInRole((Permission)Convert.ToInt32(row["PermissionId"]))) continue;
                 model.LocalInstallationNotifications.Add(new LocalInstallationNotification
@@ -53,7 +54,8 @@ namespace LS.Models
                     EventDateToShow = row["EventDateToShow"] as DateTime?
                 });
             }
-            foreach (DataRow row in DB.ExecuteDataset("SELECT FeatureId, Version, Name, Description, Icon, Link, MenuLink, IsGated, GatedPage FROM tsysNewFeatures ORDER BY Version DESC, FeatureId").Rows)
+            foreach (DataRow row in DB.ExecuteDataset(@"SELECT FeatureId, Version, Name, Description, Icon, Link, MenuLink, IsGated, GatedPage FROM tsysNewFeatures
+                WHERE FeatureId NOT IN (SELECT FeatureId FROM tsysNewFeaturesHidden) ORDER BY Version DESC, FeatureId").Rows)
             {
                 var feature = new NewFeature
                 {

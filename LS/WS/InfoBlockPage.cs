@@ -8,7 +8,7 @@ namespace LS.WS
     /// <summary>
     /// The notice that InfoBlock.aspx shows inside another page: the one of tsysInfoBlocks for the block's type (type),
     /// or the fixed one (static), as the element id, shown at once or not (display) and with the script function to
-    /// call (func). None stands there for a type: the page shows nothing.
+    /// call (func). None stands there for a type, or the user closed it (GlobalActions.aspx): the page shows nothing.
     /// </summary>
     public static class InfoBlockPage
     {
@@ -21,8 +21,9 @@ namespace LS.WS
             bool isStatic = !string.IsNullOrEmpty(request["static"]);
             int id;
             if (!int.TryParse(isStatic ? request["static"] : request["type"], out id)) return;
-            DataRow row = DB.ExecuteDataset("SELECT InfoBlockId, Title, Description, Color, Icon, Url, Link, IsGlobal FROM tsysInfoBlocks WHERE " + (isStatic ? "InfoBlockId" : "Type") + " = @id",
-                DB.NewDBParameter("@id", id)).Rows.Cast<DataRow>().FirstOrDefault();
+            DataRow row = DB.ExecuteDataset("SELECT InfoBlockId, Title, Description, Color, Icon, Url, Link, IsGlobal FROM tsysInfoBlocks WHERE " + (isStatic ? "InfoBlockId" : "Type") + @" = @id
+    AND InfoBlockId NOT IN (SELECT InfoBlockId FROM tsysInfoBlocksHidden WHERE UserId IS NULL OR UserId = @userId)",
+                DB.NewDBParameter("@id", id), DB.NewDBParameter("@userId", User.Current().UserId)).Rows.Cast<DataRow>().FirstOrDefault();
             if (row == null) return;
             InfoBlockObject = new InfoBlockModel
             {

@@ -59,8 +59,8 @@ namespace LS.WS
             DotNetVersion = Environment.Version.ToString();
 
             license = License.Current();
-            // a key that has expired or been banned; a missing key is shown by the top bar
-            ShowLicenseWarning = license.Status == LicenseStatus.Expired || license.Status == LicenseStatus.Banned;
+            // a key that has expired or been banned, until the user hides the warning (GlobalActions.aspx); a missing key is shown by the top bar
+            ShowLicenseWarning = (license.Status == LicenseStatus.Expired || license.Status == LicenseStatus.Banned) && HttpContext.Current.Session?["hidelicensewarning"] == null;
             FeatureWarningQuerystring = ShowLicenseWarning ? "status=" + (int)license.Status : "";
         }
     }
