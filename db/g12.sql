@@ -114,3 +114,5 @@ CREATE TABLE tsysadmins (
     AdminName nvarchar(150) NOT NULL
 )
 GO
+ALTER TABLE tsysAssetTypes ADD CloudId uniqueidentifier NULL
+GO

@@ -536,7 +536,8 @@ CREATE TABLE tsysOIDLookup (
     OID nvarchar(300) NOT NULL PRIMARY KEY,
     AssetType int NOT NULL,
     Manufacturer nvarchar(150) NULL,
-    Model nvarchar(150) NULL
+    Model nvarchar(150) NULL,
+    AllowOverwrite bit NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tsysMacBlacklist (

@@ -17,7 +17,7 @@ pages = []  # (virtual path, class name, the class's namespace as the file has i
 for path in open(items).read().splitlines():
     text = open(path, encoding="utf-8-sig", errors="replace").read()
     # Global.asax's class: Mono would compile web/Global.asax into a class of the same name.
-    found = re.finditer(r'AppRelativeVirtualPath\s*=\s*"~(/[^"]+)"|^\s*public\s+class\s+global_asax\b', text, re.M)
+    found = re.finditer(r'AppRelativeVirtualPath\s*=\s*@?"~(/[^"]+)"|^\s*public\s+class\s+global_asax\b', text, re.M)
     for m in found:
         before = text[:m.end()]
         cls = re.findall(r'^\s*(?:(?:public|internal|sealed|partial|abstract)\s+)*class\s+(\w+)', before, re.M)

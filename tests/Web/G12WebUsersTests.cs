@@ -18,8 +18,6 @@ namespace Tests.Web
         [Fact]
         public void Website_access_is_given_to_a_scanned_AD_group_and_a_custom_one_then_taken_away()
         {
-            // linked with a cloud site: the page then shows no info block (InfoBlock.aspx)
-            Sql.Execute(site.Database, "INSERT INTO tblCloudConfiguration (ClientName, Status) VALUES ('site', 1)");
             Sql.Execute(site.Database, "INSERT INTO tblADObjects (sAMAccountName, Domain) VALUES ('Helpdesk', 'CORP')");
             Sql.Execute(site.Database, "INSERT INTO tblADGroups (ADObjectID, Name) VALUES (@p0, 'Helpdesk')", Sql.Scalar(site.Database, "SELECT MAX(ADObjectID) FROM tblADObjects"));
             using (HttpClient client = G12Client.Admin(site))
@@ -44,7 +42,6 @@ namespace Tests.Web
             }
             finally
             {
-                Sql.Execute(site.Database, "DELETE FROM tblCloudConfiguration");
                 Sql.Execute(site.Database, "DELETE FROM tsysWebsiteAccessGroups");
                 Sql.Execute(site.Database, "DELETE FROM tblADGroups");
                 Sql.Execute(site.Database, "DELETE FROM tblADObjects");
