@@ -10,5 +10,10 @@ namespace LS
         {
             return RowMapper.Map<T>(row);
         }
+
+        public static System.Collections.Generic.List<T> DataTableToList<T>(DataTable table) where T : new()
+        {
+            return RowMapper.MapAll<T>(table);
+        }
     }
 }

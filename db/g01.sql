@@ -43,7 +43,7 @@ CREATE TABLE tblAzureVirtualMachine (
 )
 GO
 CREATE TABLE tblOTModule (
-    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Id uniqueidentifier NOT NULL PRIMARY KEY DEFAULT NEWID(),
     AssetId int NULL
 )
 GO

@@ -428,3 +428,67 @@ CREATE TABLE tblAirWatchApplication (
 GO
 ALTER TABLE tblAirWatchDevice ADD AirWatchOrganizationGroupId int NULL
 GO
+-- OT (operational technology): the modules (tblOTModule, by Guid), the buses of main modules and of modules, how the main
+-- modules were scanned, and the modules' extended information.
+ALTER TABLE tblOTModule ADD BusConfigId uniqueidentifier NULL
+GO
+ALTER TABLE tblOTModule ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblOTModule ADD ComponentType int NULL
+GO
+ALTER TABLE tblOTModule ADD Route nvarchar(300) NULL
+GO
+ALTER TABLE tblOTModule ADD PositionInBusConfig int NULL
+GO
+ALTER TABLE tblOTModule ADD SerialNumber nvarchar(150) NULL
+GO
+ALTER TABLE tblOTModule ADD Model nvarchar(150) NULL
+GO
+ALTER TABLE tblOTModule ADD PartNumber nvarchar(150) NULL
+GO
+ALTER TABLE tblOTModule ADD Manufacturer nvarchar(150) NULL
+GO
+ALTER TABLE tblOTModule ADD Mac nvarchar(50) NULL
+GO
+ALTER TABLE tblOTModule ADD Firmware nvarchar(100) NULL
+GO
+ALTER TABLE tblOTModule ADD Width int NULL
+GO
+CREATE TABLE tblOTMainModule (
+    Id uniqueidentifier NOT NULL PRIMARY KEY,
+    Route nvarchar(300) NULL
+)
+GO
+CREATE TABLE tblOTBusConfig (
+    Id uniqueidentifier NOT NULL PRIMARY KEY,
+    MainModuleId uniqueidentifier NULL,
+    ModuleId uniqueidentifier NULL,
+    [Index] int NOT NULL DEFAULT 0,
+    Name nvarchar(150) NULL,
+    MaxSize int NOT NULL DEFAULT 0,
+    [Type] int NOT NULL DEFAULT 0,
+    ModuleStartIndex int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblOTScannedBy (
+    MainModuleId uniqueidentifier NOT NULL,
+    ProtocolName nvarchar(100) NULL,
+    Port nvarchar(50) NULL,
+    ScanTargetName nvarchar(300) NULL,
+    SensorName nvarchar(300) NULL,
+    LastTried datetime NULL,
+    LastScan datetime NULL
+)
+GO
+CREATE TABLE tblOTModuleExtendedInformation (
+    ModuleId uniqueidentifier NOT NULL,
+    [Key] nvarchar(150) NOT NULL,
+    [Value] nvarchar(1000) NULL
+)
+GO
+CREATE TABLE tblOTMainModuleExtendedInformation (
+    MainModuleId uniqueidentifier NOT NULL,
+    [Key] nvarchar(150) NOT NULL,
+    [Value] nvarchar(1000) NULL
+)
+GO

@@ -37,6 +37,7 @@ namespace LS.Enums
         Network_Firewall = 92,
         LS_AccessPoint = 93,
         ChromeVR = 94,
+        OtBusConfig = 296,
         OperationalTechnology = 210
     }
 }
