@@ -56,6 +56,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.KBCategories, new object());
             CacheController.SetCacheItem(CacheItem.KBArticles, new object());
             CacheController.SetCacheItem(CacheItem.Languages, CacheController.GetFromCache(CacheItem.Translations));
+            CacheController.SetCacheItem(CacheItem.Language, TranslationController.GetAllLanguages());
             License.Current();
         }
 
@@ -76,7 +77,7 @@ namespace LS
             lock (context.Application["lock_runningSessions"])
             {
                 var sessions = (Dictionary<string, WebUser>)context.Application["runningSessions"];
-                sessions[context.Session.SessionID] = new WebUser { UserDomain = user.UserDomain, UserName = user.UserName, IP = context.Request.UserHostAddress };
+                sessions[context.Session.SessionID] = new WebUser { UserDomain = user.UserDomain, UserName = user.UserName, IP = context.Request.UserHostAddress, AgentId = user.AgentId };
             }
         }
 

@@ -54,7 +54,7 @@ INSERT INTO TsysCustomLayout VALUES (1, 35, '', '#2E2E2E', 'logo.png', 0, '', '#
 GO
 CREATE TABLE tsysroles (
     roleid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    rolename nvarchar(100) NOT NULL
+    name nvarchar(100) NOT NULL
 )
 GO
 CREATE TABLE tsysrolepermissions (

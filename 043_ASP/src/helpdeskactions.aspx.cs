@@ -10,12 +10,21 @@ using HttpUtility = System.Web.HttpUtility;
 
 public partial class helpdesk_HelpdeskActions : LsPageBase
 {
+    /// <summary>The text that the note and description editors open with (editnote, editdescription).</summary>
+    protected string strdata = "";
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LS.User.Current().CheckUserWebsiteAccess();
+        LS.WS.HelpdeskActions.Load(sender, e, ref strdata);
+    }
+
     /// <summary>
     /// Draws the footer editor. Each inline image in the stored footer refers to its file as
     /// src="cid:&lt;contentid&gt;". That reference is rewritten into a link to the
     /// getfooterattachement action so the browser can show the image while the footer is edited.
     /// </summary>
-    private void RenderChangeFooterFrm()
+    protected void RenderChangeFooterFrm()
     {
         Response.Write(Environment.NewLine);
         var footer = DB.ExecuteScalar("SELECT footer FROM htblagents WHERE agentid = @agentId", DB.NewDBParameter("@agentId", LS.User.Current().AgentId)).ToString();
@@ -73,7 +82,7 @@ public partial class helpdesk_HelpdeskActions : LsPageBase
     /// Draws the agent picker for ticket subscription. Both lists hold only active agents with a
     /// positive user id, ordered by display name.
     /// </summary>
-    private void RenderfrmAddSubscription()
+    protected void RenderfrmAddSubscription()
     {
         Response.Write(Environment.NewLine);
         // For the addsubscription action, agents already assigned to ticket id or already
@@ -237,7 +246,7 @@ public partial class helpdesk_HelpdeskActions : LsPageBase
     /// Follow-up form. The digits and required classes limit the day count to a required whole
     /// number on the client. The hidden followupdate field is left empty here.
     /// </summary>
-    private void RenderfrmAddCustomFollowup()
+    protected void RenderfrmAddCustomFollowup()
     {
         Response.Write(@"
 <table>
@@ -264,7 +273,7 @@ public partial class helpdesk_HelpdeskActions : LsPageBase
     /// <summary>
     /// Template form. Every template category is offered, in the order the query returns them.
     /// </summary>
-    private void RenderAddTemplateFrm()
+    protected void RenderAddTemplateFrm()
     {
         Response.Write(Environment.NewLine);
         var datatable = DB.ExecuteDataset("SELECT * FROM htbltemplatecategories");
@@ -339,7 +348,7 @@ public partial class helpdesk_HelpdeskActions : LsPageBase
     /// Client form. The nospecialsigns class puts the same client-side character rule on every
     /// free-text field.
     /// </summary>
-    private void RenderAddClientFrm()
+    protected void RenderAddClientFrm()
     {
         Response.Write(@"
 <table cellpadding=""2"" style=""font-family: Arial, Helvetica, sans-serif; font-size: 12px"">

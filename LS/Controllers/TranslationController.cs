@@ -11,12 +11,13 @@ namespace LS.Controllers
     {
         public static Dictionary<int, LanguageModel> GetAllLanguages()
         {
-            return DB.ExecuteDataset("SELECT LanguageId, Name, Enabled FROM tsysLanguages ORDER BY LanguageId").Rows.Cast<DataRow>()
+            return DB.ExecuteDataset("SELECT LanguageId, Name, Enabled, Code FROM tsysLanguages ORDER BY LanguageId").Rows.Cast<DataRow>()
                 .ToDictionary(row => Convert.ToInt32(row["LanguageId"]), row => new LanguageModel
                 {
                     Id = Convert.ToInt32(row["LanguageId"]),
                     Name = row["Name"].ToString(),
-                    Enabled = Convert.ToBoolean(row["Enabled"])
+                    Enabled = Convert.ToBoolean(row["Enabled"]),
+                    Code = row["Code"].ToString()
                 });
         }
 

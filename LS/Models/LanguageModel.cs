@@ -6,5 +6,7 @@ namespace LS.Models
         public int Id { get; set; }
         public string Name { get; set; }
         public bool Enabled { get; set; }
+        /// <summary>The language's code (tsysLanguages.Code, such as en).</summary>
+        public string Code { get; set; }
     }
 }

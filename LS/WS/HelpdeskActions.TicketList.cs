@@ -153,14 +153,17 @@ namespace LS.WS
                 + (newWindow ? " target=\"_blank\"" : "") + ">" + HttpUtility.HtmlEncode(client.Name) + "</a>";
         }
 
-        /// <summary>The custom fields of a ticket with their values, as rows of its details table.</summary>
-        public static string RenderTicketCustomFields(int ticketId, int ticketTypeId)
+        /// <summary>
+        /// The custom fields of a ticket with their values, as rows of its details table; rows that its page may edit
+        /// carry their field's id.
+        /// </summary>
+        public static string RenderTicketCustomFields(int ticketId, int ticketTypeId, bool editable = true)
         {
             var html = new StringBuilder();
-            foreach (DataRow field in DB.ExecuteDataset(@"SELECT htblcustomfields.name, htblticketcustomfields.value FROM htblticketcustomfields
+            foreach (DataRow field in DB.ExecuteDataset(@"SELECT htblcustomfields.fieldid, htblcustomfields.name, htblticketcustomfields.value FROM htblticketcustomfields
                 INNER JOIN htblcustomfields ON htblcustomfields.fieldid = htblticketcustomfields.fieldid WHERE htblticketcustomfields.ticketid = @ticketId ORDER BY htblcustomfields.name",
                 DB.NewDBParameter("@ticketId", ticketId)).Rows)
-                html.Append("<tr class=\"customfield\"><td><label>" + HttpUtility.HtmlEncode(field["name"]) + ":</label></td><td>" + HttpUtility.HtmlEncode(field["value"]) + "</td></tr>");
+                html.Append("<tr class=\"customfield\"" + (editable ? " data-cfid=\"" + field["fieldid"] + "\"" : "") + "><td><label>" + HttpUtility.HtmlEncode(field["name"]) + ":</label></td><td>" + HttpUtility.HtmlEncode(field["value"]) + "</td></tr>");
             return html.ToString();
         }
     }

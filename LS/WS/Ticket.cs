@@ -90,7 +90,7 @@ namespace LS.WS
         {
             DataTable notes = DB.ExecuteDataset(@"SELECT htblnotes.noteid, htblnotes.ticketid, htblnotes.userid, htblnotes.note, htblnotes.[date], htblnotes.notetype,
                 htblnotes.notetype AS dtype, htblusers.name, htblusers.username, htblusers.userdomain, htblagents.agentid, 0 AS status, 0 AS edited, '' AS appendage,
-                '' AS calendar, NULL AS timeworked, NULL AS timeworkeddate, '' AS timeworkedname FROM htblnotes
+                '' AS calendar, htblnotes.timeworked, NULL AS timeworkeddate, '' AS timeworkedname FROM htblnotes
                 LEFT JOIN htblusers ON htblusers.userid = htblnotes.userid LEFT JOIN htblagents ON htblagents.userid = htblnotes.userid
                 WHERE htblnotes.ticketid = @ticketId ORDER BY htblnotes.[date] " + (User.Current().SortAscending ? "ASC" : "DESC") + ", htblnotes.noteid",
                 DB.NewDBParameter("@ticketId", ticketId));

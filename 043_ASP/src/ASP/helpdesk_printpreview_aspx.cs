@@ -25,7 +25,7 @@ namespace ASP {
     using ASP;
     
     
-    public class helpdesk_printpreview_aspx : global::helpdesk_PrintPreview, System.Web.IHttpHandler {
+    public class helpdesk_printpreview_aspx : global::helpdesk_PrintPreview, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool @__initialized;
         

@@ -71,9 +71,9 @@ namespace ASP
 
             // When the attachments folder does not exist, the whole existing-files list is left
             // out. Any script that reads #currentfiles has to cope with it being absent.
-            if (Directory.Exists(Enums.FolderMethods.GetPath(Enums.LSFolder.Attachments)))
+            if (Directory.Exists(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.Attachments)))
             {
-                DirectoryInfo di = new DirectoryInfo(Enums.FolderMethods.GetPath(Enums.LSFolder.Attachments));
+                DirectoryInfo di = new DirectoryInfo(LS.Enums.FolderMethods.GetPath(LS.Enums.LSFolder.Attachments));
                 // Attachments for a template are stored flat in one folder and named
                 // "<templateid>_<original name>", so the pattern keeps only this template's files.
                 // Because int.Parse is used here, a non-numeric id throws before any list is

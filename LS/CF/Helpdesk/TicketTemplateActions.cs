@@ -18,5 +18,11 @@ namespace LS.CF.Helpdesk
             context.Response.BinaryWrite((byte[])file.Rows[0]["data"]);
             context.Response.End();
         }
+
+        /// <summary>A template's text whose inline images (src="cid:...") link to their files here, so that an editor shows them.</summary>
+        public static string ParseImagesInText(string text, int templateId)
+        {
+            return text.Replace("src=\"cid:", "src=\"" + General.PathPrefix() + "helpdesk/TicketTemplateActions.aspx?id=" + templateId + "&cid=");
+        }
     }
 }

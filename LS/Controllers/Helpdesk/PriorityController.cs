@@ -16,6 +16,11 @@ namespace LS.Controllers.Helpdesk
                 .ToDictionary(priority => priority.PriorityID);
         }
 
+        public static Dictionary<int, Priority> GetClonedCachedPriorities()
+        {
+            return GetPriorities();
+        }
+
         public static Priority GetCachedPriority(int priorityId)
         {
             Priority priority;

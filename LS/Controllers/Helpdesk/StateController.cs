@@ -22,6 +22,13 @@ namespace LS.Controllers.Helpdesk
                 }).ToDictionary(state => state.StateID);
         }
 
+        public static State GetCachedState(int stateId)
+        {
+            State state;
+            GetCachedStates().TryGetValue(stateId, out state);
+            return state;
+        }
+
         public static Dictionary<int, State> GetClonedCachedStates()
         {
             return GetCachedStates();

@@ -9,6 +9,9 @@ namespace LS.Models.Helpdesk
         public string Name { get; set; }
         public string Color { get; set; }
 
+        /// <summary>The name in other languages: none, the names are kept in one language.</summary>
+        public System.Collections.Generic.Dictionary<Language, string> NameTranslations { get; set; } = new System.Collections.Generic.Dictionary<Language, string>();
+
         /// <summary>The team's name; the names are kept in one language.</summary>
         public string GetNameTranslation(Language? language = null)
         {

@@ -21,6 +21,9 @@ namespace LS.Models.Helpdesk
         public bool Addccusers { get; set; }
         public int Extraticketoptions { get; set; }
 
+        /// <summary>The name in other languages: none, the names are kept in one language.</summary>
+        public System.Collections.Generic.Dictionary<Language, string> NameTranslations { get; set; } = new System.Collections.Generic.Dictionary<Language, string>();
+
         /// <summary>The type's name; the names are kept in one language.</summary>
         public string GetNameTranslation(Language? language = null)
         {

@@ -1,0 +1,130 @@
+-- The helpdesk's actions (web group G04): what a ticket keeps besides its columns in asset.sql and g03.sql (its
+-- flags, the history of its notes and description, its own attachments), the ticket templates, the custom fields of
+-- a ticket type, the agents' settings and footer images.
+ALTER TABLE htblticket ADD agentinitiated bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblticket ADD ispersonal bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblnotes ADD timeworked int NULL
+GO
+-- the tickets an agent flagged in his ticket list
+CREATE TABLE htblticketflags (
+    ticketid int NOT NULL,
+    userid int NOT NULL
+)
+GO
+-- the earlier texts of an edited note, of an edited ticket subject and description, and subject
+CREATE TABLE htblnotehistory (
+    noteid int NOT NULL,
+    note nvarchar(max) NOT NULL,
+    userid int NOT NULL,
+    [date] datetime NOT NULL
+)
+GO
+CREATE TABLE htbloldticketdata (
+    ticketid int NOT NULL,
+    subject nvarchar(250) NOT NULL,
+    description nvarchar(max) NOT NULL,
+    userid int NOT NULL,
+    changed datetime NOT NULL
+)
+GO
+CREATE TABLE htbloldticketsubjects (
+    ticketid int NOT NULL,
+    subject nvarchar(250) NOT NULL,
+    userid int NOT NULL,
+    changed datetime NOT NULL
+)
+GO
+-- a ticket's service level: its name, the deadlines of the first answer and of the solution, and which one counts
+-- (resolvecalc 1: the solution's)
+ALTER TABLE htblticket ADD slaname nvarchar(100) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblticket ADD slainitial datetime NULL
+GO
+ALTER TABLE htblticket ADD slaresolved datetime NULL
+GO
+ALTER TABLE htblticket ADD resolvecalc bit NOT NULL DEFAULT 0
+GO
+-- the relation types by which a user's assets are offered for his ticket (unless all assets are, htblhdsetup.selectunrelated)
+CREATE TABLE htblshownclientrelations (
+    RelationTypeID int NOT NULL
+)
+GO
+-- what automatic assigning leaves out: type 1 an agent, 2 a team, 3 a ticket type, 4 a state, 5 a priority (typeid)
+CREATE TABLE htblassignexclusions (
+    type int NOT NULL,
+    typeid int NOT NULL
+)
+GO
+-- the permissions of the web roles, by name and icon
+CREATE TABLE tsyspermissions (
+    permissionid int NOT NULL PRIMARY KEY,
+    name nvarchar(250) NOT NULL,
+    icon nvarchar(100) NOT NULL DEFAULT ''
+)
+GO
+-- the custom field values of tickets, under the name the custom field picker reads them by
+CREATE VIEW htblticketcustomfield AS SELECT ticketid, fieldid, value FROM htblticketcustomfields
+GO
+-- the images of an agent's footer (src="cid:contentid")
+CREATE TABLE htblfooterattachements (
+    fileid int NOT NULL,
+    userid int NOT NULL,
+    contentid nvarchar(250) NOT NULL,
+    filename nvarchar(250) NOT NULL
+)
+GO
+CREATE TABLE htbltemplatecategories (
+    categoryid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    name nvarchar(100) NOT NULL
+)
+GO
+INSERT INTO htbltemplatecategories (name) VALUES ('General')
+GO
+CREATE TABLE htbltemplates (
+    templateid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    name nvarchar(250) NOT NULL,
+    text nvarchar(max) NOT NULL DEFAULT '',
+    categoryid int NOT NULL
+)
+GO
+-- the custom fields of a ticket type; a field linked to a value of another field of the type
+-- (htblcustomfieldvaluelinks.fieldid is its tickettypecustomfieldid) shows when that value is chosen
+CREATE TABLE htbltickettypecustomfield (
+    tickettypecustomfieldid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    tickettypeid int NOT NULL,
+    fieldid int NOT NULL,
+    orderindex int NOT NULL DEFAULT 0,
+    required bit NOT NULL DEFAULT 0,
+    requiredonclosing bit NOT NULL DEFAULT 0,
+    agentsonly bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE htblcustomfieldvaluelinks (
+    fieldid int NOT NULL,
+    fieldvalueid int NOT NULL
+)
+GO
+ALTER TABLE htblcustomfields ADD labeltext nvarchar(500) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblcustomfieldvalues ADD color1 nvarchar(20) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblcustomfieldvalues ADD color2 nvarchar(20) NOT NULL DEFAULT ''
+GO
+-- the client pages' header: the helpdesk's name beside the logo, in its font
+ALTER TABLE htblhdlook ADD showname bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblhdlook ADD name nvarchar(100) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblhdlook ADD font nvarchar(100) NOT NULL DEFAULT 'Arial'
+GO
+-- the e-mails an agent gets
+CREATE TABLE htblagentconfig (
+    agentid int NOT NULL,
+    emailonassigned bit NOT NULL DEFAULT 1,
+    emailonagentupdate bit NOT NULL DEFAULT 1,
+    emailonclientupdate bit NOT NULL DEFAULT 1,
+    emailonstatechange bit NOT NULL DEFAULT 1
+)
+GO

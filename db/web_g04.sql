@@ -1,0 +1,20 @@
+-- G04: columns of tables that web.sql and g12.sql create (this file runs after them): a helpdesk user's other
+-- details, and the languages' codes.
+ALTER TABLE htblusers ADD fax nvarchar(100) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblusers ADD info nvarchar(max) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblusers ADD description nvarchar(500) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblusers ADD img nvarchar(250) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblusers ADD upn nvarchar(250) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblusers ADD metrocolor nvarchar(20) NOT NULL DEFAULT ''
+GO
+ALTER TABLE tsysLanguages ADD Code nvarchar(10) NOT NULL DEFAULT ''
+GO
+UPDATE tsysLanguages SET Code = 'en' WHERE LanguageId = 1
+GO
+UPDATE tsysLanguages SET Code = 'de' WHERE LanguageId = 2
+GO

@@ -1,0 +1,115 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>helpdesk/HelpdeskActions.aspx (G04): the new ticket form's actions, a ticket's pop-up forms and what they post.</summary>
+    [Collection("Web")]
+    public class G04HelpdeskActionsTests
+    {
+        private const string Actions = "helpdesk/HelpdeskActions.aspx?action=";
+        private readonly WebConsole site;
+
+        public G04HelpdeskActionsTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        /// <summary>Posts the new ticket form (multipart, as its script sends it).</summary>
+        private static string NewTicket(HttpClient client, params string[] fields)
+        {
+            var form = new MultipartFormDataContent();
+            for (int i = 0; i < fields.Length; i += 2) form.Add(new StringContent(fields[i + 1]), "\"" + fields[i] + "\"");
+            return client.PostAsync(Actions + "savenewticket", form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        private int LastTicket()
+        {
+            return Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ticketid) FROM htblticket"));
+        }
+
+        [Fact]
+        public void A_ticket_made_through_the_new_ticket_form_keeps_its_custom_field_and_shows_in_the_list_and_print_preview()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES (@p0, 4)", "Floor");
+            int field = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(fieldid) FROM htblcustomfields"));
+            Sql.Execute(site.Database, "INSERT INTO htblcustomfieldvalues (fieldid, name) VALUES (@p0, 'Second')", field);
+            Sql.Execute(site.Database, "INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, required) VALUES (1, @p0, 1)", field);
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    string form = client.GetStringAsync("helpdesk/NewTicket.aspx").Result;
+                    Assert.Contains("data-cfid=\"" + field + "\"", form);                       // the type's field, drawn by getcustfields
+                    Assert.Contains("name=\"c_" + field + "\"", form);
+
+                    Assert.Contains("\"Emsg\":\"A subject is required\"", NewTicket(client, "tsubject", " ", "ttype", "1"));
+                    string saved = NewTicket(client, "tsubject", "Scanner offline", "ttype", "1", "tpriority", "3", "tdescription", "<b>No light</b>",
+                        "clientconcerning", "1", "customfields", field.ToString(), "c_" + field, "Second");
+                    int ticket = LastTicket();
+                    Assert.Contains("\"Error\":false,\"Emsg\":\"" + ticket + "\"", saved);
+                    Assert.Equal("Second", Sql.Scalar(site.Database, "SELECT value FROM htblticketcustomfields WHERE ticketid = @p0 AND fieldid = @p1", ticket, field));
+                    Assert.Equal("<b>No light</b>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", ticket));
+
+                    HttpResponseMessage tab = client.GetAsync("helpdesk/Tickets.aspx?all=1").Result;
+                    Assert.Contains(">Scanner offline</a>", client.GetStringAsync(tab.Headers.Location.ToString()).Result);
+                    string print = client.GetStringAsync("helpdesk/PrintPreview.aspx?tid=" + ticket).Result;
+                    Assert.Contains("<span>Scanner offline</span>", print);
+                    Assert.Contains("<b>No light</b>", print);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypecustomfield WHERE fieldid = @p0", field);
+            }
+        }
+
+        [Fact]
+        public void A_tickets_pop_up_forms_assign_change_and_edit_it_and_refuse_what_is_missing()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                NewTicket(client, "tsubject", "Mouse broken", "ttype", "1", "tdescription", "Left button");
+                int ticket = LastTicket();
+                string rows = "{\"" + ticket + "\":" + ticket + "}";
+
+                Assert.Contains("id=\"frmAssignTicket\"", client.GetStringAsync(Actions + "assigntickets").Result);
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "assigntickets", "agentid", "1", "Assign", rows));
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE ticketid = @p0", ticket)));
+                Assert.Contains("\"Emsg\":\"Please select a ticket type\"", G12Client.Post(client, Actions + "changetypes", "typeid", "0", "Alter", rows));
+                Assert.Contains("\"Emsg\":\"1\"", G12Client.Post(client, Actions + "changepriorities", "priority", "3", "Alter", rows));
+                Assert.Equal(3, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT priority FROM htblticket WHERE ticketid = @p0", ticket)));
+
+                Assert.Contains("\"Emsg\":\"A subject is required\"", G12Client.Post(client, Actions + "editdescription&id=" + ticket, "id", ticket.ToString(), "subject", ""));
+                Assert.Contains("Left button</textarea>", client.GetStringAsync(Actions + "editdescription&id=" + ticket).Result);
+                G12Client.Post(client, Actions + "editdescription&id=" + ticket, "id", ticket.ToString(), "subject", "Mouse fixed", "text", "Both buttons");
+                Assert.Contains("Mouse broken", client.GetStringAsync(Actions + "editsubjecthistory&id=" + ticket).Result);
+
+                int note = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT noteid FROM htblnotes WHERE ticketid = @p0", ticket));
+                Assert.Contains("[[\"<p>Edited</p>\"]]", G12Client.Post(client, Actions + "editnote&id=" + note, "id", note.ToString(), "text", "<p>Edited</p>"));
+                Assert.Contains("Left button", client.GetStringAsync(Actions + "editnotehistory&id=" + note).Result);
+                Assert.Contains("[[\"0d 2h 15m\"]]", G12Client.Post(client, Actions + "settimeworked&id=" + ticket + "&nid=" + note, "hours", "2", "minutes", "15"));
+
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "unassign&id=" + ticket));
+                Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE ticketid = @p0", ticket));
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+                Assert.Contains("\"Emsg\":\"This ticket does not exist\"", G12Client.Post(client, Actions + "jumptoticket", "ticknr", "#" + ticket));
+            }
+        }
+
+        [Fact]
+        public void A_saved_filter_is_renamed_but_not_to_an_empty_title()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblcustomticketfilters (userid, title) VALUES (1, @p0)", "Printers");
+            int filter = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(filterid) FROM htblcustomticketfilters"));
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("Printers", client.GetStringAsync(Actions + "renamefiler&fid=" + filter).Result);
+                Assert.Contains("\"Emsg\":\"Please fill in a title\"", G12Client.Post(client, Actions + "renamefiler&fid=" + filter, "newtitle", " "));
+                Assert.Contains("\"Emsg\":\"Laser printers\"", G12Client.Post(client, Actions + "renamefiler&fid=" + filter, "newtitle", "Laser printers"));
+            }
+            Sql.Execute(site.Database, "DELETE FROM htblcustomticketfilters WHERE filterid = @p0", filter);
+        }
+    }
+}
