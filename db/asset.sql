@@ -253,6 +253,7 @@ CREATE TABLE tblOIDData (
 )
 GO
 CREATE TABLE tblHyperVGuest (
+    HyperVGuestID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
     GuestAssetID int NULL,
     Name nvarchar(150) NOT NULL

@@ -62,7 +62,46 @@ CREATE TABLE tsysEchoGroups (
 )
 GO
 CREATE TABLE tsysCleanupConfiguration (
-    Servername nvarchar(150) NOT NULL PRIMARY KEY
+    Servername nvarchar(150) NOT NULL PRIMARY KEY,
+    LastCleanup datetime NULL,
+    AdUser int NOT NULL DEFAULT 0,
+    AdGroup int NOT NULL DEFAULT 0,
+    AssetRadar int NOT NULL DEFAULT 0,
+    AzureActiveDirectory int NOT NULL DEFAULT 0,
+    DeleteAssetRadarLogs int NOT NULL DEFAULT 0,
+    DeleteExpiredLaps int NOT NULL DEFAULT 0,
+    DeleteOldHistory int NOT NULL DEFAULT 0,
+    DeleteSccmAssets int NOT NULL DEFAULT 0,
+    DuplicateAdComputers int NOT NULL DEFAULT 0,
+    ExtendedDisplays int NOT NULL DEFAULT 0,
+    InactivateMachinesDisabledInAd int NOT NULL DEFAULT 0,
+    InactivateMachinesNotInAd int NOT NULL DEFAULT 0,
+    InactivateUnusedMachines int NOT NULL DEFAULT 0,
+    RefreshMachineAdInformation int NOT NULL DEFAULT 0,
+    RemoveCheckedEvents int NOT NULL DEFAULT 0,
+    RemoveCheckedNotifications int NOT NULL DEFAULT 0,
+    RemoveConfigLogs int NOT NULL DEFAULT 0,
+    RemoveHyperVLogs int NOT NULL DEFAULT 0,
+    RemoveLoginLogs int NOT NULL DEFAULT 0,
+    RemoveMachinesDisabledInAd int NOT NULL DEFAULT 0,
+    RemoveMachinesNotInAd int NOT NULL DEFAULT 0,
+    RemoveMachinesNotSeenForLong int NOT NULL DEFAULT 0,
+    RemoveOldAssetChangeLogs int NOT NULL DEFAULT 0,
+    RemoveOldCloudReferenceData int NOT NULL DEFAULT 0,
+    RemoveOldErrors int NOT NULL DEFAULT 0,
+    RemoveOldEventLogs int NOT NULL DEFAULT 0,
+    RemoveOldEvents int NOT NULL DEFAULT 0,
+    RemoveOldLocalInstallationNotifications int NOT NULL DEFAULT 0,
+    RemoveOldNotifications int NOT NULL DEFAULT 0,
+    RemoveOldRecognitionData int NOT NULL DEFAULT 0,
+    RemoveOldScanHistory int NOT NULL DEFAULT 0,
+    RemovePerformanceCounters int NOT NULL DEFAULT 0,
+    RemoveRedundantNtLogMessages int NOT NULL DEFAULT 0,
+    RemoveUpTimeHistory int NOT NULL DEFAULT 0,
+    RemoveUserLogonHistory int NOT NULL DEFAULT 0,
+    RemoveWindowsClusterLogs int NOT NULL DEFAULT 0,
+    SqlServer int NOT NULL DEFAULT 0,
+    UniTableHistory int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tsysMuiCache (
@@ -168,7 +207,7 @@ CREATE TABLE tblScanHistory (
     AssetID int NOT NULL,
     ScanMethod int NOT NULL,
     Description nvarchar(500) NULL,
-    Scanned datetime NOT NULL,
+    ScanTime datetime NOT NULL,
     Scanserver nvarchar(150) NULL
 )
 GO
@@ -710,7 +749,8 @@ CREATE TABLE tblLinuxSystem (
 )
 GO
 CREATE TABLE tblChromeOs (
-    AssetID int NOT NULL PRIMARY KEY,
+    ChromeOsId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetID int NOT NULL,
     DeviceId nvarchar(150) NOT NULL,
     SerialNumber nvarchar(150) NOT NULL,
     Status nvarchar(100) NOT NULL,

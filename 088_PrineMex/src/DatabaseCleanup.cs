@@ -3243,7 +3243,7 @@ internal sealed class DatabaseCleanup : ICleanup
         {
             Logger.LogSection(LogSection.Logic, LogLevel.Warn,
                 "Azure Entra ID cleanup skipped because Azure Entra ID scanning is running on scan targets: " +
-                string.Join(',', runningTargets.Select(target => target.Name)) + ".",
+                string.Join(",", runningTargets.Select(target => target.Name)) + ".",
                 LoggingType.AppendSeperator);
             return;
         }

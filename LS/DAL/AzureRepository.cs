@@ -12,7 +12,7 @@ namespace LS.DAL
 
         public DataTable GetVmByAssetId(int assetId)
         {
-            return DB.ExecuteDataset("SELECT * FROM tblAzureVirtualMachine WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
+            return DB.ExecuteDataset("SELECT *, AzureResourceGroupId AS ResourceGroupId FROM tblAzureVirtualMachine WHERE AssetID = @assetId", DB.NewDBParameter("@assetId", assetId));
         }
 
         public DataTable GetSubnet(int id)

@@ -34,5 +34,11 @@ namespace PrineMex.BL
                 }
             }
         }
+
+        public void CleanOlderDevices(int maxDays, string serverName, Ralvorix.EF.Toolkit.IDbContext context)
+        {
+            DB.Instance.ExecuteNonQuery(context.Connection, "DELETE FROM tblAssetRadarDevice WHERE Servername = @servername AND LastSeen < DATEADD(day, @days, GETDATE())",
+                DB.Instance.NewDBParameter("@servername", serverName), DB.Instance.NewDBParameter("@days", -maxDays));
+        }
     }
 }

@@ -35,6 +35,11 @@ namespace PrineMex.BL
             }
         }
 
+        public void DeleteLocalInstallationNotifications(IDbContext context)
+        {
+            DB.Instance.ExecuteNonQuery(context.Connection, "DELETE FROM tsysLocalInstallationNotifications WHERE EventDateToShow < GETDATE()");
+        }
+
         private static void Insert(LocalInstallationNotification notification, IDbConnection connection)
         {
             DB.Instance.ExecuteNonQuery(connection, "INSERT INTO tsysLocalInstallationNotifications (Title, Icon, Description, KbUrl, CustomKbUrlTitle, Criticality, Category, PermissionId, IsDismissable) VALUES (@title, @icon, @description, @kburl, @kbtitle, @criticality, @category, @permission, @dismissable)",

@@ -22,7 +22,7 @@ namespace PrineMex.BL
 
         public void LogScan(ScanningAsset scanningAsset, IDbConnection connection)
         {
-            db.ExecuteNonQuery(connection, "INSERT INTO tblScanHistory (AssetID, ScanMethod, Description, Scanned, Scanserver) VALUES (@assetid, @method, @description, @scanned, @server)",
+            db.ExecuteNonQuery(connection, "INSERT INTO tblScanHistory (AssetID, ScanMethod, Description, ScanTime, Scanserver) VALUES (@assetid, @method, @description, @scanned, @server)",
                 db.NewDBParameter("@assetid", Convert.ToInt32(scanningAsset.AssetID)), db.NewDBParameter("@method", (int)scanningAsset.ScanMethod),
                 db.NewDBParameter("@description", scanningAsset.ScanMethodDescription ?? string.Empty), db.NewDBParameter("@scanned", scanningAsset.LoggedOn),
                 db.NewDBParameter("@server", scanConfig.ThisServer));

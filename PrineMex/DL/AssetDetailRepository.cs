@@ -46,6 +46,11 @@ namespace PrineMex.DL
             typeof(T).GetProperty("Id").SetValue(item, assetId);
         }
 
+        public void DeleteByAssetId(int assetId, IDbContext context)
+        {
+            DB.Instance.ExecuteNonQuery(context.Connection, $"DELETE FROM {this.table} WHERE AssetID = @id", DB.Instance.NewDBParameter("@id", assetId));
+        }
+
         private List<T> Read(IDbContext context)
         {
             using (var own = context == null ? new DatabaseContext() : null)

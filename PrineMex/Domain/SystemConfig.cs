@@ -16,5 +16,7 @@ namespace PrineMex.Domain
         public string WebsiteAccess { get; set; }
         public DateTime? LastUpdateCheck { get; set; }
         public bool IsExtendedDisplayScanningEnabled { get; set; }
+        /// <summary>Whether the cleanup leaves SQL Server's log files as they are.</summary>
+        public bool DoNotShrinkLogFiles { get; set; }
     }
 }

@@ -48,13 +48,13 @@ namespace Tests.Service
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM tsysASServers WHERE EnableAssetRecognition = 1"));
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM tblDeviceRecognition"));
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM tsysConfig WHERE NegotiatedTermsSet IS NOT NULL"));
-                Assert.Equal(3, Count("SELECT COUNT(*) FROM tsysUpgradeActions WHERE Version = '1.0.0'"));
+                Assert.Equal(4, Count("SELECT COUNT(*) FROM tsysUpgradeActions WHERE Version = '1.0.0'"));
 
                 DB.Instance.ExecuteNonQuery("UPDATE tsysASServers SET EnableAssetRecognition = 1");
                 provider.GetRequiredService<UpgradeActionManager>().HandleUpgrade();
 
                 Assert.Equal(2, Count("SELECT COUNT(*) FROM tsysASServers WHERE EnableAssetRecognition = 1"));
-                Assert.Equal(3, Count("SELECT COUNT(*) FROM tsysUpgradeActions"));
+                Assert.Equal(4, Count("SELECT COUNT(*) FROM tsysUpgradeActions"));
             }
         }
 
@@ -72,7 +72,7 @@ namespace Tests.Service
                 provider.GetRequiredService<UpgradeActionManager>().HandleUpgrade();
 
                 Assert.Equal(0, Count("SELECT COUNT(*) FROM tsysUpgradeActions WHERE ActionName = 'CheckNegotiatedTerms'"));
-                Assert.Equal(2, Count("SELECT COUNT(*) FROM tsysUpgradeActions"));
+                Assert.Equal(3, Count("SELECT COUNT(*) FROM tsysUpgradeActions"));
 
                 DB.Instance.ExecuteNonQuery("CREATE TABLE tsysRecognitionQueue (QueueID int IDENTITY(1,1) NOT NULL PRIMARY KEY, MacAddress nvarchar(100) NOT NULL, Added datetime NOT NULL)");
                 provider.GetRequiredService<UpgradeActionManager>().HandleUpgrade();

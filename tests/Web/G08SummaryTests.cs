@@ -82,7 +82,7 @@ namespace Tests.Web
                 VALUES (@p0, @p1, 'i-77', 'stopped', 't3.large', @p2, 'windows', 'eu-west-1', 'eu-west-1b')", ec2, vpc, ami);
             int vm = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('AZVM', 'AZVM', -1)");
             int group = Insert("Id", "INSERT INTO tblAzureResourceGroup (AssetId, Name, SubscriptionId, Tags) VALUES (@p0, 'rg-test', 'sub-77', '{\"env\":\"test\"}')", vpcAsset);
-            Sql.Execute(site.Database, "INSERT INTO tblAzureVirtualMachine (AssetID, ResourceGroupId, Size, ResourceDiskSizeInMb, Tags) VALUES (@p0, @p1, 'B1s', 4096, '{\"owner\":\"ops\"}')", vm, group);
+            Sql.Execute(site.Database, "INSERT INTO tblAzureVirtualMachine (AssetID, AzureResourceGroupId, Size, ResourceDiskSizeInMb, Tags) VALUES (@p0, @p1, 'B1s', 4096, '{\"owner\":\"ops\"}')", vm, group);
             int phone = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('PHONE', 'PHONE', 83)");
             int intune = Insert("Id", "INSERT INTO tblIntuneDevice (AssetId, OsName, OsVersion, CodeName) VALUES (@p0, 'Android', '14', 'UpsideDownCake')", phone);
             Sql.Execute(site.Database, "INSERT INTO tblAirWatchDevice (AirWatchDeviceId, AssetId, OsName, Imei, LastEnrolledOn) VALUES (77, @p0, 'Android', '35-209900', GETDATE())", phone);

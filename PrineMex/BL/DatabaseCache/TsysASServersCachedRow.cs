@@ -5,7 +5,7 @@ namespace PrineMex.BL.DatabaseCache
     /// <summary>
     /// The settings of one scanning server, as read from its tsysASServers row.
     /// </summary>
-    public class TsysASServersCachedRow : ITsysASServersCachedRow
+    public partial class TsysASServersCachedRow : ITsysASServersCachedRow
     {
         public string Servername { get; set; }
         public bool SADDUSER { get; set; }

@@ -51,7 +51,7 @@ namespace PrineMex.BL.DatabaseCache
                     ProxyPassword = Utils.FixDbNull<string>(row["ProxyPassword"]),
                     ProxyPasswordEncryptionKeyHash = Utils.FixDbNull<string>(row["ProxyPasswordEncryptionKeyHash"]),
                     ProxyDomain = Utils.FixDbNull<string>(row["ProxyDomain"])
-                }).ToList();
+                }.WithSettingsOf(row)).ToList();
             }
         }
     }

@@ -50,10 +50,34 @@ namespace PrineMex.BL.Recognition
 
             using (IDbConnection connection = db.NewDbConnection())
             {
-                db.ExecuteNonQuery(connection, "INSERT INTO tblDeviceFingerPrint (MacAddress, IPAddress, AssetName, Domain, FQDN, Lastseen) SELECT @mac, @ip, @name, @domain, @fqdn, @lastseen WHERE NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint WHERE MacAddress = @mac)",
-                    db.NewDBParameter("@mac", mac), db.NewDBParameter("@ip", asset.IPAddress ?? string.Empty), db.NewDBParameter("@name", asset.AssetName ?? string.Empty),
-                    db.NewDBParameter("@domain", asset.Domain ?? string.Empty), db.NewDBParameter("@fqdn", asset.FQDN ?? string.Empty), db.NewDBParameter("@lastseen", asset.Lastseen));
+                AddFingerPrint(connection, mac, asset.IPAddress, asset.AssetName, asset.Domain, asset.FQDN, asset.Lastseen);
             }
+        }
+
+        /// <summary>
+        /// Registers each asset's MAC as a fingerprint, once (the context writes at once).
+        /// </summary>
+        public void AddAssetsAsFingerPrintWithoutSave(System.Collections.Generic.IList<Asset> assets, IDbContext dbContext)
+        {
+            foreach (Asset asset in assets.Where(a => !string.IsNullOrEmpty(a.Mac)))
+            {
+                AddFingerPrint(dbContext.Connection, asset.Mac, asset.IPAddress, asset.AssetName, asset.Domain, asset.FQDN, asset.Lastseen);
+            }
+        }
+
+        public void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<AssetRadarDevice> assetRadarDevices, IDbContext dbContext)
+        {
+            foreach (AssetRadarDevice device in assetRadarDevices)
+            {
+                AddFingerPrint(dbContext.Connection, device.MacAddress, device.Ipv4Address ?? device.Ipv6Address, null, null, null, DateTime.Now);
+            }
+        }
+
+        private void AddFingerPrint(IDbConnection connection, string mac, string ip, string name, string domain, string fqdn, DateTime lastseen)
+        {
+            db.ExecuteNonQuery(connection, "INSERT INTO tblDeviceFingerPrint (MacAddress, IPAddress, AssetName, Domain, FQDN, Lastseen) SELECT @mac, @ip, @name, @domain, @fqdn, @lastseen WHERE NOT EXISTS (SELECT 1 FROM tblDeviceFingerPrint WHERE MacAddress = @mac)",
+                db.NewDBParameter("@mac", mac), db.NewDBParameter("@ip", ip ?? string.Empty), db.NewDBParameter("@name", name ?? string.Empty),
+                db.NewDBParameter("@domain", domain ?? string.Empty), db.NewDBParameter("@fqdn", fqdn ?? string.Empty), db.NewDBParameter("@lastseen", lastseen));
         }
 
         /// <summary>

@@ -121,11 +121,13 @@ namespace PrineMex.DL.Infrastructure
         }
 
         /// <summary>
-        /// Deletes the rows of a table that match a condition; the key field names the rows.
+        /// Deletes the rows of a table that match a condition, on the table joined (inner) to the given
+        /// tables; the key field names the rows.
         /// </summary>
-        public void ExecuteDelete(string table, string keyField, string where, IDbConnection connection)
+        public void ExecuteDelete(string table, string keyField, string where, IDbConnection connection, params JoinTable[] joins)
         {
-            ExecuteNonQuery(connection, $"DELETE FROM {table} WHERE {keyField} IN (SELECT {keyField} FROM {table} WHERE {where})");
+            string joined = string.Concat(joins.Select(j => $" INNER JOIN {j.Table} ON {j.FromTable ?? table}.{j.Column} = {j.Table}.{j.JoinColumn}"));
+            ExecuteNonQuery(connection, $"DELETE FROM {table} WHERE {keyField} IN (SELECT {table}.{keyField.Trim()} FROM {table}{joined} WHERE {where})");
         }
 
         /// <summary>

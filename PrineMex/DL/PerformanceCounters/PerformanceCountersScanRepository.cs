@@ -16,7 +16,7 @@ namespace PrineMex.DL.PerformanceCounters
         {
             var ids = new HashSet<int>(assetIds);
             var result = new Dictionary<int, DateTime>();
-            using (DataTable table = db.ExecuteDataset(connection, "SELECT AssetID, MAX(Scanned) AS Scanned FROM tblScanHistory WHERE ScanMethod = @method GROUP BY AssetID", db.NewDBParameter("@method", (int)ScanMethod.PerformanceCounters)))
+            using (DataTable table = db.ExecuteDataset(connection, "SELECT AssetID, MAX(ScanTime) AS Scanned FROM tblScanHistory WHERE ScanMethod = @method GROUP BY AssetID", db.NewDBParameter("@method", (int)ScanMethod.PerformanceCounters)))
             {
                 foreach (DataRow row in table.Rows)
                 {

@@ -12,6 +12,11 @@ namespace PrineMex.Domain.Enums
         Schedule = 2,
         /// <summary>Found by a scan of an IP range.</summary>
         SubnetScan = 4,
+        /// <summary>Imported from SCCM, or found by the AirWatch, Intune or Chrome OS scans.</summary>
+        SccmImport = 32,
+        AirWatch = 64,
+        Intune = 128,
+        ChromeOs = 256,
         /// <summary>Found by the passive AssetRadar listener.</summary>
         AssetRadar = 8
     }

@@ -14,6 +14,8 @@ namespace PrineMex.IBL.Recognition
     {
         void UpdateDeviceData(IScanningAsset asset, CaptureProtocol protocol, string data, IDbContext dbContext);
         void AddAssetAsFingerPrintIfNotExists(Asset asset);
+        void AddAssetsAsFingerPrintWithoutSave(System.Collections.Generic.IList<Asset> assets, IDbContext dbContext);
+        void AddAssetRadarDevicesAsFingerPrintWithoutSave(System.Collections.Generic.IList<AssetRadarDevice> assetRadarDevices, IDbContext dbContext);
         DeviceRecognition GetRecognizedDevice(string mac);
         object GetSystemRecognitionData(int assetId, CaptureProtocol protocol, IDbConnection conn);
     }

@@ -12,5 +12,6 @@ namespace PrineMex.IDL.Linux
         bool Any(Func<LinuxSystem, bool> predicate, IDbContext context);
         LinuxSystem FirstOrDefault(Func<LinuxSystem, bool> predicate, IDbContext context);
         void AddOrUpdateAndSave(LinuxSystem item, IDbContext context);
+        void DeleteByAssetId(int assetId, IDbContext context);
     }
 }

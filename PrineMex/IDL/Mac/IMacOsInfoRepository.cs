@@ -12,5 +12,6 @@ namespace PrineMex.IDL.Mac
         bool Any(Func<MacOsInfo, bool> predicate, IDbContext context);
         MacOsInfo FirstOrDefault(Func<MacOsInfo, bool> predicate, IDbContext context);
         void AddOrUpdateAndSave(MacOsInfo item, IDbContext context);
+        void DeleteByAssetId(int assetId, IDbContext context);
     }
 }

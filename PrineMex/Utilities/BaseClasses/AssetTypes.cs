@@ -50,6 +50,13 @@ namespace PrineMex.Utilities.BaseClasses
         /// <summary>A device that recognition knows only as a generic one, untyped like Unknown.</summary>
         Generic = 0,
         /// <summary>A monitor, whose warranty can be looked up.</summary>
-        Monitor = 26
+        Monitor = 26,
+        /// <summary>The types that the database cleanup tells apart: a web site, computers by their chassis, and the cloud's containers (an AWS one is the web console's AWS EC2 environment).</summary>
+        Web = 27,
+        Desktop = 28,
+        Server = 29,
+        Laptop = 30,
+        AzureResourceGroup = 31,
+        AWSContainer = 45
     }
 }

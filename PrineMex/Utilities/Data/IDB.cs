@@ -30,7 +30,8 @@ namespace PrineMex.Utilities.Data
         DataTable ExecuteDataset(string sql, params IDbDataParameter[] parameters);
         /// <summary>Runs an insert and returns the identity value it generated.</summary>
         int ExecuteInsert(string sql, out int id, params IDbDataParameter[] parameters);
-        void ExecuteDelete(string table, string keyField, string where, IDbConnection connection);
+        /// <summary>Deletes the rows of the table that the condition chooses, on the table joined to the given tables.</summary>
+        void ExecuteDelete(string table, string keyField, string where, IDbConnection connection, params JoinTable[] joins);
         int GetUniqueKey(IDbConnection connection, string selectSql, string insertSql, params IDbDataParameter[] parameters);
     }
 }

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace PrineMex.Utilities.ELinq
 {
-    public static class EnumerableExtensions
+    public static partial class EnumerableExtensions
     {
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
         {

@@ -37,7 +37,12 @@ namespace PrineMex.Utilities.Jobs
                 lock (jobs)
                 {
                     jobs.Add(job);
-                    runs.Add(Task.Factory.StartNew(() => Run(job, PrineMexLifetime.PrineMexLifetime.Token), TaskCreationOptions.LongRunning));
+                    Task run = Task.Factory.StartNew(() => Run(job, PrineMexLifetime.PrineMexLifetime.Token), TaskCreationOptions.LongRunning);
+                    // A job that runs once may run for the service's life (the cleanup loops on its own schedule): the stop doesn't wait for it.
+                    if (job.Interval > TimeSpan.Zero)
+                    {
+                        runs.Add(run);
+                    }
                 }
             }
 

@@ -1,4 +1,4 @@
-namespace PrineMex.BaseClasses
+namespace PrineMex
 {
     /// <summary>
     /// What a directory lookup found of one user or group: whether it still exists and is

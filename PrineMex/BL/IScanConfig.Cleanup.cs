@@ -1,0 +1,11 @@
+using PrineMex.BL.DatabaseCache;
+using PrineMex.Domain.AzureAd;
+
+namespace PrineMex.BL
+{
+    public partial interface IScanConfig
+    {
+        CleanupConfigurationCache CleanupConfigurationCache { get; }
+        TargetCache<AzureAdScanningTarget> AzureAdScanningTargetCache { get; }
+    }
+}

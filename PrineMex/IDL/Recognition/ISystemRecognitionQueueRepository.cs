@@ -1,0 +1,9 @@
+namespace PrineMex.IDL.Recognition
+{
+    /// <summary>
+    /// The devices waiting to be recognized (tsysRecognitionQueue).
+    /// </summary>
+    public interface ISystemRecognitionQueueRepository : ICanRemoveOldAndUnlinked
+    {
+    }
+}
