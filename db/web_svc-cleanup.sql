@@ -1,4 +1,4 @@
--- svc-cleanup: the database cleanup settings of each scanning server (tsysASServers, made in web.sql).
+-- svc-cleanup: the database cleanup settings of each scanning server (tsysASServers, made in web.sql; the directory ones that web_g06.sql adds are read too).
 ALTER TABLE tsysASServers ADD DELCOMP bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD DELHIST bit NOT NULL DEFAULT 0
@@ -11,11 +11,7 @@ ALTER TABLE tsysASServers ADD NACOMP bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD NADICOMP bit NOT NULL DEFAULT 0
 GO
-ALTER TABLE tsysASServers ADD REFRADCOMP bit NOT NULL DEFAULT 0
-GO
 ALTER TABLE tsysASServers ADD RMADCOMP bit NOT NULL DEFAULT 0
-GO
-ALTER TABLE tsysASServers ADD RMDICOMP bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD NonActiveAssetRadarComp bit NOT NULL DEFAULT 0
 GO
@@ -25,21 +21,13 @@ ALTER TABLE tsysASServers ADD DelAssetRadarComp bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD DelAssetRadarCompUnknownOnly bit NOT NULL DEFAULT 0
 GO
-ALTER TABLE tsysASServers ADD REFRADUSERS bit NOT NULL DEFAULT 0
-GO
 ALTER TABLE tsysASServers ADD RMADUSER bit NOT NULL DEFAULT 0
-GO
-ALTER TABLE tsysASServers ADD RMDIUSER bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD RemoveNotFoundAdGroups bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD RefreshAzureAdDeviceDetails bit NOT NULL DEFAULT 0
 GO
-ALTER TABLE tsysASServers ADD RefreshAzureAdUserDetails bit NOT NULL DEFAULT 0
-GO
 ALTER TABLE tsysASServers ADD RemoveDisabledAzureAdDevices bit NOT NULL DEFAULT 0
-GO
-ALTER TABLE tsysASServers ADD RemoveDisabledAzureAdUsers bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD RemoveNotFoundAzureAdDevices bit NOT NULL DEFAULT 0
 GO
