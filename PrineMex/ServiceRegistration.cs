@@ -43,11 +43,12 @@ using PrineMex.Utilities.Wmi;
 
 namespace PrineMex
 {
-    public static class ServiceRegistration
+    public static partial class ServiceRegistration
     {
         public static IServiceCollection Create()
         {
             var services = new ServiceCollection();
+            AddPushScanning(services);
             services.AddSingleton<ScanConfiguration>();
             services.AddSingleton<IScanConfig>(provider => provider.GetRequiredService<ScanConfiguration>());
             services.AddSingleton<IDB>(DB.Instance);
@@ -193,17 +194,11 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.Recognition.IDeviceRecognitionRepository, PrineMex.DL.Recognition.DeviceRecognitionRepository>();
             services.AddSingleton<PrineMex.IDL.IAsServerRepository>(provider => (AsServerManager)provider.GetRequiredService<IAsServerManager>());
             services.AddSingleton<IAssetRadarDeviceRepository, AssetRadarDeviceRepository>();
-            services.AddSingleton<IAssetManager, AssetManager>();
-            services.AddSingleton<IAssetCustomManager, AssetCustomManager>();
             services.AddSingleton<IAssetUserRelationManager, AssetUserRelationManager>();
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdUserManager, PrineMex.BL.ActiveDirectory.AdUserManager>();
             services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdGroupManager, PrineMex.BL.ActiveDirectory.AdGroupManager>();
             services.AddSingleton<PrineMex.IBL.WindowsCluster.IWindowsClusterManager, PrineMex.BL.WindowsCluster.WindowsClusterManager>();
-            services.AddSingleton<PrineMex.IBL.WindowsCluster.IWindowsClusterNodeManager, PrineMex.BL.WindowsCluster.WindowsClusterNodeManager>();
-            services.AddSingleton<PrineMex.IBL.WindowsCluster.IWindowsClusterLogManager, PrineMex.BL.WindowsCluster.WindowsClusterLogManager>();
-            services.AddSingleton<PrineMex.IBL.HyperV.IHyperVLogManager, PrineMex.BL.HyperV.HyperVLogManager>();
             services.AddSingleton<PrineMex.IBL.HyperV.IHyperVGuestManager, PrineMex.BL.HyperV.HyperVGuestManager>();
-            services.AddSingleton<PrineMex.IBL.ExtendedDisplay.IExtendedDisplayManager, PrineMex.BL.ExtendedDisplay.ExtendedDisplayManager>();
             services.AddSingleton<PrineMex.IBL.AzureAd.IAzureAdManager, PrineMex.BL.AzureAd.AzureAdManager>();
             services.AddSingleton<PrineMex.IBL.UniTables.IUniTableManager, PrineMex.BL.UniTables.UniTableManager>();
             services.AddSingleton<ILapsCredentialManager, PrineMex.BL.Credentials.LapsCredentialManager>();

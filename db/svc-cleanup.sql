@@ -6,6 +6,10 @@ CREATE TABLE tblSoftware (
     softID int NOT NULL,
     softwareVersion nvarchar(300) NULL,
     Installdate nvarchar(50) NULL,
+    InstallLocation nvarchar(1000) NULL,
+    CurrentUser bit NOT NULL DEFAULT 0,
+    MSI bit NOT NULL DEFAULT 0,
+    MsStore bit NOT NULL DEFAULT 0,
     Lastchanged datetime NULL
 )
 GO
@@ -83,32 +87,10 @@ CREATE TABLE tblLoginLog (
     Date datetime NOT NULL
 )
 GO
-CREATE TABLE tblUsers (
-    UserID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    AssetID int NOT NULL,
-    Name nvarchar(300) NULL,
-    Lastchanged datetime NULL
-)
-GO
 CREATE TABLE tblConfigLog (
     LogID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     UserID int NOT NULL,
     Date datetime NOT NULL
-)
-GO
-CREATE TABLE tblUptime (
-    UptimeID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    AssetID int NOT NULL,
-    EventType int NULL,
-    EventTime datetime NOT NULL
-)
-GO
-CREATE TABLE tblCPlogoninfo (
-    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    AssetID int NOT NULL,
-    Username nvarchar(300) NULL,
-    Domain nvarchar(300) NULL,
-    logontime datetime NOT NULL
 )
 GO
 CREATE TABLE tblLinuxUser (
@@ -232,56 +214,6 @@ CREATE TABLE tblVmwareProductInfo (
     VcenterID int NULL
 )
 GO
-CREATE TABLE tblHyperVGuestNetwork (
-    HyperVGuestNetworkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    HyperVGuestID int NOT NULL
-)
-GO
-CREATE TABLE tblHyperVLog (
-    HyperVLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    HyperVHostScannedId int NOT NULL,
-    HyperVGuestId int NULL,
-    TimeGenerated datetime NOT NULL,
-    EventCode int NOT NULL,
-    EventType int NOT NULL,
-    SourceName nvarchar(300) NULL,
-    EventMessageId int NULL,
-    Lastchanged datetime NULL
-)
-GO
-CREATE TABLE tblWindowsCluster (
-    WindowsClusterId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Name nvarchar(300) NOT NULL,
-    Domain nvarchar(300) NULL,
-    Description nvarchar(500) NULL
-)
-GO
-CREATE TABLE tblWindowsClusterNode (
-    WindowsClusterNodeId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    WindowsClusterId int NOT NULL,
-    AssetID int NULL,
-    Lastchanged datetime NULL
-)
-GO
-CREATE TABLE tblWindowsClusterLog (
-    WindowsClusterLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    WindowsClusterNodeScannedId int NOT NULL,
-    HyperVGuestId int NULL,
-    TimeGenerated datetime NOT NULL,
-    EventCode int NOT NULL,
-    EventType int NOT NULL,
-    SourceName nvarchar(300) NULL,
-    EventMessageId int NULL,
-    Lastchanged datetime NULL
-)
-GO
-CREATE TABLE tblSoftwareUni (
-    SoftID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    softwareName nvarchar(300) NOT NULL,
-    SoftwarePublisher nvarchar(300) NULL,
-    Added datetime NOT NULL DEFAULT GETDATE()
-)
-GO
 CREATE TABLE tblLapsCredentials (
     AssetID int NOT NULL PRIMARY KEY,
     Password nvarchar(500) NULL,
@@ -402,6 +334,8 @@ GO
 CREATE TABLE tblmonitorhist (Trackercode int IDENTITY(1,1) NOT NULL PRIMARY KEY, AssetID int NOT NULL, Lastchanged datetime NOT NULL)
 GO
 -- Columns that the cleanup reads of tables made before this file.
+ALTER TABLE tblSoftwareUni ADD Added datetime NULL
+GO
 ALTER TABLE tblAssets ADD LastActiveScan datetime NULL
 GO
 ALTER TABLE tblAssetCustom ADD PreventCleanup bit NULL

@@ -1,6 +1,7 @@
-using System.Collections.Generic;
+using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using Ralvorix.EF.Toolkit;
+using System.Collections.Generic;
 
 namespace PrineMex.IBL
 {
@@ -9,6 +10,9 @@ namespace PrineMex.IBL
     /// </summary>
     public interface IAssetCustomManager
     {
+        void SetAssetCustomState(int assetId, AssetCustomStateEnum state, IDbContext dbContext);
+        AssetCustom GetAssetCustomByAssetId(int assetId, IDbContext dbContext);
+
         void SetAssetCustomState(List<int> assetIds, AssetCustomStateEnum state, IDbContext dbContext);
     }
 }

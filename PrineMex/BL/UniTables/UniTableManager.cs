@@ -15,7 +15,7 @@ namespace PrineMex.BL.UniTables
 
         public void CleanUpUniTables(int days, IDbContext context)
         {
-            db.ExecuteNonQuery(context.Connection, @"DELETE FROM tblSoftwareUni WHERE Added < DATEADD(day, @days, GETDATE())
+            db.ExecuteNonQuery(context.Connection, @"DELETE FROM tblSoftwareUni WHERE (Added IS NULL OR Added < DATEADD(day, @days, GETDATE()))
                 AND NOT EXISTS (SELECT 1 FROM tblSoftware WHERE tblSoftware.softID = tblSoftwareUni.SoftID)
                 AND NOT EXISTS (SELECT 1 FROM tblSoftwareHist WHERE tblSoftwareHist.softid = tblSoftwareUni.SoftID)
                 AND NOT EXISTS (SELECT 1 FROM tblMacApplications WHERE tblMacApplications.softID = tblSoftwareUni.SoftID)", db.NewDBParameter("@days", -days));

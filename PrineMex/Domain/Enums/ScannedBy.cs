@@ -18,6 +18,8 @@ namespace PrineMex.Domain.Enums
         Intune = 128,
         ChromeOs = 256,
         /// <summary>Found by the passive AssetRadar listener.</summary>
-        AssetRadar = 8
+        AssetRadar = 8,
+        /// <summary>Found through another asset's scan, as a Hyper-V host's guest.</summary>
+        Indirect = 16
     }
 }

@@ -1,11 +1,12 @@
 namespace PrineMex.Domain.WindowsCluster
 {
     /// <summary>
-    /// A Windows failover cluster (tblWindowsCluster).
+    /// The Windows failover cluster that a scanned node belongs to (tblWindowsCluster).
     /// </summary>
     public class WindowsCluster
     {
         public int Id { get; set; }
         public string Name { get; set; }
+        public string Description { get; set; }
     }
 }

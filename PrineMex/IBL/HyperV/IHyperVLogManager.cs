@@ -1,5 +1,7 @@
-using System.Collections.Generic;
+using System;
+using PrineMex.Domain.HyperV;
 using Ralvorix.EF.Toolkit;
+using System.Collections.Generic;
 
 namespace PrineMex.IBL.HyperV
 {
@@ -8,6 +10,8 @@ namespace PrineMex.IBL.HyperV
     /// </summary>
     public interface IHyperVLogManager
     {
+        void SaveHyperVLogsOfAsset(HyperVLogs hyperVLogs, int assetId, DateTime scanStart, IDbContext dbContext);
+
         /// <summary>Removes the events older than the days of the hosts of the server.</summary>
         void RemoveOlderThanAndSave(int days, string serverName, IDbContext dbContext);
         void RemoveAllAndSave(string serverName, IDbContext dbContext);

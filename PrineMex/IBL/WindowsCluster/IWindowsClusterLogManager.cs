@@ -1,5 +1,7 @@
-using System.Collections.Generic;
+using System;
+using PrineMex.Domain.WindowsCluster;
 using Ralvorix.EF.Toolkit;
+using System.Collections.Generic;
 
 namespace PrineMex.IBL.WindowsCluster
 {
@@ -8,6 +10,8 @@ namespace PrineMex.IBL.WindowsCluster
     /// </summary>
     public interface IWindowsClusterLogManager
     {
+        void SaveWindowsClusterLogsOfAsset(WindowsClusterLogs windowsClusterLogs, int assetId, IDbContext dbContext, DateTime scanStart);
+
         /// <summary>Removes the events older than the days of the nodes of the server's assets.</summary>
         void RemoveOlderThanAndSave(int days, string serverName, IDbContext dbContext);
         void RemoveAllAndSave(string serverName, IDbContext dbContext);

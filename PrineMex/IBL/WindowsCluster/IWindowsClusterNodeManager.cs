@@ -1,14 +1,16 @@
+using Ralvorix.EF.Toolkit;
 using System.Collections.Generic;
 using PrineMex.Domain.WindowsCluster;
-using Ralvorix.EF.Toolkit;
 
 namespace PrineMex.IBL.WindowsCluster
 {
     /// <summary>
-    /// The Windows clusters' nodes and the assets that they are (tblWindowsClusterNode).
+    /// The Windows clusters and the assets that are their nodes (tblWindowsCluster, tblWindowsClusterNode).
     /// </summary>
     public interface IWindowsClusterNodeManager
     {
+        void ScanAndSaveWindowsClusterNodeOfAsset(int assetId, bool scannedByAgent, string domain, string userName, string password, Domain.WindowsCluster.WindowsCluster windowsCluster, IDbContext dbContext);
+
         List<WindowsClusterNode> GetAll(IDbContext dbContext);
         List<int> GetWindowsClusterNodeIdsByAssetIds(List<int> assetIds);
         /// <summary>Keeps the nodes of the assets, no longer linked to them.</summary>

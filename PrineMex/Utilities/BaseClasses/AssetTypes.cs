@@ -57,6 +57,8 @@ namespace PrineMex.Utilities.BaseClasses
         Server = 29,
         Laptop = 30,
         AzureResourceGroup = 31,
-        AWSContainer = 45
+        AWSContainer = 45,
+        /// <summary>A guest machine of a Hyper-V host (the type that the asset type exclusions name 92).</summary>
+        VIRTUALMACHINE = 92
     }
 }
