@@ -340,8 +340,6 @@ ALTER TABLE tblAssets ADD LastActiveScan datetime NULL
 GO
 ALTER TABLE tblAssetCustom ADD PreventCleanup bit NULL
 GO
-ALTER TABLE tblState ADD CloudId uniqueidentifier NULL
-GO
 ALTER TABLE tsysAssetTypes ADD CloudId uniqueidentifier NULL
 GO
 ALTER TABLE tblIntuneDevice ADD IntuneContainerId int NULL

@@ -3,3 +3,9 @@ namespace LS.Helpers { }
 namespace LS.Models.List { }
 namespace RalvorixSecurity.Authentications { }
 namespace LS.IDAL.Windows { }
+namespace LS.Controllers.ActiveDirectory { }
+namespace LS.DAL.ActiveDirectory { }
+namespace LS.Languages { }
+namespace LS.Memory { }
+namespace LS.ViewModel { }
+namespace LS.Attributes { }
