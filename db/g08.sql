@@ -174,7 +174,7 @@ CREATE TABLE tblAzureResourceGroup (
     Tags nvarchar(max) NULL
 )
 GO
-ALTER TABLE tblAzureVirtualMachine ADD ResourceGroupId int NULL
+ALTER TABLE tblAzureVirtualMachine ADD AzureResourceGroupId int NULL
 GO
 ALTER TABLE tblAzureVirtualMachine ADD SubnetId int NULL
 GO
