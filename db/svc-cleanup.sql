@@ -136,14 +136,6 @@ CREATE TABLE tblAzureAdDevice (
     LastSeen datetime NULL
 )
 GO
-CREATE TABLE tblAzureAdUser (
-    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    AzureAdScanningTargetId int NULL,
-    UserPrincipalName nvarchar(300) NULL,
-    AccountEnabled bit NOT NULL DEFAULT 1,
-    LastSeen datetime NULL
-)
-GO
 CREATE TABLE tblAzureAdGroup (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AzureAdScanningTargetId int NULL,
@@ -334,6 +326,12 @@ GO
 CREATE TABLE tblmonitorhist (Trackercode int IDENTITY(1,1) NOT NULL PRIMARY KEY, AssetID int NOT NULL, Lastchanged datetime NOT NULL)
 GO
 -- Columns that the cleanup reads of tables made before this file.
+ALTER TABLE tblAzureAdUser ADD AzureAdScanningTargetId int NULL
+GO
+ALTER TABLE tblAzureAdUser ADD AccountEnabled bit NOT NULL DEFAULT 1
+GO
+ALTER TABLE tblAzureAdUser ADD LastSeen datetime NULL
+GO
 ALTER TABLE tblSoftwareUni ADD Added datetime NULL
 GO
 ALTER TABLE tblAssets ADD LastActiveScan datetime NULL
@@ -343,8 +341,6 @@ GO
 ALTER TABLE tsysAssetTypes ADD CloudId uniqueidentifier NULL
 GO
 ALTER TABLE tblIntuneDevice ADD IntuneContainerId int NULL
-GO
-ALTER TABLE tblAirWatchDevice ADD AirWatchOrganizationGroupId int NULL
 GO
 ALTER TABLE tblAirWatchUser ADD AirWatchOrganizationGroupId int NULL
 GO
