@@ -4,12 +4,20 @@ namespace LS.Enums
     public enum AssetType
     {
         Windows = -1,
+        Workstation = -1,
         Unknown = 0,
         Linux = 2,
         Macintosh = 3,
         AppleMacs = 3,
         UNIX = 4,
+        SNMPDevice = 12,
+        VMWareCenter = 13,
+        XenServer = 14,
+        XenPool = 15,
         Printer = 16,
+        VMWareHost = 18,
+        Network_Router = 20,
+        ChromeOS = 25,
         AwsEc2Environment = 45,
         Location = 66,
         AndroidsAndTablets = 83,
@@ -22,6 +30,13 @@ namespace LS.Enums
         WindowsCellphones = 87,
         WindowsPhone = 87,
         Cellphones = 88,
-        CellPhone = 88
+        CellPhone = 88,
+        Computer = 89,
+        WifiDevice = 90,
+        XenHost = 91,
+        Network_Firewall = 92,
+        LS_AccessPoint = 93,
+        ChromeVR = 94,
+        OperationalTechnology = 210
     }
 }

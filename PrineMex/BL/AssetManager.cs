@@ -9,6 +9,7 @@ using PrineMex.IBL;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
 using Ralvorix.EF.Toolkit;
+using PrineMex.Utilities.BaseClasses;
 
 namespace PrineMex.BL
 {
@@ -127,6 +128,40 @@ namespace PrineMex.BL
                 db.NewDBParameter("@server", (object)asset.Scanserver ?? DBNull.Value), db.NewDBParameter("@scannedby", (int)asset.ScannedBy),
                 db.NewDBParameter("@firstseen", asset.Firstseen == default ? DateTime.Now : asset.Firstseen), db.NewDBParameter("@id", asset.Id)
             };
+        }
+
+        private const string RecognitionColumns = "AssetID AS Id, AssetUnique, AssetName, Assettype, Scanserver, Mac, IPAddress, Domain, FQDN, Firstseen, Lastseen";
+
+        public List<Asset> GetAssetRadarAssetsNotLastSeen(DateTime lastSeenBefore, List<AssetTypes> assetTypes, string serverName, IDbContext dbContext)
+        {
+            string types = assetTypes.Count == 0 ? string.Empty : $" AND Assettype IN ({string.Join(",", assetTypes.Select(t => (int)t))})";
+            using (DataTable table = db.ExecuteDataset(dbContext.Connection, $"SELECT {RecognitionColumns} FROM tblAssets WHERE Scanserver = @server AND (ScannedBy & @radar) = @radar AND Lastseen < @before{types}",
+                       db.NewDBParameter("@server", serverName), db.NewDBParameter("@radar", (int)ScannedBy.AssetRadar), db.NewDBParameter("@before", lastSeenBefore)))
+            {
+                return Utils.DataTableToList<Asset>(table);
+            }
+        }
+
+        public void Remove(List<int> assetIds, IDbContext dbContext)
+        {
+            foreach (int assetId in assetIds)
+            {
+                RemoveBy(assetId, dbContext);
+            }
+        }
+
+        public void RemoveBy(int assetId, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, "DELETE FROM tblAssetCustom WHERE AssetID = @id", db.NewDBParameter("@id", assetId));
+            db.ExecuteNonQuery(dbContext.Connection, "DELETE FROM tblAssets WHERE AssetID = @id", db.NewDBParameter("@id", assetId));
+        }
+
+        public IList<Asset> GetAssetsNotYetAddedToRecognition(IDbContext dbContext)
+        {
+            using (DataTable table = db.ExecuteDataset(dbContext.Connection, $"SELECT {RecognitionColumns} FROM tblAssets WHERE Mac IS NOT NULL AND Mac <> '' AND Mac NOT IN (SELECT MacAddress FROM tblDeviceFingerPrint)"))
+            {
+                return Utils.DataTableToList<Asset>(table);
+            }
         }
     }
 }

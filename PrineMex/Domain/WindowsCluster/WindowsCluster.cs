@@ -5,6 +5,7 @@ namespace PrineMex.Domain.WindowsCluster
     /// </summary>
     public class WindowsCluster
     {
+        public int Id { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
     }

@@ -8,5 +8,7 @@ namespace PrineMex.IBL.ExtendedDisplay
     public interface IExtendedDisplayManager
     {
         void ExtendDisplayData(string model, string manufacturer, int assetId, IDbContext dbContext);
+        /// <summary>Removes what the catalog added to the assets' screens (tblExtendedDisplayUni, which tblAssetCustom.ExtendedDisplayUniId points at).</summary>
+        void RemoveAllExtendedDisplayData(IDbContext dbContext);
     }
 }
