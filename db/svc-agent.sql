@@ -684,7 +684,7 @@ GO
 CREATE TABLE tblWindowsClusterNode (
     WindowsClusterNodeId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     WindowsClusterId int NOT NULL,
-    AssetId int NOT NULL,
+    AssetId int NULL,
     Lastchanged datetime NULL
 )
 GO

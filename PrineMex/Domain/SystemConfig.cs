@@ -16,6 +16,8 @@ namespace PrineMex.Domain
         public string WebsiteAccess { get; set; }
         public DateTime? LastUpdateCheck { get; set; }
         public bool IsExtendedDisplayScanningEnabled { get; set; }
+        /// <summary>Whether the cleanup leaves SQL Server's log files as they are.</summary>
+        public bool DoNotShrinkLogFiles { get; set; }
         /// <summary>The newest LsPush version; a scan by an older one is flagged on its asset.</summary>
         public string LatestLsPushVersion { get; set; }
     }

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using PrineMex.Domain;
 using PrineMex.Domain.Scanning;
 using Ralvorix.EF.Toolkit;
+using PrineMex.Utilities.BaseClasses;
+using System;
 
 namespace PrineMex.IBL
 {
@@ -17,5 +19,12 @@ namespace PrineMex.IBL
         Asset GetAssetByAssetUnique(string assetUnique, IDbContext dbContext);
         Asset AddAndSaveHyperV(IDbContext dbContext, Asset asset, string manufacturer, string model);
         void UpdateAndSave(Asset asset, IDbContext dbContext);
+
+        /// <summary>The server's assets that its asset radar found and last saw before the time, of the given types (any where none are given).</summary>
+        List<Asset> GetAssetRadarAssetsNotLastSeen(DateTime lastSeenBefore, List<AssetTypes> assetTypes, string serverName, IDbContext dbContext);
+        void Remove(List<int> assetIds, IDbContext dbContext);
+        void RemoveBy(int assetId, IDbContext dbContext);
+        /// <summary>The assets whose MAC is no recognition fingerprint yet (tblDeviceFingerPrint).</summary>
+        IList<Asset> GetAssetsNotYetAddedToRecognition(IDbContext dbContext);
     }
 }

@@ -3,6 +3,7 @@ using PrineMex.Domain.HyperV;
 using PrineMex.IBL.HyperV;
 using PrineMex.Utilities.Data;
 using Ralvorix.EF.Toolkit;
+using System.Collections.Generic;
 
 namespace PrineMex.BL.HyperV
 {
@@ -34,6 +35,29 @@ namespace PrineMex.BL.HyperV
                     db.ExecuteNonQuery(dbContext.Connection, "INSERT INTO tblHyperVLog (HyperVHostScannedId, TimeGenerated, EventCode, EventType, SourceName, EventMessageId, Lastchanged) VALUES (@assetid, @time, @code, @type, @source, @message, @scanned)", parameters());
                 }
             }
+        }
+
+        private const string OfServer = "HyperVHostScannedId IN (SELECT AssetID FROM tblAssets WHERE Scanserver = @server)";
+
+        public void RemoveOlderThanAndSave(int days, string serverName, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, $"DELETE FROM tblHyperVLog WHERE {OfServer} AND TimeGenerated < DATEADD(day, @days, GETDATE())",
+                db.NewDBParameter("@server", serverName), db.NewDBParameter("@days", -days));
+        }
+
+        public void RemoveAllAndSave(string serverName, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, $"DELETE FROM tblHyperVLog WHERE {OfServer}", db.NewDBParameter("@server", serverName));
+        }
+
+        public void RemoveAndCleanupHyperVLogForAssetIds(List<int> assetIds, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, $"DELETE FROM tblHyperVLog WHERE HyperVHostScannedId IN ({string.Join(",", assetIds)})");
+        }
+
+        public void CleanupHyperVLogForHyperVGuestId(int hyperVGuestId, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, "UPDATE tblHyperVLog SET HyperVGuestId = NULL WHERE HyperVGuestId = @guest", db.NewDBParameter("@guest", hyperVGuestId));
         }
     }
 }

@@ -6,6 +6,7 @@ namespace PrineMex.Domain.Enums
     public enum AssetCustomStateEnum
     {
         Active = 1,
+        Normal = Active,
         NotActive = 2
     }
 }
