@@ -50,6 +50,25 @@ namespace LS.CF
                 case "EditPreferredDomainController":
                     if (posted) { ConfigActions.Answer(() => SaveDomainController(server)); return; }
                     break;
+                case "addscanningtext":
+                    if (posted)
+                    {
+                        ConfigActions.Answer(() =>
+                        {
+                            HttpPostedFile file = request.Files["FileText"];
+                            if (file == null || file.ContentLength == 0) return ConfigActions.Failed("Choose a .csv or .txt file.");
+                            var answer = new JsReturnObject();
+                            using (var reader = new System.IO.StreamReader(file.InputStream))
+                                for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
+                                    answer.AddedRows.Add(line.Split(',', ';', '\t').Select(cell => (object)cell.Trim()).ToArray());
+                            return answer;
+                        });
+                        return;
+                    }
+                    break;
+                case "loadimportranges":
+                    if (posted) { ConfigActions.Answer(() => ImportRanges(server)); return; }
+                    break;
                 case "delPrefDomainController":
                     ConfigActions.Answer(() => Done(DB.ExecuteNonQuery("DELETE FROM tsysDomainControllers WHERE DomainControllerID = @id", DB.NewDBParameter("@id", Convert.ToInt32(request["id"])))));
                     return;
@@ -180,6 +199,36 @@ namespace LS.CF
             if (count < 0 || !int.TryParse(timeout, out seconds)) return ",";
             TimeSpan time = TimeSpan.FromSeconds((double)count * seconds / Math.Max(1, threads));
             return string.Format("{0} days {1} hours {2} minutes {3} second(s)", time.Days, time.Hours, time.Minutes, time.Seconds) + "," + (time > TimeSpan.FromDays(1) ? "#FF0000" : "#000000");
+        }
+
+        /// <summary>
+        /// The IP ranges of an uploaded CSV file (loadimportranges): a line each, start and end address and a description,
+        /// split by commas or semicolons; each range is scanned every day at the time it is imported, as the add form proposes.
+        /// </summary>
+        private static JsReturnObject ImportRanges(string server)
+        {
+            HttpPostedFile file = ConfigActions.Request.Files["FileUpload"];
+            if (file == null || file.ContentLength == 0) return ConfigActions.Failed("Choose a CSV file to import.");
+            DateTime now = Convert.ToDateTime(DB.ExecuteScalar("SELECT GETDATE()"));
+            var errors = new List<string>();
+            int imported = 0, line = 0;
+            using (var reader = new System.IO.StreamReader(file.InputStream))
+                for (string text = reader.ReadLine(); text != null; text = reader.ReadLine())
+                {
+                    string[] cells = text.Split(',', ';').Select(c => c.Trim().Trim('"')).ToArray();
+                    line++;
+                    if (cells.Length < 2 || IpRange.Count(cells[0], cells[1]) < 0)
+                    {
+                        if (text.Trim() != "" && line > 1) errors.Add("line " + line + ": " + HttpUtility.HtmlEncode(text));
+                        continue;
+                    }
+                    DB.ExecuteNonQuery(@"INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend, Description, SavePingedIP, Day1, Day1Time, Day2, Day2Time, Day3, Day3Time,
+                        Day4, Day4Time, Day5, Day5Time, Day6, Day6Time, Day7, Day7Time) VALUES (@server, @start, @end, @description, 1, 1, @time, 1, @time, 1, @time, 1, @time,
+                        1, @time, 1, @time, 1, @time)", DB.NewDBParameter("@server", server), DB.NewDBParameter("@start", cells[0]), DB.NewDBParameter("@end", cells[1]),
+                        DB.NewDBParameter("@description", cells.Length > 2 ? cells[2] : ""), DB.NewDBParameter("@time", now));
+                    imported++;
+                }
+            return new JsReturnObject { Error = imported == 0, Emsg = " " + imported + " IP range(s) imported." + (errors.Count > 0 ? "<br/>Not imported: " + string.Join("<br/>", errors) : "") };
         }
 
         /// <summary>The test id (data-cy) of an authentication choice of the Microsoft cloud service credential.</summary>

@@ -82,6 +82,26 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void Ip_ranges_are_imported_from_a_csv_file_and_a_bad_line_is_named()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string url = Actions + server + "&action=loadimportranges";
+                string form = client.GetStringAsync(url).Result;
+                var content = new MultipartFormDataContent
+                {
+                    { new StringContent(WebUtility.HtmlDecode(Regex.Match(form, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value)), "__VIEWSTATE" },
+                    { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("Start,End,Description\n10.5.0.1,10.5.0.50,imported\n10.5.1.1,nothing\n")), "FileUpload", "ranges.csv" }
+                };
+                string answer = client.PostAsync(url, content).Result.Content.ReadAsStringAsync().Result;
+                Assert.Contains("1 IP range(s) imported.<br/>Not imported: line 3: 10.5.1.1,nothing", answer);
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysIPScanRanges WHERE Ipstart = '10.5.0.1' AND Ipend = '10.5.0.50' AND Day7 = 1 AND Servername = @p0", server)));
+                Sql.Execute(site.Database, "DELETE FROM tsysIPScanRanges WHERE Description = 'imported'");
+            }
+        }
+
+        [Fact]
         public void A_windows_computer_is_edited_into_a_recurring_schedule_and_its_form_shows_it()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysAdsischedule (Servername, ScanType, ScanTarget, NetbiosDomain) VALUES (@p0, 1, 'pc-edit', 'CORP')", server);
