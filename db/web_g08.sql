@@ -82,3 +82,39 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByH
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVGuestId = @HyperVGuestId ORDER BY tblHyperVLog.TimeGenerated DESC')
 GO
+-- An asset's history (Hist.aspx): when it was first seen and what its scans added or removed, newest first, by the hour.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50comphistory', 'SELECT ''firstseen'' AS item, 1 AS action, tblAssets.Firstseen AS lastchanged,
+    DATEADD(hour, DATEDIFF(hour, ''2000-01-01'', tblAssets.Firstseen), ''2000-01-01'') AS byhour, 0 AS trackercode
+FROM tblAssets WHERE tblAssets.AssetID = @comp AND tblAssets.Firstseen IS NOT NULL
+UNION ALL
+SELECT ''software'', tblSoftwareHist.Action, tblSoftwareHist.Lastchanged,
+    DATEADD(hour, DATEDIFF(hour, ''2000-01-01'', tblSoftwareHist.Lastchanged), ''2000-01-01''), tblSoftwareHist.Trackercode
+FROM tblSoftwareHist WHERE tblSoftwareHist.AssetID = @comp
+ORDER BY 3 DESC')
+GO
+-- The software tabs (softcomp.aspx, softlinux.aspx): a program's approval (0 none, 1 approved, 2 denied) and the product
+-- keys of an asset's software (db/svc-agent.sql's tables).
+ALTER TABLE tblSoftwareUni ADD Approved int NULL
+GO
+ALTER TABLE tblSerialnumber ADD Product nvarchar(300) NULL
+GO
+ALTER TABLE tblSerialnumber ADD ProductID nvarchar(300) NULL
+GO
+ALTER TABLE tblSerialnumber ADD Productkey nvarchar(300) NULL
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinux', 'SELECT tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version,
+    tblSoftwareUni.SoftwarePublisher AS Publisher, COALESCE(tblSoftwareUni.Approved, 0) AS approved,
+    CASE tblLinuxSoftware.Type WHEN 1 THEN ''Package'' WHEN 2 THEN ''Snap'' WHEN 3 THEN ''Flatpak'' ELSE ''Not bundled'' END AS Type,
+    tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path,
+    tblLinuxSoftware.Installdate AS installdate
+FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
+WHERE tblLinuxSoftware.AssetID = @assetid ORDER BY tblSoftwareUni.softwareName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinuxfiltered', 'SELECT tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version,
+    tblSoftwareUni.SoftwarePublisher AS Publisher, COALESCE(tblSoftwareUni.Approved, 0) AS approved,
+    CASE tblLinuxSoftware.Type WHEN 1 THEN ''Package'' WHEN 2 THEN ''Snap'' WHEN 3 THEN ''Flatpak'' ELSE ''Not bundled'' END AS Type,
+    tblLinuxSoftware.Description, tblLinuxSoftware.Size, tblLinuxSoftware.Architecture, tblLinuxSoftware.ApplicationId, tblLinuxSoftware.Path,
+    tblLinuxSoftware.Installdate AS installdate
+FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
+WHERE tblLinuxSoftware.AssetID = @assetid AND tblLinuxSoftware.Type = @type ORDER BY tblSoftwareUni.softwareName')
+GO
