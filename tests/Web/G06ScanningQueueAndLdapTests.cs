@@ -24,7 +24,7 @@ namespace Tests.Web
             using (HttpClient client = site.NewClient())
             {
                 WebConsole.LogIn(client, "admin", "admin");
-                string page = client.GetStringAsync("Scanning/ScanningQueue/").Result;
+                string page = client.GetStringAsync("Scanning/ScanningQueue/?server=" + server).Result;
                 Assert.Contains("<title>Scanning queue | Scanning</title>", page);
                 Assert.Contains("<h3>Windows computers: 1 in the queue, 0 being scanned</h3>", page);
                 Assert.Contains("<h3>IP addresses: 1 in the queue, 1 being scanned</h3>", page);
@@ -33,8 +33,8 @@ namespace Tests.Web
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysCurrentScans WHERE scanserver = @p0 AND scantype = 1", server)));
                 Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysCurrentScans WHERE scanserver = @p0 AND scantype = 4", server)));
                 Assert.True((bool)Sql.Scalar(site.Database, "SELECT ClearQueue FROM tsysASServers WHERE Servername = @p0", server));
-                Sql.Execute(site.Database, "DELETE FROM tsysCurrentScans");
-                Sql.Execute(site.Database, "UPDATE tsysASServers SET ClearQueue = 0");
+                Sql.Execute(site.Database, "DELETE FROM tsysCurrentScans WHERE scanserver = @p0", server);
+                Sql.Execute(site.Database, "UPDATE tsysASServers SET ClearQueue = 0 WHERE Servername = @p0", server);
             }
         }
 

@@ -46,7 +46,7 @@ namespace Tests.Web
             using (HttpClient client = site.NewClient())
             {
                 WebConsole.LogIn(client, "admin", "admin");
-                HttpResponseMessage response = client.GetAsync("Scanning/ScanningMethods/Default.aspx").Result;
+                HttpResponseMessage response = client.GetAsync("Scanning/ScanningMethods/Default.aspx?server=" + server).Result;
                 string page = response.Content.ReadAsStringAsync().Result;
                 Assert.Equal(HttpStatusCode.OK, response.StatusCode);
                 Assert.Contains("<title>Scanning Methods | Scanning</title>", page);
