@@ -1,5 +1,8 @@
 -- The dashboard's rows in the web console's tables of db/web.sql (G11): the widgets a tab can hold (tsysWebControls)
 -- and the widgets' queries (tsysDBObjects).
+-- the user's picture (the active agents and users widgets)
+ALTER TABLE htblusers ADD img nvarchar(250) NULL
+GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web note', 'images/widgets/note.png', 'Controls/note.aspx', 0)
 GO
 -- The widgets' queries (views and procedures on SQL Server; their text here, as LS.DB.ExecuteObject reads it)
@@ -86,4 +89,20 @@ GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Active discovery hubs', 'images/widgets/hub.png', 'Widgets/NumberOfConnectedHubs.aspx', 0)
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('OT assets', 'images/widgets/ot.png', 'Widgets/NumberOfOtAssets.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tickets', 'images/widgets/tickets.png', 'Widgets/Tickets.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('New ticket', 'images/widgets/newticket.png', 'Widgets/NewTicket.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tickets per month', 'images/widgets/tickets.png', 'Widgets/MonthlyTickets.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Ticket state summary', 'images/widgets/tickets.png', 'Widgets/StateSummary.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Active agents', 'images/widgets/agents.png', 'Widgets/ActiveAgents.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Active users', 'images/widgets/users.png', 'Widgets/ActiveClients.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Helpdesk news', 'images/widgets/news.png', 'Widgets/HelpdeskNews.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tasks', 'images/widgets/tasks.png', 'Widgets/Tasks.aspx', 0)
 GO

@@ -17,7 +17,7 @@ public partial class Widgets_ActiveAgents : LS.BaseControl
     protected void Page_Load(object sender, EventArgs e)
     {
         // Only agents may view this list; others are redirected before the query runs.
-        User.Current().CheckAgentRedirect();
+        LS.User.Current().CheckAgentRedirect();
 
         var additionalusers = new Dictionary<string, WebUser>();
         var allusers = DB.ExecuteDataset("SELECT DISTINCT u.name, u.username, u.userdomain, u.userid, u.img\n" +
@@ -31,7 +31,7 @@ public partial class Widgets_ActiveAgents : LS.BaseControl
                     "                                                         htblagentteam AS at ON at.teamid = t.teamid INNER JOIN\n" +
                     "                                                         htblagents AS a ON a.agentid = at.agentid INNER JOIN\n" +
                     "                                                         htblusers AS u ON u.userid = a.userid\n" +
-                    "                               WHERE        (u.username = @p1) AND (u.userdomain = @p2))) ", DB.NewDBParameter("@p1", User.Current().UserName), DB.NewDBParameter("@p2", User.Current().UserDomain));
+                    "                               WHERE        (u.username = @p1) AND (u.userdomain = @p2))) ", DB.NewDBParameter("@p1", LS.User.Current().UserName), DB.NewDBParameter("@p2", LS.User.Current().UserDomain));
 
         foreach (DataRow row in allusers.Rows)
         {

@@ -21,6 +21,8 @@ namespace Tests.Web
             return Regex.Replace(Regex.Replace(Regex.Replace(page, "<script.*?</script>|<style.*?</style>", "", RegexOptions.Singleline), "<[^>]*>|&nbsp;", " "), "\\s+", " ");
         }
 
+        private int group;
+
         [Fact]
         public void The_scan_status_group_and_count_widgets_show_the_servers_queues_groups_and_assets()
         {
@@ -31,11 +33,25 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO tsysCurrentScans (target, scanserver, scantype) VALUES ('PC3', 'G11LIVE', 1)");
             Sql.Execute(site.Database, "INSERT INTO tsysCurrentScans (target, scanserver, scantype) VALUES ('10.0.0.1', 'G11LIVE', 2)");
             Sql.Execute(site.Database, "INSERT INTO tblAssetGroups (AssetGroup, Dynamic) VALUES ('G11 static', 0)");
-            int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups"));
+            group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups"));
             Sql.Execute(site.Database, "INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) VALUES (@p0, -21)", group);
             Sql.Execute(site.Database, "INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) VALUES (@p0, -22)", group);
-            int before = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssets WHERE Assettype = 210"));
             Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G11PLC', 'G11PLC', 210)");
+            try
+            {
+                Check();
+            }
+            finally
+            {
+                // other pages (the configuration's server pop-ups, the server log) list every scanning server
+                Sql.Execute(site.Database, "DELETE FROM tsysASServers WHERE Servername IN ('G11LIVE', 'G11GONE')");
+                Sql.Execute(site.Database, "DELETE FROM tsysCurrentScans WHERE scanserver = 'G11LIVE'");
+            }
+        }
+
+        private void Check()
+        {
+            int before = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssets WHERE Assettype = 210")) - 1;
             using (HttpClient client = G11DashboardTests.Admin(site))
             {
                 client.GetStringAsync("Default.aspx").Wait();   // the dashboard, which reads the license the widget shows

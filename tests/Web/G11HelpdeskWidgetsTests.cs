@@ -1,0 +1,57 @@
+using System;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The helpdesk's widgets: the tickets of the agent (the built-in admin is agent 1) counted by state, month and element.</summary>
+    [Collection("Web")]
+    public class G11HelpdeskWidgetsTests
+    {
+        private readonly WebConsole site;
+
+        public G11HelpdeskWidgetsTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private static string Text(string page)
+        {
+            return Regex.Replace(Regex.Replace(Regex.Replace(page, "<script.*?</script>|<style.*?</style>", "", RegexOptions.Singleline), "<[^>]*>|&nbsp;", " "), "\\s+", " ");
+        }
+
+        [Fact]
+        public void The_ticket_widgets_count_the_agents_tickets_by_state_month_and_element_as_their_settings_say()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblticketstates (statename, color) VALUES ('G11 waiting', '#123456')");
+            int state = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ticketstateid) FROM htblticketstates"));
+            Sql.Execute(site.Database, "INSERT INTO htblpriorities (name, color) VALUES ('G11 urgent', '#654321')");
+            int priority = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(priority) FROM htblpriorities"));
+            for (int i = 0; i < 2; i++)
+                Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], agentid, tickettypeid, priority, sourceid) VALUES (@p0, 'G11 ticket', @p1, 1, 1, @p2, 1)",
+                    state, new DateTime(DateTime.Now.Year, 1, 15), priority);
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], tickettypeid, priority, sourceid) VALUES (@p0, 'G11 unassigned', @p1, 1, @p2, 1)",
+                state, new DateTime(DateTime.Now.Year, 3, 1), priority);
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string tickets = G11WidgetSettingsTests.Widget(site, client, "Widgets/Tickets.aspx");
+                Assert.Contains(" G11 waiting 2 ", Text(client.GetStringAsync("Widgets/Tickets.aspx?TabControlID=" + tickets).Result));
+                G11DashboardTests.Post(client, "Widgets/Tickets.aspx?TabControlID=" + tickets, "__VIEWSTATE", "", "type", "2");   // his teams' tickets: he is in none
+                Assert.DoesNotContain("G11 waiting", Text(client.GetStringAsync("Widgets/Tickets.aspx?TabControlID=" + tickets).Result));
+
+                string monthly = G11WidgetSettingsTests.Widget(site, client, "Widgets/MonthlyTickets.aspx");
+                G11DashboardTests.Post(client, "Widgets/MonthlyTickets.aspx?TabControlID=" + monthly, "__VIEWSTATE", "", "monthwidgettype", "2", "monthwidgetyear", DateTime.Now.Year.ToString());
+                Assert.Matches(" G11 urgent 2 0 1 ", Text(client.GetStringAsync("Widgets/MonthlyTickets.aspx?TabControlID=" + monthly).Result));
+
+                string summary = G11WidgetSettingsTests.Widget(site, client, "Widgets/StateSummary.aspx");
+                G11DashboardTests.Post(client, "Widgets/StateSummary.aspx?TabControlID=" + summary, "__VIEWSTATE", "", "report", "2", "excludestates", "1");
+                string page = client.GetStringAsync("Widgets/StateSummary.aspx?TabControlID=" + summary).Result;
+                Assert.Matches(" G11 urgent 3( 0)* 3 ", Text(page));   // G11 waiting, the other states, the total
+                Assert.DoesNotContain("<th>Closed</th>", page);           // the state left out
+
+                Assert.Contains("helpdesk/NewTicket.aspx", client.GetStringAsync("Widgets/NewTicket.aspx?TabControlID=1").Result);
+            }
+        }
+    }
+}
