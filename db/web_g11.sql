@@ -1,8 +1,5 @@
 -- The dashboard's rows in the web console's tables of db/web.sql (G11): the widgets a tab can hold (tsysWebControls)
 -- and the widgets' queries (tsysDBObjects).
--- the user's picture (the active agents and users widgets)
-ALTER TABLE htblusers ADD img nvarchar(250) NULL
-GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web note', 'images/widgets/note.png', 'Controls/note.aspx', 0)
 GO
 -- The widgets' queries (views and procedures on SQL Server; their text here, as LS.DB.ExecuteObject reads it)
