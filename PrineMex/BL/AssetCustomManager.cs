@@ -6,6 +6,7 @@ using PrineMex.IBL;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
 using Ralvorix.EF.Toolkit;
+using System.Collections.Generic;
 
 namespace PrineMex.BL
 {
@@ -34,6 +35,11 @@ namespace PrineMex.BL
             {
                 return Utils.DataTableToList<AssetCustom>(table).FirstOrDefault();
             }
+        }
+
+        public void SetAssetCustomState(List<int> assetIds, AssetCustomStateEnum state, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, $"UPDATE tblAssetCustom SET State = @state WHERE AssetID IN ({string.Join(",", assetIds)})", db.NewDBParameter("@state", (int)state));
         }
     }
 }

@@ -51,6 +51,13 @@ namespace PrineMex.Utilities.BaseClasses
         Generic = 0,
         /// <summary>A monitor, whose warranty can be looked up.</summary>
         Monitor = 26,
+        /// <summary>The types that the database cleanup tells apart: a web site, computers by their chassis, and the cloud's containers (an AWS one is the web console's AWS EC2 environment).</summary>
+        Web = 27,
+        Desktop = 28,
+        Server = 29,
+        Laptop = 30,
+        AzureResourceGroup = 31,
+        AWSContainer = 45,
         /// <summary>A guest machine of a Hyper-V host (the type that the asset type exclusions name 92).</summary>
         VIRTUALMACHINE = 92
     }
