@@ -1,0 +1,85 @@
+-- svc-cleanup: the database cleanup settings of each scanning server (tsysASServers, made in web.sql; the directory ones that web_g06.sql adds are read too).
+ALTER TABLE tsysASServers ADD DELCOMP bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELHIST bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELSCCMCOMP bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NAADCOMP bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NACOMP bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NADICOMP bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RMADCOMP bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NonActiveAssetRadarComp bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NonActiveAssetRadarCompUnknownOnly bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelAssetRadarComp bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelAssetRadarCompUnknownOnly bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RMADUSER bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RemoveNotFoundAdGroups bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RefreshAzureAdDeviceDetails bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RemoveDisabledAzureAdDevices bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RemoveNotFoundAzureAdDevices bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RemoveNotFoundAzureAdGroups bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD RemoveNotFoundAzureAdUsers bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD SetDisabledAzureAdDevicesToNonActive bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD SetNotFoundAzureAdDevicesToNonActive bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELCOMPDAYS int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELDEPLOYMENTLOGDAYS int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELEVENTDAYS int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELHISTDAYS int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELLOGONINFO int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELSYSLOGDAYS int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELUptimeDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelAssetRadarCompUnknownOnlyDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelAssetRadarDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelAssetRadarLogDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelConfigurationLogDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelHyperVLogsDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelLapsDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelLoginLogDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelPerformanceCounterDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelSccmDataDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DelWindowsClusterLogsDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NACOMPDAYS int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NonActiveAssetRadarCompDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD NonActiveAssetRadarCompUnknownOnlyDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD ScanHistoryDays int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD UniTableCleanupDays int NOT NULL DEFAULT 0
+GO
