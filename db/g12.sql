@@ -114,5 +114,3 @@ CREATE TABLE tsysadmins (
     AdminName nvarchar(150) NOT NULL
 )
 GO
-ALTER TABLE tsysAssetTypes ADD CloudId uniqueidentifier NULL
-GO
