@@ -1,6 +1,7 @@
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using Ralvorix.EF.Toolkit;
+using System.Collections.Generic;
 
 namespace PrineMex.IBL
 {
@@ -11,5 +12,7 @@ namespace PrineMex.IBL
     {
         void SetAssetCustomState(int assetId, AssetCustomStateEnum state, IDbContext dbContext);
         AssetCustom GetAssetCustomByAssetId(int assetId, IDbContext dbContext);
+
+        void SetAssetCustomState(List<int> assetIds, AssetCustomStateEnum state, IDbContext dbContext);
     }
 }

@@ -2,6 +2,10 @@ using PrineMex.IBL.WindowsCluster;
 using PrineMex.Utilities;
 using PrineMex.Utilities.Data;
 using Ralvorix.EF.Toolkit;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using PrineMex.Domain.WindowsCluster;
 
 namespace PrineMex.BL.WindowsCluster
 {
@@ -40,6 +44,33 @@ namespace PrineMex.BL.WindowsCluster
                 db.ExecuteNonQuery(connection, "UPDATE tblWindowsClusterNode SET WindowsClusterId = @cluster, Lastchanged = GETDATE() WHERE AssetID = @assetid",
                     db.NewDBParameter("@cluster", clusterId), db.NewDBParameter("@assetid", assetId));
             }
+        }
+
+        public List<WindowsClusterNode> GetAll(IDbContext dbContext)
+        {
+            using (DataTable table = db.ExecuteDataset(dbContext.Connection, "SELECT WindowsClusterNodeId AS Id, WindowsClusterId, AssetID AS AssetId FROM tblWindowsClusterNode"))
+            {
+                return Utils.DataTableToList<WindowsClusterNode>(table);
+            }
+        }
+
+        public List<int> GetWindowsClusterNodeIdsByAssetIds(List<int> assetIds)
+        {
+            using (IDbConnection connection = db.NewDbConnection())
+            using (DataTable table = db.ExecuteDataset(connection, $"SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE AssetID IN ({string.Join(",", assetIds)})"))
+            {
+                return table.Rows.Cast<DataRow>().Select(row => System.Convert.ToInt32(row[0])).ToList();
+            }
+        }
+
+        public void UnlinkWindowsClusterNodesByAssetIds(List<int> assetIds, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, $"UPDATE tblWindowsClusterNode SET AssetID = NULL WHERE AssetID IN ({string.Join(",", assetIds)})");
+        }
+
+        public void RemoveByWindowsClusterIdAndSave(int windowsClusterId, IDbContext dbContext)
+        {
+            db.ExecuteNonQuery(dbContext.Connection, "DELETE FROM tblWindowsClusterNode WHERE WindowsClusterId = @id", db.NewDBParameter("@id", windowsClusterId));
         }
     }
 }
