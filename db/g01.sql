@@ -105,7 +105,8 @@ GO
 INSERT INTO tsysLabelDocs (type) VALUES ('8x3')
 GO
 -- GlobalActions.aspx: the notices closed (new features and installation notifications for the installation, info
--- blocks for a user, or for everyone without a UserId), the messages for the users and the ones they dismissed (notification.aspx)
+-- blocks for a user, or for everyone without a UserId), the messages for the users that they dismissed (notification.aspx; the
+-- messages, tblNotification, in db/svc-cleanup.sql)
 CREATE TABLE tsysNewFeaturesHidden (
     FeatureId int NOT NULL
 )
@@ -117,12 +118,6 @@ GO
 CREATE TABLE tsysInfoBlocksHidden (
     InfoBlockId int NOT NULL,
     UserId int NULL
-)
-GO
-CREATE TABLE tblNotification (
-    NotificationId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Content nvarchar(max) NOT NULL,
-    ExpirationDate datetime NULL
 )
 GO
 CREATE TABLE tblNotificationDismissed (

@@ -78,6 +78,7 @@ GO
 CREATE TABLE tblNotification (
     NotificationID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Title nvarchar(250) NULL,
+    Content nvarchar(max) NULL,
     ExpirationDate datetime NULL
 )
 GO
