@@ -103,3 +103,5 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Helpdesk
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tasks', 'images/widgets/tasks.png', 'Widgets/Tasks.aspx', 0)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('SCCM overview', 'images/widgets/sccm.png', 'Widgets/SCCMOverview.aspx', 0)
+GO

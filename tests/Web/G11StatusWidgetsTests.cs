@@ -62,6 +62,8 @@ namespace Tests.Web
                 Assert.Contains(" G11 static 2 ", Text(client.GetStringAsync("Widgets/GroupOverview.aspx?TabControlID=1").Result));
                 Assert.Equal("2", client.GetStringAsync("Widgets/GroupOverview.aspx?action=getdynamicgroupcount&dynamicGroupId=" + group).Result.Trim());
                 Assert.Contains(" " + (before + 1) + " OT assets ", Text(client.GetStringAsync("Widgets/NumberOfOtAssets.aspx?TabControlID=1").Result));
+                // the SCCM counts stay behind the license check: without a license the feature's error shows
+                Assert.Contains("SCCM Scanning is disabled", Text(client.GetStringAsync("Widgets/SCCMOverview.aspx?TabControlID=1").Result));
                 Assert.Contains(" 0 Active discovery hubs ", Text(client.GetStringAsync("Widgets/NumberOfConnectedHubs.aspx?TabControlID=1").Result));
             }
         }

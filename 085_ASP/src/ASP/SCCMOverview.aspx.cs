@@ -54,7 +54,7 @@ namespace ASP
             // rights never gets partial markup.
             LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SeeDashboardInformation);
 
-            License test = (License)Controllers.CacheController.GetFromCache(Enums.CacheItem.License);
+            License test = (License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
             // Without the SCCM feature licence, the feature error page is rendered in place of the
             // table. The return stops the table from being appended after it.
             if (!test.HasAccessToFeatures())
