@@ -128,3 +128,35 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwlocalcomputer', 'SE
     Thumbprint, StoreName AS Store, NotBefore AS [Valid from], NotAfter AS [Valid to], Archived
 FROM tblCertificates WHERE AssetID = @AssetID ORDER BY StoreName, Subject')
 GO
+-- Chrome OS devices (db/service.sql's tblChromeOs): what the Google API gives of them, and their recent users.
+ALTER TABLE tblChromeOs ADD PlatformVersion nvarchar(150) NULL
+GO
+ALTER TABLE tblChromeOs ADD FirmwareVersion nvarchar(150) NULL
+GO
+ALTER TABLE tblChromeOs ADD BootMode nvarchar(50) NULL
+GO
+ALTER TABLE tblChromeOs ADD Meid nvarchar(50) NULL
+GO
+ALTER TABLE tblChromeOs ADD OrgUnitPath nvarchar(500) NULL
+GO
+ALTER TABLE tblChromeOs ADD AnnotatedUser nvarchar(300) NULL
+GO
+ALTER TABLE tblChromeOs ADD Notes nvarchar(1000) NULL
+GO
+ALTER TABLE tblChromeOs ADD OrderNumber nvarchar(150) NULL
+GO
+ALTER TABLE tblChromeOs ADD LastSync datetime NULL
+GO
+ALTER TABLE tblChromeOs ADD LastEnrollmentTime datetime NULL
+GO
+ALTER TABLE tblChromeOs ADD SupportEndDate datetime NULL
+GO
+ALTER TABLE tblChromeOs ADD WillAutoRenew bit NULL
+GO
+CREATE TABLE tblChromeOsRecentUsers (
+    RecentUserId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ChromeOsId int NOT NULL,
+    Email nvarchar(300) NOT NULL,
+    Type nvarchar(50) NULL
+)
+GO

@@ -152,5 +152,32 @@ namespace Tests.Web
                 Assert.Contains("Dashboard compliance", Section(client, "AssetInDashboard", linux));
             }
         }
+
+        [Fact]
+        public void The_chrome_os_section_shows_the_device_and_its_last_user_as_the_directory_knows_them()
+        {
+            int chromebook = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('CB-01', 'CB-01', 84)");
+            int device = Insert("ChromeOsId", @"INSERT INTO tblChromeOs (AssetID, DeviceId, SerialNumber, Status, OsVersion, OrgUnitPath, WillAutoRenew, SupportEndDate)
+                VALUES (@p0, 'dev-1', 'SN1', 'ACTIVE', '120.0', '/Students', 0, '2029-06-01')", chromebook);
+            Sql.Execute(site.Database, "INSERT INTO tblChromeOsRecentUsers (ChromeOsId, Email) VALUES (@p0, 'pupil@school.example')", device);
+            int ad = Insert("ADObjectID", "INSERT INTO tblADObjects (sAMAccountName, Domain) VALUES ('pupil', 'SCHOOL')");
+            Sql.Execute(site.Database, "INSERT INTO tblADusers (ADObjectID, Username, Userdomain, Displayname, email) VALUES (@p0, 'pupil', 'SCHOOL', 'Pat Pupil', 'pupil@school.example')", ad);
+            try
+            {
+                using (HttpClient client = site.NewClient())
+                {
+                    WebConsole.LogIn(client, "admin", "admin");
+                    string section = client.GetStringAsync("Asset/Summary/ChromeOsSummaryData.aspx?AssetID=" + chromebook + "&type=84").Result;
+                    Assert.Contains("/Students", section);
+                    Assert.Contains("01/06/2029", section);
+                    Assert.Contains("Pat Pupil", section);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblADusers WHERE ADObjectID = @p0", ad);
+                Sql.Execute(site.Database, "DELETE FROM tblADObjects WHERE ADObjectID = @p0", ad);
+            }
+        }
     }
 }
