@@ -11,7 +11,7 @@ public partial class export : NoViewStatePage
     protected new ASP.global_asax ApplicationInstance => (ASP.global_asax)Context.ApplicationInstance;
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.Everyone);
+        LS.User.Current().CheckRoleRedirect(Permission.Everyone);
         ExportActions.Load();
     }
 }
