@@ -70,3 +70,27 @@ INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (4, 'Backup doma
 GO
 INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (5, 'Primary domain controller')
 GO
+-- Exchange: the mailboxes of a scanned Exchange server (tblExchangeServer) and the ActiveSync devices that sync them
+CREATE TABLE tblExchangeMailbox (
+    MailboxID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ServerAssetID int NOT NULL,
+    Mailbox nvarchar(300) NOT NULL,
+    Domain nvarchar(150) NULL,
+    License nvarchar(100) NULL,
+    IsGroup bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblExchangeActiveSyncDevice (
+    DeviceID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ServerAssetID int NOT NULL,
+    AssetID int NULL,
+    Mailbox nvarchar(300) NOT NULL,
+    DeviceFriendlyName nvarchar(300) NULL,
+    DeviceModel nvarchar(300) NULL,
+    DeviceOs nvarchar(300) NULL,
+    ClientType nvarchar(100) NULL,
+    DeviceAccessState nvarchar(100) NULL,
+    FirstSyncTime datetime NULL,
+    LastSuccessSync datetime NULL
+)
+GO

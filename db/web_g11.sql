@@ -1,5 +1,16 @@
 -- The dashboard's rows in the web console's tables of db/web.sql (G11): the widgets a tab can hold (tsysWebControls)
 -- and the widgets' queries (tsysDBObjects).
+-- an Exchange server's edition, role, version and directory dates (the Exchange widgets)
+ALTER TABLE tblExchangeServer ADD Edition nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeServer ADD ServerRole nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeServer ADD ExchangeVersion nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeServer ADD WhenCreatedUTC datetime NULL
+GO
+ALTER TABLE tblExchangeServer ADD WhenChangedUTC datetime NULL
+GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Web note', 'images/widgets/note.png', 'Controls/note.aspx', 0)
 GO
 -- The widgets' queries (views and procedures on SQL Server; their text here, as LS.DB.ExecuteObject reads it)
@@ -104,4 +115,8 @@ GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tasks', 'images/widgets/tasks.png', 'Widgets/Tasks.aspx', 0)
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('SCCM overview', 'images/widgets/sccm.png', 'Widgets/SCCMOverview.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Exchange overview', 'images/widgets/exchange.png', 'Widgets/ExchangeOverview.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Exchange ActiveSync devices', 'images/widgets/exchange.png', 'Widgets/ExchangeRecentActiveSync.aspx', 1)
 GO

@@ -12,6 +12,7 @@ namespace LS.Enums
         Performance = 36,
         WindowsCluster = 40,
         PowershellCfg = 42,
-        VMwareWorkspaceOneUEMData = 43
+        VMwareWorkspaceOneUEMData = 43,
+        Exchange = FeatureErrorType.LicenseLimitExchange
     }
 }

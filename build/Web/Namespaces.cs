@@ -39,3 +39,4 @@ namespace LS.Widgets.Dashboards { }
 namespace LS.LSBase { }
 namespace LS.WS.Exclude.DashboardServerClasses { }
 namespace ApiTypes { }
+namespace LS.WS.Models.HelpdeskActions { }

@@ -1,9 +1,18 @@
 namespace LS.Models.Exchange
 {
-    /// <summary>A scanned Exchange server: the asset it runs on.</summary>
+    /// <summary>A scanned Exchange server: the asset it runs on, its edition and role, and its mailboxes, groups, licensed users and ActiveSync devices.</summary>
     public class ExchangeServer
     {
         public int AssetId { get; set; }
         public string Name { get; set; }
+        public string Edition { get; set; }
+        public string ServerRole { get; set; }
+        public int MailboxCount { get; set; }
+        public int UserCount { get; set; }
+        public int DeviceCount { get; set; }
+        public int GroupCount { get; set; }
+        public string ExchangeVersion { get; set; }
+        public System.DateTime WhenCreatedUTC { get; set; }
+        public System.DateTime WhenChangedUTC { get; set; }
     }
 }
