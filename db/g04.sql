@@ -128,3 +128,30 @@ CREATE TABLE htblagentconfig (
     emailonstatechange bit NOT NULL DEFAULT 1
 )
 GO
+-- the helpdesk's e-mail templates, and the rules that close tickets by themselves with their ticket types and states
+-- (the cache pages list them; their configuration pages are the helpdesk e-mail's)
+CREATE TABLE htblemailtemplates (
+    templateid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    name nvarchar(250) NOT NULL,
+    subject nvarchar(250) NOT NULL DEFAULT '',
+    text nvarchar(max) NOT NULL DEFAULT '',
+    replytype int NOT NULL DEFAULT 0,
+    addnotehistory bit NOT NULL DEFAULT 0,
+    enabled bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE htblautomaticclose (
+    autocloseid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    name nvarchar(250) NOT NULL
+)
+GO
+CREATE TABLE htblautomaticclosetickettypes (
+    autocloseid int NOT NULL,
+    tickettypeid int NOT NULL
+)
+GO
+CREATE TABLE htblautomaticcloseticketstates (
+    autocloseid int NOT NULL,
+    ticketstateid int NOT NULL
+)
+GO

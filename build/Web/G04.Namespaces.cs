@@ -3,3 +3,4 @@ namespace LS.Models.Helpdesk.Notifications { }
 namespace LS.FeatureToggleChecker { }
 namespace LS.Collectors { }
 namespace Microsoft.Web.Mvc { }
+namespace LS.UI { }

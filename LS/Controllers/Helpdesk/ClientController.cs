@@ -6,7 +6,7 @@ using LS.Models.Helpdesk;
 namespace LS.Controllers.Helpdesk
 {
     /// <summary>The helpdesk's users (htblusers), each kept once read.</summary>
-    public static class ClientController
+    public static partial class ClientController
     {
         private static readonly Dictionary<int, Client> clients = new Dictionary<int, Client>();
 

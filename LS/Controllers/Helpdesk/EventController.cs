@@ -7,7 +7,7 @@ using LS.Models.Helpdesk;
 namespace LS.Controllers.Helpdesk
 {
     /// <summary>The calendar's events (htblschedule) and who may change them.</summary>
-    public static class EventController
+    public static partial class EventController
     {
         /// <summary>The event of the id, a deleted one too; null where there is none.</summary>
         public static Event GetCachedEvent(int eventId)

@@ -8,5 +8,10 @@ namespace LS.Models.Helpdesk
         public bool Active { get; set; }
         /// <summary>The agent's teams.</summary>
         public System.Collections.Generic.Dictionary<int, Team> Teams { get; set; } = new System.Collections.Generic.Dictionary<int, Team>();
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

@@ -13,5 +13,10 @@ namespace LS.Models.Helpdesk
         public string Company { get; set; }
         public string Department { get; set; }
         public string Address { get; set; }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

@@ -13,5 +13,10 @@ namespace LS.Models.Helpdesk
         public Agent Creator { get; set; }
         public bool Deleted { get; set; }
         public bool IsRepeating { get; set; }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

@@ -41,5 +41,10 @@ namespace LS.Models.Helpdesk
             clone.Values = Values.ToDictionary(value => value.Key, value => value.Value.Clone());
             return clone;
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

@@ -5,5 +5,10 @@ namespace LS.Models.Helpdesk
     {
         public int ShortcutID;
         public string Code;
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

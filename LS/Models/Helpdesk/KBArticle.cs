@@ -48,5 +48,10 @@ namespace LS.Models.Helpdesk
             string text;
             return translations.TryGetValue(language ?? User.Current().Lang, out text) && text != "" ? text : english;
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

@@ -32,5 +32,10 @@ namespace LS.Models.Helpdesk
             clone.TeamAccess = new Dictionary<int, bool>(TeamAccess);
             return clone;
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

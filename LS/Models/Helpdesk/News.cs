@@ -15,5 +15,10 @@ namespace LS.Models.Helpdesk
         {
             return Text;
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

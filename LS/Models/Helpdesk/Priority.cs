@@ -15,5 +15,10 @@ namespace LS.Models.Helpdesk
         {
             return Name;
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

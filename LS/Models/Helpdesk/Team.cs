@@ -17,5 +17,10 @@ namespace LS.Models.Helpdesk
         {
             return Name;
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

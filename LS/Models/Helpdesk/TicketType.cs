@@ -34,5 +34,10 @@ namespace LS.Models.Helpdesk
         {
             return (TicketType)MemberwiseClone();
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CustomField.aspx.cs" Inherits="Cache_CustomField" %>
