@@ -87,3 +87,21 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Active d
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('OT assets', 'images/widgets/ot.png', 'Widgets/NumberOfOtAssets.aspx', 0)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tickets', 'images/widgets/tickets.png', 'Widgets/Tickets.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('New ticket', 'images/widgets/newticket.png', 'Widgets/NewTicket.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tickets per month', 'images/widgets/tickets.png', 'Widgets/MonthlyTickets.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Ticket state summary', 'images/widgets/tickets.png', 'Widgets/StateSummary.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Active agents', 'images/widgets/agents.png', 'Widgets/ActiveAgents.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Active users', 'images/widgets/users.png', 'Widgets/ActiveClients.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Helpdesk news', 'images/widgets/news.png', 'Widgets/HelpdeskNews.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Tasks', 'images/widgets/tasks.png', 'Widgets/Tasks.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('SCCM overview', 'images/widgets/sccm.png', 'Widgets/SCCMOverview.aspx', 0)
+GO
