@@ -398,12 +398,12 @@ CREATE TABLE tblIntuneDeviceActionResult (
 )
 GO
 -- Windows clusters and their nodes, the cluster log and the Hyper-V log (events by id of tblNtlogMessage), as an
--- asset's scan stores them.
-ALTER TABLE tblHyperVGuest ADD HyperVGuestID int NULL
-GO
+-- asset's scan stores them (tblHyperVGuest.HyperVGuestID: db/asset.sql).
 CREATE TABLE tblWindowsCluster (
     WindowsClusterId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Name nvarchar(150) NOT NULL,
+    Name nvarchar(300) NOT NULL,
+    Domain nvarchar(150) NULL,
+    Description nvarchar(300) NULL,
     Fqdn nvarchar(300) NULL,
     IpAddress nvarchar(100) NULL,
     Lastchanged datetime NOT NULL DEFAULT GETDATE()
@@ -413,29 +413,33 @@ CREATE TABLE tblWindowsClusterNode (
     WindowsClusterNodeId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     WindowsClusterId int NOT NULL,
     AssetId int NOT NULL,
-    Name nvarchar(150) NOT NULL,
+    Name nvarchar(150) NULL,
     State nvarchar(50) NULL,
-    Lastchanged datetime NOT NULL DEFAULT GETDATE()
+    Lastchanged datetime NULL DEFAULT GETDATE()
 )
 GO
 CREATE TABLE tblWindowsClusterLog (
     WindowsClusterLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    WindowsClusterId int NOT NULL,
+    WindowsClusterId int NULL,
     WindowsClusterNodeScannedId int NOT NULL,
     HyperVGuestId int NULL,
-    Eventtype int NULL,
-    Source nvarchar(300) NULL,
+    TimeGenerated datetime NULL,
+    EventCode int NULL,
+    EventType int NULL,
+    SourceName nvarchar(300) NULL,
     EventMessageId int NULL,
-    TimeGenerated datetime NOT NULL
+    Lastchanged datetime NULL
 )
 GO
 CREATE TABLE tblHyperVLog (
     HyperVLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     HyperVHostScannedId int NOT NULL,
     HyperVGuestId int NULL,
-    Eventtype int NULL,
-    Source nvarchar(300) NULL,
+    TimeGenerated datetime NULL,
+    EventCode int NULL,
+    EventType int NULL,
+    SourceName nvarchar(300) NULL,
     EventMessageId int NULL,
-    TimeGenerated datetime NOT NULL
+    Lastchanged datetime NULL
 )
 GO

@@ -40,33 +40,33 @@ WHERE TsysWaittime.CFGname = @CFGNAME AND TsysLastscan.AssetID = @comp')
 GO
 -- The reports of the Windows cluster and Hyper-V log sections (ReportInsert.aspx?det=...&@param=...).
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterAndWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId OR tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId
 ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsClusterNode', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.WindowsClusterNodeScannedId = @WindowsClusterNodeScannedId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByWindowsCluster', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.WindowsClusterId = @WindowsClusterId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetWindowsClusterLogByHyperVGuestId', 'SELECT tblWindowsClusterLog.TimeGenerated AS Time,
-    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.Source, tblNtlogMessage.Message
+    tblWindowsClusterLog.Eventtype AS Type, tblWindowsClusterLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblWindowsClusterLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblWindowsClusterLog.EventMessageId
 WHERE tblWindowsClusterLog.HyperVGuestId = @HyperVGuestId ORDER BY tblWindowsClusterLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHostAssetId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
-    tblHyperVLog.Source, tblNtlogMessage.Message
+    tblHyperVLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVHostScannedId = @AssetId ORDER BY tblHyperVLog.TimeGenerated DESC')
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50HyperVGetHyperVLogByHyperVGuestId', 'SELECT tblHyperVLog.TimeGenerated AS Time, tblHyperVLog.Eventtype AS Type,
-    tblHyperVLog.Source, tblNtlogMessage.Message
+    tblHyperVLog.SourceName AS Source, tblNtlogMessage.Message
 FROM tblHyperVLog LEFT OUTER JOIN tblNtlogMessage ON tblNtlogMessage.MessageID = tblHyperVLog.EventMessageId
 WHERE tblHyperVLog.HyperVGuestId = @HyperVGuestId ORDER BY tblHyperVLog.TimeGenerated DESC')
 GO
