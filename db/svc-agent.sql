@@ -674,7 +674,42 @@ CREATE TABLE tblSqlServerClusterNodes (
     Name nvarchar(300) NOT NULL
 )
 GO
--- tblWindowsCluster, tblWindowsClusterNode, tblWindowsClusterLog, tblHyperVLog: db/g08.sql
+CREATE TABLE tblWindowsCluster (
+    WindowsClusterId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name nvarchar(300) NOT NULL,
+    Domain nvarchar(150) NULL,
+    Description nvarchar(300) NULL
+)
+GO
+CREATE TABLE tblWindowsClusterNode (
+    WindowsClusterNodeId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    WindowsClusterId int NOT NULL,
+    AssetId int NOT NULL,
+    Lastchanged datetime NULL
+)
+GO
+CREATE TABLE tblWindowsClusterLog (
+    WindowsClusterLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    WindowsClusterNodeScannedId int NOT NULL,
+    TimeGenerated datetime NULL,
+    EventCode int NULL,
+    EventType int NULL,
+    SourceName nvarchar(300) NULL,
+    EventMessageId int NULL,
+    Lastchanged datetime NULL
+)
+GO
+CREATE TABLE tblHyperVLog (
+    HyperVLogId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HyperVHostScannedId int NOT NULL,
+    TimeGenerated datetime NULL,
+    EventCode int NULL,
+    EventType int NULL,
+    SourceName nvarchar(300) NULL,
+    EventMessageId int NULL,
+    Lastchanged datetime NULL
+)
+GO
 CREATE TABLE tblCertificates (
     CertificateID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
