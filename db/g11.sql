@@ -27,3 +27,46 @@ INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (17, 'Mai
 GO
 INSERT INTO tsysChassisTypes (ChassisTypes, ChassisName, Image) VALUES (23, 'Rack Mount Chassis', 'server10.png')
 GO
+-- The alert report dashboard: its pages, each with reports of tsysreports by priority (1 high, 2 important, 3 informational)
+CREATE TABLE tsysDashboardPages (
+    PageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PageName nvarchar(100) NOT NULL,
+    PageImage nvarchar(100) NOT NULL DEFAULT 'dashboardsm.gif'
+)
+GO
+INSERT INTO tsysDashboardPages (PageName) VALUES ('Alerts')
+GO
+CREATE TABLE tsysDashboardReports (
+    HomepageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PageID int NOT NULL,
+    Reportquery nvarchar(150) NOT NULL,
+    Priority int NOT NULL DEFAULT 1,
+    Sortorder int NOT NULL DEFAULT 0,
+    Showcolor bit NOT NULL DEFAULT 1
+)
+GO
+-- minutes between reloads of the alert report widget, -1 for none
+CREATE TABLE tsysDashboardSettings (
+    Refresh int NOT NULL
+)
+GO
+INSERT INTO tsysDashboardSettings (Refresh) VALUES (60)
+GO
+-- the domain roles of Windows computers (tblComputersystem.Domainrole), as the event widgets filter on them
+CREATE TABLE tsysDomainroles (
+    Domainrole int NOT NULL PRIMARY KEY,
+    Domainrolename nvarchar(100) NOT NULL
+)
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (0, 'Standalone workstation')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (1, 'Member workstation')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (2, 'Standalone server')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (3, 'Member server')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (4, 'Backup domain controller')
+GO
+INSERT INTO tsysDomainroles (Domainrole, Domainrolename) VALUES (5, 'Primary domain controller')
+GO
