@@ -192,7 +192,23 @@ namespace PrineMex
             services.AddSingleton<ICloudUnlinkingManager>(provider => provider.GetRequiredService<CloudService>());
             services.AddSingleton<PrineMex.IBL.Recognition.INegotiatedTermsManager, PrineMex.BL.Recognition.NegotiatedTermsManager>();
             services.AddSingleton<PrineMex.IDL.Recognition.IDeviceRecognitionRepository, PrineMex.DL.Recognition.DeviceRecognitionRepository>();
+            services.AddSingleton<PrineMex.IDL.IAsServerRepository>(provider => (AsServerManager)provider.GetRequiredService<IAsServerManager>());
+            services.AddSingleton<IAssetRadarDeviceRepository, AssetRadarDeviceRepository>();
+            services.AddSingleton<IAssetUserRelationManager, AssetUserRelationManager>();
+            services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdUserManager, PrineMex.BL.ActiveDirectory.AdUserManager>();
+            services.AddSingleton<PrineMex.IBL.ActiveDirectory.IAdGroupManager, PrineMex.BL.ActiveDirectory.AdGroupManager>();
+            services.AddSingleton<PrineMex.IBL.WindowsCluster.IWindowsClusterManager, PrineMex.BL.WindowsCluster.WindowsClusterManager>();
+            services.AddSingleton<PrineMex.IBL.HyperV.IHyperVGuestManager, PrineMex.BL.HyperV.HyperVGuestManager>();
+            services.AddSingleton<PrineMex.IBL.AzureAd.IAzureAdManager, PrineMex.BL.AzureAd.AzureAdManager>();
+            services.AddSingleton<PrineMex.IBL.UniTables.IUniTableManager, PrineMex.BL.UniTables.UniTableManager>();
+            services.AddSingleton<ILapsCredentialManager, PrineMex.BL.Credentials.LapsCredentialManager>();
+            services.AddSingleton<PrineMex.IDL.AssetChangeLog.IAssetChangeLogRepository, PrineMex.DL.AssetChangeLog.AssetChangeLogRepository>();
+            services.AddSingleton<PrineMex.IDL.Recognition.IDeviceFingerPrintRepository, PrineMex.DL.Recognition.DeviceFingerPrintRepository>();
+            services.AddSingleton<PrineMex.IDL.Recognition.ISystemRecognitionQueueRepository, PrineMex.DL.Recognition.SystemRecognitionQueueRepository>();
+            services.AddSingleton<ICleanup, DatabaseCleanup>();
+            services.AddSingleton<CleanUpJob>();
             // the upgrade actions, in the order of their upgrades
+            services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.PrefillRecognition>();
             services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.CheckNegotiatedTerms>();
             services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.CreateAssetChangeLog>();
             services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.PerformUnlinkCloudInstallationWithoutDataDeletion>();
