@@ -37,7 +37,7 @@ namespace PrineMex
 
                 Logger.Info("Stopping service");
                 serviceStart.StopSweeper(CancellationToken.None).Wait();
-                provider.GetRequiredService<IJobRunner>().WaitForRuns(TimeSpan.FromSeconds(30));
+                provider.GetRequiredService<IJobRunner>().WaitForRuns(TimeSpan.FromSeconds(20));
                 Logger.Info("Service stopped");
             }
         }

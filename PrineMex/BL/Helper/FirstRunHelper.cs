@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using PrineMex.DL.Infrastructure;
 using PrineMex.IBL.Helper;
+using PrineMex.Utilities.PrineMexLifetime;
 
 namespace PrineMex.BL.Helper
 {
@@ -29,13 +30,14 @@ namespace PrineMex.BL.Helper
         }
 
         /// <summary>
-        /// Completes once the first run is over, looking again every ten seconds.
+        /// Completes once the first run is over, looking again every ten seconds; ends with OperationCanceledException
+        /// when the service stops.
         /// </summary>
         public async Task WaitForFirstRun()
         {
             while (IsSystemInFirstRunMode())
             {
-                await Task.Delay(TimeSpan.FromSeconds(10));
+                await Task.Delay(TimeSpan.FromSeconds(10), PrineMexLifetime.Token);
             }
         }
     }

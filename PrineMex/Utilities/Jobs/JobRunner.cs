@@ -53,7 +53,14 @@ namespace PrineMex.Utilities.Jobs
         {
             lock (jobs)
             {
-                return Task.WaitAll(runs.ToArray(), timeout);
+                try
+                {
+                    return Task.WaitAll(runs.ToArray(), timeout);
+                }
+                catch (AggregateException)
+                {
+                    return true;   // every run ended, some by the stop's OperationCanceledException
+                }
             }
         }
 
