@@ -27,5 +27,10 @@ namespace LS.Models.Helpdesk
         {
             return Tr.Do(ShortcutID > 0 && ShortcutID < Effects.Length ? Effects[ShortcutID] : "");
         }
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 }
