@@ -36,7 +36,7 @@ namespace Tests.Web
             Scan(pc, diskFree, "C:", 20, DateTime.Now.AddHours(-2));
             Scan(pc, diskFree, "D:", 75, DateTime.Now.AddHours(-1));
             Scan(pc, diskFree, "E:", 5, DateTime.Now.AddDays(-3));   // older than the chart's day
-            Scan(pc, 1, "", 99, DateTime.Now.AddMinutes(-5));       // another metric
+            Scan(pc, 1, "Q:", 99, DateTime.Now.AddMinutes(-5));     // another metric
 
             using (HttpClient client = site.NewClient())
             {
@@ -48,7 +48,7 @@ namespace Tests.Web
                 Assert.Contains("\"Identifier\":\"C:\"", chart);
                 Assert.Contains("\"Identifier\":\"D:\"", chart);
                 Assert.DoesNotContain("E:", chart);
-                Assert.DoesNotContain("99", chart);
+                Assert.DoesNotContain("Q:", chart);
                 Assert.Matches(@"C:\s*</td>\s*<td>\s*20\s*</td>\s*<td>\s*40\s*</td>\s*<td>\s*40\s*</td>", chart); // minimum, maximum, 95th percentile
 
                 string lastScan = client.GetStringAsync("Asset/Performance/LastScan.aspx?assetId=" + pc + "&metric=" + diskFree).Result;
