@@ -26,8 +26,9 @@ namespace Tests.Web
 
         private void Directory(string table, string name, string ou, bool enabled)
         {
-            Sql.Execute(site.Database, "INSERT INTO tblADObjects (sAMAccountName, Domain) VALUES (@p0, 'g11.local')", name);
-            int id = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ADObjectID) FROM tblADObjects"));
+            // an id that no user or computer row of another test holds, as these may outlive their object rows
+            int id = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ID) + 1 FROM (SELECT MAX(ADObjectID) AS ID FROM tblADObjects UNION ALL SELECT MAX(ADObjectID) FROM tblADusers UNION ALL SELECT MAX(ADObjectID) FROM tblADComputers UNION ALL SELECT 0) AS ids"));
+            Sql.Execute(site.Database, "INSERT INTO tblADObjects (ADObjectID, sAMAccountName, Domain) VALUES (@p0, @p1, 'g11.local')", id, name);
             if (table == "tblADusers")
                 Sql.Execute(site.Database, "INSERT INTO tblADusers (ADObjectID, Username, Userdomain, Displayname, Company, Department, OU, IsEnabled) VALUES (@p0, @p1, 'G11DOM', 'G11 User', 'G11 Company', 'G11 Sales', @p2, @p3)", id, name, ou, enabled);
             else
@@ -69,6 +70,20 @@ namespace Tests.Web
             Directory("tblADComputers", "G11PC$", "CN=G11PC,OU=Desktops,OU=Computers,DC=g11,DC=local", true);
             Directory("tblADComputers", "G11LT$", "CN=G11LT,OU=Laptops,OU=Computers,DC=g11,DC=local", false);
             Directory("tblADusers", "g11jdoe", "CN=g11jdoe,OU=Sales,OU=Staff,DC=g11,DC=local", true);
+            try
+            {
+                CheckTrees();
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblADComputers WHERE ADObjectID IN (SELECT ADObjectID FROM tblADObjects WHERE Domain = 'g11.local')");
+                Sql.Execute(site.Database, "DELETE FROM tblADusers WHERE ADObjectID IN (SELECT ADObjectID FROM tblADObjects WHERE Domain = 'g11.local')");
+                Sql.Execute(site.Database, "DELETE FROM tblADObjects WHERE Domain = 'g11.local'");
+            }
+        }
+
+        private void CheckTrees()
+        {
             using (HttpClient client = G11DashboardTests.Admin(site))
             {
                 string computers = client.GetStringAsync("Widgets/CompOUOverview.aspx?TabControlID=1").Result;
