@@ -155,3 +155,8 @@ CREATE TABLE htblautomaticcloseticketstates (
     ticketstateid int NOT NULL
 )
 GO
+-- the colour of the header's text and the shadow under the helpdesk's name
+ALTER TABLE htblhdlook ADD colortext nvarchar(20) NOT NULL DEFAULT '#FFFFFF'
+GO
+ALTER TABLE htblhdlook ADD nameshadow bit NOT NULL DEFAULT 0
+GO

@@ -18,7 +18,7 @@ namespace ASP {
     /// it can read that type's members `look` and `fontFamilies` while rendering. Every setting is
     /// read from row 0 of `look`, so that table must hold at least one row or rendering throws.
     /// </summary>
-    public class configuration_helpdesklook_default_aspx : global::configuration_HelpdeskLook_Default, System.Web.IHttpHandler {
+    public class configuration_helpdesklook_default_aspx : global::configuration_HelpdeskLook_Default, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
         /// Shared by all instances of this page. It is set once by the first constructor, so the
