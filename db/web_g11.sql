@@ -120,3 +120,9 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Exchange
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Exchange ActiveSync devices', 'images/widgets/exchange.png', 'Widgets/ExchangeRecentActiveSync.aspx', 1)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('All reports', 'images/widgets/reports.png', 'Widgets/AllReports.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Report', 'images/widgets/reports.png', 'Widgets/onereport.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Helpdesk report', 'images/widgets/reports.png', 'Widgets/HelpdeskReport.aspx', 1)
+GO

@@ -79,7 +79,7 @@
             $('#newhead<%=TabControlID%> tr:first-child th').off("click");
 
 
-        var url = "<%= General.PathPrefix() %>ReportJson.aspx?hd=1&det=<%=HttpUtility.HtmlEncode(report.SelectedValue) %>&top=<%=HttpUtility.UrlEncode(top) %>&HDReportWidget=true&page=1" + sort;
+        var url = "<%= General.PathPrefix() %>ReportJson.aspx?hd=1&det=<%=HttpUtility.HtmlEncode(report.SelectedValue) %>&top=<%=HttpUtility.UrlEncode(top.ToString()) %>&HDReportWidget=true&page=1" + sort;
         $.post(url, search,function(ret) {
             var data = $.parseJSON(ret);
             if (data.Error) {
@@ -88,7 +88,7 @@
                 $("#drbox<%=TabControlID%> .dragbox-content").append("<p style='color:red; margin-left:15px'>"+data.Emsg+"</p>");
             }else {
                 
-                if(Number("<%=HttpUtility.JavaScriptStringEncode(top)%>") < data.Emsg) $('#WTitle<%=TabControlID%>', window.top.document).html("<%=HttpUtility.JavaScriptStringEncode(title)%> (<%=HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(top))%>/"+data.Emsg+")");
+                if(Number("<%=HttpUtility.JavaScriptStringEncode(top.ToString())%>") < data.Emsg) $('#WTitle<%=TabControlID%>', window.top.document).html("<%=HttpUtility.JavaScriptStringEncode(title)%> (<%=HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(top))%>/"+data.Emsg+")");
                 else $('#WTitle<%=TabControlID%>', window.top.document).html("<%=HttpUtility.JavaScriptStringEncode(title)%> ("+data.Emsg+")");
             }
             //make header
