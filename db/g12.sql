@@ -114,3 +114,9 @@ CREATE TABLE tsysadmins (
     AdminName nvarchar(150) NOT NULL
 )
 GO
+CREATE TABLE tsysWarrantyPrerequisiteChecks (
+    Servername nvarchar(150) NOT NULL PRIMARY KEY,
+    Requested datetime NOT NULL,
+    Result int NULL
+)
+GO

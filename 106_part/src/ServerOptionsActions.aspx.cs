@@ -22,7 +22,7 @@ public partial class configuration_ServerOptions_ServerOptionsActions : LS.NoVie
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        this.User.CheckRoleRedirect(Permission.SuperUser);
+        LS.User.Current().CheckRoleRedirect(Permission.SuperUser);
 
         ServerOptionsActions.Load(out Action, out ScanServerCount, out ServerName, out ServiceDown, out ScanServers, out WarrantyTracker);
     }

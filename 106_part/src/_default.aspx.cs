@@ -6,6 +6,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using ASP;
 using LS;
+using CF = LS.CF;
+using Enums = LS.Enums;
 using LS.Models;
 public partial class Configuration_Serveroptions_Default : NoViewStatePage
 {
@@ -142,7 +144,7 @@ public partial class Configuration_Serveroptions_Default : NoViewStatePage
     {
         // Runs first so that a user without the app-options permission is redirected before any
         // server status is loaded.
-        User.Current().CheckRoleRedirect(Enums.Permission.Options_UserSettings_AppOptions);
+        LS.User.Current().CheckRoleRedirect(Enums.Permission.Options_UserSettings_AppOptions);
 
         // Server status
         CF.DatabaseServer.Load(ref ServerName, ref Servers, ref ServerDown, ref HasCloudConfiguration);

@@ -4,6 +4,8 @@ namespace LS.Models
     public class ScanServer
     {
         public string ServerName { get; set; }
+        public bool? EnableAssetRecognition { get; set; }
+        public bool EnableWarrantyScanning { get; set; }
         public bool Is64bit { get; set; }
     }
 }

@@ -39,3 +39,5 @@ namespace LS.Widgets.Dashboards { }
 namespace LS.LSBase { }
 namespace LS.WS.Exclude.DashboardServerClasses { }
 namespace ApiTypes { }
+namespace LS.Conditions.LSQuery { }
+namespace LS.Directory { }

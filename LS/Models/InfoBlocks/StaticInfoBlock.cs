@@ -14,5 +14,6 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock MultiFactorAuthentication = new StaticInfoBlock(2);
         public static readonly StaticInfoBlock CdrIsDisabled = new StaticInfoBlock(3);
         public static readonly StaticInfoBlock OtAssets = new StaticInfoBlock(4);
+        public static readonly StaticInfoBlock LifecycleData = new StaticInfoBlock(5);
     }
 }

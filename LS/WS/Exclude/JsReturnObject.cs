@@ -16,6 +16,8 @@ namespace LS.WS.Exclude
         public string Action = "";
         public List<object[]> AddedRows = new List<object[]>();
         public object ReturnObject;
+        /// <summary>A single value the script reads (such as a check's state).</summary>
+        public string ReturnValue = "";
 
         public string GetJson()
         {

@@ -1,0 +1,35 @@
+-- G12: the server options page's settings of a scanning server that no other file adds to tsysASServers (db/web.sql).
+ALTER TABLE tsysASServers ADD CleanSoftwareUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanAssetServiceUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanBootConfigurationUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanExtendedDisplayUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanFeatureUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanGroupUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanQuickFixEngineeringUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanShareUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanAutorunUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD CleanDriverUnis bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD KEEPSCANLOGS bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD DELETESCANLOGS bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD UseFileEncryption bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD renamedComputerDetection bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD renamedComputerDetectionWithoutMac bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD fallbackScanning bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD KEEPSCANLOGSDAYS int NOT NULL DEFAULT 0
+GO
