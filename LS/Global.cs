@@ -58,6 +58,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.Languages, CacheController.GetFromCache(CacheItem.Translations));
             CacheController.SetCacheItem(CacheItem.Language, TranslationController.GetAllLanguages());
             License.Current();
+            CacheController.SetCacheItem(CacheItem.Shortcuts, Controllers.Helpdesk.HDShortcutController.Load());
         }
 
         public static void Application_BeginRequest(object sender, EventArgs e)

@@ -41,3 +41,4 @@ namespace LS.WS.Exclude.DashboardServerClasses { }
 namespace ApiTypes { }
 namespace LS.Conditions.LSQuery { }
 namespace LS.Directory { }
+namespace LS.WS.Models.HelpdeskActions { }
