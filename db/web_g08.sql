@@ -160,3 +160,175 @@ CREATE TABLE tblChromeOsRecentUsers (
     Type nvarchar(50) NULL
 )
 GO
+-- VMware (the tables of db/g01.sql and db/svc-cleanup.sql, which hold only their keys there): what the vCenter and ESXi
+-- scans store of vCenters, datacenters, clusters, hosts, guests, datastores, networks and products.
+ALTER TABLE tblVmwareInfo ADD BiosVersion nvarchar(150) NULL
+GO
+ALTER TABLE tblVmwareInfo ADD BiosDate datetime NULL
+GO
+ALTER TABLE tblVmwareInfo ADD DatacenterId int NULL
+GO
+ALTER TABLE tblVmwareInfo ADD EsxiClusterId int NULL
+GO
+ALTER TABLE tblVmwareInfo ADD MemorySize bigint NULL
+GO
+ALTER TABLE tblVmwareInfo ADD NumCpuCores int NULL
+GO
+ALTER TABLE tblVmwareInfo ADD PowerState nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareInfo ADD ConnectionState nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareInfo ADD Lastchanged datetime NULL
+GO
+ALTER TABLE tblVmwareGuest ADD GuestFullName nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareGuest ADD CpuCount int NULL
+GO
+ALTER TABLE tblVmwareGuest ADD Memory bigint NULL
+GO
+ALTER TABLE tblVmwareGuest ADD IsRunning nvarchar(20) NULL
+GO
+ALTER TABLE tblVmwareGuest ADD ToolsRunningStatus nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareGuest ADD ToolsVersionStatus nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareGuest ADD LastChanged datetime NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD IsConnected bit NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD Mac nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD IpAddress nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD SubnetMask nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD Ipv6Addresses nvarchar(1000) NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD DnsAddresses nvarchar(1000) NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD DomainName nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD Ipv4DhcpEnabled bit NULL
+GO
+ALTER TABLE tblVmwareGuestNetwork ADD Ipv6DhcpEnabled bit NULL
+GO
+ALTER TABLE tblVmwareGuestSnapShots ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareGuestSnapShots ADD CreateTime datetime NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD NetworkType int NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD IpAddress nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD Subnet nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD Mac nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD Mtu int NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD Speed int NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD IPv6Addresses nvarchar(1000) NULL
+GO
+ALTER TABLE tblVmwareNetwork ADD Lastchanged datetime NULL
+GO
+ALTER TABLE tblVmwareDatacenters ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD ParentFolder nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD OverallStatus nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD DrsEnabled bit NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD HaEnabled bit NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD DefaultVmBehavior nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD EffectiveCpu int NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD EffectiveMemory bigint NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD TotalCpu int NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD TotalMemory bigint NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD NumCpuCores int NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD NumCpuThreads int NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD NumHosts int NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD NumEffectiveHosts int NULL
+GO
+ALTER TABLE tblVmwareEsxiClusters ADD NumVmotions int NULL
+GO
+ALTER TABLE tblVmwareDatastoreClusters ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareDatastoreClusters ADD Capacity bigint NULL
+GO
+ALTER TABLE tblVmwareDatastoreClusters ADD FreeSpace bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD InternalKey nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD Name nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD Type nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD Url nvarchar(1000) NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD Accessible bit NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD MaintenanceMode nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD MultipleHostAccess bit NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD TotalSpace bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD FreeSpace bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD Uncommitted bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD MaxFileSize bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD MaxMemoryFileSize bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD MaxPhysicalRdmFileSize bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD MaxVirtualDiskCapacity bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD MaxVirtualRdmFileSize bigint NULL
+GO
+ALTER TABLE tblVmwareDatastores ADD Timestamp datetime NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD FullName nvarchar(300) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD Vendor nvarchar(150) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD Version nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD Build nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD ApiType nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD ApiVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD OsType nvarchar(100) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD ProductLineId nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD LicenseProductName nvarchar(150) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD LicenseProductVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD LocaleBuild nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareProductInfo ADD LocaleVersion nvarchar(50) NULL
+GO
+ALTER TABLE tblVmwareGuest ADD ToolsStatus nvarchar(50) NULL
+GO

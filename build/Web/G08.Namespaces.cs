@@ -9,3 +9,4 @@ namespace LS.Languages { }
 namespace LS.Memory { }
 namespace LS.ViewModel { }
 namespace LS.Attributes { }
+namespace LS.Wizards { }

@@ -66,7 +66,7 @@ namespace Tests.Web
             {
                 WebConsole.LogIn(client, "admin", "admin");
                 foreach (string tab in new[] { "Asset/Performance/CPU.aspx?AssetID=", "Asset/Performance/Disks.aspx?AssetID=", "assetOIDs.aspx?AssetID=", "Extradata.aspx?AssetID=", "Asset/VMwareWorkspaceOneUEM/VMwareWorkspaceOneUEMApplications.aspx?AssetID=",
-                    "Asset/VMwareWorkspaceOneUEM/VMwareWorkspaceOneUEMDeviceDetails.aspx?AssetID=",
+                    "Asset/VMwareWorkspaceOneUEM/VMwareWorkspaceOneUEMDeviceDetails.aspx?AssetID=", "configvmwareguest.aspx?assetid=", "configvmwareserver.aspx?assetid=",
                     "Asset/WindowsCluster/WindowsClusterConfig.aspx?subdet=WindowsClusterInformation&cfgname=windowscluster&assetid=" })
                 {
                     HttpResponseMessage response = client.GetAsync(tab + pc).Result;

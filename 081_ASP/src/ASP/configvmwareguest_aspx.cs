@@ -17,7 +17,7 @@ namespace ASP {
     /// <summary>
     ///configvmwareguest_aspx 的 ASP.NET 应用程序强类型页模板
     ///</summary>
-    public class configvmwareguest_aspx : global::Configvmwareguest {
+    public class configvmwareguest_aspx : global::Configvmwareguest, System.Web.SessionState.IRequiresSessionState {
         private static bool @__initialized;
         private static object @__fileDependencies;
         
@@ -25,7 +25,6 @@ namespace ASP {
         ///构造函数 configvmwareguest_aspx。
         ///</summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         public configvmwareguest_aspx() {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/configvmwareguest.aspx";
