@@ -11,7 +11,7 @@ using System.Web.UI.HtmlControls;
 using LS;
 namespace ASP
 {
-    public class invalidcertificate_aspx : global::InvalidCertificate, System.Web.IHttpHandler
+    public class invalidcertificate_aspx : global::InvalidCertificate, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private static bool @__initialized;
         private static object @__fileDependencies;

@@ -3,7 +3,7 @@ using System.Web.Security;
 
 namespace ASP
 {
-    public partial class cachedpagecheck : System.Web.UI.Page
+    public partial class cachedpagecheck : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
     {
         protected void Page_Load(object sender, EventArgs e)
         {
