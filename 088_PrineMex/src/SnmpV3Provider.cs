@@ -15,6 +15,7 @@ using PrineMex.Domain;
 using PrineMex.Logging;
 using PrineMex.Utilities.SNMP;
 using SnmpSharpNet;
+using Oid = SnmpSharpNet.Oid;
 
 internal sealed class SnmpV3Provider : SnmpProvider
 {

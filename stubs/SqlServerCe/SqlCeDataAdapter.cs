@@ -17,12 +17,17 @@ namespace System.Data.SqlServerCe
         public new SqlCeCommand DeleteCommand { get => (SqlCeCommand)base.DeleteCommand; set => base.DeleteCommand = value; }
 
         // A generated insert, update or delete names its values as @Column without parameters: each
-        // such name is bound to the row's column of that name (the key of a WHERE to its value as read).
+        // such name is bound to the row's column of that name (the key of a WHERE to its value as read),
+        // anew for each row.
+        private readonly Collections.Generic.HashSet<IDbCommand> bound = new Collections.Generic.HashSet<IDbCommand>();
+
         protected override void OnRowUpdating(RowUpdatingEventArgs value)
         {
             var command = value.Command;
-            if (command != null && command.Parameters.Count == 0 && value.Row != null)
+            if (command != null && value.Row != null && (command.Parameters.Count == 0 || bound.Contains(command)))
             {
+                command.Parameters.Clear();
+                bound.Add(command);
                 bool where = false;
                 foreach (Text.RegularExpressions.Match m in Text.RegularExpressions.Regex.Matches(command.CommandText, @"\bWHERE\b|@(\w+)", Text.RegularExpressions.RegexOptions.IgnoreCase))
                 {

@@ -1,7 +1,8 @@
 /*
  * The credentialed scans of the IP scan. ScanSnmp asks the device's SNMP agent for its system group
- * with each SNMP credential (its password is the community; v2c first, then v1) until one answers,
- * and takes object ID, name, contact, location and description from the answer.
+ * with each SNMP credential until one answers: an SNMPv3 credential through SnmpV3Provider, any
+ * other as a community through SnmpFallbackProvider (v2c first, then v1). It takes object ID, name,
+ * contact, location and description from the answer and the interfaces from SnmpInterfaceScanner.
  */
 using System;
 using System.Collections.Generic;
@@ -9,12 +10,14 @@ using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Ralvorix.EF.Toolkit;
+using PrineMex.BaseClasses;
 using PrineMex.Domain;
 using PrineMex.Domain.Enums;
 using PrineMex.Domain.Scanning;
 using PrineMex.Logging;
+using PrineMex.SnmpScanning;
 using PrineMex.Utilities.Credentials;
-using PrineMex.Utilities.SNMP;
+using SnmpSharpNet;
 
 namespace PrineMex.BL.Credentials
 {
@@ -22,7 +25,6 @@ namespace PrineMex.BL.Credentials
     {
         private const string SysDescr = "1.3.6.1.2.1.1.1.0";
         private const string SysObjectId = "1.3.6.1.2.1.1.2.0";
-        private const string SysUpTime = "1.3.6.1.2.1.1.3.0";
         private const string SysContact = "1.3.6.1.2.1.1.4.0";
         private const string SysName = "1.3.6.1.2.1.1.5.0";
         private const string SysLocation = "1.3.6.1.2.1.1.6.0";
@@ -39,41 +41,57 @@ namespace PrineMex.BL.Credentials
                 return;
             }
 
-            var client = new SnmpClient(scanningAsset.IpAddress);
             foreach (var credential in snmpCredentials)
             {
                 scanningAsset.CredentialsTried.Add(credential);
-                string community = Plain(credential.Password);
-                var values = client.Get(community, true, SysDescr, SysObjectId, SysUpTime, SysContact, SysName, SysLocation)
-                    ?? client.Get(community, false, SysDescr, SysObjectId, SysUpTime, SysContact, SysName, SysLocation);
-                if (values == null)
+                foreach (var provider in Providers(scanningAsset.IpAddress, credential))
                 {
-                    continue;
-                }
+                    var values = provider.Valid ? provider.Get(new FixedPdu(new VbCollection { SysDescr, SysObjectId, SysContact, SysName, SysLocation })) : null;
+                    if (values == null || values.Count == 0)
+                    {
+                        continue;
+                    }
 
-                string Value(string oid) => values.TryGetValue(oid, out var v) ? v : string.Empty;
-                scanningAsset.SnmpInfo = new SnmpInfo
-                {
-                    SysDescr = Value(SysDescr),
-                    SysObjectId = Value(SysObjectId),
-                    SysUpTime = Value(SysUpTime),
-                    SysContact = Value(SysContact),
-                    SysName = Value(SysName),
-                    SysLocation = Value(SysLocation)
-                };
-                scanningAsset.SNMP = true;
-                scanningAsset.ObjectID = scanningAsset.SnmpInfo.SysObjectId;
-                scanningAsset.Contact = string.IsNullOrWhiteSpace(scanningAsset.Contact) ? scanningAsset.SnmpInfo.SysContact : scanningAsset.Contact;
-                scanningAsset.Location = string.IsNullOrWhiteSpace(scanningAsset.Location) ? scanningAsset.SnmpInfo.SysLocation : scanningAsset.Location;
-                scanningAsset.Description = string.IsNullOrWhiteSpace(scanningAsset.Description) ? scanningAsset.SnmpInfo.SysDescr : scanningAsset.Description;
-                scanningAsset.Hostname = string.IsNullOrWhiteSpace(scanningAsset.Hostname) ? scanningAsset.SnmpInfo.SysName : scanningAsset.Hostname;
-                scanningAsset.IsWindowsSnmp = windowsCheck && scanningAsset.SnmpInfo.SysDescr.IndexOf("Windows", StringComparison.OrdinalIgnoreCase) >= 0;
-                scanningAsset.CredentialsUsed.Add(credential);
-                return;
+                    string Value(string oid) => values.TryGetValue(new Oid(oid), out var v) && v != null && !(v is NoSuchObject) && !(v is NoSuchInstance) ? v.ToString() : string.Empty;
+                    scanningAsset.SnmpInfo = new Snmp
+                    {
+                        Description = Value(SysDescr),
+                        Sysoid = Value(SysObjectId),
+                        Contact = Value(SysContact),
+                        Name = Value(SysName),
+                        Location = Value(SysLocation)
+                    };
+                    scanningAsset.SNMP = true;
+                    scanningAsset.ObjectID = scanningAsset.SnmpInfo.Sysoid;
+                    scanningAsset.Contact = string.IsNullOrWhiteSpace(scanningAsset.Contact) ? scanningAsset.SnmpInfo.Contact : scanningAsset.Contact;
+                    scanningAsset.Location = string.IsNullOrWhiteSpace(scanningAsset.Location) ? scanningAsset.SnmpInfo.Location : scanningAsset.Location;
+                    scanningAsset.Description = string.IsNullOrWhiteSpace(scanningAsset.Description) ? scanningAsset.SnmpInfo.Description : scanningAsset.Description;
+                    scanningAsset.Hostname = string.IsNullOrWhiteSpace(scanningAsset.Hostname) ? scanningAsset.SnmpInfo.Name : scanningAsset.Hostname;
+                    scanningAsset.IsWindowsSnmp = windowsCheck && scanningAsset.SnmpInfo.Description.IndexOf("Windows", StringComparison.OrdinalIgnoreCase) >= 0;
+                    scanningAsset.SnmpInterfaceInfo = SnmpInterfaceScanner.GetSnmpInterfaces(provider);
+                    scanningAsset.CredentialsUsed.Add(credential);
+                    return;
+                }
             }
 
             Logger.LogSection(LogSection.IPScan, LogLevel.Trace, scanningAsset, "No SNMP answer to " + snmpCredentials.Count + " credentials");
             scanningAsset.AssetErrors.Add(new AssetError { Errortype = AssetErrorType.SNMP, ErrorText = Constants.SnmpErrorMessage });
+        }
+
+        /// <summary>
+        /// The providers to ask with a credential, in order: its SNMPv3 user, or its password as the
+        /// community in v2c, then in v1.
+        /// </summary>
+        private static IEnumerable<SnmpProvider> Providers(string ipAddress, ICredential credential)
+        {
+            if (credential is ISnmpV3Credential v3)
+            {
+                yield return new SnmpV3Provider(ipAddress, v3.Username, Plain(v3.Password), Plain(v3.PrivacyPassword), v3.Context, authDigest: v3.AuthenticationDigest, privacyProtocol: v3.PrivacyProtocol);
+                yield break;
+            }
+
+            yield return new SnmpFallbackProvider(SnmpVersion.Ver2, ipAddress, Plain(credential.Password));
+            yield return new SnmpFallbackProvider(SnmpVersion.Ver1, ipAddress, Plain(credential.Password));
         }
 
         /// <summary>

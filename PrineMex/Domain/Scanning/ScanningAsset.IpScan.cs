@@ -92,7 +92,7 @@ namespace PrineMex.Domain.Scanning
         public bool DmidecodeNotInstalled { get; set; }
         public List<string> HardDisks { get; set; }
         public MacScanResult MacScanResult { get; set; }
-        public SnmpInfo SnmpInfo { get; set; }
+        public ISnmp SnmpInfo { get; set; }
         public List<InterfaceInfo> SnmpInterfaceInfo { get; set; }
         public UpsSnmpInfo UpsSnmpInfo { get; set; }
         public UpnpInfo UpnpInfo { get; set; }

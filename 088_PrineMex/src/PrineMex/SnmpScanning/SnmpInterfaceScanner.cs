@@ -72,8 +72,8 @@ namespace PrineMex.SnmpScanning
                     }
                 }
                 var associatedIpAddrInterfaceIndexes = lIPAddresses.Where(x => x.GetInterfaceIndex() == snmpInterface.Index);
-                snmpInterface.IpAddress = String.Join(';', associatedIpAddrInterfaceIndexes.Select(static e => e.GetAddress()));
-                snmpInterface.Mask = String.Join(';', associatedIpAddrInterfaceIndexes.Select(e => e.GetMask()));
+                snmpInterface.IpAddress = String.Join(";", associatedIpAddrInterfaceIndexes.Select(static e => e.GetAddress()));
+                snmpInterface.Mask = String.Join(";", associatedIpAddrInterfaceIndexes.Select(e => e.GetMask()));
 
                 // Runs once per interface, so the two route walks inside are repeated for every
                 // interface.
