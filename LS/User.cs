@@ -41,7 +41,10 @@ namespace LS
         public static User Create()
         {
             HttpContext context = HttpContext.Current;
-            string name = context.User != null && context.User.Identity.IsAuthenticated ? context.User.Identity.Name : "";
+            bool authenticated = context.User != null && context.User.Identity.IsAuthenticated;
+            // The built-in admin logs in by the login page, which keeps him in the session only.
+            if (!authenticated && context.Session["Webuser"] is User loggedIn && loggedIn.CustomAuth) return loggedIn;
+            string name = authenticated ? context.User.Identity.Name : "";
             int slash = name.IndexOf('\\');
             User user = Load(slash < 0 ? "" : name.Substring(0, slash), name.Substring(slash + 1), false);
             context.Session["Webuser"] = user;

@@ -3,7 +3,7 @@ using System.Web.UI.HtmlControls;
 using LS;
 using LS.Models.ViewModels;
 
-public class Firstrun_Default : NoViewStatePage
+public class Firstrun_Default : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public FirstRunViewModel ViewModel;
     protected HtmlForm firstrunform;

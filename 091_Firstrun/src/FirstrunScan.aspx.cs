@@ -2,7 +2,7 @@ using System;
 using LS;
 using LS.WS;
 
-public partial class firstrun_scanstatus : NoViewStatePage
+public partial class firstrun_scanstatus : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public bool Inprogress;
     public int Placeinqueue;

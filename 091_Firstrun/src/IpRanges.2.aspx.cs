@@ -8,7 +8,7 @@ using LS.ManageCredentials;
 using MessageHandler;
 using Ralvorix;
 
-public class Firstrun_IpRanges : LS.NoViewStatePage
+public partial class Firstrun_IpRanges : LS.NoViewStatePage
 {
     protected DefaultProfile Profile
     {

@@ -18,6 +18,12 @@ namespace LS.Controllers
             return repository.GetConfigurations();
         }
 
+        /// <summary>The links with the cloud site of that name; all of them where the name is empty.</summary>
+        public List<CloudConfiguration> GetConfigurations(string clientName)
+        {
+            return repository.GetConfigurations().FindAll(c => string.IsNullOrEmpty(clientName) || c.ClientName == clientName);
+        }
+
         /// <summary>True where the installation is linked with a cloud site.</summary>
         public bool GetHasCloudConfiguration()
         {

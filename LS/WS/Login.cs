@@ -8,12 +8,15 @@ namespace LS.WS
 {
     /// <summary>
     /// The login page's logic. The built-in admin's password is checked against the credentials in web.config
-    /// (authentication/forms/credentials, user "admin"). Windows accounts are checked by the Windows domain the web
+    /// (authentication/forms/credentials: its user, "admin" until the first-run wizard sets another). Windows accounts are checked by the Windows domain the web
     /// server belongs to; this server belongs to none, so a Windows login is refused with the page's own message.
     /// </summary>
     public static class Login
     {
-        public const string BuiltInAdminName = "admin";
+        public static string BuiltInAdminName
+        {
+            get { return ((System.Web.Configuration.AuthenticationSection)System.Web.Configuration.WebConfigurationManager.GetSection("system.web/authentication")).Forms.Credentials.Users[0].Name; }
+        }
         private const string PreviousLoginCookie = "previouslogin";
 
         public static void Load(object sender, EventArgs e, ref bool adminlogin, ref DataRow customlayout, ref string[] previouslogin, ref string thisdomain,

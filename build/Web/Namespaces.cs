@@ -40,3 +40,6 @@ namespace LS.LSBase { }
 namespace LS.WS.Exclude.DashboardServerClasses { }
 namespace ApiTypes { }
 namespace LS.WS.Models.HelpdeskActions { }
+namespace Error_Logging_DAL { }
+namespace MessageHandler { }
+namespace LS.ManageCredentials { }

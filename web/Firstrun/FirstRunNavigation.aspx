@@ -1,5 +1,5 @@
 <%@ Assembly Name="LS" %>
-<%@ page language="C#" autoeventwireup="true" culture="auto" meta:resourcekey="PageResource1" uiculture="auto" codebehind="FirstRunNavigation.aspx.cs" inherits="Firstrun_FirstRunNavigation" enableViewState="false" validateRequest="true" %>
+<%@ page language="C#" autoeventwireup="true" culture="auto" uiculture="auto" codebehind="FirstRunNavigation.aspx.cs" inherits="Firstrun_FirstRunNavigation" enableViewState="false" validateRequest="true" %>
 
 
 <div id="firstrunPages" data-pages="<%=Server.HtmlEncode(Pages) %>">

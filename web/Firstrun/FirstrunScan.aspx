@@ -1,4 +1,4 @@
-<%@ page language="C#" autoeventwireup="true" culture="auto" meta:resourcekey="PageResource1" uiculture="auto" codebehind="FirstrunScan.aspx.cs" inherits="firstrun_scanstatus" responseencoding="utf-8" enableEventValidation="false" enableViewState="false" %>
+<%@ page language="C#" autoeventwireup="true" culture="auto" uiculture="auto" codebehind="FirstrunScan.aspx.cs" inherits="firstrun_scanstatus" responseencoding="utf-8" enableEventValidation="false" enableViewState="false" %>
 
 <% Response.CacheControl = "no-cache"; Response.AddHeader("Pragma", "no-cache"); Response.Expires = -1; %><% if (Request["action"] != "getdata")
    { %>

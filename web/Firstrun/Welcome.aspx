@@ -1,4 +1,4 @@
-<%@ page language="C#" autoeventwireup="false" culture="auto" meta:resourcekey="PageResource1" uiculture="auto" enableEventValidation="false" enableViewState="false"%>
+<%@ page language="C#" autoeventwireup="false" culture="auto" uiculture="auto" enableEventValidation="false" enableViewState="false"%>
 
 
 <div id="firstrunWelcome" class="firstrunTopic" style="display: none;">

@@ -16,6 +16,8 @@ namespace LS.WS.Exclude
         public string Action = "";
         public List<object[]> AddedRows = new List<object[]>();
         public object ReturnObject;
+        /// <summary>Named values of the answer that the script reads (ReturnValues.name).</summary>
+        public object ReturnValues;
 
         public string GetJson()
         {

@@ -1,4 +1,4 @@
-<%@ Language="C#" AutoEventWireup="false" EnableViewState="false" CodeBehind="~/Firstrun/CloudFirst/AddProxySettings.aspx.cs" Inherits="Firstrun_CloudFirst_AddProxySettings" %>
+<%@ Language="C#" AutoEventWireup="true" EnableViewState="false" CodeBehind="~/Firstrun/CloudFirst/AddProxySettings.aspx.cs" Inherits="Firstrun_CloudFirst_AddProxySettings" %>
 
 <% if (!IsPostBack) { %>
     <form runat="server" if="addProxySettingsFrm">

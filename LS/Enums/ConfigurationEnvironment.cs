@@ -1,0 +1,8 @@
+namespace LS.Enums
+{
+    public enum ConfigurationEnvironment
+    {
+        Production,
+        Staging
+    }
+}
