@@ -17,6 +17,7 @@ namespace LS.WS
         /// </summary>
         public static string MakeSummaryRow(AssetSummaryRow row)
         {
+            if (row.ColumnData != null) return MakeSummaryColumnDataRow(row);
             string[] lines = row.RowData ?? new[] { row.Data };
             lines = lines.Where(x => !string.IsNullOrEmpty(x)).ToArray();
             if (lines.Length == 0) return "";
@@ -39,7 +40,7 @@ namespace LS.WS
             return html.Append("</td>\n</tr>\n").ToString();
         }
 
-        private static string Balloon(string icon, string text)
+        internal static string Balloon(string icon, string text)
         {
             return "&nbsp;<img align=\"absmiddle\" class=\"infoImageBalloon\" style=\"cursor: help;\" src=\"" + General.PathPrefix() + "images/" + icon
                 + "\" width=\"16\" height=\"16\" rel=\"1" + HttpUtility.HtmlAttributeEncode(text) + "\"/>";

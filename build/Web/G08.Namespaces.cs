@@ -10,3 +10,4 @@ namespace LS.Memory { }
 namespace LS.ViewModel { }
 namespace LS.Attributes { }
 namespace LS.Wizards { }
+namespace LS.Database { }

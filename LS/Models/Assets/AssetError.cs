@@ -10,6 +10,8 @@ namespace LS.Models.Assets
         /// <summary>The error's kind as words ("Rpc Unavailable").</summary>
         public string ErrorMsg;
         public string CfgName;
+        /// <summary>The error's kind by number; tblerrors keeps none, so it is 0.</summary>
+        public int ErrorType;
         public string ErrorText;
         public DateTime LastChanged;
     }

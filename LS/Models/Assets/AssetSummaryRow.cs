@@ -24,5 +24,11 @@ namespace LS.Models.Assets
         public string Info;
         /// <summary>The text of the warning balloon after the data.</summary>
         public string Warning;
+        /// <summary>The data in columns (the scan time tab): a row with them always shows, the first in a div.</summary>
+        public string[] ColumnData;
+        /// <summary>The row is striped (class ne).</summary>
+        public bool BackgroundColor;
+        /// <summary>Labelled values after the columns; empty ones are left out.</summary>
+        public System.Collections.Generic.Dictionary<string, string> Extras;
     }
 }
