@@ -31,6 +31,6 @@ public partial class configuration_HelpdeskUsers_Default : LS.NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
         LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ManageUsers);
-        WS.HelpdeskUsers.Load(out DsTeams, out DsRoles, out OldWebroles, out hasdemotickets, out HasCloudConfiguration);
+        LS.WS.HelpdeskUsers.Load(out DsTeams, out DsRoles, out OldWebroles, out hasdemotickets, out HasCloudConfiguration);
     }
 }

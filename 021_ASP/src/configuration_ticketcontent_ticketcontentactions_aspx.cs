@@ -21,7 +21,7 @@ namespace ASP {
     /// Page class for the ticket content settings actions. Each request renders only the dialog or
     /// table that matches its "action" query value.
     /// </summary>
-    public class configuration_ticketcontent_ticketcontentactions_aspx : global::configuration_TicketContent_TicketContentActions, System.Web.IHttpHandler {
+    public partial class configuration_ticketcontent_ticketcontentactions_aspx : global::configuration_TicketContent_TicketContentActions, System.Web.IHttpHandler {
         
         /// <summary>
         /// Renders the page body. The order of the server blocks fixes each child control's index

@@ -1,0 +1,3 @@
+public partial class configuration_TicketContent_TicketContentActions : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
+{
+}
