@@ -14,4 +14,12 @@ public partial class configuration_HelpdeskUsers_HelpdeskUsersActions : System.W
     protected Button btnOK2;
     protected DataTable data, userdoms;
     protected LS.License license;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ManageUsers);
+        license = LS.License.Current();
+        LS.CF.HelpdeskUsersActions.Lists(out data, out userdoms);
+        LS.CF.HelpdeskUsersActions.Load(sender, e);
+    }
 }

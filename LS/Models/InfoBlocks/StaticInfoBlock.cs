@@ -1,7 +1,7 @@
 namespace LS.Models.InfoBlocks
 {
     /// <summary>An info block with fixed content, named by its id.</summary>
-    public class StaticInfoBlock
+    public partial class StaticInfoBlock
     {
         public int InfoBlockId { get; private set; }
 

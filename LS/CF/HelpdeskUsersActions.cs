@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Specialized;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using LS.WS.Exclude;
+
+namespace LS.CF
+{
+    /// <summary>
+    /// The actions of the helpdesk users page (configuration/HelpdeskUsers): its dialogs posted back (addteam, alterteamstypes,
+    /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers)
+    /// and what its script posts (teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
+    /// validateemailrequest, deleteemailrequest). The dialogs' lists come from <see cref="Lists"/>.
+    /// </summary>
+    public static class HelpdeskUsersActions
+    {
+        private static readonly string[] ClientFields = { "email", "telephone", "mobile", "fax", "company", "department", "address", "description", "info" };
+
+        public static void Load(object sender, EventArgs e)
+        {
+            HttpRequest request = ConfigActions.Request;
+            NameValueCollection form = request.Form;
+            bool posted = ((Page)sender).IsPostBack;
+            int id;
+            int.TryParse(request["id"], out id);
+            switch (ConfigActions.Action)
+            {
+                case "addteam":
+                    if (posted) ConfigActions.Answer(() => AddTeam((form["teamname"] ?? "").Trim(), form["color"] ?? "#000000", form["typeids"]));
+                    break;
+                case "teamcolor":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));
+                    break;
+                case "alterteamstypes":
+                    if (posted) ConfigActions.Answer(() => { SetTeamTypes(id, form["typeids"]); return new JsReturnObject(); });
+                    break;
+                case "addpermission":
+                case "changepermission":
+                    if (posted) ConfigActions.Answer(() => SaveRole(ConfigActions.Action == "addpermission" ? 0 : id, (form["name"] ?? "").Trim(), form));
+                    break;
+                case "delpermission":
+                    ConfigActions.Answer(() =>
+                    {
+                        int role = Convert.ToInt32(form["permissionid"] ?? request["id"]);
+                        DB.ExecuteNonQuery("UPDATE htblusers SET roleid = NULL WHERE roleid = @id", DB.NewDBParameter("@id", role));
+                        DB.ExecuteNonQuery("DELETE FROM tsysRoleMembers WHERE RoleID = @id", DB.NewDBParameter("@id", role));
+                        DB.ExecuteNonQuery("DELETE FROM tsysrolepermissions WHERE roleid = @id", DB.NewDBParameter("@id", role));
+                        return ConfigActions.Delete("tsysroles", "roleid", role);
+                    });
+                    break;
+                case "changemembers":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        string member = (form["customgroup"] ?? "").Trim();
+                        if (member == "") return ConfigActions.Failed("Fill in a user or group.");
+                        DB.ExecuteNonQuery("INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (@id, @member)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@member", member));
+                        return ConfigActions.Row(member);
+                    });
+                    break;
+                case "deleterolemember":
+                    ConfigActions.Answer(() => ConfigActions.Delete("tsysRoleMembers", "RoleMemberID", Convert.ToInt32(form["memberid"] ?? request["memberid"])));
+                    break;
+                case "clearrolemembers":
+                    ConfigActions.Answer(() => ConfigActions.Delete("tsysRoleMembers", "RoleID", id));
+                    break;
+                case "addclient":
+                    if (posted) ConfigActions.Answer(() => SaveClient(0, (form["name"] ?? "").Trim(), form));
+                    break;
+                case "editclientdata":
+                    if (posted) ConfigActions.Answer(() => SaveClient(id, (form["displayname"] ?? "").Trim(), form));
+                    break;
+                case "addadclients":
+                case "addlocalclients":
+                    if (posted) ConfigActions.Answer(() => AddUsers(form["userSelect"]));
+                    break;
+                case "changeteams":
+                    if (posted) ConfigActions.Answer(() => { SetTeams(AgentId(id), form["teams"], form["leaders"]); return new JsReturnObject(); });
+                    break;
+                case "changeuserrole":
+                    ConfigActions.Answer(() => ChangeUserRole(id, request["toagent"] == "1", form["teams"], form["leaders"]));
+                    break;
+                case "agentactivity":
+                    ConfigActions.Answer(() =>
+                    {
+                        bool active = request["active"] == "1";
+                        if (active && !License.Current().AgentTrial && WS.HelpdeskUsers.ActiveAgents() >= License.Current().LicensedAgents)
+                            return ConfigActions.Failed("All your agent licenses are in use.");
+                        DB.ExecuteNonQuery("UPDATE htblagents SET active = @active WHERE userid = @id", DB.NewDBParameter("@active", active), DB.NewDBParameter("@id", id));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "validateemailrequest":
+                    ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("UPDATE htblusers SET email = requestedemail, requestedemail = '' WHERE userid = @id", DB.NewDBParameter("@id", Convert.ToInt32(form["userid"])));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "deleteemailrequest":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblusers", "requestedemail", "", "userid", Convert.ToInt32(form["userid"])));
+                    break;
+            }
+        }
+
+        /// <summary>What the dialogs list: the users that addadclients (scanned AD users) and addlocalclients (scanned local users) can add, or the 5.x roles (oldwebroles).</summary>
+        public static void Lists(out DataTable data, out DataTable userdoms)
+        {
+            userdoms = null;
+            data = null;
+            switch (ConfigActions.Action)
+            {
+                case "addadclients":
+                    data = DB.ExecuteDataset(@"SELECT Username, Userdomain, Displayname FROM tblADusers WHERE NOT EXISTS (SELECT 1 FROM htblusers
+                        WHERE htblusers.username = tblADusers.Username AND htblusers.userdomain = tblADusers.Userdomain) ORDER BY Displayname, Username");
+                    userdoms = DB.ExecuteDataset("SELECT DISTINCT Userdomain FROM tblADusers ORDER BY Userdomain");
+                    break;
+                case "addlocalclients":
+                    data = DB.ExecuteDataset(@"SELECT DISTINCT tblUsers.Name AS Username, tblAssets.AssetName AS Userdomain, tblUsers.Fullname AS Name FROM tblUsers
+                        INNER JOIN tblAssets ON tblAssets.AssetID = tblUsers.AssetID WHERE NOT EXISTS (SELECT 1 FROM htblusers
+                        WHERE htblusers.username = tblUsers.Name AND htblusers.userdomain = tblAssets.AssetName) ORDER BY tblUsers.Name");
+                    break;
+                case "oldwebroles":
+                    data = DB.ExecuteDataset("SELECT AuthID, AuthDescription, AuthMembers, Info FROM tsysWebRoles ORDER BY AuthID");
+                    break;
+            }
+        }
+
+        private static JsReturnObject AddTeam(string name, string color, string typeids)
+        {
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            if (DB.ExecuteDataset("SELECT teamid FROM htblteams WHERE teamname = @name", DB.NewDBParameter("@name", name)).Rows.Count > 0)
+                return ConfigActions.Failed("A team with this name already exists.");
+            DB.ExecuteNonQuery("INSERT INTO htblteams (teamname, color) VALUES (@name, @color)", DB.NewDBParameter("@name", name), DB.NewDBParameter("@color", color));
+            int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(teamid) FROM htblteams"));
+            SetTeamTypes(id, typeids);
+            string types = string.Join(", ", DB.ExecuteDataset(@"SELECT typename FROM htbltickettypes INNER JOIN htbltickettypeteams ON htbltickettypeteams.tickettypeid = htbltickettypes.tickettypeid
+                WHERE htbltickettypeteams.teamid = @id ORDER BY typename", DB.NewDBParameter("@id", id)).Rows.Cast<DataRow>().Select(row => row["typename"].ToString()));
+            return ConfigActions.Row(HttpUtility.HtmlEncode(name), id, color, HttpUtility.HtmlEncode(types));
+        }
+
+        private static void SetTeamTypes(int team, string typeids)
+        {
+            DB.ExecuteNonQuery("DELETE FROM htbltickettypeteams WHERE teamid = @team", DB.NewDBParameter("@team", team));
+            foreach (int type in Ids(typeids))
+                DB.ExecuteNonQuery("INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (@type, @team)", DB.NewDBParameter("@type", type), DB.NewDBParameter("@team", team));
+        }
+
+        /// <summary>Adds a role (id 0) or changes one: its name and the permissions whose boxes (permission_n) the form holds checked.</summary>
+        private static JsReturnObject SaveRole(int id, string name, NameValueCollection form)
+        {
+            if (name == "") return ConfigActions.Failed("Fill in a role name.");
+            if (DB.ExecuteDataset("SELECT roleid FROM tsysroles WHERE name = @name AND roleid <> @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", id)).Rows.Count > 0)
+                return ConfigActions.Failed("A role with this name already exists.");
+            if (id == 0)
+            {
+                DB.ExecuteNonQuery("INSERT INTO tsysroles (name) VALUES (@name)", DB.NewDBParameter("@name", name));
+                id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(roleid) FROM tsysroles"));
+            }
+            else DB.ExecuteNonQuery("UPDATE tsysroles SET name = @name WHERE roleid = @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", id));
+            DB.ExecuteNonQuery("DELETE FROM tsysrolepermissions WHERE roleid = @id", DB.NewDBParameter("@id", id));
+            foreach (string key in form.AllKeys.Where(k => k != null && k.StartsWith("permission_")))
+            {
+                int permission;
+                if (int.TryParse(key.Substring("permission_".Length), out permission) && Enum.IsDefined(typeof(Enums.Permission), permission))
+                    DB.ExecuteNonQuery("INSERT INTO tsysrolepermissions (roleid, permissionid) VALUES (@id, @permission)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@permission", permission));
+            }
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>Adds a user that logs in nowhere (id 0) or changes a user's details.</summary>
+        private static JsReturnObject SaveClient(int id, string name, NameValueCollection form)
+        {
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            if (id == 0)
+            {
+                DB.ExecuteNonQuery("INSERT INTO htblusers (username, userdomain, name) VALUES ('', '', @name)", DB.NewDBParameter("@name", name));
+                id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(userid) FROM htblusers"));
+            }
+            else DB.ExecuteNonQuery("UPDATE htblusers SET name = @name WHERE userid = @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", id));
+            foreach (string field in ClientFields)
+            {
+                string value = form[field] ?? (field == "description" ? form["desc"] : null);
+                if (value != null) DB.ExecuteNonQuery("UPDATE htblusers SET " + field + " = @value WHERE userid = @id", DB.NewDBParameter("@value", value.Trim()), DB.NewDBParameter("@id", id));
+            }
+            if (id > 0 && form["teams"] != null && AgentId(id) > 0) SetTeams(AgentId(id), form["teams"], form["leaders"]);
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(form["email"] ?? ""));
+        }
+
+        /// <summary>Adds the users chosen in a list (each as username|||domain).</summary>
+        private static JsReturnObject AddUsers(string selected)
+        {
+            if (string.IsNullOrEmpty(selected)) return ConfigActions.Failed("Select one or more users.");
+            var answer = new JsReturnObject();
+            foreach (string user in selected.Split(','))
+            {
+                string[] parts = user.Split(new[] { "|||" }, StringSplitOptions.None);
+                if (parts.Length != 2 || DB.ExecuteDataset("SELECT userid FROM htblusers WHERE username = @name AND userdomain = @domain",
+                    DB.NewDBParameter("@name", parts[0]), DB.NewDBParameter("@domain", parts[1])).Rows.Count > 0) continue;
+                DB.ExecuteNonQuery("INSERT INTO htblusers (username, userdomain, name) VALUES (@name, @domain, @name)", DB.NewDBParameter("@name", parts[0]), DB.NewDBParameter("@domain", parts[1]));
+                answer.AddedRows.Add(new object[] { DB.ExecuteScalar("SELECT MAX(userid) FROM htblusers"), HttpUtility.HtmlEncode(parts[0]), HttpUtility.HtmlEncode(parts[1] + "\\" + parts[0]) });
+            }
+            return answer;
+        }
+
+        /// <summary>Makes a user an agent of the teams given (within the agent licenses) or an agent a user again.</summary>
+        private static JsReturnObject ChangeUserRole(int userid, bool toAgent, string teams, string leaders)
+        {
+            if (!toAgent)
+            {
+                int agent = AgentId(userid);
+                DB.ExecuteNonQuery("DELETE FROM htblagentteam WHERE agentid = @agent", DB.NewDBParameter("@agent", agent));
+                DB.ExecuteNonQuery("DELETE FROM htblagents WHERE agentid = @agent", DB.NewDBParameter("@agent", agent));
+                return new JsReturnObject();
+            }
+            if (userid <= 0) return ConfigActions.Failed("Select a user.");
+            License license = License.Current();
+            if (!license.AgentTrial && WS.HelpdeskUsers.ActiveAgents() >= license.LicensedAgents)
+                return ConfigActions.Failed("All your agent licenses are in use.");
+            if (AgentId(userid) == 0) DB.ExecuteNonQuery("INSERT INTO htblagents (userid, active) VALUES (@id, 1)", DB.NewDBParameter("@id", userid));
+            SetTeams(AgentId(userid), teams, leaders);
+            return new JsReturnObject();
+        }
+
+        private static void SetTeams(int agent, string teams, string leaders)
+        {
+            DB.ExecuteNonQuery("DELETE FROM htblagentteam WHERE agentid = @agent", DB.NewDBParameter("@agent", agent));
+            int[] leading = Ids(leaders);
+            foreach (int team in Ids(teams).Union(leading))
+                DB.ExecuteNonQuery("INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (@agent, @team, @role)",
+                    DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@team", team), DB.NewDBParameter("@role", leading.Contains(team) ? 2 : 1));
+        }
+
+        private static int AgentId(int userid)
+        {
+            return Convert.ToInt32(DB.ExecuteScalar("SELECT agentid FROM htblagents WHERE userid = @id", DB.NewDBParameter("@id", userid)) ?? 0);
+        }
+
+        private static int[] Ids(string list)
+        {
+            return (list ?? "").Split(',').Select(s => { int n; return int.TryParse(s.Trim(), out n) ? n : 0; }).Where(n => n > 0).Distinct().ToArray();
+        }
+    }
+}

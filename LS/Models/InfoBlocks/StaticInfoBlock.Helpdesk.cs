@@ -1,0 +1,10 @@
+namespace LS.Models.InfoBlocks
+{
+    public partial class StaticInfoBlock
+    {
+        public static readonly StaticInfoBlock TeamleaderPermissions = new StaticInfoBlock(5);
+        public static readonly StaticInfoBlock UserImport = new StaticInfoBlock(6);
+        public static readonly StaticInfoBlock SingleSignOn = new StaticInfoBlock(7);
+        public static readonly StaticInfoBlock EmailAccounts = new StaticInfoBlock(8);
+    }
+}

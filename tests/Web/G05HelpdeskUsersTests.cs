@@ -1,0 +1,108 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    [Collection("Web")]
+    public class G05HelpdeskUsersTests
+    {
+        private const string Actions = "configuration/HelpdeskUsers/HelpdeskUsersActions.aspx?action=";
+        private readonly WebConsole site;
+
+        public G05HelpdeskUsersTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void A_team_is_added_with_its_ticket_types_listed_on_the_page_and_a_team_without_a_name_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                string page = client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result;
+                Assert.Contains("<div id=\"navigationLeft\">", page);
+                Assert.Contains("<div class=\"configbartop\">Helpdesk teams</div>", page);
+                Assert.Contains("name=\"teamname\"", client.GetStringAsync(Actions + "addteam").Result);
+                string type = Convert.ToString(Sql.Scalar(site.Database, "SELECT MIN(tickettypeid) FROM htbltickettypes"));
+                string typeName = Convert.ToString(Sql.Scalar(site.Database, "SELECT typename FROM htbltickettypes WHERE tickettypeid = @p0", type));
+
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "addteam", "__VIEWSTATE", "", "teamname", "G05 Second line", "color", "#FF0000", "typeids", type));
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addteam", "__VIEWSTATE", "", "teamname", " "));
+                Assert.Contains("\"Emsg\":\"A team with this name already exists.\"", G12Client.Post(client, Actions + "addteam", "__VIEWSTATE", "", "teamname", "G05 Second line"));
+                string team = Convert.ToString(Sql.Scalar(site.Database, "SELECT teamid FROM htblteams WHERE teamname = 'G05 Second line'"));
+                page = client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result;
+                Assert.Contains("<td class=\"lock teamtypes\" title=\"" + typeName + "\">", page);
+                Assert.Contains("data-id=\"" + team + "\" class=\"colorSelect stylish\" style=\"background-color: #FF0000;", page);
+
+                G12Client.Post(client, Actions + "teamcolor&id=" + team, "color", "#00FF00");
+                G12Client.Post(client, Actions + "alterteamstypes&id=" + team, "__VIEWSTATE", "", "typeids", "");
+                page = client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result;
+                Assert.Contains("style=\"background-color: #00FF00;", page);
+                Assert.DoesNotContain("<td class=\"lock teamtypes\" title=\"" + typeName + "\">", page);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypeteams WHERE teamid IN (SELECT teamid FROM htblteams WHERE teamname = 'G05 Second line')");
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamname = 'G05 Second line'");
+            }
+        }
+
+        [Fact]
+        public void A_role_keeps_the_permissions_ticked_in_its_form_until_it_is_deleted()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Assert.Contains("\"Emsg\":\"Fill in a role name.\"", G12Client.Post(client, Actions + "addpermission", "__VIEWSTATE", "", "name", ""));
+                G12Client.Post(client, Actions + "addpermission", "__VIEWSTATE", "", "name", "G05 Readers", "permission_145", "on");
+                string role = Convert.ToString(Sql.Scalar(site.Database, "SELECT roleid FROM tsysroles WHERE name = 'G05 Readers'"));
+                G12Client.Post(client, Actions + "changepermission&id=" + role, "__VIEWSTATE", "", "name", "G05 Viewers", "permission_143", "on", "permission_9999", "on");
+                string form = client.GetStringAsync(Actions + "changepermission&id=" + role).Result;
+                Assert.Contains("value=\"G05 Viewers\"", form);
+                Assert.Contains("name=\"permission_143\" checked", form);
+                Assert.DoesNotContain("name=\"permission_145\" checked", form);
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysrolepermissions WHERE roleid = @p0", role)));
+
+                G12Client.Post(client, Actions + "changemembers&id=" + role, "__VIEWSTATE", "", "customgroup", "CORP\\Viewers");
+                Assert.Contains("CORP\\Viewers", client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result);
+                G12Client.Post(client, Actions + "delpermission", "permissionid", role);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysRoleMembers WHERE RoleID = @p0", role)));
+                Assert.DoesNotContain("G05 Viewers", client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysroles WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void A_user_is_added_edited_and_found_in_the_users_list_but_not_made_an_agent_without_agent_licenses()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addclient", "__VIEWSTATE", "", "name", ""));
+                G12Client.Post(client, Actions + "addclient", "__VIEWSTATE", "", "name", "G05 Jane", "email", "jane@example.org");
+                string user = Convert.ToString(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE name = 'G05 Jane'"));
+                Assert.Contains("value=\"jane@example.org\"", client.GetStringAsync(Actions + "editclientdata&id=" + user).Result);
+                G12Client.Post(client, Actions + "editclientdata&id=" + user, "__VIEWSTATE", "", "displayname", "G05 Jane Doe", "email", "jane.doe@example.org", "telephone", "555");
+                Sql.Execute(site.Database, "UPDATE htblusers SET requestedemail = 'jd@example.org' WHERE userid = @p0", user);
+                G12Client.Post(client, Actions + "validateemailrequest", "userid", user);
+
+                string list = client.GetStringAsync("configuration/HelpdeskUsers/CurrentUsers.aspx?name=G05").Result;
+                Assert.Contains("G05 Jane Doe", list);
+                Assert.Contains("jd@example.org", list);
+                Assert.DoesNotContain(">Admin<", list);
+
+                Assert.Contains("\"Emsg\":\"All your agent licenses are in use.\"", G12Client.Post(client, Actions + "changeuserrole&toagent=1&id=" + user, "teams", ""));
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblagents WHERE userid = @p0", user)));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE name LIKE 'G05 %'");
+            }
+        }
+    }
+}
