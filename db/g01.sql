@@ -125,3 +125,9 @@ CREATE TABLE tblNotificationDismissed (
     UserId int NOT NULL
 )
 GO
+-- the asset page's tab that a rescan request (rescan.aspx) takes from the site map: Audit scans the audit only
+CREATE TABLE tblSiteMap (
+    urlpage nvarchar(200) NULL,
+    selectiontab nvarchar(100) NULL
+)
+GO

@@ -13,7 +13,7 @@ using System.Web.UI.HtmlControls;
 using LS;
 namespace ASP
 {
-    public class printpreview_aspx : global::PrintPreview, System.Web.IHttpHandler
+    public class printpreview_aspx : global::PrintPreview, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private static bool @__initialized;
         private static object @__fileDependencies;

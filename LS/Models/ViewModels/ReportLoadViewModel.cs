@@ -18,5 +18,9 @@ namespace LS.Models.ViewModels
         public List<ScanServer> ScanServers = new List<ScanServer>();
         public License License;
         public int LicensedAssets;
+        /// <summary>Whether ReportInsert.aspx shows its export links (each checks export.aspx's checkIsAllowed when clicked).</summary>
+        public bool ShowExport = true;
+        /// <summary>The report and its parameters as export.aspx takes them.</summary>
+        public string Url => "det=" + System.Web.HttpUtility.UrlEncode(ReportName) + DbParams;
     }
 }
