@@ -9,3 +9,5 @@ namespace LS.Languages { }
 namespace LS.Memory { }
 namespace LS.ViewModel { }
 namespace LS.Attributes { }
+namespace LS.Wizards { }
+namespace LS.Database { }
