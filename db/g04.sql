@@ -160,3 +160,37 @@ ALTER TABLE htblhdlook ADD colortext nvarchar(20) NOT NULL DEFAULT '#FFFFFF'
 GO
 ALTER TABLE htblhdlook ADD nameshadow bit NOT NULL DEFAULT 0
 GO
+-- the helpdesk setup (configuration/HelpdeskSetup/): the priorities' order, the SLAs (times in minutes) with their targets, the deadlines
+ALTER TABLE htblpriorities ADD sortorder int NOT NULL DEFAULT 0
+GO
+CREATE TABLE htblsla (
+    slaid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    name nvarchar(100) NOT NULL,
+    businesshours bit NOT NULL DEFAULT 0,
+    initialresponse int NOT NULL,
+    resolvetime int NOT NULL,
+    enabled bit NOT NULL DEFAULT 1,
+    color1 nvarchar(20) NOT NULL DEFAULT '',
+    color2 nvarchar(20) NOT NULL DEFAULT ''
+)
+GO
+CREATE TABLE htblslatickettypes (slaid int NOT NULL, tickettypeid int NOT NULL)
+GO
+CREATE TABLE htblslapriorities (slaid int NOT NULL, priority int NOT NULL)
+GO
+CREATE TABLE htblslasource (slaid int NOT NULL, sourceid int NOT NULL)
+GO
+CREATE TABLE htblslausers (slaid int NOT NULL, userid int NOT NULL)
+GO
+CREATE TABLE htblslacompanies (slaid int NOT NULL, company nvarchar(250) NOT NULL)
+GO
+CREATE TABLE htblsladepartments (slaid int NOT NULL, department nvarchar(250) NOT NULL)
+GO
+CREATE TABLE htbldeadlines (
+    deadlineid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    description nvarchar(250) NOT NULL,
+    minutes int NOT NULL,
+    image nvarchar(250) NOT NULL DEFAULT '',
+    color nvarchar(20) NOT NULL DEFAULT '#ffffff'
+)
+GO

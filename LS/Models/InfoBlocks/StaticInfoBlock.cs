@@ -15,5 +15,6 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock CdrIsDisabled = new StaticInfoBlock(3);
         public static readonly StaticInfoBlock OtAssets = new StaticInfoBlock(4);
         public static readonly StaticInfoBlock LifecycleData = new StaticInfoBlock(5);
+        public static readonly StaticInfoBlock DemoHeldeskData = new StaticInfoBlock(6);
     }
 }
