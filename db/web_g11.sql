@@ -126,3 +126,5 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Report',
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Helpdesk report', 'images/widgets/reports.png', 'Widgets/HelpdeskReport.aspx', 1)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Service level agreements', 'images/widgets/sla.png', 'Widgets/Unresolved.aspx', 1)
+GO

@@ -18,8 +18,8 @@ public class Widgets_Unresolved : BaseControl {
     protected HtmlForm WidgetForm;
 
     protected void Page_Load(object sender, EventArgs e) {
-        User.Current().CheckAgentRedirect();
-        Widgets.Unresolved.Load(sender, e, ref WidgetForm, ref initial, ref resolved, ref title, ref tickets, ref slawidgetheight);
+        LS.User.Current().CheckAgentRedirect();
+        LS.Widgets.Unresolved.Load(sender, e, ref WidgetForm, ref initial, ref resolved, ref title, ref tickets, ref slawidgetheight);
 
         save.Text = Tr.Do("Save Settings");
     }

@@ -53,5 +53,33 @@ namespace Tests.Web
                 Assert.Contains("helpdesk/NewTicket.aspx", client.GetStringAsync("Widgets/NewTicket.aspx?TabControlID=1").Result);
             }
         }
+
+        [Fact]
+        public void The_service_level_widget_lists_the_agents_running_deadlines_of_the_kinds_chosen_nearest_first()
+        {
+            DateTime now = DateTime.Now;
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, slaname, slainitial, resolvecalc) VALUES (2, 'G11 answer due', 1, 'G11 gold', @p0, 0)", now.AddDays(2));
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, slaname, slaresolved, resolvecalc) VALUES (2, 'G11 solution late', 1, 'G11 gold', @p0, 1)", now.AddHours(-3));
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, slaname, slaresolved, resolvecalc) VALUES (1, 'G11 closed in time', 1, 'G11 gold', @p0, 1)", now.AddDays(1));
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string sla = G11WidgetSettingsTests.Widget(site, client, "Widgets/Unresolved.aspx");
+                    string page = Text(client.GetStringAsync("Widgets/Unresolved.aspx?TabControlID=" + sla).Result);
+                    Assert.Matches("G11 solution late - 0 days, 3 hours,.*G11 answer due 1 days, 23 hours,", page);
+                    Assert.DoesNotContain("G11 closed in time", page);
+                    G11DashboardTests.Post(client, "Widgets/Unresolved.aspx?TabControlID=" + sla, "__VIEWSTATE", "", "initial", "on", "slawidgetheight", "120");
+                    page = client.GetStringAsync("Widgets/Unresolved.aspx?TabControlID=" + sla).Result;
+                    Assert.Contains("G11 answer due", page);
+                    Assert.DoesNotContain("G11 solution late", page);
+                    Assert.Contains("height: 120px", page);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticket WHERE slaname = 'G11 gold'");
+            }
+        }
     }
 }
