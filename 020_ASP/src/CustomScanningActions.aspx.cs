@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public class Scanning_CustomScanning_CustomScanningActions : NoViewStatePage
+public class Scanning_CustomScanning_CustomScanningActions : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
 	protected TextBox txtfilename;
 	protected CheckBox fEnabled;

@@ -6,7 +6,7 @@ using LS.Controllers.CustomFileScanning;
 using LS.DAL.CustomFileScanning;
 using LS.Enums;
 
-public partial class Scanning_CustomScanning_Default : NoViewStatePage
+public partial class Scanning_CustomScanning_Default : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     private LinuxFileScanningController _linuxFileScanningController;
     public DataTable TsysCustomFileScanning;
