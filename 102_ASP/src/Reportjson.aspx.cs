@@ -2,7 +2,7 @@ using System;
 using LS;
 
 
-public class Reportjson : LS.NoViewStatePage
+public class Reportjson : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
 
     #region Initialize

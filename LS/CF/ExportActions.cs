@@ -43,25 +43,13 @@ namespace LS.CF
                 Refuse(response, 404, "Report not found.");
                 return;
             }
-            IDbDataParameter[] parameters = request.QueryString.AllKeys.Where(x => x != null && x.StartsWith("@"))
-                .Select(x => DB.NewDBParameter(x, request.QueryString[x])).ToArray();
-            DataView rows = DB.ExecuteObject(det, false, parameters).DefaultView;
-            if (rows.Table.Columns.Count == 0)
+            DataView rows = WS.Reportaspx.Rows(det, request, request.QueryString.AllKeys.Where(x => x != null && x.StartsWith("[") && x.EndsWith("]"))
+                .ToDictionary(x => x.Substring(1, x.Length - 2), x => request.QueryString[x]));
+            if (rows == null)
             {
                 Refuse(response, 404, "Report not found.");
                 return;
             }
-            var filter = new StringBuilder();
-            foreach (string key in request.QueryString.AllKeys.Where(x => x != null && x.StartsWith("[") && x.EndsWith("]")))
-            {
-                DataColumn column = rows.Table.Columns.Cast<DataColumn>().FirstOrDefault(x => string.Equals("[" + x.ColumnName + "]", key, StringComparison.OrdinalIgnoreCase));
-                if (column == null) continue;
-                if (filter.Length > 0) filter.Append(" AND ");
-                filter.Append("CONVERT([" + column.ColumnName.Replace("]", "\\]") + "], 'System.String') LIKE '*" + request.QueryString[key].Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]") + "*'");
-            }
-            rows.RowFilter = filter.ToString();
-            DataColumn order = rows.Table.Columns.Cast<DataColumn>().FirstOrDefault(x => string.Equals(x.ColumnName, request["orderby"], StringComparison.OrdinalIgnoreCase));
-            if (order != null) rows.Sort = "[" + order.ColumnName + "]" + (request["order"] == "desc" ? " DESC" : "");
 
             string title = Regex.Replace(string.IsNullOrEmpty(request["title"]) ? det : request["title"], @"[^\w\- ]", "");
             string format = (request["export"] ?? "csv").ToLowerInvariant();
