@@ -128,3 +128,9 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Helpdesk
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Service level agreements', 'images/widgets/sla.png', 'Widgets/Unresolved.aspx', 1)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Chart', 'images/widgets/chart.png', 'Controls/chart.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Time chart', 'images/widgets/chart.png', 'Widgets/TimeChart.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Ticket info meter', 'images/widgets/gauge.png', 'Widgets/Gauge.aspx', 1)
+GO

@@ -30,7 +30,7 @@ public class Widget_Gauge : LS.BaseControl, System.Web.SessionState.IReadOnlySes
     {
         // The agent check runs before any gauge data is loaded.
         LS.User.Current().CheckAgentRedirect();
-        Widgets.Gauges.Load(sender, e, ref WidgetForm, ref angle, ref angleChartTwo, ref assigned, ref intime,
+        LS.Widgets.Gauges.Load(sender, e, ref WidgetForm, ref angle, ref angleChartTwo, ref assigned, ref intime,
                           ref overtime, ref unassigned, ref allGauges, ref hfShowGauges, ref widgetId);
 
         // The button caption goes through the translator on every load, so the label follows the
