@@ -20,3 +20,14 @@ CREATE TABLE tsysLinuxFileScanning (
     Enabled bit NOT NULL DEFAULT 1
 )
 GO
+-- Asset radar (Scanning/AssetRadar): the interfaces it listens on, a server's compatibility and the checks asked of its service.
+ALTER TABLE tsysAssetRadarInterfaces ADD Enabled bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD AssetRadarCompatible bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD AssetRadarCompatibleLastScanned datetime NULL
+GO
+ALTER TABLE tsysASServers ADD CheckAssetRadarCompatibilityNow bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD InstallAssetRadarDriverNow bit NOT NULL DEFAULT 0
+GO

@@ -1,6 +1,6 @@
 using System;
 
-public partial class Scanning_AssetRadar_AssetRadarActions : LS.NoViewStatePage
+public partial class Scanning_AssetRadar_AssetRadarActions : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -4,7 +4,7 @@ using LS.Enums;
 using LS.Models;
 using System.Collections.Generic;
 
-public partial class Scanning_AssetRadar_Default : NoViewStatePage
+public partial class Scanning_AssetRadar_Default : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     #region Variables
 

@@ -3,7 +3,7 @@ using LS.CF;
 using LS.Enums;
 using System.Collections.Generic;
 
-public partial class Scanning_AssetRadar_Interfaces : NoViewStatePage
+public partial class Scanning_AssetRadar_Interfaces : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     #region Variables
 

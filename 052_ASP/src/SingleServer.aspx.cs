@@ -1,7 +1,7 @@
 using LS.CF;
 using LS.Enums;
 
-public partial class Scanning_AssetRadar_SingleServer : LS.NoViewStatePage
+public partial class Scanning_AssetRadar_SingleServer : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public LS.License Licence;
     public LS.Models.AssetRadar.AssetRadarServer SingleServer;

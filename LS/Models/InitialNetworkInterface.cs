@@ -10,5 +10,7 @@ namespace LS.Models
         public string Name;
         public string IpStart;
         public string IpEnd;
+        /// <summary>Whether the asset radar listens on it.</summary>
+        public bool Enabled;
     }
 }

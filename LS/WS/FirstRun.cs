@@ -39,17 +39,18 @@ namespace LS.WS
         }
 
         /// <summary>The interfaces of the scanning server that the asset radar lists, each with the range of its subnet.</summary>
-        public static List<InitialNetworkInterface> GetInterfaces()
+        public static List<InitialNetworkInterface> GetInterfaces(string server = null)
         {
             var interfaces = new List<InitialNetworkInterface>();
-            foreach (DataRow row in DB.ExecuteDataset("SELECT InterfaceID, IpAddress, SubnetMask FROM tsysAssetRadarInterfaces WHERE Servername = @server ORDER BY InterfaceID",
-                DB.NewDBParameter("@server", ServerName())).Rows)
+            foreach (DataRow row in DB.ExecuteDataset("SELECT InterfaceID, IpAddress, SubnetMask, Enabled FROM tsysAssetRadarInterfaces WHERE Servername = @server ORDER BY InterfaceID",
+                DB.NewDBParameter("@server", server ?? ServerName())).Rows)
             {
                 long address = IpRange.Number(row["IpAddress"].ToString()), mask = IpRange.Number(row["SubnetMask"].ToString());
                 if (address < 0 || mask < 0) continue;
                 long network = address & mask, broadcast = network | (~mask & 0xFFFFFFFFL);
                 if (broadcast - network > 1) { network++; broadcast--; }
-                interfaces.Add(new InitialNetworkInterface { InterfaceId = Convert.ToInt32(row["InterfaceID"]), Name = row["IpAddress"].ToString(), IpStart = Address(network), IpEnd = Address(broadcast) });
+                interfaces.Add(new InitialNetworkInterface { InterfaceId = Convert.ToInt32(row["InterfaceID"]), Name = row["IpAddress"].ToString(), IpStart = Address(network), IpEnd = Address(broadcast),
+                    Enabled = Convert.ToBoolean(row["Enabled"]) });
             }
             return interfaces;
         }
@@ -77,7 +78,7 @@ namespace LS.WS
                         DB.NewDBParameter("@server", server), DB.NewDBParameter("@start", start.Trim()), DB.NewDBParameter("@end", end.Trim()));
                 }
             DB.ExecuteNonQuery("UPDATE tsysASServers SET IsAssetRadarEnabled = @enabled WHERE Servername = @server",
-                DB.NewDBParameter("@enabled", form["cbAssetRadarEnabled"] == "on" ? 1 : 0), DB.NewDBParameter("@server", server));
+                DB.NewDBParameter("@enabled", form["cbAssetRadarEnabled"] == "on" ? 2 : 0), DB.NewDBParameter("@server", server));
             // The box is there (and checked) only where extended display scanning is offered.
             if (form["cbIsExtendedDisplayScanningEnabled"] == "on") DB.ExecuteNonQuery("UPDATE tsysConfig SET IsExtendedDisplayScanningEnabled = 1");
             DB.ExecuteNonQuery("UPDATE tsysConfig SET FirstRun = 0");

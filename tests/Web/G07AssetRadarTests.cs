@@ -1,0 +1,59 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The asset radar pages (Scanning/AssetRadar/) and their actions.</summary>
+    [Collection("Web")]
+    public class G07AssetRadarTests
+    {
+        private const string Actions = "Scanning/AssetRadar/AssetRadarActions.aspx";
+        private readonly WebConsole site;
+        private readonly string server = Environment.MachineName;
+
+        public G07AssetRadarTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void A_servers_radar_is_switched_on_with_its_interfaces_and_shown()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysAssetRadarInterfaces (Servername, IpAddress, SubnetMask) VALUES (@p0, '10.62.0.4', '255.255.0.0')", server);
+            Sql.Execute(site.Database, "INSERT INTO tsysAssetRadarInterfaces (Servername, IpAddress, SubnetMask) VALUES (@p0, '127.0.0.1', '255.0.0.0')", server);
+            string names = "{\"" + server + "\":\"\"}";
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("servername: '" + server + "'", client.GetStringAsync("Scanning/AssetRadar/").Result);
+                Assert.Contains("\"Columns\":[\"" + server + "\"]", G06ScanningTargetsTests.Post(client, Actions, "action", "getmissingenabledinterfaces", "servernames", names));
+                Assert.Contains("Unknown asset radar mode.", G06ScanningTargetsTests.Post(client, Actions, "action", "enableassetradars", "servernames", names, "mode", "5"));
+
+                G06ScanningTargetsTests.Post(client, Actions, "action", "enableassetradars", "servernames", "{\"" + server + "\":\"1\"}", "mode", "2");
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT IsAssetRadarEnabled FROM tsysASServers WHERE Servername = @p0", server)));
+                Assert.True((bool)Sql.Scalar(site.Database, "SELECT Enabled FROM tsysAssetRadarInterfaces WHERE IpAddress = '10.62.0.4'"));
+                Assert.False((bool)Sql.Scalar(site.Database, "SELECT Enabled FROM tsysAssetRadarInterfaces WHERE IpAddress = '127.0.0.1'"));
+                Assert.Contains("\"IsAssetRadarEnabled\":\"2\"", G06ScanningTargetsTests.Post(client, Actions, "action", "getdataforservers", "servername", server));
+                string interfaces = client.GetStringAsync("Scanning/AssetRadar/Interfaces.aspx?servername=" + server).Result;
+                Assert.Contains("<td>10.62.0.1 - 10.62.255.254</td>", interfaces);
+
+                G06ScanningTargetsTests.Post(client, Actions, "action", "disableassetradars", "servernames", names);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT IsAssetRadarEnabled FROM tsysASServers WHERE Servername = @p0", server)));
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysAssetRadarInterfaces WHERE IpAddress IN ('10.62.0.4', '127.0.0.1')");
+        }
+
+        [Fact]
+        public void A_radar_logs_address_is_added_to_the_scanning_queue()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                G06ScanningTargetsTests.Post(client, Actions + "?action=addtoqueue", "targets", "{\"10.62.9.9\":\"|||" + server + "\"}");
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT scantype FROM tsysCurrentScans WHERE IPAddress = '10.62.9.9' AND scanserver = @p0", server)));
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCurrentScans WHERE IPAddress = '10.62.9.9'");
+        }
+    }
+}
