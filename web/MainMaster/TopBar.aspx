@@ -58,7 +58,7 @@
                                     },
                                     imageBase: ""
                                 };
-                                var as_xml = new hainraja.ajlist('q', param);
+                                var as_xml = new suggestns.ajlist('q', param);
                                 $(document).on('input', '#q', function () {
                                     if ($(this).val() === '') {
                                         $('#as_q').hide();

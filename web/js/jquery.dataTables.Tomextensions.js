@@ -1,0 +1,1 @@
+// The product's DataTables extensions: the scanning, configuration, software and knowledge base option pages load this file, and no page's script calls a member of it (the tables use DataTables' own API).
