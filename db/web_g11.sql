@@ -134,3 +134,12 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Time cha
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Ticket info meter', 'images/widgets/gauge.png', 'Widgets/Gauge.aspx', 1)
 GO
+-- a ticket flagged for a follow up, with its date or none (the follow up widget)
+ALTER TABLE htblticket ADD followup bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblticket ADD followupdate datetime NULL
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Follow ups', 'images/widgets/followup.png', 'Widgets/FollowUp.aspx', 1)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('vCenter overview', 'images/widgets/vmware.png', 'Widgets/vCenterOverview.aspx', 1)
+GO

@@ -16,7 +16,7 @@ public class Widgets_FollowUp : BaseControl
     public int height;
     protected void Page_Load(object sender, EventArgs e)
     {
-		User.Current().CheckAgentRedirect();
+		LS.User.Current().CheckAgentRedirect();
         FollowUp.Load(sender, e, ref WidgetForm, ref title, ref options, ref tickets, ref height, ref report);
         save.Text = Tr.Do("Save Settings");
     }

@@ -81,5 +81,34 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM htblticket WHERE slaname = 'G11 gold'");
             }
         }
+
+        [Fact]
+        public void The_follow_up_widget_lists_the_agents_flagged_tickets_of_the_kinds_chosen_nearest_first()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, followup, followupdate) VALUES (2, 'G11 follow late', 1, 1, @p0)", DateTime.Today.AddDays(-2));
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, followup, followupdate) VALUES (2, 'G11 follow soon', 1, 1, @p0)", DateTime.Today.AddDays(3));
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, followup) VALUES (2, 'G11 follow someday', 1, 1)");
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string followups = G11WidgetSettingsTests.Widget(site, client, "Widgets/FollowUp.aspx");
+                    G11DashboardTests.Post(client, "Widgets/FollowUp.aspx?TabControlID=" + followups, "__VIEWSTATE", "", "whichfollowups", "2", "show1", "on", "show2", "on", "show3", "on", "followupheight", "150");
+                    string page = Text(client.GetStringAsync("Widgets/FollowUp.aspx?TabControlID=" + followups).Result);
+                    Assert.Matches("G11 follow late -2 days .*G11 follow soon 3 days .*G11 follow someday", page);
+                    G11DashboardTests.Post(client, "Widgets/FollowUp.aspx?TabControlID=" + followups, "__VIEWSTATE", "", "whichfollowups", "2", "show2", "on", "followupheight", "150");
+                    page = Text(client.GetStringAsync("Widgets/FollowUp.aspx?TabControlID=" + followups).Result);
+                    Assert.Contains("G11 follow late", page);
+                    Assert.DoesNotContain("G11 follow soon", page);
+                    Assert.DoesNotContain("G11 follow someday", page);
+                    G11DashboardTests.Post(client, "Widgets/FollowUp.aspx?TabControlID=" + followups, "__VIEWSTATE", "", "whichfollowups", "1", "show2", "on");
+                    Assert.DoesNotContain("G11 follow late", client.GetStringAsync("Widgets/FollowUp.aspx?TabControlID=" + followups).Result);   // his teams': he is in none
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticket WHERE subject LIKE 'G11 follow%'");
+            }
+        }
     }
 }
