@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 /// <summary>
 /// Returns search suggestions as XML for the query q.
 /// </summary>
-public class autosuggest : System.Web.UI.Page
+public class autosuggest : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected override void OnPreInit(EventArgs e)
     {

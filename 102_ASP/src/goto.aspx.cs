@@ -2,7 +2,7 @@ using System;
 using LS.WS;
 
 
-public partial class Gotopage : LS.NoViewStatePage
+public partial class Gotopage : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -9,7 +9,7 @@ namespace ASP
     /// Reports exactly one of four states: scan in progress, queued, idle, or scan server
     /// unavailable. Serverdown, Inprogress and Placeinqueue come from the scanstatus base class.
     /// </summary>
-    public class scanstatus_aspx : global::scanstatus, System.Web.IHttpHandler
+    public class scanstatus_aspx : global::scanstatus, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         private static bool @__initialized;
         
