@@ -28,7 +28,8 @@ namespace Tests.Web
                 Assert.Contains("<span>Installation settings</span>", page);
                 Assert.Contains("href=\"/Configuration/ServerOptions\" id=\"serveroptions\"", page);
                 Assert.DoesNotContain("Integrations &amp; API", page);      // its feature toggle is off
-                Assert.DoesNotContain("serverlogstblleft", page);          // one scanning server: no pop-up
+                // one scanning server: no pop-up (other tests may have added servers)
+                Assert.Equal(Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysASServers")) > 1, page.Contains("serverlogstblleft"));
                 Assert.True(page.IndexOf("id=\"contentSite\"") < page.IndexOf(">Discovery Hub Links</div>"));
 
                 Sql.Execute(site.Database, "INSERT INTO tsysASServers (Servername, Version, Lastupdate) VALUES ('SCAN 2', '1', GETDATE())");

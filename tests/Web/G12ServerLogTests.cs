@@ -17,8 +17,10 @@ namespace Tests.Web
         [Fact]
         public void The_server_log_lists_the_errors_of_the_server_asked_for_newest_first()
         {
-            Sql.Execute(site.Database, "INSERT INTO tsyserrors (ErrorType, ErrorText, Scanserver, Added) VALUES (2, 'Cannot reach 10.0.0.9', @p0, DATEADD(d, -1, GETDATE()))", Environment.MachineName);
-            Sql.Execute(site.Database, "INSERT INTO tsyserrors (ErrorType, ErrorText, Scanserver, Added) VALUES (0, 'Service started', @p0, GETDATE())", Environment.MachineName);
+            // the page opens on the first server by name; other tests may have added servers
+            string first = (string)Sql.Scalar(site.Database, "SELECT MIN(Servername) FROM tsysASServers");
+            Sql.Execute(site.Database, "INSERT INTO tsyserrors (ErrorType, ErrorText, Scanserver, Added) VALUES (2, 'Cannot reach 10.0.0.9', @p0, DATEADD(d, -1, GETDATE()))", first);
+            Sql.Execute(site.Database, "INSERT INTO tsyserrors (ErrorType, ErrorText, Scanserver, Added) VALUES (0, 'Service started', @p0, GETDATE())", first);
             Sql.Execute(site.Database, "INSERT INTO tsyserrors (ErrorType, ErrorText, Scanserver) VALUES (2, 'Elsewhere', 'OTHER')");
             using (HttpClient client = G12Client.Admin(site))
             try
