@@ -120,3 +120,14 @@ CREATE TABLE tsysWarrantyPrerequisiteChecks (
     Result int NULL
 )
 GO
+CREATE TABLE tsysAgentLicenses (
+    licenseid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    licensekey nvarchar(max) NOT NULL
+)
+GO
+CREATE TABLE tsysApiKeys (
+    keyid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    description nvarchar(250) NOT NULL,
+    [key] nvarchar(500) NOT NULL
+)
+GO

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using LS;
 using LS.Controllers;
+using Enums = LS.Enums;
+using CF = LS.CF;
 
 public partial class Configuration_Default : LS.NoViewStatePage
 {

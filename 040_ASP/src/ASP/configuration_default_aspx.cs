@@ -6,7 +6,7 @@ namespace ASP {
     using System.Web;
     using System.Web.UI;
 
-    public class configuration_default_aspx : global::Configuration_Default, IHttpHandler {
+    public class configuration_default_aspx : global::Configuration_Default, System.Web.SessionState.IRequiresSessionState, IHttpHandler {
         /// <summary>
         /// Each number is passed to FeatureError.aspx in this order, so the warning list renders in
         /// this order. A repeated number would render its warning twice.

@@ -3,7 +3,7 @@ namespace ASP {
     using System.Web.Profile;
     
     
-    public class configuration_helpdesklicensesactions_aspx : global::hdconfig_HelpdeskLicenses_HelpdeskLicensesActions, System.Web.IHttpHandler {
+    public class configuration_helpdesklicensesactions_aspx : global::hdconfig_HelpdeskLicenses_HelpdeskLicensesActions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         
