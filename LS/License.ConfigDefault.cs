@@ -4,9 +4,7 @@ namespace LS
 {
     public partial class License
     {
-        /// <summary>The agents the key licenses and its agent trial; no key is decoded here, so none and no trial.</summary>
-        public int LicensedAgents;
-        public bool AgentTrial;
+        /// <summary>The last day of the agent trial (<see cref="AgentTrial"/>); no key is decoded here, so none.</summary>
         public DateTime AgentTrialValidTo;
 
         /// <summary>True where the key lets the installation scan past its asset limit; only a decoded key could.</summary>
