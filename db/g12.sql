@@ -114,3 +114,20 @@ CREATE TABLE tsysadmins (
     AdminName nvarchar(150) NOT NULL
 )
 GO
+CREATE TABLE tsysWarrantyPrerequisiteChecks (
+    Servername nvarchar(150) NOT NULL PRIMARY KEY,
+    Requested datetime NOT NULL,
+    Result int NULL
+)
+GO
+CREATE TABLE tsysAgentLicenses (
+    licenseid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    licensekey nvarchar(max) NOT NULL
+)
+GO
+CREATE TABLE tsysApiKeys (
+    keyid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    description nvarchar(250) NOT NULL,
+    [key] nvarchar(500) NOT NULL
+)
+GO

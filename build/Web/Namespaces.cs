@@ -39,4 +39,9 @@ namespace LS.Widgets.Dashboards { }
 namespace LS.LSBase { }
 namespace LS.WS.Exclude.DashboardServerClasses { }
 namespace ApiTypes { }
+namespace LS.Conditions.LSQuery { }
+namespace LS.Directory { }
 namespace LS.WS.Models.HelpdeskActions { }
+namespace Error_Logging_DAL { }
+namespace MessageHandler { }
+namespace LS.ManageCredentials { }
