@@ -1,7 +1,7 @@
 namespace LS.Models.InfoBlocks
 {
     /// <summary>An info block with fixed content, named by its id.</summary>
-    public class StaticInfoBlock
+    public partial class StaticInfoBlock
     {
         public int InfoBlockId { get; private set; }
 
@@ -15,5 +15,6 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock CdrIsDisabled = new StaticInfoBlock(3);
         public static readonly StaticInfoBlock OtAssets = new StaticInfoBlock(4);
         public static readonly StaticInfoBlock LifecycleData = new StaticInfoBlock(5);
+        public static readonly StaticInfoBlock DemoHeldeskData = new StaticInfoBlock(6);
     }
 }
