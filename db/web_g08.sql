@@ -520,3 +520,62 @@ CREATE TABLE tblCitrixAppliance (
     Description nvarchar(1000) NULL
 )
 GO
+-- A XenServer guest's extra information by kind (the maps and lists of the guest's record that the scan reads), and a
+-- pool's patches, restrictions, other configuration and templates; the guest and pool tabs read them through these views.
+CREATE TABLE tsysCitrixGuestExtraInfoTypes (
+    InfoTypeID int NOT NULL PRIMARY KEY,
+    Name nvarchar(100) NOT NULL,
+    ExtraInfoTypeIcon16 nvarchar(100) NULL,
+    IsDictionary bit NOT NULL DEFAULT 1
+)
+GO
+INSERT INTO tsysCitrixGuestExtraInfoTypes (InfoTypeID, Name, ExtraInfoTypeIcon16, IsDictionary) VALUES (1, 'Other config', 'ExtraInfo.png', 1)
+GO
+INSERT INTO tsysCitrixGuestExtraInfoTypes (InfoTypeID, Name, ExtraInfoTypeIcon16, IsDictionary) VALUES (2, 'Platform', 'ExtraInfo.png', 1)
+GO
+INSERT INTO tsysCitrixGuestExtraInfoTypes (InfoTypeID, Name, ExtraInfoTypeIcon16, IsDictionary) VALUES (3, 'Tags', 'ExtraInfo.png', 0)
+GO
+CREATE TABLE tblCitrixGuestExtraInfo (
+    GuestID int NOT NULL,
+    InfoTypeID int NOT NULL,
+    Name nvarchar(300) NULL,
+    Value nvarchar(2000) NULL
+)
+GO
+CREATE TABLE tblCitrixPoolPatch (
+    PoolID int NOT NULL,
+    Name nvarchar(300) NULL,
+    Description nvarchar(1000) NULL,
+    Version nvarchar(50) NULL,
+    Applied bit NULL
+)
+GO
+CREATE TABLE tblCitrixPoolRestriction (
+    PoolID int NOT NULL,
+    Name nvarchar(300) NULL,
+    Value bit NULL
+)
+GO
+CREATE TABLE tblCitrixPoolOtherConfiguration (
+    PoolID int NOT NULL,
+    Name nvarchar(300) NULL,
+    Value nvarchar(2000) NULL,
+    IsCustomField bit NULL
+)
+GO
+CREATE TABLE tblCitrixPoolTemplate (
+    PoolID int NOT NULL,
+    Name nvarchar(300) NULL,
+    Description nvarchar(1000) NULL
+)
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50configcitrixguestExtraInfo', 'SELECT Name, Value FROM tblCitrixGuestExtraInfo WHERE GuestID = @guestId AND InfoTypeID = @infoTypeId ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50configcitrixPoolPatch', 'SELECT Name, Description, Version, Applied FROM tblCitrixPoolPatch WHERE PoolID = @poolId ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50configcitrixPoolRestriction', 'SELECT Name, Value FROM tblCitrixPoolRestriction WHERE PoolID = @poolId ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50configcitrixPoolOtherConfiguration', 'SELECT Name, Value, IsCustomField FROM tblCitrixPoolOtherConfiguration WHERE PoolID = @poolId ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50configcitrixPoolTemplate', 'SELECT Name, Description FROM tblCitrixPoolTemplate WHERE PoolID = @poolId ORDER BY Name')
+GO

@@ -41,6 +41,7 @@ FROM tblCitrixGuest LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblCitrixGu
         public DataTable GetVirtualDiskImage(int vdiId) => Select("SELECT * FROM tblCitrixVirtualDiskImage WHERE VdiID = @id", vdiId);
         public DataTable GetAppliancesByPoolId(int poolId) => Select(@"SELECT tblCitrixAppliance.*, (SELECT COUNT(*) FROM tblCitrixGuest WHERE tblCitrixGuest.ApplianceID = tblCitrixAppliance.ApplianceID) AS Guests
 FROM tblCitrixAppliance WHERE PoolID = @id ORDER BY Name", poolId);
+        public DataTable GetAppliance(int applianceId) => Select("SELECT * FROM tblCitrixAppliance WHERE ApplianceID = @id", applianceId);
         public DataTable GetGuestsByHostAssetId(int assetId) => Select(GuestSql + "tblCitrixGuest.HostID IN (SELECT HostID FROM tblCitrixHost WHERE AssetID = @id) ORDER BY tblCitrixGuest.Name", assetId);
         public DataTable GetGuestByAssetId(int assetId) => Select(GuestSql + "tblCitrixGuest.AssetID = @id", assetId);
         public DataTable GetVirtualBlockDevicesByGuestId(int guestId) => Select("SELECT * FROM tblCitrixVirtualBlockDevice WHERE GuestID = @id ORDER BY Device", guestId);

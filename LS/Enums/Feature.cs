@@ -13,6 +13,8 @@ namespace LS.Enums
         WindowsCluster = 40,
         PowershellCfg = 42,
         VMwareWorkspaceOneUEMData = 43,
-        Exchange = FeatureErrorType.LicenseLimitExchange
+        Exchange = FeatureErrorType.LicenseLimitExchange,
+        CitrixPool = FeatureErrorType.WarningLicenseXenServer,
+        ShowCitrixGuests = FeatureErrorType.WarningLicenseXenServer
     }
 }

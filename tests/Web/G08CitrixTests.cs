@@ -62,5 +62,30 @@ namespace Tests.Web
                 Assert.Contains("vdi-g08", guestSection);                             // the disk in the block device
             }
         }
+
+        [Fact]
+        public void The_citrix_pool_and_guest_tabs_offer_their_kinds_of_data_behind_the_licence()
+        {
+            int poolAsset = Insert("AssetID", "tblAssets", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('XP2-G08', 'XP2-G08', 71)");
+            int guestAsset = Insert("AssetID", "tblAssets", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('XG2-G08', 'XG2-G08', -1)");
+            int pool = Insert("PoolID", "tblCitrixPool", "INSERT INTO tblCitrixPool (IPAddress, AssetID) VALUES ('10.0.0.18', @p0)", poolAsset);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixPoolPatch (PoolID, Name, Applied) VALUES (@p0, 'hotfix-g08', 1)", pool);
+            int host = Insert("HostID", "tblCitrixHost", "INSERT INTO tblCitrixHost (PoolID, IsMaster) VALUES (@p0, 1)", pool);
+            int guest = Insert("GuestID", "tblCitrixGuest", "INSERT INTO tblCitrixGuest (HostID, AssetID, Name) VALUES (@p0, @p1, 'xg2-g08')", host, guestAsset);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixGuestExtraInfo (GuestID, InfoTypeID, Name, Value) VALUES (@p0, 2, 'acpi', '1')", guest);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string patches = client.GetStringAsync("configcitrixpool.aspx?AssetID=" + poolAsset + "&subdet=Patch").Result;
+                Assert.Contains("XP2-G08", patches);                                 // inside the asset page
+                Assert.Contains("subdet=Restriction", patches);
+                Assert.Contains("Enable This Feature", patches);
+                Assert.DoesNotContain("hotfix-g08", patches);
+                string platform = client.GetStringAsync("configcitrixguest.aspx?AssetID=" + guestAsset + "&subdet=ExtraInfo_2").Result;
+                Assert.Contains("subdet=ExtraInfo_3", platform);                     // the kinds of extra information
+                Assert.Contains("Enable This Feature", platform);
+                Assert.DoesNotContain("acpi", platform);
+            }
+        }
     }
 }

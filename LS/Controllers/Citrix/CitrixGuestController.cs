@@ -10,6 +10,16 @@ namespace LS.Controllers.Citrix
         private static readonly CitrixRepository Repository = new CitrixRepository();
 
         public static CitrixGuest GetGuestByAssetId(int assetId) => RowMapper.MapFirst<CitrixGuest>(Repository.GetGuestByAssetId(assetId));
+        public static List<CitrixGuestExtraInfoType> GetExtraInfoTypes() => RowMapper.MapAll<CitrixGuestExtraInfoType>(DB.ExecuteDataset("SELECT * FROM tsysCitrixGuestExtraInfoTypes ORDER BY InfoTypeID"));
+
+        /// <summary>The kind of extra information by its id (as a page's address gives it), or null.</summary>
+        public static CitrixGuestExtraInfoType GetExtraInfoType(string infoTypeId)
+        {
+            int id;
+            return int.TryParse(infoTypeId, out id) ? GetExtraInfoTypes().Find(x => x.InfoTypeId == id) : null;
+        }
+
+        public static CitrixAppliance GetApplicanceByApplianceId(int applianceId) => RowMapper.MapFirst<CitrixAppliance>(Repository.GetAppliance(applianceId));
         public static List<CitrixVirtualInterface> GetVirtualInterfaces(int guestId) => RowMapper.MapAll<CitrixVirtualInterface>(Repository.GetVirtualInterfacesByGuestId(guestId));
 
         /// <summary>The guest's block devices, each with the disk image it holds.</summary>
