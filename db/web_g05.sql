@@ -23,3 +23,27 @@ CREATE TABLE tsysWebRoles (
     Info nvarchar(max) NULL
 )
 GO
+-- a ticket type's default agent, team and note type, and what its tickets ask for
+ALTER TABLE htbltickettypes ADD agentid int NULL
+GO
+ALTER TABLE htbltickettypes ADD teamid int NULL
+GO
+ALTER TABLE htbltickettypes ADD notetype int NOT NULL DEFAULT 1
+GO
+ALTER TABLE htbltickettypes ADD ignoredefaultstate bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htbltickettypes ADD timeworked bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblticketstates ADD description nvarchar(500) NOT NULL DEFAULT ''
+GO
+-- the state a client's reply gives a ticket, and whether time in the state counts as work
+ALTER TABLE htblticketstates ADD clientreplies bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblticketstates ADD trackaswork bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblticketstates ADD sortorder int NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblpriorities ADD sortorder int NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblsource ADD description nvarchar(500) NOT NULL DEFAULT ''
+GO

@@ -52,7 +52,7 @@ namespace ASP {
                 dependencies[4] = "~/configuration/TicketContent/Default.aspx.cs";
                 // Turns the virtual paths into the object that AddWrappedFileDependencies expects.
                 // It is computed once and kept in the static field.
-                global::ASP.configuration_ticketcontent_default_aspx.@__fileDependencies = ((System.Web.UI.Page)(this)).GetWrappedFileDependencies(dependencies);
+                global::ASP.configuration_ticketcontent_default_aspx.@__fileDependencies = this.GetWrappedFileDependencies(dependencies);
                 global::ASP.configuration_ticketcontent_default_aspx.@__initialized = true;
             }
         }

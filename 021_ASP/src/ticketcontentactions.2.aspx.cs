@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using LS;
 using LS.CF.Helpdesk;
+using Enums = LS.Enums;
 
 namespace ASP
 {

@@ -140,7 +140,7 @@ namespace LS.CF
             return ConfigActions.Row(HttpUtility.HtmlEncode(name), id, color, HttpUtility.HtmlEncode(types));
         }
 
-        private static void SetTeamTypes(int team, string typeids)
+        internal static void SetTeamTypes(int team, string typeids)
         {
             DB.ExecuteNonQuery("DELETE FROM htbltickettypeteams WHERE teamid = @team", DB.NewDBParameter("@team", team));
             foreach (int type in Ids(typeids))
@@ -237,7 +237,7 @@ namespace LS.CF
             return Convert.ToInt32(DB.ExecuteScalar("SELECT agentid FROM htblagents WHERE userid = @id", DB.NewDBParameter("@id", userid)) ?? 0);
         }
 
-        private static int[] Ids(string list)
+        internal static int[] Ids(string list)
         {
             return (list ?? "").Split(',').Select(s => { int n; return int.TryParse(s.Trim(), out n) ? n : 0; }).Where(n => n > 0).Distinct().ToArray();
         }

@@ -7,6 +7,7 @@ namespace LS.Enums
         Numeric = 2,
         DateTime = 3,
         YesNo = 4,
+        Checkbox = YesNo,
         ComboBox = 5,
         Client = 6,
         Computer = 7,

@@ -20,11 +20,7 @@ namespace LS.WS
 
         public static void Load(out DataTable DsTeams, out Dictionary<int, WebRole> DsRoles, out DataTable OldWebroles, out bool hasdemotickets, out bool HasCloudConfiguration)
         {
-            // a row per team and ticket type, a team's rows one after the other (the page joins their type names)
-            DsTeams = DB.ExecuteDataset(@"SELECT htblteams.teamid, htblteams.teamname, htblteams.color, htbltickettypes.typename FROM htblteams
-                LEFT OUTER JOIN htbltickettypeteams ON htbltickettypeteams.teamid = htblteams.teamid
-                LEFT OUTER JOIN htbltickettypes ON htbltickettypes.tickettypeid = htbltickettypeteams.tickettypeid
-                ORDER BY htblteams.teamname, htblteams.teamid, htbltickettypes.typename");
+            DsTeams = TeamsWithTypes();
             DsRoles = WebroleController.GetCachedWebRoles();
             OldWebroles = DB.ExecuteDataset("SELECT AuthID, AuthDescription, AuthMembers, Info FROM tsysWebRoles ORDER BY AuthID");
             User user = User.Current();
@@ -87,6 +83,15 @@ namespace LS.WS
             agentlicensesused = ActiveAgents();
             awaitingapproval = string.Concat(DB.ExecuteDataset("SELECT name, requestedemail FROM htblusers WHERE requestedemail <> '' ORDER BY name").Rows.Cast<DataRow>()
                 .Select(row => "<br/>" + HttpUtility.HtmlEncode(row["name"] + " (" + row["requestedemail"] + ")")));
+        }
+
+        /// <summary>A row per team and ticket type, a team's rows one after the other (the pages join their type names).</summary>
+        public static DataTable TeamsWithTypes()
+        {
+            return DB.ExecuteDataset(@"SELECT htblteams.teamid, htblteams.teamname, htblteams.color, htbltickettypes.typename FROM htblteams
+                LEFT OUTER JOIN htbltickettypeteams ON htbltickettypeteams.teamid = htblteams.teamid
+                LEFT OUTER JOIN htbltickettypes ON htbltickettypes.tickettypeid = htbltickettypeteams.tickettypeid
+                ORDER BY htblteams.teamname, htblteams.teamid, htbltickettypes.typename");
         }
 
         /// <summary>The active agents, that the agent licenses count (the built-in admin's row, userid 0 or less, aside).</summary>

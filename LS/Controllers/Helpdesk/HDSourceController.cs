@@ -11,8 +11,8 @@ namespace LS.Controllers.Helpdesk
     {
         public static Dictionary<int, HDSource> GetClonedCachedSources()
         {
-            return DB.ExecuteDataset("SELECT sourceid, name, icon FROM htblsource ORDER BY sourceid").Rows.Cast<DataRow>()
-                .Select(row => new HDSource { SourceID = Convert.ToInt32(row["sourceid"]), Name = row["name"].ToString(), Icon = row["icon"].ToString() })
+            return DB.ExecuteDataset("SELECT sourceid, name, icon, description FROM htblsource ORDER BY sourceid").Rows.Cast<DataRow>()
+                .Select(row => new HDSource { SourceID = Convert.ToInt32(row["sourceid"]), Name = row["name"].ToString(), Icon = row["icon"].ToString(), Description = row["description"].ToString() })
                 .ToDictionary(source => source.SourceID);
         }
     }

@@ -7,7 +7,7 @@ using LS.Models.Helpdesk;
 namespace LS.Controllers.Helpdesk
 {
     /// <summary>The agents' teams (htblteams).</summary>
-    public static class TeamController
+    public static partial class TeamController
     {
         public static Dictionary<int, Team> GetClonedCachedTeams()
         {

@@ -8,6 +8,7 @@ namespace LS.Models.Helpdesk
         public int SourceID { get; set; }
         public string Name { get; set; }
         public string Icon { get; set; }
+        public string Description { get; set; }
 
         /// <summary>The source's name; the names are kept in one language.</summary>
         public string GetNameTranslation(Language? language = null)

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.Dynamic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using LS.WS.Exclude;
+
+namespace LS.CF
+{
+    /// <summary>
+    /// The actions of the ticket content page (configuration/TicketContent): the ticket types, states, priorities and sources
+    /// added through their dialogs and deleted with a replacement for their tickets (newid), a team deleted, the defaults
+    /// (selectchange, setdefsource, CHKtblticketstates), the order of states and priorities, a team's ticket types
+    /// (typeteamchange) and the template categories.
+    /// </summary>
+    public static class TicketContentActions
+    {
+        /// <summary>The defaults that selectchange sets, by the select's id.</summary>
+        private static readonly string[] Defaults = { "defaulttickettype", "defaultpriority" };
+
+        public static void Load(object sender, EventArgs e)
+        {
+            HttpRequest request = ConfigActions.Request;
+            NameValueCollection form = request.Form;
+            bool posted = ((Page)sender).IsPostBack;
+            int id;
+            int.TryParse(request["id"], out id);
+            switch (ConfigActions.Action)
+            {
+                case "addtickettype":
+                    if (posted) ConfigActions.Answer(() => AddTicketType(form));
+                    break;
+                case "addticketstate":
+                    if (posted) ConfigActions.Answer(() => Add("htblticketstates", "ticketstateid", form["statename"], form["color"],
+                        new[] { "description", "trackaswork" }, new object[] { form["description"] ?? "", form["trackaswork"] != null }));
+                    break;
+                case "addpriority":
+                    if (posted) ConfigActions.Answer(() => Add("htblpriorities", "priority", form["priority"], form["color"], new string[0], new object[0]));
+                    break;
+                case "addticketsource":
+                    if (posted) ConfigActions.Answer(() => AddSource((form["name"] ?? "").Trim(), form["icon"] ?? "", form["description"] ?? ""));
+                    break;
+                case "addtemplatecategory":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        string name = (form["name"] ?? "").Trim();
+                        if (name == "") return ConfigActions.Failed("Fill in a name.");
+                        DB.ExecuteNonQuery("INSERT INTO htbltemplatecategories (name) VALUES (@name)", DB.NewDBParameter("@name", name));
+                        return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(categoryid) FROM htbltemplatecategories"), HttpUtility.HtmlEncode(name));
+                    });
+                    break;
+                case "deltickettype":
+                    if (posted) ConfigActions.Answer(() => Delete(id, form["newid"], "htbltickettypes", "tickettypeid", "htblticket", "htbltickettypeteams", "htblautomaticclosetickettypes"));
+                    break;
+                case "delticketstate":
+                    if (posted) ConfigActions.Answer(() => Delete(id, form["newid"], "htblticketstates", "ticketstateid", "htblticket", "htblautomaticcloseticketstates"));
+                    break;
+                case "delpriority":
+                    if (posted) ConfigActions.Answer(() => Delete(id, form["newid"], "htblpriorities", "priority", "htblticket"));
+                    break;
+                case "delsource":
+                    if (posted) ConfigActions.Answer(() => Delete(Convert.ToInt32(request["sid"]), form["newid"], "htblsource", "sourceid", "htblticket"));
+                    break;
+                case "delteam":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("DELETE FROM htblagentteam WHERE teamid = @id", DB.NewDBParameter("@id", id));
+                        return Delete(id, form["newid"], "htblteams", "teamid", "htbltickettypes", "htbltickettypeteams");
+                    });
+                    break;
+                case "selectchange":
+                    ConfigActions.Answer(() =>
+                    {
+                        int value;
+                        if (!Defaults.Contains(request["type"]) || !int.TryParse(request["val"], out value)) return ConfigActions.Failed("Nothing to change.");
+                        DB.ExecuteNonQuery("UPDATE htblhdsetup SET " + request["type"] + " = @value", DB.NewDBParameter("@value", value));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "setdefsource":
+                    ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("UPDATE htblhdsetup SET defaultsourceid = @id", DB.NewDBParameter("@id", Convert.ToInt32(request["sid"])));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "CHKtblticketstates":
+                    ConfigActions.Answer(() =>
+                    {
+                        int state = Convert.ToInt32(form["ticketstateid"]);
+                        // the default state and the state of a client's reply are one state each (the page's radios)
+                        foreach (string column in new[] { "statedefault", "clientreplies" }.Where(c => form[c] == "1"))
+                        {
+                            string name = column == "statedefault" ? "isdefault" : column;
+                            DB.ExecuteNonQuery("UPDATE htblticketstates SET " + name + " = CASE WHEN ticketstateid = @id THEN 1 ELSE 0 END", DB.NewDBParameter("@id", state));
+                        }
+                        if (form["trackaswork"] != null) ConfigActions.Update("htblticketstates", "trackaswork", form["trackaswork"] == "1", "ticketstateid", state);
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "statesortchange":
+                    ConfigActions.Answer(() => Swap("htblticketstates", "ticketstateid", id, Convert.ToInt32(request["oid"])));
+                    break;
+                case "prioritysortchange":
+                    ConfigActions.Answer(() => Swap("htblpriorities", "priority", id, Convert.ToInt32(request["oid"])));
+                    break;
+                case "typeteamchange":
+                    ConfigActions.Answer(() =>
+                    {
+                        var answer = new JsReturnObject();
+                        foreach (IGrouping<string, DataRow> team in WS.HelpdeskUsers.TeamsWithTypes().Rows.Cast<DataRow>().GroupBy(row => row["teamid"].ToString()))
+                            answer.AddedRows.Add(new object[] { team.Key, HttpUtility.HtmlEncode(string.Join(", ", team.Select(row => row["typename"].ToString()).Where(name => name != ""))) });
+                        return answer;
+                    });
+                    break;
+            }
+        }
+
+        /// <summary>The custom ticket fields with the number of ticket types that ask for each (linkcount).</summary>
+        public static DataTable CustomFields()
+        {
+            return DB.ExecuteDataset(@"SELECT fieldid, name, labeltext, type, (SELECT COUNT(*) FROM htbltickettypecustomfield
+                WHERE htbltickettypecustomfield.fieldid = htblcustomfields.fieldid) AS linkcount FROM htblcustomfields ORDER BY name");
+        }
+
+        /// <summary>What the delete dialog of a state lists: the automatic closing rules that use the state (none without a state).</summary>
+        public static List<object> StateUses(string state)
+        {
+            var uses = new List<object>();
+            int id;
+            if (!int.TryParse(state, out id)) return uses;
+            Dictionary<int, string> rules = DB.ExecuteDataset(@"SELECT htblautomaticclose.autocloseid, htblautomaticclose.name FROM htblautomaticclose
+                INNER JOIN htblautomaticcloseticketstates ON htblautomaticcloseticketstates.autocloseid = htblautomaticclose.autocloseid
+                WHERE htblautomaticcloseticketstates.ticketstateid = @id ORDER BY htblautomaticclose.name", DB.NewDBParameter("@id", id)).Rows.Cast<DataRow>()
+                .ToDictionary(row => Convert.ToInt32(row["autocloseid"]), row => row["name"].ToString());
+            if (rules.Count == 0) return uses;
+            // the page reads the items as dynamic: an anonymous type's members would be hidden from it in another assembly
+            IDictionary<string, object> use = new ExpandoObject();
+            use["Image"] = "clock.png";
+            use["Title"] = "Automatic closing rules";
+            use["Link"] = "configuration/HelpdeskEmail/Default.aspx";
+            use["Data"] = rules;
+            uses.Add(use);
+            return uses;
+        }
+
+        private static JsReturnObject AddTicketType(NameValueCollection form)
+        {
+            string name = (form["typename"] ?? "").Trim();
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            if (DB.ExecuteDataset("SELECT tickettypeid FROM htbltickettypes WHERE typename = @name", DB.NewDBParameter("@name", name)).Rows.Count > 0)
+                return ConfigActions.Failed("A ticket type with this name already exists.");
+            Func<string, object> zeroIsNone = field => { int n; return int.TryParse(form[field], out n) && n > 0 ? (object)n : DBNull.Value; };
+            Func<string, int, int> number = (field, none) => { int n; return int.TryParse(form[field], out n) ? n : none; };
+            DB.ExecuteNonQuery(@"INSERT INTO htbltickettypes (typename, icon, enabled, agentid, teamid, notetype, initialdescription, extraticketoptions, addccusers, initialpriority,
+                ignoredefaultstate, timeworked) VALUES (@name, @icon, 1, @agent, @team, @notetype, @initialdescription, @extraticketoptions, @addccusers, @initialpriority, @ignoredefaultstate, @timeworked)",
+                DB.NewDBParameter("@name", name), DB.NewDBParameter("@icon", form["icon"] ?? ""), DB.NewDBParameter("@agent", zeroIsNone("defagent")),
+                DB.NewDBParameter("@team", zeroIsNone("defteam")), DB.NewDBParameter("@notetype", number("defnotetype", 1)),
+                DB.NewDBParameter("@initialdescription", number("initialdescription", 1)), DB.NewDBParameter("@extraticketoptions", number("extraticketoptions", 2)),
+                DB.NewDBParameter("@addccusers", form["addccusers"] != null), DB.NewDBParameter("@initialpriority", form["initialpriority"] != null),
+                DB.NewDBParameter("@ignoredefaultstate", form["ignoredefaultstate"] != null), DB.NewDBParameter("@timeworked", form["timeworked"] != null));
+            return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(tickettypeid) FROM htbltickettypes"), HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>Adds a state or a priority (a name and a colour, and the columns given) last in the order.</summary>
+        private static JsReturnObject Add(string table, string key, string name, string color, string[] columns, object[] values)
+        {
+            name = (name ?? "").Trim();
+            string nameColumn = table == "htblticketstates" ? "statename" : "name";
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            if (DB.ExecuteDataset("SELECT " + key + " FROM " + table + " WHERE " + nameColumn + " = @name", DB.NewDBParameter("@name", name)).Rows.Count > 0)
+                return ConfigActions.Failed("This name is already in use.");
+            var parameters = new List<IDbDataParameter> { DB.NewDBParameter("@name", name), DB.NewDBParameter("@color", string.IsNullOrEmpty(color) ? "#000000" : color) };
+            parameters.AddRange(columns.Select((c, i) => DB.NewDBParameter("@" + c, values[i])));
+            DB.ExecuteNonQuery("INSERT INTO " + table + " (" + nameColumn + ", color, sortorder" + string.Concat(columns.Select(c => ", " + c)) + ") VALUES (@name, @color, "
+                + "(SELECT COALESCE(MAX(sortorder), 0) + 1 FROM " + table + ")" + string.Concat(columns.Select(c => ", @" + c)) + ")", parameters.ToArray());
+            return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(" + key + ") FROM " + table), HttpUtility.HtmlEncode(name), color);
+        }
+
+        private static JsReturnObject AddSource(string name, string icon, string description)
+        {
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            DB.ExecuteNonQuery("INSERT INTO htblsource (name, icon, description) VALUES (@name, @icon, @description)",
+                DB.NewDBParameter("@name", name), DB.NewDBParameter("@icon", icon), DB.NewDBParameter("@description", description));
+            return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(sourceid) FROM htblsource"), HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>
+        /// Deletes an item: what uses it (the tables <paramref name="users"/>: tickets, ticket types, teams' types, closing
+        /// rules) takes the replacement chosen in the dialog (newid).
+        /// </summary>
+        private static JsReturnObject Delete(int id, string newid, string table, string key, params string[] users)
+        {
+            int replacement;
+            if (!int.TryParse(newid, out replacement) || replacement == id) return ConfigActions.Failed("Select a replacement.");
+            foreach (string user in users)
+                DB.ExecuteNonQuery("UPDATE " + user + " SET " + key + " = @new WHERE " + key + " = @id", DB.NewDBParameter("@new", replacement), DB.NewDBParameter("@id", id));
+            JsReturnObject answer = ConfigActions.Delete(table, key, id);
+            answer.ReturnObject = new { oldid = id, newid = replacement };
+            return answer;
+        }
+
+        /// <summary>Swaps the places of two states or priorities.</summary>
+        private static JsReturnObject Swap(string table, string key, int id, int other)
+        {
+            Func<int, object> sort = item => DB.ExecuteScalar("SELECT sortorder FROM " + table + " WHERE " + key + " = @id", DB.NewDBParameter("@id", item));
+            object first = sort(id), second = sort(other);
+            if (first == null || second == null) return ConfigActions.Failed("Nothing to change.");
+            if (Convert.ToInt32(first) == Convert.ToInt32(second)) first = Convert.ToInt32(second) + (id > other ? 1 : -1);
+            DB.ExecuteNonQuery("UPDATE " + table + " SET sortorder = @sort WHERE " + key + " = @id", DB.NewDBParameter("@sort", second), DB.NewDBParameter("@id", id));
+            DB.ExecuteNonQuery("UPDATE " + table + " SET sortorder = @sort WHERE " + key + " = @id", DB.NewDBParameter("@sort", first), DB.NewDBParameter("@id", other));
+            return new JsReturnObject();
+        }
+    }
+}

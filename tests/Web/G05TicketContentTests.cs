@@ -1,0 +1,118 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    [Collection("Web")]
+    public class G05TicketContentTests
+    {
+        private const string Actions = "configuration/TicketContent/TicketContentActions.aspx?action=";
+        private readonly WebConsole site;
+
+        public G05TicketContentTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void A_ticket_type_state_priority_and_source_are_added_and_listed_on_the_page_and_an_empty_name_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                string page = client.GetStringAsync("configuration/TicketContent/Default.aspx").Result;
+                Assert.Contains("<div id=\"navigationLeft\">", page);
+                Assert.Contains("<title>Ticket Content | Configuration</title>", page);
+                Assert.Contains("name=\"statename\"", client.GetStringAsync(Actions + "addticketstate").Result);
+
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtickettype", "__VIEWSTATE", "", "typename", ""));
+                G12Client.Post(client, Actions + "addtickettype", "__VIEWSTATE", "", "typename", "G05 Hardware", "defnotetype", "2", "timeworked", "on");
+                G12Client.Post(client, Actions + "addticketstate", "__VIEWSTATE", "", "statename", "G05 Waiting", "color", "#123456", "description", "G05 waits for the user");
+                Assert.Contains("\"Emsg\":\"This name is already in use.\"", G12Client.Post(client, Actions + "addticketstate", "__VIEWSTATE", "", "statename", "G05 Waiting"));
+                G12Client.Post(client, Actions + "addpriority", "__VIEWSTATE", "", "priority", "G05 Urgent", "color", "#FF0000");
+                G12Client.Post(client, Actions + "addticketsource", "__VIEWSTATE", "", "name", "G05 Chat", "icon", "chat.png", "description", "G05 the chat");
+
+                page = client.GetStringAsync("configuration/TicketContent/Default.aspx").Result;
+                Assert.Contains("<td axis=\"typename\">G05 Hardware", page);
+                Assert.Contains("<td axis=\"statename\" class=\"lock\">G05 Waiting</td>", page);
+                Assert.Contains("G05 waits for the user", page);
+                Assert.Contains("<option value=\"" + Id("priority", "htblpriorities", "G05 Urgent") + "\" style=\"color: #FF0000\" >G05 Urgent", page);
+                Assert.Contains("<td axis=\"name\">G05 Chat", page);
+                Assert.Contains("G05 the chat", page);
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT notetype FROM htbltickettypes WHERE typename = 'G05 Hardware'")));
+                Assert.True(Convert.ToBoolean(Sql.Scalar(site.Database, "SELECT timeworked FROM htbltickettypes WHERE typename = 'G05 Hardware'")));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypes WHERE typename LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblticketstates WHERE statename LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblpriorities WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblsource WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void A_deleted_state_hands_its_tickets_and_closing_rules_to_the_replacement_chosen_and_none_chosen_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                G12Client.Post(client, Actions + "addticketstate", "__VIEWSTATE", "", "statename", "G05 On hold", "color", "#123456");
+                string state = Id("ticketstateid", "htblticketstates", "G05 On hold", "statename");
+                string open = Id("ticketstateid", "htblticketstates", "Open", "statename");
+                Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject) VALUES (@p0, 'G05 ticket')", state);
+                Sql.Execute(site.Database, "INSERT INTO htblautomaticclose (name) VALUES ('G05 rule')");
+                string rule = Id("autocloseid", "htblautomaticclose", "G05 rule");
+                Sql.Execute(site.Database, "INSERT INTO htblautomaticcloseticketstates (autocloseid, ticketstateid) VALUES (@p0, @p1)", rule, state);
+
+                string dialog = client.GetStringAsync(Actions + "delticketstate&id=" + state).Result;
+                Assert.Contains("<li data-id=\"" + rule + "\">", dialog);
+                Assert.DoesNotContain("<tr data-id=\"" + state + "\"", dialog);
+                Assert.Contains("\"Emsg\":\"Select a replacement.\"", G12Client.Post(client, Actions + "delticketstate&id=" + state, "__VIEWSTATE", "", "newid", ""));
+                Assert.Contains("\"ReturnObject\":{\"oldid\":" + state + ",\"newid\":" + open + "}",
+                    G12Client.Post(client, Actions + "delticketstate&id=" + state, "__VIEWSTATE", "", "newid", open));
+                Assert.Equal(open, Convert.ToString(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblticket WHERE subject = 'G05 ticket'")));
+                Assert.Equal(open, Convert.ToString(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblautomaticcloseticketstates WHERE autocloseid = @p0", rule)));
+                Assert.Null(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblticketstates WHERE statename = 'G05 On hold'"));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticcloseticketstates WHERE autocloseid IN (SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 rule')");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticclose WHERE name = 'G05 rule'");
+                Sql.Execute(site.Database, "DELETE FROM htblticket WHERE subject = 'G05 ticket'");
+                Sql.Execute(site.Database, "DELETE FROM htblticketstates WHERE statename LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void The_default_priority_and_the_order_of_the_priorities_are_kept_and_only_a_default_select_is_set()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string before = Convert.ToString(Sql.Scalar(site.Database, "SELECT defaultpriority FROM htblhdsetup"));
+                string low = Id("priority", "htblpriorities", "Low"), high = Id("priority", "htblpriorities", "High");
+                try
+                {
+                    G12Client.Post(client, Actions + "selectchange&type=defaultpriority&val=" + high);
+                    Assert.Equal(high, Convert.ToString(Sql.Scalar(site.Database, "SELECT defaultpriority FROM htblhdsetup")));
+                    Assert.Contains("\"Emsg\":\"Nothing to change.\"", G12Client.Post(client, Actions + "selectchange&type=disablehelpdesk&val=1"));
+
+                    G12Client.Post(client, Actions + "prioritysortchange&id=" + high + "&oid=" + low);
+                    string page = client.GetStringAsync("configuration/TicketContent/Default.aspx").Result;
+                    Assert.True(page.IndexOf("<td axis=\"name\">High") < page.IndexOf("<td axis=\"name\">Low"));
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "UPDATE htblhdsetup SET defaultpriority = @p0", before);
+                    Sql.Execute(site.Database, "UPDATE htblpriorities SET sortorder = 0");
+                }
+            }
+        }
+
+        private string Id(string key, string table, string name, string column = "name")
+        {
+            return Convert.ToString(Sql.Scalar(site.Database, "SELECT " + key + " FROM " + table + " WHERE " + column + " = @p0", name));
+        }
+    }
+}
