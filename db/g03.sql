@@ -63,7 +63,7 @@ GO
 CREATE TABLE htblcustomfieldvalues (
     fieldvalueid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     fieldid int NOT NULL,
-    name nvarchar(250) NOT NULL
+    value nvarchar(250) NOT NULL
 )
 GO
 ALTER TABLE htblticket ADD subject nvarchar(250) NOT NULL DEFAULT ''

@@ -47,3 +47,6 @@ ALTER TABLE htblpriorities ADD sortorder int NOT NULL DEFAULT 0
 GO
 ALTER TABLE htblsource ADD description nvarchar(500) NOT NULL DEFAULT ''
 GO
+-- a list value that is hidden is kept for the tickets that hold it
+ALTER TABLE htblcustomfieldvalues ADD visible bit NOT NULL DEFAULT 1
+GO

@@ -33,7 +33,11 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "addpriority", "__VIEWSTATE", "", "priority", "G05 Urgent", "color", "#FF0000");
                 G12Client.Post(client, Actions + "addticketsource", "__VIEWSTATE", "", "name", "G05 Chat", "icon", "chat.png", "description", "G05 the chat");
 
+                Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES ('G05 Colour', 5)");
+                Sql.Execute(site.Database, "INSERT INTO htblcustomfieldvalues (fieldid, value) SELECT MAX(fieldid), 'G05 Blue' FROM htblcustomfields");
+
                 page = client.GetStringAsync("configuration/TicketContent/Default.aspx").Result;
+                Assert.Contains("G05 Colour", page);
                 Assert.Contains("<td axis=\"typename\">G05 Hardware", page);
                 Assert.Contains("<td axis=\"statename\" class=\"lock\">G05 Waiting</td>", page);
                 Assert.Contains("G05 waits for the user", page);
@@ -45,6 +49,8 @@ namespace Tests.Web
             }
             finally
             {
+                Sql.Execute(site.Database, "DELETE FROM htblcustomfieldvalues WHERE value = 'G05 Blue'");
+                Sql.Execute(site.Database, "DELETE FROM htblcustomfields WHERE name = 'G05 Colour'");
                 Sql.Execute(site.Database, "DELETE FROM htbltickettypes WHERE typename LIKE 'G05 %'");
                 Sql.Execute(site.Database, "DELETE FROM htblticketstates WHERE statename LIKE 'G05 %'");
                 Sql.Execute(site.Database, "DELETE FROM htblpriorities WHERE name LIKE 'G05 %'");
