@@ -43,8 +43,6 @@ ALTER TABLE htblticketstates ADD trackaswork bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE htblticketstates ADD sortorder int NOT NULL DEFAULT 0
 GO
-ALTER TABLE htblpriorities ADD sortorder int NOT NULL DEFAULT 0
-GO
 ALTER TABLE htblsource ADD description nvarchar(500) NOT NULL DEFAULT ''
 GO
 -- a list value that is hidden is kept for the tickets that hold it
