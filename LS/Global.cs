@@ -34,6 +34,7 @@ namespace LS
             bool isSqlServer = provider.IndexOf("SqlServerCe", StringComparison.OrdinalIgnoreCase) < 0;
             CacheController.SetCacheItem(CacheItem.IsSqlServer, isSqlServer);
             HttpContext.Current.Application["IsSqlServer"] = isSqlServer;
+            HttpContext.Current.Application["connectionstring"] = ConnectionStrings["ralvorixdb"].ConnectionString;
         }
 
         public static void Application_Start(object sender, EventArgs e)

@@ -54,8 +54,8 @@ public class Configuration_ScanningMethods_Options : NoViewStatePage
     {
         // Both permission checks run before any data is loaded, so a user missing either one is
         // redirected before table space figures are read.
-        User.Current().CheckRoleRedirect(Permission.OPTIONSMODIFY);
-        User.Current().CheckRoleRedirect(Permission.AUTODELETE);
+        LS.User.Current().CheckRoleRedirect(Permission.OPTIONSMODIFY);
+        LS.User.Current().CheckRoleRedirect(Permission.AUTODELETE);
 
         // Fills DsTableSpace and Size by reference; both stay null until this call, so markup
         // reading them must not run before Page_Load.

@@ -9,7 +9,7 @@ using Ralvorix.FeatureToggles;
 
 namespace ASP {
 
-public class configuration_databaseoptions_options_aspx : global::Configuration_ScanningMethods_Options, System.Web.IHttpHandler {
+public class configuration_databaseoptions_options_aspx : global::Configuration_ScanningMethods_Options, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
     
     private static bool __initialized;
     
