@@ -81,17 +81,6 @@ namespace Tests.Service
             public AuthenticationDigests AuthenticationDigest { get; set; }
             public PrivacyProtocols PrivacyProtocol { get; set; }
             public string Context => string.Empty;
-
-            private static SecureString Secure(string text)
-            {
-                var secure = new SecureString();
-                foreach (char c in text ?? string.Empty)
-                {
-                    secure.AppendChar(c);
-                }
-
-                return secure;
-            }
         }
 
         /// <summary>A community: an SNMP credential that is not an SNMPv3 one.</summary>
@@ -99,11 +88,7 @@ namespace Tests.Service
         {
             public Community(string community)
             {
-                Password = new SecureString();
-                foreach (char c in community)
-                {
-                    Password.AppendChar(c);
-                }
+                Password = Secure(community);
             }
 
             public int Id => 2;
@@ -112,6 +97,17 @@ namespace Tests.Service
             public string DisplayName => "community";
             public string Username => string.Empty;
             public SecureString Password { get; }
+        }
+
+        private static SecureString Secure(string text)
+        {
+            var secure = new SecureString();
+            foreach (char c in text ?? string.Empty)
+            {
+                secure.AppendChar(c);
+            }
+
+            return secure;
         }
 
         private static ScanningAsset Scan(ServiceProvider provider, params ICredential[] credentials)
