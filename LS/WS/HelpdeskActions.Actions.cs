@@ -63,7 +63,7 @@ namespace LS.WS
             "changeuser", "selectclient", "addccclient", "removeccclient", "editnote", "editdescription", "settimeworked", "dismissevent", "geticon",
             "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate",
             "addasset", "addassetnewticket", "getdateinfo",
-            "checkticketagent", "selectsubscriber", "deleteccuser", "removetask" };
+            "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket" };
 
         private static void Run(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -72,6 +72,20 @@ namespace LS.WS
             {
                 case "savenewticket":
                     SaveNewTicket(request, user, ret);
+                    break;
+                case "savefrmticket":
+                    foreach (int ticket in Editable(tickets, ret))
+                        SaveTicket(ticket, request);
+                    break;
+                case "changesla":
+                case "customsla":
+                    foreach (int ticket in Editable(tickets, ret))
+                        if (action == "changesla") ChangeSlaTime(ticket, request.Form, "");
+                        else CustomSla(ticket, request.Form);
+                    break;
+                case "duplicateticket":
+                    foreach (int ticket in Editable(tickets, ret))
+                        ret.ReturnValues["newid"] = DuplicateTicket(ticket, request, user);
                     break;
                 case "assigntickets":
                 case "assignnewticket":

@@ -99,6 +99,37 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_ticket_edit_form_saves_the_ticket_its_sla_and_subscribers_and_a_copy_keeps_its_description()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                NewTicket(client, "tsubject", "Screen flickers", "ttype", "1", "tdescription", "Since Monday");
+                int ticket = LastTicket();
+                Assert.Contains("id=\"edittickfrm\"", client.GetStringAsync(Actions + "savefrmticket&id=" + ticket).Result);
+                Assert.Contains("\"ReturnValues\":{}", G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "tid", ticket.ToString(), "ttype", "1",
+                    "state", "1", "priority", "3", "agent", "1", "customticketsla", "on", "slaname", "Fast", "sladay1", "0", "slahour1", "2", "slaminute1", "0",
+                    "sladay2", "1", "slahour2", "0", "slaminute2", "0", "nowdate", "on", "editfrmsubscribers", "1|2", "editfrmsubscribersremove", ""));
+                Assert.Equal("1|3|1|Fast", Sql.Scalar(site.Database, "SELECT ticketstateid || '|' || priority || '|' || agentid || '|' || slaname FROM htblticket WHERE ticketid = @p0", ticket));
+                Assert.Equal(2L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT type FROM htblticketsubscribers WHERE ticketid = @p0 AND agentid = 1", ticket)));
+                DateTime initial = Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT slainitial FROM htblticket WHERE ticketid = @p0", ticket));
+                Assert.InRange(initial, DateTime.Now.AddMinutes(110), DateTime.Now.AddMinutes(130));
+
+                G12Client.Post(client, Actions + "changesla&id=" + ticket, "sladay", "1", "slahour", "0", "slaminute", "0");   // the initial response's time left
+                initial = Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT slainitial FROM htblticket WHERE ticketid = @p0", ticket));
+                Assert.InRange(initial, DateTime.Now.AddHours(23), DateTime.Now.AddHours(25));
+                G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "agent", "-1", "removeticketsla", "on", "editfrmsubscribersremove", "1");
+                Assert.Equal("||0", Sql.Scalar(site.Database, "SELECT IFNULL(agentid, '') || '|' || slaname || '|' || (SELECT COUNT(*) FROM htblticketsubscribers WHERE ticketid = @p0) FROM htblticket WHERE ticketid = @p0", ticket));
+
+                string copy = G12Client.Post(client, Actions + "duplicateticket&id=" + ticket, "duplicatedescription", "<p>Since Tuesday</p>", "state", "2", "clientforcopydata", "1");
+                int copied = LastTicket();
+                Assert.Contains("\"ReturnValues\":{\"newid\":" + copied + "}", copy);
+                Assert.Equal("Screen flickers", Sql.Scalar(site.Database, "SELECT subject FROM htblticket WHERE ticketid = @p0", copied));
+                Assert.Equal("<p>Since Tuesday</p>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", copied));
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + copied);
+            }
+        }
+
+        [Fact]
         public void A_saved_filter_is_renamed_but_not_to_an_empty_title()
         {
             Sql.Execute(site.Database, "INSERT INTO htblcustomticketfilters (userid, title) VALUES (1, @p0)", "Printers");
