@@ -42,3 +42,6 @@ namespace ApiTypes { }
 namespace LS.Conditions.LSQuery { }
 namespace LS.Directory { }
 namespace LS.WS.Models.HelpdeskActions { }
+namespace Error_Logging_DAL { }
+namespace MessageHandler { }
+namespace LS.ManageCredentials { }
