@@ -76,6 +76,7 @@ namespace LS.WS
                 case "savefrmticket":
                     foreach (int ticket in Editable(tickets, ret))
                         SaveTicket(ticket, request);
+                    ret.ReturnValues = new Dictionary<string, object>();
                     break;
                 case "changesla":
                 case "customsla":
@@ -85,7 +86,7 @@ namespace LS.WS
                     break;
                 case "duplicateticket":
                     foreach (int ticket in Editable(tickets, ret))
-                        ret.ReturnValues["newid"] = DuplicateTicket(ticket, request, user);
+                        ret.ReturnValues = new Dictionary<string, object> { { "newid", DuplicateTicket(ticket, request, user) } };
                     break;
                 case "assigntickets":
                 case "assignnewticket":

@@ -105,6 +105,10 @@ namespace Tests.Web
             {
                 NewTicket(client, "tsubject", "Screen flickers", "ttype", "1", "tdescription", "Since Monday");
                 int ticket = LastTicket();
+                // the form takes a ticket to be in a team where teams exist
+                Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G04 Desk')");
+                int team = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(teamid) FROM htblteams"));
+                G12Client.Post(client, Actions + "changeteams&id=" + ticket, "teamid", team.ToString());
                 Assert.Contains("id=\"edittickfrm\"", client.GetStringAsync(Actions + "savefrmticket&id=" + ticket).Result);
                 Assert.Contains("\"ReturnValues\":{}", G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "tid", ticket.ToString(), "ttype", "1",
                     "state", "1", "priority", "3", "agent", "1", "customticketsla", "on", "slaname", "Fast", "sladay1", "0", "slahour1", "2", "slaminute1", "0",
@@ -126,6 +130,8 @@ namespace Tests.Web
                 Assert.Equal("Screen flickers", Sql.Scalar(site.Database, "SELECT subject FROM htblticket WHERE ticketid = @p0", copied));
                 Assert.Equal("<p>Since Tuesday</p>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", copied));
                 G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + copied);
+                Sql.Execute(site.Database, "DELETE FROM htblticketteam WHERE teamid = @p0", team);
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);
             }
         }
 

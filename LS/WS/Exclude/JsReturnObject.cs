@@ -20,8 +20,6 @@ namespace LS.WS.Exclude
         public object ReturnValues;
         /// <summary>A single value the script reads (such as a check's state).</summary>
         public string ReturnValue = "";
-        /// <summary>Named values the script reads (data.ReturnValues.Name).</summary>
-        public Dictionary<string, object> ReturnValues = new Dictionary<string, object>();
 
         public string GetJson()
         {
