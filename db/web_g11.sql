@@ -143,3 +143,37 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Follow u
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('vCenter overview', 'images/widgets/vmware.png', 'Widgets/vCenterOverview.aspx', 1)
 GO
+-- The Azure AD tenants that the Azure AD scanning targets scan, the users' and devices' group memberships and the users'
+-- companies and departments (the Azure AD widgets)
+CREATE TABLE tblAzureAdTenant (
+    TenantId uniqueidentifier NOT NULL PRIMARY KEY,
+    Name nvarchar(300) NOT NULL,
+    DefaultUpnSuffix nvarchar(300) NULL,
+    IsActive bit NOT NULL DEFAULT 1,
+    AzureAdScanningTargetId int NULL
+)
+GO
+CREATE TABLE tblAzureAdGroupMember (
+    AzureAdGroupId int NOT NULL,
+    AzureAdUserId int NULL,
+    AzureAdDeviceId int NULL
+)
+GO
+ALTER TABLE tblAzureAdUser ADD CompanyName nvarchar(300) NULL
+GO
+ALTER TABLE tblAzureAdUser ADD Department nvarchar(300) NULL
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetAzureAdUsersByTenantIdAndGroupName', 'SELECT tblAzureAdUser.UserPrincipalName, tblAzureAdUser.DisplayName, tblAzureAdUser.AccountEnabled FROM tblAzureAdUser INNER JOIN tblAzureAdTenant ON tblAzureAdTenant.AzureAdScanningTargetId = tblAzureAdUser.AzureAdScanningTargetId LEFT OUTER JOIN tblAzureAdGroupMember ON tblAzureAdGroupMember.AzureAdUserId = tblAzureAdUser.Id LEFT OUTER JOIN tblAzureAdGroup ON tblAzureAdGroup.Id = tblAzureAdGroupMember.AzureAdGroupId WHERE tblAzureAdTenant.TenantId = @TenantId AND COALESCE(tblAzureAdGroup.Name, '''') = COALESCE(@GroupName, '''') ORDER BY tblAzureAdUser.UserPrincipalName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetAzureAdDevicesByTenantIdAndGroupName', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAzureAdDevice.AccountEnabled FROM tblAzureAdDevice INNER JOIN tblAssets ON tblAssets.AssetID = tblAzureAdDevice.AssetId INNER JOIN tblAzureAdTenant ON tblAzureAdTenant.AzureAdScanningTargetId = tblAzureAdDevice.AzureAdScanningTargetId LEFT OUTER JOIN tblAzureAdGroupMember ON tblAzureAdGroupMember.AzureAdDeviceId = tblAzureAdDevice.Id LEFT OUTER JOIN tblAzureAdGroup ON tblAzureAdGroup.Id = tblAzureAdGroupMember.AzureAdGroupId WHERE tblAzureAdTenant.TenantId = @TenantId AND COALESCE(tblAzureAdGroup.Name, '''') = COALESCE(@GroupName, '''') ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetAzureAdUsersByTenantIdAndCompanyName', 'SELECT tblAzureAdUser.UserPrincipalName, tblAzureAdUser.DisplayName, tblAzureAdUser.Department, tblAzureAdUser.AccountEnabled FROM tblAzureAdUser INNER JOIN tblAzureAdTenant ON tblAzureAdTenant.AzureAdScanningTargetId = tblAzureAdUser.AzureAdScanningTargetId WHERE tblAzureAdTenant.TenantId = @TenantId AND COALESCE(tblAzureAdUser.CompanyName, '''') = COALESCE(@CompanyName, '''') ORDER BY tblAzureAdUser.UserPrincipalName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetAzureAdUsersByTenantIdAndCompanyNameAndDepartment', 'SELECT tblAzureAdUser.UserPrincipalName, tblAzureAdUser.DisplayName, tblAzureAdUser.AccountEnabled FROM tblAzureAdUser INNER JOIN tblAzureAdTenant ON tblAzureAdTenant.AzureAdScanningTargetId = tblAzureAdUser.AzureAdScanningTargetId WHERE tblAzureAdTenant.TenantId = @TenantId AND COALESCE(tblAzureAdUser.CompanyName, '''') = COALESCE(@CompanyName, '''') AND COALESCE(tblAzureAdUser.Department, '''') = COALESCE(@Department, '''') ORDER BY tblAzureAdUser.UserPrincipalName')
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure AD users', 'images/widgets/azuread.png', 'Widgets/AzureAdUsers.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure AD devices', 'images/widgets/azuread.png', 'Widgets/AzureAdDevices.aspx', 0)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure AD user departments', 'images/widgets/azuread.png', 'Widgets/AzureAdUserDepartments.aspx', 0)
+GO
