@@ -55,13 +55,14 @@ namespace LS
         public static User Load(string domain, string name, bool customAuth)
         {
             var user = new User { UserDomain = domain, UserName = name, Displayname = name, CustomAuth = customAuth };
-            DataTable rows = DB.ExecuteDataset("SELECT userid, name, calendarview, firstdayofweek, sortascending FROM htblusers WHERE userdomain = @domain AND username = @name",
+            DataTable rows = DB.ExecuteDataset("SELECT userid, name, calendarview, firstdayofweek, sortascending, dateformat, language, ticketssort, nomailasuser FROM htblusers WHERE userdomain = @domain AND username = @name",
                 DB.NewDBParameter("@domain", domain), DB.NewDBParameter("@name", name));
             if (rows.Rows.Count > 0)
             {
                 user.UserId = Convert.ToInt32(rows.Rows[0]["userid"]);
                 if (rows.Rows[0]["name"] != DBNull.Value) user.Displayname = rows.Rows[0]["name"].ToString();
                 user.LoadHelpdeskSettings(rows.Rows[0]);
+                user.LoadUserSettings(rows.Rows[0]);
                 foreach (DataRow row in DB.ExecuteDataset(@"SELECT tsysrolepermissions.permissionid FROM tsysrolepermissions
                     JOIN htblusers ON htblusers.roleid = tsysrolepermissions.roleid WHERE htblusers.userid = @userId",
                     DB.NewDBParameter("@userId", user.UserId)).Rows)

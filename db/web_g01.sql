@@ -11,3 +11,32 @@ SELECT tblADusers.Userdomain + ''\'' + tblADusers.Username, 4, COALESCE(tblADuse
 FROM tblADusers WHERE tblADusers.Username LIKE @q OR tblADusers.Displayname LIKE @qf
 ORDER BY line1')
 GO
+-- a user's own settings (usersettings.aspx): date format, language, his default ticket sort, no helpdesk e-mails as a user
+ALTER TABLE htblusers ADD dateformat nvarchar(20) NOT NULL DEFAULT 'dd/MM/yyyy'
+GO
+ALTER TABLE htblusers ADD language int NOT NULL DEFAULT 1
+GO
+ALTER TABLE htblusers ADD ticketssort nvarchar(10) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblusers ADD nomailasuser bit NOT NULL DEFAULT 0
+GO
+-- an agent's e-mail options: each marks what he gets no e-mail for; shortcuts: he uses the helpdesk's shortcuts
+ALTER TABLE htblagents ADD emailoncreation bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblagents ADD emailonassigned bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblagents ADD emailonstatechange bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblagents ADD emailonteamchange bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblagents ADD emailonmyupdate bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblagents ADD emailonagentupdate bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblagents ADD emailonclientupdate bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblagents ADD shortcuts bit NOT NULL DEFAULT 1
+GO
+-- agents may keep a personal signature (usersettings.aspx's "Change signature", htblagents.footer)
+ALTER TABLE htblhdsetup ADD personalfooter bit NOT NULL DEFAULT 1
+GO

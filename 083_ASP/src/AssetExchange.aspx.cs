@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using LS.Controllers;
 using LS.Enums;
 
-public partial class AssetExchange : NoViewStatePage {
+public partial class AssetExchange {
 
   protected void Page_Load(object sender, EventArgs e)
   {

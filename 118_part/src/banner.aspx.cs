@@ -10,7 +10,7 @@ using time = System.Diagnostics.Stopwatch;
 using LS;
 using System.Drawing.Imaging;
 
-partial class customdata_banner : LS.NoViewStatePage
+public partial class customdata_banner : LS.NoViewStatePage
 {
     protected HtmlForm form1;
     #region Extras

@@ -8,5 +8,10 @@ namespace LS.Models
         public bool Enabled { get; set; }
         /// <summary>The language's code (tsysLanguages.Code, such as en).</summary>
         public string Code { get; set; }
+        /// <summary>The language's name in English, as the web console's languages (<see cref="Enums.Language"/>) name it.</summary>
+        public string EnglishName
+        {
+            get { return System.Enum.IsDefined(typeof(Enums.Language), Id) ? ((Enums.Language)Id).ToString() : Name; }
+        }
     }
 }

@@ -139,6 +139,22 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
             HyperVGuests = DB.ExecuteDataset(@"SELECT tblHyperVGuest.Name, tblHyperVGuest.AssetID, tblAssets.AssetName FROM tblHyperVGuest
     INNER JOIN tblAssets ON tblAssets.AssetID = tblHyperVGuest.AssetID WHERE tblHyperVGuest.GuestAssetID = @assetId", asset).Rows.Cast<DataRow>()
                 .Select(x => new HyperVGuest { Name = x["Name"].ToString(), AssetId = Convert.ToInt32(x["AssetID"]), HostName = x["AssetName"].ToString() }).ToList();
+            // an Exchange server: its mailboxes, groups, licensed users and licences (CALs), and its ActiveSync devices (AssetExchange.aspx)
+            DataTable exchange = DB.ExecuteDataset("SELECT Edition, ServerRole, ExchangeVersion, WhenCreatedUTC, WhenChangedUTC FROM tblExchangeServer WHERE AssetID = @assetId", asset);
+            if (exchange.Rows.Count > 0)
+            {
+                DataRow[] mailboxes = DB.ExecuteDataset("SELECT License, IsGroup FROM tblExchangeMailbox WHERE ServerAssetID = @assetId", asset).Rows.Cast<DataRow>().ToArray();
+                DataRow[] licensed = mailboxes.Where(x => !(bool)x["IsGroup"] && x["License"].ToString() != "").ToArray();
+                ExchangeServerData = new ExchangeServer
+                {
+                    AssetId = assetId, Name = DsAsset.Rows[0]["AssetName"].ToString(), Edition = exchange.Rows[0]["Edition"].ToString(),
+                    ServerRole = exchange.Rows[0]["ServerRole"].ToString(), ExchangeVersion = exchange.Rows[0]["ExchangeVersion"].ToString(),
+                    WhenCreatedUTC = exchange.Rows[0]["WhenCreatedUTC"] as DateTime? ?? DateTime.MinValue, WhenChangedUTC = exchange.Rows[0]["WhenChangedUTC"] as DateTime? ?? DateTime.MinValue,
+                    MailboxCount = mailboxes.Count(x => !(bool)x["IsGroup"]), GroupCount = mailboxes.Count(x => (bool)x["IsGroup"]), UserCount = licensed.Length,
+                    CalCount = licensed.Select(x => x["License"].ToString()).Distinct().Count(),
+                    DeviceCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblExchangeActiveSyncDevice WHERE ServerAssetID = @assetId", asset))
+                };
+            }
 
             string prefix = General.PathPrefix();
             string id = HttpUtility.UrlEncode(assetId.ToString());

@@ -10,7 +10,7 @@ namespace ASP {
     using System.Web.UI.HtmlControls;
     
     
-    public class assetnotfound_aspx : global::AssetNotFound, global::System.Web.IHttpHandler {
+    public class assetnotfound_aspx : global::AssetNotFound, global::System.Web.IHttpHandler, global::System.Web.SessionState.IRequiresSessionState {
         
         private static bool @__initialized;
         

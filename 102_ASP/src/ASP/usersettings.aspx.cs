@@ -11,7 +11,7 @@ using LS.Models;
 using LS.WS;
 
 namespace ASP {
-    public class usersettings_aspx : global::usersettings {
+    public class usersettings_aspx : global::usersettings, System.Web.SessionState.IRequiresSessionState {
         /// <summary>
         /// Option values follow JavaScript Date.getDay(), where Sunday is 0, so Sunday sits last
         /// here to list Monday first while still posting 0. DayNames must stay the same length and

@@ -11,6 +11,10 @@ namespace LS.Models.Exchange
         public int UserCount { get; set; }
         public int DeviceCount { get; set; }
         public int GroupCount { get; set; }
+        /// <summary>The client access licences: the kinds of licence that the server's users hold.</summary>
+        public int CalCount { get; set; }
+        /// <summary>The server as its reports (web50ExchangeServer*) take it: its asset.</summary>
+        public int ServerId => AssetId;
         public string ExchangeVersion { get; set; }
         public System.DateTime WhenCreatedUTC { get; set; }
         public System.DateTime WhenChangedUTC { get; set; }
