@@ -41,7 +41,6 @@ namespace ASP {
         static object __fileDependencies;
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         public css_ticket_css_aspx() {
             string[] dependencies;
             // Set on every instance before the static check, so each request knows its own virtual
@@ -90,7 +89,6 @@ namespace ASP {
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         private void __BuildControlTree(css_ticket_css_aspx @__ctrl) {
             // UTF-8 applies to the whole response, including whatever the prefix and menu-height
             // calls write into it.
@@ -393,7 +391,6 @@ namespace ASP {
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
         protected override void FrameworkInitialize() {
             // The base call runs first so the page's own setup is in place before this class adds
             // its configuration.
