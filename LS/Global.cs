@@ -34,6 +34,7 @@ namespace LS
             bool isSqlServer = provider.IndexOf("SqlServerCe", StringComparison.OrdinalIgnoreCase) < 0;
             CacheController.SetCacheItem(CacheItem.IsSqlServer, isSqlServer);
             HttpContext.Current.Application["IsSqlServer"] = isSqlServer;
+            HttpContext.Current.Application["connectionstring"] = ConnectionStrings["ralvorixdb"].ConnectionString;
         }
 
         public static void Application_Start(object sender, EventArgs e)
@@ -57,6 +58,8 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.KBArticles, new object());
             CacheController.SetCacheItem(CacheItem.Languages, CacheController.GetFromCache(CacheItem.Translations));
             CacheController.SetCacheItem(CacheItem.Language, TranslationController.GetAllLanguages());
+            CacheController.SetCacheItem(CacheItem.LangsCulturesDict, TranslationController.GetAllLanguages());
+            application["personalfooter"] = (bool)((DataTable)application["hdsetup"]).Rows[0]["personalfooter"];
             License.Current();
             CacheController.SetCacheItem(CacheItem.Shortcuts, Controllers.Helpdesk.HDShortcutController.Load());
         }
