@@ -18,3 +18,22 @@ UPDATE tsysLanguages SET Code = 'en' WHERE LanguageId = 1
 GO
 UPDATE tsysLanguages SET Code = 'de' WHERE LanguageId = 2
 GO
+-- a helpdesk user's fields locked against scanning (the ticket's user edit form)
+ALTER TABLE htblusers ADD nameLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD emailLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD descriptionLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD addressLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD telephoneLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD mobileLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD faxLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD companyLock bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblusers ADD departmentLock bit NOT NULL DEFAULT 0
+GO

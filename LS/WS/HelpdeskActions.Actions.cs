@@ -63,7 +63,8 @@ namespace LS.WS
             "changeuser", "selectclient", "addccclient", "removeccclient", "editnote", "editdescription", "settimeworked", "dismissevent", "geticon",
             "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate",
             "addasset", "addassetnewticket", "getdateinfo",
-            "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket" };
+            "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket",
+            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge" };
 
         private static void Run(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -83,6 +84,25 @@ namespace LS.WS
                     foreach (int ticket in Editable(tickets, ret))
                         if (action == "changesla") ChangeSlaTime(ticket, request.Form, "");
                         else CustomSla(ticket, request.Form);
+                    break;
+                case "edittickclient":
+                    EditTicketUser(request, ret);
+                    break;
+                case "addfromoutside":
+                    foreach (int ticket in Editable(tickets, ret))
+                        foreach (string cc in (request.Form["cctoadd"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                            DB.ExecuteNonQuery(@"INSERT INTO htblticketuserrelation (ticketid, userid) SELECT @id, @userId
+                                WHERE NOT EXISTS (SELECT 1 FROM htblticketuserrelation WHERE ticketid = @id AND userid = @userId)", Id(ticket), DB.NewDBParameter("@userId", int.Parse(cc)));
+                    break;
+                case "transferfromuser":
+                case "mergewithaduser":
+                    TransferUser(action, request, ret);
+                    break;
+                case "selectsubscribers":
+                    SelectSubscribers(request, ret);
+                    break;
+                case "selectknowledge":
+                    SelectKnowledge(request, ret);
                     break;
                 case "duplicateticket":
                     foreach (int ticket in Editable(tickets, ret))

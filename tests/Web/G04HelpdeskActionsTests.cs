@@ -136,6 +136,46 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_tickets_user_is_edited_and_their_tickets_move_to_another_user_who_replaces_them_on_a_merge()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04from', '', 'G04 From')");
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04to', 'g04', 'G04 To')");
+            int from = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE username = 'g04from'"));
+            int to = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE username = 'g04to'"));
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    NewTicket(client, "tsubject", "Keyboard missing", "ttype", "1", "tdescription", "Gone", "clientconcerning", from.ToString());
+                    int ticket = LastTicket();
+                    G12Client.Post(client, Actions + "edittickclient&tid=" + ticket, "id", from.ToString(), "displayname", "G04 From Renamed", "company", "Acme",
+                        "companylock", "on", "info", "Floor 2", "delimg", "0", "picture", "");
+                    Assert.Equal("G04 From Renamed|Acme|1|Floor 2", Sql.Scalar(site.Database, "SELECT name || '|' || company || '|' || companyLock || '|' || info FROM htblusers WHERE userid = @p0", from));
+                    Assert.Contains("id=\"companylock\" type=\"checkbox\" style=\"float: left;\"  checked=\"checked\"", client.GetStringAsync(Actions + "edittickclient&tid=" + ticket).Result);
+
+                    G12Client.Post(client, Actions + "addfromoutside&id=" + ticket, "cctoadd", to.ToString());
+                    Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblticketuserrelation WHERE ticketid = @p0 AND userid = @p1", ticket, to)));
+                    Assert.Contains("\"AddedRows\":[[1,\"Admin\"]]", G12Client.Post(client, Actions + "selectsubscribers&id=" + ticket, "agentid", "1"));
+                    Assert.Contains("\"Emsg\":\"Please select an agent\"", G12Client.Post(client, Actions + "selectsubscribers&id=" + ticket, "agentid", ""));
+                    Assert.Contains("\"Emsg\":\"Please select an article\"", G12Client.Post(client, Actions + "selectknowledge&new=1", "kbid", "0"));
+
+                    Assert.Contains("\"Emsg\":\"Please select a user\"", G12Client.Post(client, Actions + "transferfromuser&single=1&id=" + from, "clientid", ""));
+                    G12Client.Post(client, Actions + "transferfromuser&single=1&id=" + from, "clientid", to.ToString());
+                    Assert.Equal(to, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT fromuserid FROM htblticket WHERE ticketid = @p0", ticket)));
+                    Assert.NotNull(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE userid = @p0", from));
+                    G12Client.Post(client, Actions + "mergewithaduser&single=1&id=" + from, "clientid", to.ToString());
+                    Assert.Null(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE userid = @p0", from));
+                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticketuserrelation WHERE userid = @p0", to);
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE userid IN (@p0, @p1)", from, to);
+            }
+        }
+
+        [Fact]
         public void A_saved_filter_is_renamed_but_not_to_an_empty_title()
         {
             Sql.Execute(site.Database, "INSERT INTO htblcustomticketfilters (userid, title) VALUES (1, @p0)", "Printers");
