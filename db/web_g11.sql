@@ -177,3 +177,39 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure AD
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure AD user departments', 'images/widgets/azuread.png', 'Widgets/AzureAdUserDepartments.aspx', 0)
 GO
+-- an AWS VPC's region, a subnet's VPC and availability zone, and an instance's network interfaces, volumes and
+-- security groups (the AWS overview widget)
+ALTER TABLE tblAWSContainer ADD Region nvarchar(50) NULL
+GO
+ALTER TABLE tblAWSSubnet ADD AWSContainerId int NULL
+GO
+ALTER TABLE tblAWSSubnet ADD AvailabilityZone nvarchar(50) NULL
+GO
+CREATE TABLE tblAWSNetworkInterface (
+    AWSInstanceId int NOT NULL,
+    NetworkInterfaceId nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tblAWSVolume (
+    AWSInstanceId int NOT NULL,
+    VolumeId nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tblAWSSecurityGroup (
+    AWSSecurityGroupId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    GroupId nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE tblAWSInstanceSecurityGroup (
+    AWSInstanceId int NOT NULL,
+    AWSSecurityGroupId int NOT NULL
+)
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getinstancesbyawsregion', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAWSInstance.InstanceId, tblAWSInstance.State, tblAWSInstance.AvailabilityZone FROM tblAWSInstance INNER JOIN tblAssets ON tblAssets.AssetID = tblAWSInstance.AssetId INNER JOIN tblAWSContainer ON tblAWSContainer.AWSContainerId = tblAWSInstance.AWSContainerId WHERE tblAWSContainer.Region = @AwsRegion ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getassetsbyawsavailibilityzone', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAWSInstance.InstanceId, tblAWSInstance.State FROM tblAWSInstance INNER JOIN tblAssets ON tblAssets.AssetID = tblAWSInstance.AssetId INNER JOIN tblAWSSubnet ON tblAWSSubnet.AWSSubnetId = tblAWSInstance.AWSSubnetId WHERE tblAWSSubnet.AvailabilityZone = @AwsAvailabilityZone ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getassetsbyawssecuritygroupid', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAWSInstance.InstanceId, tblAWSInstance.State FROM tblAWSInstance INNER JOIN tblAssets ON tblAssets.AssetID = tblAWSInstance.AssetId INNER JOIN tblAWSInstanceSecurityGroup ON tblAWSInstanceSecurityGroup.AWSInstanceId = tblAWSInstance.AWSInstanceId WHERE tblAWSInstanceSecurityGroup.AWSSecurityGroupId = @AWSSecurityGroupId ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('AWS overview', 'images/widgets/aws.png', 'Widgets/AwsOverview.aspx', 1)
+GO

@@ -4,8 +4,6 @@ using LS;
 using System.Web.SessionState;
 using LS.Enums;
 using LS.Models.AWS;
-using LS.Models.Settings;
-using LS.Utilities;
 
 public partial class Widgets_AwsOverview : BaseControl
 {

@@ -64,5 +64,41 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID IN (@p0, @p1)", vcenterAsset, hostAsset);
             }
         }
+
+        [Fact]
+        public void The_aws_widget_keeps_its_levels_and_shows_its_tree_only_behind_the_license_check()
+        {
+            int asset = Insert("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G11VPC', 'G11VPC', -1)", "AssetID", "tblAssets");
+            int container = Insert("INSERT INTO tblAWSContainer (AssetId, VpcId, Region) VALUES (@p0, 'vpc-g11', 'eu-west-1')", "AWSContainerId", "tblAWSContainer", asset);
+            int subnet = Insert("INSERT INTO tblAWSSubnet (SubnetId, AWSContainerId, AvailabilityZone) VALUES ('subnet-g11', @p0, 'eu-west-1a')", "AWSSubnetId", "tblAWSSubnet", container);
+            int instance = Insert("INSERT INTO tblAWSInstance (AssetId, AWSContainerId, InstanceId, AWSSubnetId) VALUES (@p0, @p1, 'i-g11', @p2)", "AWSInstanceId", "tblAWSInstance", asset, container, subnet);
+            int group = Insert("INSERT INTO tblAWSSecurityGroup (GroupId) VALUES ('sg-g11')", "AWSSecurityGroupId", "tblAWSSecurityGroup");
+            Sql.Execute(site.Database, "INSERT INTO tblAWSInstanceSecurityGroup (AWSInstanceId, AWSSecurityGroupId) VALUES (@p0, @p1)", instance, group);
+            Sql.Execute(site.Database, "INSERT INTO tblAWSVolume (AWSInstanceId, VolumeId) VALUES (@p0, 'vol-g11')", instance);
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string widget = G11WidgetSettingsTests.Widget(site, client, "Widgets/AwsOverview.aspx");
+                    G11DashboardTests.Post(client, "Widgets/AwsOverview.aspx?TabControlID=" + widget, "__VIEWSTATE", "", "showavailabilityzones", "on", "showinstances", "on", "awsheight", "250");
+                    string page = client.GetStringAsync("Widgets/AwsOverview.aspx?TabControlID=" + widget).Result;
+                    Assert.Contains("AWS Scanning is disabled.", page);
+                    Assert.DoesNotContain("G11VPC", page);
+                    Assert.Matches("name=\"showavailabilityzones\" checked=\"checked\"", page);
+                    Assert.Matches("name=\"showsubnets\"\\s+id=", page);
+                    Assert.Contains("height: 250px;", page);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblAWSVolume WHERE AWSInstanceId = @p0", instance);
+                Sql.Execute(site.Database, "DELETE FROM tblAWSInstanceSecurityGroup WHERE AWSInstanceId = @p0", instance);
+                Sql.Execute(site.Database, "DELETE FROM tblAWSSecurityGroup WHERE AWSSecurityGroupId = @p0", group);
+                Sql.Execute(site.Database, "DELETE FROM tblAWSInstance WHERE AWSInstanceId = @p0", instance);
+                Sql.Execute(site.Database, "DELETE FROM tblAWSSubnet WHERE AWSSubnetId = @p0", subnet);
+                Sql.Execute(site.Database, "DELETE FROM tblAWSContainer WHERE AWSContainerId = @p0", container);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
     }
 }

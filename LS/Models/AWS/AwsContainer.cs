@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace LS.Models.AWS
 {
     /// <summary>An AWS VPC (EC2 environment) stored as an asset (tblAWSContainer).</summary>
@@ -8,5 +10,8 @@ namespace LS.Models.AWS
         public string VpcId;
         public string State;
         public bool IsDefault;
+        public string AssetName;
+        public string RegionCode;
+        public List<AwsSubnet> AwsSubnets = new List<AwsSubnet>();
     }
 }

@@ -40,5 +40,9 @@ namespace LS.Models.AWS
         public AwsHost AwsHost;
         public List<AwsElasticGpu> AwsElasticGpus = new List<AwsElasticGpu>();
         public List<AwsProductCode> AwsProductCodes = new List<AwsProductCode>();
+        public string AssetName;
+        public List<AwsNetworkInterface> AwsNetworkInterfaces = new List<AwsNetworkInterface>();
+        public List<AwsVolume> AwsVolumes = new List<AwsVolume>();
+        public List<AwsInstanceSecurityGroup> AwsInstanceSecurityGroups = new List<AwsInstanceSecurityGroup>();
     }
 }

@@ -6,5 +6,7 @@ namespace LS.Models.AWS
         public int RegionId;
         public string Name = "";
         public string Icon = "";
+        public string Code = "";
+        public string Region = "";
     }
 }

@@ -1,8 +1,14 @@
+using System.Collections.Generic;
+
 namespace LS.Models.AWS
 {
     /// <summary>An AWS subnet (tblAWSSubnet).</summary>
     public class AwsSubnet
     {
+        public int AwsSubnetId;
+        public int AwsContainerId;
         public string SubnetId;
+        public string AvailabilityZone;
+        public List<AwsInstance> AwsInstances = new List<AwsInstance>();
     }
 }
