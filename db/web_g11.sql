@@ -213,3 +213,5 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getassetsbyawssecurit
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('AWS overview', 'images/widgets/aws.png', 'Widgets/AwsOverview.aspx', 1)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Citrix overview', 'images/widgets/citrix.png', 'Widgets/CitrixOverview.aspx', 1)
+GO

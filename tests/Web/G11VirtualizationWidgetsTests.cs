@@ -100,5 +100,38 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
         }
+
+        [Fact]
+        public void The_citrix_widget_keeps_its_settings_and_shows_its_pools_only_behind_the_license_check()
+        {
+            int asset = Insert("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G11POOL', 'G11POOL', -1)", "AssetID", "tblAssets");
+            int pool = Insert("INSERT INTO tblCitrixPool (IPAddress, AssetID) VALUES ('127.0.0.1', @p0)", "PoolID", "tblCitrixPool", asset);
+            int host = Insert("INSERT INTO tblCitrixHost (PoolID, IsMaster, Name, AssetID) VALUES (@p0, 1, 'G11XEN', @p1)", "HostID", "tblCitrixHost", pool, asset);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixGuest (HostID, Name) VALUES (@p0, 'G11XENVM')", host);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixStorage (PoolID, Name) VALUES (@p0, 'G11SR')", pool);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixNetwork (PoolID, Name) VALUES (@p0, 'G11NET')", pool);
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string widget = G11WidgetSettingsTests.Widget(site, client, "Widgets/CitrixOverview.aspx");
+                    G11DashboardTests.Post(client, "Widgets/CitrixOverview.aspx?TabControlID=" + widget, "__VIEWSTATE", "", "showhosts", "on", "showvdi", "on", "citrixheight", "300");
+                    string page = client.GetStringAsync("Widgets/CitrixOverview.aspx?TabControlID=" + widget).Result;
+                    Assert.DoesNotContain("G11POOL", page);
+                    Assert.Contains("name=\"showhosts\" checked=\"checked\"", page);
+                    Assert.Contains("name=\"showguests\"  id=", page);
+                    Assert.Contains("height: 300px;", page);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixNetwork WHERE PoolID = @p0", pool);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixStorage WHERE PoolID = @p0", pool);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixGuest WHERE HostID = @p0", host);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixHost WHERE HostID = @p0", host);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixPool WHERE PoolID = @p0", pool);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
     }
 }

@@ -1,7 +1,7 @@
 namespace LS.Models.Citrix
 {
     /// <summary>A XenServer pool as its scan stores it (tblCitrixPool) with what the summary section shows of it.</summary>
-    public class CitrixPool
+    public partial class CitrixPool
     {
         public int PoolId;
         public int? DefaultStorageId;

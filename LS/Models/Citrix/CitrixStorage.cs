@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace LS.Models.Citrix
 {
     /// <summary>A storage repository of a XenServer pool or host (tblCitrixStorage), with its block devices and disk images.</summary>
-    public class CitrixStorage
+    public partial class CitrixStorage
     {
         public int StorageId;
         public string Name;
