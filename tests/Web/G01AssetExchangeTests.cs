@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests.Web
 {
-    /// <summary>The asset pages of the shell that stand in asset.master (AssetExchange.aspx, AssetSoftware.aspx), the missing asset's page and the custom banner.</summary>
+    /// <summary>The asset pages of the shell that stand in asset.master (AssetExchange.aspx, AssetSoftware.aspx, AssetTickets.aspx), the missing asset's page and the custom banner.</summary>
     [Collection("Web")]
     public class G01AssetExchangeTests
     {
@@ -34,6 +34,7 @@ namespace Tests.Web
                         Assert.Contains(tab + "</a>", page);
                     Assert.Contains("because of your license type", page);   // the server's details need a licence
                     Assert.Contains("EXCH-G01", client.GetStringAsync("AssetSoftware.aspx?AssetID=" + id).Result);
+                    Assert.Contains("EXCH-G01", client.GetStringAsync("AssetTickets.aspx?AssetID=" + id).Result);   // its tickets' query runs
                     Assert.Contains("Could not find this asset in the database.", client.GetStringAsync("AssetNotFound.aspx").Result);
                     Assert.Contains("<form method=\"post\" action=\"banner.aspx\" id=\"form1\">", client.GetStringAsync("customdata/banner.aspx").Result);
                 }
