@@ -157,7 +157,7 @@
     <div class="configbartop">Integration summary</div>
     <% if (!ViewModel.HasCloudConfiguration)
     { %>
-        <p class="integrationCloudBanner"><% Server.Execute(LS.General.PathPrefix() + "InfoBlock.aspx?display=1&type=" + (int)LS.Models.InfoBlockType.Static + "&static=" + LS.Models.InfoBlocks.StaticInfoBlock.IntegrationSummary.InfoBlockId); %></p>
+        <p class="integrationCloudBanner"><% Server.Execute(LS.General.PathPrefix() + "InfoBlock.aspx?display=1&type=" + (int)LS.Models.InfoBlocks.InfoBlockType.Static + "&static=" + LS.Models.InfoBlocks.StaticInfoBlock.IntegrationSummary.InfoBlockId); %></p>
     <% } %>
 
     <div class="integrationFilterLabel">

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Configuration_GetIcons" EnableViewState="false" %>
