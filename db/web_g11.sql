@@ -215,3 +215,40 @@ INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('AWS over
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Citrix overview', 'images/widgets/citrix.png', 'Widgets/CitrixOverview.aspx', 1)
 GO
+-- a resource group's networks, disks and network security groups with their rules, a subnet's and a network
+-- interface's name, and a virtual machine's data disks and extensions (the Azure overview widget)
+ALTER TABLE tblAzureVirtualNetwork ADD AzureResourceGroupId int NULL
+GO
+ALTER TABLE tblAzureSubnet ADD Name nvarchar(150) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD Name nvarchar(150) NULL
+GO
+CREATE TABLE tblAzureDisk (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AzureResourceGroupId int NOT NULL,
+    Name nvarchar(150) NOT NULL
+)
+GO
+CREATE TABLE tblAzureVirtualMachineDataDisk (
+    AzureVirtualMachineId int NOT NULL,
+    AzureDiskId int NOT NULL
+)
+GO
+CREATE TABLE tblAzureVirtualMachineExtension (
+    AzureVirtualMachineId int NOT NULL,
+    Name nvarchar(150) NOT NULL
+)
+GO
+CREATE TABLE tblAzureNetworkSecurityGroup (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AzureResourceGroupId int NOT NULL,
+    Name nvarchar(150) NOT NULL
+)
+GO
+CREATE TABLE tblAzureSecurityRule (
+    AzureNetworkSecurityGroupId int NOT NULL,
+    Name nvarchar(150) NOT NULL
+)
+GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure overview', 'images/widgets/azure.png', 'Widgets/AzureOverview.aspx', 1)
+GO

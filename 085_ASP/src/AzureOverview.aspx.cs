@@ -13,7 +13,6 @@ using LS.Enums;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Web.SessionState;
-using LS.Models.Widgets;
 
 public partial class Widgets_AzureOverview: LS.BaseControl
 {
@@ -54,7 +53,7 @@ public partial class Widgets_AzureOverview: LS.BaseControl
     }
     #endregion
 
-	protected void Page_Load(object sender, EventArgs e)
+	protected void Page_PreRender(object sender, EventArgs e)
     {
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");

@@ -133,5 +133,40 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
         }
+
+        [Fact]
+        public void The_azure_widget_keeps_its_levels_and_shows_its_resources_only_behind_the_license_check()
+        {
+            int asset = Insert("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G11RG', 'G11RG', -1)", "AssetID", "tblAssets");
+            int group = Insert("INSERT INTO tblAzureResourceGroup (AssetId, Name, SubscriptionId) VALUES (@p0, 'G11RG', 'g11-sub')", "Id", "tblAzureResourceGroup", asset);
+            int machine = Insert("INSERT INTO tblAzureVirtualMachine (AssetID, AzureResourceGroupId) VALUES (@p0, @p1)", "Id", "tblAzureVirtualMachine", asset, group);
+            int disk = Insert("INSERT INTO tblAzureDisk (AzureResourceGroupId, Name) VALUES (@p0, 'g11-disk')", "Id", "tblAzureDisk", group);
+            Sql.Execute(site.Database, "INSERT INTO tblAzureVirtualMachineDataDisk (AzureVirtualMachineId, AzureDiskId) VALUES (@p0, @p1)", machine, disk);
+            int securityGroup = Insert("INSERT INTO tblAzureNetworkSecurityGroup (AzureResourceGroupId, Name) VALUES (@p0, 'g11-nsg')", "Id", "tblAzureNetworkSecurityGroup", group);
+            Sql.Execute(site.Database, "INSERT INTO tblAzureSecurityRule (AzureNetworkSecurityGroupId, Name) VALUES (@p0, 'g11-rule')", securityGroup);
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string widget = G11WidgetSettingsTests.Widget(site, client, "Widgets/AzureOverview.aspx");
+                    G11DashboardTests.Post(client, "Widgets/AzureOverview.aspx?TabControlID=" + widget, "__VIEWSTATE", "", "showSubscriptions", "on", "showResourceGroups", "on", "height", "400");
+                    string page = client.GetStringAsync("Widgets/AzureOverview.aspx?TabControlID=" + widget).Result;
+                    Assert.DoesNotContain("G11RG", page);
+                    Assert.Contains("name=\"showResourceGroups\" id=\"showResourceGroups\" checked=\"checked\"", page);
+                    Assert.Contains("name=\"showSecurityRules\" id=\"showSecurityRules\" disabled=\"disabled\"", page);   // below the unchecked security groups
+                    Assert.Contains("height: 400px;", page);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblAzureSecurityRule WHERE AzureNetworkSecurityGroupId = @p0", securityGroup);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureNetworkSecurityGroup WHERE Id = @p0", securityGroup);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureVirtualMachineDataDisk WHERE AzureVirtualMachineId = @p0", machine);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureDisk WHERE Id = @p0", disk);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureVirtualMachine WHERE Id = @p0", machine);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureResourceGroup WHERE Id = @p0", group);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
     }
 }

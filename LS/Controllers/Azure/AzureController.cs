@@ -4,7 +4,7 @@ using LS.Models.Azure;
 namespace LS.Controllers.Azure
 {
     /// <summary>The Azure resources of the assets.</summary>
-    public class AzureController
+    public partial class AzureController
     {
         private readonly AzureRepository _repository;
 

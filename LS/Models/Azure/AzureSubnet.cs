@@ -1,7 +1,7 @@
 namespace LS.Models.Azure
 {
     /// <summary>A subnet of an Azure virtual network (tblAzureSubnet).</summary>
-    public class AzureSubnet
+    public partial class AzureSubnet
     {
         public int Id;
         public int NetworkId;

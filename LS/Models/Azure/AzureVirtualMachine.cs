@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace LS.Models.Azure
 {
     /// <summary>An Azure virtual machine stored as an asset (tblAzureVirtualMachine), in its resource group and subnet.</summary>
-    public class AzureVirtualMachine
+    public partial class AzureVirtualMachine
     {
         public int Id;
         public int AssetId;

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace LS.Models.Azure
 {
     /// <summary>An Azure resource group stored as an asset (tblAzureResourceGroup); its tags are kept as a JSON object.</summary>
-    public class ResourceGroup
+    public partial class ResourceGroup
     {
         public int Id;
         public int AssetId;

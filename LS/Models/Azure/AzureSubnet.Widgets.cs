@@ -1,0 +1,8 @@
+namespace LS.Models.Azure
+{
+    /// <summary>A subnet as the Azure overview widget names it.</summary>
+    public partial class AzureSubnet
+    {
+        public string Name;
+    }
+}
