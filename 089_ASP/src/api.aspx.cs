@@ -4,7 +4,7 @@ using System.Web.SessionState;
 using LS;
 
 // ReSharper disable once CheckNamespace
-public partial class api : NoViewStatePage
+public partial class api : NoViewStatePage, IRequiresSessionState
 {
     protected void Page_Load(object sender, EventArgs e)
     {
