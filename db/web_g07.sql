@@ -31,3 +31,46 @@ ALTER TABLE tsysASServers ADD CheckAssetRadarCompatibilityNow bit NOT NULL DEFAU
 GO
 ALTER TABLE tsysASServers ADD InstallAssetRadarDriverNow bit NOT NULL DEFAULT 0
 GO
+-- Scanning credentials (Scanning/Credentials) and what they are mapped to, in the order they are tried (Priority).
+CREATE TABLE tsysCredentials (
+    CredID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Credname nvarchar(150) NOT NULL,
+    Credtype int NOT NULL,
+    Username nvarchar(300) NOT NULL DEFAULT '',
+    Password nvarchar(max) NULL,
+    Password2 nvarchar(max) NULL,
+    PasswordSudo nvarchar(max) NULL,
+    ApiURL nvarchar(500) NOT NULL DEFAULT '',
+    ApiKey nvarchar(max) NULL,
+    SshSubType int NOT NULL DEFAULT 0,
+    SshKey nvarchar(max) NULL,
+    CertificateThumbprint nvarchar(200) NULL,
+    AuthenticationDigest int NOT NULL DEFAULT 0,
+    PrivacyProtocol int NOT NULL DEFAULT 0,
+    Flags int NOT NULL DEFAULT 0,
+    AzureApplicationId nvarchar(200) NULL,
+    IntuneApplicationId nvarchar(200) NULL,
+    SccmServer nvarchar(300) NULL,
+    LapsServer nvarchar(300) NULL,
+    LapsGpo nvarchar(300) NULL,
+    Context nvarchar(300) NULL,
+    GlobalKey bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tsysCredentialMappings (
+    MappingID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MappingType int NOT NULL,
+    Target nvarchar(300) NOT NULL,
+    CredID int NOT NULL,
+    Priority int NOT NULL DEFAULT 0
+)
+GO
+-- The global credentials that the credentials list shows first (an empty login until one is set).
+INSERT INTO tsysCredentials (Credname, Credtype, GlobalKey) VALUES ('Global SSH', 4, 1)
+GO
+INSERT INTO tsysCredentials (Credname, Credtype, GlobalKey) VALUES ('Global ESXi', 5, 1)
+GO
+INSERT INTO tsysCredentials (Credname, Credtype, GlobalKey) VALUES ('Global AWS', 11, 1)
+GO
+INSERT INTO tsysCredentials (Credname, Credtype, GlobalKey) VALUES ('Global Citrix', 10, 1)
+GO

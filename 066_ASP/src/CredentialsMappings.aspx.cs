@@ -3,7 +3,7 @@ using LS.Models;
 using System;
 using System.Collections.Generic;
 
-public partial class Scanning_Credentials_CredentialsMappings : LS.NoViewStatePage
+public partial class Scanning_Credentials_CredentialsMappings : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     /// <summary>
     /// Item1 is written into the hidden countmappings element; Item2 supplies one table row per

@@ -2,7 +2,7 @@ using LS.CF;
 using System;
 using System.Data;
 
-public partial class Scanning_Credentials_CurrentCredentials : LS.NoViewStatePage
+public partial class Scanning_Credentials_CurrentCredentials : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public DataTable credentials = new DataTable();
     public DataTable globalcredentials = new DataTable();

@@ -1,7 +1,7 @@
 using LS.CF;
 using System;
 
-public partial class scanning_Credentials_Default : LS.NoViewStatePage
+public partial class scanning_Credentials_Default : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     /// <summary>
     /// Passed by ref to Credentials.Load, which decides whether the markup shows the

@@ -9,7 +9,7 @@ using LS.DAL;
 using LS.Enums;
 using LS.Models;
 
-public partial class configuration_Credentials_credentialsactions : LS.NoViewStatePage
+public partial class configuration_Credentials_credentialsactions : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public List<string> Servers64Bit = new List<string> { };
     public Credential Credential;

@@ -29,7 +29,7 @@ using LS.Models.Sccm;
 using LS.Models.VMwareWorkspaceOneUem;
 
 
-public partial class Configuration_Credentials_SelectCredential : LS.NoViewStatePage
+public partial class Configuration_Credentials_SelectCredential : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public DataTable Result;
     public DataTable IpRanges;

@@ -3,6 +3,7 @@ namespace LS.Enums
     /// <summary>The licensed features of the asset tabs that name their feature by type (FeatureError.aspx's "feature" value).</summary>
     public enum FeatureType
     {
-        OID = 41
+        OID = 41,
+        ActiveCredentials = 42
     }
 }

@@ -1,0 +1,7 @@
+namespace LS.Models.Sccm
+{
+    /// <summary>An SCCM scanning target.</summary>
+    public class SccmScanningTarget : LS.Models.CloudScanningTarget
+    {
+    }
+}

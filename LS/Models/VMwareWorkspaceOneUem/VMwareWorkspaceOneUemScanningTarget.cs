@@ -1,0 +1,7 @@
+namespace LS.Models.VMwareWorkspaceOneUem
+{
+    /// <summary>A VMware Workspace ONE UEM scanning target (tsysVMwareWorkspaceOneUemScanningTargets).</summary>
+    public class VMwareWorkspaceOneUemScanningTarget : LS.Models.CloudScanningTarget
+    {
+    }
+}

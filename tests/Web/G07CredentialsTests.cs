@@ -1,0 +1,71 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The scanning credentials pages (Scanning/Credentials/): credentials and what they are mapped to.</summary>
+    [Collection("Web")]
+    public class G07CredentialsTests
+    {
+        private const string Actions = "Scanning/Credentials/credentialsactions.aspx";
+        private const string Select = "Scanning/Credentials/SelectCredential.aspx?action=select&type=mapping&new=1";
+        private readonly WebConsole site;
+
+        public G07CredentialsTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void A_credential_is_added_listed_edited_and_deleted()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("<title>Credentials | Scanning</title>", client.GetStringAsync("Scanning/Credentials/").Result);
+                Assert.Contains("\"ReturnValues\":{\"name\":true}", G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred", "type", "1", "name", "", "login", "LAB\\scan", "password", "x"));
+                G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred", "type", "1", "name", "G07 lab", "login", "LAB\\scan", "password", "Secret1");
+                Assert.Contains("A credential with this name already exists.", G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred", "type", "4", "name", "G07 lab", "login", "root", "password", "x"));
+                object id = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'G07 lab'");
+                string list = client.GetStringAsync("Scanning/Credentials/CurrentCredentials.aspx?page=0&credentialsnamefilter=G07").Result;
+                Assert.Contains("data-testid=\"row-item-credential-username\">LAB\\scan</td>", list);
+                Assert.Contains("Not mapped", list);
+                Assert.Contains("Global SSH", list);
+
+                Assert.Contains("value=\"G07 lab\"", client.GetStringAsync(Actions + "?action=editcred&id=" + id).Result);
+                G06ScanningTargetsTests.PostForm(client, Actions + "?action=editcred&id=" + id, "credtype", "1", "name", "G07 lab", "login", "LAB\\scan2", "password", "*****");
+                Assert.Equal("LAB\\scan2", Sql.Scalar(site.Database, "SELECT Username FROM tsysCredentials WHERE CredID = @p0", id));
+                Assert.Equal("Secret1", Sql.Scalar(site.Database, "SELECT Password FROM tsysCredentials WHERE CredID = @p0", id));
+                G06ScanningTargetsTests.Post(client, Actions + "?action=delcred&id=" + id);
+                Assert.Null(Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE CredID = @p0", id));
+            }
+        }
+
+        [Fact]
+        public void Credentials_are_mapped_to_an_address_in_order_and_taken_off_it()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password) VALUES ('G07 first', 1, 'LAB\\one', 'a')");
+            Sql.Execute(site.Database, "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password) VALUES ('G07 second', 4, 'root', 'b')");
+            object first = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'G07 first'");
+            object second = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'G07 second'");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("Fill in an IPv4 address.", G06ScanningTargetsTests.PostForm(client, Select, "mtype", "IpAddress", "newID", "10.63.0", "selected", "[\"" + first + "\"]"));
+                G06ScanningTargetsTests.PostForm(client, Select, "mtype", "IpAddress", "newID", "10.63.0.7", "selected", "[\"" + first + "\",\"" + second + "\"]");
+                string mappings = client.GetStringAsync("Scanning/Credentials/CredentialsMappings.aspx?page=0&mappingtargetfilter=10.63.0.7").Result;
+                Assert.Contains("data-cy=\"mapped-to-10.63.0.7\"", mappings);
+                Assert.True(mappings.IndexOf("mapping-credential-G07 first") < mappings.IndexOf("mapping-credential-G07 second"));
+
+                G06ScanningTargetsTests.Post(client, Actions + "?action=CredDomainPrior&domain=10.63.0.7&type=IpAddress", "order[]", "1_" + second, "order[]", "2_" + first);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT Priority FROM tsysCredentialMappings WHERE Target = '10.63.0.7' AND CredID = @p0", second)));
+                G06ScanningTargetsTests.Post(client, Actions + "?action=DeleteAssignedCred&type=IpAddress&id=10.63.0.7&CredID=" + first);
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysCredentialMappings WHERE Target = '10.63.0.7'")));
+                G06ScanningTargetsTests.Post(client, Actions + "?action=delMapping&type=IpAddress&id=10.63.0.7");
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysCredentialMappings WHERE Target = '10.63.0.7'")));
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname LIKE 'G07 %'");
+        }
+    }
+}
