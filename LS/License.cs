@@ -18,7 +18,7 @@ namespace LS
             get { return Status == LicenseStatus.Valid || Status == LicenseStatus.ValidKey ? OrderReference : ""; }
         }
 
-        /// <summary>The license of the installation, kept in the cache once read (under License, LicenseSettings and license, the names the
+        /// <summary>The license of the installation, kept in the cache once read (under License, LicenseSettings, license and LSProductVersion, the names the
         /// pages read it by).</summary>
         public static License Current()
         {
@@ -29,6 +29,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.License, license);
             CacheController.SetCacheItem(CacheItem.LicenseSettings, license);
             CacheController.SetCacheItem(CacheItem.license, license);
+            CacheController.SetCacheItem(CacheItem.LSProductVersion, license);
             return license;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using LS;
+using WS = LS.WS;
 using LS.Filters;
 using LS.Enums;
 using LS.Extensions;
@@ -12,7 +13,7 @@ public class reportSoftware : NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.CanViewReports);
+        LS.User.Current().CheckRoleRedirect(Permission.CanViewReports);
         ViewModel = WS.Reportaspx.Report_Load(sender, e);
     }
 

@@ -7,6 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LS;
+using Enums = LS.Enums;
 using MySql.Data.MySqlClient;
 
 public partial class Software_ProductKeys_Default : NoViewStatePage
@@ -15,7 +16,7 @@ public partial class Software_ProductKeys_Default : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ConfigureProductKeyScanning);
+        LS.User.Current().CheckRoleRedirect(Enums.Permission.ConfigureProductKeyScanning);
         Productkeys = DB.ExecuteDataset("SELECT * FROM TsysSerials ORDER BY Product");
     }
 

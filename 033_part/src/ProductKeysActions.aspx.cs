@@ -3,6 +3,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using LS;
+using CF = LS.CF;
+using Enums = LS.Enums;
 using MySql.Data.MySqlClient;
 
 public partial class Configuration_ProductKeys_ProductKeysActions : NoViewStatePage
@@ -17,7 +19,7 @@ public partial class Configuration_ProductKeys_ProductKeysActions : NoViewStateP
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.ConfigureProductKeyScanning);
+        LS.User.Current().CheckRoleRedirect(Enums.Permission.ConfigureProductKeyScanning);
         CF.ProductKeysActions.Load(sender, e);
     }
   

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Web;
 using LS;
+using Enums = LS.Enums;
 
 
 public partial class Software_Antivirus_Default : NoViewStatePage

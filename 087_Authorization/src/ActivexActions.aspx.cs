@@ -9,6 +9,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Xml.Serialization;
 using LS;
+using CF = LS.CF;
 using Newtonsoft.Json;
 using LS.Controllers.Responses;
 using LS.Controllers;
@@ -21,7 +22,7 @@ public partial class software_ActiveX_ActivexActions : LS.NoViewStatePage
     protected System.Web.UI.HtmlControls.HtmlForm Form1;
 
     protected void Page_Load(object sender, EventArgs e) {
-        User.Current().CheckRoleRedirect(LS.Enums.Permission.SoftwareApproval);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SoftwareApproval);
 
         CF.ActiveX_ActivexActions.Load(sender,e);
     }

@@ -10,6 +10,7 @@ using System.Xml.Xsl;
 using System.Xml.Serialization;
 using ADNS;
 using LS;
+using CF = LS.CF;
 using LS.Controllers;
 using Newtonsoft.Json;
 using LS.Controllers.Responses;
@@ -18,7 +19,7 @@ using LS.DAL;
 public partial class software_Authorization_AuthorActions : LS.NoViewStatePage
 {
     protected void Page_Load(object sender, EventArgs e) {
-        User.Current().CheckRoleRedirect(LS.Enums.Permission.SoftwareApproval);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.SoftwareApproval);
 
         CF.AuthorActions.Load(sender,e);
     }

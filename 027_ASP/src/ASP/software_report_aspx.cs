@@ -14,7 +14,7 @@ namespace ASP {
     /// software_report_aspx의 최상위 수준 조정자 클래스입니다.
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class software_report_aspx : global::reportSoftware, System.Web.IHttpHandler {
+    public class software_report_aspx : global::reportSoftware, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool __initialized;
         

@@ -1,0 +1,94 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The software pages inside Software.master (G10): authorization, allowed Active-X controls, anti-virus, product keys and the software report.</summary>
+    [Collection("Web")]
+    public class G10SoftwareTests
+    {
+        private readonly WebConsole site;
+
+        public G10SoftwareTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private static string Get(HttpClient client, string url)
+        {
+            HttpResponseMessage response = client.GetAsync(url).Result;
+            Assert.True(response.StatusCode == HttpStatusCode.OK, url + ": " + response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        [Fact]
+        public void Programs_are_listed_filtered_and_approved_one_by_one_or_all_filtered_at_once()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('G10 Editor', 'G10 Soft')");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('G10 Player', 'G10 Soft')");
+            int editor = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT SoftID FROM tblSoftwareUni WHERE softwareName = 'G10 Editor'"));
+            int player = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT SoftID FROM tblSoftwareUni WHERE softwareName = 'G10 Player'"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID) VALUES (1, @p0)", editor);
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID) VALUES (2, @p0)", editor);
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                Assert.Contains("tblsoftware", Get(client, "Software/Authorization/Default.aspx"));
+                string page = Get(client, "Software/Authorization/AuthorActions.aspx?action=getsoftware&sEcho=3&iDisplayStart=0&iDisplayLength=100&sSearch_1=G10%20Ed");
+                Assert.Contains("\"sEcho\":3", page);
+                Assert.Contains("\"iTotalDisplayRecords\":1", page);
+                Assert.Contains("\"DT_RowId\":" + editor + ",", page);
+                Assert.Contains("\"3\":2", page);
+
+                Assert.Contains("ok.png", G11DashboardTests.Post(client, "Software/Authorization/AuthorActions.aspx?action=setapproval", "val", "1", "rowid", player.ToString()));
+                Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT Approved FROM tblSoftwareUni WHERE SoftID = @p0", player)));
+
+                Get(client, "Software/Authorization/AuthorActions.aspx?action=getsoftware&sEcho=4&sSearch_1=G10%20Ed&save=deny");
+                Assert.Equal(2L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT Approved FROM tblSoftwareUni WHERE SoftID = @p0", editor)));
+                Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT Approved FROM tblSoftwareUni WHERE SoftID = @p0", player)));
+                Assert.Contains("\"iTotalDisplayRecords\":1", Get(client, "Software/Authorization/AuthorActions.aspx?action=getsoftware&sEcho=5&sSearch_2=G10&sSearch_4=denied"));
+            }
+        }
+
+        [Fact]
+        public void Active_X_controls_anti_virus_programs_and_product_keys_are_added_changed_and_removed_with_their_checks()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string actions = "Software/Authorization/ActivexActions.aspx?action=";
+                Assert.Contains("\"Emsg\":\"Fill in the Active-X GUID.\"", G11DashboardTests.Post(client, actions + "frmaddactivex", "__VIEWSTATE", "", "guid", " ", "remark", ""));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "frmaddactivex", "__VIEWSTATE", "", "guid", "{G10-AX}", "remark", "viewer"));
+                Assert.Contains("already allowed", G11DashboardTests.Post(client, actions + "frmaddactivex", "__VIEWSTATE", "", "guid", "{G10-AX}", "remark", ""));
+                G11DashboardTests.Post(client, actions + "edittblSafeguid", "guid", "{G10-AX}", "row_id", "{G10-AX}", "value", "player");
+                Assert.Equal("player", Sql.Scalar(site.Database, "SELECT Remark FROM tblSafeguids WHERE guid = '{G10-AX}'"));
+                Assert.Contains("{G10-AX}", Get(client, "Software/Authorization/Default.aspx"));
+                G11DashboardTests.Post(client, actions + "deltblSafeguid", "row_id", "{G10-AX}");
+                Assert.Null(Sql.Scalar(site.Database, "SELECT guid FROM tblSafeguids WHERE guid = '{G10-AX}'"));
+
+                actions = "Configuration/Antivirus/AntivirusActions.aspx?action=";
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G11DashboardTests.Post(client, actions + "frmaddantivirus", "__VIEWSTATE", "", "name", ""));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "frmaddantivirus", "__VIEWSTATE", "", "name", "G10 Shield"));
+                Assert.Contains("G10 Shield", Get(client, "Software/Antivirus/Default.aspx"));
+                G11DashboardTests.Post(client, actions + "deltblantivirus", "row_id", "G10 Shield");
+                Assert.DoesNotContain("G10 Shield", Get(client, "Software/Antivirus/Default.aspx"));
+
+                actions = "Configuration/ProductKeys/ProductKeysActions.aspx?action=";
+                Assert.Contains("Fill in the product, the registry key and the value.", G11DashboardTests.Post(client, actions + "frmaddproductkey", "__VIEWSTATE", "", "Product", "G10 Suite", "Regkey", "", "value", ""));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "frmaddproductkey", "__VIEWSTATE", "", "Product", "G10 Suite", "Regkey", @"SOFTWARE\G10", "value", "DigitalProductId", "Type", "DigitalProductId", "Enabled", "on"));
+                G11DashboardTests.Post(client, actions + "edittblserials", "row_id", "G10 Suite", "Enabled", "0");
+                Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT Enabled FROM TsysSerials WHERE Product = 'G10 Suite'")));
+                Assert.Contains("G10 Suite", Get(client, "Software/ProductKeys/Default.aspx"));
+                G11DashboardTests.Post(client, actions + "deltblserials", "row_id", "G10 Suite");
+                Assert.Null(Sql.Scalar(site.Database, "SELECT Product FROM TsysSerials WHERE Product = 'G10 Suite'"));
+            }
+        }
+
+        [Fact]
+        public void The_software_report_opens_inside_the_software_master()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+                Assert.Contains("reptable", Get(client, "Software/report.aspx?det=web50scannedantivirus&title=Scanned%20anti-virus"));
+        }
+    }
+}
