@@ -8,7 +8,7 @@ using LS.Models.Helpdesk;
 using System.Collections.Generic;
 
 
-public partial class configuration_HelpdeskEmail_Default : LS.NoViewStatePage
+public partial class configuration_HelpdeskEmail_Default : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
 	public System.Data.DataTable DsEmailAccounts;
 	public System.Data.DataRow DsSetup;

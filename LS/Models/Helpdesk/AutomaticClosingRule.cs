@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace LS.Models.Helpdesk
 {
     /// <summary>A rule that closes tickets by itself (htblautomaticclose) for the ticket types and states it names.</summary>
-    public class AutomaticClosingRule
+    public partial class AutomaticClosingRule
     {
         public int AutoCloseID { get; set; }
         public string Name { get; set; }

@@ -1,7 +1,7 @@
 namespace LS.Models.Helpdesk
 {
     /// <summary>A template of the e-mails the helpdesk sends (htblemailtemplates).</summary>
-    public class EmailTemplate
+    public partial class EmailTemplate
     {
         public int TemplateID { get; set; }
         public string Name { get; set; }

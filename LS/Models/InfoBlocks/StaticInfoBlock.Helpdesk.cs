@@ -6,5 +6,6 @@ namespace LS.Models.InfoBlocks
         public static readonly StaticInfoBlock UserImport = new StaticInfoBlock(6);
         public static readonly StaticInfoBlock SingleSignOn = new StaticInfoBlock(7);
         public static readonly StaticInfoBlock EmailAccounts = new StaticInfoBlock(8);
+        public static readonly StaticInfoBlock BasicMailAuthentication = new StaticInfoBlock(9);
     }
 }

@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Web;
+using System.Web.UI;
+using LS.WS.Exclude;
+using Newtonsoft.Json.Linq;
+
+namespace LS.CF
+{
+    /// <summary>
+    /// The actions of the helpdesk e-mail page (configuration/HelpdeskEmail): the e-mail accounts added and changed through
+    /// their dialogs, deleted, the default one; the settings (editsetting); the filters; the order of the dispatching rules and
+    /// their deletion; the automatic closing rules' times and their deletion; the connection test of the accounts.
+    /// </summary>
+    public static class HelpdeskEmailActions
+    {
+        /// <summary>The e-mail settings that editsetting changes (htblhdsetup), by their field.</summary>
+        private static readonly string[] Settings = { "emailprefix", "footer", "footertype", "addnewclient", "cannotaddclient", "cannotaddclienttext", "accepteddomains",
+            "disablenoteemails", "rejectunknownid", "threshold", "timeout" };
+
+        /// <summary>How long the test waits for a mail server to answer.</summary>
+        private const int TestTimeout = 5000;
+
+        public static void Load(object sender, EventArgs e)
+        {
+            HttpRequest request = ConfigActions.Request;
+            NameValueCollection form = request.Form;
+            bool posted = ((Page)sender).IsPostBack;
+            int id;
+            int.TryParse(request["id"], out id);
+            switch (ConfigActions.Action)
+            {
+                case "addemailaccount":
+                    if (posted) ConfigActions.Answer(() => SaveAccount(0, form, ""));
+                    break;
+                case "editemailaccount":
+                    if (posted) ConfigActions.Answer(() => SaveAccount(id, form, "2"));
+                    break;
+                case "deleteemailaccount":
+                    ConfigActions.Answer(() =>
+                    {
+                        int account = Convert.ToInt32(form["accountid"] ?? request["id"]);
+                        DB.ExecuteNonQuery("DELETE FROM htblemailaccountaliases WHERE accountid = @id", DB.NewDBParameter("@id", account));
+                        return ConfigActions.Delete("htblemailaccounts", "accountid", account);
+                    });
+                    break;
+                case "changedefaultaccount":
+                    ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("UPDATE htblemailaccounts SET [default] = CASE WHEN accountid = @id THEN 1 ELSE 0 END", DB.NewDBParameter("@id", Convert.ToInt32(request["accountid"])));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "editsetting":
+                    ConfigActions.Answer(() =>
+                    {
+                        string field = request["field"];
+                        if (!Settings.Contains(field)) return ConfigActions.Failed("Nothing to change.");
+                        string value = HttpUtility.UrlDecode(form["value"] ?? "");
+                        object setting = value;
+                        if (field == "threshold" || field == "timeout" || field == "footertype")
+                        {
+                            int number;
+                            if (!int.TryParse(value, out number) || number < 0) return ConfigActions.Failed("Fill in a number.");
+                            setting = number;
+                        }
+                        else if (value == "true" || value == "false") setting = value == "true";
+                        DB.ExecuteNonQuery("UPDATE htblhdsetup SET " + field + " = @value", DB.NewDBParameter("@value", setting));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "addfilter":
+                    ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("INSERT INTO htblemailfilters (type, filter) VALUES (@type, '')", DB.NewDBParameter("@type", Convert.ToInt32(request["type"])));
+                        return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(filterid) FROM htblemailfilters"));
+                    });
+                    break;
+                case "editfilter":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblemailfilters", "filter", (string)JObject.Parse(form["filter"] ?? "{}")["filter"] ?? "", "filterid", id));
+                    break;
+                case "deletefilter":
+                    ConfigActions.Answer(() => ConfigActions.Delete("htblemailfilters", "filterid", id));
+                    break;
+                case "dispatchingsort":
+                    ConfigActions.Answer(() =>
+                    {
+                        int order = 0;
+                        foreach (string rule in (form["ids"] ?? form["ids[]"] ?? "").Split(',').Where(s => s != ""))
+                            DB.ExecuteNonQuery("UPDATE htblspecialrules SET sortorder = @order WHERE ruleid = @id", DB.NewDBParameter("@order", ++order), DB.NewDBParameter("@id", Convert.ToInt32(rule)));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "deleterule":
+                    ConfigActions.Answer(() => ConfigActions.Delete("htblspecialrules", "ruleid", Convert.ToInt32(form["ruleid"] ?? request["id"])));
+                    break;
+                case "autoclosechange":
+                    ConfigActions.Answer(() => ChangeClosingTimes(Convert.ToInt32(form["id"]), form));
+                    break;
+                case "deleteautomaticclose":
+                    ConfigActions.Answer(() =>
+                    {
+                        int rule = Convert.ToInt32(form["autocloseid"] ?? request["id"]);
+                        DB.ExecuteNonQuery("DELETE FROM htblautomaticclosetickettypes WHERE autocloseid = @id", DB.NewDBParameter("@id", rule));
+                        DB.ExecuteNonQuery("DELETE FROM htblautomaticcloseticketstates WHERE autocloseid = @id", DB.NewDBParameter("@id", rule));
+                        return ConfigActions.Delete("htblautomaticclose", "autocloseid", rule);
+                    });
+                    break;
+                case "basicemailauthentication":
+                    ConfigActions.Answer(() =>
+                    {
+                        DataTable accounts; DataRow setup; DataTable filters; Dictionary<int, Models.Helpdesk.EmailTemplate> templates; DataTable rules;
+                        Dictionary<int, Models.Helpdesk.AutomaticClosingRule> closing; DataTable servers; bool hashError, basic;
+                        WS.HelpdeskEmail.Load(out accounts, out setup, out filters, out templates, out rules, out closing, out servers, out hashError, out basic);
+                        return new JsReturnObject { Emsg = basic ? "1" : "0" };
+                    });
+                    break;
+                case "testEmailSettings":
+                    ConfigActions.Answer(() =>
+                    {
+                        foreach (DataRow account in DB.ExecuteDataset("SELECT * FROM htblemailaccounts").Rows) Test(account);
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "testemailaccounts":
+                    ConfigActions.Answer(() =>
+                    {
+                        var answer = new JsReturnObject();
+                        foreach (DataRow account in DB.ExecuteDataset("SELECT accountid, displayname, laststatus, lasttried FROM htblemailaccounts ORDER BY displayname").Rows)
+                        {
+                            string[] status = (account["laststatus"].ToString() + "|").Split('|');
+                            answer.AddedRows.Add(new object[] { account["accountid"], HttpUtility.HtmlEncode(account["displayname"]), HttpUtility.HtmlEncode(status[0]),
+                                HttpUtility.HtmlEncode(status[1]), account["lasttried"] == DBNull.Value ? "-1" : Convert.ToDateTime(account["lasttried"]).ToString("yyyy-MM-dd HH:mm:ss") });
+                        }
+                        return answer;
+                    });
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Adds an account (id 0) or changes one from its dialog: the edit dialog's fields end in 2 and its authentication,
+        /// user, password and protocol fields are numbered 3 (incoming) and 4 (outgoing); the add dialog's in nothing and 2.
+        /// A password left empty on an edit keeps the one stored.
+        /// </summary>
+        private static JsReturnObject SaveAccount(int id, NameValueCollection form, string edit)
+        {
+            Func<string, string> field = name => (form[name + edit] ?? "").Trim();
+            string incoming = edit == "" ? "" : "3", outgoing = edit == "" ? "2" : "4";
+            string name = field("displayname"), address = field("address");
+            if (name == "") return ConfigActions.Failed("Fill in a display name.");
+            if (address == "" || !address.Contains("@")) return ConfigActions.Failed("Fill in an e-mail address.");
+            Func<string, int, int> number = (value, none) => { int n; return int.TryParse(value, out n) ? n : none; };
+            var values = new Dictionary<string, object>
+            {
+                { "displayname", name }, { "address", address },
+                { "noincoming", form["noincomingmail"] != null }, { "nooutgoing", form["nooutgoingmail"] != null },
+                { "protocol", (byte)number(form["protocol" + incoming], 0) }, { "protocoloutgoing", (byte)number(form["protocol" + outgoing], 0) },
+                { "incomingmailserver", field("mailserver") }, { "serverport", number(field("serverport"), 110) },
+                { "sslincoming", number(form["ssl" + incoming], 0) }, { "ssloutgoing", number(form["ssl" + outgoing], 0) },
+                { "usernameincoming", (form["username" + incoming] ?? "").Trim() }, { "usernameoutgoing", (form["username" + outgoing] ?? "").Trim() },
+                { "authenticationincoming", form["authentication" + incoming] != null ? 1 : 0 }, { "authenticationoutgoing", form["authentication" + outgoing] != null ? 1 : 0 },
+                { "graphendpointincoming", number(form[edit == "" ? "graphEndpointIncoming" : "graphEndpointIncomingEdit"], 1) },
+                { "graphendpointoutgoing", number(form[edit == "" ? "graphEndpointOutgoing" : "graphEndpointOutgoingEdit"], 1) },
+                { "TenantIdIncoming", (form["tenantIdIncoming"] ?? "").Trim() }, { "ClientIdIncoming", (form["clientIdIncoming"] ?? "").Trim() },
+                { "TenantIdOutgoing", (form["tenantIdOutgoing"] ?? "").Trim() }, { "ClientIdOutgoing", (form["clientIdOutgoing"] ?? "").Trim() },
+                { "inboxfolders", field("inboxfolders") }, { "archivefolder", field("archivefolder") }, { "trashfolder", field("ignoredfolder") },
+                { "SMTPserver", field("SMTPserver") }, { "SMTPport", number(field("SMTPport"), 25) }
+            };
+            foreach (var secret in new[] { new[] { "passwordincoming", "password" + incoming }, new[] { "passwordoutgoing", "password" + outgoing },
+                new[] { "ClientSecretIncoming", "clientSecretIncoming" }, new[] { "ClientSecretOutgoing", "clientSecretOutgoing" } })
+                if (id == 0 || !string.IsNullOrEmpty(form[secret[1]])) values[secret[0]] = form[secret[1]] ?? "";
+            IDbDataParameter[] parameters = values.Select(v => DB.NewDBParameter("@" + v.Key, v.Value)).ToArray();
+            if (id == 0)
+            {
+                bool first = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblemailaccounts")) == 0;
+                DB.ExecuteNonQuery("INSERT INTO htblemailaccounts (" + string.Join(", ", values.Keys) + ", [default]) VALUES (" + string.Join(", ", values.Keys.Select(k => "@" + k)) + ", "
+                    + (first ? "1" : "0") + ")", parameters);
+                id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(accountid) FROM htblemailaccounts"));
+            }
+            else DB.ExecuteNonQuery("UPDATE htblemailaccounts SET " + string.Join(", ", values.Keys.Select(k => k + " = @" + k)) + " WHERE accountid = @accountid",
+                parameters.Concat(new[] { DB.NewDBParameter("@accountid", id) }).ToArray());
+            DB.ExecuteNonQuery("DELETE FROM htblemailaccountaliases WHERE accountid = @id", DB.NewDBParameter("@id", id));
+            for (int alias = 0; alias <= number(form["aliasteller"], 0); alias++)
+            {
+                string email = (form["aliasemail" + alias] ?? "").Trim();
+                if (email != "")
+                    DB.ExecuteNonQuery("INSERT INTO htblemailaccountaliases (accountid, displayname, email) VALUES (@id, @name, @email)", DB.NewDBParameter("@id", id),
+                        DB.NewDBParameter("@name", (form["aliasemailname" + alias] ?? "").Trim()), DB.NewDBParameter("@email", email));
+            }
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+        }
+
+        private static JsReturnObject ChangeClosingTimes(int rule, NameValueCollection form)
+        {
+            var parameters = new List<IDbDataParameter> { DB.NewDBParameter("@id", rule) };
+            for (int i = 1; i <= 3; i++)
+            {
+                int time;
+                if (!int.TryParse(form["time" + i], out time) || time < 0) return ConfigActions.Failed("Fill in a number.");
+                parameters.Add(DB.NewDBParameter("@time" + i, time));
+                parameters.Add(DB.NewDBParameter("@day" + i, form["day" + i] == "1" || form["day" + i] == "true"));
+            }
+            parameters.Add(DB.NewDBParameter("@mail1", form["mail1"] == "1" || form["mail1"] == "true"));
+            parameters.Add(DB.NewDBParameter("@mail2", form["mail2"] == "1" || form["mail2"] == "true"));
+            DB.ExecuteNonQuery(@"UPDATE htblautomaticclose SET time1 = @time1, day1 = @day1, mail1 = @mail1, time2 = @time2, day2 = @day2, mail2 = @mail2, time3 = @time3, day3 = @day3
+                WHERE autocloseid = @id", parameters.ToArray());
+            return new JsReturnObject();
+        }
+
+        /// <summary>Connects to an account's incoming and outgoing mail servers and keeps what they answered (laststatus: incoming|outgoing).</summary>
+        private static void Test(DataRow account)
+        {
+            string incoming = (bool)account["noincoming"] ? "Not used" : Connect(account["incomingmailserver"].ToString(), Convert.ToInt32(account["serverport"]));
+            string outgoing = (bool)account["nooutgoing"] ? "Not used" : Connect(account["SMTPserver"].ToString(), Convert.ToInt32(account["SMTPport"]));
+            DB.ExecuteNonQuery("UPDATE htblemailaccounts SET laststatus = @status, lasttried = GETDATE() WHERE accountid = @id",
+                DB.NewDBParameter("@status", incoming + "|" + outgoing), DB.NewDBParameter("@id", account["accountid"]));
+        }
+
+        /// <summary>The greeting of a mail server (POP3, IMAP and SMTP servers greet first), or why none came.</summary>
+        private static string Connect(string server, int port)
+        {
+            if (server == "") return "No server";
+            try
+            {
+                using (var client = new TcpClient())
+                {
+                    if (!client.ConnectAsync(server, port).Wait(TestTimeout)) return "Timed out connecting to " + server + ":" + port;
+                    client.ReceiveTimeout = TestTimeout;
+                    using (var reader = new StreamReader(client.GetStream()))
+                    {
+                        string greeting = reader.ReadLine() ?? "";
+                        return greeting.StartsWith("220") || greeting.StartsWith("+OK") || greeting.StartsWith("* OK") ? "OK: " + greeting : "Unexpected answer: " + greeting;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Exception error = ex.InnerException ?? ex;
+                return error.Message;
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using Xunit;
+
+namespace Tests.Web
+{
+    [Collection("Web")]
+    public class G05HelpdeskEmailTests
+    {
+        private const string Actions = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=";
+        private readonly WebConsole site;
+
+        public G05HelpdeskEmailTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void An_email_account_is_added_with_its_alias_changed_keeping_its_password_and_deleted_and_one_without_an_address_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                Assert.Contains("<div id=\"navigationLeft\">", page);
+                Assert.Contains("<title>Helpdesk E-mail Settings | Configuration</title>", page);
+                Assert.Contains("name=\"mailserver\"", client.GetStringAsync(Actions + "addemailaccount").Result);
+
+                Assert.Contains("\"Emsg\":\"Fill in an e-mail address.\"", G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Desk", "address", ""));
+                G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Desk", "address", "desk@example.org", "mailserver", "pop.example.org",
+                    "username", "desk", "password", "secret", "aliasteller", "0", "aliasemail0", "support@example.org", "aliasemailname0", "Support");
+                string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Desk'"));
+                Assert.Contains("value=\"support@example.org\"", client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result);
+
+                G12Client.Post(client, Actions + "editemailaccount&id=" + account, "__VIEWSTATE", "", "displayname2", "G05 Service desk", "address2", "desk@example.org",
+                    "mailserver2", "imap.example.org", "protocol3", "1", "password3", "");
+                string form = client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result;
+                Assert.Contains("value=\"G05 Service desk\"", form);
+                Assert.Contains("value=\"imap.example.org\"", form);
+                Assert.Equal("secret", Convert.ToString(Sql.Scalar(site.Database, "SELECT passwordincoming FROM htblemailaccounts WHERE accountid = @p0", account)));
+                Assert.Contains("G05 Service desk", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+
+                G12Client.Post(client, Actions + "deleteemailaccount", "accountid", account);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblemailaccountaliases WHERE accountid = @p0", account)));
+                Assert.DoesNotContain("G05 Service desk", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccountaliases WHERE accountid IN (SELECT accountid FROM htblemailaccounts WHERE displayname LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void A_setting_and_a_filter_are_kept_and_shown_again_and_a_field_that_is_no_setting_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string prefix = Convert.ToString(Sql.Scalar(site.Database, "SELECT emailprefix FROM htblhdsetup"));
+                try
+                {
+                    G12Client.Post(client, Actions + "editsetting&field=emailprefix", "value", "G05");
+                    Assert.Contains("\"Emsg\":\"Nothing to change.\"", G12Client.Post(client, Actions + "editsetting&field=disablehelpdesk", "value", "true"));
+                    Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "editsetting&field=timeout", "value", "soon"));
+                    string filter = Convert.ToString(G12Client.Post(client, Actions + "addfilter&type=1"));
+                    string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(filterid) FROM htblemailfilters"));
+                    Assert.Contains("\"AddedRows\":[[" + id + "]]", filter);
+                    G12Client.Post(client, Actions + "editfilter&id=" + id, "filter", "{\"filter\":\"G05 Out of office\"}");
+
+                    string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                    Assert.Contains("value=\"G05\"", page);
+                    Assert.Contains("G05 Out of office", page);
+                    G12Client.Post(client, Actions + "deletefilter&id=" + id);
+                    Assert.DoesNotContain("G05 Out of office", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "UPDATE htblhdsetup SET emailprefix = @p0", prefix);
+                    Sql.Execute(site.Database, "DELETE FROM htblemailfilters WHERE filter LIKE 'G05 %' OR filter = ''");
+                }
+            }
+        }
+
+        [Fact]
+        public void The_connection_test_keeps_what_each_mail_server_answered_or_why_none_did()
+        {
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Test", "address", "test@example.org", "mailserver", "127.0.0.1",
+                    "serverport", port.ToString(), "nooutgoingmail", "on");
+                G12Client.Post(client, Actions + "testEmailSettings");
+                string answer = G12Client.Post(client, Actions + "testemailaccounts");
+                string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Test'"));
+                Assert.Contains("[" + account + ",\"G05 Test\",\"Connection refused\",\"Not used\",\"", answer);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
+            }
+        }
+    }
+}

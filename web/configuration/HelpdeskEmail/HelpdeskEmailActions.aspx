@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ASP.configuration_helpdeskemail_helpdeskemailactions_aspx" %>
