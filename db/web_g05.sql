@@ -166,3 +166,8 @@ ALTER TABLE htblautomaticclose ADD time3 int NOT NULL DEFAULT 0
 GO
 ALTER TABLE htblautomaticclose ADD day3 bit NOT NULL DEFAULT 1
 GO
+-- the texts of a closing rule's two reminder mails
+ALTER TABLE htblautomaticclose ADD message1 nvarchar(max) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblautomaticclose ADD message2 nvarchar(max) NOT NULL DEFAULT ''
+GO

@@ -15,7 +15,8 @@ namespace LS.CF
     /// <summary>
     /// The actions of the helpdesk e-mail page (configuration/HelpdeskEmail): the e-mail accounts added and changed through
     /// their dialogs, deleted, the default one; the settings (editsetting); the filters; the order of the dispatching rules and
-    /// their deletion; the automatic closing rules' times and their deletion; the connection test of the accounts.
+    /// their deletion; the e-mail templates; the automatic closing rules added, their times, ticket types and states, their
+    /// deletion; the connection test of the accounts.
     /// </summary>
     public static class HelpdeskEmailActions
     {
@@ -111,6 +112,23 @@ namespace LS.CF
                         return ConfigActions.Delete("htblautomaticclose", "autocloseid", rule);
                     });
                     break;
+                case "addtemplate":
+                    if (posted) ConfigActions.Answer(() => SaveTemplate(0, form));
+                    break;
+                case "changetemplatetext":
+                    if (posted) ConfigActions.Answer(() => SaveTemplate(id, form));
+                    break;
+                case "addautomatic":
+                    if (posted) ConfigActions.Answer(() => AddClosingRule(form));
+                    break;
+                case "alterautoclosetypes":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        Link("htblautomaticclosetickettypes", "autocloseid", "tickettypeid", id, form["showntypes"]);
+                        Link("htblautomaticcloseticketstates", "autocloseid", "ticketstateid", id, form["shownstates"]);
+                        return new JsReturnObject();
+                    });
+                    break;
                 case "basicemailauthentication":
                     ConfigActions.Answer(() =>
                     {
@@ -194,6 +212,59 @@ namespace LS.CF
                         DB.NewDBParameter("@name", (form["aliasemailname" + alias] ?? "").Trim()), DB.NewDBParameter("@email", email));
             }
             return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>Adds an e-mail template (id 0) or changes one: its text, reply and the ticket types, states and priorities it is sent for.</summary>
+        private static JsReturnObject SaveTemplate(int id, NameValueCollection form)
+        {
+            string name = (form["name"] ?? "").Trim();
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            int reply;
+            int.TryParse(form["autoreplyoptions"], out reply);
+            IDbDataParameter[] parameters = { DB.NewDBParameter("@name", name), DB.NewDBParameter("@subject", (form["subject"] ?? "").Trim()),
+                DB.NewDBParameter("@text", form["templatetext"] ?? form["text"] ?? ""), DB.NewDBParameter("@enabled", form["enabled"] != null),
+                DB.NewDBParameter("@reply", Enum.IsDefined(typeof(Enums.ReplyType), reply) ? reply : 0), DB.NewDBParameter("@history", form["addnotehistory"] != null),
+                DB.NewDBParameter("@id", id) };
+            if (id == 0)
+            {
+                DB.ExecuteNonQuery("INSERT INTO htblemailtemplates (name, subject, text, enabled, replytype, addnotehistory) VALUES (@name, @subject, @text, @enabled, @reply, @history)", parameters);
+                id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(templateid) FROM htblemailtemplates"));
+            }
+            else DB.ExecuteNonQuery(@"UPDATE htblemailtemplates SET name = @name, subject = @subject, text = @text, enabled = @enabled, replytype = @reply, addnotehistory = @history
+                WHERE templateid = @id", parameters);
+            Link("htblemailtemplatestickettypes", "templateid", "tickettypeid", id, form["showntypes"]);
+            Link("htblemailtemplatesticketstates", "templateid", "ticketstateid", id, form["shownstates"]);
+            Link("htblemailtemplatespriorities", "templateid", "priority", id, form["shownpriorities"]);
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>Adds an automatic closing rule: its reminders and closing (a number of hours or days each), its mails and ticket types.</summary>
+        private static JsReturnObject AddClosingRule(NameValueCollection form)
+        {
+            string name = (form["autoclosename"] ?? "").Trim();
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            var parameters = new List<IDbDataParameter> { DB.NewDBParameter("@name", name), DB.NewDBParameter("@mail1", form["mail1"] != null),
+                DB.NewDBParameter("@mail2", form["mail2"] != null), DB.NewDBParameter("@message1", form["message1"] ?? ""), DB.NewDBParameter("@message2", form["message2"] ?? "") };
+            for (int i = 1; i <= 3; i++)
+            {
+                int time;
+                if (!int.TryParse(form["time" + i + "a"], out time) || time < 0) return ConfigActions.Failed("Fill in a number.");
+                parameters.Add(DB.NewDBParameter("@time" + i, time));
+                parameters.Add(DB.NewDBParameter("@day" + i, form["time" + i + "b"] != "0"));
+            }
+            DB.ExecuteNonQuery(@"INSERT INTO htblautomaticclose (name, time1, day1, mail1, message1, time2, day2, mail2, message2, time3, day3)
+                VALUES (@name, @time1, @day1, @mail1, @message1, @time2, @day2, @mail2, @message2, @time3, @day3)", parameters.ToArray());
+            int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(autocloseid) FROM htblautomaticclose"));
+            Link("htblautomaticclosetickettypes", "autocloseid", "tickettypeid", id, form["selectedactypes"]);
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>Sets the items (a comma list of ids) linked to a template or rule.</summary>
+        private static void Link(string table, string key, string column, int id, string items)
+        {
+            DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE " + key + " = @id", DB.NewDBParameter("@id", id));
+            foreach (int item in HelpdeskUsersActions.Ids(items))
+                DB.ExecuteNonQuery("INSERT INTO " + table + " (" + key + ", " + column + ") VALUES (@id, @item)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@item", item));
         }
 
         private static JsReturnObject ChangeClosingTimes(int rule, NameValueCollection form)

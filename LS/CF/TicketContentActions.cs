@@ -14,7 +14,7 @@ namespace LS.CF
     /// The actions of the ticket content page (configuration/TicketContent): the ticket types, states, priorities and sources
     /// added through their dialogs and deleted with a replacement for their tickets (newid), a team deleted, the defaults
     /// (selectchange, setdefsource, CHKtblticketstates), the order of states and priorities, a team's ticket types
-    /// (typeteamchange) and the template categories.
+    /// (typeteamchange), the template categories, and the custom fields with their list values.
     /// </summary>
     public static class TicketContentActions
     {
@@ -106,6 +106,58 @@ namespace LS.CF
                     break;
                 case "prioritysortchange":
                     ConfigActions.Answer(() => Swap("htblpriorities", "priority", id, Convert.ToInt32(request["oid"])));
+                    break;
+                case "addcustomfield":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        string name = (form["name"] ?? "").Trim();
+                        int type;
+                        if (name == "") return ConfigActions.Failed("Fill in a name.");
+                        if (!int.TryParse(form["type"], out type) || !Enum.IsDefined(typeof(Enums.CustomFieldType), type)) return ConfigActions.Failed("Select a type.");
+                        DB.ExecuteNonQuery("INSERT INTO htblcustomfields (name, type, labeltext) VALUES (@name, @type, @label)", DB.NewDBParameter("@name", name),
+                            DB.NewDBParameter("@type", type), DB.NewDBParameter("@label", form["labeltext"] ?? ""));
+                        int field = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(fieldid) FROM htblcustomfields"));
+                        AddValues(field, form);
+                        return ConfigActions.Row(field, HttpUtility.HtmlEncode(name));
+                    });
+                    break;
+                case "addvalues":
+                    if (posted) ConfigActions.Answer(() => AddValues(id, form));
+                    break;
+                case "removevalue":
+                    ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("DELETE FROM htblcustomfieldvaluelinks WHERE fieldvalueid = @id", DB.NewDBParameter("@id", id));
+                        return ConfigActions.Delete("htblcustomfieldvalues", "fieldvalueid", id);
+                    });
+                    break;
+                case "editcustomfieldvaluetxt":
+                    ConfigActions.Answer(() =>
+                    {
+                        string text = (form["text"] ?? "").Trim();
+                        return text == "" ? ConfigActions.Failed("Fill in a value.") : ConfigActions.Update("htblcustomfieldvalues", "value", text, "fieldvalueid", Convert.ToInt32(request["fvid"]));
+                    });
+                    break;
+                case "setcustomfieldcolor":
+                    ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("UPDATE htblcustomfieldvalues SET color1 = @color, color2 = @color2 WHERE fieldvalueid = @id", DB.NewDBParameter("@color", form["color"] ?? ""),
+                            DB.NewDBParameter("@color2", form["color2"] ?? ""), DB.NewDBParameter("@id", Convert.ToInt32(form["id"])));
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "testcustomfieldusage":
+                    ConfigActions.Answer(() => new JsReturnObject { ReturnObject = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid = @id",
+                        DB.NewDBParameter("@id", Convert.ToInt32(request["cfid"])))) });
+                    break;
+                case "delcustomfield":
+                    ConfigActions.Answer(() =>
+                    {
+                        int field = Convert.ToInt32(request["fieldid"]);
+                        foreach (string table in new[] { "htbltickettypecustomfield", "htblcustomfieldvaluelinks", "htblcustomfieldvalues" })
+                            DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE fieldid = @id", DB.NewDBParameter("@id", field));
+                        return ConfigActions.Delete("htblcustomfields", "fieldid", field);
+                    });
                     break;
                 case "typeteamchange":
                     ConfigActions.Answer(() =>
@@ -200,6 +252,27 @@ namespace LS.CF
                 DB.ExecuteNonQuery("UPDATE " + user + " SET " + key + " = @new WHERE " + key + " = @id", DB.NewDBParameter("@new", replacement), DB.NewDBParameter("@id", id));
             JsReturnObject answer = ConfigActions.Delete(table, key, id);
             answer.ReturnObject = new { oldid = id, newid = replacement };
+            return answer;
+        }
+
+        /// <summary>
+        /// Adds a list field's values from its form: the rows val1 to val(nroffields) with their colours (color, color2), or the
+        /// values of delimitedfieldinput split on commas.
+        /// </summary>
+        private static JsReturnObject AddValues(int field, NameValueCollection form)
+        {
+            var answer = new JsReturnObject();
+            int rows;
+            int.TryParse(form["nroffields"], out rows);
+            IEnumerable<string[]> values = !string.IsNullOrWhiteSpace(form["delimitedfieldinput"])
+                ? form["delimitedfieldinput"].Split(',').Select(v => new[] { v, "", "" })
+                : Enumerable.Range(1, rows).Select(i => new[] { form["val" + i] ?? "", form["color" + i] ?? "", form["color2" + i] ?? "" });
+            foreach (string[] value in values.Where(v => v[0].Trim() != ""))
+            {
+                DB.ExecuteNonQuery("INSERT INTO htblcustomfieldvalues (fieldid, value, color1, color2) VALUES (@field, @value, @color, @color2)", DB.NewDBParameter("@field", field),
+                    DB.NewDBParameter("@value", value[0].Trim()), DB.NewDBParameter("@color", value[1]), DB.NewDBParameter("@color2", value[2]));
+                answer.AddedRows.Add(new object[] { DB.ExecuteScalar("SELECT MAX(fieldvalueid) FROM htblcustomfieldvalues"), HttpUtility.HtmlEncode(value[0].Trim()) });
+            }
             return answer;
         }
 

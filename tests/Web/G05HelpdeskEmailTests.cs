@@ -84,6 +84,43 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_email_template_and_a_closing_rule_are_listed_with_the_ticket_types_states_and_priorities_they_are_for()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                string type = Convert.ToString(Sql.Scalar(site.Database, "SELECT MIN(tickettypeid) FROM htbltickettypes"));
+                string typeName = Convert.ToString(Sql.Scalar(site.Database, "SELECT typename FROM htbltickettypes WHERE tickettypeid = @p0", type));
+                string state = Convert.ToString(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblticketstates WHERE statename = 'Open'"));
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", ""));
+                G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", "G05 Welcome", "subject", "Hi", "templatetext", "Hello", "enabled", "on",
+                    "autoreplyoptions", "1", "showntypes", type, "shownstates", state);
+                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "x"));
+                G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3", "time1b", "1", "time2a", "5", "time2b", "1",
+                    "time3a", "36", "time3b", "0", "selectedactypes", type);
+                string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Stale'"));
+                G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state);
+
+                string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                string template = page.Substring(page.IndexOf("G05 Welcome"));
+                Assert.Contains("Public reply", template.Substring(0, template.IndexOf("</tr>")));
+                Assert.Contains(">Open<", template.Substring(0, template.IndexOf("</tr>")));
+                string closing = page.Substring(page.IndexOf("G05 Stale"));
+                Assert.Contains(">" + typeName + "<", closing.Substring(0, closing.IndexOf("</tr>")));
+                Assert.Contains("value=\"36\"", closing.Substring(0, closing.IndexOf("</tr>")));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplatestickettypes WHERE templateid IN (SELECT templateid FROM htblemailtemplates WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplatesticketstates WHERE templateid IN (SELECT templateid FROM htblemailtemplates WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplates WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticclosetickettypes WHERE autocloseid IN (SELECT autocloseid FROM htblautomaticclose WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticcloseticketstates WHERE autocloseid IN (SELECT autocloseid FROM htblautomaticclose WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticclose WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
         public void The_connection_test_keeps_what_each_mail_server_answered_or_why_none_did()
         {
             var closed = new TcpListener(IPAddress.Loopback, 0);

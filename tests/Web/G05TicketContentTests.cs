@@ -116,6 +116,32 @@ namespace Tests.Web
             }
         }
 
+        [Fact]
+        public void A_list_custom_field_is_added_with_its_values_given_more_and_deleted_with_them_and_an_unknown_type_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Assert.Contains("\"Emsg\":\"Select a type.\"", G12Client.Post(client, Actions + "addcustomfield", "__VIEWSTATE", "", "name", "G05 Size", "type", "99"));
+                G12Client.Post(client, Actions + "addcustomfield", "__VIEWSTATE", "", "name", "G05 Size", "type", "5", "nroffields", "2", "val1", "G05 Small", "color1", "#FF0000", "val2", "");
+                string field = Id("fieldid", "htblcustomfields", "G05 Size");
+                G12Client.Post(client, Actions + "addvalues&id=" + field, "__VIEWSTATE", "", "delimitedfieldinput", "G05 Medium,G05 Large");
+                string list = client.GetStringAsync(Actions + "getCustomFields").Result;
+                Assert.Contains("G05 Size", list);
+                Assert.Contains("G05 Large", list);
+                Assert.Equal(3, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblcustomfieldvalues WHERE fieldid = @p0", field)));
+
+                G12Client.Post(client, Actions + "delcustomfield&fieldid=" + field);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblcustomfieldvalues WHERE fieldid = @p0", field)));
+                Assert.DoesNotContain("G05 Size", client.GetStringAsync(Actions + "getCustomFields").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblcustomfieldvalues WHERE value LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblcustomfields WHERE name LIKE 'G05 %'");
+            }
+        }
+
         private string Id(string key, string table, string name, string column = "name")
         {
             return Convert.ToString(Sql.Scalar(site.Database, "SELECT " + key + " FROM " + table + " WHERE " + column + " = @p0", name));
