@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using Microsoft.Extensions.DependencyInjection;
+using PrineMex;
+using PrineMex.Config;
+using PrineMex.DL.Infrastructure;
+using PrineMex.Domain.Scanning;
+using PrineMex.Helper;
+using PrineMex.IBL;
+using PrineMex.Jobs;
+using PrineMex.Utilities.BaseClasses;
+using PrineMex.Utilities.IpScanning;
+using PrineMex.Utilities.Jobs;
+using Xunit;
+
+namespace Tests.Service
+{
+    /// <summary>
+    /// The computer (WMI) scan of a queued computer, which WMI can't reach here (Mono).
+    /// </summary>
+    public class ComputerScanTests
+    {
+        private static ScanConfiguration Start(ServiceProvider provider)
+        {
+            ScanConfiguration config = ServiceStart.ScanConfig = ServiceDatabase.Start(provider);
+            config.SiteId = "1";
+            DB.Instance.ExecuteNonQuery("INSERT INTO tsysASServers (Servername) VALUES ('scan01')");
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                config.TsysAsServersCache.Update(connection);
+            }
+
+            return config;
+        }
+
+        private static DataRow Row(string sql)
+        {
+            using (IDbConnection connection = DB.Instance.NewDbConnection())
+            {
+                DataTable rows = DB.Instance.ExecuteDataset(connection, sql);
+                return rows.Rows.Count == 0 ? null : rows.Rows[0];
+            }
+        }
+
+        private static void Dispatch(ServiceProvider provider, ScanningAsset asset)
+        {
+            provider.GetRequiredService<ScanConfiguration>().ComputerThreads = 1;
+            provider.GetRequiredService<ISsdpDiscovery>().FirstSsdpRun = false;
+            provider.GetRequiredService<IScanProgressManager>().AddComputerToQueue(asset, false);
+            provider.GetRequiredService<DispatchJob>().Execute(new JobExecutionResultEventArgs());
+            var threads = provider.GetRequiredService<IThreadListManager>().MyThreadList.ToArray();
+            Assert.Single(threads);
+            Assert.True(threads[0].TheThread.Join(60000));
+        }
+
+        /// <summary>
+        /// A stored computer queued for a scan runs on its own computer thread through
+        /// ComputerScanning.ScanOneComputer: WMI can't be connected, so the asset is stamped as
+        /// tried, not seen, and keeps the connection's error in place of its old ones.
+        /// </summary>
+        [Fact]
+        public void AQueuedComputerIsTriedAndKeepsItsWmiError()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress) VALUES ('WORKGROUP\\PC1\\1', 'PC1', -1, 'WORKGROUP', '127.0.0.1')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblerrors (AssetID, CFGname, Errortext) SELECT AssetID, 'OLD', 'old error' FROM tblAssets");
+
+                Dispatch(provider, new ScanningAsset { AssetUnique = "WORKGROUP\\PC1\\1", AssetName = "PC1", Domain = "WORKGROUP", IpAddress = "127.0.0.1", AssetType = AssetTypes.Windows });
+
+                DataRow asset = Row("SELECT Lasttried, Lastseen FROM tblAssets");
+                Assert.NotEqual(DBNull.Value, asset["Lasttried"]);
+                Assert.Equal(DBNull.Value, asset["Lastseen"]);
+                DataRow error = Row("SELECT CFGname, Errortext FROM tblerrors");
+                Assert.Equal("WMI", error["CFGname"]);
+                Assert.Equal(new NotImplementedException().Message, error["Errortext"]);
+                Assert.Null(Row("SELECT ErrorID FROM tblerrors WHERE CFGname = 'OLD'"));
+            }
+        }
+
+        /// <summary>
+        /// A computer that is not stored yet is stored only behind the licence check: without a
+        /// licence its scan stores nothing; an excluded computer is never tried.
+        /// </summary>
+        [Fact]
+        public void ANewComputerIsNotStoredWithoutALicenceAndAnExcludedOneIsNotTried()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain) VALUES ('WORKGROUP\\PC2\\1', 'PC2', -1, 'WORKGROUP')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO TsysDonotscan (AssetName, ServerName) VALUES ('pc2', 'scan01')");
+                var scanning = provider.GetRequiredService<PrineMex.Interfaces.IComputerScanning>();
+
+                scanning.ScanOneComputer(new PrineMex.Threading.ThreadInfo { ScanningAsset = new ScanningAsset { AssetUnique = "WORKGROUP\\PC3\\1", AssetName = "PC3", Domain = "WORKGROUP", IpAddress = "127.0.0.1" } });
+                scanning.ScanOneComputer(new PrineMex.Threading.ThreadInfo { ScanningAsset = new ScanningAsset { AssetUnique = "WORKGROUP\\PC2\\1", AssetName = "PC2", Domain = "WORKGROUP", IpAddress = "127.0.0.1" } });
+
+                Assert.Null(Row("SELECT AssetID FROM tblAssets WHERE AssetName = 'PC3'"));
+                Assert.Equal(DBNull.Value, Row("SELECT Lasttried FROM tblAssets WHERE AssetName = 'PC2'")["Lasttried"]);
+                Assert.Null(Row("SELECT ErrorID FROM tblerrors"));
+            }
+        }
+    }
+}
