@@ -37,3 +37,12 @@ ALTER TABLE htblusers ADD companyLock bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE htblusers ADD departmentLock bit NOT NULL DEFAULT 0
 GO
+-- automatic assigning (the agent's settings page shows them): assigntype 1 manual, 2 a default agent, 3 round robin, 4 load balancing
+ALTER TABLE htblhdsetup ADD autoassign bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblhdsetup ADD assigntocreator bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblhdsetup ADD assigntoeditor bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblhdsetup ADD assigntype int NOT NULL DEFAULT 1
+GO

@@ -64,7 +64,7 @@ namespace LS.WS
             "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate",
             "addasset", "addassetnewticket", "getdateinfo",
             "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket",
-            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge" };
+            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail" };
 
         private static void Run(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -103,6 +103,9 @@ namespace LS.WS
                     break;
                 case "selectknowledge":
                     SelectKnowledge(request, ret);
+                    break;
+                case "submitemail":
+                    SubmitEmail(request, user, ret);
                     break;
                 case "duplicateticket":
                     foreach (int ticket in Editable(tickets, ret))

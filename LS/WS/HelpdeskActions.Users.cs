@@ -77,5 +77,32 @@ namespace LS.WS
             if (article.Rows.Count == 0) Error(ret, Tr.Do("Please select an article"));
             else ret.AddedRows.Add(new object[] { article.Rows[0]["kbid"], article.Rows[0]["name"], General.PathPrefix() });
         }
+
+        /// <summary>
+        /// The e-mail address and language a user without an address submits (submitemail). The answer's first row holds 0 for no address, -1 when
+        /// a user without a domain (from an e-mail) has the address, whom an administrator may merge on request, -2 when another
+        /// user has it, else 1; and the address.
+        /// </summary>
+        private static void SubmitEmail(HttpRequest request, User user, JsReturnObject ret)
+        {
+            string email = (request.Form["email"] ?? "").Trim().ToLower();
+            DataTable owner = DB.ExecuteDataset("SELECT userdomain FROM htblusers WHERE LOWER(email) = @email AND userid <> @userId",
+                DB.NewDBParameter("@email", email), DB.NewDBParameter("@userId", user.UserId));
+            int status = owner.Rows.Count == 0 ? 1 : owner.Rows[0]["userdomain"].ToString() == "" ? -1 : -2;
+            if (!email.Contains("@"))
+            {
+                Error(ret, Tr.Do("Please fill in a valid e-mail address"));
+                status = 0;
+            }
+            if (status == 1)
+            {
+                int language;
+                int.TryParse(request.Form["language"], out language);
+                DB.ExecuteNonQuery("UPDATE htblusers SET email = @email, language = @language WHERE userid = @userId", DB.NewDBParameter("@email", email),
+                    DB.NewDBParameter("@language", language > 0 ? language : (int)user.Lang), DB.NewDBParameter("@userId", user.UserId));
+                user.Lang = (Enums.Language)(language > 0 ? language : (int)user.Lang);
+            }
+            ret.AddedRows.Add(new object[] { status.ToString(), email });
+        }
     }
 }

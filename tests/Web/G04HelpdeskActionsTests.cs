@@ -176,6 +176,30 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_user_submits_an_address_that_no_other_user_has_and_sees_his_settings()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name, email) VALUES ('g04mail', 'g04', 'G04 Mail', 'taken@g04.example')");
+            object before = Sql.Scalar(site.Database, "SELECT email FROM htblusers WHERE username = 'Unauthenticated'");
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    Assert.Contains("id=\"submitemailfrm\"", client.GetStringAsync(Actions + "submitemail").Result);
+                    Assert.Contains("\"Emsg\":\"Please fill in a valid e-mail address\"", G12Client.Post(client, Actions + "submitemail", "email", " ", "language", "1"));
+                    Assert.Contains("[[\"-2\",\"taken@g04.example\"]]", G12Client.Post(client, Actions + "submitemail", "email", "Taken@g04.example", "language", "1"));
+                    Assert.Contains("[[\"1\",\"admin@g04.example\"]]", G12Client.Post(client, Actions + "submitemail", "email", "admin@g04.example", "language", "1"));
+                    Assert.Equal("admin@g04.example", Sql.Scalar(site.Database, "SELECT email FROM htblusers WHERE username = 'Unauthenticated'"));
+                    Assert.Contains("Manual", client.GetStringAsync(Actions + "userconfig").Result);   // the helpdesk's assigning, beside the agent's settings
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE htblusers SET email = @p0 WHERE username = 'Unauthenticated'", before);
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE username = 'g04mail'");
+            }
+        }
+
+        [Fact]
         public void A_saved_filter_is_renamed_but_not_to_an_empty_title()
         {
             Sql.Execute(site.Database, "INSERT INTO htblcustomticketfilters (userid, title) VALUES (1, @p0)", "Printers");
