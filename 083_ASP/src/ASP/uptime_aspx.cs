@@ -22,7 +22,7 @@ namespace ASP {
     /// <summary>
     ///uptime_aspx 的 ASP.uptime_aspx 派生類別。
     ///</summary>
-    public class uptime_aspx : global::uptime, System.Web.IHttpHandler {
+    public class uptime_aspx : global::uptime, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool __initialized;
         
@@ -447,8 +447,8 @@ namespace ASP {
                             + (minutesPerPixelMonth 
                             + ("&height=" 
                             + (heightCalendarrowsMonth 
-                            + ("&lastSeen=" 
-                            + DsAsset.Rows[0]["Lastseen"]))))))))));
+                            + ("&lastSeen=" // encoded: Mono's Server.Execute refuses a path holding the time's ':'
+                            + System.Web.HttpUtility.UrlEncode(DsAsset.Rows[0]["Lastseen"].ToString())))))))))));
                     __w.Write("\n                            </td>\n                        </tr>\n              " +
                             "      </table>\n                </td>\n            </tr>\n        </table>\n    ");
                 }

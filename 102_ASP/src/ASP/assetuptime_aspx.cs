@@ -7,7 +7,7 @@ namespace ASP {
     /// <summary>
     ///assetuptime_aspx 的继承类
     ///</summary>
-    public class assetuptime_aspx : global::AssetUptime, System.Web.IHttpHandler {
+    public class assetuptime_aspx : global::AssetUptime, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool @__initialized;
         
