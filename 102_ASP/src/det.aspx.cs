@@ -11,7 +11,7 @@ using System.Web.UI.HtmlControls;
 /// Renders the detail rows of one asset for a section picked by subdet, either as caption/value
 /// pairs or as a sortable grid.
 /// </summary>
-public class det : System.Web.UI.Page
+public class det : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected override void OnPreInit(EventArgs e)
     {
