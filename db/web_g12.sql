@@ -37,3 +37,9 @@ ALTER TABLE tsysConfig ADD CheckUpdates bit NOT NULL DEFAULT 1
 GO
 ALTER TABLE tsysConfig ADD DoNotShrinkLogFiles bit NOT NULL DEFAULT 0
 GO
+ALTER TABLE tsysIPLocations ADD PackageShare nvarchar(300) NULL
+GO
+ALTER TABLE tsysIPLocations ADD ShareUsername nvarchar(150) NULL
+GO
+ALTER TABLE tsysIPLocations ADD SharePassword nvarchar(300) NULL
+GO

@@ -37,7 +37,7 @@ using LS.Enums;
         {
             // The permission check runs before any data is loaded, so users without the
             // EditAssetGroups right never reach the asset type query or the list load.
-            User.Current().CheckRoleRedirect(Permission.EditAssetGroups);
+            LS.User.Current().CheckRoleRedirect(Permission.EditAssetGroups);
 
             if (Request["action"] == "addassets" && !IsPostBack)
             {

@@ -48,7 +48,7 @@ namespace ASP {
     using System.Data.Common;
     
     
-    public class configuration_assetgroups_default_aspx : global::configuration_Asset_Groups_Default, System.Web.IHttpHandler {
+    public class configuration_assetgroups_default_aspx : global::configuration_Asset_Groups_Default, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         
