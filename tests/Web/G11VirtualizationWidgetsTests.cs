@@ -100,5 +100,73 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
         }
+
+        [Fact]
+        public void The_citrix_widget_keeps_its_settings_and_shows_its_pools_only_behind_the_license_check()
+        {
+            int asset = Insert("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G11POOL', 'G11POOL', -1)", "AssetID", "tblAssets");
+            int pool = Insert("INSERT INTO tblCitrixPool (IPAddress, AssetID) VALUES ('127.0.0.1', @p0)", "PoolID", "tblCitrixPool", asset);
+            int host = Insert("INSERT INTO tblCitrixHost (PoolID, IsMaster, Name, AssetID) VALUES (@p0, 1, 'G11XEN', @p1)", "HostID", "tblCitrixHost", pool, asset);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixGuest (HostID, Name) VALUES (@p0, 'G11XENVM')", host);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixStorage (PoolID, Name) VALUES (@p0, 'G11SR')", pool);
+            Sql.Execute(site.Database, "INSERT INTO tblCitrixNetwork (PoolID, Name) VALUES (@p0, 'G11NET')", pool);
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string widget = G11WidgetSettingsTests.Widget(site, client, "Widgets/CitrixOverview.aspx");
+                    G11DashboardTests.Post(client, "Widgets/CitrixOverview.aspx?TabControlID=" + widget, "__VIEWSTATE", "", "showhosts", "on", "showvdi", "on", "citrixheight", "300");
+                    string page = client.GetStringAsync("Widgets/CitrixOverview.aspx?TabControlID=" + widget).Result;
+                    Assert.DoesNotContain("G11POOL", page);
+                    Assert.Contains("name=\"showhosts\" checked=\"checked\"", page);
+                    Assert.Contains("name=\"showguests\"  id=", page);
+                    Assert.Contains("height: 300px;", page);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixNetwork WHERE PoolID = @p0", pool);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixStorage WHERE PoolID = @p0", pool);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixGuest WHERE HostID = @p0", host);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixHost WHERE HostID = @p0", host);
+                Sql.Execute(site.Database, "DELETE FROM tblCitrixPool WHERE PoolID = @p0", pool);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
+
+        [Fact]
+        public void The_azure_widget_keeps_its_levels_and_shows_its_resources_only_behind_the_license_check()
+        {
+            int asset = Insert("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G11RG', 'G11RG', -1)", "AssetID", "tblAssets");
+            int group = Insert("INSERT INTO tblAzureResourceGroup (AssetId, Name, SubscriptionId) VALUES (@p0, 'G11RG', 'g11-sub')", "Id", "tblAzureResourceGroup", asset);
+            int machine = Insert("INSERT INTO tblAzureVirtualMachine (AssetID, AzureResourceGroupId) VALUES (@p0, @p1)", "Id", "tblAzureVirtualMachine", asset, group);
+            int disk = Insert("INSERT INTO tblAzureDisk (AzureResourceGroupId, Name) VALUES (@p0, 'g11-disk')", "Id", "tblAzureDisk", group);
+            Sql.Execute(site.Database, "INSERT INTO tblAzureVirtualMachineDataDisk (AzureVirtualMachineId, AzureDiskId) VALUES (@p0, @p1)", machine, disk);
+            int securityGroup = Insert("INSERT INTO tblAzureNetworkSecurityGroup (AzureResourceGroupId, Name) VALUES (@p0, 'g11-nsg')", "Id", "tblAzureNetworkSecurityGroup", group);
+            Sql.Execute(site.Database, "INSERT INTO tblAzureSecurityRule (AzureNetworkSecurityGroupId, Name) VALUES (@p0, 'g11-rule')", securityGroup);
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string widget = G11WidgetSettingsTests.Widget(site, client, "Widgets/AzureOverview.aspx");
+                    G11DashboardTests.Post(client, "Widgets/AzureOverview.aspx?TabControlID=" + widget, "__VIEWSTATE", "", "showSubscriptions", "on", "showResourceGroups", "on", "height", "400");
+                    string page = client.GetStringAsync("Widgets/AzureOverview.aspx?TabControlID=" + widget).Result;
+                    Assert.DoesNotContain("G11RG", page);
+                    Assert.Contains("name=\"showResourceGroups\" id=\"showResourceGroups\" checked=\"checked\"", page);
+                    Assert.Contains("name=\"showSecurityRules\" id=\"showSecurityRules\" disabled=\"disabled\"", page);   // below the unchecked security groups
+                    Assert.Contains("height: 400px;", page);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblAzureSecurityRule WHERE AzureNetworkSecurityGroupId = @p0", securityGroup);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureNetworkSecurityGroup WHERE Id = @p0", securityGroup);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureVirtualMachineDataDisk WHERE AzureVirtualMachineId = @p0", machine);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureDisk WHERE Id = @p0", disk);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureVirtualMachine WHERE Id = @p0", machine);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureResourceGroup WHERE Id = @p0", group);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
     }
 }
