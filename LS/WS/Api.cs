@@ -5,13 +5,14 @@ using System.Globalization;
 using System.Linq;
 using System.Web;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace LS.WS
 {
     /// <summary>
     /// api.aspx, the helpdesk API that configuration/Api/HelpdeskApi.aspx documents: with a key of tsysApiKeys (<c>Key</c>),
     /// <c>Action</c> is AddTicket, EditTicket, GetTicket, AddNote, EditNote, GetNotes, AddAsset, RemoveAsset, GetAssets,
-    /// SearchTickets or SearchUsers, its parameters named as there; the answer is JSON with Success and Message. Users are
+    /// SearchTickets, SearchUsers, EditTicketCustomField or DeleteTicketCustomField, its parameters named as there; the answer is JSON with Success and Message. Users are
     /// found by Username (domain\name) or Email, else made from the directory user of that name or e-mail, else from the
     /// Email and Displayname; types, priorities, states and teams are given by name.
     /// </summary>
@@ -61,6 +62,8 @@ namespace LS.WS
                 case "getassets": return GetAssets(request);
                 case "searchtickets": return SearchTickets(request);
                 case "searchusers": return SearchUsers(request);
+                case "editticketcustomfield": return EditCustomField(request);
+                case "deleteticketcustomfield": return DeleteCustomField(request);
                 default: return Fail("Unknown action.");
             }
         }
@@ -152,7 +155,11 @@ namespace LS.WS
             int ticket = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ticketid) FROM htblticket WHERE fromuserid = @user", P("@user", user)));
             if (team > 0) SetTeam(ticket, team);
             HelpdeskActions2.AddNote(ticket, user, request["Description"], 3);
-            return TicketAnswer(ticket, "The creation was successful.");
+            Dictionary<string, object> answer = TicketAnswer(ticket, "The creation was successful.");
+            if (string.IsNullOrEmpty(request["CustomFields"])) return answer;
+            JToken fields = JToken.Parse(request["CustomFields"]);
+            answer["CustomFields"] = (fields.Type == JTokenType.Array ? fields : fields["customFields"]).Select(field => SetCustomField(ticket, field)).ToList();
+            return answer;
         }
 
         private static Dictionary<string, object> EditTicket(HttpRequest request)
@@ -177,6 +184,37 @@ namespace LS.WS
             DB.ExecuteNonQuery("UPDATE htblticket SET " + string.Join(", ", set) + " WHERE ticketid = @id", parameters.ToArray());
             if ((value = ByName("SELECT teamid FROM htblteams WHERE teamname = @name", request["Team"], "team")) > 0) SetTeam(ticket, value);
             return TicketAnswer(ticket, "The update was successful.");
+        }
+
+        /// <summary>A custom field's value (<c>value</c>, or a multiselect's <c>values</c>, kept comma-joined as the ticket form posts them) set for the ticket.</summary>
+        private static Dictionary<string, object> SetCustomField(int ticket, JToken field)
+        {
+            string name = (string)field["name"];
+            string value = field["values"] != null ? string.Join(",", field["values"].Select(x => (string)x)) : (string)field["value"] ?? "";
+            IDbDataParameter[] row = { P("@id", ticket), P("@field", ByName("SELECT fieldid FROM htblcustomfields WHERE name = @name", name ?? "", "custom field")), P("@value", value) };
+            if ((int)row[1].Value == 0) throw new ApiException("A custom field name is required.");
+            DB.ExecuteNonQuery("DELETE FROM htblticketcustomfields WHERE ticketid = @id AND fieldid = @field", row[0], row[1]);
+            DB.ExecuteNonQuery("INSERT INTO htblticketcustomfields (ticketid, fieldid, value) VALUES (@id, @field, @value)", row);
+            return new Dictionary<string, object> { { "name", name }, { "value", value } };
+        }
+
+        private static Dictionary<string, object> EditCustomField(HttpRequest request)
+        {
+            int ticket = TicketId(request);
+            JToken field = !string.IsNullOrEmpty(request["CustomFieldJSON"]) ? JToken.Parse(request["CustomFieldJSON"])
+                : new JObject { ["name"] = request["CustomFieldName"], ["value"] = request["CustomFieldValue"] ?? request["CustomFieldValues"] ?? "" };
+            Dictionary<string, object> set = SetCustomField(ticket, field);
+            return new Dictionary<string, object> { { "Success", true }, { "Message", "The update was successful." }, { "TicketID", ticket },
+                { "CustomFieldName", set["name"] }, { "CustomFieldValue", set["value"] } };
+        }
+
+        private static Dictionary<string, object> DeleteCustomField(HttpRequest request)
+        {
+            int ticket = TicketId(request);
+            int field = ByName("SELECT fieldid FROM htblcustomfields WHERE name = @name", request["CustomFieldName"], "custom field");
+            if (field == 0) return Fail("A custom field name is required.");
+            DB.ExecuteNonQuery("DELETE FROM htblticketcustomfields WHERE ticketid = @id AND fieldid = @field", P("@id", ticket), P("@field", field));
+            return new Dictionary<string, object> { { "Success", true }, { "Message", "The value was cleared." }, { "TicketID", ticket }, { "CustomFieldName", request["CustomFieldName"] } };
         }
 
         private static Dictionary<string, object> TicketAnswer(int ticket, string message)

@@ -84,5 +84,38 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tsysApiKeys WHERE [key] = 'g01-api-key'");
             }
         }
+
+        [Fact]
+        public void A_tickets_custom_fields_are_set_with_it_edited_and_cleared()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysApiKeys (description, [key]) VALUES ('G01', 'g01-api-key')");
+            Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES ('g01error', 1)");
+            Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES ('g01systems', 5)");
+            int ticket = 0;
+            try
+            {
+                using (HttpClient client = site.NewClient())
+                {
+                    string fields = Uri.EscapeDataString("{\"customFields\":[{\"name\":\"g01error\",\"value\":\"confirmed\"},{\"name\":\"g01systems\",\"values\":[\"a\",\"b\"]}]}");
+                    Assert.Contains("\"CustomFields\":[{\"name\":\"g01error\",\"value\":\"confirmed\"},{\"name\":\"g01systems\",\"value\":\"a,b\"}]",
+                        Call(client, "Action=AddTicket&Subject=Fields&Description=d&Email=g01cf@corp.example&CustomFields=" + fields));
+                    ticket = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ticketid) FROM htblticket"));
+                    Assert.Contains("\"CustomFieldName\":\"g01systems\",\"CustomFieldValue\":\"e,f\"", Call(client, "Action=EditTicketCustomField&TicketID=" + ticket + "&CustomFieldName=g01systems&CustomFieldValues=e,f"));
+                    Assert.Contains("\"Success\":true", Call(client, "Action=DeleteTicketCustomField&TicketID=" + ticket + "&CustomFieldName=g01error"));
+                    Assert.Equal("e,f", Sql.Scalar(site.Database, "SELECT value FROM htblticketcustomfields WHERE ticketid = @p0", ticket));
+                    Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblticketcustomfields WHERE ticketid = @p0", ticket)));
+                    Assert.Equal("{\"Success\":false,\"Message\":\"The custom field 'nofield' doesn't exist.\"}", Call(client, "Action=EditTicketCustomField&TicketID=" + ticket + "&CustomFieldName=nofield&CustomFieldValue=1"));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticketcustomfields WHERE ticketid = @p0", ticket);
+                Sql.Execute(site.Database, "DELETE FROM htblnotes WHERE ticketid = @p0", ticket);
+                Sql.Execute(site.Database, "DELETE FROM htblticket WHERE ticketid = @p0", ticket);
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE email = 'g01cf@corp.example'");
+                Sql.Execute(site.Database, "DELETE FROM htblcustomfields WHERE name LIKE 'g01%'");
+                Sql.Execute(site.Database, "DELETE FROM tsysApiKeys WHERE [key] = 'g01-api-key'");
+            }
+        }
     }
 }
