@@ -252,3 +252,5 @@ CREATE TABLE tblAzureSecurityRule (
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure overview', 'images/widgets/azure.png', 'Widgets/AzureOverview.aspx', 1)
 GO
+INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Agent tracker', 'images/widgets/agents.png', 'Widgets/AgentTracker.aspx', 1)
+GO

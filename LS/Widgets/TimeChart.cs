@@ -65,7 +65,7 @@ namespace LS.Widgets
             model.Title = model.Report.SelectedItem.Text;
 
             DateTime from, to;
-            Range(model, DateTime.Now, out from, out to);
+            Range(model.TimeRange, model.Startdate, model.Enddate, DateTime.Now, out from, out to);
             if (to <= from || from == DateTime.MinValue)
             {
                 model.Error = Tr.Do("The end of the time range must lie after its start.");
@@ -88,14 +88,8 @@ namespace LS.Widgets
                 return;
             }
             Func<DateTime, DateTime> period;
-            Func<DateTime, DateTime> next;
             string format;
-            if (to - from <= TimeSpan.FromDays(2)) { period = d => d.Date.AddHours(d.Hour); next = d => d.AddHours(1); format = "HH:00"; }
-            else if (to - from <= TimeSpan.FromDays(62)) { period = d => d.Date; next = d => d.AddDays(1); format = "dd/MM"; }
-            else { period = d => new DateTime(d.Year, d.Month, 1); next = d => d.AddMonths(1); format = "MM/yyyy"; }
-
-            var periods = new List<DateTime>();
-            for (DateTime d = period(from); d < to; d = next(d)) periods.Add(d);
+            List<DateTime> periods = Periods(from, to, out period, out format);
             Dictionary<DateTime, int> counts = rows.Rows.Cast<DataRow>().Where(row => row[column] != DBNull.Value)
                 .Select(row => (DateTime)row[column]).Where(d => d >= from && d < to).GroupBy(period).ToDictionary(g => g.Key, g => g.Count());
             List<int> values = periods.Select(d => counts.ContainsKey(d) ? counts[d] : 0).ToList();
@@ -116,12 +110,25 @@ namespace LS.Widgets
             }
         }
 
-        /// <summary>The time range [from, to) that the widget's settings choose, as of <paramref name="now"/>.</summary>
-        private static void Range(TimeChartViewModel model, DateTime now, out DateTime from, out DateTime to)
+        /// <summary>The periods of [from, to) that a chart counts in (hours within two days, days within two months, else
+        /// months); <paramref name="period"/> gives a time's period, <paramref name="format"/> labels them.</summary>
+        internal static List<DateTime> Periods(DateTime from, DateTime to, out Func<DateTime, DateTime> period, out string format)
+        {
+            Func<DateTime, DateTime> next;
+            if (to - from <= TimeSpan.FromDays(2)) { period = d => d.Date.AddHours(d.Hour); next = d => d.AddHours(1); format = "HH:00"; }
+            else if (to - from <= TimeSpan.FromDays(62)) { period = d => d.Date; next = d => d.AddDays(1); format = "dd/MM"; }
+            else { period = d => new DateTime(d.Year, d.Month, 1); next = d => d.AddMonths(1); format = "MM/yyyy"; }
+            var periods = new List<DateTime>();
+            for (DateTime d = period(from); d < to; d = next(d)) periods.Add(d);
+            return periods;
+        }
+
+        /// <summary>The time range [from, to) of a preset <paramref name="range"/>, or of own dates (start to end, both whole days), as of <paramref name="now"/>.</summary>
+        internal static void Range(TimeRange range, DateTime start, DateTime end, DateTime now, out DateTime from, out DateTime to)
         {
             DateTime today = now.Date;
             to = now;
-            switch (model.TimeRange)
+            switch (range)
             {
                 case TimeRange.Last24Hours: from = now.AddHours(-24); break;
                 case TimeRange.Today: from = today; break;
@@ -134,12 +141,12 @@ namespace LS.Widgets
                 case TimeRange.Last12Months: from = new DateTime(today.Year, today.Month, 1).AddMonths(-11); break;
                 case TimeRange.PreviousYear: from = new DateTime(today.Year - 1, 1, 1); to = new DateTime(today.Year, 1, 1); break;
                 case TimeRange.Last5Years: from = new DateTime(today.Year - 4, 1, 1); break;
-                default: from = model.Startdate; to = model.Enddate.AddDays(1); break;
+                default: from = start; to = end.AddDays(1); break;
             }
         }
 
         /// <summary>A date that the user wrote in his date format, kept invariantly; empty where it is none.</summary>
-        private static string Date(string value)
+        internal static string Date(string value)
         {
             DateTime date;
             return DateTime.TryParseExact(value ?? "", User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? date.ToString("yyyy-MM-dd") : "";

@@ -110,5 +110,44 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM htblticket WHERE subject LIKE 'G11 follow%'");
             }
         }
+
+        [Fact]
+        public void The_agent_tracker_counts_a_teams_and_its_agents_assigned_tickets_per_day_of_the_range()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g11tracked', 'G11DOM', 'G11 Tracked')");
+            int user = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(userid) FROM htblusers"));
+            Sql.Execute(site.Database, "INSERT INTO htblagents (userid) VALUES (@p0)", user);
+            int agent = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(agentid) FROM htblagents"));
+            Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G11 trackers')");
+            int team = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(teamid) FROM htblteams"));
+            Sql.Execute(site.Database, "INSERT INTO htblagentteam (agentid, teamid) VALUES (@p0, @p1)", agent, team);
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, [date]) VALUES (2, 'G11 tracked', @p0, @p1)", agent, DateTime.Today.AddHours(1));
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, [date]) VALUES (2, 'G11 tracked', @p0, @p1)", agent, DateTime.Today.AddDays(-3).AddHours(1));
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string tracker = G11WidgetSettingsTests.Widget(site, client, "Widgets/AgentTracker.aspx");
+                    G11DashboardTests.Post(client, "Widgets/AgentTracker.aspx?TabControlID=" + tracker, "__VIEWSTATE", "", "Selectteams", team.ToString(), "selectagent", agent.ToString(),
+                        "selectagent2", "0", "selectreport", "assigned", "rangeTypeAT", "1", "rangeselect", "5", "charttype", "line", "chkagentdata", "on", "chkdatatable", "on");
+                    string page = client.GetStringAsync("Widgets/AgentTracker.aspx?TabControlID=" + tracker).Result;
+                    Assert.Contains("label: \"G11 trackers\", data: [0,0,0,1,0,0,1]", page);
+                    Assert.Contains("label: \"G11 Tracked\", data: [0,0,0,1,0,0,1]", page);
+                    Assert.Contains("<th>G11 trackers</th><th>G11 Tracked</th>", page);
+                    G11DashboardTests.Post(client, "Widgets/AgentTracker.aspx?TabControlID=" + tracker, "__VIEWSTATE", "", "Selectteams", team.ToString(), "selectreport", "closed", "rangeTypeAT", "1", "rangeselect", "5");
+                    Assert.Contains("label: \"G11 trackers\", data: [0,0,0,0,0,0,0]", client.GetStringAsync("Widgets/AgentTracker.aspx?TabControlID=" + tracker).Result);
+                    G11DashboardTests.Post(client, "Widgets/AgentTracker.aspx?TabControlID=" + tracker, "__VIEWSTATE", "", "rangeTypeAT", "2", "txtrange1", "", "txtrange2", "");
+                    Assert.Contains("The end of the time range must lie after its start.", client.GetStringAsync("Widgets/AgentTracker.aspx?TabControlID=" + tracker).Result);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticket WHERE subject = 'G11 tracked'");
+                Sql.Execute(site.Database, "DELETE FROM htblagentteam WHERE teamid = @p0", team);
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);
+                Sql.Execute(site.Database, "DELETE FROM htblagents WHERE agentid = @p0", agent);
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE userid = @p0", user);
+            }
+        }
     }
 }
