@@ -14,7 +14,7 @@ namespace LS.CF
     /// The actions of the ticket content page (configuration/TicketContent): the ticket types, states, priorities and sources
     /// added through their dialogs and deleted with a replacement for their tickets (newid), a team deleted, the defaults
     /// (selectchange, setdefsource, CHKtblticketstates), the order of states and priorities, a team's ticket types
-    /// (typeteamchange), the template categories, and the custom fields with their list values.
+    /// (typeteamchange), the ticket templates and their categories, and the custom fields with their list values.
     /// </summary>
     public static class TicketContentActions
     {
@@ -106,6 +106,24 @@ namespace LS.CF
                     break;
                 case "prioritysortchange":
                     ConfigActions.Answer(() => Swap("htblpriorities", "priority", id, Convert.ToInt32(request["oid"])));
+                    break;
+                case "addtemplate":
+                case "changetemplatetext":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        string name = (form["name"] ?? "").Trim();
+                        if (name == "") return ConfigActions.Failed("Fill in a name.");
+                        IDbDataParameter[] fields = { DB.NewDBParameter("@name", name), DB.NewDBParameter("@text", form["templatetext"] ?? ""), DB.NewDBParameter("@id", id),
+                            DB.NewDBParameter("@category", Convert.ToInt32(form["templatecategory"] ?? request["cid"])) };
+                        if (ConfigActions.Action == "changetemplatetext")
+                            DB.ExecuteNonQuery("UPDATE htbltemplates SET name = @name, text = @text, categoryid = @category WHERE templateid = @id", fields);
+                        else
+                        {
+                            DB.ExecuteNonQuery("INSERT INTO htbltemplates (name, text, categoryid) VALUES (@name, @text, @category)", fields);
+                            id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(templateid) FROM htbltemplates"));
+                        }
+                        return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+                    });
                     break;
                 case "addcustomfield":
                     if (posted) ConfigActions.Answer(() =>

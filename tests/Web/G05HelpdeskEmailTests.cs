@@ -2,6 +2,8 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Diagnostics;
+using System.Threading;
 using Xunit;
 
 namespace Tests.Web
@@ -123,24 +125,41 @@ namespace Tests.Web
         [Fact]
         public void The_connection_test_keeps_what_each_mail_server_answered_or_why_none_did()
         {
-            var closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
-            closed.Stop();
+            int closed = FreePort(), smtp = FreePort();
+            // an SMTP server from Debian's python3 (its smtpd module) stands for the outgoing server
+            var start = new ProcessStartInfo("python3", "-W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:" + smtp) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process server = Process.Start(start))
             using (HttpClient client = G12Client.Admin(site))
             try
             {
+                for (int i = 0; i < 50 && !Listening(smtp); i++) Thread.Sleep(100);
                 G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Test", "address", "test@example.org", "mailserver", "127.0.0.1",
-                    "serverport", port.ToString(), "nooutgoingmail", "on");
+                    "serverport", closed.ToString(), "SMTPserver", "127.0.0.1", "SMTPport", smtp.ToString());
                 G12Client.Post(client, Actions + "testEmailSettings");
                 string answer = G12Client.Post(client, Actions + "testemailaccounts");
                 string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Test'"));
-                Assert.Contains("[" + account + ",\"G05 Test\",\"Connection refused\",\"Not used\",\"", answer);
+                Assert.Contains("[" + account + ",\"G05 Test\",\"Connection refused\",\"OK: 220 ", answer);
             }
             finally
             {
+                server.Kill();
                 Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
             }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static bool Listening(int port)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return true; }
+            catch (SocketException) { return false; }
         }
     }
 }

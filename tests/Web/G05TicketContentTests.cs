@@ -142,6 +142,40 @@ namespace Tests.Web
             }
         }
 
+        [Fact]
+        public void A_deleted_team_hands_its_ticket_types_to_the_replacement_and_a_ticket_template_is_kept_in_its_category()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G05 Old team')");
+                Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G05 New team')");
+                string old = Id("teamid", "htblteams", "G05 Old team", "teamname"), replacement = Id("teamid", "htblteams", "G05 New team", "teamname");
+                string type = Convert.ToString(Sql.Scalar(site.Database, "SELECT MIN(tickettypeid) FROM htbltickettypes"));
+                Sql.Execute(site.Database, "INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (@p0, @p1)", type, old);
+                Assert.Contains("G05 New team", client.GetStringAsync(Actions + "delteam&id=" + old).Result);
+                G12Client.Post(client, Actions + "delteam&id=" + old, "__VIEWSTATE", "", "newid", replacement);
+                Assert.Equal(replacement, Convert.ToString(Sql.Scalar(site.Database, "SELECT teamid FROM htbltickettypeteams WHERE tickettypeid = @p0 AND teamid IN (@p1, @p2)", type, old, replacement)));
+                Assert.DoesNotContain("G05 Old team", client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result);
+
+                G12Client.Post(client, Actions + "addtemplatecategory", "__VIEWSTATE", "", "name", "G05 Replies");
+                string category = Id("categoryid", "htbltemplatecategories", "G05 Replies");
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtemplate&cid=" + category, "__VIEWSTATE", "", "name", ""));
+                G12Client.Post(client, Actions + "addtemplate&cid=" + category, "__VIEWSTATE", "", "name", "G05 Thanks", "templatetext", "Thank you");
+                string template = Id("templateid", "htbltemplates", "G05 Thanks");
+                G12Client.Post(client, Actions + "changetemplatetext&id=" + template, "__VIEWSTATE", "", "name", "G05 Thanks", "templatetext", "Thanks a lot", "templatecategory", category);
+                Assert.Contains("G05 Thanks", client.GetStringAsync(Actions + "getcategory&id=" + category).Result);
+                Assert.Contains("Thanks a lot", client.GetStringAsync(Actions + "changetemplatetext&id=" + template).Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypeteams WHERE teamid IN (SELECT teamid FROM htblteams WHERE teamname LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamname LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htbltemplates WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htbltemplatecategories WHERE name LIKE 'G05 %'");
+            }
+        }
+
         private string Id(string key, string table, string name, string column = "name")
         {
             return Convert.ToString(Sql.Scalar(site.Database, "SELECT " + key + " FROM " + table + " WHERE " + column + " = @p0", name));
