@@ -12,7 +12,7 @@ namespace LS.CF
     /// The actions of the helpdesk users page (configuration/HelpdeskUsers): its dialogs posted back (addteam, alterteamstypes,
     /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers)
     /// and what its script posts (teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
-    /// validateemailrequest, deleteemailrequest). The dialogs' lists come from <see cref="Lists"/>.
+    /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
     /// </summary>
     public static class HelpdeskUsersActions
     {
@@ -90,6 +90,10 @@ namespace LS.CF
                         DB.ExecuteNonQuery("UPDATE htblagents SET active = @active WHERE userid = @id", DB.NewDBParameter("@active", active), DB.NewDBParameter("@id", id));
                         return new JsReturnObject();
                     });
+                    break;
+                case "addcsvusers":
+                    HttpContext.Current.Response.Clear();
+                    HttpContext.Current.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(ImportUsers(request.Files["importFile"])));
                     break;
                 case "validateemailrequest":
                     ConfigActions.Answer(() =>
@@ -186,6 +190,34 @@ namespace LS.CF
             }
             if (id > 0 && form["teams"] != null && AgentId(id) > 0) SetTeams(AgentId(id), form["teams"], form["leaders"]);
             return ConfigActions.Row(id, HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(form["email"] ?? ""));
+        }
+
+        /// <summary>
+        /// Imports users from a CSV file whose first row names its columns (name and any of the user's details, as the add user
+        /// form names them): a row without a name is refused with its number; the answer counts the users added and refused.
+        /// </summary>
+        private static object ImportUsers(HttpPostedFile file)
+        {
+            var errors = new System.Collections.Generic.List<object>();
+            if (file == null || !file.FileName.EndsWith(".csv", StringComparison.OrdinalIgnoreCase))
+                return new { error = true, message = "Only .CSV files are accepted.", success = 0, failure = 0, rowerrors = errors };
+            string[] lines = new System.IO.StreamReader(file.InputStream).ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+            char separator = lines[0].Contains(";") ? ';' : ',';
+            string[] columns = lines[0].Split(separator).Select(c => c.Trim().Trim('"').ToLowerInvariant()).ToArray();
+            if (!columns.Contains("name")) return new { error = true, message = "The file has no name column.", success = 0, failure = 0, rowerrors = errors };
+            int added = 0;
+            for (int i = 1; i < lines.Length; i++)
+            {
+                if (lines[i].Trim() == "") continue;
+                string[] cells = lines[i].Split(separator).Select(c => c.Trim().Trim('"')).ToArray();
+                var form = new NameValueCollection();
+                for (int c = 0; c < columns.Length && c < cells.Length; c++)
+                    if (columns[c] == "name" || ClientFields.Contains(columns[c])) form[columns[c]] = cells[c];
+                JsReturnObject answer = SaveClient(0, (form["name"] ?? "").Trim(), form);
+                if (answer.Error) errors.Add(new { rowNumber = i + 1, message = answer.Emsg });
+                else added++;
+            }
+            return new { error = errors.Count > 0, message = errors.Count > 0 ? "Not every row could be imported." : "", success = added, failure = errors.Count, rowerrors = errors };
         }
 
         /// <summary>Adds the users chosen in a list (each as username|||domain).</summary>

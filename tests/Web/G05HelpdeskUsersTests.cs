@@ -78,7 +78,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_user_is_added_edited_and_found_in_the_users_list_but_not_made_an_agent_without_agent_licenses()
+        public void A_user_is_added_edited_imported_and_found_in_the_users_list_but_not_made_an_agent_without_agent_licenses()
         {
             using (HttpClient client = G12Client.Admin(site))
             try
@@ -95,6 +95,12 @@ namespace Tests.Web
                 Assert.Contains("G05 Jane Doe", list);
                 Assert.Contains("jd@example.org", list);
                 Assert.DoesNotContain(">Admin<", list);
+
+                var csv = new MultipartFormDataContent();
+                csv.Add(new StringContent("Name;Email;Company\nG05 Anna;anna@example.org;ACME\n;nobody@example.org;ACME\n"), "importFile", "users.csv");
+                string import = client.PostAsync(Actions + "addcsvusers", csv).Result.Content.ReadAsStringAsync().Result;
+                Assert.Contains("\"success\":1,\"failure\":1,\"rowerrors\":[{\"rowNumber\":3,\"message\":\"Fill in a name.\"}]", import);
+                Assert.Equal("ACME", Convert.ToString(Sql.Scalar(site.Database, "SELECT company FROM htblusers WHERE name = 'G05 Anna'")));
 
                 Assert.Contains("\"Emsg\":\"All your agent licenses are in use.\"", G12Client.Post(client, Actions + "changeuserrole&toagent=1&id=" + user, "teams", ""));
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblagents WHERE userid = @p0", user)));
