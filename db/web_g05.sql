@@ -171,3 +171,42 @@ ALTER TABLE htblautomaticclose ADD message1 nvarchar(max) NOT NULL DEFAULT ''
 GO
 ALTER TABLE htblautomaticclose ADD message2 nvarchar(max) NOT NULL DEFAULT ''
 GO
+-- what a dispatching rule looks for in a mail (type: where, condition: how, text) and what it does (type 1 ticket type,
+-- 2 state, 3 priority, 4 team, 5 agent, 7 follow-up days: typeid), or the events it adds (tasks) with their agents and teams
+CREATE TABLE htblspecialrulesconditions (
+    ruleid int NOT NULL,
+    type int NOT NULL,
+    condition int NOT NULL,
+    text nvarchar(500) NOT NULL DEFAULT ''
+)
+GO
+CREATE TABLE htblspecialrulesactions (
+    ruleid int NOT NULL,
+    type int NOT NULL,
+    typeid int NULL
+)
+GO
+CREATE TABLE htblspecialrulestasks (
+    taskid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ruleid int NOT NULL,
+    typeid int NULL,
+    minutesdelay int NOT NULL DEFAULT 0,
+    minutesrequired int NOT NULL DEFAULT 0,
+    title nvarchar(250) NOT NULL DEFAULT '',
+    description nvarchar(max) NOT NULL DEFAULT '',
+    allday bit NOT NULL DEFAULT 0,
+    showtoteam bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE htblspecialrulestaskagents (
+    ruletaskid int NOT NULL,
+    agentid int NOT NULL,
+    editAllowed bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE htblspecialrulestaskteams (
+    ruletaskid int NOT NULL,
+    TeamID int NOT NULL,
+    editAllowed bit NOT NULL DEFAULT 0
+)
+GO

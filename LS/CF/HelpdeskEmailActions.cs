@@ -14,8 +14,8 @@ namespace LS.CF
 {
     /// <summary>
     /// The actions of the helpdesk e-mail page (configuration/HelpdeskEmail): the e-mail accounts added and changed through
-    /// their dialogs, deleted, the default one; the settings (editsetting); the filters; the order of the dispatching rules and
-    /// their deletion; the e-mail templates; the automatic closing rules added, their times, ticket types and states, their
+    /// their dialogs, deleted, the default one; the settings (editsetting); the filters; the dispatching rules added, changed,
+    /// ordered and deleted; the e-mail templates; the automatic closing rules added, their times, ticket types and states, their
     /// deletion; the connection test of the accounts.
     /// </summary>
     public static class HelpdeskEmailActions
@@ -97,8 +97,19 @@ namespace LS.CF
                         return new JsReturnObject();
                     });
                     break;
+                case "addrule":
+                    if (posted) ConfigActions.Answer(() => SaveRule(0, form));
+                    break;
+                case "editrule":
+                    if (posted) ConfigActions.Answer(() => SaveRule(id, form));
+                    break;
                 case "deleterule":
-                    ConfigActions.Answer(() => ConfigActions.Delete("htblspecialrules", "ruleid", Convert.ToInt32(form["ruleid"] ?? request["id"])));
+                    ConfigActions.Answer(() =>
+                    {
+                        int rule = Convert.ToInt32(form["ruleid"] ?? request["id"]);
+                        ClearRule(rule);
+                        return ConfigActions.Delete("htblspecialrules", "ruleid", rule);
+                    });
                     break;
                 case "autoclosechange":
                     ConfigActions.Answer(() => ChangeClosingTimes(Convert.ToInt32(form["id"]), form));
@@ -212,6 +223,70 @@ namespace LS.CF
                         DB.NewDBParameter("@name", (form["aliasemailname" + alias] ?? "").Trim()), DB.NewDBParameter("@email", email));
             }
             return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>
+        /// Adds a dispatching rule (id 0, last in the order) or changes one: its conditions and actions, numbered from 1 to
+        /// nrofconditions and nrofactions in the add form (conditiontype1...) and repeated under one name in the edit form.
+        /// An action of type 6 adds an event (a task) for the agents and teams listed.
+        /// </summary>
+        private static JsReturnObject SaveRule(int id, NameValueCollection form)
+        {
+            string name = (form["name"] ?? "").Trim();
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            IDbDataParameter[] fields = { DB.NewDBParameter("@name", name), DB.NewDBParameter("@description", form["description"] ?? ""),
+                DB.NewDBParameter("@stop", form["stopdispatching"] != null), DB.NewDBParameter("@id", id) };
+            if (id == 0)
+            {
+                DB.ExecuteNonQuery("INSERT INTO htblspecialrules (name, description, stopdispatching, sortorder) VALUES (@name, @description, @stop, (SELECT COALESCE(MAX(sortorder), 0) + 1 FROM htblspecialrules))", fields);
+                id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ruleid) FROM htblspecialrules"));
+            }
+            else
+            {
+                DB.ExecuteNonQuery("UPDATE htblspecialrules SET name = @name, description = @description, stopdispatching = @stop WHERE ruleid = @id", fields);
+                ClearRule(id);
+            }
+            Func<string, int, string> value = (field, i) =>
+            {
+                string[] values = form.GetValues(field);
+                return form[field + (i + 1)] ?? (values != null && i < values.Length ? values[i] : null);
+            };
+            Func<string, int, int> number = (field, i) => { int n; return int.TryParse(value(field, i), out n) ? n : 0; };
+            Func<string, string, int> count = (counter, field) => Math.Max(number(counter, 0), (form.GetValues(field) ?? new string[0]).Length);
+            for (int i = 0; i < count("nrofconditions", "conditiontype"); i++)
+                if (value("conditiontype", i) != null)
+                    DB.ExecuteNonQuery("INSERT INTO htblspecialrulesconditions (ruleid, type, condition, text) VALUES (@id, @type, @condition, @text)", DB.NewDBParameter("@id", id),
+                        DB.NewDBParameter("@type", number("conditiontype", i)), DB.NewDBParameter("@condition", number("conditioncondition", i)), DB.NewDBParameter("@text", value("conditiontext", i) ?? ""));
+            for (int i = 0; i < count("nrofactions", "actiontype"); i++)
+            {
+                int type = number("actiontype", i);
+                if (type == 0) continue;
+                if (type != 6)
+                {
+                    DB.ExecuteNonQuery("INSERT INTO htblspecialrulesactions (ruleid, type, typeid) VALUES (@id, @type, @typeid)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@type", type),
+                        DB.NewDBParameter("@typeid", type == 7 ? number("followupdays", i) : number("actionaction", i)));
+                    continue;
+                }
+                DB.ExecuteNonQuery(@"INSERT INTO htblspecialrulestasks (ruleid, typeid, minutesdelay, minutesrequired, title, description, allday, showtoteam)
+                    VALUES (@id, @type, @delay, @required, @title, @description, @allday, @showtoteam)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@type", number("tasktypeselect", i)),
+                    DB.NewDBParameter("@delay", number("taskdelay", i)), DB.NewDBParameter("@required", number("taskrequired", i)), DB.NewDBParameter("@title", value("tasktitle", i) ?? ""),
+                    DB.NewDBParameter("@description", value("taskdescription", i) ?? ""), DB.NewDBParameter("@allday", value("allday", i) == "on" || value("allday", i) == "1"),
+                    DB.NewDBParameter("@showtoteam", value("showtoteam", i) == "on" || value("showtoteam", i) == "1"));
+                int task = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(taskid) FROM htblspecialrulestasks"));
+                foreach (int agent in HelpdeskUsersActions.Ids(value("agents", i)))
+                    DB.ExecuteNonQuery("INSERT INTO htblspecialrulestaskagents (ruletaskid, agentid) VALUES (@task, @agent)", DB.NewDBParameter("@task", task), DB.NewDBParameter("@agent", agent));
+                foreach (int team in HelpdeskUsersActions.Ids(value("teams", i)))
+                    DB.ExecuteNonQuery("INSERT INTO htblspecialrulestaskteams (ruletaskid, TeamID) VALUES (@task, @team)", DB.NewDBParameter("@task", task), DB.NewDBParameter("@team", team));
+            }
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+        }
+
+        private static void ClearRule(int id)
+        {
+            foreach (string table in new[] { "htblspecialrulestaskagents", "htblspecialrulestaskteams" })
+                DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE ruletaskid IN (SELECT taskid FROM htblspecialrulestasks WHERE ruleid = @id)", DB.NewDBParameter("@id", id));
+            foreach (string table in new[] { "htblspecialrulestasks", "htblspecialrulesactions", "htblspecialrulesconditions" })
+                DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE ruleid = @id", DB.NewDBParameter("@id", id));
         }
 
         /// <summary>Adds an e-mail template (id 0) or changes one: its text, reply and the ticket types, states and priorities it is sent for.</summary>

@@ -123,6 +123,39 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_dispatching_rule_keeps_its_conditions_actions_and_events_until_it_is_changed_or_deleted()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", ""));
+                G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", "G05 Printers", "description", "G05 printer mail", "nrofconditions", "1",
+                    "conditiontype1", "1", "conditioncondition1", "2", "conditiontext1", "printer", "nrofactions", "2", "actiontype1", "3", "actionaction1", "2",
+                    "actiontype2", "6", "tasktitle2", "G05 Check the printer", "teams2", "");
+                string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Printers'"));
+                string form = client.GetStringAsync(Actions + "editrule&id=" + rule).Result;
+                Assert.Contains("value=\"printer\"", form);
+                Assert.Contains("G05 Check the printer", form);
+                Assert.Contains("G05 printer mail", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+
+                G12Client.Post(client, Actions + "editrule&id=" + rule, "__VIEWSTATE", "", "name", "G05 Printers", "nrofconditions", "2", "conditiontype", "1", "conditioncondition", "2",
+                    "conditiontext", "printer", "conditiontype", "3", "conditioncondition", "1", "conditiontext", "toner", "nrofactions", "0");
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulesconditions WHERE ruleid = @p0", rule)));
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulestasks WHERE ruleid = @p0", rule)));
+                G12Client.Post(client, Actions + "deleterule", "ruleid", rule);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulesconditions WHERE ruleid = @p0", rule)));
+                Assert.DoesNotContain("G05 printer mail", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrulesconditions WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrulesactions WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrulestasks WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrules WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
         public void The_connection_test_keeps_what_each_mail_server_answered_or_why_none_did()
         {
             int closed = FreePort(), smtp = FreePort();
