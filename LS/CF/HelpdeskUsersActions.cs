@@ -10,7 +10,8 @@ namespace LS.CF
 {
     /// <summary>
     /// The actions of the helpdesk users page (configuration/HelpdeskUsers): its dialogs posted back (addteam, alterteamstypes,
-    /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers)
+    /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers,
+    /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets)
     /// and what its script posts (teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
     /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
     /// </summary>
@@ -80,6 +81,36 @@ namespace LS.CF
                     break;
                 case "changeuserrole":
                     ConfigActions.Answer(() => ChangeUserRole(id, request["toagent"] == "1", form["teams"], form["leaders"]));
+                    break;
+                case "copyfromagent":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        int source = Convert.ToInt32(form["agentselect"]);
+                        DataTable teams = DB.ExecuteDataset("SELECT teamid, webroleid FROM htblagentteam WHERE agentid = @agent", DB.NewDBParameter("@agent", source));
+                        foreach (int user in Ids(form["id"] ?? request["id"]))
+                        {
+                            int agent = AgentId(user);
+                            if (agent == 0 || agent == source) continue;
+                            SetTeams(agent, string.Join(",", teams.Rows.Cast<DataRow>().Select(r => r["teamid"])),
+                                string.Join(",", teams.Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r["webroleid"]) == 2).Select(r => r["teamid"])));
+                            DB.ExecuteNonQuery("DELETE FROM htblagentconfig WHERE agentid = @agent", DB.NewDBParameter("@agent", agent));
+                            DB.ExecuteNonQuery(@"INSERT INTO htblagentconfig (agentid, emailonassigned, emailonagentupdate, emailonclientupdate, emailonstatechange)
+                                SELECT @agent, emailonassigned, emailonagentupdate, emailonclientupdate, emailonstatechange FROM htblagentconfig WHERE agentid = @source",
+                                DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@source", source));
+                        }
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "transferfromagent":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        int source = Convert.ToInt32(form["agentselect"]), agent = AgentId(Convert.ToInt32(form["id"] ?? request["id"]));
+                        if (agent == 0 || agent == source) return ConfigActions.Failed("Select another agent.");
+                        // the tickets, subscriptions, default agent of ticket types and dispatching rules' events of the agent
+                        foreach (string table in new[] { "htblticket", "htblticketsubscribers", "htbltickettypes", "htblspecialrulestaskagents" })
+                            DB.ExecuteNonQuery("UPDATE " + table + " SET agentid = @agent WHERE agentid = @source", DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@source", source));
+                        return new JsReturnObject();
+                    });
                     break;
                 case "agentactivity":
                     ConfigActions.Answer(() =>

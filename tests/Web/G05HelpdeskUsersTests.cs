@@ -78,6 +78,44 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_agent_gets_another_agents_teams_by_a_copy_and_his_tickets_by_a_transfer()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g05a', 'G05', 'G05 Ann')");
+                Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g05b', 'G05', 'G05 Bob')");
+                Sql.Execute(site.Database, "INSERT INTO htblagents (userid) SELECT userid FROM htblusers WHERE userdomain = 'G05'");
+                Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G05 Desk')");
+                string ann = Agent("G05 Ann"), bob = Agent("G05 Bob"), bobUser = Convert.ToString(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE name = 'G05 Bob'"));
+                string team = Convert.ToString(Sql.Scalar(site.Database, "SELECT teamid FROM htblteams WHERE teamname = 'G05 Desk'"));
+                Sql.Execute(site.Database, "INSERT INTO htblagentteam (agentid, teamid, webroleid) VALUES (@p0, @p1, 2)", ann, team);
+                Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, agentid, subject) VALUES (2, @p0, 'G05 ticket')", ann);
+                Assert.Contains("G05 Ann", client.GetStringAsync(Actions + "copyfromagent&id=" + bobUser).Result);
+
+                G12Client.Post(client, Actions + "copyfromagent", "__VIEWSTATE", "", "agentselect", ann, "id", bobUser);
+                Assert.Equal("2", Convert.ToString(Sql.Scalar(site.Database, "SELECT webroleid FROM htblagentteam WHERE agentid = @p0 AND teamid = @p1", bob, team)));
+                Assert.Contains("\"Emsg\":\"Select another agent.\"", G12Client.Post(client, Actions + "transferfromagent", "__VIEWSTATE", "", "agentselect", bob, "id", bobUser));
+                G12Client.Post(client, Actions + "transferfromagent", "__VIEWSTATE", "", "agentselect", ann, "id", bobUser);
+                Assert.Equal(bob, Convert.ToString(Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE subject = 'G05 ticket'")));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticket WHERE subject = 'G05 ticket'");
+                Sql.Execute(site.Database, "DELETE FROM htblagentteam WHERE teamid IN (SELECT teamid FROM htblteams WHERE teamname = 'G05 Desk')");
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamname = 'G05 Desk'");
+                Sql.Execute(site.Database, "DELETE FROM htblagentconfig WHERE agentid IN (SELECT agentid FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE userdomain = 'G05')");
+                Sql.Execute(site.Database, "DELETE FROM htblagents WHERE userid IN (SELECT userid FROM htblusers WHERE userdomain = 'G05')");
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE userdomain = 'G05'");
+            }
+        }
+
+        private string Agent(string name)
+        {
+            return Convert.ToString(Sql.Scalar(site.Database, "SELECT agentid FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblusers.name = @p0", name));
+        }
+
+        [Fact]
         public void A_user_is_added_edited_imported_and_found_in_the_users_list_but_not_made_an_agent_without_agent_licenses()
         {
             using (HttpClient client = G12Client.Admin(site))
