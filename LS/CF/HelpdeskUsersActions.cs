@@ -10,9 +10,10 @@ namespace LS.CF
 {
     /// <summary>
     /// The actions of the helpdesk users page (configuration/HelpdeskUsers): its dialogs posted back (addteam, alterteamstypes,
-    /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers)
+    /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers,
+    /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets)
     /// and what its script posts (teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
-    /// validateemailrequest, deleteemailrequest). The dialogs' lists come from <see cref="Lists"/>.
+    /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
     /// </summary>
     public static class HelpdeskUsersActions
     {
@@ -81,6 +82,36 @@ namespace LS.CF
                 case "changeuserrole":
                     ConfigActions.Answer(() => ChangeUserRole(id, request["toagent"] == "1", form["teams"], form["leaders"]));
                     break;
+                case "copyfromagent":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        int source = Convert.ToInt32(form["agentselect"]);
+                        DataTable teams = DB.ExecuteDataset("SELECT teamid, webroleid FROM htblagentteam WHERE agentid = @agent", DB.NewDBParameter("@agent", source));
+                        foreach (int user in Ids(form["id"] ?? request["id"]))
+                        {
+                            int agent = AgentId(user);
+                            if (agent == 0 || agent == source) continue;
+                            SetTeams(agent, string.Join(",", teams.Rows.Cast<DataRow>().Select(r => r["teamid"])),
+                                string.Join(",", teams.Rows.Cast<DataRow>().Where(r => Convert.ToInt32(r["webroleid"]) == 2).Select(r => r["teamid"])));
+                            DB.ExecuteNonQuery("DELETE FROM htblagentconfig WHERE agentid = @agent", DB.NewDBParameter("@agent", agent));
+                            DB.ExecuteNonQuery(@"INSERT INTO htblagentconfig (agentid, emailonassigned, emailonagentupdate, emailonclientupdate, emailonstatechange)
+                                SELECT @agent, emailonassigned, emailonagentupdate, emailonclientupdate, emailonstatechange FROM htblagentconfig WHERE agentid = @source",
+                                DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@source", source));
+                        }
+                        return new JsReturnObject();
+                    });
+                    break;
+                case "transferfromagent":
+                    if (posted) ConfigActions.Answer(() =>
+                    {
+                        int source = Convert.ToInt32(form["agentselect"]), agent = AgentId(Convert.ToInt32(form["id"] ?? request["id"]));
+                        if (agent == 0 || agent == source) return ConfigActions.Failed("Select another agent.");
+                        // the tickets, subscriptions, default agent of ticket types and dispatching rules' events of the agent
+                        foreach (string table in new[] { "htblticket", "htblticketsubscribers", "htbltickettypes", "htblspecialrulestaskagents" })
+                            DB.ExecuteNonQuery("UPDATE " + table + " SET agentid = @agent WHERE agentid = @source", DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@source", source));
+                        return new JsReturnObject();
+                    });
+                    break;
                 case "agentactivity":
                     ConfigActions.Answer(() =>
                     {
@@ -90,6 +121,10 @@ namespace LS.CF
                         DB.ExecuteNonQuery("UPDATE htblagents SET active = @active WHERE userid = @id", DB.NewDBParameter("@active", active), DB.NewDBParameter("@id", id));
                         return new JsReturnObject();
                     });
+                    break;
+                case "addcsvusers":
+                    HttpContext.Current.Response.Clear();
+                    HttpContext.Current.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(ImportUsers(request.Files["importFile"])));
                     break;
                 case "validateemailrequest":
                     ConfigActions.Answer(() =>
@@ -186,6 +221,34 @@ namespace LS.CF
             }
             if (id > 0 && form["teams"] != null && AgentId(id) > 0) SetTeams(AgentId(id), form["teams"], form["leaders"]);
             return ConfigActions.Row(id, HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(form["email"] ?? ""));
+        }
+
+        /// <summary>
+        /// Imports users from a CSV file whose first row names its columns (name and any of the user's details, as the add user
+        /// form names them): a row without a name is refused with its number; the answer counts the users added and refused.
+        /// </summary>
+        private static object ImportUsers(HttpPostedFile file)
+        {
+            var errors = new System.Collections.Generic.List<object>();
+            if (file == null || !file.FileName.EndsWith(".csv", StringComparison.OrdinalIgnoreCase))
+                return new { error = true, message = "Only .CSV files are accepted.", success = 0, failure = 0, rowerrors = errors };
+            string[] lines = new System.IO.StreamReader(file.InputStream).ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+            char separator = lines[0].Contains(";") ? ';' : ',';
+            string[] columns = lines[0].Split(separator).Select(c => c.Trim().Trim('"').ToLowerInvariant()).ToArray();
+            if (!columns.Contains("name")) return new { error = true, message = "The file has no name column.", success = 0, failure = 0, rowerrors = errors };
+            int added = 0;
+            for (int i = 1; i < lines.Length; i++)
+            {
+                if (lines[i].Trim() == "") continue;
+                string[] cells = lines[i].Split(separator).Select(c => c.Trim().Trim('"')).ToArray();
+                var form = new NameValueCollection();
+                for (int c = 0; c < columns.Length && c < cells.Length; c++)
+                    if (columns[c] == "name" || ClientFields.Contains(columns[c])) form[columns[c]] = cells[c];
+                JsReturnObject answer = SaveClient(0, (form["name"] ?? "").Trim(), form);
+                if (answer.Error) errors.Add(new { rowNumber = i + 1, message = answer.Emsg });
+                else added++;
+            }
+            return new { error = errors.Count > 0, message = errors.Count > 0 ? "Not every row could be imported." : "", success = added, failure = errors.Count, rowerrors = errors };
         }
 
         /// <summary>Adds the users chosen in a list (each as username|||domain).</summary>

@@ -1,0 +1,198 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Diagnostics;
+using System.Threading;
+using Xunit;
+
+namespace Tests.Web
+{
+    [Collection("Web")]
+    public class G05HelpdeskEmailTests
+    {
+        private const string Actions = "configuration/HelpdeskEmail/HelpdeskEmailActions.aspx?action=";
+        private readonly WebConsole site;
+
+        public G05HelpdeskEmailTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void An_email_account_is_added_with_its_alias_changed_keeping_its_password_and_deleted_and_one_without_an_address_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                Assert.Contains("<div id=\"navigationLeft\">", page);
+                Assert.Contains("<title>Helpdesk E-mail Settings | Configuration</title>", page);
+                Assert.Contains("name=\"mailserver\"", client.GetStringAsync(Actions + "addemailaccount").Result);
+
+                Assert.Contains("\"Emsg\":\"Fill in an e-mail address.\"", G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Desk", "address", ""));
+                G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Desk", "address", "desk@example.org", "mailserver", "pop.example.org",
+                    "username", "desk", "password", "secret", "aliasteller", "0", "aliasemail0", "support@example.org", "aliasemailname0", "Support");
+                string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Desk'"));
+                Assert.Contains("value=\"support@example.org\"", client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result);
+
+                G12Client.Post(client, Actions + "editemailaccount&id=" + account, "__VIEWSTATE", "", "displayname2", "G05 Service desk", "address2", "desk@example.org",
+                    "mailserver2", "imap.example.org", "protocol3", "1", "password3", "");
+                string form = client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result;
+                Assert.Contains("value=\"G05 Service desk\"", form);
+                Assert.Contains("value=\"imap.example.org\"", form);
+                Assert.Equal("secret", Convert.ToString(Sql.Scalar(site.Database, "SELECT passwordincoming FROM htblemailaccounts WHERE accountid = @p0", account)));
+                Assert.Contains("G05 Service desk", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+
+                G12Client.Post(client, Actions + "deleteemailaccount", "accountid", account);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblemailaccountaliases WHERE accountid = @p0", account)));
+                Assert.DoesNotContain("G05 Service desk", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccountaliases WHERE accountid IN (SELECT accountid FROM htblemailaccounts WHERE displayname LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void A_setting_and_a_filter_are_kept_and_shown_again_and_a_field_that_is_no_setting_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string prefix = Convert.ToString(Sql.Scalar(site.Database, "SELECT emailprefix FROM htblhdsetup"));
+                try
+                {
+                    G12Client.Post(client, Actions + "editsetting&field=emailprefix", "value", "G05");
+                    Assert.Contains("\"Emsg\":\"Nothing to change.\"", G12Client.Post(client, Actions + "editsetting&field=disablehelpdesk", "value", "true"));
+                    Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "editsetting&field=timeout", "value", "soon"));
+                    string filter = Convert.ToString(G12Client.Post(client, Actions + "addfilter&type=1"));
+                    string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(filterid) FROM htblemailfilters"));
+                    Assert.Contains("\"AddedRows\":[[" + id + "]]", filter);
+                    G12Client.Post(client, Actions + "editfilter&id=" + id, "filter", "{\"filter\":\"G05 Out of office\"}");
+
+                    string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                    Assert.Contains("value=\"G05\"", page);
+                    Assert.Contains("G05 Out of office", page);
+                    G12Client.Post(client, Actions + "deletefilter&id=" + id);
+                    Assert.DoesNotContain("G05 Out of office", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "UPDATE htblhdsetup SET emailprefix = @p0", prefix);
+                    Sql.Execute(site.Database, "DELETE FROM htblemailfilters WHERE filter LIKE 'G05 %' OR filter = ''");
+                }
+            }
+        }
+
+        [Fact]
+        public void An_email_template_and_a_closing_rule_are_listed_with_the_ticket_types_states_and_priorities_they_are_for()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                string type = Convert.ToString(Sql.Scalar(site.Database, "SELECT MIN(tickettypeid) FROM htbltickettypes"));
+                string typeName = Convert.ToString(Sql.Scalar(site.Database, "SELECT typename FROM htbltickettypes WHERE tickettypeid = @p0", type));
+                string state = Convert.ToString(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblticketstates WHERE statename = 'Open'"));
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", ""));
+                G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", "G05 Welcome", "subject", "Hi", "templatetext", "Hello", "enabled", "on",
+                    "autoreplyoptions", "1", "showntypes", type, "shownstates", state);
+                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "x"));
+                G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3", "time1b", "1", "time2a", "5", "time2b", "1",
+                    "time3a", "36", "time3b", "0", "selectedactypes", type);
+                string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Stale'"));
+                G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state);
+
+                string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                string template = page.Substring(page.IndexOf("G05 Welcome"));
+                Assert.Contains("Public reply", template.Substring(0, template.IndexOf("</tr>")));
+                Assert.Contains(">Open<", template.Substring(0, template.IndexOf("</tr>")));
+                string closing = page.Substring(page.IndexOf("G05 Stale"));
+                Assert.Contains(">" + typeName + "<", closing.Substring(0, closing.IndexOf("</tr>")));
+                Assert.Contains("value=\"36\"", closing.Substring(0, closing.IndexOf("</tr>")));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplatestickettypes WHERE templateid IN (SELECT templateid FROM htblemailtemplates WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplatesticketstates WHERE templateid IN (SELECT templateid FROM htblemailtemplates WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplates WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticclosetickettypes WHERE autocloseid IN (SELECT autocloseid FROM htblautomaticclose WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticcloseticketstates WHERE autocloseid IN (SELECT autocloseid FROM htblautomaticclose WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticclose WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void A_dispatching_rule_keeps_its_conditions_actions_and_events_until_it_is_changed_or_deleted()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", ""));
+                G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", "G05 Printers", "description", "G05 printer mail", "nrofconditions", "1",
+                    "conditiontype1", "1", "conditioncondition1", "2", "conditiontext1", "printer", "nrofactions", "2", "actiontype1", "3", "actionaction1", "2",
+                    "actiontype2", "6", "tasktitle2", "G05 Check the printer", "teams2", "");
+                string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Printers'"));
+                string form = client.GetStringAsync(Actions + "editrule&id=" + rule).Result;
+                Assert.Contains("value=\"printer\"", form);
+                Assert.Contains("G05 Check the printer", form);
+                Assert.Contains("G05 printer mail", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+
+                G12Client.Post(client, Actions + "editrule&id=" + rule, "__VIEWSTATE", "", "name", "G05 Printers", "nrofconditions", "2", "conditiontype", "1", "conditioncondition", "2",
+                    "conditiontext", "printer", "conditiontype", "3", "conditioncondition", "1", "conditiontext", "toner", "nrofactions", "0");
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulesconditions WHERE ruleid = @p0", rule)));
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulestasks WHERE ruleid = @p0", rule)));
+                G12Client.Post(client, Actions + "deleterule", "ruleid", rule);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulesconditions WHERE ruleid = @p0", rule)));
+                Assert.DoesNotContain("G05 printer mail", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrulesconditions WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrulesactions WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrulestasks WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrules WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void The_connection_test_keeps_what_each_mail_server_answered_or_why_none_did()
+        {
+            int closed = FreePort(), smtp = FreePort();
+            // an SMTP server from Debian's python3 (its smtpd module) stands for the outgoing server
+            var start = new ProcessStartInfo("python3", "-W ignore -m smtpd -n -c DebuggingServer 127.0.0.1:" + smtp) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process server = Process.Start(start))
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                for (int i = 0; i < 50 && !Listening(smtp); i++) Thread.Sleep(100);
+                G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Test", "address", "test@example.org", "mailserver", "127.0.0.1",
+                    "serverport", closed.ToString(), "SMTPserver", "127.0.0.1", "SMTPport", smtp.ToString());
+                G12Client.Post(client, Actions + "testEmailSettings");
+                string answer = G12Client.Post(client, Actions + "testemailaccounts");
+                string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Test'"));
+                Assert.Contains("[" + account + ",\"G05 Test\",\"Connection refused\",\"OK: 220 ", answer);
+            }
+            finally
+            {
+                server.Kill();
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static bool Listening(int port)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return true; }
+            catch (SocketException) { return false; }
+        }
+    }
+}
