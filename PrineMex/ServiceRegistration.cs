@@ -207,6 +207,16 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IDL.Recognition.ISystemRecognitionQueueRepository, PrineMex.DL.Recognition.SystemRecognitionQueueRepository>();
             services.AddSingleton<ICleanup, DatabaseCleanup>();
             services.AddSingleton<CleanUpJob>();
+            // svc-computer
+            services.AddSingleton<IRegistryScanning, RegistryScanner>();
+            services.AddSingleton<IFileVersionRepository, FileVersionRepository>();
+            services.AddSingleton<ISectionScanner, FileVersionScanner>();
+            services.AddSingleton<Ralvorix.IScanning.Windows.FirewallScanning.IFirewallManager, Ralvorix.IScanning.Windows.FirewallScanning.FirewallManager>();
+            services.AddSingleton<IFirewallScanning, FirewallScanning>();
+            services.AddSingleton<IWorkgroupScanning, WorkgroupScanner>();
+            services.AddSingleton<WorkgroupScanningJob>();
+            services.AddSingleton<IUserScanning, UserScanning>();
+            services.AddSingleton<UserScanningJob>();
             // the upgrade actions, in the order of their upgrades
             services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.PrefillRecognition>();
             services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.CheckNegotiatedTerms>();

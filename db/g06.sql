@@ -19,7 +19,7 @@ CREATE TABLE tsysASDomains (
     ErrorText nvarchar(500) NULL
 )
 GO
-CREATE TABLE tsysWorkgroups (
+CREATE TABLE tsysASWorkgroups (
     WorkgroupID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Servername nvarchar(150) NOT NULL,
     Workgroup nvarchar(150) NOT NULL,

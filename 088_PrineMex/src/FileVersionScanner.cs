@@ -2,7 +2,7 @@
  * Reconciles the stored file records of one scanned computer with the configured list of file
  * paths. Each configured path is expanded with that computer's program files and Windows folders,
  * matched case-insensitively against stored rows, and read through a WMI CIM_Datafile query.
- * FileScan drives the work in a fixed order: it removes duplicate stored rows, adds rows for new
+ * ScanSection drives the work in a fixed order: it removes duplicate stored rows, adds rows for new
  * paths, refreshes matched rows and deletes rows whose path left the configuration, saving each
  * row on its own. ExpandPath and the WMI path escaping are shared with the Internet Explorer
  * check, which only asks whether a file exists.
@@ -60,7 +60,7 @@ internal sealed class FileVersionScanner : ISectionScanner
   /// configured. Any exception from the database or path work goes to HandleConnectionError
   /// instead, and an asset that fails OkToScan is left untouched.
   /// </summary>
-  public void FileScan(ScanningAsset scanningAsset, string oms, IDbConnection connection)
+  public void ScanSection(ScanningAsset scanningAsset, string oms, IDbConnection connection)
   {
     //Only scan if scan is successfull
     if (!scanningAsset.OkToScan(oms))

@@ -36,6 +36,7 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Threading.Tasks;
 using Ralvorix.Scanning;
+using PrineMex;
 
 [SuppressMessage("ReSharper", "IdentifierTypo")]
 internal sealed class WorkgroupScanner : IWorkgroupScanning

@@ -16,7 +16,7 @@ namespace LS.CF
     internal class ScanningTarget
     {
         /// <summary>The tables of the scanning targets.</summary>
-        internal static readonly string[] Tables = { "tsysASDomains", "tsysWorkgroups", "tsysIPScanRanges", "tsysAssetGroupScan", "tsysAdsischedule", "tsysUserschedule", "tsyslogschedule" };
+        internal static readonly string[] Tables = { "tsysASDomains", "tsysASWorkgroups", "tsysIPScanRanges", "tsysAssetGroupScan", "tsysAdsischedule", "tsysUserschedule", "tsyslogschedule" };
 
         /// <summary>The fields of the edit form (ScanningServerActions.aspx, actEditScanTarget), each a column of <see cref="Information"/>.</summary>
         private static readonly string[] FormFields =
@@ -65,7 +65,7 @@ namespace LS.CF
             switch (type)
             {
                 case ScanningTargetType.ActiveScanning: return "tsysASDomains";
-                case ScanningTargetType.Workgroup: return "tsysWorkgroups";
+                case ScanningTargetType.Workgroup: return "tsysASWorkgroups";
                 case ScanningTargetType.IPRange: return "tsysIPScanRanges";
                 case ScanningTargetType.AssetGroup:
                 case ScanningTargetType.AssetType:

@@ -62,7 +62,7 @@ namespace LS.CF
 
             Add(table, "SELECT AsDomainId, Domainname, Netbiosname, Description, Enabled, ScanNow, LastScanned, ErrorText FROM tsysASDomains WHERE Servername = @server",
                 row => ScanningTargetType.ActiveScanning, row => row["Domainname"] + " (" + row["Netbiosname"] + ")", parameters);
-            Add(table, "SELECT Workgroup, Description, Enabled, ScanNow, LastScanned, ErrorText FROM tsysWorkgroups WHERE Servername = @server",
+            Add(table, "SELECT Workgroup, Description, Enabled, ScanNow, LastScanned, ErrorText FROM tsysASWorkgroups WHERE Servername = @server",
                 row => ScanningTargetType.Workgroup, row => row["Workgroup"].ToString(), parameters);
             Add(table, "SELECT IprangeID, Ipstart, Ipend, Description, Enabled, ScanNow, LastScanned FROM tsysIPScanRanges WHERE Servername = @server",
                 row => ScanningTargetType.IPRange, row => row["Ipstart"] + " - " + row["Ipend"], parameters);

@@ -89,6 +89,7 @@ namespace PrineMex.BL
                     }
 
                     DateTime start = dateTimeService.GetDatabaseDateTime();
+                    asset.WmiInfo.OpenRegistry();
                     wmi.GetWindowsVersion(asset, conn, LogSection.Scanning);
                     asset = InitAsset(asset, conn);
                     foreach (var section in Sections())
@@ -99,6 +100,7 @@ namespace PrineMex.BL
                         }
                     }
 
+                    DiContainer.GetInstance<IHypervScanning>().ScanHyperV(asset, conn);
                     WriteLastSeen(asset, conn);
                     WriteScannedBy(asset, conn);
                 }
@@ -113,8 +115,11 @@ namespace PrineMex.BL
         /// The sections of a computer scan by their name (the scan's section names, as an agent's
         /// file names them).
         /// </summary>
-        private System.Collections.Generic.Dictionary<string, Action<ScanningAsset, string, IDbConnection>> Sections() => new System.Collections.Generic.Dictionary<string, Action<ScanningAsset, string, IDbConnection>>
+        private System.Collections.Generic.Dictionary<string, Action<ScanningAsset, string, IDbConnection>> Sections()
         {
+            var registry = DiContainer.GetInstance<IRegistryScanning>();
+            return new System.Collections.Generic.Dictionary<string, Action<ScanningAsset, string, IDbConnection>>
+            {
             ["OS"] = wmi.LSOperatingSystem, ["COMPSYSTEM"] = wmi.LSCompSystem, ["COMPSYSPROD"] = wmi.LSCompsysprod, ["BIOS"] = wmi.LSBios,
             ["BASEBOARD"] = wmi.LSBaseboard, ["PROCESSOR"] = wmi.LSProcessor, ["MEMORY"] = wmi.LSMemory, ["MEMORYARRAY"] = wmi.LSMemoryArray,
             ["SYSTEMENCLOSURE"] = wmi.LSSystemEnclosure, ["HARDDISK"] = wmi.LSHarddisk, ["DISKPARTITION"] = wmi.LSDiskPartition, ["VOLUME"] = wmi.LSVolume,
@@ -128,8 +133,12 @@ namespace PrineMex.BL
             ["POINTING"] = wmi.LSPointingDevice, ["KEYBOARD"] = wmi.LSKeyboard, ["INFRARED"] = wmi.LSInfraredDevice, ["ONBOARDDEVICE"] = wmi.LSOnBoardDevice,
             ["BUS"] = wmi.LSBus, ["PAGEFILE"] = wmi.LSPageFile, ["OSRECOVERY"] = wmi.LSOSRecoveryConfiguration, ["BOOTCONFIG"] = wmi.LSBootconfiguration,
             ["QUICKFIX"] = wmi.LSQuickFixEngineering, ["ENVIRONMENT"] = wmi.LSEnvironment, ["DISPLAYCONF"] = wmi.LSDisplayconf, ["DISPLAYCONTRCONF"] = wmi.LSDisplaycontrconf,
-            ["ENCRYPTABLEVOLUME"] = wmi.GetWmiEncryptableVolume, ["TPM"] = wmi.GetWmiTpm, ["ANTIVIRUS"] = wmi.GetWmiAntivirus, ["WINSAT"] = wmi.GetWmiWinSat
-        };
+            ["ENCRYPTABLEVOLUME"] = wmi.GetWmiEncryptableVolume, ["TPM"] = wmi.GetWmiTpm, ["ANTIVIRUS"] = wmi.GetWmiAntivirus, ["WINSAT"] = wmi.GetWmiWinSat,
+            ["REGISTRY"] = registry.LSRegistry, ["MAPPEDDRIVES"] = registry.LSMappeddrives, ["IEACTIVEX"] = registry.LSIEActiveX, ["IEEXT"] = registry.LSIEExtensions,
+            ["IEBARS"] = registry.LSIEBars, ["IEBHO"] = registry.LSIEBHO, ["FILES"] = DiContainer.GetInstance<ISectionScanner>().ScanSection,
+            ["FIREWALLRULES"] = DiContainer.GetInstance<IFirewallScanning>().LsFirewallRules, ["MONITOR"] = DiContainer.GetInstance<IMonitorScanner>().ScanSection
+            };
+        }
 
         /// <summary>
         /// Connects root\cimv2 of the asset (its address, else its name); the connected scope is

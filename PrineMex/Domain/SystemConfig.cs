@@ -18,6 +18,8 @@ namespace PrineMex.Domain
         public bool IsExtendedDisplayScanningEnabled { get; set; }
         /// <summary>Whether the cleanup leaves SQL Server's log files as they are.</summary>
         public bool DoNotShrinkLogFiles { get; set; }
+        /// <summary>The UDP port of wake-on-LAN packets (tsysConfig.wolport).</summary>
+        public int WolPort { get; set; }
         /// <summary>The newest LsPush version; a scan by an older one is flagged on its asset.</summary>
         public string LatestLsPushVersion { get; set; }
     }

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace PrineMex.Win32
 {
-    public static class Winapi
+    public static partial class Winapi
     {
         private enum NetSetupJoinStatus
         {
@@ -21,7 +21,7 @@ namespace PrineMex.Win32
         private static extern int NetGetJoinInformation(string server, out IntPtr domain, out NetSetupJoinStatus status);
 
         [DllImport("netapi32.dll")]
-        private static extern int NetApiBufferFree(IntPtr buffer);
+        public static extern int NetApiBufferFree(IntPtr buffer);
 
         /// <summary>
         /// The NetBIOS name of the domain this machine is joined to; empty when it is in a

@@ -11,5 +11,10 @@ namespace Ralvorix.Scanning
         {
             return new ScanningAsset();
         }
+
+        public T Create<T>() where T : ScanningAsset, new()
+        {
+            return new T();
+        }
     }
 }

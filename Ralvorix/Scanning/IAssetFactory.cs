@@ -5,5 +5,6 @@ namespace Ralvorix.Scanning
     public interface IAssetFactory
     {
         ScanningAsset Create();
+        T Create<T>() where T : ScanningAsset, new();
     }
 }

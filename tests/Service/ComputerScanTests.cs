@@ -101,5 +101,66 @@ namespace Tests.Service
                 Assert.Null(Row("SELECT ErrorID FROM tblerrors"));
             }
         }
+    
+
+        /// <summary>
+        /// The workgroup scan begins behind the licence check: without a licence a due workgroup
+        /// is neither listed nor stamped.
+        /// </summary>
+        [Fact]
+        public void WorkgroupScanningJobLeavesADueWorkgroupWithoutALicence()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysASWorkgroups (Servername, Workgroup, ScanNow) VALUES ('scan01', 'WORKGROUP', 1)");
+
+                provider.GetRequiredService<WorkgroupScanningJob>().Execute(new JobExecutionResultEventArgs());
+
+                DataRow workgroup = Row("SELECT ScanNow, LastScanned FROM tsysASWorkgroups");
+                Assert.True(Convert.ToBoolean(workgroup["ScanNow"]));
+                Assert.Equal(DBNull.Value, workgroup["LastScanned"]);
+                Assert.Equal(0, provider.GetRequiredService<PrineMex.Queue.IComputerWaitQueue>().Count);
+            }
+        }
+
+        /// <summary>
+        /// A due user-path schedule is run: the directory's users can't be imported here, so the
+        /// row is stamped with the error and no longer asked for now; a schedule not due is left.
+        /// </summary>
+        [Fact]
+        public void UserScanningJobRunsTheDueUserScheduleAndStampsItsRow()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysUserschedule (Servername, ScanType, ScanTarget, NetbiosDomain, ScanNow) VALUES ('scan01', 2, 'OU=Staff,DC=corp,DC=local', 'corp', 1)");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysUserschedule (Servername, ScanType, ScanTarget, NetbiosDomain, ScanNow, LastScanned, IntervalMinutes) VALUES ('scan01', 2, 'OU=Other,DC=corp,DC=local', 'corp', 0, GETDATE(), 60)");
+
+                provider.GetRequiredService<UserScanningJob>().Execute(new JobExecutionResultEventArgs());
+
+                DataRow due = Row("SELECT ScanNow, LastScanned, ErrorText FROM tsysUserschedule WHERE ScanTarget LIKE 'OU=Staff%'");
+                Assert.False(Convert.ToBoolean(due["ScanNow"]));
+                Assert.NotEqual(DBNull.Value, due["LastScanned"]);
+                Assert.Equal("Could not retrieve NetBIOS domain from DNS corp.local", due["ErrorText"]);
+                Assert.Equal(DBNull.Value, Row("SELECT ErrorText FROM tsysUserschedule WHERE ScanTarget LIKE 'OU=Other%'")["ErrorText"]);
+            }
+        }
+    
+
+        /// <summary>
+        /// The file scan's paths name the machine's folders: the 32-bit program folder is the
+        /// x86 one on a 64-bit machine and the only one otherwise; spaced spellings are the same.
+        /// </summary>
+        [Fact]
+        public void FileScanPathsNameTheMachinesFolders()
+        {
+            var asset = new ScanningAsset { Programfiles = @"c:\program files", ProgramfilesX86 = @"c:\program files (x86)", Windir = @"c:\windows", Is64Bit = true };
+
+            Assert.Equal(@"c:\program files (x86)\app\app.exe", FileVersionScanner.ExpandPath(@"%Program Files (x86)%\App\app.exe", asset));
+            Assert.Equal(@"c:\windows\notepad.exe", FileVersionScanner.ExpandPath(@"%Win Dir%\notepad.exe", asset));
+            asset.Is64Bit = false;
+            Assert.Equal(@"c:\program files\app\app.exe", FileVersionScanner.ExpandPath(@"%ProgramFiles(x86)%\App\app.exe", asset));
+        }
     }
 }

@@ -20,6 +20,8 @@ namespace PrineMex.Domain.Enums
         /// <summary>Found by the passive AssetRadar listener.</summary>
         AssetRadar = 8,
         /// <summary>Found through another asset's scan, as a Hyper-V host's guest.</summary>
-        Indirect = 16
+        Indirect = 16,
+        /// <summary>Found by a workgroup scan.</summary>
+        WorkgroupScan = 512
     }
 }

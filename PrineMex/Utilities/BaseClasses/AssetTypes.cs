@@ -59,6 +59,13 @@ namespace PrineMex.Utilities.BaseClasses
         AzureResourceGroup = 31,
         AWSContainer = 45,
         /// <summary>A guest machine of a Hyper-V host (the type that the asset type exclusions name 92).</summary>
-        VIRTUALMACHINE = 92
+        VIRTUALMACHINE = 92,
+        /// <summary>The device types that AssetClassifier tells from a device's web page or SNMP strings.</summary>
+        ServerGeneral = 32,
+        Handheld = 33,
+        DiskDrive = 34,
+        RemovableMediaDevice = 35,
+        IPSpecialDevice = 36,
+        AVIPControlDevice = 37
     }
 }

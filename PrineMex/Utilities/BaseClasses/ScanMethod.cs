@@ -21,6 +21,8 @@ namespace PrineMex.Utilities.BaseClasses
         NoCredentialsScan,
         ChromeOS,
         EventStream,
-        PerformanceCounters
+        PerformanceCounters,
+        /// <summary>An action asked of one asset (wake-on-LAN).</summary>
+        LSSC
     }
 }

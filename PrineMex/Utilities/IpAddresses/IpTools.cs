@@ -12,6 +12,15 @@ namespace PrineMex.Utilities.IpAddresses
     public static class IpTools
     {
         /// <summary>
+        /// The broadcast address of the address in its subnet; null where either is no IPv4 address.
+        /// </summary>
+        public static IPAddress GetBroadcastAddress(string ipAddress, string subnetMask)
+        {
+            return IPAddress.TryParse(ipAddress, out var address) && IPAddress.TryParse(subnetMask, out var mask) && address.AddressFamily == AddressFamily.InterNetwork && mask.AddressFamily == AddressFamily.InterNetwork
+                ? address.GetBroadcastAddress(mask) : null;
+        }
+
+        /// <summary>
         /// The first IPv4 address that the name resolves to, or empty when it resolves to none.
         /// </summary>
         public static string GetIpAddress(string hostName)

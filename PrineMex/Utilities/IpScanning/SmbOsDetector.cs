@@ -20,8 +20,8 @@ namespace PrineMex.Utilities.IpScanning
         private static readonly byte[] NtlmSignature = Encoding.ASCII.GetBytes("NTLMSSP\0");
 
         /// <summary>
-        /// "ComputerName" and "Domain" from the challenge's target information; empty when the
-        /// host doesn't answer with one.
+        /// "ComputerName" and "Domain" from the challenge's target information, "Version" and
+        /// "Release" from its version; empty when the host doesn't answer with one.
         /// </summary>
         public static Dictionary<string, string> GetHostDetails(IPAddress ipAddress)
         {
@@ -140,6 +140,12 @@ namespace PrineMex.Utilities.IpScanning
             if (start < 0 || BitConverter.ToInt32(answer, start + 8) != 2)
             {
                 return;
+            }
+            if (start + 50 <= answer.Length)
+            {
+                // the Windows version that the challenge carries (major, minor)
+                details["Version"] = answer[start + 48].ToString();
+                details["Release"] = answer[start + 49].ToString();
             }
             var length = BitConverter.ToUInt16(answer, start + 40);
             var i = start + BitConverter.ToInt32(answer, start + 44);
