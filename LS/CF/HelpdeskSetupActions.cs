@@ -67,6 +67,9 @@ namespace LS.CF
                 case "addsla":
                     AddSla(request, ret);
                     break;
+                case "deleteapikey":
+                    DB.ExecuteNonQuery("DELETE FROM tsysApiKeys WHERE keyid = @id", DB.NewDBParameter("@id", Number(request.Form["keyid"])));
+                    break;
                 case "deletedemotickets":
                     const string demo = "SELECT userid FROM htblusers WHERE name LIKE '%(DEMO)%'";
                     DB.ExecuteNonQuery("DELETE FROM htblnotes WHERE ticketid IN (SELECT ticketid FROM htblticket WHERE fromuserid IN (" + demo + "))");
