@@ -10,7 +10,8 @@ namespace LS.CF
 {
     /// <summary>
     /// The actions of the helpdesk users page (configuration/HelpdeskUsers): its dialogs posted back (addteam, alterteamstypes,
-    /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers,
+    /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers and
+    /// addcustomrolemember, addrolemembers (the website access groups chosen),
     /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets)
     /// and what its script posts (teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
     /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
@@ -52,13 +53,17 @@ namespace LS.CF
                     });
                     break;
                 case "changemembers":
+                case "addcustomrolemember":
                     if (posted) ConfigActions.Answer(() =>
                     {
                         string member = (form["customgroup"] ?? "").Trim();
                         if (member == "") return ConfigActions.Failed("Fill in a user or group.");
-                        DB.ExecuteNonQuery("INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (@id, @member)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@member", member));
-                        return ConfigActions.Row(member);
+                        return AddMembers(Convert.ToInt32(request["roleid"] ?? request["id"]), new[] { member });
                     });
+                    break;
+                case "addrolemembers":
+                    if (posted) ConfigActions.Answer(() => AddMembers(Convert.ToInt32(request["roleid"]), Ids(form["groups"]).Select(group =>
+                        Convert.ToString(DB.ExecuteScalar("SELECT Name FROM tsysWebsiteAccessGroups WHERE GroupId = @id", DB.NewDBParameter("@id", group)))).Where(name => name != "")));
                     break;
                 case "deleterolemember":
                     ConfigActions.Answer(() => ConfigActions.Delete("tsysRoleMembers", "RoleMemberID", Convert.ToInt32(form["memberid"] ?? request["memberid"])));
@@ -160,6 +165,19 @@ namespace LS.CF
                     data = DB.ExecuteDataset("SELECT AuthID, AuthDescription, AuthMembers, Info FROM tsysWebRoles ORDER BY AuthID");
                     break;
             }
+        }
+
+        /// <summary>Gives a role to the members (Windows users or groups) that don't hold it yet.</summary>
+        private static JsReturnObject AddMembers(int role, System.Collections.Generic.IEnumerable<string> members)
+        {
+            var answer = new JsReturnObject();
+            foreach (string member in members)
+            {
+                if (DB.ExecuteDataset("SELECT RoleMemberID FROM tsysRoleMembers WHERE RoleID = @id AND Member = @member", DB.NewDBParameter("@id", role), DB.NewDBParameter("@member", member)).Rows.Count > 0) continue;
+                DB.ExecuteNonQuery("INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (@id, @member)", DB.NewDBParameter("@id", role), DB.NewDBParameter("@member", member));
+                answer.AddedRows.Add(new object[] { DB.ExecuteScalar("SELECT MAX(RoleMemberID) FROM tsysRoleMembers"), HttpUtility.HtmlEncode(member) });
+            }
+            return answer;
         }
 
         private static JsReturnObject AddTeam(string name, string color, string typeids)

@@ -59,14 +59,22 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "addpermission", "__VIEWSTATE", "", "name", "G05 Readers", "permission_145", "on");
                 string role = Convert.ToString(Sql.Scalar(site.Database, "SELECT roleid FROM tsysroles WHERE name = 'G05 Readers'"));
                 G12Client.Post(client, Actions + "changepermission&id=" + role, "__VIEWSTATE", "", "name", "G05 Viewers", "permission_143", "on", "permission_9999", "on");
-                string form = client.GetStringAsync(Actions + "changepermission&id=" + role).Result;
+                string form = client.GetStringAsync(Actions + "changepermission&id=" + role).Result, page;
                 Assert.Contains("value=\"G05 Viewers\"", form);
                 Assert.Contains("name=\"permission_143\" checked", form);
                 Assert.DoesNotContain("name=\"permission_145\" checked", form);
                 Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysrolepermissions WHERE roleid = @p0", role)));
 
                 G12Client.Post(client, Actions + "changemembers&id=" + role, "__VIEWSTATE", "", "customgroup", "CORP\\Viewers");
-                Assert.Contains("CORP\\Viewers", client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result);
+                Sql.Execute(site.Database, "INSERT INTO tsysWebsiteAccessGroups (Name) VALUES ('CORP\\G05 Staff')");
+                string group = Convert.ToString(Sql.Scalar(site.Database, "SELECT GroupId FROM tsysWebsiteAccessGroups WHERE Name = 'CORP\\G05 Staff'"));
+                Assert.Contains("\"Emsg\":\"Fill in a user or group.\"", G12Client.Post(client, Actions + "addcustomrolemember&roleid=" + role, "__VIEWSTATE", "", "customgroup", " "));
+                G12Client.Post(client, Actions + "addrolemembers&roleid=" + role, "__VIEWSTATE", "", "groups", group);
+                G12Client.Post(client, Actions + "addrolemembers&roleid=" + role, "__VIEWSTATE", "", "groups", group);
+                page = client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result;
+                Assert.Contains("CORP\\Viewers", page);
+                Assert.Contains("CORP\\G05 Staff", page);
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysRoleMembers WHERE RoleID = @p0", role)));
                 G12Client.Post(client, Actions + "delpermission", "permissionid", role);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysRoleMembers WHERE RoleID = @p0", role)));
                 Assert.DoesNotContain("G05 Viewers", client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result);
@@ -74,6 +82,7 @@ namespace Tests.Web
             finally
             {
                 Sql.Execute(site.Database, "DELETE FROM tsysroles WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM tsysWebsiteAccessGroups WHERE Name = 'CORP\\G05 Staff'");
             }
         }
 
