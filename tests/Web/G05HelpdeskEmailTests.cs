@@ -156,6 +156,42 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_default_account_the_rules_order_and_a_closing_rules_times_are_kept_and_a_time_that_is_no_number_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                foreach (string name in new[] { "G05 First", "G05 Second" })
+                    G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", name, "address", "desk@example.org");
+                string second = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Second'"));
+                G12Client.Post(client, Actions + "changedefaultaccount&accountid=" + second);
+                Assert.Equal(second, Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE [default] = 1")));
+
+                foreach (string name in new[] { "G05 Rule A", "G05 Rule B" })
+                    G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", name);
+                string a = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Rule A'"));
+                string b = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Rule B'"));
+                G12Client.Post(client, Actions + "dispatchingsort", "ids", b + "," + a);
+                string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                Assert.True(page.IndexOf("G05 Rule B") < page.IndexOf("G05 Rule A"));
+
+                G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Idle", "time1a", "1", "time2a", "2", "time3a", "3");
+                string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Idle'"));
+                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "autoclosechange", "id", rule, "time1", "x"));
+                G12Client.Post(client, Actions + "autoclosechange", "id", rule, "time1", "4", "day1", "0", "time2", "5", "day2", "1", "time3", "6", "day3", "1", "mail1", "true");
+                Assert.Equal("4|0|1", Convert.ToString(Sql.Scalar(site.Database, "SELECT time1 || '|' || day1 || '|' || mail1 FROM htblautomaticclose WHERE autocloseid = @p0", rule)));
+                G12Client.Post(client, Actions + "deleteautomaticclose", "autocloseid", rule);
+                Assert.DoesNotContain("G05 Idle", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrules WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticclose WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
         public void The_connection_test_keeps_what_each_mail_server_answered_or_why_none_did()
         {
             int closed = FreePort(), smtp = FreePort();
