@@ -12,7 +12,8 @@ namespace LS.CF
     /// The actions of the helpdesk users page (configuration/HelpdeskUsers): its dialogs posted back (addteam, alterteamstypes,
     /// addpermission, changepermission, addclient, editclientdata, changeteams, addadclients and addlocalclients, changemembers and
     /// addcustomrolemember, addrolemembers (the website access groups chosen),
-    /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets)
+    /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets, a user's
+    /// picture uploaded (uploadhduserimage, shown by tempuserpic until the dialog saves it))
     /// and what its script posts (teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
     /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
     /// </summary>
@@ -127,6 +128,20 @@ namespace LS.CF
                         return new JsReturnObject();
                     });
                     break;
+                case "uploadhduserimage":
+                    if (posted) UploadPicture(request.Files["FileText"]);
+                    break;
+                case "tempuserpic":
+                    string picture = TempPicture();
+                    HttpContext.Current.Response.Clear();
+                    if (System.IO.File.Exists(picture))
+                    {
+                        HttpContext.Current.Response.ContentType = "image/jpeg";
+                        HttpContext.Current.Response.WriteFile(picture);
+                    }
+                    else HttpContext.Current.Response.StatusCode = 404;
+                    HttpContext.Current.Response.End();
+                    break;
                 case "addcsvusers":
                     HttpContext.Current.Response.Clear();
                     HttpContext.Current.Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(ImportUsers(request.Files["importFile"])));
@@ -238,6 +253,19 @@ namespace LS.CF
                 if (value != null) DB.ExecuteNonQuery("UPDATE htblusers SET " + field + " = @value WHERE userid = @id", DB.NewDBParameter("@value", value.Trim()), DB.NewDBParameter("@id", id));
             }
             if (id > 0 && form["teams"] != null && AgentId(id) > 0) SetTeams(AgentId(id), form["teams"], form["leaders"]);
+            // a picture uploaded in the dialog (kept as the uploader's temporary picture), or the one there was deleted
+            string picture = HttpContext.Current.Server.MapPath("~/helpdesk/pictures/" + id + ".jpg");
+            if (!string.IsNullOrEmpty(form["picture"]) && System.IO.File.Exists(TempPicture()))
+            {
+                System.IO.File.Copy(TempPicture(), picture, true);
+                System.IO.File.Delete(TempPicture());
+                DB.ExecuteNonQuery("UPDATE htblusers SET img = @img WHERE userid = @id", DB.NewDBParameter("@img", id + ".jpg"), DB.NewDBParameter("@id", id));
+            }
+            else if (form["delimg"] == "1")
+            {
+                System.IO.File.Delete(picture);
+                DB.ExecuteNonQuery("UPDATE htblusers SET img = '' WHERE userid = @id", DB.NewDBParameter("@id", id));
+            }
             return ConfigActions.Row(id, HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(form["email"] ?? ""));
         }
 
@@ -267,6 +295,34 @@ namespace LS.CF
                 else added++;
             }
             return new { error = errors.Count > 0, message = errors.Count > 0 ? "Not every row could be imported." : "", success = added, failure = errors.Count, rowerrors = errors };
+        }
+
+        /// <summary>The picture that the current user uploaded last, until a user's dialog takes it.</summary>
+        private static string TempPicture()
+        {
+            return HttpContext.Current.Server.MapPath("~/helpdesk/pictures/" + User.Current().UserId + "(temp).jpg");
+        }
+
+        /// <summary>
+        /// Keeps an uploaded picture as the current user's temporary one and hands the upload dialog's frame its answer
+        /// (closeIframex of the page's script): the picture's name, or the error the script knows.
+        /// </summary>
+        private static void UploadPicture(HttpPostedFile file)
+        {
+            string answer;
+            string[] images = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
+            if (file == null || file.ContentLength == 0) answer = "error: no file selected";
+            else if (file.ContentLength > 4 * 1024 * 1024) answer = "Error: filesize exeeded";
+            else if (!images.Contains(System.IO.Path.GetExtension(file.FileName).ToLowerInvariant())) answer = "Error: during uploading script";
+            else
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(TempPicture()));
+                file.SaveAs(TempPicture());
+                answer = System.IO.Path.GetFileName(TempPicture());
+            }
+            HttpContext.Current.Response.Clear();
+            HttpContext.Current.Response.Write("<script type=\"text/javascript\">parent.closeIframex(" + Newtonsoft.Json.JsonConvert.SerializeObject(answer) + ");</script>");
+            HttpContext.Current.Response.End();
         }
 
         /// <summary>Adds the users chosen in a list (each as username|||domain).</summary>

@@ -125,7 +125,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_user_is_added_edited_imported_and_found_in_the_users_list_but_not_made_an_agent_without_agent_licenses()
+        public void A_user_is_added_edited_given_a_picture_imported_and_found_in_the_users_list_but_not_made_an_agent_without_agent_licenses()
         {
             using (HttpClient client = G12Client.Admin(site))
             try
@@ -142,6 +142,18 @@ namespace Tests.Web
                 Assert.Contains("G05 Jane Doe", list);
                 Assert.Contains("jd@example.org", list);
                 Assert.DoesNotContain(">Admin<", list);
+
+                var upload = new MultipartFormDataContent();
+                upload.Add(new StringContent(""), "__VIEWSTATE");
+                upload.Add(new ByteArrayContent(new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 }), "FileText", "me.jpg");
+                Assert.Contains("parent.closeIframex(\"", client.PostAsync(Actions + "uploadhduserimage", upload).Result.Content.ReadAsStringAsync().Result);
+                Assert.Equal(7, client.GetByteArrayAsync(Actions + "tempuserpic").Result.Length);
+                G12Client.Post(client, Actions + "editclientdata&id=" + user, "__VIEWSTATE", "", "displayname", "G05 Jane Doe", "picture", "x");
+                Assert.Equal(user + ".jpg", Convert.ToString(Sql.Scalar(site.Database, "SELECT img FROM htblusers WHERE userid = @p0", user)));
+                var text = new MultipartFormDataContent();
+                text.Add(new StringContent(""), "__VIEWSTATE");
+                text.Add(new StringContent("no picture"), "FileText", "me.txt");
+                Assert.Contains("parent.closeIframex(\"Error: during uploading script\")", client.PostAsync(Actions + "uploadhduserimage", text).Result.Content.ReadAsStringAsync().Result);
 
                 var csv = new MultipartFormDataContent();
                 csv.Add(new StringContent("Name;Email;Company\nG05 Anna;anna@example.org;ACME\n;nobody@example.org;ACME\n"), "importFile", "users.csv");
