@@ -172,7 +172,10 @@ namespace LS.CF
                     ConfigActions.Answer(() =>
                     {
                         int field = Convert.ToInt32(request["fieldid"]);
-                        foreach (string table in new[] { "htbltickettypecustomfield", "htblcustomfieldvaluelinks", "htblcustomfieldvalues" })
+                        // a link names the field's place on a ticket type (its fieldid) and the value it shows under
+                        DB.ExecuteNonQuery(@"DELETE FROM htblcustomfieldvaluelinks WHERE fieldid IN (SELECT tickettypecustomfieldid FROM htbltickettypecustomfield WHERE fieldid = @id)
+                            OR fieldvalueid IN (SELECT fieldvalueid FROM htblcustomfieldvalues WHERE fieldid = @id)", DB.NewDBParameter("@id", field));
+                        foreach (string table in new[] { "htbltickettypecustomfield", "htblcustomfieldvalues" })
                             DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE fieldid = @id", DB.NewDBParameter("@id", field));
                         return ConfigActions.Delete("htblcustomfields", "fieldid", field);
                     });
