@@ -74,3 +74,44 @@ INSERT INTO tsysCredentials (Credname, Credtype, GlobalKey) VALUES ('Global AWS'
 GO
 INSERT INTO tsysCredentials (Credname, Credtype, GlobalKey) VALUES ('Global Citrix', 10, 1)
 GO
+-- LsAgent (Scanning/Echo): the groups as the pages know them, the scanning servers their agents send scans to, the agents'
+-- state and group, the relay's last answer and the schedules a group can take.
+ALTER TABLE tsysEchoGroups ADD LsAgentGroupID nvarchar(36) NULL
+GO
+ALTER TABLE tsysEchoGroups ADD Status int NOT NULL DEFAULT 1
+GO
+ALTER TABLE tsysEchoGroups ADD ScheduleID int NULL
+GO
+ALTER TABLE tsysEchoGroups ADD AutoUpdate bit NOT NULL DEFAULT 0
+GO
+CREATE TABLE tsysEchoGroupUrls (
+    EchoUrlID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    GroupID int NOT NULL,
+    Servername nvarchar(150) NOT NULL,
+    UrlOrder int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tsysLsAgentSchedules (
+    ScheduleID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ScheduleName nvarchar(300) NOT NULL
+)
+GO
+ALTER TABLE tsysEchoAssets ADD Status int NOT NULL DEFAULT 1
+GO
+ALTER TABLE tsysEchoAssets ADD GroupID int NULL
+GO
+ALTER TABLE tsysEchoAssets ADD AssetName nvarchar(300) NULL
+GO
+ALTER TABLE tsysEchoAssets ADD IPAddress nvarchar(100) NULL
+GO
+ALTER TABLE tsysEchoRelayConfig ADD RelayErrorMessage nvarchar(500) NULL
+GO
+-- Prerequisites (Prerequisites/PrerequisitesCheck.aspx): the checks asked of a scanning server's service and their state
+-- (-1 until it answers, 0 passed, 1 failed).
+CREATE TABLE tsysPrerequisiteChecks (
+    Servername nvarchar(150) NOT NULL,
+    Type int NOT NULL,
+    Number int NOT NULL,
+    State int NOT NULL DEFAULT -1
+)
+GO

@@ -4,7 +4,7 @@ using System.Web.UI;
 using LS.Controllers;
 using LS.Enums;
 
-public partial class Scanning_Assets_EchoAssets : LS.NoViewStatePage
+public partial class Scanning_Assets_EchoAssets : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -15,6 +15,6 @@ public partial class Prerequisites_PrerequisitesCheck : NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
         // Passed by ref so Load can create or replace the model the markup renders.
-        CF.PrerequisitesActions.Load(ref ViewModel);
+        LS.CF.PrerequisitesActions.Load(ref ViewModel);
     }
 }

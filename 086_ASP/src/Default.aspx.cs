@@ -5,7 +5,7 @@ using LS.DAL;
 using LS.Enums;
 using LS.Models.ViewModels;
 
-public partial class Scanning_Echo_Default : NoViewStatePage
+public partial class Scanning_Echo_Default : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
 	public EchoViewModel ViewModel = new EchoViewModel();
 	/// <summary>
@@ -17,7 +17,7 @@ public partial class Scanning_Echo_Default : NoViewStatePage
 	{
 		// Runs first so users without echo_View are redirected before any agent group data is
 		// queried.
-		User.Current().CheckRoleRedirect(Permission.echo_View);
+		LS.User.Current().CheckRoleRedirect(Permission.echo_View);
 		var lsAgentController = new LsAgentController(new LsAgentRepository());
 		ViewModel.EchoAssetGroups = lsAgentController.GetLsAgentGroups();
 	}

@@ -4,7 +4,7 @@ using LS.CF;
 using LS.Controllers;
 using LS.DAL;
 
-public partial class Scanning_Echo_EchoActions : LS.NoViewStatePage
+public partial class Scanning_Echo_EchoActions : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public LS.Models.ViewModels.EchoViewModel ViewModel = new LS.Models.ViewModels.EchoViewModel();
     public License License = (License)CacheController.GetFromCache(LS.Enums.CacheItem.License);

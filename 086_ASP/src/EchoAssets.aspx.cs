@@ -1,7 +1,7 @@
 using System;
 using LS.Models.ViewModels;
 
-public partial class Scanning_Echo_EchoAssets : LS.NoViewStatePage
+public partial class Scanning_Echo_EchoAssets : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     /// <summary>
     /// Filled in by GetAssets during Page_Load and read by the markup, which pages at 100 rows and

@@ -5,7 +5,7 @@ using LS.DAL;
 using LS.Enums;
 using LS.Models.ViewModels;
 
-public partial class Scanning_Echo_RemoteServiceConfiguration : LS.NoViewStatePage
+public partial class Scanning_Echo_RemoteServiceConfiguration : LS.NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public EchoViewModel ViewModel { get; set; }
     public LS.License License { get; set; }

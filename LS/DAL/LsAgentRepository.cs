@@ -1,7 +1,7 @@
 namespace LS.DAL
 {
     /// <summary>The scan agents of the assets.</summary>
-    public class LsAgentRepository
+    public partial class LsAgentRepository
     {
     }
 }

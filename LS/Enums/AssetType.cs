@@ -4,10 +4,13 @@ namespace LS.Enums
     public enum AssetType
     {
         Windows = -1,
+        Asset_Windows = -1,
         Workstation = -1,
         Unknown = 0,
         Linux = 2,
+        Asset_Linux = 2,
         Macintosh = 3,
+        Asset_Mac = 3,
         AppleMacs = 3,
         UNIX = 4,
         SNMPDevice = 12,

@@ -15,6 +15,7 @@ namespace LS.Enums
         VMwareWorkspaceOneUEMData = 43,
         Exchange = FeatureErrorType.LicenseLimitExchange,
         CitrixPool = FeatureErrorType.WarningLicenseXenServer,
-        ShowCitrixGuests = FeatureErrorType.WarningLicenseXenServer
+        ShowCitrixGuests = FeatureErrorType.WarningLicenseXenServer,
+        EchoAssets = FeatureErrorType.LicenseLimitLsAgent
     }
 }

@@ -6,5 +6,6 @@ namespace LS.Utility
         public const string CreateLinkingCode = "CreateLinkingCode";
         public const string CreateTrial = "CreateTrial";
         public const string Environment = "Environment";
+        public const string Preview = "Preview";
     }
 }

@@ -144,6 +144,7 @@ namespace PrineMex.Config
             TsysConfig.Update(connection);
             TsysAsServersCache.Update(connection);
             TsysWaitTime.Update(connection);
+            CredentialManager.Load(connection, db);
         }
 
         public void ResetTotalProcessed()

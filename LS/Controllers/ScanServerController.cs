@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using LS.DAL;
+using LS.Models;
+
+namespace LS.Controllers
+{
+    public class ScanServerController
+    {
+        private readonly ScanServerRepository repository;
+
+        public ScanServerController(ScanServerRepository repository)
+        {
+            this.repository = repository;
+        }
+
+        public List<ScanServer> GetScanServers()
+        {
+            return repository.GetScanServers();
+        }
+    }
+}

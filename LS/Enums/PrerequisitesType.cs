@@ -1,0 +1,9 @@
+namespace LS.Enums
+{
+    /// <summary>The features whose prerequisites a scanning server is checked for (PrerequisitesCheck.aspx's type).</summary>
+    public enum PrerequisitesType
+    {
+        CredentialFreeDeviceRecognition = 1,
+        WarrantyScanner = 2
+    }
+}

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" EnableViewState="false" %>
+<% Server.Execute(LS.General.PathPrefix() + "Scanning/Echo/EchoAssets.aspx?" + Request.QueryString); %>
