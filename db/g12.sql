@@ -131,3 +131,18 @@ CREATE TABLE tsysApiKeys (
     [key] nvarchar(500) NOT NULL
 )
 GO
+CREATE TABLE tsysAutoUpdateVersions (
+    Version nvarchar(50) NOT NULL PRIMARY KEY,
+    DownloadTimestamp datetime NULL,
+    Status nvarchar(50) NOT NULL
+)
+GO
+CREATE TABLE tsysAutoUpdateHistory (
+    HistoryID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Description nvarchar(500) NOT NULL,
+    Version nvarchar(50) NOT NULL,
+    InstallationDate datetime NOT NULL,
+    ScanServer nvarchar(150) NOT NULL,
+    Status nvarchar(50) NOT NULL
+)
+GO

@@ -43,3 +43,11 @@ ALTER TABLE tsysIPLocations ADD ShareUsername nvarchar(150) NULL
 GO
 ALTER TABLE tsysIPLocations ADD SharePassword nvarchar(300) NULL
 GO
+ALTER TABLE tsysAutoUpdateConfig ADD Days nvarchar(7) NOT NULL DEFAULT '1111111'
+GO
+ALTER TABLE tsysAutoUpdateConfig ADD TimeFrameStart datetime NULL
+GO
+ALTER TABLE tsysAutoUpdateConfig ADD Installing bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysAutoUpdateConfig ADD TriggeredByUser bit NOT NULL DEFAULT 0
+GO

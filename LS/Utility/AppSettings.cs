@@ -1,7 +1,7 @@
 namespace LS.Utility
 {
     /// <summary>The keys of web.config's appSettings that the pages read.</summary>
-    public static class AppSettings
+    public static partial class AppSettings
     {
         public const string CreateLinkingCode = "CreateLinkingCode";
         public const string CreateTrial = "CreateTrial";

@@ -45,3 +45,5 @@ namespace LS.WS.Models.HelpdeskActions { }
 namespace Error_Logging_DAL { }
 namespace MessageHandler { }
 namespace LS.ManageCredentials { }
+namespace LS.Utility.Extensions { }
+namespace LS.Models.Configuration { }

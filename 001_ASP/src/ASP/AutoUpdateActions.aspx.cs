@@ -8,7 +8,7 @@ using LS.Models.AutoUpdate;
 
 namespace ASP {
 
-public class configuration_autoupdate_autoupdateactions_aspx : global::configuration_AutoUpdate_AutoUpdateActions, System.Web.IHttpHandler {
+public class configuration_autoupdate_autoupdateactions_aspx : global::configuration_AutoUpdate_AutoUpdateActions, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
 
     private
     void
@@ -202,7 +202,7 @@ public class configuration_autoupdate_autoupdateactions_aspx : global::configura
             dependencies = new string[2];
             dependencies[0] = "~/configuration/AutoUpdate/AutoUpdateActions.aspx";
             dependencies[1] = "~/configuration/AutoUpdate/AutoUpdateActions.aspx.cs";
-            global::ASP.configuration_autoupdate_autoupdateactions_aspx.@__fileDependencies = ((global::System.Web.UI.Page)this).GetWrappedFileDependencies(dependencies);
+            global::ASP.configuration_autoupdate_autoupdateactions_aspx.@__fileDependencies = this.GetWrappedFileDependencies(dependencies);
             global::ASP.configuration_autoupdate_autoupdateactions_aspx.@__initialized = true;
         }
     }

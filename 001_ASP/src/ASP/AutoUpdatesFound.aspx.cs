@@ -7,7 +7,7 @@ using LS.CustomControls;
 
 namespace ASP {
 
-public class configuration_autoupdate_autoupdatesfound_aspx : global::configuration_AutoUpdate_AutoUpdatesFound, System.Web.IHttpHandler {
+public class configuration_autoupdate_autoupdatesfound_aspx : global::configuration_AutoUpdate_AutoUpdatesFound, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
 
     private
     void
@@ -119,7 +119,7 @@ public class configuration_autoupdate_autoupdatesfound_aspx : global::configurat
             dependencies = new string[2];
             dependencies[0] = "~/configuration/AutoUpdate/AutoUpdatesFound.aspx";
             dependencies[1] = "~/configuration/AutoUpdate/AutoUpdatesFound.aspx.cs";
-            global::ASP.configuration_autoupdate_autoupdatesfound_aspx.@__fileDependencies = ((global::System.Web.UI.Page)this).GetWrappedFileDependencies(dependencies);
+            global::ASP.configuration_autoupdate_autoupdatesfound_aspx.@__fileDependencies = this.GetWrappedFileDependencies(dependencies);
             global::ASP.configuration_autoupdate_autoupdatesfound_aspx.@__initialized = true;
         }
     }
