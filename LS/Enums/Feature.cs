@@ -16,6 +16,8 @@ namespace LS.Enums
         Exchange = FeatureErrorType.LicenseLimitExchange,
         CitrixPool = FeatureErrorType.WarningLicenseXenServer,
         ShowCitrixGuests = FeatureErrorType.WarningLicenseXenServer,
-        EchoAssets = FeatureErrorType.LicenseLimitLsAgent
+        EchoAssets = FeatureErrorType.LicenseLimitLsAgent,
+        NetwIfaceIP4v6 = FeatureErrorType.NoFeatureLicense,
+        FullReports = FeatureErrorType.NoFeatureLicense
     }
 }

@@ -19,7 +19,7 @@ namespace ASP {
     /// Handler for ChromeOsSummary.aspx. It draws the trusted platform module and volume sections,
     /// and each section's table comes from ConfigListView.aspx run in the same request.
     /// </summary>
-    public class asset_chromeos_chromeossummary_aspx : Asset_ChromeOs_ChromeOsSummary, System.Web.IHttpHandler {
+    public class asset_chromeos_chromeossummary_aspx : Asset_ChromeOs_ChromeOsSummary, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
         /// Set once the shared dependency list is built, so later instances skip the work.

@@ -23,7 +23,7 @@ namespace ASP {
     /// Handler for ConfigListView.aspx. It lists one kind of configuration record as a table, with
     /// one column per ShownColumns entry.
     /// </summary>
-    public class asset_chromeos_configlistview_aspx : Asset_ChromeOs_ConfigDataTableView, System.Web.IHttpHandler {
+    public class asset_chromeos_configlistview_aspx : Asset_ChromeOs_ConfigDataTableView, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
         private static bool @__initialized;
         

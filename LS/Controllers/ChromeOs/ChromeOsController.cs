@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using LS.DAL;
 using LS.Models.ChromeOs;
 
@@ -21,6 +25,41 @@ namespace LS.Controllers.ChromeOs
         public ChromeOsRecentUser GetChromeOsLastUser(int chromeOsId)
         {
             return RowMapper.MapFirst<ChromeOsRecentUser>(_repository.GetChromeOsLastUser(chromeOsId));
+        }
+
+        public int GetChromeOsVolumesCount(int chromeOsId)
+        {
+            return _repository.GetChromeOsVolumes(chromeOsId).Rows.Count;
+        }
+
+        public int GetChromeOsTpmsCount(int chromeOsId)
+        {
+            return _repository.GetChromeOsTpms(chromeOsId).Rows.Count;
+        }
+
+        public List<ChromeOsVolume> GetChromeOsVolumes(int chromeOsId)
+        {
+            return RowMapper.MapAll<ChromeOsVolume>(_repository.GetChromeOsVolumes(chromeOsId));
+        }
+
+        public List<ChromeOsTpm> GetChromeOsTpms(int chromeOsId)
+        {
+            return RowMapper.MapAll<ChromeOsTpm>(_repository.GetChromeOsTpms(chromeOsId));
+        }
+
+        public List<ChromeOsRecentUser> GetChromeOsRecentUsers(int chromeOsId)
+        {
+            return RowMapper.MapAll<ChromeOsRecentUser>(_repository.GetChromeOsRecentUsers(chromeOsId));
+        }
+
+        /// <summary>The days the device was in use, the latest first, each day's time (kept in milliseconds) as hours and minutes.</summary>
+        public List<ChromeOsActiveTimeRange> GetChromeOsActiveTimeRanges(int chromeOsId)
+        {
+            return _repository.GetChromeOsActiveTimeRanges(chromeOsId).Rows.Cast<DataRow>().Select(x => new ChromeOsActiveTimeRange
+            {
+                Date = (DateTime)x["Date"],
+                ActiveTime = TimeSpan.FromMilliseconds(Convert.ToInt64(x["ActiveTime"])).ToString(@"h\h\ mm\m")
+            }).ToList();
         }
     }
 }

@@ -1,0 +1,48 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>Asset/ChromeOs/ (G09): a Chrome OS device's tabs, their counts and lists behind the licence.</summary>
+    [Collection("Web")]
+    public class G09ChromeOsTests
+    {
+        private readonly WebConsole site;
+
+        public G09ChromeOsTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private int Insert(string key, string sql, params object[] values)
+        {
+            Sql.Execute(site.Database, sql, values);
+            string table = System.Text.RegularExpressions.Regex.Match(sql, @"INSERT INTO (\w+)").Groups[1].Value;
+            return Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(" + key + ") FROM " + table));
+        }
+
+        [Fact]
+        public void A_chromebook_shows_its_tabs_and_counts_and_its_lists_behind_the_licence()
+        {
+            int chromebook = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('CB-G09', 'CB-G09', 84)");
+            int device = Insert("ChromeOsId", "INSERT INTO tblChromeOs (AssetID, DeviceId, SerialNumber, Status) VALUES (@p0, 'dev-g09', 'SN9', 'ACTIVE')", chromebook);
+            Sql.Execute(site.Database, "INSERT INTO tblChromeOsVolumes (ChromeOsId, VolumeId, StorageFree, StorageTotal) VALUES (@p0, 'vol-a', 1024, 4096)", device);
+            Sql.Execute(site.Database, "INSERT INTO tblChromeOsTpms (ChromeOsId, Family, ModelNumber) VALUES (@p0, '2.0', 'M9')", device);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string config = client.GetStringAsync("Asset/ChromeOs/ChromeOsConfig.aspx?AssetID=" + chromebook + "&subdet=Volumes").Result;
+                Assert.Contains("subdet=Uptime&amp;Title=Uptime", config);
+                Assert.Contains("<td valign=\"middle\" class=\"tblcell\" style=\"white-space: nowrap\">Storage total</td>", config);
+                Assert.Contains("because of your license type", config);
+                // the summary shows a section for each kind of part the device has: its TPM and volumes, no recent users
+                string summary = client.GetStringAsync("Asset/ChromeOs/ChromeOsSummary.aspx?AssetID=" + chromebook + "&ChromeOsId=" + device).Result;
+                Assert.Contains("Trusted platform modules", summary);
+                Assert.Contains("Volume ID", summary);
+                Sql.Execute(site.Database, "DELETE FROM tblChromeOsVolumes WHERE ChromeOsId = @p0", device);
+                Assert.DoesNotContain("Volume ID", client.GetStringAsync("Asset/ChromeOs/ChromeOsSummary.aspx?AssetID=" + chromebook + "&ChromeOsId=" + device).Result);
+                Assert.Contains("because of your license type", client.GetStringAsync("Asset/ChromeOs/ConfigObjectView.aspx?subdet=chromeosentity&AssetID=" + chromebook).Result);
+            }
+        }
+    }
+}
