@@ -67,6 +67,10 @@ namespace LS.CF
                 case "addsla":
                     AddSla(request, ret);
                     break;
+                case "deleteapikey":
+                    // the helpdesk API page's key table (ConfigTable.js posts the row's cells by their axis)
+                    DB.ExecuteNonQuery("DELETE FROM tsysApiKeys WHERE keyid = @id", DB.NewDBParameter("@id", Number(request.Form["keyid"] ?? request.Form["row_id"] ?? request["id"])));
+                    break;
                 case "deletedemotickets":
                     const string demo = "SELECT userid FROM htblusers WHERE name LIKE '%(DEMO)%'";
                     DB.ExecuteNonQuery("DELETE FROM htblnotes WHERE ticketid IN (SELECT ticketid FROM htblticket WHERE fromuserid IN (" + demo + "))");

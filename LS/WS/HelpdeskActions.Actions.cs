@@ -64,7 +64,7 @@ namespace LS.WS
             "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate",
             "addasset", "addassetnewticket", "getdateinfo",
             "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket",
-            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail" };
+            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail", "removesla", "OpenRequiredFields" };
 
         private static void Run(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -103,6 +103,20 @@ namespace LS.WS
                     break;
                 case "selectknowledge":
                     SelectKnowledge(request, ret);
+                    break;
+                case "removesla":
+                    foreach (int ticket in Editable(tickets, ret))
+                        DB.ExecuteNonQuery("UPDATE htblticket SET slaname = '', slainitial = NULL, slaresolved = NULL WHERE ticketid = @id", Id(ticket));
+                    break;
+                case "OpenRequiredFields":
+                    // before tickets are closed: whether one of them lacks a value of a field that its type requires on closing (True or False)
+                    bool open = tickets.Any(ticket => Convert.ToInt32(DB.ExecuteScalar(@"SELECT COUNT(*) FROM htblticket
+                        INNER JOIN htbltickettypecustomfield ON htbltickettypecustomfield.tickettypeid = htblticket.tickettypeid
+                        WHERE htblticket.ticketid = @id AND (htbltickettypecustomfield.required = 1 OR htbltickettypecustomfield.requiredonclosing = 1)
+                        AND NOT EXISTS (SELECT 1 FROM htblticketcustomfields WHERE htblticketcustomfields.ticketid = htblticket.ticketid
+                        AND htblticketcustomfields.fieldid = htbltickettypecustomfield.fieldid AND htblticketcustomfields.value <> '')", Id(ticket))) > 0);
+                    HttpContext.Current.Response.Write(open ? "True" : "False");
+                    HttpContext.Current.Response.End();
                     break;
                 case "submitemail":
                     SubmitEmail(request, user, ret);

@@ -51,6 +51,9 @@ namespace Tests.Web
                     Assert.Contains("\"Error\":false,\"Emsg\":\"" + ticket + "\"", saved);
                     Assert.Equal("Second", Sql.Scalar(site.Database, "SELECT value FROM htblticketcustomfields WHERE ticketid = @p0 AND fieldid = @p1", ticket, field));
                     Assert.Equal("<b>No light</b>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", ticket));
+                    Assert.Equal("False", G12Client.Post(client, Actions + "OpenRequiredFields", "ticketids", "{\"" + ticket + "\":\"\"}"));
+                    Sql.Execute(site.Database, "DELETE FROM htblticketcustomfields WHERE ticketid = @p0", ticket);
+                    Assert.Equal("True", G12Client.Post(client, Actions + "OpenRequiredFields", "ticketids", "{\"" + ticket + "\":\"\"}"));   // the required field is empty
 
                     HttpResponseMessage tab = client.GetAsync("helpdesk/Tickets.aspx?all=1").Result;
                     Assert.Contains(">Scanner offline</a>", client.GetStringAsync(tab.Headers.Location.ToString()).Result);
@@ -121,6 +124,8 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "changesla&id=" + ticket, "sladay", "1", "slahour", "0", "slaminute", "0");   // the initial response's time left
                 initial = Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT slainitial FROM htblticket WHERE ticketid = @p0", ticket));
                 Assert.InRange(initial, DateTime.Now.AddHours(23), DateTime.Now.AddHours(25));
+                G12Client.Post(client, Actions + "removesla", "ticks", ticket.ToString());
+                Assert.Equal("", Sql.Scalar(site.Database, "SELECT slaname FROM htblticket WHERE ticketid = @p0", ticket));
                 G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "agent", "-1", "removeticketsla", "on", "editfrmsubscribersremove", "1");
                 Assert.Equal("||0", Sql.Scalar(site.Database, "SELECT IFNULL(agentid, '') || '|' || slaname || '|' || (SELECT COUNT(*) FROM htblticketsubscribers WHERE ticketid = @p0) FROM htblticket WHERE ticketid = @p0", ticket));
 

@@ -129,6 +129,16 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_helpdesk_api_pages_key_is_deleted()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysApiKeys (description, [key]) VALUES ('G04 key', 'g04-secret')");
+            int key = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT keyid FROM tsysApiKeys WHERE description = 'G04 key'"));
+            using (HttpClient client = G12Client.Admin(site))
+                Assert.Contains("\"Error\":false", Post(client, "deleteapikey", "description", "G04 key", "key", "g04-secret", "keyid", key.ToString()));
+            Assert.Null(Sql.Scalar(site.Database, "SELECT keyid FROM tsysApiKeys WHERE keyid = @p0", key));
+        }
+
+        [Fact]
         public void Removing_the_demo_data_deletes_the_demo_users_and_their_tickets()
         {
             Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04demo', 'g04', 'Demo user (DEMO)')");
