@@ -68,8 +68,7 @@ namespace LS.CF
                     AddSla(request, ret);
                     break;
                 case "deleteapikey":
-                    // the helpdesk API page's key table (ConfigTable.js posts the row's cells by their axis)
-                    DB.ExecuteNonQuery("DELETE FROM tsysApiKeys WHERE keyid = @id", DB.NewDBParameter("@id", Number(request.Form["keyid"] ?? request.Form["row_id"] ?? request["id"])));
+                    DB.ExecuteNonQuery("DELETE FROM tsysApiKeys WHERE keyid = @id", DB.NewDBParameter("@id", Number(request.Form["keyid"])));
                     break;
                 case "deletedemotickets":
                     const string demo = "SELECT userid FROM htblusers WHERE name LIKE '%(DEMO)%'";
