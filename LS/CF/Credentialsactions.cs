@@ -81,6 +81,9 @@ namespace LS.CF
                         return new JsReturnObject();
                     });
                     break;
+                case "importcredentials":
+                    if (posted) Answer(() => Import(request.Files["FileText"]));
+                    break;
                 case "CredDomainPrior":
                     Answer(() => Priorities(request["domain"] ?? "", request["type"], request.Form));
                     break;
@@ -146,6 +149,33 @@ namespace LS.CF
                     HttpUtility.HtmlEncode(credential.ApiURL), (int)credential.CredType, CredentialTypeMethods.GetIcon(credential.CredType) });
             }
             return answer;
+        }
+
+        /// <summary>
+        /// Adds the credentials of a CSV file, a line each: name, type (its name or number), login, password. The answer's Emsg
+        /// is the number added; a line that fails leaves the file unimported and is named by its number.
+        /// </summary>
+        private static JsReturnObject Import(HttpPostedFile file)
+        {
+            if (file == null || file.ContentLength == 0) return ConfigActions.Failed("Choose a .csv file.");
+            var lines = new List<string[]>();
+            using (var reader = new System.IO.StreamReader(file.InputStream))
+                for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
+                    if (line.Trim() != "") lines.Add(line.Split(',', ';').Select(cell => cell.Trim().Trim('"')).ToArray());
+            var types = new List<CredentialType>();
+            foreach (string[] cells in lines)
+            {
+                CredentialType type;
+                if (cells.Length < 4 || !Enum.TryParse(cells[1], true, out type) || !Enum.IsDefined(typeof(CredentialType), type) || cells[0] == "")
+                    return ConfigActions.Failed("Line " + (types.Count + 1) + " is no name, type, login and password.");
+                if (DB.ExecuteScalar("SELECT CredID FROM tsysCredentials WHERE Credname = @name", DB.NewDBParameter("@name", cells[0])) != null)
+                    return ConfigActions.Failed("A credential named " + HttpUtility.HtmlEncode(cells[0]) + " already exists.");
+                types.Add(type);
+            }
+            for (int i = 0; i < lines.Count; i++)
+                DB.ExecuteNonQuery("INSERT INTO tsysCredentials (Credname, Credtype, Username, Password) VALUES (@name, @type, @login, @password)", DB.NewDBParameter("@name", lines[i][0]),
+                    DB.NewDBParameter("@type", (int)types[i]), DB.NewDBParameter("@login", lines[i][2]), DB.NewDBParameter("@password", lines[i][3]));
+            return new JsReturnObject { Emsg = lines.Count.ToString() };
         }
 
         /// <summary>A target's credentials in the order posted (the sortable list: n_credId items under any key).</summary>

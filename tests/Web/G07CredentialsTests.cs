@@ -43,6 +43,26 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void Credentials_are_imported_from_a_csv_file_a_line_each()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("Line 2 is no name, type, login and password.", Import(client, "G07 import ssh,SSH,root,pw\nG07 import bad,Nothing,x,y\n"));
+                Assert.Null(Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'G07 import ssh'"));
+                Assert.Contains("\"Emsg\":\"1\"", Import(client, "G07 import snmp,2,,public\n"));
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT Credtype FROM tsysCredentials WHERE Credname = 'G07 import snmp'")));
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname LIKE 'G07 import %'");
+        }
+
+        private static string Import(HttpClient client, string csv)
+        {
+            var form = new MultipartFormDataContent { { new StringContent(""), "__VIEWSTATE" }, { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(csv)), "FileText", "credentials.csv" } };
+            return client.PostAsync(Actions + "?action=importcredentials", form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        [Fact]
         public void Credentials_are_mapped_to_an_address_in_order_and_taken_off_it()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password) VALUES ('G07 first', 1, 'LAB\\one', 'a')");
