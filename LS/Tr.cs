@@ -46,6 +46,9 @@ namespace LS
                 case TranslationEncoding.AttributeEncodeString:
                 case TranslationEncoding.HTML_InnerText_Attribute:
                     return HttpUtility.HtmlAttributeEncode(result);
+                case TranslationEncoding.Single:
+                    // text inside a single-quoted script string
+                    return result.Replace("\\", "\\\\").Replace("'", "\\'");
                 case TranslationEncoding.Backslash:
                     return result.Replace("\\", "\\\\");
                 case TranslationEncoding.UCaseFirstLetter:

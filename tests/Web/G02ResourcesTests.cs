@@ -42,6 +42,8 @@ namespace Tests.Web
                 foreach (string script in new[] { "Client.master", "WebsiteAccessGroups", "ConfigTable", "helpdesk.master", "ticket" })
                     Answers(client, "js/" + script + ".js.aspx", "text/javascript", "function");
                 Answers(client, "js/Tickets.js.aspx?lang=en&aa=1&agent=1&assignself=1&otheragentstates=1&dt=", "text/javascript", "window.searchsort");
+                // a translated text inside a single-quoted script string keeps its quote escaped
+                Answers(client, "js/ticket.js.aspx?access=1&tid=1&lang=English", "text/javascript", "htmlEncode('Users will be able to see agent\\'s names");
             }
         }
     }
