@@ -44,7 +44,7 @@ public partial class hduser : NoViewStatePage
             }
             else if (LS.User.Current().IsAgent())
             {
-                var filterTeams = !LS.User.Current().IsInRole(Enums.Permission.ManageHelpdesk);
+                var filterTeams = !LS.User.Current().IsInRole(LS.Enums.Permission.ManageHelpdesk);
                 tickets = DB.ExecuteDataset("SELECT htblticket.* FROM htblticket " + (filterTeams ? "INNER JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid " : "") + "WHERE (htblticket.fromuserid = @userId OR htblticket.ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @userId)) AND htblticket.spam <> 1 " + (filterTeams ? "AND (htblticketteam.teamid IN(SELECT teamid FROM htblagentteam WHERE agentid = @aid) OR htblticket.agentid = @aid OR htblticket.fromuserid = @uid OR htblticket.ticketid IN (SELECT ticketid FROM htblticketsubscribers WHERE agentid = @aid)) " : "") + "ORDER by date DESC", true, DB.NewDBParameter("@userId", HdUser.ClientID), DB.NewDBParameter("@aid", LS.User.Current().AgentId), DB.NewDBParameter("@uid", LS.User.Current().UserId));
             }
             else

@@ -15,7 +15,7 @@ namespace ASP {
     /// <summary>
     ///Page that shows and edits a helpdesk user.
     ///</summary>
-    public class hduser_aspx : global::hduser {
+    public class hduser_aspx : global::hduser, System.Web.SessionState.IRequiresSessionState {
         
         private const string HeadStyle =
             "    <style>\n" +

@@ -37,7 +37,10 @@ namespace LS.Controllers.Helpdesk
                 Mobile = row["mobile"].ToString(),
                 Company = row["company"].ToString(),
                 Department = row["department"].ToString(),
-                Address = row["address"].ToString()
+                Address = row["address"].ToString(),
+                Info = row["info"].ToString(),
+                Fax = row["fax"].ToString(),
+                Image = row["img"].ToString()
             };
         }
     }

@@ -13,6 +13,16 @@ namespace LS.Models.Helpdesk
         public string Company { get; set; }
         public string Department { get; set; }
         public string Address { get; set; }
+        public string Info { get; set; }
+        public string Fax { get; set; }
+        /// <summary>The file of the user's picture (htblusers.img).</summary>
+        public string Image { get; set; }
+
+        /// <summary>A copy that a page may change without changing the cached user.</summary>
+        public Client Clone()
+        {
+            return (Client)MemberwiseClone();
+        }
 
         public override string ToString()
         {
