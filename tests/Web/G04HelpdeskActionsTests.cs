@@ -60,6 +60,7 @@ namespace Tests.Web
                     string print = client.GetStringAsync("helpdesk/PrintPreview.aspx?tid=" + ticket).Result;
                     Assert.Contains("<span>Scanner offline</span>", print);
                     Assert.Contains("<b>No light</b>", print);
+                    Assert.Equal("success", client.GetStringAsync("helpdesk/SessionHeartbeat.ashx").Result);   // the scripts' ping that keeps the session
                 }
             }
             finally
