@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using LS.Extensions;
 
 namespace LS.Enums
 {
@@ -30,9 +31,7 @@ namespace LS.Enums
         public static string GetDescription(this string status)
         {
             AutoUpdateStatus value;
-            if (!Enum.TryParse(status, out value)) return status;
-            var description = (DescriptionAttribute)typeof(AutoUpdateStatus).GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault();
-            return description == null ? value.ToString() : description.Description;
+            return Enum.TryParse(status, out value) ? value.GetDescription() : status;
         }
 
         public static string GetColor(this string status)
