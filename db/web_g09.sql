@@ -26,3 +26,42 @@ CREATE TABLE tblChromeOsActiveTimeRanges (
     ActiveTime bigint NOT NULL
 )
 GO
+-- An Azure virtual machine's network interfaces with their IP configurations (Asset/Azure/SummarySections/;
+-- the disks' and extensions' columns are in web_g11.sql's tables)
+ALTER TABLE tblAzureNetworkInterface ADD MacAddress nvarchar(50) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD IsAcceleratedNetworkingEnabled bit NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD IsIpForwardingEnabled bit NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD InternalDnsNameLabel nvarchar(300) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD InternalDomainNameSuffix nvarchar(300) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD InternalFqdn nvarchar(300) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD DnsServers nvarchar(500) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD AppliedDnsServers nvarchar(500) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD Region nvarchar(100) NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD Tags nvarchar(max) NULL
+GO
+CREATE TABLE tblAzureNetworkInterfaceIpConfiguration (
+    Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AzureNetworkInterfaceId int NOT NULL,
+    Name nvarchar(150) NOT NULL,
+    PrivateIpAddress nvarchar(50) NULL,
+    PrivateIpAddressVersion nvarchar(10) NULL,
+    PrivateIpAllocationMethod nvarchar(20) NULL,
+    PublicIpAddress nvarchar(50) NULL,
+    PublicIpAddressVersion nvarchar(10) NULL,
+    PublicIpAllocationMethod nvarchar(20) NULL,
+    Fqdn nvarchar(300) NULL,
+    ReverseFqdn nvarchar(300) NULL,
+    LeafDomainLabel nvarchar(150) NULL,
+    IdleTimeoutInMinutes int NULL,
+    HasAssignedLoadBalancer bit NULL
+)
+GO

@@ -226,7 +226,15 @@ GO
 CREATE TABLE tblAzureDisk (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AzureResourceGroupId int NOT NULL,
-    Name nvarchar(150) NOT NULL
+    Name nvarchar(150) NOT NULL,
+    OsType nvarchar(50) NULL,
+    DiskSizeGb int NULL,
+    TimeCreated datetime NULL,
+    CreationMethod nvarchar(100) NULL,
+    StorageAccountType nvarchar(100) NULL,
+    CreationSourceType nvarchar(100) NULL,
+    Region nvarchar(100) NULL,
+    Tags nvarchar(max) NULL
 )
 GO
 CREATE TABLE tblAzureVirtualMachineDataDisk (
@@ -236,7 +244,9 @@ CREATE TABLE tblAzureVirtualMachineDataDisk (
 GO
 CREATE TABLE tblAzureVirtualMachineExtension (
     AzureVirtualMachineId int NOT NULL,
-    Name nvarchar(150) NOT NULL
+    Name nvarchar(150) NOT NULL,
+    Type nvarchar(150) NULL,
+    TypeHandlerVersion nvarchar(50) NULL
 )
 GO
 CREATE TABLE tblAzureNetworkSecurityGroup (

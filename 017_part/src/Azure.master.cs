@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LS;
+using Enums = LS.Enums;
 
 public partial class Asset_Azure_Azure : System.Web.UI.MasterPage
 {

@@ -18,6 +18,7 @@ namespace LS.Enums
         ShowCitrixGuests = FeatureErrorType.WarningLicenseXenServer,
         EchoAssets = FeatureErrorType.LicenseLimitLsAgent,
         NetwIfaceIP4v6 = FeatureErrorType.NoFeatureLicense,
-        FullReports = FeatureErrorType.NoFeatureLicense
+        FullReports = FeatureErrorType.NoFeatureLicense,
+        AzureBasicData = FeatureErrorType.WarningLicenseAzure
     }
 }

@@ -2,7 +2,7 @@ namespace ASP {
     using LS;
     
     
-    public class asset_azure_summarysections_azurevirtualmachine_aspx : global::Asset_SummarySections_AzureVirtualMachine, System.Web.IHttpHandler {
+    public class asset_azure_summarysections_azurevirtualmachine_aspx : global::Asset_SummarySections_AzureVirtualMachine, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
 
 private static bool @__initialized;

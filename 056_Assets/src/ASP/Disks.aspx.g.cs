@@ -5,7 +5,7 @@ namespace ASP {
     using System.Linq;
     
     
-    public class asset_azure_summarysections_disks_aspx : global::Asset_AzureSummary_Disks, System.Web.IHttpHandler {
+    public class asset_azure_summarysections_disks_aspx : global::Asset_AzureSummary_Disks, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
 
 private static bool @__initialized;

@@ -4,7 +4,7 @@ namespace ASP {
     using LS.Enums;
     
     
-    public class asset_azure_summarysections_extensions_aspx : global::Asset_AzureSummary_Extensions, System.Web.IHttpHandler {
+    public class asset_azure_summarysections_extensions_aspx : global::Asset_AzureSummary_Extensions, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         
 
 private static bool @__initialized;

@@ -30,7 +30,7 @@ namespace LS.Controllers.Azure
             foreach (AzureVirtualMachine machine in machines)
             {
                 machine.NetworkInterfaces = Of(interfaces, "AzureVirtualMachineId", machine.Id);
-                machine.DataDisks = Of(dataDisks, "AzureVirtualMachineId", machine.Id).Select(disk => new DataDisk { Disk = disk }).ToList();
+                machine.DataDisks = Of(dataDisks, "AzureVirtualMachineId", machine.Id).Select(disk => new DataDisk { Disk = new Disk { Id = disk.Id, Name = disk.Name } }).ToList();
                 machine.Extensions = Of(extensions, "AzureVirtualMachineId", machine.Id);
             }
             foreach (ResourceGroup group in groups)

@@ -3,6 +3,6 @@ namespace LS.Models.Azure
     /// <summary>A disk of a resource group attached to a virtual machine as a data disk (tblAzureVirtualMachineDataDisk).</summary>
     public class DataDisk
     {
-        public AzureResource Disk;
+        public Disk Disk;
     }
 }
