@@ -1,13 +1,13 @@
 using System;
+using LS;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using LS.Models.AlertMailing;
 using LS.Models.Licensing;
-using LS.Utils.ExtensionMethods;
 
 
-public partial class Configuration_Emailalerts_Default : NoViewStatePage
+public partial class Configuration_Emailalerts_Default : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public DataTable Mailgroups;
     public DataTable Reports;
@@ -21,8 +21,8 @@ public partial class Configuration_Emailalerts_Default : NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewConfig);
-        CF.EmailAlerts.Load(ref TsysEventAlerts,ref Reports, ref Mailgroups, ref Servers,  ref Scanserver, ref ReportSchedules, ref MailConfig, ref IsExportAllowed);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewConfig);
+        LS.CF.EmailAlerts.Load(ref TsysEventAlerts,ref Reports, ref Mailgroups, ref Servers,  ref Scanserver, ref ReportSchedules, ref MailConfig, ref IsExportAllowed);
         EmailAlertProtocol = (AlertMailingProtocol)int.Parse(MailConfig.Rows[0]["Protocol"].ToString());
     }
 

@@ -1,11 +1,12 @@
 using System;
+using LS;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Data;
 
 
 
-public partial class Configuration_Emailalerts_Mailreports : NoViewStatePage
+public partial class Configuration_Emailalerts_Mailreports : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     
     public DataTable Results { get; private set; }
@@ -13,7 +14,7 @@ public partial class Configuration_Emailalerts_Mailreports : NoViewStatePage
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewConfig);     
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ViewConfig);     
 
 
         if (!IsPostBack)
@@ -23,7 +24,7 @@ public partial class Configuration_Emailalerts_Mailreports : NoViewStatePage
         else
         {
            
-          CF.Emailactions.Addreport(sender, e);
+          LS.CF.Emailactions.Addreport(sender, e);
         }   
     }
     

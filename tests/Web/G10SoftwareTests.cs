@@ -16,7 +16,7 @@ namespace Tests.Web
             this.site = site;
         }
 
-        private static string Get(HttpClient client, string url)
+        internal static string Get(HttpClient client, string url)
         {
             HttpResponseMessage response = client.GetAsync(url).Result;
             Assert.True(response.StatusCode == HttpStatusCode.OK, url + ": " + response.StatusCode);

@@ -1,0 +1,233 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using LS.WS.Exclude;
+using Newtonsoft.Json;
+
+namespace LS.CF
+{
+    /// <summary>
+    /// The actions of the e-mail alerts page (Emailactions.aspx): its dialogs (addeventalert lists the event sources
+    /// scanned, addmailreport the reports not mailed yet, getalertdetails an alert's filters) and, posted back, what
+    /// they add; the in-place edits and deletes of its tables (tsysMailgroups, tsyseventalerts with their filters in
+    /// tsyseventalertsDetails, the mailed tsysreports); and the lists its scripts ask for as JSON.
+    /// </summary>
+    public static class Emailactions
+    {
+        private static readonly string[] EventTypes = { "", "Error", "Warning", "Information", "FailureAudit", "SuccessAudit" };
+
+        public static void Load(ref DataTable result)
+        {
+            HttpRequest request = ConfigActions.Request;
+            Page page = (Page)HttpContext.Current.Handler;
+            string action = ConfigActions.Action;
+            if (!page.IsPostBack && action == "addeventalert")
+            {
+                result = DB.ExecuteDataset("SELECT s.Sourcename, n.Eventcode, MAX(n.Eventtype) AS Eventtype, COUNT(*) AS total, n.SourcenameID FROM tblNtlog n " +
+                    "INNER JOIN tblNtlogSource s ON s.SourcenameID = n.SourcenameID GROUP BY s.Sourcename, n.Eventcode, n.SourcenameID ORDER BY s.Sourcename, n.Eventcode");
+                return;
+            }
+            if (!page.IsPostBack && action == "addmailreport")
+            {
+                Bind(page, "lstreports", DB.ExecuteDataset("SELECT Reportquery, Reporttitle FROM tsysreports WHERE Sendmail = 0 OR Sendmail IS NULL ORDER BY Reporttitle"));
+                return;
+            }
+            if (!page.IsPostBack && action == "getalertdetails")
+            {
+                Bind(page, "lstAlertDetails", Details(int.Parse(request["AlertID"])));
+                return;
+            }
+            switch (action)
+            {
+                case "addmailgroup":
+                    if (page.IsPostBack) ConfigActions.Answer(() => AddMailgroup(request.Form["Mailgroup"], request.Form["Members"]));
+                    break;
+                case "edittsysmailgroups":
+                    ConfigActions.Answer(() => EditMailgroup(request.Form["row_id"], ConfigActions.EditedColumn("Mailgroup", "Members"), request.Form["value"]));
+                    break;
+                case "deltsysMailgroups":
+                    ConfigActions.Answer(() =>
+                    {
+                        string name = Convert.ToString(DB.ExecuteScalar("SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id", DB.NewDBParameter("@id", request.Form["row_id"])));
+                        DB.ExecuteNonQuery("UPDATE tsyseventalerts SET Mailgroup = NULL, MailRecipients = NULL WHERE Mailgroup = @name", DB.NewDBParameter("@name", name));
+                        DB.ExecuteNonQuery("UPDATE tsysreports SET Mailgroup = NULL WHERE Mailgroup = @name", DB.NewDBParameter("@name", name));
+                        JsReturnObject answer = ConfigActions.Delete("tsysMailgroups", "MailgroupID", request.Form["row_id"]);
+                        answer.Action = action;
+                        answer.ReturnValue = name;
+                        return answer;
+                    });
+                    break;
+                case "addeventalert":
+                    if (page.IsPostBack) ConfigActions.Answer(() => AddEventAlert(request.Form["Sourcename"], request.Form["EventID"]));
+                    break;
+                case "edittsyseventalerts":
+                    ConfigActions.Answer(() => EditEventAlert(request.Form["row_id"] ?? request.Form["AlertID"], request.Form));
+                    break;
+                case "deltsyseventalerts":
+                case "removeeventalert":
+                    ConfigActions.Answer(() =>
+                    {
+                        ConfigActions.Delete("tsyseventalertsDetails", "AlertID", request.Form["row_id"]);
+                        return ConfigActions.Delete("tsyseventalerts", "AlertID", request.Form["row_id"]);
+                    });
+                    break;
+                case "addneweventfilter":
+                    ConfigActions.Answer(() =>
+                    {
+                        DB.ExecuteNonQuery("INSERT INTO tsyseventalertsDetails (AlertID, Compare, Operator, Comparevalue) VALUES (@alert, 5, 1, '')", DB.NewDBParameter("@alert", int.Parse(request["alertid"])));
+                        object id = DB.ExecuteScalar("SELECT MAX(DetailID) FROM tsyseventalertsDetails");
+                        return ConfigActions.Row(Convert.ToInt32(id), "", "", "");
+                    });
+                    break;
+                case "edittblAlertDetails":
+                    ConfigActions.Answer(() => EditFilter(request.Form));
+                    break;
+                case "delalertdetails":
+                    ConfigActions.Answer(() => ConfigActions.Delete("tsyseventalertsDetails", "DetailID", request.Form["row_id"]));
+                    break;
+                case "edittsysreports":
+                    ConfigActions.Answer(() => EditReport(request.Form));
+                    break;
+                case "deltsysreports":
+                    ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "Sendmail", false, "Reportquery", request.Form["row_id"]));
+                    break;
+                case "getemailgroups":
+                    Json(DB.ExecuteDataset("SELECT Mailgroup FROM tsysMailgroups ORDER BY Mailgroup").Rows.Cast<DataRow>().Select(r => r["Mailgroup"].ToString()).ToArray());
+                    break;
+                case "getreportqueries":
+                    Json(DB.ExecuteDataset("SELECT Reportquery FROM tsysreports WHERE Sendmail = 1").Rows.Cast<DataRow>().Select(r => r["Reportquery"].ToString()).ToArray());
+                    break;
+            }
+        }
+
+        /// <summary>Mailreports.aspx posted back: the reports chosen (selected, a JSON list of report queries) are mailed from now on.</summary>
+        public static void Addreport(object sender, EventArgs e)
+        {
+            string[] selected = JsonConvert.DeserializeObject<string[]>(ConfigActions.Request.Form["selected"] ?? "[]") ?? new string[0];
+            ConfigActions.Answer(() =>
+            {
+                if (selected.Length == 0) return ConfigActions.Failed("Select a report.");
+                var answer = new JsReturnObject();
+                foreach (string query in selected)
+                {
+                    DB.ExecuteNonQuery("UPDATE tsysreports SET Sendmail = 1 WHERE Reportquery = @query", DB.NewDBParameter("@query", query));
+                    answer.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(query), HttpUtility.HtmlEncode(Convert.ToString(DB.ExecuteScalar("SELECT Reporttitle FROM tsysreports WHERE Reportquery = @query", DB.NewDBParameter("@query", query)))) });
+                }
+                return answer;
+            });
+        }
+
+        /// <summary>"selected" where a filter's select option is the filter's own value.</summary>
+        public static string CompareSelected(string value, string option)
+        {
+            return value == option ? "selected" : "";
+        }
+
+        /// <summary>A filter's value as shown: an event type (Compare 3) by its name.</summary>
+        public static string Selectortext(string comparevalue, string compare)
+        {
+            int type;
+            if (compare == "3" && int.TryParse(comparevalue, out type) && type > 0 && type < EventTypes.Length) return EventTypes[type];
+            return comparevalue;
+        }
+
+        private static void Bind(Page page, string id, DataTable table)
+        {
+            var list = (ListView)page.FindControl(id);
+            list.DataSource = table;
+            list.DataBind();
+        }
+
+        private static DataTable Details(int alertId)
+        {
+            return DB.ExecuteDataset("SELECT DetailID AS FilterID, AlertID, Compare, Operator, Comparevalue, @prefix AS PathPrefix FROM tsyseventalertsDetails WHERE AlertID = @id ORDER BY DetailID",
+                DB.NewDBParameter("@id", alertId), DB.NewDBParameter("@prefix", General.PathPrefix()));
+        }
+
+        private static void Json(object value)
+        {
+            HttpResponse response = HttpContext.Current.Response;
+            response.Clear();
+            response.ContentType = "application/json";
+            response.Write(JsonConvert.SerializeObject(value));
+        }
+
+        private static JsReturnObject AddMailgroup(string name, string members)
+        {
+            if (string.IsNullOrWhiteSpace(name) || string.IsNullOrWhiteSpace(members)) return ConfigActions.Failed("Fill in a group name and its e-mail addresses.");
+            if (DB.ExecuteScalar("SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = @name", DB.NewDBParameter("@name", name.Trim())) != null) return ConfigActions.Failed("This e-mail group already exists.");
+            DB.ExecuteNonQuery("INSERT INTO tsysMailgroups (Mailgroup, Members) VALUES (@name, @members)", DB.NewDBParameter("@name", name.Trim()), DB.NewDBParameter("@members", members.Trim()));
+            object id = DB.ExecuteScalar("SELECT MAX(MailgroupID) FROM tsysMailgroups");
+            return ConfigActions.Row(Convert.ToInt32(id), HttpUtility.HtmlEncode(name.Trim()), HttpUtility.HtmlEncode(members.Trim()));
+        }
+
+        /// <summary>A group renamed or given other members; the alerts that mail it get its members as their recipients.</summary>
+        private static JsReturnObject EditMailgroup(string id, string column, string value)
+        {
+            if (column == null || string.IsNullOrWhiteSpace(value)) return ConfigActions.Failed("Fill in a group name and its e-mail addresses.");
+            string old = Convert.ToString(DB.ExecuteScalar("SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id", DB.NewDBParameter("@id", id)));
+            JsReturnObject answer = ConfigActions.Update("tsysMailgroups", column, value.Trim(), "MailgroupID", id);
+            if (column == "Mailgroup")
+            {
+                DB.ExecuteNonQuery("UPDATE tsyseventalerts SET Mailgroup = @name WHERE Mailgroup = @old", DB.NewDBParameter("@name", value.Trim()), DB.NewDBParameter("@old", old));
+                DB.ExecuteNonQuery("UPDATE tsysreports SET Mailgroup = @name WHERE Mailgroup = @old", DB.NewDBParameter("@name", value.Trim()), DB.NewDBParameter("@old", old));
+                answer.ReturnValue = "edittsysmailgroups||" + old + "||" + value.Trim();
+            }
+            DB.ExecuteNonQuery("UPDATE a SET MailRecipients = g.Members FROM tsyseventalerts a INNER JOIN tsysMailgroups g ON g.Mailgroup = a.Mailgroup WHERE g.MailgroupID = @id", DB.NewDBParameter("@id", id));
+            return answer;
+        }
+
+        /// <summary>An alert on an event source (and its event ID, when one is chosen): the alert with its filters, Source (5) and EventID (2) equal (1).</summary>
+        private static JsReturnObject AddEventAlert(string source, string eventId)
+        {
+            if (string.IsNullOrWhiteSpace(source)) return ConfigActions.Failed("Select an event or fill in its source.");
+            int code = 0;
+            if (!string.IsNullOrWhiteSpace(eventId) && !int.TryParse(eventId.Trim(), out code)) return ConfigActions.Failed("An event ID is a number.");
+            string name = source.Trim() + (string.IsNullOrWhiteSpace(eventId) ? "" : " " + code);
+            DB.ExecuteNonQuery("INSERT INTO tsyseventalerts (Alertname) VALUES (@name)", DB.NewDBParameter("@name", name));
+            int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AlertID) FROM tsyseventalerts"));
+            DB.ExecuteNonQuery("INSERT INTO tsyseventalertsDetails (AlertID, Compare, Operator, Comparevalue) VALUES (@id, 5, 1, @source)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@source", source.Trim()));
+            if (!string.IsNullOrWhiteSpace(eventId))
+                DB.ExecuteNonQuery("INSERT INTO tsyseventalertsDetails (AlertID, Compare, Operator, Comparevalue) VALUES (@id, 2, 1, @code)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@code", code.ToString()));
+            return ConfigActions.Row("<img src=\"" + General.PathPrefix() + "images/alertreport.png\" />", id, HttpUtility.HtmlEncode(name));
+        }
+
+        /// <summary>An alert renamed in place, or given another e-mail group (its members become the alert's recipients).</summary>
+        private static JsReturnObject EditEventAlert(string id, System.Collections.Specialized.NameValueCollection form)
+        {
+            if (form["Alertname"] == null)
+            {
+                if (string.IsNullOrWhiteSpace(form["value"])) return ConfigActions.Failed("Fill in a name.");
+                return ConfigActions.Update("tsyseventalerts", "Alertname", form["value"].Trim(), "AlertID", id);
+            }
+            string group = string.IsNullOrEmpty(form["Mailgroup"]) ? null : form["Mailgroup"];
+            DB.ExecuteNonQuery("UPDATE tsyseventalerts SET Mailgroup = @group, MailRecipients = (SELECT Members FROM tsysMailgroups WHERE Mailgroup = @group) WHERE AlertID = @id",
+                DB.NewDBParameter("@group", (object)group ?? DBNull.Value), DB.NewDBParameter("@id", id));
+            return new JsReturnObject();
+        }
+
+        /// <summary>A filter's field (Compare), operator or value changed.</summary>
+        private static JsReturnObject EditFilter(System.Collections.Specialized.NameValueCollection form)
+        {
+            string column = form["value"] != null ? "Comparevalue" : form["Compare"] != null ? "Compare" : "Operator";
+            string value = form["value"] ?? form["Compare"] ?? form["Operator"] ?? form["filter"];
+            int number;
+            if (column != "Comparevalue" && !int.TryParse(value, out number)) return ConfigActions.Failed("Choose a field and an operator.");
+            return ConfigActions.Update("tsyseventalertsDetails", column, value, "DetailID", form["row_id"]);
+        }
+
+        /// <summary>A mailed report's setting changed in its row: the alert type, e-mail group, export type, overwrite or date format.</summary>
+        private static JsReturnObject EditReport(System.Collections.Specialized.NameValueCollection form)
+        {
+            string[] columns = { "AlertType", "Mailgroup", "ExportType", "Overwrite", "DateFormat" };
+            string column = columns.FirstOrDefault(c => form[c] != null);
+            if (column == null) return ConfigActions.Failed("Nothing to change.");
+            object value = form[column];
+            if (column == "AlertType" || column == "Overwrite") value = form[column] == "true" || form[column] == "1" || form[column] == "on";
+            return ConfigActions.Update("tsysreports", column, value, "Reportquery", form["row_id"] ?? form["Reportquery"]);
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The e-mail alerts page (G10): e-mail groups, event alerts and the mail options of the scan server.</summary>
+    [Collection("Web")]
+    public class G10EmailAlertsTests
+    {
+        private readonly WebConsole site;
+
+        public G10EmailAlertsTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void An_event_alert_saved_shows_in_its_list_and_mails_the_members_of_its_group()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string actions = "configuration/Emailalerts/Emailactions.aspx?action=";
+                Assert.Contains("\"Emsg\":\"Select an event or fill in its source.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", " ", "EventID", ""));
+                Assert.Contains("\"Emsg\":\"An event ID is a number.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "x"));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "4625"));
+                int alert = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AlertID FROM tsyseventalerts WHERE Alertname = 'G10Source 4625'"));
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
+                string page = G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx");
+                Assert.Contains("G10Source 4625", page);
+                Assert.Contains("mailSettings", page);
+                Assert.Contains("<td>4625</td>", G10SoftwareTests.Get(client, actions + "getalertdetails&AlertID=" + alert));
+
+                Assert.Contains("Fill in a group name and its e-mail addresses.", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", ""));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "a@g10.test;b@g10.test"));
+                Assert.Contains("already exists", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "c@g10.test"));
+                G11DashboardTests.Post(client, actions + "edittsyseventalerts", "row_id", alert.ToString(), "Alertname", "G10Source 4625", "Mailgroup", "G10 Admins");
+                Assert.Equal("a@g10.test;b@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
+                Assert.Contains("G10 Admins", G10SoftwareTests.Get(client, actions + "getemailgroups"));
+
+                int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = 'G10 Admins'"));
+                G11DashboardTests.Post(client, actions + "deltsysMailgroups", "row_id", group.ToString());
+                Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert) ?? DBNull.Value);
+                G11DashboardTests.Post(client, actions + "deltsyseventalerts", "row_id", alert.ToString());
+                Assert.DoesNotContain("G10Source 4625", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
+            }
+        }
+
+        [Fact]
+        public void The_mail_options_of_the_scan_server_are_saved_with_their_checks_and_stay_unverified()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string options = "configuration/Emailalerts/ServerMailOptions.aspx?servername=" + Uri.EscapeDataString(Environment.MachineName) + "&action=";
+                Assert.Contains("\"Emsg\":\"Fill in the mail server.\"", G11DashboardTests.Post(client, options + "savemailconfig", "Protocol", "1", "SMTPserver", "", "SMTPport", "25"));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, options + "savemailconfig", "Protocol", "1", "SMTPserver", "mail.g10.test", "SMTPport", "587", "SMTPFROM", "lan@g10.test", "SMTPSSL", "1"));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, options + "savealertsetting&state=true", "scanserver", Environment.MachineName));
+                Assert.Equal(587, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT SMTPport FROM tsysMailConfig WHERE ServerName = @p0", Environment.MachineName)));
+                Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendEventAlerts FROM tsysMailConfig WHERE ServerName = @p0", Environment.MachineName));
+                string page = G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx");
+                Assert.Contains("mail.g10.test", page);
+                Assert.Contains("Not verified", page);
+            }
+        }
+    }
+}
