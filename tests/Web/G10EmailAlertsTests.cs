@@ -48,6 +48,29 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_report_chosen_to_be_mailed_shows_in_the_mailed_reports_until_it_is_removed()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysreports (Reportquery, Reporttitle, Total) VALUES ('web50g10mailed', 'G10 mailed report', 0)");
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Mailreports.aspx"));
+                    Assert.Contains("\"Emsg\":\"Select a report.\"", G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[]"));
+                    Assert.Contains("G10 mailed report", G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[\"web50g10mailed\"]"));
+                    Assert.Contains("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
+                    Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getreportqueries"));
+                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=deltsysreports", "row_id", "web50g10mailed");
+                    Assert.DoesNotContain("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysreports WHERE Reportquery = 'web50g10mailed'");
+            }
+        }
+
+        [Fact]
         public void The_mail_options_of_the_scan_server_are_saved_with_their_checks_and_stay_unverified()
         {
             using (HttpClient client = G11DashboardTests.Admin(site))
