@@ -64,7 +64,7 @@ namespace LS.WS
             "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate",
             "addasset", "addassetnewticket", "getdateinfo",
             "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket",
-            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail", "removesla", "OpenRequiredFields" };
+            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail", "removesla", "OpenRequiredFields", "selectmergeable", "schedulestate" };
 
         private static void Run(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -117,6 +117,19 @@ namespace LS.WS
                         AND htblticketcustomfields.fieldid = htbltickettypecustomfield.fieldid AND htblticketcustomfields.value <> '')", Id(ticket))) > 0);
                     HttpContext.Current.Response.Write(open ? "True" : "False");
                     HttpContext.Current.Response.End();
+                    break;
+                case "selectmergeable":
+                    // the tickets a ticket may be merged with, by number or subject, a hundred a page; the count as Emsg
+                    string filter = (request.Form["filter"] ?? "").Trim().TrimStart('#');
+                    List<DataRow> mergeable = DB.ExecuteDataset("SELECT ticketid, subject FROM htblticket WHERE deleted = 0 AND spam = 0 AND (subject LIKE @filter OR ticketid = @number) ORDER BY ticketid DESC",
+                        DB.NewDBParameter("@filter", "%" + filter + "%"), DB.NewDBParameter("@number", filter == "" ? -1 : int.TryParse(filter, out int mergeNumber) ? mergeNumber : 0)).Rows.Cast<DataRow>()
+                        .Where(row => TicketController.HasTicketAccess(Convert.ToInt32(row["ticketid"]))).ToList();
+                    int mergePage = Math.Max(1, int.TryParse(request["page"], out mergePage) ? mergePage : 1);
+                    ret.AddedRows.AddRange(mergeable.Skip((mergePage - 1) * 100).Take(100).Select(row => new object[] { row["ticketid"], row["subject"] }));
+                    ret.Emsg = mergeable.Count.ToString();
+                    break;
+                case "schedulestate":
+                    DB.ExecuteNonQuery("UPDATE htblschedule SET status = @state WHERE scheduleid = @id", DB.NewDBParameter("@state", int.Parse(request["state"] ?? "0")), Id(request["schedid"]));
                     break;
                 case "submitemail":
                     SubmitEmail(request, user, ret);

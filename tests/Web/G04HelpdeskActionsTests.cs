@@ -135,6 +135,9 @@ namespace Tests.Web
                 Assert.Contains("\"ReturnValues\":{\"newid\":" + copied + "}", copy);
                 Assert.Equal("Screen flickers", Sql.Scalar(site.Database, "SELECT subject FROM htblticket WHERE ticketid = @p0", copied));
                 Assert.Equal("<p>Since Tuesday</p>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", copied));
+                string mergeable = G12Client.Post(client, Actions + "selectmergeable&page=1", "filter", "Screen flick", "tid", ticket.ToString());
+                Assert.Contains("[" + copied + ",\"Screen flickers\"],[" + ticket + ",\"Screen flickers\"]", mergeable);
+                Assert.Contains("\"Emsg\":\"2\"", mergeable);
                 G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + copied);
                 Sql.Execute(site.Database, "DELETE FROM htblticketteam WHERE teamid = @p0", team);
                 Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);

@@ -109,6 +109,9 @@ namespace Tests.Web
                     Post(client, "addscheduletype", "name", "G04 Holiday", "color", "#FF0000");
                     type = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT typeid FROM htbleventtypes WHERE name = 'G04 Holiday'"));
                     Sql.Execute(site.Database, "INSERT INTO htblschedule (typeid, title, [date], enddate) VALUES (@p0, 'G04 day off', GETDATE(), GETDATE())", type);
+                    int schedule = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT scheduleid FROM htblschedule WHERE title = 'G04 day off'"));
+                    G12Client.Post(client, "helpdesk/HelpdeskActions.aspx?action=schedulestate&schedid=" + schedule + "&state=1");   // as the event reminders send it
+                    Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT status FROM htblschedule WHERE scheduleid = @p0", schedule)));
                     Assert.DoesNotContain("G04 Holiday", client.GetStringAsync(Actions + "deletescheduletype&id=" + type).Result);
                     Assert.Contains("\"Error\":true", Post(client, "deletescheduletype&id=" + type, "newid", ""));
                     Post(client, "deletescheduletype&id=" + type, "newid", "1");
