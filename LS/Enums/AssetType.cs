@@ -22,6 +22,9 @@ namespace LS.Enums
         Network_Router = 20,
         ChromeOS = 84,
         AwsEc2Environment = 45,
+        // editasset.aspx's script tells these apart from the type picked; no asset type row of this build has them
+        CloudAwsEc2vpc = 46,
+        CloudAzureRg = 47,
         Location = 66,
         AndroidsAndTablets = 200,
         Android = 200,

@@ -284,7 +284,7 @@ namespace LS.WS
         #region asset checks, removal, warranty
 
         /// <summary>The digits of the key's character codes divided by 15, as editasset.aspx's script computes it, first 10 digits.</summary>
-        private static string Checksum(string assetUnique)
+        internal static string Checksum(string assetUnique)
         {
             string codes = string.Concat((assetUnique ?? "").Select(c => ((int)c).ToString(CultureInfo.InvariantCulture)));
             if (codes == "") return "";

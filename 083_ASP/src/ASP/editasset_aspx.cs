@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 namespace ASP {
-    public class editasset_aspx : global::editasset, System.Web.IHttpHandler {
+    public class editasset_aspx : global::editasset, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState {
         private static bool __initialized;
         private static System.Object __fileDependencies;
         [System.Diagnostics.DebuggerNonUserCode()]
