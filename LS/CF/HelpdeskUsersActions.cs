@@ -14,7 +14,7 @@ namespace LS.CF
     /// addcustomrolemember, addrolemembers (the website access groups chosen),
     /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets, a user's
     /// picture uploaded (uploadhduserimage, shown by tempuserpic until the dialog saves it))
-    /// and what its script posts (teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
+    /// and what its script posts (showadusers, teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
     /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
     /// </summary>
     public static class HelpdeskUsersActions
@@ -70,7 +70,10 @@ namespace LS.CF
                     ConfigActions.Answer(() => ConfigActions.Delete("tsysRoleMembers", "RoleMemberID", Convert.ToInt32(form["memberid"] ?? request["memberid"])));
                     break;
                 case "clearrolemembers":
-                    ConfigActions.Answer(() => ConfigActions.Delete("tsysRoleMembers", "RoleID", id));
+                    ConfigActions.Answer(() => ConfigActions.Delete("tsysRoleMembers", "RoleID", Convert.ToInt32(form["roleid"] ?? request["id"])));
+                    break;
+                case "showadusers":
+                    ConfigActions.Answer(() => ShowAdUsers(request["username"] ?? "", request["dom"] ?? "", request["page"], request["display"]));
                     break;
                 case "addclient":
                     if (posted) ConfigActions.Answer(() => SaveClient(0, (form["name"] ?? "").Trim(), form));
@@ -185,14 +188,36 @@ namespace LS.CF
         /// <summary>Gives a role to the members (Windows users or groups) that don't hold it yet.</summary>
         private static JsReturnObject AddMembers(int role, System.Collections.Generic.IEnumerable<string> members)
         {
-            var answer = new JsReturnObject();
+            var added = new System.Collections.Generic.Dictionary<int, string>();
             foreach (string member in members)
             {
                 if (DB.ExecuteDataset("SELECT RoleMemberID FROM tsysRoleMembers WHERE RoleID = @id AND Member = @member", DB.NewDBParameter("@id", role), DB.NewDBParameter("@member", member)).Rows.Count > 0) continue;
                 DB.ExecuteNonQuery("INSERT INTO tsysRoleMembers (RoleID, Member) VALUES (@id, @member)", DB.NewDBParameter("@id", role), DB.NewDBParameter("@member", member));
-                answer.AddedRows.Add(new object[] { DB.ExecuteScalar("SELECT MAX(RoleMemberID) FROM tsysRoleMembers"), HttpUtility.HtmlEncode(member) });
+                added.Add(Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(RoleMemberID) FROM tsysRoleMembers")), member);
             }
-            return answer;
+            return new JsReturnObject { ReturnValues = added };
+        }
+
+        /// <summary>
+        /// A page of the scanned AD users that aren't users yet (the add AD users dialog's list): those whose user name holds
+        /// the text typed, in the domain chosen, each as [id, user name, domain, e-mail, display name].
+        /// </summary>
+        private static JsReturnObject ShowAdUsers(string name, string domain, string pageText, string displayText)
+        {
+            int page, display;
+            if (!int.TryParse(pageText, out page) || page < 1) page = 1;
+            if (!int.TryParse(displayText, out display) || display < 1) display = 250;
+            DataTable users = DB.ExecuteDataset(@"SELECT ADObjectID, Username, Userdomain, email, Displayname FROM tblADusers WHERE Username LIKE @name
+                AND (@domain = '' OR Userdomain = @domain) AND NOT EXISTS (SELECT 1 FROM htblusers WHERE htblusers.username = tblADusers.Username AND htblusers.userdomain = tblADusers.Userdomain)
+                ORDER BY Displayname, Username", DB.NewDBParameter("@name", "%" + name + "%"), DB.NewDBParameter("@domain", domain));
+            return new JsReturnObject
+            {
+                ReturnValues = new
+                {
+                    Amount = users.Rows.Count, DisplayNumber = display, PageCount = Math.Max(1, (users.Rows.Count + display - 1) / display),
+                    Values = users.Rows.Cast<DataRow>().Skip((page - 1) * display).Take(display).Select(row => row.ItemArray.Select(v => HttpUtility.HtmlEncode(v.ToString())).ToArray())
+                }
+            };
         }
 
         private static JsReturnObject AddTeam(string name, string color, string typeids)

@@ -69,12 +69,15 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "INSERT INTO tsysWebsiteAccessGroups (Name) VALUES ('CORP\\G05 Staff')");
                 string group = Convert.ToString(Sql.Scalar(site.Database, "SELECT GroupId FROM tsysWebsiteAccessGroups WHERE Name = 'CORP\\G05 Staff'"));
                 Assert.Contains("\"Emsg\":\"Fill in a user or group.\"", G12Client.Post(client, Actions + "addcustomrolemember&roleid=" + role, "__VIEWSTATE", "", "customgroup", " "));
-                G12Client.Post(client, Actions + "addrolemembers&roleid=" + role, "__VIEWSTATE", "", "groups", group);
-                G12Client.Post(client, Actions + "addrolemembers&roleid=" + role, "__VIEWSTATE", "", "groups", group);
+                Assert.Contains("\"ReturnValues\":{\"", G12Client.Post(client, Actions + "addrolemembers&roleid=" + role, "__VIEWSTATE", "", "groups", group));
+                Assert.Contains("\"ReturnValues\":{}", G12Client.Post(client, Actions + "addrolemembers&roleid=" + role, "__VIEWSTATE", "", "groups", group));
                 page = client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result;
                 Assert.Contains("CORP\\Viewers", page);
                 Assert.Contains("CORP\\G05 Staff", page);
                 Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysRoleMembers WHERE RoleID = @p0", role)));
+                G12Client.Post(client, Actions + "clearrolemembers", "roleid", role);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysRoleMembers WHERE RoleID = @p0", role)));
+                G12Client.Post(client, Actions + "changemembers&id=" + role, "__VIEWSTATE", "", "customgroup", "CORP\\Viewers");
                 G12Client.Post(client, Actions + "delpermission", "permissionid", role);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysRoleMembers WHERE RoleID = @p0", role)));
                 Assert.DoesNotContain("G05 Viewers", client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result);
@@ -155,6 +158,10 @@ namespace Tests.Web
                 text.Add(new StringContent("no picture"), "FileText", "me.txt");
                 Assert.Contains("parent.closeIframex(\"Error: during uploading script\")", client.PostAsync(Actions + "uploadhduserimage", text).Result.Content.ReadAsStringAsync().Result);
 
+                Sql.Execute(site.Database, "INSERT INTO tblADusers (ADObjectID, Username, Userdomain, Displayname) VALUES (-505, 'g05jdoe', 'CORP', 'G05 John Doe')");
+                Assert.Contains("\"Amount\":1,\"DisplayNumber\":250,\"PageCount\":1,\"Values\":[[\"-505\",\"g05jdoe\",\"CORP\",\"\",\"G05 John Doe\"]]",
+                    client.GetStringAsync(Actions + "showadusers&username=g05j&page=1&display=250&dom=CORP").Result);
+
                 var csv = new MultipartFormDataContent();
                 csv.Add(new StringContent("Name;Email;Company\nG05 Anna;anna@example.org;ACME\n;nobody@example.org;ACME\n"), "importFile", "users.csv");
                 string import = client.PostAsync(Actions + "addcsvusers", csv).Result.Content.ReadAsStringAsync().Result;
@@ -167,6 +174,7 @@ namespace Tests.Web
             finally
             {
                 Sql.Execute(site.Database, "DELETE FROM htblusers WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM tblADusers WHERE ADObjectID = -505");
             }
         }
     }
