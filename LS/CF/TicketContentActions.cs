@@ -13,7 +13,7 @@ namespace LS.CF
     /// <summary>
     /// The actions of the ticket content page (configuration/TicketContent): the ticket types, states, priorities and sources
     /// added through their dialogs and deleted with a replacement for their tickets (newid), a team deleted, the defaults
-    /// (selectchange, setdefsource, CHKtblticketstates), the order of states and priorities, a team's ticket types
+    /// (selectchange, setdefsource, CHKtblticketstates), the colours of teams and states, the order of states and priorities, a team's ticket types
     /// (typeteamchange), the ticket templates and their categories, and the custom fields with their list values.
     /// </summary>
     public static class TicketContentActions
@@ -100,6 +100,12 @@ namespace LS.CF
                         if (form["trackaswork"] != null) ConfigActions.Update("htblticketstates", "trackaswork", form["trackaswork"] == "1", "ticketstateid", state);
                         return new JsReturnObject();
                     });
+                    break;
+                case "teamcolor":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));
+                    break;
+                case "statecolor":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblticketstates", "color", form["color"] ?? "#000000", "ticketstateid", id));
                     break;
                 case "statesortchange":
                     ConfigActions.Answer(() => Swap("htblticketstates", "ticketstateid", id, Convert.ToInt32(request["oid"])));

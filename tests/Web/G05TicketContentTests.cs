@@ -92,7 +92,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void The_default_priority_and_the_order_of_the_priorities_are_kept_and_only_a_default_select_is_set()
+        public void The_default_priority_the_order_of_the_priorities_and_a_states_colour_are_kept_and_only_a_default_select_is_set()
         {
             using (HttpClient client = G12Client.Admin(site))
             {
@@ -105,13 +105,16 @@ namespace Tests.Web
                     Assert.Contains("\"Emsg\":\"Nothing to change.\"", G12Client.Post(client, Actions + "selectchange&type=disablehelpdesk&val=1"));
 
                     G12Client.Post(client, Actions + "prioritysortchange&id=" + high + "&oid=" + low);
+                    G12Client.Post(client, Actions + "statecolor&id=" + Id("ticketstateid", "htblticketstates", "Open", "statename"), "color", "#00AA00");
                     string page = client.GetStringAsync("configuration/TicketContent/Default.aspx").Result;
                     Assert.True(page.IndexOf("<td axis=\"name\">High") < page.IndexOf("<td axis=\"name\">Low"));
+                    Assert.Contains("class=\"colorSelect stylish\" style=\"background-color: #00AA00", page);
                 }
                 finally
                 {
                     Sql.Execute(site.Database, "UPDATE htblhdsetup SET defaultpriority = @p0", before);
                     Sql.Execute(site.Database, "UPDATE htblpriorities SET sortorder = 0");
+                    Sql.Execute(site.Database, "UPDATE htblticketstates SET color = '#0084B4' WHERE statename = 'Open'");
                 }
             }
         }
