@@ -20,9 +20,9 @@ namespace LS.CF
     /// </summary>
     public static class HelpdeskEmailActions
     {
-        /// <summary>The e-mail settings that editsetting changes (htblhdsetup), by their field.</summary>
-        private static readonly string[] Settings = { "emailprefix", "footer", "footertype", "addnewclient", "cannotaddclient", "cannotaddclienttext", "accepteddomains",
-            "disablenoteemails", "rejectunknownid", "threshold", "timeout" };
+        /// <summary>The e-mail settings that editsetting changes (htblhdsetup), by their field; servername is the scanning server that sends mail.</summary>
+        private static readonly Dictionary<string, string> Settings = new[] { "emailprefix", "footer", "footertype", "addnewclient", "cannotaddclient", "cannotaddclienttext",
+            "accepteddomains", "rejectunknownid", "threshold", "timeout", "servername", "disableemails" }.ToDictionary(field => field, field => field == "disableemails" ? "disablenoteemails" : field);
 
         /// <summary>How long the test waits for a mail server to answer.</summary>
         private const int TestTimeout = 5000;
@@ -60,9 +60,11 @@ namespace LS.CF
                 case "editsetting":
                     ConfigActions.Answer(() =>
                     {
-                        string field = request["field"];
-                        if (!Settings.Contains(field)) return ConfigActions.Failed("Nothing to change.");
-                        string value = HttpUtility.UrlDecode(form["value"] ?? "");
+                        string field = request["field"] ?? "";
+                        if (!Settings.ContainsKey(field)) return ConfigActions.Failed("Nothing to change.");
+                        // a field posts {"field": value} (a checkbox, type 2: "on" or ""); the footer its text URL-encoded
+                        string posted = form["value"] ?? "";
+                        string value = posted.StartsWith("{") ? (string)JObject.Parse(posted)[field] ?? "" : HttpUtility.UrlDecode(posted);
                         object setting = value;
                         if (field == "threshold" || field == "timeout" || field == "footertype")
                         {
@@ -70,8 +72,10 @@ namespace LS.CF
                             if (!int.TryParse(value, out number) || number < 0) return ConfigActions.Failed("Fill in a number.");
                             setting = number;
                         }
-                        else if (value == "true" || value == "false") setting = value == "true";
-                        DB.ExecuteNonQuery("UPDATE htblhdsetup SET " + field + " = @value", DB.NewDBParameter("@value", setting));
+                        else if (request["type"] == "2") setting = value == "on";
+                        if (field == "servername")
+                            DB.ExecuteNonQuery("UPDATE tsysASServers SET Mailserver = CASE WHEN Servername = @value THEN 1 ELSE 0 END", DB.NewDBParameter("@value", value));
+                        else DB.ExecuteNonQuery("UPDATE htblhdsetup SET " + Settings[field] + " = @value", DB.NewDBParameter("@value", setting));
                         return new JsReturnObject();
                     });
                     break;

@@ -63,7 +63,13 @@ namespace Tests.Web
                 string prefix = Convert.ToString(Sql.Scalar(site.Database, "SELECT emailprefix FROM htblhdsetup"));
                 try
                 {
-                    G12Client.Post(client, Actions + "editsetting&field=emailprefix", "value", "G05");
+                    G12Client.Post(client, Actions + "editsetting&field=emailprefix&type=1", "value", "{\"emailprefix\":\"G05\"}");
+                    G12Client.Post(client, Actions + "editsetting&field=rejectunknownid&type=2", "value", "{\"rejectunknownid\":\"on\"}");
+                    G12Client.Post(client, Actions + "editsetting&field=footer&type=1", "value", Uri.EscapeDataString("G05 <b>Regards</b>"));
+                    G12Client.Post(client, Actions + "editsetting&field=disableemails&type=2", "value", "{\"disableemails\":\"on\"}");
+                    Assert.True(Convert.ToBoolean(Sql.Scalar(site.Database, "SELECT rejectunknownid FROM htblhdsetup")));
+                    Assert.True(Convert.ToBoolean(Sql.Scalar(site.Database, "SELECT disablenoteemails FROM htblhdsetup")));
+                    Assert.Equal("G05 <b>Regards</b>", Convert.ToString(Sql.Scalar(site.Database, "SELECT footer FROM htblhdsetup")));
                     Assert.Contains("\"Emsg\":\"Nothing to change.\"", G12Client.Post(client, Actions + "editsetting&field=disablehelpdesk", "value", "true"));
                     Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "editsetting&field=timeout", "value", "soon"));
                     string filter = Convert.ToString(G12Client.Post(client, Actions + "addfilter&type=1"));
@@ -79,7 +85,7 @@ namespace Tests.Web
                 }
                 finally
                 {
-                    Sql.Execute(site.Database, "UPDATE htblhdsetup SET emailprefix = @p0", prefix);
+                    Sql.Execute(site.Database, "UPDATE htblhdsetup SET emailprefix = @p0, rejectunknownid = 0, disablenoteemails = 0, footer = ''", prefix);
                     Sql.Execute(site.Database, "DELETE FROM htblemailfilters WHERE filter LIKE 'G05 %' OR filter = ''");
                 }
             }
