@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Web;
 using System.Web.UI.HtmlControls;
-using System.Xml.Linq;
 using LS.DAL;
 using LS.Models.AWS;
 
@@ -26,18 +24,8 @@ namespace LS.Widgets
             ref bool ShowElasticGpus, ref bool ShowNetworkInterfaces, ref bool DefaultExpanded, ref string Height)
         {
             var page = (BaseControl)sender;
-            HttpRequest request = HttpContext.Current.Request;
             WidgetForm.Action = page.FormAction;
-            if (page.IsSaveState())
-            {
-                int height;
-                page.State = new XElement("state", Levels.Select(level => new XElement(level, request[level] != null)),
-                    new XElement("height", int.TryParse(request["awsheight"], out height) && height > 0 ? height.ToString() : "auto"));
-                page.SaveState();
-            }
-            else
-                page.LoadState();
-            Func<string, bool> shown = level => page.State == null ? level != "defaultexpanded" : (bool)page.State.Element(level);
+            Func<string, bool> shown = TreeWidget.Settings(page, Levels, "awsheight", out Height);
             ShowAvailabilityZones = shown("showavailabilityzones");
             ShowSubnets = shown("showsubnets");
             ShowInstances = shown("showinstances");
@@ -46,7 +34,6 @@ namespace LS.Widgets
             ShowElasticGpus = shown("showelasticgpus");
             ShowNetworkInterfaces = shown("shownetworkinterfaces");
             DefaultExpanded = shown("defaultexpanded");
-            Height = page.State == null ? "auto" : (string)page.State.Element("height");
 
             AwsContainers = RowMapper.MapAll<AwsContainer>(DB.ExecuteDataset(@"SELECT tblAWSContainer.*, tblAWSContainer.Region AS RegionCode, tblAssets.AssetName
                 FROM tblAWSContainer INNER JOIN tblAssets ON tblAssets.AssetID = tblAWSContainer.AssetId ORDER BY tblAssets.AssetName"));

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Web;
 using System.Web.UI.HtmlControls;
-using System.Xml.Linq;
 using LS.Controllers.Citrix;
 using LS.DAL;
 using LS.Models.Citrix;
@@ -26,18 +24,8 @@ namespace LS.Widgets
             ref bool DefaultExpanded, ref string Height)
         {
             var page = (BaseControl)sender;
-            HttpRequest request = HttpContext.Current.Request;
             WidgetForm.Action = page.FormAction;
-            if (page.IsSaveState())
-            {
-                int height;
-                page.State = new XElement("state", Settings.Select(setting => new XElement(setting, request[setting] != null)),
-                    new XElement("height", int.TryParse(request["citrixheight"], out height) && height > 0 ? height.ToString() : "auto"));
-                page.SaveState();
-            }
-            else
-                page.LoadState();
-            Func<string, bool> shown = setting => page.State == null ? setting != "defaultexpanded" : (bool)page.State.Element(setting);
+            Func<string, bool> shown = TreeWidget.Settings(page, Settings, "citrixheight", out Height);
             Showhosts = shown("showhosts");
             Showguests = shown("showguests");
             Shownetworks = shown("shownetworks");
@@ -45,7 +33,6 @@ namespace LS.Widgets
             Showvdi = shown("showvdi");
             Showtemplates = shown("showtemplates");
             DefaultExpanded = shown("defaultexpanded");
-            Height = page.State == null ? "auto" : (string)page.State.Element("height");
 
             var repository = new CitrixRepository();
             Pools = new List<CitrixPool>();

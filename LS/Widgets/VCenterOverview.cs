@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Web;
 using System.Web.UI.HtmlControls;
-using System.Xml.Linq;
 using LS.Controllers.vCenter;
 using LS.DAL;
 using LS.Models.vCenter;
@@ -23,30 +21,13 @@ namespace LS.Widgets
             ref bool Shownetworks, ref bool Showstorages, ref bool DefaultExpanded, ref string Height)
         {
             var page = (BaseControl)sender;
-            HttpRequest request = HttpContext.Current.Request;
             WidgetForm.Action = page.FormAction;
-            if (page.IsSaveState())
-            {
-                int height;
-                page.State = new XElement("state", new XElement("showhosts", request["showhosts"] != null), new XElement("showguests", request["showguests"] != null),
-                    new XElement("shownetworks", request["shownetworks"] != null), new XElement("showstorages", request["showstorages"] != null),
-                    new XElement("defaultexpanded", request["defaultexpanded"] != null),
-                    new XElement("height", int.TryParse(request["vcenterheight"], out height) && height > 0 ? height.ToString() : "auto"));
-                page.SaveState();
-            }
-            else
-                page.LoadState();
-            Showhosts = Showguests = Shownetworks = Showstorages = true;
-            Height = "auto";
-            if (page.State != null)
-            {
-                Showhosts = (bool)page.State.Element("showhosts");
-                Showguests = Showhosts && (bool)page.State.Element("showguests");
-                Shownetworks = (bool)page.State.Element("shownetworks");
-                Showstorages = (bool)page.State.Element("showstorages");
-                DefaultExpanded = (bool)page.State.Element("defaultexpanded");
-                Height = (string)page.State.Element("height");
-            }
+            Func<string, bool> shown = TreeWidget.Settings(page, new[] { "showhosts", "showguests", "shownetworks", "showstorages", "defaultexpanded" }, "vcenterheight", out Height);
+            Showhosts = shown("showhosts");
+            Showguests = Showhosts && shown("showguests");
+            Shownetworks = shown("shownetworks");
+            Showstorages = shown("showstorages");
+            DefaultExpanded = shown("defaultexpanded");
 
             var repository = new VmwareRepository();
             var centers = new VCenterController(repository);
