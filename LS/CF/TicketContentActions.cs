@@ -13,7 +13,7 @@ namespace LS.CF
     /// <summary>
     /// The actions of the ticket content page (configuration/TicketContent): the ticket types, states, priorities and sources
     /// added through their dialogs and deleted with a replacement for their tickets (newid), a team deleted, the defaults
-    /// (selectchange, setdefsource, CHKtblticketstates), the order of states and priorities, a team's ticket types
+    /// (selectchange, setdefsource, CHKtblticketstates), the colours of teams and states, the order of states and priorities, a team's ticket types
     /// (typeteamchange), the ticket templates and their categories, and the custom fields with their list values.
     /// </summary>
     public static class TicketContentActions
@@ -101,6 +101,12 @@ namespace LS.CF
                         return new JsReturnObject();
                     });
                     break;
+                case "teamcolor":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));
+                    break;
+                case "statecolor":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblticketstates", "color", form["color"] ?? "#000000", "ticketstateid", id));
+                    break;
                 case "statesortchange":
                     ConfigActions.Answer(() => Swap("htblticketstates", "ticketstateid", id, Convert.ToInt32(request["oid"])));
                     break;
@@ -172,7 +178,10 @@ namespace LS.CF
                     ConfigActions.Answer(() =>
                     {
                         int field = Convert.ToInt32(request["fieldid"]);
-                        foreach (string table in new[] { "htbltickettypecustomfield", "htblcustomfieldvaluelinks", "htblcustomfieldvalues" })
+                        // a link names the field's place on a ticket type (its fieldid) and the value it shows under
+                        DB.ExecuteNonQuery(@"DELETE FROM htblcustomfieldvaluelinks WHERE fieldid IN (SELECT tickettypecustomfieldid FROM htbltickettypecustomfield WHERE fieldid = @id)
+                            OR fieldvalueid IN (SELECT fieldvalueid FROM htblcustomfieldvalues WHERE fieldid = @id)", DB.NewDBParameter("@id", field));
+                        foreach (string table in new[] { "htbltickettypecustomfield", "htblcustomfieldvalues" })
                             DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE fieldid = @id", DB.NewDBParameter("@id", field));
                         return ConfigActions.Delete("htblcustomfields", "fieldid", field);
                     });

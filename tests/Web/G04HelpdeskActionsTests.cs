@@ -51,12 +51,16 @@ namespace Tests.Web
                     Assert.Contains("\"Error\":false,\"Emsg\":\"" + ticket + "\"", saved);
                     Assert.Equal("Second", Sql.Scalar(site.Database, "SELECT value FROM htblticketcustomfields WHERE ticketid = @p0 AND fieldid = @p1", ticket, field));
                     Assert.Equal("<b>No light</b>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", ticket));
+                    Assert.Equal("False", G12Client.Post(client, Actions + "OpenRequiredFields", "ticketids", "{\"" + ticket + "\":\"\"}"));
+                    Sql.Execute(site.Database, "DELETE FROM htblticketcustomfields WHERE ticketid = @p0", ticket);
+                    Assert.Equal("True", G12Client.Post(client, Actions + "OpenRequiredFields", "ticketids", "{\"" + ticket + "\":\"\"}"));   // the required field is empty
 
                     HttpResponseMessage tab = client.GetAsync("helpdesk/Tickets.aspx?all=1").Result;
                     Assert.Contains(">Scanner offline</a>", client.GetStringAsync(tab.Headers.Location.ToString()).Result);
                     string print = client.GetStringAsync("helpdesk/PrintPreview.aspx?tid=" + ticket).Result;
                     Assert.Contains("<span>Scanner offline</span>", print);
                     Assert.Contains("<b>No light</b>", print);
+                    Assert.Equal("success", client.GetStringAsync("helpdesk/SessionHeartbeat.ashx").Result);   // the scripts' ping that keeps the session
                 }
             }
             finally
@@ -121,6 +125,8 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "changesla&id=" + ticket, "sladay", "1", "slahour", "0", "slaminute", "0");   // the initial response's time left
                 initial = Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT slainitial FROM htblticket WHERE ticketid = @p0", ticket));
                 Assert.InRange(initial, DateTime.Now.AddHours(23), DateTime.Now.AddHours(25));
+                G12Client.Post(client, Actions + "removesla", "ticks", ticket.ToString());
+                Assert.Equal("", Sql.Scalar(site.Database, "SELECT slaname FROM htblticket WHERE ticketid = @p0", ticket));
                 G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "agent", "-1", "removeticketsla", "on", "editfrmsubscribersremove", "1");
                 Assert.Equal("||0", Sql.Scalar(site.Database, "SELECT IFNULL(agentid, '') || '|' || slaname || '|' || (SELECT COUNT(*) FROM htblticketsubscribers WHERE ticketid = @p0) FROM htblticket WHERE ticketid = @p0", ticket));
 
@@ -172,6 +178,30 @@ namespace Tests.Web
             {
                 Sql.Execute(site.Database, "DELETE FROM htblticketuserrelation WHERE userid = @p0", to);
                 Sql.Execute(site.Database, "DELETE FROM htblusers WHERE userid IN (@p0, @p1)", from, to);
+            }
+        }
+
+        [Fact]
+        public void A_user_submits_an_address_that_no_other_user_has_and_sees_his_settings()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name, email) VALUES ('g04mail', 'g04', 'G04 Mail', 'taken@g04.example')");
+            object before = Sql.Scalar(site.Database, "SELECT email FROM htblusers WHERE username = 'Unauthenticated'");
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    Assert.Contains("id=\"submitemailfrm\"", client.GetStringAsync(Actions + "submitemail").Result);
+                    Assert.Contains("\"Emsg\":\"Please fill in a valid e-mail address\"", G12Client.Post(client, Actions + "submitemail", "email", " ", "language", "1"));
+                    Assert.Contains("[[\"-2\",\"taken@g04.example\"]]", G12Client.Post(client, Actions + "submitemail", "email", "Taken@g04.example", "language", "1"));
+                    Assert.Contains("[[\"1\",\"admin@g04.example\"]]", G12Client.Post(client, Actions + "submitemail", "email", "admin@g04.example", "language", "1"));
+                    Assert.Equal("admin@g04.example", Sql.Scalar(site.Database, "SELECT email FROM htblusers WHERE username = 'Unauthenticated'"));
+                    Assert.Contains("Manual", client.GetStringAsync(Actions + "userconfig").Result);   // the helpdesk's assigning, beside the agent's settings
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE htblusers SET email = @p0 WHERE username = 'Unauthenticated'", before);
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE username = 'g04mail'");
             }
         }
 
