@@ -43,5 +43,12 @@ WHERE tblChromeOsRecentUsers.ChromeOsId = @id ORDER BY tblChromeOsRecentUsers.Re
         {
             return DB.ExecuteDataset("SELECT [Date], ActiveTime FROM tblChromeOsActiveTimeRanges WHERE ChromeOsId = @id ORDER BY [Date] DESC", DB.NewDBParameter("@id", chromeOsId));
         }
+
+        public DataTable GetChromeOsAssetsByEmail(string email)
+        {
+            return DB.ExecuteDataset(@"SELECT TOP 50 tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.OsVersion, tblChromeOs.Status, tblAssets.Description FROM tblChromeOs
+INNER JOIN tblAssets ON tblAssets.AssetID = tblChromeOs.AssetID
+WHERE tblChromeOs.ChromeOsId IN (SELECT ChromeOsId FROM tblChromeOsRecentUsers WHERE LOWER(Email) = LOWER(@email)) ORDER BY tblAssets.AssetName", DB.NewDBParameter("@email", email));
+        }
     }
 }

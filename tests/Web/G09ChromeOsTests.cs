@@ -42,6 +42,12 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblChromeOsVolumes WHERE ChromeOsId = @p0", device);
                 Assert.DoesNotContain("Volume ID", client.GetStringAsync("Asset/ChromeOs/ChromeOsSummary.aspx?AssetID=" + chromebook + "&ChromeOsId=" + device).Result);
                 Assert.Contains("because of your license type", client.GetStringAsync("Asset/ChromeOs/ConfigObjectView.aspx?subdet=chromeosentity&AssetID=" + chromebook).Result);
+                // the user's tab lists the devices that the user used lately
+                Assert.Equal("", client.GetStringAsync("User/Tabs/SubPages/LastChromeOs.aspx?email=nobody.g09%40school.example").Result.Trim());
+                Sql.Execute(site.Database, "INSERT INTO tblChromeOsRecentUsers (ChromeOsId, Email) VALUES (@p0, 'Pupil.G09@school.example')", device);
+                string used = client.GetStringAsync("User/Tabs/SubPages/LastChromeOs.aspx?email=pupil.g09%40school.example").Result;
+                Assert.Contains("Chrome OS computers logged onto <span style=\"font-weight: normal;\">- 1 items found", used);
+                Assert.Contains("because of your license type", used);
             }
         }
     }

@@ -61,5 +61,11 @@ namespace LS.Controllers.ChromeOs
                 ActiveTime = TimeSpan.FromMilliseconds(Convert.ToInt64(x["ActiveTime"])).ToString(@"h\h\ mm\m")
             }).ToList();
         }
+
+        /// <summary>The Chrome OS assets that the user of that e-mail address used lately.</summary>
+        public DataTable GetChromeOsAssetsByEmail(string email)
+        {
+            return _repository.GetChromeOsAssetsByEmail(email);
+        }
     }
 }
