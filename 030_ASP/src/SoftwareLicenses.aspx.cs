@@ -3,6 +3,7 @@ using System.Web.Profile;
 using System.Web.SessionState;
 using Log;
 using LS;
+using CF = LS.CF;
 
 /// <summary>
 /// Software license list page; loading requires SoftwareEdit rights, a stronger permission than the

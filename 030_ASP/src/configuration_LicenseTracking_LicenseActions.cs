@@ -1,5 +1,6 @@
 using Log;
 using LS;
+using CF = LS.CF;
 using System;
 using System.Data;
 using System.Web;

@@ -1,6 +1,5 @@
 <%@ Page Language="C#" MasterPageFile="~/Software/Software.master" AutoEventWireup="True" Inherits="licensecalcos" EnableEventValidation="false" EnableViewState="false" ContentType="text/html" ResponseEncoding="utf-8" CodeBehind="licensecalcOS.aspx.cs" %>
 <%@ Import Namespace="System.Web.Configuration" %>
-<%@ Import Namespace="RalvorixDataSetTableAdapters" %>
 <%@ Import Namespace="System.Data" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="HeadContent" Runat="Server">
     <title>Operating system license compliance | Software</title>

@@ -1,0 +1,101 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>License tracking inside Software.master (G10): the license lists, their tabs (LicenseActions.aspx) and the compliance pages.</summary>
+    [Collection("Web")]
+    public class G10LicenceTests
+    {
+        private readonly WebConsole site;
+
+        public G10LicenceTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private static string Get(HttpClient client, string url)
+        {
+            HttpResponseMessage response = client.GetAsync(url).Result;
+            Assert.True(response.StatusCode == HttpStatusCode.OK, url + ": " + response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        [Fact]
+        public void Os_licenses_are_listed_and_counted_against_the_installs_in_use()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G10-LIC', 'G10-LIC', -1)");
+            int asset = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'G10-LIC'"));
+            try
+            {
+                Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, State) VALUES (@p0, 1)", asset);
+                Sql.Execute(site.Database, "INSERT INTO tblOperatingsystem (AssetID, Caption) VALUES (@p0, 'G10 OS Pro')", asset);
+                Sql.Execute(site.Database, "INSERT INTO tblOsLicenses (OS, Priceperlicense, LicenseOwner) VALUES ('G10 OS volume', 75, 'G10 owner')");
+                int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT OSLicenseID FROM tblOsLicenses WHERE OS = 'G10 OS volume'"));
+                Sql.Execute(site.Database, "INSERT INTO tblOsLicensesSub (OSLicenseID, OS) VALUES (@p0, 'G10 OS Pro')", license);
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string page = Get(client, "Software/licenses/WindowsLicenses.aspx");
+                    Assert.Contains("G10 OS volume", page);
+                    Assert.Contains("navigationLeft", page);
+                    // one install and no license bought: one missing, costing one license
+                    page = Get(client, "Software/licenses/licensecalcOS.aspx");
+                    Assert.Contains("G10 OS Pro</a> (1)", page);
+                    Assert.Contains("nok.png", page.Substring(page.IndexOf("G10 OS volume") - 400, 400));
+
+                    Sql.Execute(site.Database, "INSERT INTO tblOsLicenseSubOrders (OSLicenseID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber) VALUES (@p0, '2026-01-05', 1, 75, 'G10-PO')", license);
+                    page = Get(client, "Software/licenses/licensecalcOS.aspx");
+                    Assert.Contains("ok.png", page.Substring(page.IndexOf("G10 OS volume") - 400, 400));
+                    Assert.DoesNotContain("nok.png", page.Substring(page.IndexOf("G10 OS volume") - 400, 400));
+                    Assert.Contains("G10-PO", Get(client, "Software/licenses/LicenseActions.aspx?action=getosorders&id=" + license));
+                    Assert.Contains("G10 OS Pro", Get(client, "Software/licenses/LicenseActions.aspx?action=getossoftware&id=" + license));
+                    Assert.Contains("G10 owner", Get(client, "Software/licenses/LicenseActions.aspx?action=getosinfo&id=" + license));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblOperatingsystem WHERE AssetID = @p0", asset);
+                Sql.Execute(site.Database, "DELETE FROM tblAssetCustom WHERE AssetID = @p0", asset);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
+
+        [Fact]
+        public void Sql_and_software_licenses_show_their_tabs_and_compliance_and_unlicensed_servers()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G10-SQL', 'G10-SQL', -1)");
+            int asset = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'G10-SQL'"));
+            try
+            {
+                Sql.Execute(site.Database, "INSERT INTO tblSqlServers (AssetID, Name) VALUES (@p0, 'G10-SQL\\LICENSED'), (@p0, 'G10-SQL\\SPARE')", asset);
+                Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType, PricePerServer, LicenseTypeComments, LicenseContact) VALUES ('G10 database licence', 1, 900, 'G10 terms', 'G10 contact')");
+                int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT LicenseID FROM tblSqlLicenses WHERE Name = 'G10 database licence'"));
+                Sql.Execute(site.Database, "INSERT INTO tblSqlLicensesServer (sqllicenseID, Name, AssetName) VALUES (@p0, 'G10-SQL\\LICENSED', 'G10-SQL')", license);
+                Sql.Execute(site.Database, "INSERT INTO tblSqlLicenseOrders (sqllicenseID, Orderdate, Nrlicenses, Ordernumber, serverOrder) VALUES (@p0, '2026-02-01', 1, 'G10-SRV', 1)", license);
+                Sql.Execute(site.Database, "INSERT INTO tblSqlLicensesSub (sqlLicenseID, softwareName, softwareVersion) VALUES (@p0, 'G10 Database Tools', '')", license);
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    Assert.Contains("G10 database licence", Get(client, "Software/licenses/SQLLicenses.aspx"));
+                    Assert.Contains("G10 database licence", Get(client, "Software/licenses/SoftwareLicenses.aspx"));
+                    string page = Get(client, "Software/licenses/licensecalcSQL.aspx");
+                    Assert.Contains("G10 database licence", page);
+                    Assert.Contains(">G10-SQL\\SPARE<", page);
+                    Assert.Contains("G10 Database Tools", Get(client, "Software/licenses/licensecalc.aspx"));
+
+                    Assert.Contains("G10 terms", Get(client, "Software/licenses/LicenseActions.aspx?action=getsqlinfo&id=" + license));
+                    Assert.Contains("G10-SRV", Get(client, "Software/licenses/LicenseActions.aspx?action=getsqlorders&id=" + license));
+                    Assert.Contains("G10-SQL\\LICENSED", Get(client, "Software/licenses/LicenseActions.aspx?action=getsqlservers&id=" + license));
+                    Assert.Contains("G10 Database Tools", Get(client, "Software/licenses/LicenseActions.aspx?action=getsoftware&id=" + license));
+                    Assert.Contains("G10 contact", Get(client, "Software/licenses/LicenseActions.aspx?action=getinfo&id=" + license));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlServers WHERE AssetID = @p0", asset);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
+    }
+}
