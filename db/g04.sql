@@ -95,10 +95,10 @@ CREATE TABLE htbltickettypecustomfield (
     tickettypecustomfieldid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     tickettypeid int NOT NULL,
     fieldid int NOT NULL,
-    orderindex int NOT NULL DEFAULT 0,
-    required bit NOT NULL DEFAULT 0,
-    requiredonclosing bit NOT NULL DEFAULT 0,
-    agentsonly bit NOT NULL DEFAULT 0
+    orderindex tinyint NOT NULL DEFAULT 0,
+    requiredOnCreation bit NOT NULL DEFAULT 0,
+    requiredOnClosing bit NOT NULL DEFAULT 0,
+    agentOnly bit NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE htblcustomfieldvaluelinks (

@@ -210,3 +210,10 @@ CREATE TABLE htblspecialrulestaskteams (
     editAllowed bit NOT NULL DEFAULT 0
 )
 GO
+-- a ticket type's field shown folded, or only under a value of another field (the link's parentfieldid and fieldvalueid)
+ALTER TABLE htbltickettypecustomfield ADD collapsed bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htbltickettypecustomfield ADD linked bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblcustomfieldvaluelinks ADD parentfieldid int NULL
+GO

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using LS.WS.Exclude;
+using Newtonsoft.Json.Linq;
 
 namespace LS.CF
 {
@@ -14,7 +15,7 @@ namespace LS.CF
     /// The actions of the ticket content page (configuration/TicketContent): the ticket types, states, priorities and sources
     /// added through their dialogs and deleted with a replacement for their tickets (newid), a team deleted, the defaults
     /// (selectchange, setdefsource, CHKtblticketstates), the colours of teams and states, the order of states and priorities, a team's ticket types
-    /// (typeteamchange), the ticket templates and their categories, and the custom fields with their list values.
+    /// (typeteamchange), the ticket templates and their categories, the custom fields with their list values, and a ticket type's custom fields.
     /// </summary>
     public static class TicketContentActions
     {
@@ -130,6 +131,9 @@ namespace LS.CF
                         }
                         return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
                     });
+                    break;
+                case "altertypecustomfields":
+                    if (posted) ConfigActions.Answer(() => SetTypeFields(id, form["fieldsJSON"]));
                     break;
                 case "addcustomfield":
                     if (posted) ConfigActions.Answer(() =>
@@ -301,6 +305,39 @@ namespace LS.CF
                 answer.AddedRows.Add(new object[] { DB.ExecuteScalar("SELECT MAX(fieldvalueid) FROM htblcustomfieldvalues"), HttpUtility.HtmlEncode(value[0].Trim()) });
             }
             return answer;
+        }
+
+        /// <summary>
+        /// Sets a ticket type's custom fields from the tree its dialog arranged (fieldsJSON: the fields by "custom_id", each with
+        /// selected, its place, whether it must be filled in, is for agents only, shown folded, and the field and value
+        /// "fieldvalue_id" it shows under).
+        /// </summary>
+        private static JsReturnObject SetTypeFields(int type, string json)
+        {
+            if (string.IsNullOrEmpty(json)) return ConfigActions.Failed("Nothing to change.");
+            var fields = Newtonsoft.Json.Linq.JObject.Parse(json).Properties().Select(p => p.Value).Where(f => (bool?)f["selected"] == true).OrderBy(f => (int?)f["order"] ?? 0).ToList();
+            DB.ExecuteNonQuery("DELETE FROM htblcustomfieldvaluelinks WHERE fieldid IN (SELECT tickettypecustomfieldid FROM htbltickettypecustomfield WHERE tickettypeid = @type)", DB.NewDBParameter("@type", type));
+            DB.ExecuteNonQuery("DELETE FROM htbltickettypecustomfield WHERE tickettypeid = @type", DB.NewDBParameter("@type", type));
+            Func<Newtonsoft.Json.Linq.JToken, string, string, int?> number = (field, name, prefix) =>
+            {
+                int n;
+                return int.TryParse(((string)field[name] ?? "").Replace(prefix, ""), out n) ? n : (int?)null;
+            };
+            for (int i = 0; i < fields.Count; i++)
+            {
+                JToken field = fields[i];
+                bool linked = field["parentvalueid"] != null && field["parentvalueid"].Type != JTokenType.Null;
+                DB.ExecuteNonQuery(@"INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, orderindex, requiredOnCreation, requiredOnClosing, agentOnly, collapsed, linked)
+                    VALUES (@type, @field, @order, @required, @closing, @agents, @collapsed, @linked)", DB.NewDBParameter("@type", type), DB.NewDBParameter("@field", number(field, "id", "custom_")),
+                    DB.NewDBParameter("@order", (byte)Math.Min(i, byte.MaxValue)), DB.NewDBParameter("@required", (bool?)field["required"] == true),
+                    DB.NewDBParameter("@closing", (bool?)field["requiredOnClosing"] == true), DB.NewDBParameter("@agents", (bool?)field["agentsOnly"] == true),
+                    DB.NewDBParameter("@collapsed", (bool?)field["collapsed"] == true), DB.NewDBParameter("@linked", linked));
+                if (linked)
+                    DB.ExecuteNonQuery("INSERT INTO htblcustomfieldvaluelinks (fieldid, fieldvalueid, parentfieldid) VALUES (@typefield, @value, @parent)",
+                        DB.NewDBParameter("@typefield", DB.ExecuteScalar("SELECT MAX(tickettypecustomfieldid) FROM htbltickettypecustomfield")),
+                        DB.NewDBParameter("@value", number(field, "parentvalueid", "fieldvalue_")), DB.NewDBParameter("@parent", (object)number(field, "parentid", "custom_") ?? DBNull.Value));
+            }
+            return new JsReturnObject();
         }
 
         /// <summary>Swaps the places of two states or priorities.</summary>

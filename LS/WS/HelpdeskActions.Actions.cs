@@ -112,7 +112,7 @@ namespace LS.WS
                     // before tickets are closed: whether one of them lacks a value of a field that its type requires on closing (True or False)
                     bool open = tickets.Any(ticket => Convert.ToInt32(DB.ExecuteScalar(@"SELECT COUNT(*) FROM htblticket
                         INNER JOIN htbltickettypecustomfield ON htbltickettypecustomfield.tickettypeid = htblticket.tickettypeid
-                        WHERE htblticket.ticketid = @id AND (htbltickettypecustomfield.required = 1 OR htbltickettypecustomfield.requiredonclosing = 1)
+                        WHERE htblticket.ticketid = @id AND (htbltickettypecustomfield.requiredOnCreation = 1 OR htbltickettypecustomfield.requiredonclosing = 1)
                         AND NOT EXISTS (SELECT 1 FROM htblticketcustomfields WHERE htblticketcustomfields.ticketid = htblticket.ticketid
                         AND htblticketcustomfields.fieldid = htbltickettypecustomfield.fieldid AND htblticketcustomfields.value <> '')", Id(ticket))) > 0);
                     HttpContext.Current.Response.Write(open ? "True" : "False");

@@ -35,7 +35,7 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES (@p0, 4)", "Floor");
             int field = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(fieldid) FROM htblcustomfields"));
             Sql.Execute(site.Database, "INSERT INTO htblcustomfieldvalues (fieldid, value) VALUES (@p0, 'Second')", field);
-            Sql.Execute(site.Database, "INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, required) VALUES (1, @p0, 1)", field);
+            Sql.Execute(site.Database, "INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, requiredOnCreation) VALUES (1, @p0, 1)", field);
             try
             {
                 using (HttpClient client = G12Client.Admin(site))

@@ -120,7 +120,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_list_custom_field_is_added_with_its_values_given_more_and_deleted_with_them_and_an_unknown_type_is_refused()
+        public void A_list_custom_field_is_added_with_its_values_placed_on_a_ticket_type_with_a_field_under_a_value_and_deleted_and_an_unknown_type_is_refused()
         {
             using (HttpClient client = G12Client.Admin(site))
             try
@@ -134,7 +134,21 @@ namespace Tests.Web
                 Assert.Contains("G05 Large", list);
                 Assert.Equal(3, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblcustomfieldvalues WHERE fieldid = @p0", field)));
 
+                G12Client.Post(client, Actions + "addcustomfield", "__VIEWSTATE", "", "name", "G05 Serial", "type", "1");
+                string serial = Id("fieldid", "htblcustomfields", "G05 Serial");
+                string small = Convert.ToString(Sql.Scalar(site.Database, "SELECT fieldvalueid FROM htblcustomfieldvalues WHERE value = 'G05 Small'"));
+                string type = Convert.ToString(Sql.Scalar(site.Database, "SELECT MIN(tickettypeid) FROM htbltickettypes"));
+                G12Client.Post(client, Actions + "altertypecustomfields&id=" + type, "__VIEWSTATE", "", "fieldsJSON",
+                    "{\"custom_" + field + "\":{\"id\":" + field + ",\"selected\":true,\"required\":true,\"order\":0},\"custom_" + serial + "\":{\"id\":" + serial
+                    + ",\"selected\":true,\"order\":1,\"parentid\":\"custom_" + field + "\",\"parentvalueid\":\"fieldvalue_" + small + "\"}}");
+                string tree = client.GetStringAsync(Actions + "altertypecustomfields&id=" + type).Result;
+                Assert.Contains("\\\"name\\\":\\\"G05 Serial\\\",\\\"type\\\":1,\\\"values\\\":[],\\\"selected\\\":true", tree);
+                Assert.Contains("\\\"parentid\\\":\\\"custom_" + field + "\\\",\\\"parentvalueid\\\":\\\"fieldvalue_" + small + "\\\"", tree);
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid = @p0 AND requiredOnCreation = 1", field)));
+
+                G12Client.Post(client, Actions + "delcustomfield&fieldid=" + serial);
                 G12Client.Post(client, Actions + "delcustomfield&fieldid=" + field);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid IN (@p0, @p1)", field, serial)));
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblcustomfieldvalues WHERE fieldid = @p0", field)));
                 Assert.DoesNotContain("G05 Size", client.GetStringAsync(Actions + "getCustomFields").Result);
             }

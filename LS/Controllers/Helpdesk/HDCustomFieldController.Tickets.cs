@@ -20,7 +20,7 @@ namespace LS.Controllers.Helpdesk
             Dictionary<int, HDCustomField> all = GetClonedCachedCustomFields();
             var fields = new Dictionary<int, HDCustomField>();
             var byTypeField = new Dictionary<int, HDCustomField>();
-            foreach (DataRow row in DB.ExecuteDataset(@"SELECT tickettypecustomfieldid, fieldid, orderindex, required, requiredonclosing, agentsonly,
+            foreach (DataRow row in DB.ExecuteDataset(@"SELECT tickettypecustomfieldid, fieldid, orderindex, requiredOnCreation AS required, requiredonclosing, agentOnly AS agentsonly,
                 (SELECT COUNT(*) FROM htblcustomfieldvaluelinks WHERE htblcustomfieldvaluelinks.fieldid = htbltickettypecustomfield.tickettypecustomfieldid) AS links
                 FROM htbltickettypecustomfield WHERE tickettypeid = @typeId ORDER BY orderindex", DB.NewDBParameter("@typeId", ticketTypeId)).Rows)
             {
