@@ -133,7 +133,7 @@ namespace LS.CF
                 case "changetemplatetext":
                     if (posted) ConfigActions.Answer(() => SaveTemplate(id, form));
                     break;
-                case "addautomatic":
+                case "addautomaticclose":
                     if (posted) ConfigActions.Answer(() => AddClosingRule(form));
                     break;
                 case "alterautoclosetypes":

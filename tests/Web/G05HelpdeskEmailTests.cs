@@ -103,8 +103,8 @@ namespace Tests.Web
                 Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", ""));
                 G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", "G05 Welcome", "subject", "Hi", "templatetext", "Hello", "enabled", "on",
                     "autoreplyoptions", "1", "showntypes", type, "shownstates", state);
-                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "x"));
-                G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3", "time1b", "1", "time2a", "5", "time2b", "1",
+                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "x"));
+                G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3", "time1b", "1", "time2a", "5", "time2b", "1",
                     "time3a", "36", "time3b", "0", "selectedactypes", type);
                 string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Stale'"));
                 G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state);
@@ -181,7 +181,7 @@ namespace Tests.Web
                 string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
                 Assert.True(page.IndexOf("G05 Rule B") < page.IndexOf("G05 Rule A"));
 
-                G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Idle", "time1a", "1", "time2a", "2", "time3a", "3");
+                G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Idle", "time1a", "1", "time2a", "2", "time3a", "3");
                 string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Idle'"));
                 Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "autoclosechange", "id", rule, "time1", "x"));
                 G12Client.Post(client, Actions + "autoclosechange", "id", rule, "time1", "4", "day1", "0", "time2", "5", "day2", "1", "time3", "6", "day3", "1", "mail1", "true");

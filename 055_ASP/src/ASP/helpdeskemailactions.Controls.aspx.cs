@@ -15,7 +15,7 @@ namespace ASP
         private static readonly System.Collections.Generic.Dictionary<string, int> FormActions = new System.Collections.Generic.Dictionary<string, int>
         {
             { "addemailaccount", 0 }, { "editemailaccount", 1 }, { "addtemplate", 2 }, { "changetemplatetext", 3 }, { "addrule", 5 }, { "editrule", 6 },
-            { "addautomatic", 7 }, { "alterautoclosetypes", 8 }
+            { "addautomaticclose", 7 }, { "alterautoclosetypes", 8 }
         };
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
