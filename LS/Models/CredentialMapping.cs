@@ -13,6 +13,11 @@ namespace LS.Models
         public string Mapping = "";
         /// <summary>The credentials by their id, in the order they are tried.</summary>
         public Dictionary<int, MappedCredential> Credentials = new Dictionary<int, MappedCredential>();
+
+        public override string ToString()
+        {
+            return ModelText.Of(this);
+        }
     }
 
     public class MappedCredential

@@ -32,6 +32,18 @@ namespace Tests.Web
                 Assert.Contains("Subject: We got your ticket", client.GetStringAsync("Cache/EmailTemplate.aspx").Result);
                 Assert.Contains("Name: Low", client.GetStringAsync("Cache/Priority.aspx").Result);   // markup page
                 Assert.Contains("Name: Appointment", client.GetStringAsync("Cache/EventType.aspx").Result);   // code-behind only
+
+                Sql.Execute(site.Database, "INSERT INTO tsysCredentialMappings (MappingType, Target, CredID) SELECT 1, 'g04.example', MIN(CredID) FROM tsysCredentials");
+                try
+                {
+                    Assert.Contains("Mapping: g04.example", client.GetStringAsync("Cache/CredentialMapping.aspx").Result);
+                    Assert.Contains("ItemID: g04.example", client.GetStringAsync("Cache/CredentialMapping.aspx?id=1%7Cg04.example").Result);   // by "type|target"
+                    Assert.Contains("Item not found", client.GetStringAsync("Cache/CredentialMapping.aspx?id=1%7Cnone.example").Result);
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "DELETE FROM tsysCredentialMappings WHERE Target = 'g04.example'");
+                }
             }
         }
     }
