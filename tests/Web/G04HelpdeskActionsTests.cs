@@ -35,7 +35,7 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES (@p0, 4)", "Floor");
             int field = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(fieldid) FROM htblcustomfields"));
             Sql.Execute(site.Database, "INSERT INTO htblcustomfieldvalues (fieldid, value) VALUES (@p0, 'Second')", field);
-            Sql.Execute(site.Database, "INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, required) VALUES (1, @p0, 1)", field);
+            Sql.Execute(site.Database, "INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, requiredOnCreation) VALUES (1, @p0, 1)", field);
             try
             {
                 using (HttpClient client = G12Client.Admin(site))
@@ -135,6 +135,9 @@ namespace Tests.Web
                 Assert.Contains("\"ReturnValues\":{\"newid\":" + copied + "}", copy);
                 Assert.Equal("Screen flickers", Sql.Scalar(site.Database, "SELECT subject FROM htblticket WHERE ticketid = @p0", copied));
                 Assert.Equal("<p>Since Tuesday</p>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", copied));
+                string mergeable = G12Client.Post(client, Actions + "selectmergeable&page=1", "filter", "Screen flick", "tid", ticket.ToString());
+                Assert.Contains("[" + copied + ",\"Screen flickers\"],[" + ticket + ",\"Screen flickers\"]", mergeable);
+                Assert.Contains("\"Emsg\":\"2\"", mergeable);
                 G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + copied);
                 Sql.Execute(site.Database, "DELETE FROM htblticketteam WHERE teamid = @p0", team);
                 Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);
