@@ -4,10 +4,13 @@ namespace LS.Enums
     public enum AssetType
     {
         Windows = -1,
+        Asset_Windows = -1,
         Workstation = -1,
         Unknown = 0,
         Linux = 2,
+        Asset_Linux = 2,
         Macintosh = 3,
+        Asset_Mac = 3,
         AppleMacs = 3,
         UNIX = 4,
         SNMPDevice = 12,
@@ -19,6 +22,9 @@ namespace LS.Enums
         Network_Router = 20,
         ChromeOS = 84,
         AwsEc2Environment = 45,
+        // editasset.aspx's script tells these apart from the type picked; no asset type row of this build has them
+        CloudAwsEc2vpc = 46,
+        CloudAzureRg = 47,
         Location = 66,
         AndroidsAndTablets = 200,
         Android = 200,

@@ -15,6 +15,10 @@ namespace LS.Enums
         VMwareWorkspaceOneUEMData = 43,
         Exchange = FeatureErrorType.LicenseLimitExchange,
         CitrixPool = FeatureErrorType.WarningLicenseXenServer,
-        ShowCitrixGuests = FeatureErrorType.WarningLicenseXenServer
+        ShowCitrixGuests = FeatureErrorType.WarningLicenseXenServer,
+        EchoAssets = FeatureErrorType.LicenseLimitLsAgent,
+        NetwIfaceIP4v6 = FeatureErrorType.NoFeatureLicense,
+        FullReports = FeatureErrorType.NoFeatureLicense,
+        AzureBasicData = FeatureErrorType.WarningLicenseAzure
     }
 }

@@ -63,7 +63,13 @@ namespace Tests.Web
                 string prefix = Convert.ToString(Sql.Scalar(site.Database, "SELECT emailprefix FROM htblhdsetup"));
                 try
                 {
-                    G12Client.Post(client, Actions + "editsetting&field=emailprefix", "value", "G05");
+                    G12Client.Post(client, Actions + "editsetting&field=emailprefix&type=1", "value", "{\"emailprefix\":\"G05\"}");
+                    G12Client.Post(client, Actions + "editsetting&field=rejectunknownid&type=2", "value", "{\"rejectunknownid\":\"on\"}");
+                    G12Client.Post(client, Actions + "editsetting&field=footer&type=1", "value", Uri.EscapeDataString("G05 <b>Regards</b>"));
+                    G12Client.Post(client, Actions + "editsetting&field=disableemails&type=2", "value", "{\"disableemails\":\"on\"}");
+                    Assert.True(Convert.ToBoolean(Sql.Scalar(site.Database, "SELECT rejectunknownid FROM htblhdsetup")));
+                    Assert.True(Convert.ToBoolean(Sql.Scalar(site.Database, "SELECT disablenoteemails FROM htblhdsetup")));
+                    Assert.Equal("G05 <b>Regards</b>", Convert.ToString(Sql.Scalar(site.Database, "SELECT footer FROM htblhdsetup")));
                     Assert.Contains("\"Emsg\":\"Nothing to change.\"", G12Client.Post(client, Actions + "editsetting&field=disablehelpdesk", "value", "true"));
                     Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "editsetting&field=timeout", "value", "soon"));
                     string filter = Convert.ToString(G12Client.Post(client, Actions + "addfilter&type=1"));
@@ -79,7 +85,7 @@ namespace Tests.Web
                 }
                 finally
                 {
-                    Sql.Execute(site.Database, "UPDATE htblhdsetup SET emailprefix = @p0", prefix);
+                    Sql.Execute(site.Database, "UPDATE htblhdsetup SET emailprefix = @p0, rejectunknownid = 0, disablenoteemails = 0, footer = ''", prefix);
                     Sql.Execute(site.Database, "DELETE FROM htblemailfilters WHERE filter LIKE 'G05 %' OR filter = ''");
                 }
             }
@@ -97,8 +103,8 @@ namespace Tests.Web
                 Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", ""));
                 G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", "G05 Welcome", "subject", "Hi", "templatetext", "Hello", "enabled", "on",
                     "autoreplyoptions", "1", "showntypes", type, "shownstates", state);
-                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "x"));
-                G12Client.Post(client, Actions + "addautomatic", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3", "time1b", "1", "time2a", "5", "time2b", "1",
+                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "x"));
+                G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3", "time1b", "1", "time2a", "5", "time2b", "1",
                     "time3a", "36", "time3b", "0", "selectedactypes", type);
                 string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Stale'"));
                 G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state);
@@ -152,6 +158,42 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM htblspecialrulesactions WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
                 Sql.Execute(site.Database, "DELETE FROM htblspecialrulestasks WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
                 Sql.Execute(site.Database, "DELETE FROM htblspecialrules WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void The_default_account_the_rules_order_and_a_closing_rules_times_are_kept_and_a_time_that_is_no_number_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                foreach (string name in new[] { "G05 First", "G05 Second" })
+                    G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", name, "address", "desk@example.org");
+                string second = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Second'"));
+                G12Client.Post(client, Actions + "changedefaultaccount&accountid=" + second);
+                Assert.Equal(second, Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE [default] = 1")));
+
+                foreach (string name in new[] { "G05 Rule A", "G05 Rule B" })
+                    G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", name);
+                string a = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Rule A'"));
+                string b = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Rule B'"));
+                G12Client.Post(client, Actions + "dispatchingsort", "ids", b + "," + a);
+                string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
+                Assert.True(page.IndexOf("G05 Rule B") < page.IndexOf("G05 Rule A"));
+
+                G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Idle", "time1a", "1", "time2a", "2", "time3a", "3");
+                string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Idle'"));
+                Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "autoclosechange", "id", rule, "time1", "x"));
+                G12Client.Post(client, Actions + "autoclosechange", "id", rule, "time1", "4", "day1", "0", "time2", "5", "day2", "1", "time3", "6", "day3", "1", "mail1", "true");
+                Assert.Equal("4|0|1", Convert.ToString(Sql.Scalar(site.Database, "SELECT time1 || '|' || day1 || '|' || mail1 FROM htblautomaticclose WHERE autocloseid = @p0", rule)));
+                G12Client.Post(client, Actions + "deleteautomaticclose", "autocloseid", rule);
+                Assert.DoesNotContain("G05 Idle", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrules WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblautomaticclose WHERE name LIKE 'G05 %'");
             }
         }
 

@@ -92,7 +92,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void The_default_priority_and_the_order_of_the_priorities_are_kept_and_only_a_default_select_is_set()
+        public void The_default_priority_the_order_of_the_priorities_and_a_states_colour_are_kept_and_only_a_default_select_is_set()
         {
             using (HttpClient client = G12Client.Admin(site))
             {
@@ -105,19 +105,22 @@ namespace Tests.Web
                     Assert.Contains("\"Emsg\":\"Nothing to change.\"", G12Client.Post(client, Actions + "selectchange&type=disablehelpdesk&val=1"));
 
                     G12Client.Post(client, Actions + "prioritysortchange&id=" + high + "&oid=" + low);
+                    G12Client.Post(client, Actions + "statecolor&id=" + Id("ticketstateid", "htblticketstates", "Open", "statename"), "color", "#00AA00");
                     string page = client.GetStringAsync("configuration/TicketContent/Default.aspx").Result;
                     Assert.True(page.IndexOf("<td axis=\"name\">High") < page.IndexOf("<td axis=\"name\">Low"));
+                    Assert.Contains("class=\"colorSelect stylish\" style=\"background-color: #00AA00", page);
                 }
                 finally
                 {
                     Sql.Execute(site.Database, "UPDATE htblhdsetup SET defaultpriority = @p0", before);
                     Sql.Execute(site.Database, "UPDATE htblpriorities SET sortorder = 0");
+                    Sql.Execute(site.Database, "UPDATE htblticketstates SET color = '#0084B4' WHERE statename = 'Open'");
                 }
             }
         }
 
         [Fact]
-        public void A_list_custom_field_is_added_with_its_values_given_more_and_deleted_with_them_and_an_unknown_type_is_refused()
+        public void A_list_custom_field_is_added_with_its_values_placed_on_a_ticket_type_with_a_field_under_a_value_and_deleted_and_an_unknown_type_is_refused()
         {
             using (HttpClient client = G12Client.Admin(site))
             try
@@ -131,7 +134,21 @@ namespace Tests.Web
                 Assert.Contains("G05 Large", list);
                 Assert.Equal(3, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblcustomfieldvalues WHERE fieldid = @p0", field)));
 
+                G12Client.Post(client, Actions + "addcustomfield", "__VIEWSTATE", "", "name", "G05 Serial", "type", "1");
+                string serial = Id("fieldid", "htblcustomfields", "G05 Serial");
+                string small = Convert.ToString(Sql.Scalar(site.Database, "SELECT fieldvalueid FROM htblcustomfieldvalues WHERE value = 'G05 Small'"));
+                string type = Convert.ToString(Sql.Scalar(site.Database, "SELECT MIN(tickettypeid) FROM htbltickettypes"));
+                G12Client.Post(client, Actions + "altertypecustomfields&id=" + type, "__VIEWSTATE", "", "fieldsJSON",
+                    "{\"custom_" + field + "\":{\"id\":" + field + ",\"selected\":true,\"required\":true,\"order\":0},\"custom_" + serial + "\":{\"id\":" + serial
+                    + ",\"selected\":true,\"order\":1,\"parentid\":\"custom_" + field + "\",\"parentvalueid\":\"fieldvalue_" + small + "\"}}");
+                string tree = client.GetStringAsync(Actions + "altertypecustomfields&id=" + type).Result;
+                Assert.Contains("\\\"name\\\":\\\"G05 Serial\\\",\\\"type\\\":1,\\\"values\\\":[],\\\"selected\\\":true", tree);
+                Assert.Contains("\\\"parentid\\\":\\\"custom_" + field + "\\\",\\\"parentvalueid\\\":\\\"fieldvalue_" + small + "\\\"", tree);
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid = @p0 AND requiredOnCreation = 1", field)));
+
+                G12Client.Post(client, Actions + "delcustomfield&fieldid=" + serial);
                 G12Client.Post(client, Actions + "delcustomfield&fieldid=" + field);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid IN (@p0, @p1)", field, serial)));
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblcustomfieldvalues WHERE fieldid = @p0", field)));
                 Assert.DoesNotContain("G05 Size", client.GetStringAsync(Actions + "getCustomFields").Result);
             }
