@@ -48,14 +48,14 @@ namespace Tests.Service
             challenge.AddRange(BitConverter.GetBytes((ushort)targetInfo.Length));
             challenge.AddRange(BitConverter.GetBytes((ushort)targetInfo.Length));
             challenge.AddRange(BitConverter.GetBytes(56));
-            challenge.AddRange(new byte[8]); // version
+            challenge.AddRange(new byte[] { 6, 3, 0x80, 0x25, 0, 0, 0, 15 }); // version: Windows 6.3, build 9600
             challenge.AddRange(targetInfo);
             // SMB2 header and session setup response body, then a security wrapping before the message
             return new byte[64 + 8].Concat(new byte[] { 0xA1, 0x81, 0x90, 0x30 }).Concat(challenge).ToArray();
         }
 
         [Fact]
-        public void ComputerNameAndDomainFromTheNtlmChallenge()
+        public void ComputerNameDomainAndVersionFromTheNtlmChallenge()
         {
             var listener = new TcpListener(IPAddress.Loopback, 445);
             listener.Start();
@@ -81,6 +81,8 @@ namespace Tests.Service
                 Assert.Equal("NTLMSSP\0\u0001", Encoding.ASCII.GetString(server.Result[1], 88, 9));
                 Assert.Equal("FILESRV", details["ComputerName"]);
                 Assert.Equal("CORP", details["Domain"]);
+                Assert.Equal("6", details["Version"]);
+                Assert.Equal("3", details["Release"]);
             }
             finally
             {
