@@ -13,7 +13,8 @@ namespace LS.CF
     /// The actions of the e-mail alerts page (Emailactions.aspx): its dialogs (addeventalert lists the event sources
     /// scanned, addmailreport the reports not mailed yet, getalertdetails an alert's filters) and, posted back, what
     /// they add; the in-place edits and deletes of its tables (tsysMailgroups, tsyseventalerts with their filters in
-    /// tsyseventalertsDetails, the mailed tsysreports); and the lists its scripts ask for as JSON.
+    /// tsyseventalertsDetails, the mailed tsysreports); and the lists its scripts ask for as JSON (with the
+    /// last message of an event and the mailed reports' export errors).
     /// </summary>
     public static class Emailactions
     {
@@ -96,6 +97,18 @@ namespace LS.CF
                     break;
                 case "getemailgroups":
                     Json(DB.ExecuteDataset("SELECT Mailgroup FROM tsysMailgroups ORDER BY Mailgroup").Rows.Cast<DataRow>().Select(r => r["Mailgroup"].ToString()).ToArray());
+                    break;
+                case "geteventdetails":
+                    HttpContext.Current.Response.Clear();
+                    HttpContext.Current.Response.Write(Convert.ToString(DB.ExecuteScalar("SELECT TOP 1 m.Message FROM tblNtlog n INNER JOIN tblNtlogMessage m ON m.MessageID = n.MessageID " +
+                        "WHERE n.Eventcode = @code AND n.SourcenameID = @source ORDER BY n.TimeGenerated DESC", DB.NewDBParameter("@code", request["EventID"]), DB.NewDBParameter("@source", request["SourcenameID"]))));
+                    break;
+                case "getexportreporterrors":
+                    var errors = new JsReturnObject();
+                    foreach (DataRow row in DB.ExecuteDataset("SELECT Reportquery, ExportError FROM tsysreports WHERE Sendmail = 1 AND ExportError IS NOT NULL AND ExportError <> ''").Rows)
+                        errors.AddedRows.Add(new object[] { row["Reportquery"].ToString(), HttpUtility.HtmlEncode(row["ExportError"].ToString()) });
+                    HttpContext.Current.Response.Clear();
+                    HttpContext.Current.Response.Write(errors.GetJson());
                     break;
                 case "getreportqueries":
                     Json(DB.ExecuteDataset("SELECT Reportquery FROM tsysreports WHERE Sendmail = 1").Rows.Cast<DataRow>().Select(r => r["Reportquery"].ToString()).ToArray());

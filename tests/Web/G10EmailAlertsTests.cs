@@ -18,32 +18,48 @@ namespace Tests.Web
         [Fact]
         public void An_event_alert_saved_shows_in_its_list_and_mails_the_members_of_its_group()
         {
-            using (HttpClient client = G11DashboardTests.Admin(site))
+            Sql.Execute(site.Database, "INSERT INTO tblNtlogSource (Sourcename) VALUES ('G10Source')");
+            Sql.Execute(site.Database, "INSERT INTO tblNtlogMessage (Hash, Message) VALUES ('g10', 'G10 logon failed')");
+            Sql.Execute(site.Database, "INSERT INTO tblNtlog (AssetID, Eventcode, Eventtype, SourcenameID, MessageID, TimeGenerated) SELECT 1, 4625, 16, MAX(s.SourcenameID), MAX(m.MessageID), GETDATE() " +
+                "FROM tblNtlogSource s, tblNtlogMessage m WHERE s.Sourcename = 'G10Source' AND m.Hash = 'g10'");
+            string source = Sql.Scalar(site.Database, "SELECT MAX(SourcenameID) FROM tblNtlogSource WHERE Sourcename = 'G10Source'").ToString();
+            try
             {
-                string actions = "configuration/Emailalerts/Emailactions.aspx?action=";
-                Assert.Contains("\"Emsg\":\"Select an event or fill in its source.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", " ", "EventID", ""));
-                Assert.Contains("\"Emsg\":\"An event ID is a number.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "x"));
-                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "4625"));
-                int alert = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AlertID FROM tsyseventalerts WHERE Alertname = 'G10Source 4625'"));
-                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
-                string page = G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx");
-                Assert.Contains("G10Source 4625", page);
-                Assert.Contains("mailSettings", page);
-                Assert.Contains("<td>4625</td>", G10SoftwareTests.Get(client, actions + "getalertdetails&AlertID=" + alert));
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string actions = "configuration/Emailalerts/Emailactions.aspx?action=";
+                    Assert.Contains("G10Source", G10SoftwareTests.Get(client, actions + "addeventalert"));
+                    Assert.Equal("G10 logon failed", G10SoftwareTests.Get(client, actions + "geteventdetails&EventID=4625&SourcenameID=" + source));
+                    Assert.Contains("\"Emsg\":\"Select an event or fill in its source.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", " ", "EventID", ""));
+                    Assert.Contains("\"Emsg\":\"An event ID is a number.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "x"));
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "4625"));
+                    int alert = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AlertID FROM tsyseventalerts WHERE Alertname = 'G10Source 4625'"));
+                    Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
+                    string page = G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx");
+                    Assert.Contains("G10Source 4625", page);
+                    Assert.Contains("mailSettings", page);
+                    Assert.Contains("<td>4625</td>", G10SoftwareTests.Get(client, actions + "getalertdetails&AlertID=" + alert));
 
-                Assert.Contains("Fill in a group name and its e-mail addresses.", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", ""));
-                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "a@g10.test;b@g10.test"));
-                Assert.Contains("already exists", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "c@g10.test"));
-                G11DashboardTests.Post(client, actions + "edittsyseventalerts", "row_id", alert.ToString(), "Alertname", "G10Source 4625", "Mailgroup", "G10 Admins");
-                Assert.Equal("a@g10.test;b@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
-                Assert.Contains("G10 Admins", G10SoftwareTests.Get(client, actions + "getemailgroups"));
+                    Assert.Contains("Fill in a group name and its e-mail addresses.", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", ""));
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "a@g10.test;b@g10.test"));
+                    Assert.Contains("already exists", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "c@g10.test"));
+                    G11DashboardTests.Post(client, actions + "edittsyseventalerts", "row_id", alert.ToString(), "Alertname", "G10Source 4625", "Mailgroup", "G10 Admins");
+                    Assert.Equal("a@g10.test;b@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
+                    Assert.Contains("G10 Admins", G10SoftwareTests.Get(client, actions + "getemailgroups"));
 
-                int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = 'G10 Admins'"));
-                G11DashboardTests.Post(client, actions + "deltsysMailgroups", "row_id", group.ToString());
-                Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert) ?? DBNull.Value);
-                G11DashboardTests.Post(client, actions + "deltsyseventalerts", "row_id", alert.ToString());
-                Assert.DoesNotContain("G10Source 4625", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
-                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
+                    int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = 'G10 Admins'"));
+                    G11DashboardTests.Post(client, actions + "deltsysMailgroups", "row_id", group.ToString());
+                    Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert) ?? DBNull.Value);
+                    G11DashboardTests.Post(client, actions + "deltsyseventalerts", "row_id", alert.ToString());
+                    Assert.DoesNotContain("G10Source 4625", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
+                    Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblNtlog WHERE SourcenameID = @p0", int.Parse(source));
+                Sql.Execute(site.Database, "DELETE FROM tblNtlogSource WHERE SourcenameID = @p0", int.Parse(source));
+                Sql.Execute(site.Database, "DELETE FROM tblNtlogMessage WHERE Hash = 'g10'");
             }
         }
 
@@ -60,6 +76,8 @@ namespace Tests.Web
                     Assert.Contains("G10 mailed report", G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[\"web50g10mailed\"]"));
                     Assert.Contains("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                     Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getreportqueries"));
+                    Sql.Execute(site.Database, "UPDATE tsysreports SET ExportError = 'Disk full' WHERE Reportquery = 'web50g10mailed'");
+                    Assert.Contains("[\"web50g10mailed\",\"Disk full\"]", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getexportreporterrors"));
                     G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=deltsysreports", "row_id", "web50g10mailed");
                     Assert.DoesNotContain("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                 }
