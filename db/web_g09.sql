@@ -52,6 +52,7 @@ CREATE TABLE tblAzureNetworkInterfaceIpConfiguration (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AzureNetworkInterfaceId int NOT NULL,
     Name nvarchar(150) NOT NULL,
+    IsPrimary bit NULL,
     PrivateIpAddress nvarchar(50) NULL,
     PrivateIpAddressVersion nvarchar(10) NULL,
     PrivateIpAllocationMethod nvarchar(20) NULL,
@@ -64,4 +65,23 @@ CREATE TABLE tblAzureNetworkInterfaceIpConfiguration (
     IdleTimeoutInMinutes int NULL,
     HasAssignedLoadBalancer bit NULL
 )
+GO
+-- The resource group page's columns (056 AzureResourceGroup).
+ALTER TABLE tblAzureVirtualMachine ADD OsName nvarchar(150) NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD MemoryInMb int NULL
+GO
+ALTER TABLE tblAzureVirtualMachine ADD NumberOfCores int NULL
+GO
+ALTER TABLE tblAzureNetworkInterface ADD IsPrimaryNetworkInterface bit NULL
+GO
+ALTER TABLE tblAzureVirtualNetwork ADD IsDdosProtectionEnabled bit NULL
+GO
+ALTER TABLE tblAzureVirtualNetwork ADD IsVmProtectionEnabled bit NULL
+GO
+ALTER TABLE tblAzureVirtualNetwork ADD Region nvarchar(100) NULL
+GO
+ALTER TABLE tblAzureVirtualNetwork ADD Tags nvarchar(max) NULL
+GO
+ALTER TABLE tblAzureSubnet ADD Region nvarchar(100) NULL
 GO

@@ -252,12 +252,24 @@ GO
 CREATE TABLE tblAzureNetworkSecurityGroup (
     Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AzureResourceGroupId int NOT NULL,
-    Name nvarchar(150) NOT NULL
+    Name nvarchar(150) NOT NULL,
+    Region nvarchar(100) NULL,
+    Tags nvarchar(max) NULL
 )
 GO
 CREATE TABLE tblAzureSecurityRule (
     AzureNetworkSecurityGroupId int NOT NULL,
-    Name nvarchar(150) NOT NULL
+    Name nvarchar(150) NOT NULL,
+    Priority int NULL,
+    Description nvarchar(500) NULL,
+    Direction nvarchar(20) NULL,
+    RuleType nvarchar(20) NULL,
+    Access nvarchar(20) NULL,
+    Protocol nvarchar(20) NULL,
+    DestinationPortRange nvarchar(100) NULL,
+    SourcePortRange nvarchar(100) NULL,
+    DestinationAddressPrefix nvarchar(100) NULL,
+    SourceAddressPrefix nvarchar(100) NULL
 )
 GO
 INSERT INTO tsysWebControls (Controlname, Icon, URL, Editable) VALUES ('Azure overview', 'images/widgets/azure.png', 'Widgets/AzureOverview.aspx', 1)

@@ -22,16 +22,16 @@ namespace LS.Controllers.Azure
                 INNER JOIN tblAzureDisk ON tblAzureDisk.Id = tblAzureVirtualMachineDataDisk.AzureDiskId ORDER BY tblAzureDisk.Name");
             DataTable extensions = DB.ExecuteDataset("SELECT AzureVirtualMachineId, Name FROM tblAzureVirtualMachineExtension ORDER BY Name");
             DataTable networks = DB.ExecuteDataset("SELECT Id, Name, AzureResourceGroupId FROM tblAzureVirtualNetwork ORDER BY Name");
-            List<AzureSubnet> subnets = RowMapper.MapAll<AzureSubnet>(DB.ExecuteDataset("SELECT * FROM tblAzureSubnet ORDER BY Name"));
+            List<Subnet> subnets = RowMapper.MapAll<Subnet>(DB.ExecuteDataset("SELECT * FROM tblAzureSubnet ORDER BY Name"));
             DataTable disks = DB.ExecuteDataset("SELECT Id, Name, AzureResourceGroupId FROM tblAzureDisk ORDER BY Name");
             DataTable securityGroups = DB.ExecuteDataset("SELECT Id, Name, AzureResourceGroupId FROM tblAzureNetworkSecurityGroup ORDER BY Name");
             DataTable rules = DB.ExecuteDataset("SELECT AzureNetworkSecurityGroupId, Name FROM tblAzureSecurityRule ORDER BY Name");
 
             foreach (AzureVirtualMachine machine in machines)
             {
-                machine.NetworkInterfaces = Of(interfaces, "AzureVirtualMachineId", machine.Id);
-                machine.DataDisks = Of(dataDisks, "AzureVirtualMachineId", machine.Id).Select(disk => new DataDisk { Disk = new Disk { Id = disk.Id, Name = disk.Name } }).ToList();
-                machine.Extensions = Of(extensions, "AzureVirtualMachineId", machine.Id);
+                machine.NetworkInterfaces = Of<AzureResource>(interfaces, "AzureVirtualMachineId", machine.Id);
+                machine.DataDisks = Of<AzureResource>(dataDisks, "AzureVirtualMachineId", machine.Id).Select(disk => new DataDisk { Disk = new Disk { Id = disk.Id, Name = disk.Name } }).ToList();
+                machine.Extensions = Of<AzureResource>(extensions, "AzureVirtualMachineId", machine.Id);
             }
             foreach (ResourceGroup group in groups)
             {
@@ -42,12 +42,12 @@ namespace LS.Controllers.Azure
                     Name = row["Name"].ToString(),
                     Subnets = subnets.Where(subnet => subnet.NetworkId == System.Convert.ToInt32(row["Id"])).ToList()
                 }).ToList();
-                group.Disks = Of(disks, "AzureResourceGroupId", group.Id);
+                group.Disks = Of<AzureResource>(disks, "AzureResourceGroupId", group.Id);
                 group.NetworkSecurityGroups = Rows(securityGroups, "AzureResourceGroupId", group.Id).Select(row => new NetworkSecurityGroup
                 {
                     Id = System.Convert.ToInt32(row["Id"]),
                     Name = row["Name"].ToString(),
-                    SecurityRules = Of(rules, "AzureNetworkSecurityGroupId", System.Convert.ToInt32(row["Id"]))
+                    SecurityRules = Of<SecurityRule>(rules, "AzureNetworkSecurityGroupId", System.Convert.ToInt32(row["Id"]))
                 }).ToList();
             }
             return groups;
@@ -58,9 +58,9 @@ namespace LS.Controllers.Azure
             return table.Rows.Cast<DataRow>().Where(row => row[column] != System.DBNull.Value && System.Convert.ToInt32(row[column]) == id);
         }
 
-        private static List<AzureResource> Of(DataTable table, string column, int id)
+        private static List<T> Of<T>(DataTable table, string column, int id) where T : AzureResource, new()
         {
-            return Rows(table, column, id).Select(row => new AzureResource { Id = table.Columns.Contains("Id") ? System.Convert.ToInt32(row["Id"]) : 0, Name = row["Name"].ToString() }).ToList();
+            return Rows(table, column, id).Select(row => new T { Id = table.Columns.Contains("Id") ? System.Convert.ToInt32(row["Id"]) : 0, Name = row["Name"].ToString() }).ToList();
         }
     }
 }

@@ -26,7 +26,7 @@ namespace LS.Controllers.Azure
             vm.ResourceGroup = RowMapper.MapFirst<ResourceGroup>(_repository.GetResourceGroup("Id", vm.ResourceGroupId)) ?? new ResourceGroup();
             if (vm.SubnetId != null)
             {
-                vm.Subnet = RowMapper.MapFirst<AzureSubnet>(_repository.GetSubnet(vm.SubnetId.Value));
+                vm.Subnet = RowMapper.MapFirst<Subnet>(_repository.GetSubnet(vm.SubnetId.Value));
                 if (vm.Subnet != null) vm.Subnet.Network = RowMapper.MapFirst<AzureVirtualNetwork>(_repository.GetVirtualNetwork(vm.Subnet.NetworkId));
             }
             return vm;

@@ -14,11 +14,14 @@ namespace LS.Models.Azure
         public int MaxDataDiskCount;
         public int ResourceDiskSizeInMb;
         public string Region;
+        public string OsName;
+        public int MemoryInMb;
+        public int NumberOfCores;
         public string Tags;
         public ResourceGroup ResourceGroup;
-        public AzureSubnet Subnet;
+        public Subnet Subnet;
 
-        public Dictionary<string, object> TagsCollection => string.IsNullOrEmpty(Tags)
-            ? new Dictionary<string, object>() : JsonConvert.DeserializeObject<Dictionary<string, object>>(Tags);
+        public Dictionary<string, string> TagsCollection => string.IsNullOrEmpty(Tags)
+            ? new Dictionary<string, string>() : JsonConvert.DeserializeObject<Dictionary<string, string>>(Tags);
     }
 }

@@ -15,14 +15,15 @@ namespace LS.Models.Azure
         public string CreationSourceType;
         public string Region;
         public string Tags;
-        public Dictionary<string, object> TagsCollection => string.IsNullOrEmpty(Tags)
-            ? new Dictionary<string, object>() : JsonConvert.DeserializeObject<Dictionary<string, object>>(Tags);
+        public Dictionary<string, string> TagsCollection => string.IsNullOrEmpty(Tags)
+            ? new Dictionary<string, string>() : JsonConvert.DeserializeObject<Dictionary<string, string>>(Tags);
     }
 
     /// <summary>A network interface of a virtual machine (tblAzureNetworkInterface) with its IP configurations.</summary>
     public class NetworkInterface : AzureResource
     {
         public string MacAddress;
+        public bool IsPrimaryNetworkInterface;
         public bool IsAcceleratedNetworkingEnabled;
         public bool IsIpForwardingEnabled;
         public string InternalDnsNameLabel;
@@ -41,6 +42,7 @@ namespace LS.Models.Azure
     public class NetworkInterfaceIpConfiguration
     {
         public string Name;
+        public bool IsPrimary;
         public string PrivateIpAddress;
         public string PrivateIpAddressVersion;
         public string PrivateIpAllocationMethod;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace LS.Models.Azure
 {
@@ -7,6 +8,12 @@ namespace LS.Models.Azure
     {
         public int Id;
         public string Name;
-        public List<AzureSubnet> Subnets = new List<AzureSubnet>();
+        public bool IsDdosProtectionEnabled;
+        public bool IsVmProtectionEnabled;
+        public string Region;
+        public string Tags;
+        public Dictionary<string, string> TagsCollection => string.IsNullOrEmpty(Tags)
+            ? new Dictionary<string, string>() : JsonConvert.DeserializeObject<Dictionary<string, string>>(Tags);
+        public List<Subnet> Subnets = new List<Subnet>();
     }
 }

@@ -6,7 +6,7 @@ using System.Web.UI;
 using LS;
 using LS.Models.Azure;
 
-namespace Assets.AssetSections
+namespace AssetSections
 {
     public class AzureResourceGroupPage : Assets_AssetSections_AzureResourceGroup
     {

@@ -7,7 +7,7 @@ using NetworkInterface = LS.Models.Azure.NetworkInterface;
 using LS.Controllers;
 using LS.Enums;
 
-namespace Assets.AssetSections
+namespace AssetSections
 {
     public partial class Assets_AssetSections_AzureResourceGroup : LS.NoViewStatePage
     {

@@ -1,7 +1,7 @@
-namespace Assets.AssetSections
+namespace AssetSections
 {
     
     
-    public partial class Assets_AssetSections_AzureResourceGroup {
+    public partial class Assets_AssetSections_AzureResourceGroup : System.Web.SessionState.IRequiresSessionState {
     }
 }

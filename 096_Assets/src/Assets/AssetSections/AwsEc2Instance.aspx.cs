@@ -3,7 +3,7 @@ using System;
 using LS;
 
 
-namespace Assets.AssetSections
+namespace AssetSections
 {
 	public partial class Assets_AssetSections_AwsEc2Instance : NoViewStatePage
 	{

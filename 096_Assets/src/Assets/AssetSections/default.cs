@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Assets.AssetSections {
+namespace AssetSections {
     
     
     /// <summary>
@@ -75,7 +75,7 @@ namespace ASP {
     /// <remarks>
     /// Auto-generated class.
     /// </remarks>
-    public class asset_aws_summarysections_awsec2vpc_aspx : global::Assets.AssetSections.Assets_AssetSections_AwsEc2VPC, System.Web.IHttpHandler {
+    public class asset_aws_summarysections_awsec2vpc_aspx : global::AssetSections.Assets_AssetSections_AwsEc2VPC, System.Web.IHttpHandler {
         
         /// <summary>
         /// asset_aws_summarysections_awsec2vpc_aspx constructor.
