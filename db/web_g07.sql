@@ -115,3 +115,29 @@ CREATE TABLE tsysPrerequisiteChecks (
     State int NOT NULL DEFAULT -1
 )
 GO
+-- Custom OID scanning (Scanning/CustomOidScanning): the SNMP targets whose OIDs scans read, and the OIDs of each.
+CREATE TABLE tsysOIDTargetTypes (
+    TargetTypeID int NOT NULL PRIMARY KEY,
+    TargetType nvarchar(50) NOT NULL
+)
+GO
+INSERT INTO tsysOIDTargetTypes (TargetTypeID, TargetType) VALUES (1, 'Asset'), (2, 'Asset group'), (3, 'Asset type'), (4, 'IP range'), (5, 'Report')
+GO
+CREATE TABLE tsysOIDTargets (
+    TargetID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TargetTypeID int NOT NULL,
+    Target nvarchar(500) NOT NULL,
+    Manufacturer nvarchar(150) NULL,
+    Model nvarchar(150) NULL,
+    Enabled bit NOT NULL DEFAULT 1,
+    DeleteOnRescan bit NOT NULL DEFAULT 0,
+    Description nvarchar(max) NULL
+)
+GO
+CREATE TABLE tsysOIDTargetKeys (
+    KeyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TargetID int NOT NULL,
+    OidKey nvarchar(300) NOT NULL,
+    Label nvarchar(150) NULL
+)
+GO

@@ -3,7 +3,7 @@ using LS;
 using LS.CF;
 using LS.Models.ViewModels;
 
-public partial class configuration_CustomOidScanning_CustomOidScanningActions : NoViewStatePage
+public partial class configuration_CustomOidScanning_CustomOidScanningActions : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public CustomOidScanningActionsViewModel ViewModel;
 

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace LS.Models.Oid
+{
+    /// <summary>A custom OID scanning target (tsysOIDTargets): what is scanned (an asset, asset group, asset type, IP range or report) and the OIDs read from it.</summary>
+    public class OIDTarget
+    {
+        public int TargetID;
+        public int TargetTypeID;
+        public string TargetType;
+        public string Target;
+        public string Manufacturer;
+        public string Model;
+        public bool Enabled;
+        public bool DeleteOnRescan;
+        public string Description;
+        public List<OIDKey> OidKeys = new List<OIDKey>();
+    }
+}

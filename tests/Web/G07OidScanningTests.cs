@@ -1,0 +1,44 @@
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>The custom OID scanning page (Scanning/CustomOidScanning): its targets list and the actions that add, switch and delete a target.</summary>
+    [Collection("Web")]
+    public class G07OidScanningTests
+    {
+        private const string Actions = "Scanning/CustomOidScanning/CustomOidScanningActions.aspx";
+        private readonly WebConsole site;
+
+        public G07OidScanningTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void A_target_with_its_oids_is_added_listed_switched_off_and_deleted()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("Select a target.", G06ScanningTargetsTests.PostForm(client, Actions + "?action=AddTarget", "oidtargettype", "1", "selectedsnmpoidasset", " "));
+                G06ScanningTargetsTests.PostForm(client, Actions + "?action=AddTarget", "oidtargettype", "1", "selectedsnmpoidasset", "lab7-switch", "oidenabled", "on",
+                    "oiddescription", "core switch", "snmpoidmappingsteller", "3", "snmpoidlabel1", "Uptime", "snmpoidmapping1", "1.3.6.1.2.1.1.3.0",
+                    "snmpoidlabel3", "Contact", "snmpoidmapping3", "1.3.6.1.2.1.1.4.0");
+                object id = Sql.Scalar(site.Database, "SELECT TargetID FROM tsysOIDTargets WHERE Target = 'lab7-switch'");
+                Assert.Equal(2, Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysOIDTargetKeys WHERE TargetID = @p0", id));
+
+                string page = client.GetStringAsync("Scanning/CustomOidScanning/Default.aspx").Result;
+                Assert.Contains("<title>Custom OID scanning | Scanning</title>", page);
+                Assert.Contains("<tr data-tid=\"" + id + "\">", page);
+                Assert.Contains("<div>Contact: 1.3.6.1.2.1.1.4.0</div>", page);
+
+                G06ScanningTargetsTests.Post(client, Actions + "?action=TargetEnabled&tid=" + id + "&enabled=0");
+                Assert.False((bool)Sql.Scalar(site.Database, "SELECT Enabled FROM tsysOIDTargets WHERE TargetID = @p0", id));
+                G06ScanningTargetsTests.PostForm(client, Actions + "?action=DeleteTargets", "targets[]", id.ToString());
+                Assert.Null(Sql.Scalar(site.Database, "SELECT TargetID FROM tsysOIDTargets WHERE TargetID = @p0", id));
+                Assert.Null(Sql.Scalar(site.Database, "SELECT TargetID FROM tsysOIDTargetKeys WHERE TargetID = @p0", id));
+            }
+        }
+    }
+}
