@@ -46,3 +46,26 @@ ALTER TABLE htblhdsetup ADD assigntoeditor bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE htblhdsetup ADD assigntype int NOT NULL DEFAULT 1
 GO
+-- what happened to a ticket, as its history tab lists it (the table itself is the service's, in svc-cleanup.sql)
+ALTER TABLE htblhistory ADD historytypeid int NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblhistory ADD userid int NULL
+GO
+ALTER TABLE htblhistory ADD actionname nvarchar(250) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblhistory ADD value nvarchar(250) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblhistory ADD reason nvarchar(1000) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblhistory ADD status int NOT NULL DEFAULT 1
+GO
+ALTER TABLE htblhistory ADD action nvarchar(250) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblhistory ADD kind int NOT NULL DEFAULT 0
+GO
+ALTER TABLE htblhistory ADD newvalue nvarchar(max) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblhistory ADD rulename nvarchar(250) NOT NULL DEFAULT ''
+GO
+ALTER TABLE htblhistory ADD internal bit NOT NULL DEFAULT 0
+GO

@@ -30,7 +30,7 @@ namespace LS.WS
             if (!post)
             {
                 if (action == "editnote" || action == "editdescription") strdata = EditorText(action, request["id"]);
-                if (!Gets.Contains(action)) return;
+                if (!Gets.Contains(action) && !Polls.Contains(action)) return;
             }
             else if (!Posts.Contains(action)) return;
             try
@@ -343,6 +343,10 @@ namespace LS.WS
                 case "getdateinfo":
                     DateTime now = DateTime.Now;
                     ret.AddedRows.Add(new object[] { now.ToString("yyyyMMddHHmmss"), now.ToString(user.DateFormat), now.ToString("HH:mm") });
+                    break;
+                case "pollticket":
+                case "gettickethistory":
+                    Poll(action, request, user, ret);
                     break;
                 default:
                     Templates(action, request, user, ret);

@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Web;
+using LS.Controllers.Helpdesk;
+using LS.WS.Exclude;
+using Newtonsoft.Json;
+
+namespace LS.WS
+{
+    public static partial class HelpdeskActions
+    {
+        /// <summary>What the ticket page's scripts ask while it stays open (a GET each): its news since the last poll and its history.</summary>
+        private static readonly HashSet<string> Polls = new HashSet<string> { "pollticket", "gettickethistory" };
+
+        private static void Poll(string action, HttpRequest request, User user, JsReturnObject ret)
+        {
+            int ticket = int.Parse(request["tid"] ?? "0");
+            switch (action)
+            {
+                case "pollticket":
+                    HttpContext.Current.Response.Write(JsonConvert.SerializeObject(PollTicket(ticket, request, user)));
+                    HttpContext.Current.Response.End();
+                    break;
+                case "gettickethistory":
+                    if (!TicketController.HasTicketAccess(ticket))
+                    {
+                        Error(ret, Tr.Do("You are not allowed to see this ticket"));
+                        break;
+                    }
+                    // [0] type, [1] by, [2] when, [3] action's name, [4] its colour or note, [5] reason, [6] sent (1) or not (2), [7] action,
+                    // [8] kind, [9] new value, [10] dispatcher rule, [11] userid, [12] internal
+                    foreach (DataRow row in DB.ExecuteDataset(@"SELECT htblhistory.historytypeid, htblusers.name, htblhistory.[date], htblhistory.actionname, htblhistory.value,
+                        htblhistory.reason, htblhistory.status, htblhistory.action, htblhistory.kind, htblhistory.newvalue, htblhistory.rulename, htblhistory.userid, htblhistory.internal
+                        FROM htblhistory LEFT JOIN htblusers ON htblusers.userid = htblhistory.userid WHERE htblhistory.ticketid = @id ORDER BY htblhistory.[date] DESC, htblhistory.histid DESC",
+                        Id(ticket)).Rows)
+                        ret.AddedRows.Add(new object[] { row[0], Convert.ToString(row[1]), Convert.ToDateTime(row[2]).ToString(user.ShortDateTimeFormat), row[3], row[4], row[5], row[6],
+                            row[7], row[8], row[9], row[10], row[11], Convert.ToBoolean(row[12]) ? "1" : "0" });
+                    // the minutes worked on the ticket
+                    ret.Emsg = Convert.ToString(DB.ExecuteScalar("SELECT COALESCE(SUM(timeworked), 0) FROM htblnotes WHERE ticketid = @id", Id(ticket)));
+                    break;
+            }
+        }
+
+        /// <summary>The ticket as its page shows it, with the notes, files and events added after the ones the page has.</summary>
+        private static Dictionary<string, object> PollTicket(int ticket, HttpRequest request, User user)
+        {
+            var poll = new Dictionary<string, object> { { "Redirect", false } };
+            DataTable details = DB.ExecuteDataset(@"SELECT htblticket.subject, COALESCE(htblticket.lastchanged, htblticket.[date]) AS updated, htblticket.[date], htblticket.ispersonal,
+                agentuser.name AS agentname, htblticketstates.statename, htblticketstates.color AS statecolor, htblticketstates.ticketstateid, htbltickettypes.typename, htbltickettypes.icon,
+                htbltickettypes.addccusers, htblteams.teamname, htblteams.color AS teamcolor, htblpriorities.color AS prioritycolor, htblpriorities.name AS priorityname FROM htblticket
+                LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid
+                LEFT JOIN htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid
+                LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid LEFT JOIN htblteams ON htblteams.teamid = htblticketteam.teamid
+                LEFT JOIN htblpriorities ON htblpriorities.priority = htblticket.priority WHERE htblticket.ticketid = @id AND htblticket.deleted = 0", Id(ticket));
+            if (details.Rows.Count == 0 || !TicketController.HasTicketAccess(ticket))
+            {
+                poll["Redirect"] = true;
+                return poll;
+            }
+            DataRow row = details.Rows[0];
+            int lastNote = int.Parse(request["lastnoteid"] ?? "0"), lastFile = int.Parse(request["lastfileid"] ?? "0"), lastSchedule = int.Parse(request["lastscheduleid"] ?? "0");
+            bool agent = user.IsAgent();
+            DataTable files = Ticket.Files(ticket);
+
+            poll["Status"] = "";
+            poll["LastUpdate"] = Convert.ToDateTime(row["updated"]).ToString("yyyyMMddHHmmss");
+            poll["EditRestriction"] = !TicketController.HasEditRights(ticket);
+            poll["EditingUsers"] = "";
+            // [0] noteid, [1] notetype, [2] note, [3] date, [4] userid, [5] email, [6] userdomain, [7] username, [8] display name, [9] name, [10] files,
+            // [11] may edit, [12] dtype, [13] link; a user sees no internal note
+            poll["Lastnotes"] = Ticket.Notes(ticket).Rows.Cast<DataRow>()
+                .Where(note => Convert.ToInt32(note["noteid"]) > lastNote && (agent || Convert.ToInt32(note["notetype"]) == 1) && Convert.ToInt32(note["notetype"]) != 3)
+                .Select(note => new object[] { note["noteid"].ToString(), note["notetype"].ToString(), note["note"], Convert.ToDateTime(note["date"]).ToString(user.ShortDateTimeFormat),
+                    note["userid"].ToString(), "", Convert.ToString(note["userdomain"]), Convert.ToString(note["username"]), Convert.ToString(note["name"]), Convert.ToString(note["name"]),
+                    "", agent && Convert.ToInt32(note["userid"]) == user.UserId ? "1" : "0", note["dtype"].ToString(), "" }).ToList();
+            // [0] uid, [1] filename, [2] icon, [3] fileid, [4] noteid, [5] bithash, [6] attachmentid, [7] fileid
+            poll["Lastfiles"] = files.Rows.Cast<DataRow>().Where(file => Convert.ToInt32(file["fileid"]) > lastFile)
+                .Select(file => new object[] { file["uid"], file["filename"], FileIcon(file["filename"].ToString()), file["fileid"].ToString(), file["noteid"].ToString(),
+                    Convert.ToString(file["bithash"]), file["attachmentid"].ToString(), file["fileid"].ToString() }).ToList();
+            // [0] scheduleid, [1] title, [2] date, [3] end, [4] description, [5] agent, [6] editable, [7] repeat, [8] ends, [9] occurrences, [10] summary
+            poll["Lastschedules"] = DB.ExecuteDataset(@"SELECT htblschedule.scheduleid, htblschedule.title, htblschedule.[date], htblschedule.enddate, htblschedule.description, htblusers.name
+                FROM htblschedule LEFT JOIN htblagents ON htblagents.agentid = htblschedule.createdby LEFT JOIN htblusers ON htblusers.userid = htblagents.userid
+                WHERE htblschedule.ticketid = @id AND htblschedule.deleted = 0 AND htblschedule.scheduleid > @last ORDER BY htblschedule.scheduleid", Id(ticket),
+                DB.NewDBParameter("@last", lastSchedule)).Rows.Cast<DataRow>()
+                .Select(s => new object[] { s["scheduleid"].ToString(), s["title"], Convert.ToDateTime(s["date"]).ToString(user.ShortDateTimeFormat),
+                    Convert.ToDateTime(s["enddate"]).ToString(user.ShortDateTimeFormat), s["description"], Convert.ToString(s["name"]), agent ? "1" : "0", "", "", "", "" }).ToList();
+            poll["DeletedAttachments"] = new List<object[]>();
+            bool closed = Convert.ToInt32(row["ticketstateid"]) == 1;
+            // [0] agent, [3] state, [4] its style, [5] closed, [6] type, [7] its icon, [8] team, [9] its colour, [10] priority's colour, [11] priority
+            poll["TicketData"] = new object[] { Convert.ToString(row["agentname"]), "", "", Convert.ToString(row["statename"]), "color: " + row["statecolor"] + ";", closed ? "1" : "0",
+                Convert.ToString(row["typename"]), Convert.ToString(row["icon"]), Convert.ToString(row["teamname"]), Convert.ToString(row["teamcolor"]),
+                Convert.ToString(row["prioritycolor"]), Convert.ToString(row["priorityname"]) };
+            poll["AgentImg"] = "agent.png";
+            poll["UpdateText"] = Convert.ToDateTime(row["updated"]).ToString(user.ShortDateTimeFormat);
+            poll["AddingNotes"] = 0;
+            poll["NoteUsers"] = "";
+            poll["EditedNotes"] = new List<object[]>();
+            poll["SLA"] = "";
+            TimeSpan age = DateTime.Now - Convert.ToDateTime(row["date"]);
+            poll["Age"] = age.Days + "d " + age.Hours + "h " + age.Minutes + "m";
+            // [0] subscriberid, [1] type, [2] name, [3] username, [4] userdomain, [5] userid
+            poll["Subscribers"] = DB.ExecuteDataset(@"SELECT htblticketsubscribers.subscriberid, htblticketsubscribers.type, htblusers.name, htblusers.username, htblusers.userdomain,
+                htblusers.userid FROM htblticketsubscribers INNER JOIN htblagents ON htblagents.agentid = htblticketsubscribers.agentid
+                INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblticketsubscribers.ticketid = @id", Id(ticket)).Rows.Cast<DataRow>()
+                .Select(s => s.ItemArray.Select(Convert.ToString).ToArray()).ToList();
+            poll["Flag"] = "";
+            poll["Unsentnotes"] = new List<string>();
+            poll["Customfields"] = "";
+            poll["Ispersonal"] = Convert.ToBoolean(row["ispersonal"]);
+            poll["Subject"] = "";
+            poll["Description"] = "";
+            poll["TimeWorked"] = "0";
+            poll["NotesTimeWorked"] = new List<string>();
+            poll["TimeWorkedOn"] = "";
+            poll["DescriptionEdit"] = "";
+            poll["AddCCClient"] = agent && Convert.ToBoolean(row["addccusers"]);
+            // [0] userid, [1] name, [2] username, [3] userdomain
+            poll["CCusers"] = DB.ExecuteDataset(@"SELECT htblusers.userid, htblusers.name, htblusers.username, htblusers.userdomain FROM htblticketuserrelation
+                INNER JOIN htblusers ON htblusers.userid = htblticketuserrelation.userid WHERE htblticketuserrelation.ticketid = @id", Id(ticket)).Rows.Cast<DataRow>()
+                .Select(s => s.ItemArray.Select(Convert.ToString).ToArray()).ToList();
+            poll["OutsideNotes"] = new List<string>();
+            poll["ClientData"] = new List<string>();
+            poll["HistoryCount"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblhistory WHERE ticketid = @id", Id(ticket)));
+            return poll;
+        }
+    }
+}

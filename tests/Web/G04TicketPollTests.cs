@@ -1,0 +1,61 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>helpdesk/HelpdeskActions.aspx (G04): what the open ticket page asks as it polls, and its history tab.</summary>
+    [Collection("Web")]
+    public class G04TicketPollTests
+    {
+        private const string Actions = "helpdesk/HelpdeskActions.aspx?action=";
+        private readonly WebConsole site;
+
+        public G04TicketPollTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private int NewTicket(string subject)
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], fromuserid, priority) VALUES (2, @p0, GETDATE(), 1, 3)", subject);
+            return Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ticketid) FROM htblticket"));
+        }
+
+        [Fact]
+        public void A_poll_answers_the_notes_added_since_the_last_one_and_sends_away_from_a_missing_ticket()
+        {
+            int ticket = NewTicket("Printer jammed");
+            Sql.Execute(site.Database, "INSERT INTO htblnotes (ticketid, userid, note, [date], notetype) VALUES (@p0, 1, 'Paper removed', GETDATE(), 1)", ticket);
+            int note = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(noteid) FROM htblnotes"));
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string poll = client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result;
+                Assert.Contains("\"Redirect\":false", poll);
+                Assert.Contains("\"Paper removed\"", poll);
+                Assert.Contains("\"Open\",\"color: #0084B4;\",\"0\"", poll);                 // the state, its style, not closed
+                Assert.Contains("\"High\"]", poll);                                            // the priority ends TicketData
+                string later = client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=" + note + "&lastfileid=0&lastscheduleid=0").Result;
+                Assert.Contains("\"Lastnotes\":[]", later);
+                Sql.Execute(site.Database, "UPDATE htblticket SET deleted = 1 WHERE ticketid = @p0", ticket);
+                Assert.Contains("\"Redirect\":true", client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result);
+            }
+        }
+
+        [Fact]
+        public void The_history_lists_what_happened_to_the_ticket_and_the_minutes_worked_on_it()
+        {
+            int ticket = NewTicket("Screen flickers");
+            Sql.Execute(site.Database, "INSERT INTO htblnotes (ticketid, userid, note, [date], notetype, timeworked) VALUES (@p0, 1, 'Cable swapped', GETDATE(), 2, 95)", ticket);
+            Sql.Execute(site.Database, "INSERT INTO htblhistory (ticketid, [date], historytypeid, userid, reason) VALUES (@p0, GETDATE(), 4, 1, 'Asked by the user')", ticket);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string history = client.GetStringAsync(Actions + "gettickethistory&tid=" + ticket).Result;
+                Assert.Contains("\"Error\":false,\"Emsg\":\"95\"", history);
+                Assert.Contains("[4,\"", history);
+                Assert.Contains("\"Asked by the user\",1,", history);
+                Assert.Contains("\"Error\":true", client.GetStringAsync(Actions + "gettickethistory&tid=0").Result);
+            }
+        }
+    }
+}
