@@ -217,3 +217,11 @@ ALTER TABLE htbltickettypecustomfield ADD linked bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE htblcustomfieldvaluelinks ADD parentfieldid int NULL
 GO
+-- the files of an e-mail template (its inline images by their content id)
+CREATE TABLE htblemailtemplatesattachements (
+    templateid int NOT NULL,
+    fileid int NOT NULL,
+    contentid nvarchar(250) NOT NULL DEFAULT '',
+    filename nvarchar(250) NOT NULL DEFAULT ''
+)
+GO

@@ -16,7 +16,7 @@ namespace LS.CF
     /// The actions of the helpdesk e-mail page (configuration/HelpdeskEmail): the e-mail accounts added and changed through
     /// their dialogs, deleted, the default one; the settings (editsetting); the filters; the dispatching rules added, changed,
     /// ordered and deleted; the e-mail templates; the automatic closing rules added, their times, ticket types and states, their
-    /// deletion; the connection test of the accounts.
+    /// deletion; a template's inline image (getemailtemplateattachment); the connection test of the accounts.
     /// </summary>
     public static class HelpdeskEmailActions
     {
@@ -143,6 +143,15 @@ namespace LS.CF
                         Link("htblautomaticcloseticketstates", "autocloseid", "ticketstateid", id, form["shownstates"]);
                         return new JsReturnObject();
                     });
+                    break;
+                case "getemailtemplateattachment":
+                    object data = DB.ExecuteScalar(@"SELECT htblfiles.data FROM htblfiles INNER JOIN htblemailtemplatesattachements ON htblemailtemplatesattachements.fileid = htblfiles.fileid
+                        WHERE htblfiles.uid = @uid AND htblemailtemplatesattachements.templateid = @template", DB.NewDBParameter("@uid", request["fileuid"] ?? ""),
+                        DB.NewDBParameter("@template", Convert.ToInt32(request["templateid"])));
+                    HttpContext.Current.Response.Clear();
+                    if (data is byte[]) HttpContext.Current.Response.BinaryWrite((byte[])data);
+                    else HttpContext.Current.Response.StatusCode = 404;
+                    HttpContext.Current.Response.End();
                     break;
                 case "basicemailauthentication":
                     ConfigActions.Answer(() =>

@@ -92,7 +92,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void An_email_template_and_a_closing_rule_are_listed_with_the_ticket_types_states_and_priorities_they_are_for()
+        public void An_email_template_with_its_inline_image_and_a_closing_rule_are_listed_with_the_ticket_types_states_and_priorities_they_are_for()
         {
             using (HttpClient client = G12Client.Admin(site))
             try
@@ -109,6 +109,13 @@ namespace Tests.Web
                 string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Stale'"));
                 G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state);
 
+                string welcome = Convert.ToString(Sql.Scalar(site.Database, "SELECT templateid FROM htblemailtemplates WHERE name = 'G05 Welcome'"));
+                Sql.Execute(site.Database, "UPDATE htblemailtemplates SET text = 'Hello <img src=\"cid:logo\"/>' WHERE templateid = @p0", welcome);
+                Sql.Execute(site.Database, "INSERT INTO htblfiles (uid, data) VALUES ('g05-logo', @p0)", new byte[] { 1, 2, 3 });
+                Sql.Execute(site.Database, "INSERT INTO htblemailtemplatesattachements (templateid, fileid, contentid) SELECT @p0, fileid, 'logo' FROM htblfiles WHERE uid = 'g05-logo'", welcome);
+                Assert.Contains("action=getemailtemplateattachment&amp;fileuid=g05-logo&amp;templateid=" + welcome, client.GetStringAsync(Actions + "changetemplatetext&id=" + welcome).Result);
+                Assert.Equal(new byte[] { 1, 2, 3 }, client.GetByteArrayAsync(Actions + "getemailtemplateattachment&fileuid=g05-logo&templateid=" + welcome).Result);
+
                 string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
                 string template = page.Substring(page.IndexOf("G05 Welcome"));
                 Assert.Contains("Public reply", template.Substring(0, template.IndexOf("</tr>")));
@@ -121,6 +128,8 @@ namespace Tests.Web
             {
                 Sql.Execute(site.Database, "DELETE FROM htblemailtemplatestickettypes WHERE templateid IN (SELECT templateid FROM htblemailtemplates WHERE name LIKE 'G05 %')");
                 Sql.Execute(site.Database, "DELETE FROM htblemailtemplatesticketstates WHERE templateid IN (SELECT templateid FROM htblemailtemplates WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplatesattachements WHERE contentid = 'logo'");
+                Sql.Execute(site.Database, "DELETE FROM htblfiles WHERE uid = 'g05-logo'");
                 Sql.Execute(site.Database, "DELETE FROM htblemailtemplates WHERE name LIKE 'G05 %'");
                 Sql.Execute(site.Database, "DELETE FROM htblautomaticclosetickettypes WHERE autocloseid IN (SELECT autocloseid FROM htblautomaticclose WHERE name LIKE 'G05 %')");
                 Sql.Execute(site.Database, "DELETE FROM htblautomaticcloseticketstates WHERE autocloseid IN (SELECT autocloseid FROM htblautomaticclose WHERE name LIKE 'G05 %')");
