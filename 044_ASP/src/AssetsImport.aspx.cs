@@ -20,7 +20,7 @@ public partial class AssetsImport : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.DiscoveryScan);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.DiscoveryScan);
 
         Response.CacheControl = "no-cache";
         Response.AddHeader("Pragma", "no-cache");
