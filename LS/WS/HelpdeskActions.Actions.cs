@@ -32,7 +32,7 @@ namespace LS.WS
                 if (action == "editnote" || action == "editdescription") strdata = EditorText(action, request["id"]);
                 if (!Gets.Contains(action) && !Polls.Contains(action)) return;
             }
-            else if (!Posts.Contains(action)) return;
+            else if (!Posts.Contains(action) && !Polls.Contains(action)) return;
             try
             {
                 Run(action, request, user, ret);
@@ -346,6 +346,10 @@ namespace LS.WS
                     break;
                 case "pollticket":
                 case "gettickethistory":
+                case "lastupdatedtickets":
+                case "exporttickets":
+                case "notificationschecked":
+                case "geticalendar":
                     Poll(action, request, user, ret);
                     break;
                 default:

@@ -11,8 +11,12 @@ namespace LS.WS
 {
     public static partial class HelpdeskActions
     {
-        /// <summary>What the ticket page's scripts ask while it stays open (a GET each): its news since the last poll and its history.</summary>
-        private static readonly HashSet<string> Polls = new HashSet<string> { "pollticket", "gettickethistory" };
+        /// <summary>
+        /// What the ticket and ticket list scripts ask, by GET or POST, with no form of the page: the open ticket's news since the last
+        /// poll and its history, the list's refresh and export, the seen notifications, an attached calendar's lines.
+        /// </summary>
+        private static readonly HashSet<string> Polls = new HashSet<string> { "pollticket", "gettickethistory", "lastupdatedtickets", "exporttickets",
+            "notificationschecked", "geticalendar" };
 
         private static void Poll(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -39,6 +43,18 @@ namespace LS.WS
                             row[7], row[8], row[9], row[10], row[11], Convert.ToBoolean(row[12]) ? "1" : "0" });
                     // the minutes worked on the ticket
                     ret.Emsg = Convert.ToString(DB.ExecuteScalar("SELECT COALESCE(SUM(timeworked), 0) FROM htblnotes WHERE ticketid = @id", Id(ticket)));
+                    break;
+                case "lastupdatedtickets":
+                    LastUpdatedTickets(request, ret);
+                    break;
+                case "exporttickets":
+                    ExportTickets(request, user);
+                    break;
+                case "notificationschecked":
+                    NotificationsChecked(user);
+                    break;
+                case "geticalendar":
+                    GetICalendar(request, ret);
                     break;
             }
         }
