@@ -347,6 +347,7 @@ namespace LS.WS
                 case "pollticket":
                 case "gettickethistory":
                 case "lastupdatedtickets":
+                case "getcustomfilter":
                 case "exporttickets":
                 case "notificationschecked":
                 case "geticalendar":

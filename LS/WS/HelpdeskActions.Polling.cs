@@ -13,9 +13,9 @@ namespace LS.WS
     {
         /// <summary>
         /// What the ticket and ticket list scripts ask, by GET or POST, with no form of the page: the open ticket's news since the last
-        /// poll and its history, the list's refresh and export, the seen notifications, an attached calendar's lines.
+        /// poll and its history, the list's refresh, filter and export, the seen notifications, an attached calendar's lines.
         /// </summary>
-        private static readonly HashSet<string> Polls = new HashSet<string> { "pollticket", "gettickethistory", "lastupdatedtickets", "exporttickets",
+        private static readonly HashSet<string> Polls = new HashSet<string> { "pollticket", "gettickethistory", "lastupdatedtickets", "getcustomfilter", "exporttickets",
             "notificationschecked", "geticalendar" };
 
         private static void Poll(string action, HttpRequest request, User user, JsReturnObject ret)
@@ -46,6 +46,9 @@ namespace LS.WS
                     break;
                 case "lastupdatedtickets":
                     LastUpdatedTickets(request, ret);
+                    break;
+                case "getcustomfilter":
+                    GetCustomFilter(request, user, ret);
                     break;
                 case "exporttickets":
                     ExportTickets(request, user);

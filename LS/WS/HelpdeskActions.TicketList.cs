@@ -77,7 +77,7 @@ namespace LS.WS
             return ret;
         }
 
-        /// <summary>The filter of the tab as JSON for the list's script: its rows [type, itemid], then ["search", text].</summary>
+        /// <summary>The filter of the tab for the list's script (setFilterContinued): see <see cref="FilterRows"/>.</summary>
         public static JsReturnObject GetCustomFilterInternal(int filtertabid, bool fromPage)
         {
             var ret = new JsReturnObject();
@@ -85,9 +85,22 @@ namespace LS.WS
             DataRow tab;
             lock (user.TabsLock) user.Tabs.TryGetValue(filtertabid, out tab);
             if (tab == null) return ret;
-            foreach (DataRow row in ((DataTable)tab["filters"]).Rows) ret.AddedRows.Add(new object[] { row["type"], row["itemid"] });
-            ret.AddedRows.Add(new object[] { "search", tab["search"] });
+            FilterRows(ret, (DataTable)tab["filters"], tab["search"].ToString(), tab["sort"] + "," + tab["order"] + "," + tab["top"]);
             return ret;
+        }
+
+        /// <summary>
+        /// A filter as the list's script reads it: [0] [-, quick filter, -, "follow-up and the other options' flags,sort,order,per page"];
+        /// [1] to [5] the state, type, priority, team and source ids; [7] and [8] the agents and users; [9] custom fields; [10] the search.
+        /// </summary>
+        private static void FilterRows(JsReturnObject ret, DataTable filters, string search, string sorting)
+        {
+            Func<int, object[]> items = type => filters.Select("type = " + type).Select(row => (object)row["itemid"].ToString()).ToArray();
+            string flags = "0" + string.Concat(new[] { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" }
+                .Select(flag => filters.Select("type = 9 AND itemid = '" + flag + "'").Length > 0 ? "1" : "0"));
+            ret.AddedRows.Add(new object[] { "", search, "", flags + "," + sorting });
+            foreach (int type in new[] { 1, 2, 3, 4, 7, 0, 5, 6, 0 }) ret.AddedRows.Add(type == 0 ? new object[0] : items(type));
+            ret.AddedRows.Add(new object[] { "" });
         }
 
         /// <summary>

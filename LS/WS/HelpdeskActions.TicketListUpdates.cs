@@ -43,6 +43,31 @@ namespace LS.WS
             ret.Emsg = list.Emsg;
         }
 
+        /// <summary>The filter of the list's tab (istab 1) or of one of the user's saved filters (istab 0), as the list's form shows it (getcustomfilter).</summary>
+        private static void GetCustomFilter(HttpRequest request, User user, JsReturnObject ret)
+        {
+            int id = int.Parse(request["id"] ?? "0");
+            if (request["istab"] == "1")
+            {
+                JsReturnObject tab = GetCustomFilterInternal(id, false);
+                if (tab.AddedRows.Count == 0) Error(ret, Tr.Do("This tab no longer exists"));
+                ret.AddedRows = tab.AddedRows;
+                return;
+            }
+            DataTable saved = DB.ExecuteDataset("SELECT filters, search FROM htblcustomticketfilters WHERE filterid = @id AND userid = @userId", Id(id),
+                DB.NewDBParameter("@userId", user.UserId));
+            if (saved.Rows.Count == 0)
+            {
+                Error(ret, Tr.Do("This filter no longer exists"));
+                return;
+            }
+            var filters = new DataTable();
+            filters.Columns.Add("type", typeof(int));
+            filters.Columns.Add("itemid", typeof(string));
+            HelpdeskActions2.ReadFilters(filters, saved.Rows[0]["filters"].ToString());
+            FilterRows(ret, filters, saved.Rows[0]["search"].ToString(), "1,desc,25");
+        }
+
         /// <summary>The checked tickets of the list (exporttickets) that the user may see, as a CSV file.</summary>
         private static void ExportTickets(HttpRequest request, User user)
         {

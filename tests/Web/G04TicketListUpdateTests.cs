@@ -23,8 +23,13 @@ namespace Tests.Web
             return Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ticketid) FROM htblticket"));
         }
 
+        private static string Get(HttpClient client, string url)
+        {
+            return client.GetStringAsync(url).Result;
+        }
+
         [Fact]
-        public void The_list_refresh_adds_a_new_ticket_and_drops_a_gone_one_and_the_checked_tickets_export_as_csv()
+        public void The_list_refresh_adds_a_new_ticket_and_drops_a_gone_one_its_filters_load_into_the_form_and_the_checked_tickets_export_as_csv()
         {
             using (HttpClient client = G12Client.Admin(site))
             {
@@ -37,6 +42,15 @@ namespace Tests.Web
                 Assert.Contains(">Toner low</a>", update);
                 Assert.Contains("\"" + ticket + "\",\"0\"]", update);                          // the newest comes first
                 Assert.Contains("\"Emsg\":\"This tab no longer exists\"", G12Client.Post(client, Actions + "lastupdatedtickets&fid=-999", "currenttickets", ""));
+
+                G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=refreshsessionfilter&page=1&top=25&sort=1&order=desc&fid=" + tab,
+                    "statusfilters", "{\"2\":0}", "filter", "toner", "unassigned", "1");
+                Assert.Contains("[[\"\",\"toner\",\"\",\"001000000,1,desc,25\"],[\"2\"],[]", G12Client.Post(client, Actions + "getcustomfilter&istab=1&id=" + tab));
+                G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=addcustomfilter&fid=" + tab, "title", "Unassigned toner", "overwritefilter", "0");
+                int saved = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(filterid) FROM htblcustomticketfilters"));
+                Assert.Contains("[[\"\",\"toner\",\"\",\"001000000,1,desc,25\"],[\"2\"],[]", Get(client, Actions + "getcustomfilter&istab=0&id=" + saved));
+                Assert.Contains("\"Emsg\":\"This filter no longer exists\"", Get(client, Actions + "getcustomfilter&istab=0&id=-1"));
+                Sql.Execute(site.Database, "DELETE FROM htblcustomticketfilters WHERE filterid = @p0", saved);
 
                 HttpResponseMessage export = client.GetAsync(Actions + "exporttickets&tickets=" + ticket + ",x").Result;
                 Assert.Equal("text/csv", export.Content.Headers.ContentType.MediaType);
