@@ -58,6 +58,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.KBArticles, new object());
             CacheController.SetCacheItem(CacheItem.Languages, CacheController.GetFromCache(CacheItem.Translations));
             CacheController.SetCacheItem(CacheItem.Language, TranslationController.GetAllLanguages());
+            CacheController.SetCacheItem(CacheItem.EnabledLanguages, TranslationController.GetAllLanguages());
             CacheController.SetCacheItem(CacheItem.LangsCulturesDict, TranslationController.GetAllLanguages());
             application["personalfooter"] = (bool)((DataTable)application["hdsetup"]).Rows[0]["personalfooter"];
             License.Current();

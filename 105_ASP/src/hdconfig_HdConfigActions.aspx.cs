@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI.HtmlControls;
 using LS;
+using CF = LS.CF;
 using LS.Models;
 using LS.Enums;
 using LS.Models.Helpdesk;
@@ -13,7 +14,7 @@ using LS.Controllers.Helpdesk;
 /// Code-behind for the translation popup; it feeds langdata (language id to column values) and cols
 /// (header names) to the markup, which indexes both by position.
 /// </summary>
-public class hdconfig_HdConfigActions : NoViewStatePage
+public class hdconfig_HdConfigActions : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     protected HtmlForm alteritemlanguagesfrm;
     protected HtmlForm altertextlanguagesfrm;
