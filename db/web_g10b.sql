@@ -167,3 +167,12 @@ GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50SQLLicensesMissing', 'SELECT tblSqlServers.Name, tblAssets.AssetID, tblAssets.AssetName FROM tblSqlServers INNER JOIN tblAssets ON tblSqlServers.AssetID = tblAssets.AssetID
 WHERE NOT EXISTS (SELECT SubServerID FROM tblSqlLicensesServer s WHERE s.Name = tblSqlServers.Name AND s.AssetName = tblAssets.AssetName) ORDER BY tblSqlServers.Name')
 GO
+-- The history report (~/Report/history.aspx): each asset's first scan and its software changes, newest first.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50fullhistory', 'SELECT tblAssets.AssetID AS assetid, tblAssets.AssetName AS Assetname, tblAssets.FQDN AS fqdn, tsysAssetTypes.AssetTypeIcon10 AS compimage,
+  ''firstseen'' AS item, 0 AS trackercode, 0 AS action, tblAssets.Firstseen AS lastchanged, tblAssets.Firstseen AS byhour
+FROM tblAssets LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssets.Firstseen IS NOT NULL
+UNION ALL
+SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.FQDN, tsysAssetTypes.AssetTypeIcon10, ''software'', tblSoftwareHist.Trackercode, tblSoftwareHist.Action, tblSoftwareHist.Lastchanged, tblSoftwareHist.Lastchanged
+FROM tblSoftwareHist INNER JOIN tblAssets ON tblSoftwareHist.AssetID = tblAssets.AssetID LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblSoftwareHist.Lastchanged IS NOT NULL
+ORDER BY byhour DESC, assetid, lastchanged DESC')
+GO
