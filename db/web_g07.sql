@@ -118,10 +118,11 @@ GO
 -- Custom OID scanning (Scanning/CustomOidScanning): the SNMP targets whose OIDs scans read, and the OIDs of each.
 CREATE TABLE tsysOIDTargetTypes (
     TargetTypeID int NOT NULL PRIMARY KEY,
-    TargetType nvarchar(50) NOT NULL
+    TargetType nvarchar(50) NOT NULL,
+    Icon nvarchar(100) NOT NULL
 )
 GO
-INSERT INTO tsysOIDTargetTypes (TargetTypeID, TargetType) VALUES (1, 'Asset'), (2, 'Asset group'), (3, 'Asset type'), (4, 'IP range'), (5, 'Report')
+INSERT INTO tsysOIDTargetTypes (TargetTypeID, TargetType, Icon) VALUES (1, 'Asset', 'asset16.png'), (2, 'Asset group', 'assetgroup16.png'), (3, 'Asset type', 'assettype16.png'), (4, 'IP range', 'iprange16.png'), (5, 'Report', 'report16.png')
 GO
 CREATE TABLE tsysOIDTargets (
     TargetID int IDENTITY(1,1) NOT NULL PRIMARY KEY,

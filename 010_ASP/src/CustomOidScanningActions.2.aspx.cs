@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using LS;
 using LS.Controllers;
+using LS.Enums;
 using LS.Extensions.HtmlSanitizer;
 using LS.Models.ViewModels;
 using LS.Models.ViewModels.Oid;
@@ -19,9 +20,8 @@ using Newtonsoft.Json;
 /// "action" query value picks the fragment, and each branch writes its output and returns, so only
 /// one fragment is rendered per request.
 /// </summary>
-public class configuration_CustomOidScanning_CustomOidScanningActions : Page
+public partial class configuration_CustomOidScanning_CustomOidScanningActions : NoViewStatePage
 {
-    public new OidViewModel ViewModel { get; set; }
 
     protected HtmlForm frmEditCustomOidScanningTarget;
     protected HtmlForm FormImportExportOIDs;

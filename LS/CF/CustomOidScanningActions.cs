@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Data;
 using System.Linq;
+using LS.Controllers;
+using LS.Enums;
 using LS.Models.ViewModels;
 using LS.WS.Exclude;
 
@@ -21,6 +25,7 @@ namespace LS.CF
                 case "AddTarget":
                 case "EditTarget":
                     if (isPostBack) ConfigActions.Answer(() => SaveTarget(tid, form));
+                    else return TargetForm(tid);
                     break;
                 case "TargetEnabled":
                     ConfigActions.Answer(() => ConfigActions.Update("tsysOIDTargets", "Enabled", ConfigActions.Request["enabled"] == "1", "TargetID", int.Parse(tid)));
@@ -32,7 +37,27 @@ namespace LS.CF
                     if (isPostBack) ConfigActions.Answer(() => DeleteTargets((form["targets[]"] ?? form["targets"] ?? "").Split(',')));
                     break;
             }
-            return new CustomOidScanningActionsViewModel();
+            return new CustomOidScanningActionsViewModel { License = (License)CacheController.GetFromCache(CacheItem.License) };
+        }
+
+        /// <summary>The add or edit form's target (by tid), its types and the manufacturers and models that targets name, as suggestions.</summary>
+        private static CustomOidScanningActionsViewModel TargetForm(string tid)
+        {
+            var controller = new OIDTargetController();
+            return new CustomOidScanningActionsViewModel
+            {
+                License = (License)CacheController.GetFromCache(CacheItem.License),
+                Target = string.IsNullOrEmpty(tid) ? null : controller.RetrieveAllOidTargetsWithOidKeys(int.Parse(tid).ToString()).FirstOrDefault(),
+                Types = controller.GetOidTargetTypes(),
+                Manufacturers = Suggestions("Manufacturer"),
+                Models = Suggestions("Model")
+            };
+        }
+
+        private static List<string> Suggestions(string column)
+        {
+            return DB.ExecuteDataset("SELECT DISTINCT " + column + " FROM tsysOIDTargets WHERE " + column + " <> '' ORDER BY " + column).Rows
+                .Cast<DataRow>().Select(r => r[0].ToString()).ToList();
         }
 
         /// <summary>

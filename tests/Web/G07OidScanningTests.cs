@@ -33,6 +33,12 @@ namespace Tests.Web
                 Assert.Contains("<tr data-tid=\"" + id + "\">", page);
                 Assert.Contains("<div>Contact: 1.3.6.1.2.1.1.4.0</div>", page);
 
+                string form = client.GetStringAsync(Actions + "?action=EditTarget&tid=" + id).Result;
+                Assert.Contains("<option value=\"1\" selected=\"selected\"", form);
+                Assert.Contains("value=\"1.3.6.1.2.1.1.4.0\"", form);
+                Assert.Contains("id=\"snmpoidmappingsteller\" name=\"snmpoidmappingsteller\" value=\"2\"", form);
+                Assert.Contains("Uptime", client.GetStringAsync(Actions + "?action=showmappings&tid=" + id).Result);
+
                 G06ScanningTargetsTests.Post(client, Actions + "?action=TargetEnabled&tid=" + id + "&enabled=0");
                 Assert.False((bool)Sql.Scalar(site.Database, "SELECT Enabled FROM tsysOIDTargets WHERE TargetID = @p0", id));
                 G06ScanningTargetsTests.PostForm(client, Actions + "?action=DeleteTargets", "targets[]", id.ToString());

@@ -7,7 +7,8 @@ namespace LS.Models.Oid
     {
         public int TargetID;
         public int TargetTypeID;
-        public string TargetType;
+        public string TargetTypeName;
+        public string Icon;
         public string Target;
         public string Manufacturer;
         public string Model;

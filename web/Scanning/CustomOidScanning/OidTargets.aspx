@@ -10,7 +10,7 @@
     <% foreach (var target in ViewModel.Targets) { %>
         <tr data-tid="<%= target.TargetID %>">
             <td><input type="checkbox" class="targetchk" value="<%= target.TargetID %>"/></td>
-            <td><a href="<%= LS.General.PathPrefix() %>Scanning/CustomOidScanning/CustomOidScanningActions.aspx?action=EditTarget&amp;tid=<%= target.TargetID %>" class="edittarget"><%= HttpUtility.HtmlEncode(target.TargetType) %></a></td>
+            <td><a href="<%= LS.General.PathPrefix() %>Scanning/CustomOidScanning/CustomOidScanningActions.aspx?action=EditTarget&amp;tid=<%= target.TargetID %>" class="edittarget"><%= HttpUtility.HtmlEncode(target.TargetTypeName) %></a></td>
             <td class="targettarget"><%= HttpUtility.HtmlEncode(target.Target) %></td>
             <td class="targetmanufacturer"><%= HttpUtility.HtmlEncode(target.Manufacturer) %></td>
             <td class="targetmodel"><%= HttpUtility.HtmlEncode(target.Model) %></td>
