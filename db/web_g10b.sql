@@ -176,3 +176,50 @@ SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.FQDN, tsysAssetTypes.As
 FROM tblSoftwareHist INNER JOIN tblAssets ON tblSoftwareHist.AssetID = tblAssets.AssetID LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblSoftwareHist.Lastchanged IS NOT NULL
 ORDER BY byhour DESC, assetid, lastchanged DESC')
 GO
+-- Microsoft 365 organizations (~/Software/OrganizationOffice365.aspx): the tenant's details, users and domains.
+ALTER TABLE tblO365Organization ADD Street nvarchar(250) NULL
+GO
+ALTER TABLE tblO365Organization ADD City nvarchar(150) NULL
+GO
+ALTER TABLE tblO365Organization ADD State nvarchar(150) NULL
+GO
+ALTER TABLE tblO365Organization ADD PostalCode int NULL
+GO
+ALTER TABLE tblO365Organization ADD Country nvarchar(10) NULL
+GO
+ALTER TABLE tblO365Organization ADD CountryName nvarchar(150) NULL
+GO
+ALTER TABLE tblO365Organization ADD TelephoneNumber nvarchar(100) NULL
+GO
+ALTER TABLE tblO365Organization ADD DirSyncEnabled bit NULL
+GO
+ALTER TABLE tblO365Organization ADD CompanyLastDirSyncTime datetime NULL
+GO
+ALTER TABLE tblO365Organization ADD LastScan datetime NULL
+GO
+CREATE TABLE tblO365User (
+    O365UserId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TenantId uniqueidentifier NOT NULL,
+    DisplayName nvarchar(250) NULL,
+    UserPrincipalName nvarchar(250) NULL,
+    Username nvarchar(150) NULL,
+    Userdomain nvarchar(150) NULL,
+    Mail nvarchar(250) NULL,
+    PasswordPolicies nvarchar(150) NULL,
+    IsLicensed bit NOT NULL DEFAULT 0,
+    IsAdministrator bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblO365Domain (
+    O365DomainId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TenantId uniqueidentifier NOT NULL,
+    DomainName nvarchar(250) NOT NULL,
+    AuthenticationType nvarchar(50) NULL,
+    IsAdminManaged bit NULL,
+    IsDefault bit NULL,
+    IsInitial bit NULL,
+    IsRoot bit NULL,
+    IsVerified bit NULL,
+    SupportedServices nvarchar(500) NULL
+)
+GO

@@ -6,6 +6,8 @@ using System.Xml.Serialization;
 using LS.WS.Exclude;
 using LS.WS.Database;
 using LS;
+using Enums = LS.Enums;
+using Exceptions = LS.Exceptions;
 using LS.CF;
 using LS.Controllers.Office365;
 using LS.DAL;

@@ -4,6 +4,7 @@ namespace LS.Enums
     public enum FeatureType
     {
         OID = 41,
-        ActiveCredentials = 42
+        ActiveCredentials = 42,
+        ODMT = 43
     }
 }

@@ -117,7 +117,7 @@
         </table>
     <% } else if (!((LS.License)LS.Controllers.CacheController.GetFromCache(CacheItem.License)).HasAccessToFeatures(FeatureType.ODMT)) { %>
         <div style="margin: 15px; float: left;">
-            <% Server.Execute(LS.General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + FeatureType.ODMT); %>
+            <% Server.Execute(LS.General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + (int)FeatureType.ODMT); %>
         </div>
     <% } else if (Organization == null) { %>
         <table style="margin-left: 10px; margin-top: 0px; float: left; font-weight: bold;">
