@@ -1,5 +1,7 @@
 using System;
 using LS;
+using CF = LS.CF;
+using Enums = LS.Enums;
 using System.Data;
 using System.Net.Mail;
 using System.Timers;
