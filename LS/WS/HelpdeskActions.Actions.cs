@@ -351,6 +351,7 @@ namespace LS.WS
                 case "exporttickets":
                 case "notificationschecked":
                 case "geticalendar":
+                case "tryresending":
                     Poll(action, request, user, ret);
                     break;
                 default:

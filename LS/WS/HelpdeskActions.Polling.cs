@@ -13,10 +13,10 @@ namespace LS.WS
     {
         /// <summary>
         /// What the ticket and ticket list scripts ask, by GET or POST, with no form of the page: the open ticket's news since the last
-        /// poll and its history, the list's refresh, filter and export, the seen notifications, an attached calendar's lines.
+        /// poll and its history, the list's refresh, filter and export, the seen notifications, an attached calendar's lines, a note's mail to send again.
         /// </summary>
         private static readonly HashSet<string> Polls = new HashSet<string> { "pollticket", "gettickethistory", "lastupdatedtickets", "getcustomfilter", "exporttickets",
-            "notificationschecked", "geticalendar" };
+            "notificationschecked", "geticalendar", "tryresending" };
 
         private static void Poll(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -58,6 +58,17 @@ namespace LS.WS
                     break;
                 case "geticalendar":
                     GetICalendar(request, ret);
+                    break;
+                case "tryresending":
+                    // a note whose mail was not sent (status 2) waits to be sent again (0)
+                    object noteTicket = DB.ExecuteScalar("SELECT ticketid FROM htblnotes WHERE noteid = @id", Id(request["nid"]));
+                    if (noteTicket == null || !TicketController.HasEditRights(Convert.ToInt32(noteTicket)))
+                    {
+                        Error(ret, Tr.Do("You are not allowed to change this ticket"));
+                        break;
+                    }
+                    DB.ExecuteNonQuery("UPDATE htblhistory SET status = 0 WHERE ticketid = @ticketId AND status = 2 AND (value = @nid OR action = @nid)",
+                        DB.NewDBParameter("@ticketId", noteTicket), DB.NewDBParameter("@nid", request["nid"]));
                     break;
             }
         }
@@ -125,7 +136,9 @@ namespace LS.WS
                 INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblticketsubscribers.ticketid = @id", Id(ticket)).Rows.Cast<DataRow>()
                 .Select(s => s.ItemArray.Select(Convert.ToString).ToArray()).ToList();
             poll["Flag"] = "";
-            poll["Unsentnotes"] = new List<string>();
+            // the notes whose mail was not sent (their history's status 2 holds the note as its value)
+            poll["Unsentnotes"] = agent ? DB.ExecuteDataset("SELECT DISTINCT value FROM htblhistory WHERE ticketid = @id AND status = 2 AND value <> ''", Id(ticket)).Rows.Cast<DataRow>()
+                .Select(s => s[0].ToString()).ToList() : new List<string>();
             poll["Customfields"] = "";
             poll["Ispersonal"] = Convert.ToBoolean(row["ispersonal"]);
             poll["Subject"] = "";

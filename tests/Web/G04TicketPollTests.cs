@@ -23,7 +23,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_poll_answers_the_notes_added_since_the_last_one_and_sends_away_from_a_missing_ticket()
+        public void A_poll_answers_the_notes_added_since_the_last_one_and_the_unsent_ones_that_may_be_sent_again_and_sends_away_from_a_missing_ticket()
         {
             int ticket = NewTicket("Printer jammed");
             Sql.Execute(site.Database, "INSERT INTO htblnotes (ticketid, userid, note, [date], notetype) VALUES (@p0, 1, 'Paper removed', GETDATE(), 1)", ticket);
@@ -37,6 +37,12 @@ namespace Tests.Web
                 Assert.Contains("\"High\"]", poll);                                            // the priority ends TicketData
                 string later = client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=" + note + "&lastfileid=0&lastscheduleid=0").Result;
                 Assert.Contains("\"Lastnotes\":[]", later);
+                Sql.Execute(site.Database, "INSERT INTO htblhistory (ticketid, [date], historytypeid, userid, value, status) VALUES (@p0, GETDATE(), 1, 1, @p1, 2)", ticket, note.ToString());
+                string poll2 = client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=" + note + "&lastfileid=0&lastscheduleid=0").Result;
+                Assert.Contains("\"Unsentnotes\":[\"" + note + "\"]", poll2);              // its mail was not sent
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "tryresending&nid=" + note));
+                Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT status FROM htblhistory WHERE ticketid = @p0", ticket)));   // waits to be sent again
+                Assert.Contains("\"Error\":true", G12Client.Post(client, Actions + "tryresending&nid=0"));
                 Sql.Execute(site.Database, "UPDATE htblticket SET deleted = 1 WHERE ticketid = @p0", ticket);
                 Assert.Contains("\"Redirect\":true", client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result);
             }
