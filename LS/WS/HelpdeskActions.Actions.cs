@@ -347,9 +347,11 @@ namespace LS.WS
                 case "pollticket":
                 case "gettickethistory":
                 case "lastupdatedtickets":
+                case "getcustomfilter":
                 case "exporttickets":
                 case "notificationschecked":
                 case "geticalendar":
+                case "tryresending":
                     Poll(action, request, user, ret);
                     break;
                 default:
