@@ -46,5 +46,19 @@ namespace Tests.Web
                 Assert.Null(Sql.Scalar(site.Database, "SELECT TargetID FROM tsysOIDTargetKeys WHERE TargetID = @p0", id));
             }
         }
+
+        [Fact]
+        public void The_mib_importer_opens_in_the_scanning_master_behind_the_licence_and_its_upload_form_is_served()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string page = client.GetStringAsync("Scanning/CustomOidScanning/MibBrowser.aspx").Result;
+                Assert.Contains("<title>MIB Importer | Scanning</title>", page);
+                Assert.Contains("id=\"fakeFileSelect\"", page);
+                Assert.DoesNotContain("id=\"LoadImportMib\"", page);
+                Assert.Contains("accept=\".mib,", client.GetStringAsync(Actions + "?action=LoadImportMib").Result);
+            }
+        }
     }
 }

@@ -1,5 +1,4 @@
 using System.Web.UI;
-using RalvorixFramework;
 
 namespace ASP {
     
