@@ -3,7 +3,7 @@ using LS;
 using LS.Controllers;
 using LS.Enums;
 
-public partial class Scanning_OidExplorer_Default : NoViewStatePage
+public partial class Scanning_OidExplorer_Default : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -48,7 +48,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void The_mib_importer_opens_in_the_scanning_master_behind_the_licence_and_its_upload_form_is_served()
+        public void The_mib_importer_and_library_open_in_the_scanning_master_behind_the_licence_and_their_forms_are_served()
         {
             using (HttpClient client = site.NewClient())
             {
@@ -58,6 +58,10 @@ namespace Tests.Web
                 Assert.Contains("id=\"fakeFileSelect\"", page);
                 Assert.DoesNotContain("id=\"LoadImportMib\"", page);
                 Assert.Contains("accept=\".mib,", client.GetStringAsync(Actions + "?action=LoadImportMib").Result);
+                string library = client.GetStringAsync("Scanning/CustomOidScanning/OidExplorer.aspx").Result;
+                Assert.Contains("<title>MIB library | Scanning</title>", library);
+                Assert.DoesNotContain("<div id=\"OidExplorer\">", library);
+                Assert.Contains("id=\"oidtree\"", client.GetStringAsync(Actions + "?action=OidExplorer").Result);
             }
         }
     }
