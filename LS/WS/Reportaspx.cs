@@ -23,7 +23,6 @@ namespace LS.WS
                 DbParams = string.Concat(request.QueryString.AllKeys.Where(key => key != null && key.StartsWith("@"))
                     .Select(key => "&" + HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(request.QueryString[key]))),
                 IsAssetRadar = det == "web50AssetRadarLogForServer" || det == "web50AssetRadarLogForAllServers",
-                ShowSoftwareNormalizationInfoBlock = !new Controllers.CloudConfigurationController(new DAL.CloudConfigurationRepository()).GetHasCloudConfiguration(),
                 ScanServers = DB.ExecuteDataset("SELECT Servername FROM tsysASServers ORDER BY Servername").Rows.Cast<DataRow>()
                     .Select(row => new ScanServer { ServerName = row["Servername"].ToString() }).ToList(),
                 License = (License)CacheController.GetFromCache(CacheItem.License),

@@ -20,8 +20,8 @@ namespace LS.Models.ViewModels
         public int LicensedAssets;
         /// <summary>Whether ReportInsert.aspx shows its export links (each checks export.aspx's checkIsAllowed when clicked).</summary>
         public bool ShowExport = true;
-        /// <summary>Whether the software report shows the software normalization info block: while the installation has no cloud configuration, as the authorization page does.</summary>
-        public bool ShowSoftwareNormalizationInfoBlock;
+        /// <summary>Whether the software report shows the software normalization info block: while the installation has no cloud configuration, as the authorization page does (asked when the page reads it, so other reports don't).</summary>
+        public bool ShowSoftwareNormalizationInfoBlock => !new Controllers.CloudConfigurationController(new DAL.CloudConfigurationRepository()).GetHasCloudConfiguration();
         /// <summary>The report and its parameters as export.aspx takes them.</summary>
         public string Url => "det=" + System.Web.HttpUtility.UrlEncode(ReportName) + DbParams;
     }
