@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Compilecheck.aspx.cs" Inherits="Compilecheck" EnableViewState="false" %>
