@@ -258,7 +258,15 @@ namespace PrineMex.BL
 
         public void DeleteUnknownDevice(ScanningAsset myScanningAsset, IDbConnection SQLcon) => throw new NotSupportedException(NotInBuild);
 
-        public void WriteLastPerformanceScan(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
+        /// <summary>
+        /// Stamps the asset's performance counter scan (tblScanHistory, as the performance counter scan reads it).
+        /// </summary>
+        public void WriteLastPerformanceScan(IScanningAsset myScanningAsset, IDbConnection sqlcon)
+        {
+            DB.Instance.ExecuteNonQuery(sqlcon, "INSERT INTO tblScanHistory (AssetID, ScanMethod, ScanTime, Scanserver) VALUES (@assetid, @method, @now, @server)",
+                DB.Instance.NewDBParameter("@assetid", myScanningAsset.AssetIdNumeric), DB.Instance.NewDBParameter("@method", (int)ScanMethod.PerformanceCounters),
+                DB.Instance.NewDBParameter("@now", dateTimeService.GetDatabaseDateTime()), DB.Instance.NewDBParameter("@server", scanConfig.ThisServer));
+        }
 
         public bool IsAssetValidForEventLogOnly(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
@@ -266,20 +274,95 @@ namespace PrineMex.BL
 
         public void WriteLastTriedForLsTrigger(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
-        public object GetClosestLocalIP(IPAddress remoteIP) => throw new NotSupportedException(NotInBuild);
+        /// <summary>
+        /// This machine's address that a packet to the remote address leaves from.
+        /// </summary>
+        public object GetClosestLocalIP(IPAddress remoteIP)
+        {
+            using (var socket = new System.Net.Sockets.Socket(remoteIP.AddressFamily, System.Net.Sockets.SocketType.Dgram, System.Net.Sockets.ProtocolType.Udp))
+            {
+                socket.Connect(remoteIP, 9);
+                return ((IPEndPoint)socket.LocalEndPoint).Address;
+            }
+        }
 
-        public IPAddress GetNextHop(IPAddress destination) => throw new NotSupportedException(NotInBuild);
+        /// <summary>
+        /// The destination itself where it stands in the subnet of one of this machine's interfaces,
+        /// else the gateway of the interface it leaves from; null where there is none.
+        /// </summary>
+        public IPAddress GetNextHop(IPAddress destination)
+        {
+            var local = (IPAddress)GetClosestLocalIP(destination);
+            foreach (var nic in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+            {
+                var properties = nic.GetIPProperties();
+                var unicast = properties.UnicastAddresses.FirstOrDefault(a => a.Address.Equals(local));
+                if (unicast == null)
+                {
+                    continue;
+                }
 
-        public bool NameResolvesToCorrectIP(string hostname, string ipaddress) => throw new NotSupportedException(NotInBuild);
+                byte[] mask = unicast.IPv4Mask?.GetAddressBytes(), to = destination.GetAddressBytes(), from = local.GetAddressBytes();
+                if (mask != null && to.Length == mask.Length && Enumerable.Range(0, mask.Length).All(i => (to[i] & mask[i]) == (from[i] & mask[i])))
+                {
+                    return destination;
+                }
+
+                return properties.GatewayAddresses.Select(g => g.Address).FirstOrDefault(g => g.AddressFamily == destination.AddressFamily);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Whether the host name resolves to the address.
+        /// </summary>
+        public bool NameResolvesToCorrectIP(string hostname, string ipaddress)
+        {
+            try
+            {
+                return Dns.GetHostAddresses(hostname).Any(a => a.ToString() == ipaddress);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
 
         public DeploymentAccess DeploymentCheckWmi(string wmisection, ScanningAsset myScanningAsset, IDbConnection sqlcon, Func<ScanningAsset, bool> checkFunction, DeploymentPackage deploymentPackage, DeploymentLogging deploymentLogging) => throw new NotSupportedException(NotInBuild);
 
-        public void DeleteLastScanned(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
+        /// <summary>
+        /// Forgets the asset's sections' last scans (TsysLastscan), so its next scan takes every section.
+        /// </summary>
+        public void DeleteLastScanned(IScanningAsset myScanningAsset, IDbConnection sqlcon)
+        {
+            DB.Instance.ExecuteNonQuery(sqlcon, "DELETE FROM TsysLastscan WHERE AssetID = @assetid", DB.Instance.NewDBParameter("@assetid", myScanningAsset.AssetIdNumeric));
+            myScanningAsset.SectionLastScannedTimes?.Clear();
+        }
 
         public void WritePremiumOnly(IScanningAsset myScanningAsset, IDbConnection sqlcon) => throw new NotSupportedException(NotInBuild);
 
-        public (bool, string) CompareIpAddressFromFQDNAndName(string fqdn, string name) => throw new NotSupportedException(NotInBuild);
+        /// <summary>
+        /// Whether the full name and the short name resolve to one address, and the full name's address.
+        /// </summary>
+        public (bool, string) CompareIpAddressFromFQDNAndName(string fqdn, string name)
+        {
+            string address = IpTools.GetIpAddress(fqdn);
+            return (address.Length > 0 && address == IpTools.GetIpAddress(name), address);
+        }
 
-        public string RefreshIpAddress(ScanningAsset myScanningAsset) => throw new NotSupportedException(NotInBuild);
+        /// <summary>
+        /// The asset's address looked up again by its name; kept on the asset where one is found.
+        /// </summary>
+        public string RefreshIpAddress(ScanningAsset myScanningAsset)
+        {
+            string address = IpTools.GetIpAddress(myScanningAsset.AssetName);
+            if (address.Length > 0)
+            {
+                myScanningAsset.IpAddress = address;
+            }
+
+            return myScanningAsset.IpAddress;
+        }
     }
 }

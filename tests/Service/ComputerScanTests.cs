@@ -162,5 +162,59 @@ namespace Tests.Service
             asset.Is64Bit = false;
             Assert.Equal(@"c:\program files\app\app.exe", FileVersionScanner.ExpandPath(@"%ProgramFiles(x86)%\App\app.exe", asset));
         }
+
+        /// <summary>
+        /// A scan's monitors are stored on the computer (tblMonitor, one row a port, "Not Found" for
+        /// what the screen doesn't tell); a screen with a serial is an asset of its own only behind
+        /// the licence, so none is made here. A monitor's EDID gives the serial and model of its
+        /// tagged descriptor blocks; short, zero and filler serials count as none.
+        /// </summary>
+        [Fact]
+        public void MonitorsAreStoredOnTheComputerAndTheirEdidIsDecoded()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain) VALUES ('WORKGROUP\\PC4\\1', 'PC4', -1, 'WORKGROUP')");
+                var asset = new ScanningAsset { AssetName = "PC4", AssetID = Row("SELECT AssetID FROM tblAssets")["AssetID"].ToString(), AssetType = AssetTypes.Windows };
+                var scanner = provider.GetRequiredService<IMonitorScanner>();
+                var monitors = new System.Collections.Generic.List<PrineMex.Utilities.BaseClasses.Monitor>
+                {
+                    new PrineMex.Utilities.BaseClasses.Monitor { Model = "S24E310", SerialNumber = "H4ZK100001", VesaManufacturer = "Samsung", KeyManufacturer = "SAM", PNPDEviceID = "DISPLAY\\SAM0B71\\1" },
+                    new PrineMex.Utilities.BaseClasses.Monitor { VesaManufacturer = "Generic", PNPDEviceID = "DISPLAY\\GEN0001\\2" }
+                };
+
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    scanner.ScanWithMonitors(monitors, asset, connection, false, false);
+                }
+
+                Assert.Equal("H4ZK100001", Row("SELECT serialnumber FROM tblMonitor WHERE monitormodel = 'S24E310'")["serialnumber"]);
+                Assert.Equal("Not Found", Row("SELECT serialnumber FROM tblMonitor WHERE monitormanufacturer = 'Generic'")["serialnumber"]);
+                Assert.Null(Row("SELECT AssetID FROM tblAssets WHERE AssetUnique LIKE 'Mon:%'"));
+
+                byte[] edid = new byte[128];
+                void Block(int offset, byte tag, string text)
+                {
+                    edid[offset + 3] = tag;
+                    System.Text.Encoding.ASCII.GetBytes(text.PadRight(14)).CopyTo(edid, offset + 4);
+                }
+                Block(54, 0xFF, "H4ZK100001\n");
+                Block(72, 0xFE, "ALT MODEL\n");
+                Block(90, 0xFC, "S24E310\n");
+                var decode = scanner.GetType().GetMethod("GetSerialAndModelNumberFromByteArrays", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                var (serial, model, alternative) = ((string, string, string))decode.Invoke(scanner, new object[] { edid });
+                Assert.StartsWith("H4ZK100001\n", serial);
+                Assert.StartsWith("S24E310\n", model);
+                Assert.StartsWith("ALT MODEL", alternative);
+
+                Assert.True(MonitorScanner.IsPlaceholderValue("0000"));
+                Assert.True(MonitorScanner.IsPlaceholderValue("abc"));
+                Assert.True(MonitorScanner.IsPlaceholderValue("Reserved"));
+                Assert.False(MonitorScanner.IsPlaceholderValue("H4ZK100001"));
+                Assert.Equal("S24E310I_ADF..", MonitorScanner.StripModelSuffix("S24E310I_ADF..(S24E310I)"));
+                Assert.Equal("(S24E310I)", MonitorScanner.StripModelSuffix("(S24E310I)"));
+            }
+        }
     }
 }
