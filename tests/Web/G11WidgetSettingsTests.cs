@@ -70,7 +70,7 @@ namespace Tests.Web
                     File.Delete(feedFile);
                 }
                 Assert.Contains("\"Error\":true", client.GetStringAsync("Widgets/widgetactions.aspx?action=readRSSFeed&url=" + Uri.EscapeDataString("file:///nonexistent/feed.xml")).Result);
-                Assert.Contains("\"Columns\":[\"AssetID\",\"ChassisTypes\"]", G11DashboardTests.Post(client, "Widgets/widgetactions.aspx", "action", "getcolumns", "table", "tblSystemEnclosure"));
+                Assert.Contains("\"Columns\":[\"AssetID\",\"ChassisTypes\",\"Manufacturer\"]", G11DashboardTests.Post(client, "Widgets/widgetactions.aspx", "action", "getcolumns", "table", "tblSystemEnclosure"));
                 Assert.Contains("\"Error\":true,\"Emsg\":\"Table not found.\"", G11DashboardTests.Post(client, "Widgets/widgetactions.aspx", "action", "getcolumns", "table", "htblusers"));
             }
         }
