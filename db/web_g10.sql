@@ -59,3 +59,106 @@ CREATE TABLE tsysReportSchedules (
     ScheduleName nvarchar(300) NOT NULL
 )
 GO
+-- Deployment (G10): the packages with their steps, the schedules and the deployments (a package on a schedule or
+-- after scanning, to the assets of a report, a group or a selection; ConfigID is the PackageScheduleID that the
+-- scanning service logs in tsysPackageLogs), and the default package share (tsysPackageShares, asset.sql).
+CREATE TABLE tsysPackages (
+    PackageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PackageName nvarchar(150) NOT NULL,
+    Description nvarchar(500) NULL,
+    Enabled bit NOT NULL DEFAULT 1,
+    RunMode int NOT NULL DEFAULT -1,
+    Timeout int NOT NULL DEFAULT 600,
+    Rescan bit NOT NULL DEFAULT 0,
+    ShutDown int NOT NULL DEFAULT 0,
+    ShutDownTime int NOT NULL DEFAULT 0,
+    Creator nvarchar(150) NULL,
+    CreationDate datetime NOT NULL DEFAULT GETDATE()
+)
+GO
+CREATE TABLE tsysPackageStepTypes (
+    StepTypeID int NOT NULL PRIMARY KEY,
+    StepType nvarchar(50) NOT NULL
+)
+GO
+INSERT INTO tsysPackageStepTypes (StepTypeID, StepType) VALUES (1, 'Command')
+GO
+INSERT INTO tsysPackageStepTypes (StepTypeID, StepType) VALUES (2, 'Install')
+GO
+INSERT INTO tsysPackageStepTypes (StepTypeID, StepType) VALUES (3, 'Uninstall')
+GO
+INSERT INTO tsysPackageStepTypes (StepTypeID, StepType) VALUES (4, 'Reboot')
+GO
+INSERT INTO tsysPackageStepTypes (StepTypeID, StepType) VALUES (5, 'Shutdown')
+GO
+CREATE TABLE tsysPackageSteps (
+    StepID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PackageID int NOT NULL,
+    StepNumber int NOT NULL,
+    StepTypeID int NOT NULL,
+    Description nvarchar(300) NULL,
+    Command nvarchar(1000) NULL,
+    SuccessStep int NOT NULL DEFAULT 0,
+    FailureStep int NOT NULL DEFAULT -1
+)
+GO
+CREATE TABLE tsysPackageConditionTypes (
+    ConditionTypeID int NOT NULL PRIMARY KEY,
+    ConditionType nvarchar(50) NOT NULL
+)
+GO
+INSERT INTO tsysPackageConditionTypes (ConditionTypeID, ConditionType) VALUES (1, 'Operating system')
+GO
+INSERT INTO tsysPackageConditionTypes (ConditionTypeID, ConditionType) VALUES (2, 'Software')
+GO
+CREATE TABLE tsysPackageStepConditions (
+    ConditionID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    StepID int NOT NULL,
+    ConditionTypeID int NOT NULL,
+    Value nvarchar(300) NOT NULL
+)
+GO
+CREATE TABLE tsysPackageSchedules (
+    ScheduleID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ScheduleName nvarchar(150) NOT NULL,
+    StartTime datetime NOT NULL,
+    ExecutionMode nvarchar(20) NOT NULL,
+    Interval bigint NOT NULL DEFAULT 0,
+    WeekDays int NOT NULL DEFAULT 0,
+    MonthDays int NOT NULL DEFAULT 0,
+    NextExecution datetime NULL
+)
+GO
+CREATE TABLE tsysPackageScheduleConfigs (
+    ConfigID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PackageID int NOT NULL,
+    ScheduleID int NULL,
+    DeployAfterScan bit NOT NULL DEFAULT 0,
+    LinkType int NOT NULL DEFAULT 0,
+    Reportquery nvarchar(150) NULL,
+    AssetGroupID int NULL,
+    WOL bit NOT NULL DEFAULT 0,
+    WOLTime int NULL,
+    RetryDate datetime NULL,
+    RetryTime int NULL,
+    RunMode int NOT NULL DEFAULT 1,
+    Enabled bit NOT NULL DEFAULT 1,
+    Creator nvarchar(150) NULL,
+    CreationDate datetime NOT NULL DEFAULT GETDATE(),
+    Modifier nvarchar(150) NULL,
+    ModificationDate datetime NULL
+)
+GO
+CREATE TABLE tsysPackageScheduleAssets (
+    ConfigID int NOT NULL,
+    AssetID int NOT NULL
+)
+GO
+ALTER TABLE tsysPackageShares ADD Username nvarchar(150) NULL
+GO
+ALTER TABLE tsysPackageShares ADD Password nvarchar(300) NULL
+GO
+ALTER TABLE tsysPackageShares ADD KeyHash nvarchar(100) NULL
+GO
+ALTER TABLE tsysConfig ADD DeploymentRunMode int NOT NULL DEFAULT 1
+GO

@@ -7,11 +7,11 @@ public partial class Deployment_Default : NoViewStatePage
 {
     public DataRow firstPackage;
 
-    public License license = (License)LS.Controllers.CacheController.GetFromCache(Enums.CacheItem.License);
+    public License license = (License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        LS.User.Current().CheckRoleRedirect(Enums.Permission.PackageExecutionRead);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.PackageExecutionRead);
 
         DataTable firstpackages = DB.ExecuteDataset("SELECT TOP 1 * FROM tsysPackages ORDER BY PackageName");
 

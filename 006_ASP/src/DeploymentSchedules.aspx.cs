@@ -4,10 +4,10 @@ using System.Web;
 
 public partial class deployment_DeploymentSchedules : NoViewStatePage
 {
-    public License license = (License)LS.Controllers.CacheController.GetFromCache(Enums.CacheItem.License);
+    public License license = (License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.PackageExecutionRead);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.PackageExecutionRead);
     }
 }

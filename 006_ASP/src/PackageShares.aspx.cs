@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Data;
 
-public partial class deployment_PackageShares : NoViewStatePage
+public partial class deployment_PackageShares : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public DataTable IprangeLocations;
     public DataRow PackageShare;
@@ -13,8 +13,8 @@ public partial class deployment_PackageShares : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Enums.Permission.PackageExecutionRead);
+        LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.PackageExecutionRead);
 
-        CF.PackageShares.Load(ref IprangeLocations, ref PackageShare, ref Settings, ref hasherror);
+        LS.CF.PackageShares.Load(ref IprangeLocations, ref PackageShare, ref Settings, ref hasherror);
     }
 }

@@ -31,7 +31,7 @@ public partial class Deployment_DeploymentActions : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.Deployment);
+        LS.User.Current().CheckRoleRedirect(Permission.Deployment);
         LS.CF.DeploymentActions.Load(out stepTypes, out steps, out StepConditions, out CurrentStep, out CurrentPackage, out ConditionTypes, out ConditionNames, out Software, out ScanServers, out licensedAssets, out oss);
        
         MaxPackagesPerPage = 25;

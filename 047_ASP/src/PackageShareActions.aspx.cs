@@ -9,15 +9,17 @@ using LS.CF;
 using LS.Models.Deployment;
 using LS.Enums;
 
-public partial class deployment_PackageShareActions : NoViewStatePage
+public partial class deployment_PackageShareActions : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public System.Data.DataRow PackageShare;
     public bool PasswordEmpty;
     public System.Data.DataRow CurrentIPLocation;
+    protected HtmlForm packagesharefrm;
+    protected HtmlForm editPackageShare;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.Deployment);
+        LS.User.Current().CheckRoleRedirect(Permission.Deployment);
         LS.CF.PackageShares.Load(out PackageShare, out PasswordEmpty, out CurrentIPLocation);
     }
 }

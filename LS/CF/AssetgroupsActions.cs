@@ -105,7 +105,7 @@ namespace LS.CF
                 DB.NewDBParameter("@password", request.Form["SharePassword"] ?? "")
             };
             if (oldStart == null)
-                DB.ExecuteNonQuery("INSERT INTO tsysIPLocations (IPLocation, StartIP, EndIP, PackageShare, ShareUsername, SharePassword) VALUES (@name, @start, @end, @share, @user, @password)", values);
+                DB.ExecuteNonQuery("INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP, PackageShare, ShareUsername, SharePassword) SELECT ISNULL(MAX(LocationID), 0) + 1, @name, @start, @end, @share, @user, @password FROM tsysIPLocations", values);
             else
             {
                 long previousStart, previousEnd;

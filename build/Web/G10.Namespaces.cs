@@ -5,3 +5,4 @@ namespace LS.Controllers.Responses { }
 namespace LS.Filters { }
 namespace LS.Models.Filters { }
 namespace LS.Models.Reports { }
+namespace System.Web.Adaptive { }

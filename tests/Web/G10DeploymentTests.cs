@@ -1,0 +1,124 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>Deployment (G10): the package editor, the schedules and deployments, and the package shares, inside Deployment.master.</summary>
+    [Collection("Web")]
+    public class G10DeploymentTests
+    {
+        private readonly WebConsole site;
+
+        public G10DeploymentTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        private static void Page(string page, params string[] texts)
+        {
+            Assert.Contains("id=\"schedulesLink\"", page);
+            Assert.DoesNotContain("Server Error", page);
+            foreach (string text in texts) Assert.Contains(text, page);
+        }
+
+        [Fact]
+        public void A_package_saved_in_the_editor_holds_its_steps_as_the_service_deploys_them()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string actions = "deployment/DeploymentActions.aspx?action=";
+                Assert.Contains("name=\"PackageName\"", G10SoftwareTests.Get(client, actions + "addPackage"));
+                Assert.Contains("\"Emsg\":\"Fill in the name of the package.\"", G11DashboardTests.Post(client, actions + "addPackage", "__VIEWSTATE", "", "PackageName", " "));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addPackage", "__VIEWSTATE", "", "PackageName", "G10 Package"));
+                string package = Sql.Scalar(site.Database, "SELECT MAX(PackageID) FROM tsysPackages WHERE PackageName = 'G10 Package'").ToString();
+                try
+                {
+                    Assert.Contains("\"Emsg\":\"Fill in the command of the step.\"", G11DashboardTests.Post(client, actions + "addStep&packageID=" + package, "__VIEWSTATE", "", "StepTypeID", "1", "Command", ""));
+                    G11DashboardTests.Post(client, actions + "addStep&packageID=" + package, "__VIEWSTATE", "", "StepTypeID", "1", "Description", "G10 copy", "Command", "xcopy \\\\server\\g10 c:\\g10");
+                    G11DashboardTests.Post(client, actions + "addStep&packageID=" + package, "__VIEWSTATE", "", "StepTypeID", "4", "Description", "G10 restart", "Command", "");
+                    Assert.Equal(2L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT MAX(StepNumber) FROM tsysPackageSteps WHERE PackageID = @p0", int.Parse(package))));
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "editPackage&packageID=" + package, "PackageName", "G10 Package", "Timeout", "900", "RunMode", "2", "ShutDown", "0"));
+                    Assert.Equal(900L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT Timeout FROM tsysPackages WHERE PackageID = @p0", int.Parse(package))));
+                    Assert.Equal("2", G10SoftwareTests.Get(client, actions + "GetPackageRunMode&PackageID=" + package));
+                    Assert.Equal("True", G10SoftwareTests.Get(client, actions + "IsShutDownPackage&packageID=" + package));
+
+                    Page(G10SoftwareTests.Get(client, "deployment/Default.aspx?packageID=" + package), "G10 Package", "xcopy \\\\server\\g10 c:\\g10", "G10 restart");
+                    G11DashboardTests.Post(client, actions + "editEnabled&packageID=" + package, "enabled", "2");
+                    Assert.Equal(false, Sql.Scalar(site.Database, "SELECT Enabled FROM tsysPackages WHERE PackageID = @p0", int.Parse(package)));
+                }
+                finally
+                {
+                    G11DashboardTests.Post(client, actions + "delPackage", "row_id", package);
+                }
+                Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageSteps WHERE PackageID = @p0", int.Parse(package))));
+            }
+        }
+
+        [Fact]
+        public void A_schedule_and_a_deployment_on_it_are_saved_with_the_schedules_next_run()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysPackages (PackageName) VALUES ('G10 Scheduled')");
+            string package = Sql.Scalar(site.Database, "SELECT MAX(PackageID) FROM tsysPackages").ToString();
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string actions = "deployment/ScheduleActions.aspx?action=";
+                try
+                {
+                    Page(G10SoftwareTests.Get(client, "deployment/DeploymentSchedules.aspx"), "New schedule");
+                    Assert.Contains("\"Emsg\":\"Fill in the name of the schedule.\"", G11DashboardTests.Post(client, actions + "addSchedule", "__VIEWSTATE", "", "name", "", "startTime", "01/01/2026 08:00:00", "executionMode", "Once"));
+                    Assert.Contains("\"Emsg\":\"Select the days of the week.\"", G11DashboardTests.Post(client, actions + "addSchedule", "__VIEWSTATE", "", "name", "G10 Weekly", "startTime", "01/01/2026 08:00:00", "executionMode", "Weekly"));
+                    // Mondays and Fridays at 08:00, from a start in the past
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addSchedule", "__VIEWSTATE", "", "name", "G10 Weekly", "startTime", "01/01/2026 08:00:00",
+                        "executionMode", "Weekly", "WeekExecuteTimes", "once", "repeatWeekDays", "2,6", "repeatDays", "0", "repeatDays", ""));
+                    string schedule = Sql.Scalar(site.Database, "SELECT MAX(ScheduleID) FROM tsysPackageSchedules WHERE ScheduleName = 'G10 Weekly'").ToString();
+                    DateTime next = Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT NextExecution FROM tsysPackageSchedules WHERE ScheduleID = @p0", int.Parse(schedule)));
+                    Assert.True(next > DateTime.Now && next < DateTime.Now.AddDays(5) && (next.DayOfWeek == DayOfWeek.Monday || next.DayOfWeek == DayOfWeek.Friday) && next.TimeOfDay == new TimeSpan(8, 0, 0), next.ToString("s"));
+                    Assert.Contains("G10 Weekly", G10SoftwareTests.Get(client, actions + "loadSchedules"));
+
+                    Assert.Contains("\"Emsg\":\"Select a schedule.\"", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "package", package, "assetType", "1", "assetGroup", "1"));
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "schedule", schedule, "package", package,
+                        "assetType", "1", "assetGroup", "1", "runMode", "2"));
+                    Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0 AND ScheduleID = @p1 AND RunMode = 2", int.Parse(package), int.Parse(schedule))));
+                    Assert.Contains("G10 Scheduled", G10SoftwareTests.Get(client, actions + "loadConfigs"));
+                    G11DashboardTests.Post(client, actions + "delSchedule", "__VIEWSTATE", "", "row_id", schedule);
+                    Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package))));
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "DELETE FROM tsysPackageSchedules WHERE ScheduleName = 'G10 Weekly'");
+                    Sql.Execute(site.Database, "DELETE FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package));
+                    Sql.Execute(site.Database, "DELETE FROM tsysPackages WHERE PackageID = @p0", int.Parse(package));
+                }
+            }
+        }
+
+        [Fact]
+        public void The_default_package_share_and_an_IP_locations_share_are_saved_and_listed()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP) SELECT ISNULL(MAX(LocationID), 0) + 1, 'G10 Office', 167772161, 167772415 FROM tsysIPLocations");
+            string location = Sql.Scalar(site.Database, "SELECT MAX(LocationID) FROM tsysIPLocations WHERE IPLocation = 'G10 Office'").ToString();
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string actions = "deployment/PackageShareActions.aspx?action=";
+                try
+                {
+                    Page(G10SoftwareTests.Get(client, "deployment/PackageShares.aspx"), "G10 Office", "10.0.0.1");
+                    Assert.Contains("\"Emsg\":\"Fill in the package share.\"", G11DashboardTests.Post(client, actions + "editshare", "__VIEWSTATE", "", "share", "", "name", "g10"));
+                    Assert.Contains("\\\\\\\\g10\\\\packages", G11DashboardTests.Post(client, actions + "editshare", "__VIEWSTATE", "", "share", "\\\\g10\\packages", "name", "g10\\deploy", "password", "secret"));
+                    Assert.Contains("\\\\g10\\packages", G10SoftwareTests.Get(client, "deployment/PackageShares.aspx"));
+                    Assert.Contains("value=\"*****\"", G10SoftwareTests.Get(client, actions + "editshare"));
+                    Assert.DoesNotContain("Provide an account with read-execute rights", G10SoftwareTests.Get(client, "deployment/Default.aspx"));
+
+                    G11DashboardTests.Post(client, actions + "editShareLocation&locationId=" + location, "__VIEWSTATE", "", "sharePackage", "\\\\g10\\office", "shareUsername", "g10\\office", "sharePassword", "");
+                    Assert.Equal("\\\\g10\\office", Sql.Scalar(site.Database, "SELECT PackageShare FROM tsysIPLocations WHERE LocationID = @p0", int.Parse(location)));
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "DELETE FROM tsysIPLocations WHERE LocationID = @p0", int.Parse(location));
+                    Sql.Execute(site.Database, "DELETE FROM tsysPackageShares");
+                }
+            }
+        }
+    }
+}
