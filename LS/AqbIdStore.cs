@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace LS
 {
     /// <summary>The ids of the report editor's query builders that a user's pages hold open, with the time each was last used.</summary>
-    public class AqbIdStore
+    public partial class AqbIdStore
     {
         private readonly Dictionary<string, DateTime> lastUsed = new Dictionary<string, DateTime>();
 

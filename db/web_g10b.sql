@@ -223,3 +223,8 @@ CREATE TABLE tblO365Domain (
     SupportedServices nvarchar(500) NULL
 )
 GO
+-- The report editor (Report/editreport.aspx): when and by whom a report was last saved.
+ALTER TABLE tsysreports ADD LastSaved datetime NULL
+GO
+ALTER TABLE tsysreports ADD LastSavedBy nvarchar(250) NULL
+GO
