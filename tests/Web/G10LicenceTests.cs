@@ -97,5 +97,31 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
         }
+
+        [Fact]
+        public void A_license_tab_saved_keeps_its_fields_and_a_bad_price_answers_its_message()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType, Priceperlicense) VALUES ('G10 saved licence', 1, 5)");
+            int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = 'G10 saved licence'"));
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string url = "Software/licenses/LicenseActions.aspx?action=getinfo&id=" + license;
+                    Assert.Contains("{\"Error\":true,\"Emsg\":\"'many' is not a valid number.\"", G11DashboardTests.Post(client, url, "__VIEWSTATE", "", "Priceperlicense", "many"));
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, url, "__VIEWSTATE", "", "Priceperlicense", "12.50", "LicenseType", "3",
+                        "LicenseContract", "on", "LicenseExpiration", "31/12/2099", "LicenseOwner", "G10 owner", "Comments", "G10 saved"));
+                    string tab = Get(client, url);
+                    Assert.Contains("value=\"12.50\"", tab);
+                    Assert.Contains("31/12/2099", tab);
+                    Assert.Contains("G10 owner", tab);
+                    Assert.Equal("3", Sql.Scalar(site.Database, "SELECT LicenseType FROM tblSqlLicenses WHERE LicenseID = @p0", license).ToString());
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
+            }
+        }
     }
 }
