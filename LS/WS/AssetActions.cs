@@ -18,7 +18,7 @@ namespace LS.WS
     /// AssetActions.aspx: the actions of the asset pages. The page itself writes the dialogs' forms (a GET of the
     /// action); this handles what the forms post and the actions that the pages' scripts send, answering them in JSON.
     /// </summary>
-    public static class AssetActions
+    public static partial class AssetActions
     {
         public static void Load(object sender, EventArgs e, FileUpload fileup, TextBox txtdocname, ref string comment, ref DataTable CustomFieldValues)
         {
@@ -92,6 +92,8 @@ namespace LS.WS
                 case "addrelation": return AddRelation(request);
                 case "imgupload": return UploadImage(page);
                 case "addtolocation": return AddToLocation(request);
+                case "qrcodes":
+                case "qrcodesingle": return QrCodeOptions(page, action);
                 case "masseditinfo":
                     page.Session["masseditinfo"] = request["seenit"] != null;
                     return new JsReturnObject();

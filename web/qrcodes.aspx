@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeBehind="qrcodes.aspx.cs" Inherits="qrcodes" EnableViewState="false" EnableSessionState="True" %>
