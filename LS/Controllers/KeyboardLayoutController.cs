@@ -6,7 +6,7 @@ using LS.Models;
 namespace LS.Controllers
 {
     /// <summary>The keyboard layouts of the assets' keyboards (tblKeyboard.Layout), named through tsysKeyboardLayouts.</summary>
-    public class KeyboardLayoutController
+    public partial class KeyboardLayoutController
     {
         private const string LayoutSql = "SELECT DISTINCT tsysKeyboardLayouts.Identifier, tsysKeyboardLayouts.DisplayName, tsysKeyboardLayouts.Variant, tsysKeyboardLayouts.FileName FROM tsysKeyboardLayouts";
 

@@ -132,7 +132,7 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
             CommentCount = Count("SELECT COUNT(*) FROM tblAssetComments WHERE AssetID = @assetId", assetId);
             DocCount = Count("SELECT COUNT(*) FROM tblAssetDocs WHERE AssetID = @assetId", assetId);
             ErrorCount = Count("SELECT COUNT(*) FROM tblerrors WHERE AssetID = @assetId", assetId);
-            DeploymentCount = Count("SELECT COUNT(*) FROM tblDeploymentLog WHERE AssetID = @assetId", assetId);
+            DeploymentCount = Count("SELECT COUNT(*) FROM tsysPackageLogs WHERE AssetID = @assetId AND IsVisible = 1", assetId);
             tickets = Count("SELECT COUNT(*) FROM htblticketasset WHERE assetid = @assetId", assetId);
             unclosedtickets = Count(@"SELECT COUNT(*) FROM htblticketasset INNER JOIN htblticket ON htblticket.ticketid = htblticketasset.ticketid
     WHERE htblticketasset.assetid = @assetId AND htblticket.ticketstateid <> 1", assetId);
@@ -164,10 +164,15 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
             MenuItems = new List<AssetMenuItem> { MenuItem("Summary", "summary.png", prefix + "asset.aspx?AssetID=" + id, Currentpage == "asp.asset_aspx") };
             if (type == AssetType.Windows)
             {
-                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardware.aspx?AssetID=" + id, Currentpage == "asp.hardware_aspx"));
+                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardware.aspx?AssetID=" + id + "&win=1", Currentpage == "asp.hardware_aspx"));
                 MenuItems.Add(MenuItem("Software", "software.png", prefix + "AssetSoftware.aspx?AssetID=" + id, Currentpage == "asp.assetsoftware_aspx"));
                 MenuItems.Add(MenuItem("Uptime", "uptime.png", prefix + "uptime.aspx?AssetID=" + id, Currentpage == "asp.uptime_aspx"));
             }
+            // the Linux and Mac hardware pages open on the first section of their menu (HardwareConfigMenu.aspx's lin=1, hardwaremac's own)
+            else if (type == AssetType.Linux)
+                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardwarelinux.aspx?AssetID=" + id + "&lin=1&maindet=System&subdet=System&long=1", Currentpage == "asp.hardwarelinux_aspx"));
+            else if (type == AssetType.Macintosh)
+                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardwaremac.aspx?AssetID=" + id + "&maindet=applemac&cfgname=OS&subdet=MacOS&long=1", Currentpage == "asp.hardwaremac_aspx"));
         }
 
         private static int Count(string sql, int assetId)

@@ -17,6 +17,7 @@ namespace ASP {
     using LS;
     using LS.Controllers.Citrix;
     using LS.Enums;
+    using Enums = LS.Enums;
     using LS.Models.Assets.Hardware;
     using LS.Models.Citrix;
     

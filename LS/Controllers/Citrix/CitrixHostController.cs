@@ -5,7 +5,7 @@ using LS.Models.Citrix;
 namespace LS.Controllers.Citrix
 {
     /// <summary>The XenServer hosts of the assets with their guests, interfaces and storages.</summary>
-    public static class CitrixHostController
+    public static partial class CitrixHostController
     {
         private static readonly CitrixRepository Repository = new CitrixRepository();
 

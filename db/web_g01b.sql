@@ -1,0 +1,28 @@
+-- G01's hardware pages (hardware.aspx, hardwarelinux.aspx, hardwaremac.aspx) and an asset's deployments (AssetDeployments.aspx)
+-- a section of the hardware pages: the database object Web50hw (Windows), Web50hwlinux or Web50hwmac followed by the
+-- address's subdet, with the asset as @AssetID; a column's name is its caption, the last change is left out
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwKeyboard', 'SELECT Caption, Description, Layout, NumberOfFunctionKeys AS [Function keys], Lastchanged
+FROM tblKeyboard WHERE AssetID = @AssetID')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwSystemProduct', 'SELECT Vendor, Name, Version, IdentifyingNumber AS [Identifying number], UUID, Lastchanged
+FROM tblComputerSystemProduct WHERE AssetID = @AssetID')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwlinuxSystem', 'SELECT OsRelease AS [OS release], LastChanged AS Lastchanged
+FROM tblLinuxSystem WHERE AssetID = @AssetID')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwmacMacOS', 'SELECT SystemVersion AS [System version], OSInfo AS [OS info], LastChanged AS Lastchanged
+FROM tblMacOSInfo WHERE AssetID = @assetid')
+GO
+-- the kinds of a XenServer host's extra information (the XenServer menu of hardwarelinux.aspx)
+CREATE TABLE tsysCitrixHostExtraInfoTypes (
+    InfoTypeID int NOT NULL PRIMARY KEY,
+    Name nvarchar(100) NOT NULL,
+    ExtraInfoTypeIcon16 nvarchar(100) NULL
+)
+GO
+-- the deployment packages, by name (an asset's deployment log, tsysPackageLogs, names its package)
+CREATE TABLE tsysPackages (
+    PackageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PackageName nvarchar(300) NOT NULL
+)
+GO

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/asset.master" AutoEventWireup="true" Inherits="hardware" EnableViewState="false" %>
