@@ -20,9 +20,3 @@ CREATE TABLE tsysCitrixHostExtraInfoTypes (
     ExtraInfoTypeIcon16 nvarchar(100) NULL
 )
 GO
--- the deployment packages, by name (an asset's deployment log, tsysPackageLogs, names its package)
-CREATE TABLE tsysPackages (
-    PackageID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    PackageName nvarchar(300) NOT NULL
-)
-GO
