@@ -1,1 +1,3 @@
-// The product's constants for the pages' scripts: the main master loads this file, and no page's script reads a member of it.
+// The product's constants for the pages' scripts: the main master and ReportInsert.aspx load this file.
+// The titles that the report pages show in place of a column's name (reportColumnRenames[name]); none is renamed.
+var reportColumnRenames = {};
