@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Web.UI;
 
 namespace LS
@@ -11,9 +12,11 @@ namespace LS
         {
         }
 
+        /// <summary>Mono hands a posted file to its input (HtmlInputFile.PostedFile) only when the page state lists the
+        /// input among the controls that need post data; with no page state kept, the posted files' names are that list.</summary>
         protected override object LoadPageStateFromPersistenceMedium()
         {
-            return null;
+            return Request.Files.Count == 0 ? null : new Pair(new Pair(null, new List<string>(Request.Files.AllKeys)), null);
         }
     }
 }

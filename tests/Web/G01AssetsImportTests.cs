@@ -1,4 +1,6 @@
 using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests.Web
@@ -25,6 +27,26 @@ namespace Tests.Web
                 Assert.Contains("name=\"ctl00$MainContent$FileImportAssets\"", page);
                 Assert.Contains("enctype=\"multipart/form-data\"", page);
             }
+        }
+
+        [Fact]
+        public void A_posted_csv_reaches_the_file_input_and_another_file_is_refused()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("value=\"g01assets.csv\"", Upload(client, "g01assets.csv"));    // TextbrowseOverlap
+                Assert.Contains("Only .csv files!", Upload(client, "g01assets.txt"));
+            }
+        }
+
+        private static string Upload(HttpClient client, string name)
+        {
+            string page = client.GetStringAsync("AssetsImport.aspx").Result;
+            var form = new MultipartFormDataContent();
+            form.Add(new StringContent(""), "__VIEWSTATE");
+            form.Add(new StringContent(Regex.Match(page, "name=\"csrftoken\" value=\"([^\"]*)\"").Groups[1].Value), "csrftoken");
+            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("AssetName,AssetType\r\nimp1,Windows\r\n")), "ctl00$MainContent$FileImportAssets", name);
+            return client.PostAsync("AssetsImport.aspx", form).Result.Content.ReadAsStringAsync().Result;
         }
     }
 }
