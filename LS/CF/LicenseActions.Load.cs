@@ -18,7 +18,7 @@ namespace LS.CF
             string action = context.Request["action"];
             string id = context.Request["id"];
             bool isPostBack = ((Page)context.Handler).IsPostBack;
-            if (isPostBack && Save(context, action, id)) return;
+            if (Save(context, action, id, isPostBack)) return;
             switch (action)
             {
                 case "getinfo":

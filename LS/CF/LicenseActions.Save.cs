@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Web;
 using LS.WS.Exclude;
+using Newtonsoft.Json;
 
 namespace LS.CF
 {
@@ -22,34 +23,79 @@ namespace LS.CF
                 "LicenseContact:LicenseContact:text", "LicenseOwner:LicenseOwner:text", "Comments:Comments:text" } }
         };
 
-        /// <summary>Saves an information tab posted back to its action (the answer is the JSON that the tab's script reads);
-        /// false for the actions that post nothing to save.</summary>
-        private static bool Save(HttpContext context, string action, string id)
+        /// <summary>The rows that the tabs' delete links remove (the link's rel: the table, its key and the posted cell
+        /// that holds the key); an operating system license goes with its operating systems, orders and documents.</summary>
+        private static readonly Dictionary<string, string[]> Deletes = new Dictionary<string, string[]>
+        {
+            { "delsoftware", new[] { "tblSqlLicensesSub", "LicenseSubID", "LicenseSubID" } },
+            { "delorder", new[] { "tblSqlLicenseSubOrders", "Licensesuborderid", "LicensesuborderID" } },
+            { "delsqlorder", new[] { "tblSqlLicenseOrders", "Licenseorderid", "Licenseorderid" } },
+            { "delsqlserver", new[] { "tblSqlLicensesServer", "SubServerID", "SubServerID" } },
+            { "delossoftware", new[] { "tblOsLicensesSub", "OSLicensesubid", "OSLicensesubid" } },
+            { "delosorder", new[] { "tblOsLicenseSubOrders", "OSLicensesuborderid", "OSLicensesuborderid" } },
+            { "delosLicense", new[] { "tblOsLicensesSub", "OSLicenseID", "LicenseidID", "tblOsLicenseSubOrders", "tblOsLicenseDocs", "tblOsLicenses" } }
+        };
+
+        /// <summary>Answers the actions that change licenses (the JSON that the tabs' scripts read): an information tab or
+        /// the operating systems chosen for a license (addos) posted back, and the delete links; false for the others.</summary>
+        private static bool Save(HttpContext context, string action, string id, bool isPostBack)
         {
             string[] tab;
-            if (action == null || !InfoTabs.TryGetValue(action, out tab)) return false;
-            var result = new JsReturnObject { Action = action };
             HttpRequest request = context.Request;
+            if (action != null && Deletes.TryGetValue(action, out tab))
+                ConfigActions.Answer(() =>
+                {
+                    foreach (string table in tab.Take(1).Concat(tab.Skip(3)))
+                        DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE " + tab[1] + " = @id", DB.NewDBParameter("@id", int.Parse(request.Form[tab[2]])));
+                    return new JsReturnObject();
+                });
+            else if (action == "addos" && isPostBack)
+                ConfigActions.Answer(() => AddOs(int.Parse(id), JsonConvert.DeserializeObject<string[]>(request.Form["selected"] ?? "[]") ?? new string[0]));
+            else if (action != null && isPostBack && InfoTabs.TryGetValue(action, out tab))
+                ConfigActions.Answer(() => SaveTab(request, tab, int.Parse(id)));
+            else
+                return false;
+            context.Response.End();
+            return true;
+        }
+
+        /// <summary>The operating systems chosen for a license (a row each), or for new licenses (id -1: a license each, named after it).</summary>
+        private static JsReturnObject AddOs(int id, string[] names)
+        {
+            names = names.Select(x => HttpUtility.HtmlDecode(x).Trim()).Where(x => x != "").Distinct().ToArray();
+            if (names.Length == 0) return ConfigActions.Failed("Select an operating system.");
+            var result = new JsReturnObject();
+            foreach (string name in names)
+            {
+                int license = id;
+                if (id == -1)
+                {
+                    DB.ExecuteNonQuery("INSERT INTO tblOsLicenses (OS) VALUES (@os)", DB.NewDBParameter("@os", name));
+                    license = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(OSLicenseID) FROM tblOsLicenses WHERE OS = @os", DB.NewDBParameter("@os", name)));
+                }
+                DB.ExecuteNonQuery("INSERT INTO tblOsLicensesSub (OSLicenseID, OS) VALUES (@id, @os)", DB.NewDBParameter("@id", license), DB.NewDBParameter("@os", name));
+                object row = id == -1 ? license : DB.ExecuteScalar("SELECT MAX(OSLicensesubid) FROM tblOsLicensesSub WHERE OSLicenseID = @id", DB.NewDBParameter("@id", license));
+                result.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), row });
+            }
+            return result;
+        }
+
+        /// <summary>Saves the posted fields of an information tab; a value that can't be read answers its message and saves nothing.</summary>
+        private static JsReturnObject SaveTab(HttpRequest request, string[] tab, int id)
+        {
             var sets = new List<string>();
-            var parameters = new List<IDbDataParameter> { DB.NewDBParameter("@id", int.Parse(id)) };
+            var parameters = new List<IDbDataParameter> { DB.NewDBParameter("@id", id) };
             foreach (string[] field in tab.Skip(2).Select(x => x.Split(':')))
             {
                 string value = request.Form[field[0]];
                 if (value == null && field[2] != "check") continue;
                 object parsed = Parse(value, field[2]);
-                if (parsed == null)
-                {
-                    result.Error = true;
-                    result.Emsg = "'" + value + "' is not a valid " + (field[2] == "date" ? "date" : "number") + ".";
-                    break;
-                }
+                if (parsed == null) return ConfigActions.Failed("'" + value + "' is not a valid " + (field[2] == "date" ? "date" : "number") + ".");
                 sets.Add(field[1] + " = @p" + sets.Count);
                 parameters.Add(DB.NewDBParameter("@p" + (sets.Count - 1), parsed));
             }
-            if (!result.Error) DB.ExecuteNonQuery("UPDATE " + tab[0] + " SET " + string.Join(", ", sets) + " WHERE " + tab[1] + " = @id", parameters.ToArray());
-            context.Response.Write(result.GetJson());
-            context.Response.End();
-            return true;
+            DB.ExecuteNonQuery("UPDATE " + tab[0] + " SET " + string.Join(", ", sets) + " WHERE " + tab[1] + " = @id", parameters.ToArray());
+            return new JsReturnObject();
         }
 
         /// <summary>A posted value as its column keeps it (an empty date is none), or null when it can't be read.</summary>

@@ -123,5 +123,38 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
             }
         }
+
+        [Fact]
+        public void Os_licenses_added_with_their_systems_show_in_the_list_and_tab_and_go_by_their_delete_links()
+        {
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string actions = "Software/licenses/LicenseActions.aspx";
+                    Assert.Contains("\"Error\":true,\"Emsg\":\"Select an operating system.\"", G11DashboardTests.Post(client, actions + "?action=addos&id=-1", "__VIEWSTATE", "", "selected", "[]"));
+                    string added = G11DashboardTests.Post(client, actions + "?action=addos&id=-1", "__VIEWSTATE", "", "selected", "[\"G10 OS Added\"]");
+                    int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(OSLicenseID) FROM tblOsLicenses WHERE OS = 'G10 OS Added'"));
+                    Assert.Contains("[[\"G10 OS Added\"," + license + "]]", added);
+                    Assert.Contains("G10 OS Added", Get(client, "Software/licenses/WindowsLicenses.aspx"));
+
+                    G11DashboardTests.Post(client, actions + "?action=addos&id=" + license, "__VIEWSTATE", "", "selected", "[\"G10 OS Extra\"]");
+                    string tab = actions + "?action=getossoftware&id=" + license;
+                    Assert.Contains("G10 OS Extra", Get(client, tab));
+                    string sub = Sql.Scalar(site.Database, "SELECT OSLicensesubid FROM tblOsLicensesSub WHERE OS = 'G10 OS Extra'").ToString();
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions, "action", "delossoftware", "OSLicensesubid", sub));
+                    Assert.DoesNotContain("G10 OS Extra", Get(client, tab));
+
+                    G11DashboardTests.Post(client, actions, "action", "delosLicense", "LicenseidID", license.ToString());
+                    Assert.DoesNotContain("G10 OS Added", Get(client, "Software/licenses/WindowsLicenses.aspx"));
+                    Assert.Null(Sql.Scalar(site.Database, "SELECT OSLicenseID FROM tblOsLicensesSub WHERE OSLicenseID = @p0", license));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblOsLicensesSub WHERE OS IN ('G10 OS Added', 'G10 OS Extra')");
+                Sql.Execute(site.Database, "DELETE FROM tblOsLicenses WHERE OS = 'G10 OS Added'");
+            }
+        }
     }
 }
