@@ -1,13 +1,14 @@
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace LS
 {
     public static partial class Strings
     {
-        /// <summary>Each word with its first letter in upper case: "New ticket" gives "New Ticket".</summary>
+        /// <summary>Each word with its first letter in upper case and the rest as it is: "New ticket" gives "New Ticket", "securityGroups" "SecurityGroups".</summary>
         public static string CamelCase(string text)
         {
-            return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(text ?? "");
+            return Regex.Replace(text ?? "", @"\b\p{Ll}", letter => letter.Value.ToUpper(CultureInfo.CurrentCulture));
         }
 
         /// <summary>The text cut to <paramref name="length"/> characters, keeping its last <paramref name="keepEnd"/>

@@ -187,17 +187,21 @@ ALTER TABLE tblAWSSubnet ADD AvailabilityZone nvarchar(50) NULL
 GO
 CREATE TABLE tblAWSNetworkInterface (
     AWSInstanceId int NOT NULL,
-    NetworkInterfaceId nvarchar(100) NOT NULL
+    NetworkInterfaceId nvarchar(100) NOT NULL,
+    PrivateDns nvarchar(300) NULL
 )
 GO
 CREATE TABLE tblAWSVolume (
     AWSInstanceId int NOT NULL,
-    VolumeId nvarchar(100) NOT NULL
+    VolumeId nvarchar(100) NOT NULL,
+    Size bigint NULL
 )
 GO
 CREATE TABLE tblAWSSecurityGroup (
     AWSSecurityGroupId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    GroupId nvarchar(100) NOT NULL
+    GroupId nvarchar(100) NOT NULL,
+    Name nvarchar(255) NULL,
+    AWSContainerId int NULL
 )
 GO
 CREATE TABLE tblAWSInstanceSecurityGroup (

@@ -19,7 +19,7 @@ public partial class Asset_Aws_AwsConfig : LS.NoViewStatePage
         
         if (Request["long"] != "1")
         {
-            Licence = (LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.LicenceData);
+            Licence = (LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License);
 
             // Drops the first three characters of "subdet", so a missing or shorter value throws
             // here; the full value is still passed on unchanged below.

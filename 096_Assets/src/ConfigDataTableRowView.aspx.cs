@@ -23,7 +23,7 @@ public partial class Asset_Aws_ConfigDataTableRowView : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.Read);
+        LS.User.Current().CheckRoleRedirect(Permission.Read);
 
         title = Request["subdet"];
 

@@ -25,7 +25,7 @@ public partial class Asset_Aws_ConfigDataTableView : NoViewStatePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        User.Current().CheckRoleRedirect(Permission.Read);
+        LS.User.Current().CheckRoleRedirect(Permission.Read);
 
         Licence = (License)CacheController.GetFromCache(CacheItem.License);
         title = Request["subdet"];

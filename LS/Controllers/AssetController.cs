@@ -26,8 +26,8 @@ namespace LS.Controllers
             WindowsClusterLogController windowsClusterLogController, WindowsClusterController windowsClusterController,
             HyperVGuestController hyperVGuestController, HyperVLogController hyperVLogController,
             VMwareWorkspaceOneUemController vmwareWorkspaceOneUemController, SccmController sccmController, AzureAdController azureAdController,
-            CertificateController certificateController, OtController otController, MacOsRepository macOsRepository,
-            LinuxSystemRepository linuxSystemRepository)
+            CertificateController certificateController, OtController otController, MacOsRepository macOsRepository = null,
+            LinuxSystemRepository linuxSystemRepository = null)
         {
             _assetRepository = assetRepository;
         }

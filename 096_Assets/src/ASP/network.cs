@@ -135,7 +135,7 @@ namespace ASP {
                 if ((!(this.Licence.HasAccessToFeatures()) == true)) {
                     __w.Write("\n        </table>\n        <table width=\"100%\" border=\"0\" cellpadding=\"2\" cellspacing=\"0\">\n" +
                             "            <tr>\n                <td>\n                    ");
-                    this.Server.Execute((LS.General.PathPrefix() + ("FeatureError.aspx?assetpage=1&feature=" + (int)global::LS.Enums.License_Features.IPAM)));
+                    this.Server.Execute((LS.General.PathPrefix() + ("FeatureError.aspx?assetpage=1&feature=" + (int)global::LS.Enums.Feature.IPAM)));
                     __w.Write("\n                </td>\n            </tr>\n        </table>\n" +
                             "        <table width=\"100%\" border=\"0\" cellpadding=\"2\" cellspacing=\"0\">\n            ");
                 }

@@ -5,7 +5,7 @@ using LS.Models.AWS;
 namespace LS.Controllers.Aws
 {
     /// <summary>The AWS VPCs and instances of the assets.</summary>
-    public class AwsController
+    public partial class AwsController
     {
         private readonly AwsRepository _repository;
 

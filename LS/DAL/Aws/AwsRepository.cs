@@ -3,7 +3,7 @@ using System.Data;
 namespace LS.DAL.Aws
 {
     /// <summary>The AWS VPCs and instances stored as assets (tblAWSContainer, tblAWSInstance and their details).</summary>
-    public class AwsRepository
+    public partial class AwsRepository
     {
         public DataTable GetAwsInstanceByAssetId(int assetId)
         {

@@ -7,5 +7,7 @@ namespace LS.Models.AWS
     {
         public int AwsSecurityGroupId;
         public string GroupId;
+        public string Name;
+        public List<AwsSecurityGroupPermission> AwsSecurityGroupPermissions = new List<AwsSecurityGroupPermission>();
     }
 }

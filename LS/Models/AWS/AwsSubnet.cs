@@ -10,5 +10,6 @@ namespace LS.Models.AWS
         public string SubnetId;
         public string AvailabilityZone;
         public List<AwsInstance> AwsInstances = new List<AwsInstance>();
+        public List<AwsSubnetIpv6CidrBlock> AwsSubnetIpv6CidrBlocks = new List<AwsSubnetIpv6CidrBlock>();
     }
 }

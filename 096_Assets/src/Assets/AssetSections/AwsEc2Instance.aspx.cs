@@ -9,7 +9,7 @@ namespace AssetSections
 	{
 		protected void Page_Load(object sender, EventArgs e)
 		{
-			User.Current().CheckRoleRedirect(LS.Enums.Permission.ScanAssets);
+			LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.ScanAssets);
 		}
 
 		/// <summary>
