@@ -85,3 +85,33 @@ ALTER TABLE tblAzureVirtualNetwork ADD Tags nvarchar(max) NULL
 GO
 ALTER TABLE tblAzureSubnet ADD Region nvarchar(100) NULL
 GO
+-- The link with the cloud site (configuration/LinkWithCloudSite): the sync server, the installation as the site knows it, the push's
+-- state and what the page asks of the sync server's service (unlinking, a retry of the initial push, a new licence token)
+ALTER TABLE tblCloudConfiguration ADD ScanningServerName nvarchar(150) NULL
+GO
+ALTER TABLE tblCloudConfiguration ADD InstallationName nvarchar(250) NULL
+GO
+ALTER TABLE tblCloudConfiguration ADD InstallationDescription nvarchar(1000) NULL
+GO
+ALTER TABLE tblCloudConfiguration ADD IsInitialPushSuccessful bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblCloudConfiguration ADD LastSyncedDate datetime NULL
+GO
+ALTER TABLE tblCloudConfiguration ADD NumberOfChangesForNextSync int NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblCloudConfiguration ADD ShouldRetry bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblCloudConfiguration ADD IsRetrying bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblCloudConfiguration ADD IsDeleting bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblCloudConfiguration ADD KeepData bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblCloudConfiguration ADD IsDeleted bit NULL
+GO
+ALTER TABLE tblCloudConfiguration ADD RefreshLicenseToken bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tblCloudConfiguration ADD ShowRefreshTokenPopup bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE tsysASServers ADD ServiceLastPolled datetime NULL
+GO

@@ -5,9 +5,10 @@ using LS.DAL;
 using LS.Models;
 using LS.Models.Cloud;
 using System;
+using Enums = LS.Enums;
 using System.Data;
 
-public partial class configuration_LinkWithCloudSite_CloudOverview : NoViewStatePage
+public partial class configuration_LinkWithCloudSite_CloudOverview : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     private static readonly CloudConfigurationController CloudConfigurationController = new CloudConfigurationController(new CloudConfigurationRepository());
     public CloudConfigOverview CloudConfigOverView;

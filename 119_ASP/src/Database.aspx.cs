@@ -3,9 +3,10 @@ using LS.DAL;
 using LS.Models;
 using LS.Controllers;
 using System;
+using Enums = LS.Enums;
 using LS.Utility;
 
-public partial class configuration_LinkWithCloudSite_Database : NoViewStatePage
+public partial class configuration_LinkWithCloudSite_Database : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public DatabaseSizeInfo DbSizeInfo;
     public string AssetJournalSize;

@@ -8,7 +8,7 @@ using LS.Controllers;
 using LS.Utility;
 using LS.CF;
 
-public partial class configuration_LinkWithCloudSite_Default : NoViewStatePage
+public partial class configuration_LinkWithCloudSite_Default : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public CloudConfiguration CloudConfig;
     public List<ScanServer> ScanServers = new List<ScanServer>();

@@ -5,7 +5,7 @@ using LS;
 using LS.CF;
 using LS.Models.ViewModels;
 
-public partial class configuration_LinkWithCloudSite_LinkWithCloudSiteActions : NoViewStatePage
+public partial class configuration_LinkWithCloudSite_LinkWithCloudSiteActions : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     /// <summary>
     /// These controls must match the ids in the page markup.

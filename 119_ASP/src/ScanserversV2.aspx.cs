@@ -1,4 +1,5 @@
 using System;
+using Enums = LS.Enums;
 using LS;
 using LS.DAL;
 using LS.Models;
@@ -7,7 +8,7 @@ using LS.Controllers;
 using LS.Authentication;
 using System.Collections.Generic;
 
-public partial class configuration_LinkWithCloudSite_Scanservers : NoViewStatePage
+public partial class configuration_LinkWithCloudSite_Scanservers : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
     public List<ScanServer> ScanServers = new List<ScanServer>();
     public CloudConfiguration CloudConfig;

@@ -4,7 +4,7 @@ using LS.Models.Cloud;
 
 namespace LS.Controllers
 {
-    public class CloudConfigurationController
+    public partial class CloudConfigurationController
     {
         private readonly CloudConfigurationRepository repository;
 

@@ -4,7 +4,7 @@ using System.Data;
 namespace LS.DAL
 {
     /// <summary>The assets (tblAssets).</summary>
-    public class AssetRepository
+    public partial class AssetRepository
     {
         public int GetAssetType(int assetId)
         {

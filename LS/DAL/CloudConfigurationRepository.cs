@@ -7,7 +7,7 @@ namespace LS.DAL
 {
     /// <summary>The installation's links with cloud sites (tblCloudConfiguration) and the cloud site's installations
     /// (tblCloudSiteInstallation), as the scanning service writes them.</summary>
-    public class CloudConfigurationRepository
+    public partial class CloudConfigurationRepository
     {
         public List<CloudConfiguration> GetConfigurations()
         {

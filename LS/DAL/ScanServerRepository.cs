@@ -6,7 +6,7 @@ using LS.Models;
 namespace LS.DAL
 {
     /// <summary>The scanning servers (tsysASServers).</summary>
-    public class ScanServerRepository
+    public partial class ScanServerRepository
     {
         public List<ScanServer> GetScanServers()
         {

@@ -4,6 +4,8 @@ namespace LS.Enums
     public enum PrerequisitesType
     {
         CredentialFreeDeviceRecognition = 1,
-        WarrantyScanner = 2
+        WarrantyScanner = 2,
+        /// <summary>Linking with the cloud site (LinkWithCloudSite): the sync server's checks.</summary>
+        Cloud = 3
     }
 }

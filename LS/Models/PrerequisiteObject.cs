@@ -1,7 +1,7 @@
 namespace LS.Models
 {
     /// <summary>One check that a scanning server must pass before it does a feature, with what its failure means.</summary>
-    public class PrerequisiteObject
+    public partial class PrerequisiteObject
     {
         public int Number;
         public string Name = "";

@@ -1,7 +1,7 @@
 namespace LS.Models
 {
     /// <summary>A scanning server registered in tsysASServers.</summary>
-    public class ScanServer
+    public partial class ScanServer
     {
         public string ServerName { get; set; }
         public bool? EnableAssetRecognition { get; set; }

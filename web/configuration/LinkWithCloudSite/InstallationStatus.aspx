@@ -1,6 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="InstallationStatus.aspx.cs"
     Inherits="configuration_LinkWithCloudSite_Status"
     EnableViewState="false" %>
+<%@ Import Namespace="LS.Utility" %>
 <% if (CloudConfig != null)
    { %>
 <table class="linkwithcloudsite__sitetable">

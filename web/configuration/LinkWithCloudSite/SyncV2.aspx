@@ -1,5 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SyncV2.aspx.cs" Inherits="configuration_LinkWithCloudSite_Sync"
     EnableViewState="false" %>
+<%@ Import Namespace="LS.Models.Cloud" %>
+<%@ Import Namespace="LS.Utility" %>
     <% if (CloudConfig != null)
         { %>
         <input type="hidden" id="syncv2_sitename" value="<%: CloudConfig.ClientName %>" />
@@ -54,7 +56,7 @@
                 <td>
                     <span class="configtable__infocell"><img src="<% Response.Write(General.PathPrefix()); %>images/Syncstatus-<%: CloudConfig.GetSyncStatusString() %>.png"
                         alt="" width="16" height="16" />
-                        <span style="color: <% Response.Write(CloudConfig.GetSyncStatus() == SyncStatus.SYNCED ? "#27c686" : "#ff5f3d"); %>">
+                        <span style="color: <% Response.Write(CloudConfig.GetSyncStatus() == SyncStatus.Ok ? "#27c686" : "#ff5f3d"); %>">
                             <%: CloudConfig.GetSyncStatus() %></span> </span>
                 </td>
                 <% if (CloudConfig.IsLastFullSyncDateInError)
