@@ -51,6 +51,8 @@ namespace LS.CF
                 });
             else if (action == "addos" && isPostBack)
                 ConfigActions.Answer(() => AddOs(int.Parse(id), JsonConvert.DeserializeObject<string[]>(request.Form["selected"] ?? "[]") ?? new string[0]));
+            else if (action == "addorder" && isPostBack)
+                ConfigActions.Answer(() => AddOrder(request, int.Parse(id)));
             else if (action != null && isPostBack && InfoTabs.TryGetValue(action, out tab))
                 ConfigActions.Answer(() => SaveTab(request, tab, int.Parse(id)));
             else
@@ -78,6 +80,34 @@ namespace LS.CF
                 result.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), row });
             }
             return result;
+        }
+
+        /// <summary>An order of a license (to=os: an operating system license's, to=sql: a SQL Server license's, for its
+        /// servers with type=server, else a software license's), answered as the orders table's new row.</summary>
+        private static JsReturnObject AddOrder(HttpRequest request, int id)
+        {
+            bool sql = request["to"] == "sql", server = request["type"] == "server";
+            string[] table = sql ? new[] { "tblSqlLicenseOrders", "sqllicenseID", "Licenseorderid" }
+                : request["to"] == "os" ? new[] { "tblOsLicenseSubOrders", "OSLicenseID", "OSLicensesuborderid" } : new[] { "tblSqlLicenseSubOrders", "sqlLicenseID", "Licensesuborderid" };
+            string[] fields = { "Orderdate:date", "Nrlicenses:number", "Priceperlicense:price" };
+            var values = new List<object>();
+            foreach (string[] field in fields.Select(x => x.Split(':')))
+            {
+                string value = request.Form[field[0]] ?? "";
+                values.Add(Parse(value, field[1]));
+                if (values.Last() == null) return ConfigActions.Failed("'" + value + "' is not a valid " + (field[1] == "date" ? "date" : "number") + ".");
+            }
+            DB.ExecuteNonQuery("INSERT INTO " + table[0] + " (" + table[1] + ", Orderdate, Nrlicenses, Priceperlicense, Ordernumber, Comments, Licensekey" + (sql ? ", serverOrder" : "")
+                + ") VALUES (@id, @date, @number, @price, @ordernumber, @comments, @key" + (sql ? ", @server" : "") + ")", DB.NewDBParameter("@id", id), DB.NewDBParameter("@date", values[0]),
+                DB.NewDBParameter("@number", values[1]), DB.NewDBParameter("@price", values[2]), DB.NewDBParameter("@ordernumber", request.Form["Ordernumber"] ?? ""),
+                DB.NewDBParameter("@comments", request.Form["Comments"] ?? ""), DB.NewDBParameter("@key", request.Form["Licensekey"] ?? ""), DB.NewDBParameter("@server", server));
+            object order = DB.ExecuteScalar("SELECT MAX(" + table[2] + ") FROM " + table[0] + " WHERE " + table[1] + " = @id", DB.NewDBParameter("@id", id));
+            var cells = new List<object> { values[0] is DateTime date ? date.ToString(User.Current().DateFormat) : "", values[1], ((decimal)values[2]).ToString("N2"),
+                HttpUtility.HtmlEncode(request.Form["Ordernumber"]), HttpUtility.HtmlEncode(request.Form["Comments"]) };
+            if (sql) cells.Insert(0, server ? 1 : 0);
+            else cells.Add(HttpUtility.HtmlEncode(request.Form["Licensekey"]));
+            cells.Add(order);
+            return ConfigActions.Row(cells.ToArray());
         }
 
         /// <summary>Saves the posted fields of an information tab; a value that can't be read answers its message and saves nothing.</summary>

@@ -145,7 +145,14 @@ namespace Tests.Web
                     Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions, "action", "delossoftware", "OSLicensesubid", sub));
                     Assert.DoesNotContain("G10 OS Extra", Get(client, tab));
 
+                    string order = actions + "?action=addorder&to=os&id=" + license;
+                    Assert.Contains("\"Emsg\":\"'some' is not a valid number.\"", G11DashboardTests.Post(client, order, "__VIEWSTATE", "", "Orderdate", "", "Nrlicenses", "some", "Priceperlicense", "1"));
+                    Assert.Contains("[[\"01/02/2099\",3,\"40.00\",\"G10-PO-7\",\"\",\"G10-KEY\",", G11DashboardTests.Post(client, order, "__VIEWSTATE", "", "Orderdate", "01/02/2099",
+                        "Nrlicenses", "3", "Priceperlicense", "40", "Ordernumber", "G10-PO-7", "Comments", "", "Licensekey", "G10-KEY"));
+                    Assert.Contains("G10-PO-7", Get(client, actions + "?action=getosorders&id=" + license));
+
                     G11DashboardTests.Post(client, actions, "action", "delosLicense", "LicenseidID", license.ToString());
+                    Assert.Null(Sql.Scalar(site.Database, "SELECT OSLicenseID FROM tblOsLicenseSubOrders WHERE OSLicenseID = @p0", license));
                     Assert.DoesNotContain("G10 OS Added", Get(client, "Software/licenses/WindowsLicenses.aspx"));
                     Assert.Null(Sql.Scalar(site.Database, "SELECT OSLicenseID FROM tblOsLicensesSub WHERE OSLicenseID = @p0", license));
                 }
