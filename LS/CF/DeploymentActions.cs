@@ -47,7 +47,7 @@ namespace LS.CF
                 case "delPackage":
                     ConfigActions.Answer(() =>
                     {
-                        string package = request.Form["row_id"];
+                        string package = request.Form["packageID"];
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageStepConditions WHERE StepID IN (SELECT StepID FROM tsysPackageSteps WHERE PackageID = @id)", DB.NewDBParameter("@id", package));
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageSteps WHERE PackageID = @id", DB.NewDBParameter("@id", package));
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleAssets WHERE ConfigID IN (SELECT ConfigID FROM tsysPackageScheduleConfigs WHERE PackageID = @id)", DB.NewDBParameter("@id", package));
@@ -56,7 +56,7 @@ namespace LS.CF
                     });
                     break;
                 case "dupPackage":
-                    ConfigActions.Answer(() => Duplicate(request.Form["row_id"] ?? request["packageID"]));
+                    ConfigActions.Answer(() => Duplicate(request["packageID"]));
                     break;
                 case "addStep":
                 case "editStep":
@@ -65,7 +65,7 @@ namespace LS.CF
                 case "delStep":
                     ConfigActions.Answer(() =>
                     {
-                        string step = request.Form["row_id"];
+                        string step = request.Form["StepID"];
                         DB.ExecuteNonQuery("UPDATE tsysPackageSteps SET SuccessStep = 0 WHERE SuccessStep = @id", DB.NewDBParameter("@id", step));
                         DB.ExecuteNonQuery("UPDATE tsysPackageSteps SET FailureStep = 0 WHERE FailureStep = @id", DB.NewDBParameter("@id", step));
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageStepConditions WHERE StepID = @id", DB.NewDBParameter("@id", step));

@@ -28,7 +28,6 @@ namespace LS.CF
             out Dictionary<string, DateTime> execution, out Dictionary<string, DateTime> executions)
         {
             HttpRequest request = ConfigActions.Request;
-            Page page = (Page)HttpContext.Current.Handler;
             string action = ConfigActions.Action;
             schedules = DB.ExecuteDataset("SELECT * FROM tsysPackageSchedules ORDER BY ScheduleName");
             packages = DB.ExecuteDataset("SELECT PackageID, PackageName, Enabled, RunMode FROM tsysPackages ORDER BY PackageName");
@@ -74,7 +73,7 @@ namespace LS.CF
                 AssetsList(request);
                 return;
             }
-            if (!page.IsPostBack) return;
+            if (request.HttpMethod != "POST") return;
             switch (action)
             {
                 case "addSchedule":
@@ -84,10 +83,10 @@ namespace LS.CF
                 case "delSchedule":
                     ConfigActions.Answer(() =>
                     {
-                        var id = DB.NewDBParameter("@id", Id(request.Form["row_id"]));
+                        var id = DB.NewDBParameter("@id", Id(request.Form["ScheduleID"]));
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleAssets WHERE ConfigID IN (SELECT ConfigID FROM tsysPackageScheduleConfigs WHERE ScheduleID = @id)", id);
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleConfigs WHERE ScheduleID = @id", id);
-                        return ConfigActions.Delete("tsysPackageSchedules", "ScheduleID", Id(request.Form["row_id"]));
+                        return ConfigActions.Delete("tsysPackageSchedules", "ScheduleID", Id(request.Form["ScheduleID"]));
                     });
                     break;
                 case "addConfig":
@@ -97,12 +96,12 @@ namespace LS.CF
                 case "delConfig":
                     ConfigActions.Answer(() =>
                     {
-                        ConfigActions.Delete("tsysPackageScheduleAssets", "ConfigID", Id(request.Form["row_id"]));
-                        return ConfigActions.Delete("tsysPackageScheduleConfigs", "ConfigID", Id(request.Form["row_id"]));
+                        ConfigActions.Delete("tsysPackageScheduleAssets", "ConfigID", Id(request.Form["ID"]));
+                        return ConfigActions.Delete("tsysPackageScheduleConfigs", "ConfigID", Id(request.Form["ID"]));
                     });
                     break;
-                case "editconfigTbl":
-                    ConfigActions.Answer(() => ConfigActions.Update("tsysPackageScheduleConfigs", "Enabled", request.Form["Enabled"] == "True" || request.Form["value"] == "True", "ConfigID", Id(request.Form["row_id"])));
+                case "CHKconfigTbl":
+                    ConfigActions.Answer(() => ConfigActions.Update("tsysPackageScheduleConfigs", "Enabled", request.Form["enabled"] == "1", "ConfigID", Id(request.Form["ID"])));
                     break;
             }
         }

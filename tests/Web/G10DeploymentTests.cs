@@ -49,7 +49,7 @@ namespace Tests.Web
                 }
                 finally
                 {
-                    G11DashboardTests.Post(client, actions + "delPackage", "row_id", package);
+                    G11DashboardTests.Post(client, actions + "delPackage", "packageName", "G10 Package", "packageID", package);
                 }
                 Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageSteps WHERE PackageID = @p0", int.Parse(package))));
             }
@@ -81,7 +81,10 @@ namespace Tests.Web
                         "assetType", "1", "assetGroup", "1", "runMode", "2"));
                     Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0 AND ScheduleID = @p1 AND RunMode = 2", int.Parse(package), int.Parse(schedule))));
                     Assert.Contains("G10 Scheduled", G10SoftwareTests.Get(client, actions + "loadConfigs"));
-                    G11DashboardTests.Post(client, actions + "delSchedule", "__VIEWSTATE", "", "row_id", schedule);
+                    string config = Sql.Scalar(site.Database, "SELECT MAX(ConfigID) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package)).ToString();
+                    G11DashboardTests.Post(client, actions + "CHKconfigTbl", "PackageID", package, "ID", config, "enabled", "0");
+                    Assert.Equal(false, Sql.Scalar(site.Database, "SELECT Enabled FROM tsysPackageScheduleConfigs WHERE ConfigID = @p0", int.Parse(config)));
+                    G11DashboardTests.Post(client, actions + "delSchedule", "Name", "G10 Weekly", "ScheduleID", schedule);
                     Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package))));
                 }
                 finally

@@ -18,7 +18,7 @@
     });
     $(document).off("click", ".actDupPackage").on("click", ".actDupPackage", function (event) {
         event.preventDefault();
-        $.post("DeploymentActions.aspx?action=dupPackage", { row_id: $(this).closest("tr").attr("data-packageId") }, function (data) {
+        $.post("DeploymentActions.aspx?action=dupPackage", { packageID: $(this).closest("tr").attr("data-packageId") }, function (data) {
             var r = $.parseJSON(data);
             if (!r.Error) { loadPackagesPage($("#packagespage").val()); showPackage(r.AddedRows[0][0]); }
         });
