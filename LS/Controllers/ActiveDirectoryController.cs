@@ -8,7 +8,7 @@ using LS.Models.ActiveDirectory;
 namespace LS.Controllers
 {
     /// <summary>The Active Directory data of assets and users.</summary>
-    public class ActiveDirectoryController
+    public partial class ActiveDirectoryController
     {
         private readonly ActiveDirectoryRepository _repository;
 

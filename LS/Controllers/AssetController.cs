@@ -15,7 +15,7 @@ namespace LS.Controllers
     /// An asset with the data of every source that scans it (VMware, agents, Azure, Intune, AWS, Chrome OS, Windows
     /// clusters, Hyper-V, Workspace One UEM, SCCM, Azure AD, certificates, OT, Mac OS, Linux).
     /// </summary>
-    public class AssetController
+    public partial class AssetController
     {
         private readonly AssetRepository _assetRepository;
 

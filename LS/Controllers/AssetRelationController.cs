@@ -9,7 +9,7 @@ using LS.Models.Assets;
 namespace LS.Controllers
 {
     /// <summary>The relations of an asset with other assets and with users.</summary>
-    public class AssetRelationController
+    public partial class AssetRelationController
     {
         private readonly AssetRelationRepository _repository;
 

@@ -1,7 +1,7 @@
 namespace LS.Controllers
 {
     /// <summary>The Azure AD objects.</summary>
-    public class AzureAdController
+    public partial class AzureAdController
     {
         private readonly LS.DAL.AzureAdRepository _repository;
 

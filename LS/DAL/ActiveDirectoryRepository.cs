@@ -3,7 +3,7 @@ using System.Data;
 namespace LS.DAL
 {
     /// <summary>The Active Directory objects that the scanning service stores (tblADObjects, tblADComputers, tblADGroups, tblADMembership).</summary>
-    public class ActiveDirectoryRepository
+    public partial class ActiveDirectoryRepository
     {
         /// <summary>The groups that the asset's computer object is a member of.</summary>
         public DataTable GetAssetAdGroups(int assetId)

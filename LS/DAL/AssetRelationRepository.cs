@@ -3,7 +3,7 @@ using System.Data;
 namespace LS.DAL
 {
     /// <summary>The relations between assets (tblAssetRelations) and between assets and users (tblAssetUserRelations), and their types.</summary>
-    public class AssetRelationRepository
+    public partial class AssetRelationRepository
     {
         private const string AssetRelationSql = @"SELECT tblAssetRelations.RelationID AS RelationId, tblAssetRelations.ParentAssetID AS ParentAssetId,
     tblAssetRelations.ChildAssetID AS ChildAssetId, Parent.AssetName AS ParentAssetName, Child.AssetName AS ChildAssetName,

@@ -1,7 +1,7 @@
 namespace LS.DAL
 {
     /// <summary>The Azure AD objects.</summary>
-    public class AzureAdRepository
+    public partial class AzureAdRepository
     {
     }
 }

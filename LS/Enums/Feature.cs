@@ -19,6 +19,7 @@ namespace LS.Enums
         EchoAssets = FeatureErrorType.LicenseLimitLsAgent,
         NetwIfaceIP4v6 = FeatureErrorType.NoFeatureLicense,
         FullReports = FeatureErrorType.NoFeatureLicense,
-        AzureBasicData = FeatureErrorType.WarningLicenseAzure
+        AzureBasicData = FeatureErrorType.WarningLicenseAzure,
+        AzureAd = FeatureErrorType.WarningLicenseAzure
     }
 }

@@ -15,6 +15,10 @@ namespace LS.Controllers.VMwareWorkspaceOneUem
             _repository = repository;
         }
 
+        public VMwareWorkspaceOneUemController() : this(new VMwareWorkspaceOneUemRepository())
+        {
+        }
+
         public VMwareWorkspaceOneUemDevice GetVMwareWorkspaceOneUEMDeviceForAssetId(int assetId)
         {
             return RowMapper.MapFirst<VMwareWorkspaceOneUemDevice>(_repository.GetDeviceByAssetId(assetId));

@@ -25,6 +25,10 @@ namespace LS.Models.Assets
         public DateTime? EndDate;
         public int TypeId;
         public AssetRelationType Type;
+        /// <summary>The asset's name and type icon, and whether the relation hasn't started or has ended (a user's relations list).</summary>
+        public string AssetName;
+        public string AssetTypeIcon16;
+        public bool? Greyed;
 
         /// <summary>What a new user relation names (the relation editor's choice).</summary>
         public enum UserType

@@ -2,9 +2,9 @@
 
 
 <div data-parent-id="2" data-id="1" class="userdataTab">
-    <% if (!((License)Controllers.CacheController.GetFromCache(Enums.CacheItem.License)).HasAccessToFeatures())
+    <% if (!((LS.License)LS.Controllers.CacheController.GetFromCache(LS.Enums.CacheItem.License)).HasAccessToFeatures())
         {
-            Server.Execute(General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + (int)Enums.Feature.AzureAd);
+            Server.Execute(General.PathPrefix() + "FeatureError.aspx?assetpage=1&feature=" + (int)LS.Enums.Feature.AzureAd);
         }
         else if (AzureAdUser != null)
         { %>
@@ -16,7 +16,7 @@
             { %>
                 <span id="lastuserscan" class="lastuserscan">
                     &nbsp;-&nbsp;
-                    Last scan attempt:&nbsp;<%: AzureAdUser.LastChanged.Value.ToString(User.Current().DateTimeFormat) %>
+                    Last scan attempt:&nbsp;<%: AzureAdUser.LastChanged.Value.ToString(LS.User.Current().DateTimeFormat) %>
                 </span>
             <% } %>
     </div>
@@ -112,7 +112,7 @@
                         {%>
                         <tr>
                             <td width="95" align="right" valign="top"><strong>Created:</strong>&nbsp;</td>
-                            <td align="left" class="stippel" style="word-break:break-all;max-width:300px;"><%: AzureAdUser.CreatedDateTime.Value.ToString(User.Current().DateTimeFormat)%></td>
+                            <td align="left" class="stippel" style="word-break:break-all;max-width:300px;"><%: AzureAdUser.CreatedDateTime.Value.ToString(LS.User.Current().DateTimeFormat)%></td>
                             </tr>
                     <% } %>
                 </table>

@@ -8,7 +8,7 @@
             <%if (AzureAdUser != null && AzureAdUser.LastChanged != null)
                 { %>
                 &nbsp;-&nbsp;
-                Last scan attempt:&nbsp;<%: AzureAdUser.LastChanged.Value.ToString(User.Current().DateTimeFormat) %>
+                Last scan attempt:&nbsp;<%: AzureAdUser.LastChanged.Value.ToString(LS.User.Current().DateTimeFormat) %>
             <%
                 } %>
         </span>

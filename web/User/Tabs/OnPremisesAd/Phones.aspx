@@ -1,64 +1,42 @@
-<%@ Page Language="C#" EnableViewState="false"  Culture="auto" UICulture="auto" AutoEventWireup="true" CodeBehind="Phones.aspx.cs" Inherits="User_Tabs_OnPremisesAd_Phones" %>
-<%@ Import namespace="LsfApi" %>
-<%@ Import namespace="LS" %>
-<%@ Import namespace="LS.Api.Models" %>
-<%@ Import namespace="LS.Api.Responses" %>
-<%@ Import namespace="LS.Enums" %>
-<%@ Import namespace="LS.Models.ActiveDirectory" %>
-<%@ Import namespace="LS.Extensions" %>
-<%@ Import namespace="LS.v5.LS.User" %>
-<%@ Import Namespace="System.Web" %>
-<%@ Import Namespace="System.Linq" %>
-<%@ Import Namespace="System.Collections.Generic" %>
+<%@ Page Inherits="User_Tabs_OnPremisesAd_Phones" Language="C#" %>
+<%@ Import Namespace="LS" %>
+<%@ Import Namespace="LS.Enums" %>
 <%@ Import Namespace="System.Data" %>
-<%@ Import Namespace="System.Globalization" %>
-<%@ Import Namespace="System.IO" %>
 
-<div data-parent-id="<%:_UserDetailsConfig.ParentTabId%>" data-id="<%:_UserDetailsConfig.Id%>" class="userdataTab">
+<div data-parent-id="<%=(int)OnPremisesAdCategories.UserData %>" data-id="<%=(int)OnPremisesAdUserDataType.Phone %>" class="userdataTab">
     <div class="cbar" style="margin-left: 0px; margin-bottom: 0px; margin-top: -1px;">
-        <img src="<%= LS.General.PathPrefix() %>images/<%: OnPremisesAdUserDataType.Phones.GetIcon() %>" alt="" width="16" height="16" hspace="1" align="absbottom" />&nbsp;
+        <img src="<%=LS.General.PathPrefix() %>images/<%: LS.Enums.OnPremisesAdUserDataTypeMethods.GetIcon(OnPremisesAdUserDataType.Phone) %>" alt="" width="16" height="16" hspace="1" align="absbottom" />&nbsp;
         Active Directory Phone Information
         <span id="lastuserscan" class="lastuserscan">
-            <%  if(AdUser?.LastChanged != null) { %>
-                &nbsp;-&nbsp;
-                Last scan attempt:&nbsp;<%:AdUser.LastChanged.Value.ToString(User.Current().DateTimeFormat)%>
+            <% if (AdUser != null && AdUser.LastChanged != null)
+               { %>
+            &nbsp;-&nbsp;
+	                Last scan attempt:&nbsp;<%=AdUser.LastChanged.Value.ToString(LS.User.Current().DateTimeFormat) %>
             <% } %>
         </span>
     </div>
-    <% if (UserPhoneData.Rows.Count > 0)
-       {     %>
-        <div class="inline-block">
-            <table width="100%" border="0" cellpadding="2" cellspacing="0" class="tabTable">
-                <%foreach (var prop in PhoneTypes) { %>
-                    <%// Only display if LDAP data exist or data is fetched from API%>
-                    <% if ((UserPhoneData.Rows.Count <= 0 || string.IsNullOrEmpty(UserPhoneData.Rows[0][prop.Item1].ToString())) && !PhoneList.Any(x => x.TypeId == (int)prop.Item2)) continue;%>
-                    <tr>
-                        <td width="95" align="right" valign="top" style="white-space: nowrap;"><strong><%:prop.Item2.GetDescription()%>(s):</strong>&nbsp;</td>
-                        <td align="left" class="stippel">
-                            <%--Check L-Site Agent Data--%>
-                            <%if (UserPhoneData.Rows.Count > 0 && !string.IsNullOrEmpty(UserPhoneData.Rows[0][prop.Item1].ToString()))
-                                {%>
-                                    <%= CallToType.Contains(prop.Item2) ? MakeCallTo(UserPhoneData.Rows[0][prop.Item1].ToString()) : HttpUtility.HtmlEncode(UserPhoneData.Rows[0][prop.Item1]) %>
-                                    <br/>
-                            <%} %>
-                            <%--Check Web API Data--%>
-                            <%foreach (var item in PhoneList.Where(x => x.TypeId == (int)prop.Item2))
-                            {%>
-                                <%= CallToType.Contains(prop.Item2) ? MakeCallTo(item.Value) : HttpUtility.HtmlEncode(item.Value) %>
-                                    <br/>  
-                            <%} %>
-                        </td>
-                    </tr>
-                <%} %>
-                <% if (UserPhoneData.Rows.Count > 0 && !string.IsNullOrEmpty(UserPhoneData.Rows[0]["Info"].ToString()))
-                    {%>
-                    <tr>
-                        <td width="95" align="right" valign="top"><strong>Notes:</strong>&nbsp;</td>
-                        <td align="left" class="stippel" style="word-break:break-all;max-width:500px;"><%:UserPhoneData.Rows[0]["Info"]%></td>
-                    </tr>
-                <%} %>
-            </table>
-        </div>
-    <%} %>
-    
+    <% if (PhoneList.Count > 0)
+       { %>
+            <div class="inline-block tabTable">
+                <% foreach (Tuple<string, AdPropertyType> item in PhoneTypes)
+                   {
+                       var listItems = PhoneList.Where(p => p.Type == item.Item2).ToList();
+                       string headerValue = listItems.Count == 1 ? item.Item1 : listItems.Count + " " + item.Item1;
+                
+                       string dataString = listItems.Count == 0 ? "&nbsp;" : string.Join("<br/>", listItems.Select(p =>
+                       {
+                           string value = !string.IsNullOrEmpty(p.TranslatedValue) ? p.TranslatedValue : p.Value;
+
+                           if (!string.IsNullOrEmpty(p.EntryAttribute) && CallToType.Contains(p.Type))
+                               return MakeCallTo(value);
+
+                           return System.Web.HttpUtility.HtmlEncode(value);
+                       })); %>
+                    <div class="tabTableCellLine">
+                        <div class="tabTablePropertyName"><%=headerValue %>:</div>
+                        <div class="tabTablePropertyValue"><%=dataString %></div>
+                    </div>
+                <% } %>
+            </div>
+    <% } %>
 </div>

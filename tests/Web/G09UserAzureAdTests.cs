@@ -1,0 +1,47 @@
+using System;
+using System.Net.Http;
+using Xunit;
+
+namespace Tests.Web
+{
+    /// <summary>User/Tabs/AzureAd/ (G09): an Entra ID (Azure AD) user's tabs, its manager and its direct reports.</summary>
+    [Collection("Web")]
+    public class G09UserAzureAdTests
+    {
+        private readonly WebConsole site;
+
+        public G09UserAzureAdTests(WebConsole site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void An_azure_ad_user_shows_its_tabs_manager_and_reports()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAzureAdUser (UserPrincipalName, DisplayName, CompanyName) VALUES ('chief.g09@contoso.example', 'Chief G09', 'Contoso G09')");
+            int chief = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(Id) FROM tblAzureAdUser"));
+            Sql.Execute(site.Database, @"INSERT INTO tblAzureAdUser (UserPrincipalName, DisplayName, CompanyName, City, BusinessPhones, ManagerId)
+                VALUES ('ann.g09@contoso.example', 'Ann G09', 'Contoso G09', 'Gotham G09', '+1 555 0101,+1 555 0102', @p0)", chief);
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    const string q = "?upn=ann.g09%40contoso.example";
+                    string organization = client.GetStringAsync("User/Tabs/AzureAd/Organization.aspx" + q).Result;
+                    Assert.Contains("Contoso G09", organization);
+                    Assert.Contains("Chief G09", organization);
+                    Assert.Contains("Gotham G09", client.GetStringAsync("User/Tabs/AzureAd/Address.aspx" + q).Result);
+                    Assert.Contains("Enabled in Microsoft Entra ID", client.GetStringAsync("User/Tabs/AzureAd/Audit.aspx" + q).Result);
+                    Assert.Contains("+1 555 0102", client.GetStringAsync("User/Tabs/AzureAd/Phones.aspx" + q).Result);
+                    // the general tab is behind the licence
+                    Assert.Contains("because of your license type", client.GetStringAsync("User/Tabs/AzureAd/General.aspx" + q).Result);
+                    Assert.Contains("Ann G09", client.GetStringAsync("User/Tabs/SubPages/Subordinates.aspx?upn=chief.g09%40contoso.example").Result);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblAzureAdUser WHERE UserPrincipalName IN ('ann.g09@contoso.example', 'chief.g09@contoso.example')");
+            }
+        }
+    }
+}
