@@ -18,7 +18,7 @@ namespace LS
             get { return Status == LicenseStatus.Valid || Status == LicenseStatus.ValidKey ? OrderReference : ""; }
         }
 
-        /// <summary>The license of the installation, kept in the cache once read (under License, LicenseSettings, license, LSProductVersion, LicenseInfo and Ls_Features, the names the
+        /// <summary>The license of the installation, kept in the cache once read (under License, LicenseSettings, license, LSProductVersion, LicenseInfo, Ls_Features and LicenseValid, the names the
         /// pages read it by).</summary>
         public static License Current()
         {
@@ -32,6 +32,7 @@ namespace LS
             CacheController.SetCacheItem(CacheItem.LSProductVersion, license);
             CacheController.SetCacheItem(CacheItem.LicenseInfo, license);
             CacheController.SetCacheItem(CacheItem.Ls_Features, license);
+            CacheController.SetCacheItem(CacheItem.LicenseValid, license);
             return license;
         }
 

@@ -87,3 +87,104 @@ ALTER TABLE tblAzureAdGroup ADD Description nvarchar(1000) NULL
 GO
 ALTER TABLE tblAzureAdGroup ADD AzureId nvarchar(50) NULL
 GO
+-- the Exchange tab (User/Tabs/Exchange/General.aspx?userId=, the MailboxID of a user's mailbox): a mailbox's and a group's
+-- values, the groups' members, the servers' values
+ALTER TABLE tblExchangeMailbox ADD DisplayName nvarchar(300) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD WindowsEmailAddress nvarchar(300) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD Alias nvarchar(300) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD EmailAddresses nvarchar(2000) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD RecipientType nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD RecipientTypeDetails nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD IsMailboxEnabled bit NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD UMEnabled bit NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD OWAEnabled bit NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD ActiveSyncEnabled bit NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD WhenMailboxCreated datetime NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD DistinguishedName nvarchar(500) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD GroupType nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD IsDirSynced bit NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD OrganizationalUnit nvarchar(500) NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD WhenCreatedUTC datetime NULL
+GO
+ALTER TABLE tblExchangeMailbox ADD WhenChangedUTC datetime NULL
+GO
+CREATE TABLE tblExchangeGroupMember (
+    GroupMailboxID int NOT NULL,
+    MemberMailboxID int NOT NULL
+)
+GO
+ALTER TABLE tblExchangeServer ADD AdminDisplayVersion nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeServer ADD ProductId nvarchar(100) NULL
+GO
+ALTER TABLE tblExchangeServer ADD DataPath nvarchar(500) NULL
+GO
+-- the Microsoft 365 tab (User/Tabs/Office365/General.aspx?upn=): a user's mailboxes, groups, licences and assigned plans (its
+-- manager and password profile are tblO365User's, web_g10b.sql)
+CREATE TABLE tblO365Mailbox (
+    O365MailboxId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    O365UserId int NOT NULL,
+    DisplayName nvarchar(250) NULL,
+    Alias nvarchar(250) NULL,
+    PrimaryEmail nvarchar(250) NULL,
+    EmailAddresses nvarchar(2000) NULL,
+    RecipientType nvarchar(100) NULL,
+    RecipientTypeDetails nvarchar(100) NULL
+)
+GO
+CREATE TABLE tblO365Group (
+    O365GroupId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TenantId uniqueidentifier NOT NULL,
+    DisplayName nvarchar(250) NULL,
+    Description nvarchar(1000) NULL,
+    GroupType nvarchar(100) NULL,
+    Mail nvarchar(250) NULL,
+    MailNickname nvarchar(250) NULL,
+    ProxyAddresses nvarchar(2000) NULL
+)
+GO
+CREATE TABLE tblO365GroupMember (
+    O365GroupId int NOT NULL,
+    O365UserId int NOT NULL
+)
+GO
+CREATE TABLE tblO365License (
+    O365LicenseId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TenantId uniqueidentifier NOT NULL,
+    DisplayName nvarchar(250) NULL,
+    SkuPartNumber nvarchar(150) NULL,
+    AppliesTo nvarchar(100) NULL,
+    CapabilityStatus nvarchar(100) NULL,
+    ConsumedUnits int NOT NULL DEFAULT 0,
+    PrepaidUnitsEnabled int NOT NULL DEFAULT 0,
+    PrepaidUnitsSuspended int NOT NULL DEFAULT 0,
+    PrepaidUnitsWarning int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblO365UserLicense (
+    O365UserId int NOT NULL,
+    O365LicenseId int NOT NULL
+)
+GO
+CREATE TABLE tblO365AssignedPlan (
+    O365UserId int NOT NULL,
+    Service nvarchar(150) NULL,
+    CapabilityStatus nvarchar(100) NULL,
+    AssignedTimeStamp datetime NULL
+)
+GO

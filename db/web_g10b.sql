@@ -207,7 +207,10 @@ CREATE TABLE tblO365User (
     Mail nvarchar(250) NULL,
     PasswordPolicies nvarchar(150) NULL,
     IsLicensed bit NOT NULL DEFAULT 0,
-    IsAdministrator bit NOT NULL DEFAULT 0
+    IsAdministrator bit NOT NULL DEFAULT 0,
+    -- the user page's Microsoft 365 tab (G09): the UPN of the user's manager, its password profile
+    ManagerUpn nvarchar(250) NULL,
+    PasswordProfile nvarchar(1000) NULL
 )
 GO
 CREATE TABLE tblO365Domain (

@@ -18,5 +18,9 @@ namespace LS.Models.Exchange
         public string ExchangeVersion { get; set; }
         public System.DateTime WhenCreatedUTC { get; set; }
         public System.DateTime WhenChangedUTC { get; set; }
+        public string AdminDisplayVersion { get; set; }
+        public string ProductId { get; set; }
+        public string DataPath { get; set; }
+        public System.DateTime LastScanned { get; set; }
     }
 }

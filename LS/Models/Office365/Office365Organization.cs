@@ -24,7 +24,7 @@ namespace LS.Models.Office365
     }
 
     /// <summary>A user of an organization (tblO365User); Username and Userdomain link it to a scanned AD user.</summary>
-    public class Office365User
+    public partial class Office365User
     {
         public string DisplayName { get; set; }
         public string UserPrincipalName { get; set; }
