@@ -20,6 +20,7 @@ namespace LS.Enums
         NetwIfaceIP4v6 = FeatureErrorType.NoFeatureLicense,
         FullReports = FeatureErrorType.NoFeatureLicense,
         AzureBasicData = FeatureErrorType.WarningLicenseAzure,
+        AzureAd = FeatureErrorType.WarningLicenseAzure,
         IPAM = FeatureErrorType.NoFeatureLicense
     }
 }
