@@ -51,6 +51,8 @@ namespace LS.CF
                 });
             else if (action == "addos" && isPostBack)
                 ConfigActions.Answer(() => AddOs(int.Parse(id), JsonConvert.DeserializeObject<string[]>(request.Form["selected"] ?? "[]") ?? new string[0]));
+            else if (action == "addsqllicense" && isPostBack)
+                ConfigActions.Answer(() => AddSqlLicense((request.Form["selected"] ?? "").Trim()));
             else if (action == "addorder" && isPostBack)
                 ConfigActions.Answer(() => AddOrder(request, int.Parse(id)));
             else if (action != null && isPostBack && InfoTabs.TryGetValue(action, out tab))
@@ -80,6 +82,14 @@ namespace LS.CF
                 result.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), row });
             }
             return result;
+        }
+
+        /// <summary>A SQL Server license group of the given name (per server until its type is chosen), answered as the list's new row.</summary>
+        private static JsReturnObject AddSqlLicense(string name)
+        {
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            DB.ExecuteNonQuery("INSERT INTO tblSqlLicenses (Name, LicenseType) VALUES (@name, 1)", DB.NewDBParameter("@name", name));
+            return ConfigActions.Row(HttpUtility.HtmlEncode(name), DB.ExecuteScalar("SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = @name", DB.NewDBParameter("@name", name)));
         }
 
         /// <summary>An order of a license (to=os: an operating system license's, to=sql: a SQL Server license's, for its

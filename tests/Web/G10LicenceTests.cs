@@ -163,5 +163,24 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblOsLicenses WHERE OS = 'G10 OS Added'");
             }
         }
+
+        [Fact]
+        public void A_sql_server_license_group_added_shows_in_its_list_and_an_empty_name_answers_its_message()
+        {
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string url = "Software/licenses/LicenseActions.aspx?action=addsqllicense&id=-1";
+                    Assert.Contains("\"Error\":true,\"Emsg\":\"Fill in a name.\"", G11DashboardTests.Post(client, url, "__VIEWSTATE", "", "selected", " "));
+                    Assert.Contains("[[\"G10 SQL group\",", G11DashboardTests.Post(client, url, "__VIEWSTATE", "", "selected", "G10 SQL group"));
+                    Assert.Contains("G10 SQL group", Get(client, "Software/licenses/SQLLicenses.aspx"));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE Name = 'G10 SQL group'");
+            }
+        }
     }
 }
