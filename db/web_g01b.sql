@@ -13,10 +13,18 @@ GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwmacMacOS', 'SELECT SystemVersion AS [System version], OSInfo AS [OS info], LastChanged AS Lastchanged
 FROM tblMacOSInfo WHERE AssetID = @assetid')
 GO
--- the kinds of a XenServer host's extra information (the XenServer menu of hardwarelinux.aspx)
+-- the XenServer host that a Linux asset is (hardwarelinux.aspx's XenServer section, behind the licence)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwlinuxHost', 'SELECT Name, Description, Edition, Enabled
+FROM tblCitrixHost WHERE HostID = @hostId')
+GO
+-- the kinds of a XenServer host's extra information (the XenServer menu of hardwarelinux.aspx; no scan of this build fills
+-- tblCitrixHost's extra information)
 CREATE TABLE tsysCitrixHostExtraInfoTypes (
     InfoTypeID int NOT NULL PRIMARY KEY,
     Name nvarchar(100) NOT NULL,
     ExtraInfoTypeIcon16 nvarchar(100) NULL
 )
+GO
+-- the XenServer section's "Extra Info" link opens the first kind
+INSERT INTO tsysCitrixHostExtraInfoTypes (InfoTypeID, Name, ExtraInfoTypeIcon16) VALUES (1, 'Other config', 'ExtraInfo.png')
 GO

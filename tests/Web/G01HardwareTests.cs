@@ -53,6 +53,17 @@ namespace Tests.Web
 
                 Assert.Contains("hardwarelinux.aspx?AssetID=" + linux + "&lin=1&maindet=System&subdet=System&long=1", Get(client, "asset.aspx?AssetID=" + linux));
                 Assert.Contains("Debian 12 g01b", Get(client, "hardwarelinux.aspx?AssetID=" + linux + "&maindet=System&subdet=System&long=1"));
+                Sql.Execute(site.Database, "INSERT INTO tblCitrixHost (PoolID, IsMaster, AssetID, Name) VALUES (0, 1, @p0, 'g01b-xenhost')", linux);
+                try
+                {
+                    string xen = Get(client, "hardwarelinux.aspx?AssetID=" + linux + "&lin=1&xen=1&maindet=xenserver&cfgname=Host&subdet=Host&long=1");
+                    Assert.Contains("because of your license type", xen);                // the host's section stays behind the licence
+                    Assert.DoesNotContain("g01b-xenhost", xen);
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "DELETE FROM tblCitrixHost WHERE AssetID = @p0", linux);
+                }
                 Assert.Contains("macOS 14 g01b", Get(client, "hardwaremac.aspx?AssetID=" + mac + "&maindet=applemac&cfgname=OS&subdet=MacOS&long=1"));
             }
         }
