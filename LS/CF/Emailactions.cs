@@ -16,7 +16,7 @@ namespace LS.CF
     /// tsyseventalertsDetails, the mailed tsysreports); and the lists its scripts ask for as JSON (with the
     /// last message of an event and the mailed reports' export errors).
     /// </summary>
-    public static class Emailactions
+    public static partial class Emailactions
     {
         private static readonly string[] EventTypes = { "", "Error", "Warning", "Information", "FailureAudit", "SuccessAudit" };
 
@@ -109,6 +109,9 @@ namespace LS.CF
                         errors.AddedRows.Add(new object[] { row["Reportquery"].ToString(), HttpUtility.HtmlEncode(row["ExportError"].ToString()) });
                     HttpContext.Current.Response.Clear();
                     HttpContext.Current.Response.Write(errors.GetJson());
+                    break;
+                case "testmailconfig":
+                    ConfigActions.Answer(() => TestMail(request["servername"] ?? ""));
                     break;
                 case "getreportqueries":
                     Json(DB.ExecuteDataset("SELECT Reportquery FROM tsysreports WHERE Sendmail = 1").Rows.Cast<DataRow>().Select(r => r["Reportquery"].ToString()).ToArray());
