@@ -13,6 +13,19 @@ GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwmacMacOS', 'SELECT SystemVersion AS [System version], OSInfo AS [OS info], LastChanged AS Lastchanged
 FROM tblMacOSInfo WHERE AssetID = @assetid')
 GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwlinuxNetwork', 'SELECT Name, Ipv4 AS [IPv4 address], Ipv6 AS [IPv6 address], Subnetmask AS [Subnet mask],
+    Mac AS [MAC address], Lastchanged FROM tblLinuxNetworkDetection WHERE AssetID = @AssetID ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwlinuxLinuxUserLogons', 'SELECT tblLinuxUser.Name AS [User], tblLinuxUserLogon.logontime AS [Logon time]
+FROM tblLinuxUserLogon INNER JOIN tblLinuxUser ON tblLinuxUser.Id = tblLinuxUserLogon.LinuxUserId
+WHERE tblLinuxUser.AssetId = @AssetID ORDER BY tblLinuxUserLogon.logontime DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwmacNetwork', 'SELECT Name, Ipv4 AS [IPv4 address], Ipv4Mask AS [Subnet mask], Mac AS [MAC address], Gateway,
+    Lastchanged FROM tblMacNetwork WHERE AssetID = @assetid ORDER BY Name')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwmacDiskpartition', 'SELECT Filesystem, Size, Used, Available, Percentage, MountedOn AS [Mounted on],
+    Lastchanged FROM tblMacPartitions WHERE AssetID = @assetid ORDER BY MountedOn')
+GO
 -- the XenServer host that a Linux asset is (hardwarelinux.aspx's XenServer section, behind the licence)
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50hwlinuxHost', 'SELECT Name, Description, Edition, Enabled
 FROM tblCitrixHost WHERE HostID = @hostId')
