@@ -213,15 +213,17 @@ namespace LS.CF
             return new JsReturnObject { ReturnValue = id.ToString() };
         }
 
-        /// <summary>The assets that a selection can take, a page at a time for the dialog's server-side table.</summary>
+        /// <summary>The assets that a selection can take (of the asset types asked for, if any), a page at a time for the dialog's server-side table.</summary>
         private static void AssetsList(HttpRequest request)
         {
-            string search = "%" + (request["sSearch"] ?? "") + "%";
-            DataTable assets = DB.ExecuteDataset("SELECT AssetID, AssetName FROM tblAssets WHERE AssetName LIKE @search ORDER BY AssetName", DB.NewDBParameter("@search", search));
+            List<int> types = (request["assettype"] ?? "").Split(',').Select(t => t.Trim()).Where(t => t != "").Select(Id).ToList();
+            DataTable assets = DB.ExecuteDataset("SELECT AssetID, AssetName, Assettype FROM tblAssets WHERE AssetName LIKE @search ORDER BY AssetName", DB.NewDBParameter("@search", "%" + (request["sSearch"] ?? "") + "%"));
+            List<DataRow> found = assets.Rows.Cast<DataRow>().Where(r => types.Count == 0 || types.Contains(Convert.ToInt32(r["Assettype"]))).ToList();
             int start = Id(request["iDisplayStart"]), length = Id(request["iDisplayLength"]);
-            var rows = assets.Rows.Cast<DataRow>().Skip(start).Take(length > 0 ? length : 25).Select(r => new object[] { r["AssetID"], HttpUtility.HtmlEncode(r["AssetName"].ToString()) }).ToList();
+            var rows = found.Skip(start).Take(length > 0 ? length : 25).Select(r => new Dictionary<string, object> { { "DT_RowId", "asset_" + r["AssetID"] },
+                { "0", "<input type=\"checkbox\"/>" }, { "1", HttpUtility.HtmlEncode(r["AssetName"].ToString()) } }).ToList();
             HttpContext.Current.Response.Clear();
-            HttpContext.Current.Response.Write(JsonConvert.SerializeObject(new { sEcho = request["sEcho"], iTotalRecords = assets.Rows.Count, iTotalDisplayRecords = assets.Rows.Count, aaData = rows }));
+            HttpContext.Current.Response.Write(JsonConvert.SerializeObject(new { sEcho = request["sEcho"], iTotalRecords = found.Count, iTotalDisplayRecords = found.Count, aaData = rows }));
         }
 
         private static DateTime LastExecuted(int config, string server)

@@ -76,6 +76,10 @@ namespace Tests.Web
                     Assert.True(next > DateTime.Now && next < DateTime.Now.AddDays(5) && (next.DayOfWeek == DayOfWeek.Monday || next.DayOfWeek == DayOfWeek.Friday) && next.TimeOfDay == new TimeSpan(8, 0, 0), next.ToString("s"));
                     Assert.Contains("G10 Weekly", G10SoftwareTests.Get(client, actions + "loadSchedules"));
 
+                    Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('g10-laptop', 'G10 Laptop', -1)");
+                    string asset = Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = 'G10 Laptop'").ToString();
+                    Assert.Contains("\"DT_RowId\":\"asset_" + asset + "\"", G10SoftwareTests.Get(client, actions + "getassetslist&assettype=-1&sEcho=1&sSearch=G10+Lap"));
+                    Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", int.Parse(asset));
                     Assert.Contains("\"Emsg\":\"Select a schedule.\"", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "package", package, "assetType", "1", "assetGroup", "1"));
                     Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "schedule", schedule, "package", package,
                         "assetType", "1", "assetGroup", "1", "runMode", "2"));
