@@ -145,7 +145,14 @@ namespace Tests.Web
                     Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions, "action", "delossoftware", "OSLicensesubid", sub));
                     Assert.DoesNotContain("G10 OS Extra", Get(client, tab));
 
+                    string order = actions + "?action=addorder&to=os&id=" + license;
+                    Assert.Contains("\"Emsg\":\"'some' is not a valid number.\"", G11DashboardTests.Post(client, order, "__VIEWSTATE", "", "Orderdate", "", "Nrlicenses", "some", "Priceperlicense", "1"));
+                    Assert.Contains("[[\"01/02/2099\",3,\"40.00\",\"G10-PO-7\",\"\",\"G10-KEY\",", G11DashboardTests.Post(client, order, "__VIEWSTATE", "", "Orderdate", "01/02/2099",
+                        "Nrlicenses", "3", "Priceperlicense", "40", "Ordernumber", "G10-PO-7", "Comments", "", "Licensekey", "G10-KEY"));
+                    Assert.Contains("G10-PO-7", Get(client, actions + "?action=getosorders&id=" + license));
+
                     G11DashboardTests.Post(client, actions, "action", "delosLicense", "LicenseidID", license.ToString());
+                    Assert.Null(Sql.Scalar(site.Database, "SELECT OSLicenseID FROM tblOsLicenseSubOrders WHERE OSLicenseID = @p0", license));
                     Assert.DoesNotContain("G10 OS Added", Get(client, "Software/licenses/WindowsLicenses.aspx"));
                     Assert.Null(Sql.Scalar(site.Database, "SELECT OSLicenseID FROM tblOsLicensesSub WHERE OSLicenseID = @p0", license));
                 }
@@ -154,6 +161,25 @@ namespace Tests.Web
             {
                 Sql.Execute(site.Database, "DELETE FROM tblOsLicensesSub WHERE OS IN ('G10 OS Added', 'G10 OS Extra')");
                 Sql.Execute(site.Database, "DELETE FROM tblOsLicenses WHERE OS = 'G10 OS Added'");
+            }
+        }
+
+        [Fact]
+        public void A_sql_server_license_group_added_shows_in_its_list_and_an_empty_name_answers_its_message()
+        {
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string url = "Software/licenses/LicenseActions.aspx?action=addsqllicense&id=-1";
+                    Assert.Contains("\"Error\":true,\"Emsg\":\"Fill in a name.\"", G11DashboardTests.Post(client, url, "__VIEWSTATE", "", "selected", " "));
+                    Assert.Contains("[[\"G10 SQL group\",", G11DashboardTests.Post(client, url, "__VIEWSTATE", "", "selected", "G10 SQL group"));
+                    Assert.Contains("G10 SQL group", Get(client, "Software/licenses/SQLLicenses.aspx"));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE Name = 'G10 SQL group'");
             }
         }
     }
