@@ -28,7 +28,6 @@ namespace LS.CF
             out Dictionary<string, DateTime> execution, out Dictionary<string, DateTime> executions)
         {
             HttpRequest request = ConfigActions.Request;
-            Page page = (Page)HttpContext.Current.Handler;
             string action = ConfigActions.Action;
             schedules = DB.ExecuteDataset("SELECT * FROM tsysPackageSchedules ORDER BY ScheduleName");
             packages = DB.ExecuteDataset("SELECT PackageID, PackageName, Enabled, RunMode FROM tsysPackages ORDER BY PackageName");
@@ -74,7 +73,7 @@ namespace LS.CF
                 AssetsList(request);
                 return;
             }
-            if (!page.IsPostBack) return;
+            if (request.HttpMethod != "POST") return;
             switch (action)
             {
                 case "addSchedule":
@@ -84,10 +83,10 @@ namespace LS.CF
                 case "delSchedule":
                     ConfigActions.Answer(() =>
                     {
-                        var id = DB.NewDBParameter("@id", Id(request.Form["row_id"]));
+                        var id = DB.NewDBParameter("@id", Id(request.Form["ScheduleID"]));
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleAssets WHERE ConfigID IN (SELECT ConfigID FROM tsysPackageScheduleConfigs WHERE ScheduleID = @id)", id);
                         DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleConfigs WHERE ScheduleID = @id", id);
-                        return ConfigActions.Delete("tsysPackageSchedules", "ScheduleID", Id(request.Form["row_id"]));
+                        return ConfigActions.Delete("tsysPackageSchedules", "ScheduleID", Id(request.Form["ScheduleID"]));
                     });
                     break;
                 case "addConfig":
@@ -97,12 +96,12 @@ namespace LS.CF
                 case "delConfig":
                     ConfigActions.Answer(() =>
                     {
-                        ConfigActions.Delete("tsysPackageScheduleAssets", "ConfigID", Id(request.Form["row_id"]));
-                        return ConfigActions.Delete("tsysPackageScheduleConfigs", "ConfigID", Id(request.Form["row_id"]));
+                        ConfigActions.Delete("tsysPackageScheduleAssets", "ConfigID", Id(request.Form["ID"]));
+                        return ConfigActions.Delete("tsysPackageScheduleConfigs", "ConfigID", Id(request.Form["ID"]));
                     });
                     break;
-                case "editconfigTbl":
-                    ConfigActions.Answer(() => ConfigActions.Update("tsysPackageScheduleConfigs", "Enabled", request.Form["Enabled"] == "True" || request.Form["value"] == "True", "ConfigID", Id(request.Form["row_id"])));
+                case "CHKconfigTbl":
+                    ConfigActions.Answer(() => ConfigActions.Update("tsysPackageScheduleConfigs", "Enabled", request.Form["enabled"] == "1", "ConfigID", Id(request.Form["ID"])));
                     break;
             }
         }
@@ -214,15 +213,17 @@ namespace LS.CF
             return new JsReturnObject { ReturnValue = id.ToString() };
         }
 
-        /// <summary>The assets that a selection can take, a page at a time for the dialog's server-side table.</summary>
+        /// <summary>The assets that a selection can take (of the asset types asked for, if any), a page at a time for the dialog's server-side table.</summary>
         private static void AssetsList(HttpRequest request)
         {
-            string search = "%" + (request["sSearch"] ?? "") + "%";
-            DataTable assets = DB.ExecuteDataset("SELECT AssetID, AssetName FROM tblAssets WHERE AssetName LIKE @search ORDER BY AssetName", DB.NewDBParameter("@search", search));
+            List<int> types = (request["assettype"] ?? "").Split(',').Select(t => t.Trim()).Where(t => t != "").Select(Id).ToList();
+            DataTable assets = DB.ExecuteDataset("SELECT AssetID, AssetName, Assettype FROM tblAssets WHERE AssetName LIKE @search ORDER BY AssetName", DB.NewDBParameter("@search", "%" + (request["sSearch"] ?? "") + "%"));
+            List<DataRow> found = assets.Rows.Cast<DataRow>().Where(r => types.Count == 0 || types.Contains(Convert.ToInt32(r["Assettype"]))).ToList();
             int start = Id(request["iDisplayStart"]), length = Id(request["iDisplayLength"]);
-            var rows = assets.Rows.Cast<DataRow>().Skip(start).Take(length > 0 ? length : 25).Select(r => new object[] { r["AssetID"], HttpUtility.HtmlEncode(r["AssetName"].ToString()) }).ToList();
+            var rows = found.Skip(start).Take(length > 0 ? length : 25).Select(r => new Dictionary<string, object> { { "DT_RowId", "asset_" + r["AssetID"] },
+                { "0", "<input type=\"checkbox\"/>" }, { "1", HttpUtility.HtmlEncode(r["AssetName"].ToString()) } }).ToList();
             HttpContext.Current.Response.Clear();
-            HttpContext.Current.Response.Write(JsonConvert.SerializeObject(new { sEcho = request["sEcho"], iTotalRecords = assets.Rows.Count, iTotalDisplayRecords = assets.Rows.Count, aaData = rows }));
+            HttpContext.Current.Response.Write(JsonConvert.SerializeObject(new { sEcho = request["sEcho"], iTotalRecords = found.Count, iTotalDisplayRecords = found.Count, aaData = rows }));
         }
 
         private static DateTime LastExecuted(int config, string server)

@@ -49,7 +49,7 @@ namespace Tests.Web
                 }
                 finally
                 {
-                    G11DashboardTests.Post(client, actions + "delPackage", "row_id", package);
+                    G11DashboardTests.Post(client, actions + "delPackage", "packageName", "G10 Package", "packageID", package);
                 }
                 Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageSteps WHERE PackageID = @p0", int.Parse(package))));
             }
@@ -76,12 +76,19 @@ namespace Tests.Web
                     Assert.True(next > DateTime.Now && next < DateTime.Now.AddDays(5) && (next.DayOfWeek == DayOfWeek.Monday || next.DayOfWeek == DayOfWeek.Friday) && next.TimeOfDay == new TimeSpan(8, 0, 0), next.ToString("s"));
                     Assert.Contains("G10 Weekly", G10SoftwareTests.Get(client, actions + "loadSchedules"));
 
+                    Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('g10-laptop', 'G10 Laptop', -1)");
+                    string asset = Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = 'G10 Laptop'").ToString();
+                    Assert.Contains("\"DT_RowId\":\"asset_" + asset + "\"", G10SoftwareTests.Get(client, actions + "getassetslist&assettype=-1&sEcho=1&sSearch=G10+Lap"));
+                    Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", int.Parse(asset));
                     Assert.Contains("\"Emsg\":\"Select a schedule.\"", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "package", package, "assetType", "1", "assetGroup", "1"));
                     Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "schedule", schedule, "package", package,
                         "assetType", "1", "assetGroup", "1", "runMode", "2"));
                     Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0 AND ScheduleID = @p1 AND RunMode = 2", int.Parse(package), int.Parse(schedule))));
                     Assert.Contains("G10 Scheduled", G10SoftwareTests.Get(client, actions + "loadConfigs"));
-                    G11DashboardTests.Post(client, actions + "delSchedule", "__VIEWSTATE", "", "row_id", schedule);
+                    string config = Sql.Scalar(site.Database, "SELECT MAX(ConfigID) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package)).ToString();
+                    G11DashboardTests.Post(client, actions + "CHKconfigTbl", "PackageID", package, "ID", config, "enabled", "0");
+                    Assert.Equal(false, Sql.Scalar(site.Database, "SELECT Enabled FROM tsysPackageScheduleConfigs WHERE ConfigID = @p0", int.Parse(config)));
+                    G11DashboardTests.Post(client, actions + "delSchedule", "Name", "G10 Weekly", "ScheduleID", schedule);
                     Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package))));
                 }
                 finally
