@@ -29,6 +29,12 @@ namespace LS
             WriteExcel(response, type + "licenses", DB.ExecuteObject(LicenseExports[type]));
         }
 
+        /// <summary>ExportFile.aspx: a report's rows (<c>det</c>, as export.aspx takes them) in the file format <paramref name="type"/>.</summary>
+        public static void ExportFile(string type)
+        {
+            CF.ExportActions.Load(type);
+        }
+
         private static void WriteExcel(HttpResponse response, string title, DataTable rows)
         {
             response.Clear();

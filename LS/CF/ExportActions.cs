@@ -16,7 +16,8 @@ namespace LS.CF
     /// </summary>
     public static class ExportActions
     {
-        public static void Load()
+        /// <param name="format">csv, xls or xml; export.aspx's <c>export</c> where none is given (ExportFile.aspx gives its <c>type</c>).</param>
+        public static void Load(string format = null)
         {
             HttpContext context = HttpContext.Current;
             HttpRequest request = context.Request;
@@ -52,7 +53,7 @@ namespace LS.CF
             }
 
             string title = Regex.Replace(string.IsNullOrEmpty(request["title"]) ? det : request["title"], @"[^\w\- ]", "");
-            string format = (request["export"] ?? "csv").ToLowerInvariant();
+            format = (format ?? request["export"] ?? "csv").ToLowerInvariant();
             response.Clear();
             response.ContentEncoding = Encoding.UTF8;
             DataColumn[] columns = rows.Table.Columns.Cast<DataColumn>().ToArray();

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests.Web
 {
     /// <summary>An asset's printable report (reportdet.aspx) and the pages beside it: Compilecheck.aspx, Upgrade.aspx and
-    /// the licence compliance export (exportlicenses.aspx).</summary>
+    /// the exports of a licence compliance page (exportlicenses.aspx) and of a report (ExportFile.aspx).</summary>
     [Collection("Web")]
     public class G01ReportsDetTests
     {
@@ -56,11 +56,16 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_licence_compliance_page_is_exported_and_an_unknown_one_is_refused()
+        public void A_licence_compliance_page_and_a_report_are_exported_and_an_unknown_page_is_refused()
         {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('EXPORTFILE-PC', 'EXPORTFILE-PC', -1)");
+            Sql.Execute(site.Database, "INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('g01cexportfile', 'SELECT AssetName FROM tblAssets WHERE AssetName = @name')");
             using (HttpClient client = site.NewClient())
             {
                 WebConsole.LogIn(client, "admin", "admin");
+                HttpResponseMessage file = client.GetAsync("ExportFile.aspx?type=xls&det=g01cexportfile&@name=EXPORTFILE-PC").Result;
+                Assert.Equal("application/vnd.ms-excel", file.Content.Headers.ContentType.MediaType);
+                Assert.Contains("<th>AssetName</th></tr><tr><td>EXPORTFILE-PC</td></tr>", file.Content.ReadAsStringAsync().Result);
                 HttpResponseMessage export = client.GetAsync("exportlicenses.aspx?type=oslicenses").Result;
                 Assert.Equal("application/vnd.ms-excel", export.Content.Headers.ContentType.MediaType);
                 Assert.Contains("<table border=\"1\"><tr><th>", export.Content.ReadAsStringAsync().Result);
