@@ -110,6 +110,13 @@ namespace LS.CF
                     HttpContext.Current.Response.Clear();
                     HttpContext.Current.Response.Write(errors.GetJson());
                     break;
+                case "gettimeschedules":
+                    HttpContext.Current.Response.Clear();
+                    HttpContext.Current.Response.Write(TimeSchedules(request));
+                    break;
+                case "addalerttimeschedules":
+                    ConfigActions.Answer(() => SetTimeSchedules(request["reportquery"] ?? "", request["selectedtimeschedules"] ?? ""));
+                    break;
                 case "testmailconfig":
                     ConfigActions.Answer(() => TestMail(request["servername"] ?? ""));
                     break;
