@@ -9,7 +9,7 @@ namespace LS
         public static CredentialStatus ValidateCredentials(string username, string password, out string error)
         {
             string user = (username ?? "").Trim(), domain = "";
-            int at = user.IndexOf('\\') >= 0 ? user.IndexOf('\\') : -1;
+            int at = user.IndexOf('\\');
             if (at >= 0)
             {
                 domain = user.Substring(0, at);

@@ -55,6 +55,7 @@ namespace Tests.Web
                 string firstrun = client.GetStringAsync("CredentialCheck.aspx?type=firstrun&Username=admin%40corp.example&Password=x").Result;
                 Assert.Contains("\"Emsg\":\"2\"", firstrun);
                 Assert.Contains("[\"admin@corp.example\"]]", firstrun);
+                Assert.Contains("[[\"Please enter a username.\"],", client.GetStringAsync("CredentialCheck.aspx?type=firstrun&Username=&Password=x").Result);
             }
         }
     }
