@@ -20,7 +20,7 @@ namespace Tests.Web
         {
             Sql.Execute(site.Database, "INSERT INTO tsysreports (Reportquery, Reporttitle, Total) VALUES ('g11chart', 'G11 chart report', 3)");
             Sql.Execute(site.Database, "CREATE TABLE g11chartrows (Vendor nvarchar(20), Seen datetime)");
-            Sql.Execute(site.Database, "INSERT INTO g11chartrows VALUES ('G11Acme', @p0)", DateTime.Today.AddHours(1));
+            Sql.Execute(site.Database, "INSERT INTO g11chartrows VALUES ('G11Acme', @p0)", DateTime.Today.AddSeconds(1));
             Sql.Execute(site.Database, "INSERT INTO g11chartrows VALUES ('G11Acme', @p0)", DateTime.Today.AddDays(-2).AddHours(1));
             Sql.Execute(site.Database, "INSERT INTO g11chartrows VALUES ('G11Bolt', @p0)", DateTime.Today.AddDays(-40));
             Sql.Execute(site.Database, "INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('g11chart', 'SELECT Vendor, Seen FROM g11chartrows')");

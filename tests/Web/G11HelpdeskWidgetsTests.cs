@@ -121,7 +121,7 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G11 trackers')");
             int team = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(teamid) FROM htblteams"));
             Sql.Execute(site.Database, "INSERT INTO htblagentteam (agentid, teamid) VALUES (@p0, @p1)", agent, team);
-            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, [date]) VALUES (2, 'G11 tracked', @p0, @p1)", agent, DateTime.Today.AddHours(1));
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, [date]) VALUES (2, 'G11 tracked', @p0, @p1)", agent, DateTime.Today.AddSeconds(1));
             Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, agentid, [date]) VALUES (2, 'G11 tracked', @p0, @p1)", agent, DateTime.Today.AddDays(-3).AddHours(1));
             try
             {
