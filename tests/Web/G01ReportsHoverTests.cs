@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests.Web
 {
-    /// <summary>The hover card of the pages' popups (hoverasset.aspx) and the credential check (CredentialCheck.aspx).</summary>
+    /// <summary>The hover card of the pages' popups (hoverasset.aspx: assets, users, tickets, events) and the credential check (CredentialCheck.aspx).</summary>
     [Collection("Web")]
     public class G01ReportsHoverTests
     {
@@ -40,6 +40,45 @@ namespace Tests.Web
             finally
             {
                 Sql.Execute(site.Database, "DELETE FROM htblusers WHERE userid = @p0", uid);
+            }
+        }
+
+        [Fact]
+        public void A_tickets_an_entra_users_and_a_calendar_events_hover_card_show_their_rows()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('hovsender', 'hovdom', 'Hover Sender')");
+            object uid = Sql.Scalar(site.Database, "SELECT MAX(userid) FROM htblusers WHERE username = 'hovsender'");
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, fromuserid, [date]) SELECT MIN(ticketstateid), 'Printer <jam>', @p0, '2026-03-04 05:06:00' FROM htblticketstates WHERE statename = 'Open'", uid);
+            object tid = Sql.Scalar(site.Database, "SELECT MAX(ticketid) FROM htblticket WHERE fromuserid = @p0", uid);
+            Sql.Execute(site.Database, "INSERT INTO tblAzureAdUser (UserPrincipalName, DisplayName, JobTitle, Mail) VALUES ('hov@corp.example', 'Hover Entra', 'Tester', 'hov.mail@corp.example')");
+            Sql.Execute(site.Database, "INSERT INTO htblschedule (title, [date], enddate, typeid) VALUES ('Hover meeting', '2026-03-05 09:00:00', '2026-03-05 10:00:00', 1)");
+            object eid = Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule WHERE title = 'Hover meeting'");
+            try
+            {
+                using (HttpClient client = site.NewClient())
+                {
+                    WebConsole.LogIn(client, "admin", "admin");
+                    string ticket = client.GetStringAsync("hoverasset.aspx?comp=hdi%7C%7C" + tid).Result;
+                    Assert.Contains("helpdesk/ticket.aspx?tid=" + tid + "\">#" + tid + ": Printer &lt;jam&gt;</a>", ticket);
+                    Assert.Contains("<td>Hover Sender</td>", ticket);
+                    Assert.Contains("<td>Open</td>", ticket);
+                    Assert.DoesNotContain("Agent", ticket);
+                    string user = client.GetStringAsync("hoverasset.aspx?comp=upn%7C%7Chov%2540corp.example").Result; // a rel of upn||hov%40corp.example, as the script sends it
+                    Assert.Contains("user.aspx?upn=hov%40corp.example\">Hover Entra</a>", user);
+                    Assert.Contains("hov.mail@corp.example", user);
+                    string ev = client.GetStringAsync("hoverasset.aspx?comp=cal%7C%7C" + eid).Result;
+                    Assert.Contains("Calendar/Default.aspx?eid=" + eid + "\">Hover meeting</a>", ev);
+                    Assert.Contains("<strong>End:</strong>", ev);
+                    Sql.Execute(site.Database, "UPDATE htblschedule SET deleted = 1 WHERE scheduleid = @p0", eid);
+                    Assert.DoesNotContain("id=\"hvr\"", client.GetStringAsync("hoverasset.aspx?comp=cal%7C%7C" + eid).Result);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticket WHERE fromuserid = @p0", uid);
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE userid = @p0", uid);
+                Sql.Execute(site.Database, "DELETE FROM tblAzureAdUser WHERE UserPrincipalName = 'hov@corp.example'");
+                Sql.Execute(site.Database, "DELETE FROM htblschedule WHERE scheduleid = @p0", eid);
             }
         }
 
