@@ -51,6 +51,20 @@ namespace LS.CF
                 });
             else if (action == "addos" && isPostBack)
                 ConfigActions.Answer(() => AddOs(int.Parse(id), JsonConvert.DeserializeObject<string[]>(request.Form["selected"] ?? "[]") ?? new string[0]));
+            else if (action == "getsoftwarelist")
+            {
+                context.Response.Clear();
+                context.Response.Write(SoftwareList(request, int.Parse(id)));
+            }
+            else if (action == "getsqllicenseslist")
+            {
+                context.Response.Clear();
+                context.Response.Write(SqlServerList(request));
+            }
+            else if (action == "addsqlserver" && isPostBack)
+                ConfigActions.Answer(() => AddSqlServers(int.Parse(id), JsonConvert.DeserializeObject<string[][]>(request.Form["selected"] ?? "[]") ?? new string[0][]));
+            else if (action == "addsoftware" && isPostBack)
+                ConfigActions.Answer(() => AddSoftware(int.Parse(id), JsonConvert.DeserializeObject<string[][]>(request.Form["selected"] ?? "[]") ?? new string[0][]));
             else if (action == "addsqllicense" && isPostBack)
                 ConfigActions.Answer(() => AddSqlLicense((request.Form["selected"] ?? "").Trim()));
             else if (action == "addorder" && isPostBack)
@@ -80,6 +94,77 @@ namespace LS.CF
                 DB.ExecuteNonQuery("INSERT INTO tblOsLicensesSub (OSLicenseID, OS) VALUES (@id, @os)", DB.NewDBParameter("@id", license), DB.NewDBParameter("@os", name));
                 object row = id == -1 ? license : DB.ExecuteScalar("SELECT MAX(OSLicensesubid) FROM tblOsLicensesSub WHERE OSLicenseID = @id", DB.NewDBParameter("@id", license));
                 result.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), row });
+            }
+            return result;
+        }
+
+        /// <summary>getsoftwarelist: the software installed (name, publisher and version, with how many installs) that a license
+        /// doesn't cover yet, a page at a time for the picker's table (sEcho, iDisplayStart, iDisplayLength, sSearch_1 to 3).</summary>
+        private static string SoftwareList(HttpRequest request, int id)
+        {
+            var covered = new HashSet<string>(DB.ExecuteDataset("SELECT softwareName, softwareVersion FROM tblSqlLicensesSub WHERE sqlLicenseID = @id", DB.NewDBParameter("@id", id))
+                .Rows.Cast<DataRow>().Select(row => row["softwareName"] + "\n" + row["softwareVersion"]), StringComparer.OrdinalIgnoreCase);
+            string[] columns = { "", "softwareName", "SoftwarePublisher", "softwareVersion" };
+            List<DataRow> rows = DB.ExecuteDataset("SELECT u.softwareName, u.SoftwarePublisher, s.softwareVersion, COUNT(*) AS Total FROM tblSoftware s INNER JOIN tblSoftwareUni u ON u.SoftID = s.softID"
+                + " GROUP BY u.softwareName, u.SoftwarePublisher, s.softwareVersion ORDER BY u.softwareName, s.softwareVersion").Rows.Cast<DataRow>()
+                .Where(row => !covered.Contains(row["softwareName"] + "\n" + row["softwareVersion"])
+                    && Enumerable.Range(1, 3).All(i => row[columns[i]].ToString().IndexOf(request["sSearch_" + i] ?? "", StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            return TablePage(request, rows, row => new object[] { "<input type=\"checkbox\" class=\"chksoft\" />", HttpUtility.HtmlEncode(row["softwareName"]),
+                HttpUtility.HtmlEncode(row["SoftwarePublisher"]), HttpUtility.HtmlEncode(row["softwareVersion"]), row["Total"], "" });
+        }
+
+        /// <summary>getsqllicenseslist: the SQL Servers scanned (name, edition, asset) that no license covers yet, a page at a
+        /// time for the picker's table (sSearch_1 to 3); a row's id is the server's.</summary>
+        private static string SqlServerList(HttpRequest request)
+        {
+            string[] columns = { "", "Name", "Edition", "AssetName" };
+            List<DataRow> rows = DB.ExecuteDataset("SELECT s.SqlServerId, s.Name, s.Edition, a.AssetName FROM tblSqlServers s INNER JOIN tblAssets a ON a.AssetID = s.AssetID"
+                + " WHERE NOT EXISTS (SELECT SubServerID FROM tblSqlLicensesServer l WHERE l.Name = s.Name AND l.AssetName = a.AssetName) ORDER BY s.Name").Rows.Cast<DataRow>()
+                .Where(row => Enumerable.Range(1, 3).All(i => row[columns[i]].ToString().IndexOf(request["sSearch_" + i] ?? "", StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            return TablePage(request, rows, row => new Dictionary<string, object> { { "DT_RowId", row["SqlServerId"] }, { "0", "<input type=\"checkbox\" class=\"chksoft\" />" },
+                { "1", HttpUtility.HtmlEncode(row["Name"]) }, { "2", HttpUtility.HtmlEncode(row["Edition"]) }, { "3", HttpUtility.HtmlEncode(row["AssetName"]) }, { "4", "" } });
+        }
+
+        /// <summary>The SQL Servers chosen for a license (each its name, edition, asset and id), answered as the license's server rows.</summary>
+        private static JsReturnObject AddSqlServers(int id, string[][] selected)
+        {
+            if (selected.Length == 0) return ConfigActions.Failed("Select a SQL Server.");
+            var result = new JsReturnObject();
+            foreach (string[] server in selected.Where(x => x.Length > 2))
+            {
+                string name = HttpUtility.HtmlDecode(server[0]).Trim(), asset = HttpUtility.HtmlDecode(server[2]).Trim();
+                DB.ExecuteNonQuery("INSERT INTO tblSqlLicensesServer (sqllicenseID, Name, AssetName) VALUES (@id, @name, @asset)",
+                    DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", name), DB.NewDBParameter("@asset", asset));
+                result.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), DB.ExecuteScalar("SELECT MAX(SubServerID) FROM tblSqlLicensesServer WHERE sqllicenseID = @id", DB.NewDBParameter("@id", id)), HttpUtility.HtmlEncode(asset) });
+            }
+            return result;
+        }
+
+        /// <summary>The rows asked for of a picker's table, as the table's script reads them.</summary>
+        private static string TablePage(HttpRequest request, List<DataRow> rows, Func<DataRow, object> cells)
+        {
+            int.TryParse(request["iDisplayStart"], out int start);
+            if (!int.TryParse(request["iDisplayLength"], out int length) || length <= 0) length = rows.Count;
+            return JsonConvert.SerializeObject(new Dictionary<string, object>
+            {
+                { "sEcho", Convert.ToInt32(request["sEcho"] ?? "0") },
+                { "iTotalRecords", rows.Count },
+                { "iTotalDisplayRecords", rows.Count },
+                { "aaData", rows.Skip(start).Take(length).Select(cells).ToList() }
+            });
+        }
+
+        /// <summary>The software chosen for a license (each its name and version), answered as the license's software rows.</summary>
+        private static JsReturnObject AddSoftware(int id, string[][] selected)
+        {
+            if (selected.Length == 0) return ConfigActions.Failed("Select the software.");
+            var result = new JsReturnObject();
+            foreach (string[] software in selected.Where(x => x.Length > 0))
+            {
+                string name = HttpUtility.HtmlDecode(software[0]).Trim(), version = software.Length > 1 ? HttpUtility.HtmlDecode(software[1]).Trim() : "";
+                DB.ExecuteNonQuery("INSERT INTO tblSqlLicensesSub (sqlLicenseID, softwareName, softwareVersion) VALUES (@id, @name, @version)",
+                    DB.NewDBParameter("@id", id), DB.NewDBParameter("@name", name), DB.NewDBParameter("@version", version));
+                result.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), DB.ExecuteScalar("SELECT MAX(LicenseSubID) FROM tblSqlLicensesSub WHERE sqlLicenseID = @id", DB.NewDBParameter("@id", id)), HttpUtility.HtmlEncode(version) });
             }
             return result;
         }

@@ -89,10 +89,17 @@ namespace Tests.Web
                     Assert.Contains("G10-SQL\\LICENSED", Get(client, "Software/licenses/LicenseActions.aspx?action=getsqlservers&id=" + license));
                     Assert.Contains("G10 Database Tools", Get(client, "Software/licenses/LicenseActions.aspx?action=getsoftware&id=" + license));
                     Assert.Contains("G10 contact", Get(client, "Software/licenses/LicenseActions.aspx?action=getinfo&id=" + license));
+                    string picker = Get(client, "Software/licenses/LicenseActions.aspx?action=getsqllicenseslist&id=" + license + "&sEcho=1&sSearch_3=G10-SQL");
+                    Assert.Contains("\"G10-SQL\\\\SPARE\"", picker);
+                    Assert.DoesNotContain("LICENSED", picker);
+                    Assert.Contains("[[\"G10-SQL\\\\SPARE\",", G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx?action=addsqlserver&id=" + license, "__VIEWSTATE", "",
+                        "selected", "[[\"G10-SQL\\\\SPARE\",\"\",\"G10-SQL\",\"1\"]]"));
+                    Assert.Contains("G10-SQL\\SPARE", Get(client, "Software/licenses/LicenseActions.aspx?action=getsqlservers&id=" + license));
                 }
             }
             finally
             {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicensesServer WHERE Name = 'G10-SQL\\SPARE'");
                 Sql.Execute(site.Database, "DELETE FROM tblSqlServers WHERE AssetID = @p0", asset);
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
@@ -180,6 +187,43 @@ namespace Tests.Web
             finally
             {
                 Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE Name = 'G10 SQL group'");
+            }
+        }
+
+        [Fact]
+        public void Software_picked_for_a_license_shows_in_its_tab_and_leaves_the_picker_until_it_is_deleted()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G10-PICK', 'G10-PICK', -1)");
+            int asset = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'G10-PICK'"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('G10 Pick Tool', 'G10 Soft')");
+            int soft = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(SoftID) FROM tblSoftwareUni WHERE softwareName = 'G10 Pick Tool'"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (@p0, @p1, '2.0')", asset, soft);
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType) VALUES ('G10 pick licence', 0)");
+            int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = 'G10 pick licence'"));
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string actions = "Software/licenses/LicenseActions.aspx?id=" + license + "&action=";
+                    string picker = actions + "getsoftwarelist&sEcho=1&sSearch_1=g10 pick";
+                    Assert.Contains("\"G10 Pick Tool\",\"G10 Soft\",\"2.0\",1,", Get(client, picker));
+                    Assert.Contains("\"Emsg\":\"Select the software.\"", G11DashboardTests.Post(client, actions + "addsoftware", "__VIEWSTATE", "", "selected", "[]"));
+                    Assert.Contains("[[\"G10 Pick Tool\",", G11DashboardTests.Post(client, actions + "addsoftware", "__VIEWSTATE", "", "selected", "[[\"G10 Pick Tool\",\"2.0\"]]"));
+                    Assert.Contains("G10 Pick Tool", Get(client, actions + "getsoftware"));
+                    Assert.Contains("\"iTotalRecords\":0,", Get(client, picker));
+
+                    string sub = Sql.Scalar(site.Database, "SELECT LicenseSubID FROM tblSqlLicensesSub WHERE sqlLicenseID = @p0", license).ToString();
+                    G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx", "action", "delsoftware", "LicenseSubID", sub);
+                    Assert.DoesNotContain("G10 Pick Tool", Get(client, actions + "getsoftware"));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicensesSub WHERE sqlLicenseID = @p0", license);
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
+                Sql.Execute(site.Database, "DELETE FROM tblSoftware WHERE AssetID = @p0", asset);
+                Sql.Execute(site.Database, "DELETE FROM tblSoftwareUni WHERE SoftID = @p0", soft);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
         }
     }
