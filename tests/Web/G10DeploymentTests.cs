@@ -18,6 +18,7 @@ namespace Tests.Web
         private static void Page(string page, params string[] texts)
         {
             Assert.Contains("id=\"schedulesLink\"", page);
+            Assert.Contains("js/ConfigTable.js.aspx", page);
             Assert.DoesNotContain("Server Error", page);
             foreach (string text in texts) Assert.Contains(text, page);
         }

@@ -48,6 +48,7 @@
     <thead>
         <tr class="tableHeader packagessortrow">
             <th style="max-width: 16px; width: 16px"></th>
+            <th class="dummy"></th>
             <th style="cursor: pointer;" rel="1">Enabled</th>
             <th style="max-width: 271px; width: 271px; cursor: pointer;" rel="2">Deployment package name</th>
             <th class="dummy"></th>

@@ -5,6 +5,7 @@
     $(document).ready(function () {
         $("#packagesLink").addClass("active");
         window.tables["packageTbl"] = MakeConfigtablesArray("#packageTbl", "DeploymentActions.aspx", {}, "")["packageTbl"];
+        $("#packageTbl").show(); // its rows have no template row that Configtable would take one row for
     });
     function showPackage(id) {
         currentPackageID = id;
@@ -50,6 +51,7 @@
     $(document).ready(function () {
         currentPackageID = <%= CurrentPackage["PackageID"] %>;
         window.tables["stepTbl"] = MakeConfigtablesArray("#stepTbl", "DeploymentActions.aspx", {}, "")["stepTbl"];
+        $("#stepTbl").show(); // its rows have no template row that Configtable would take one row for
     });
     $(document).off("click", "#savePackage").on("click", "#savePackage", function (event) {
         event.preventDefault();
