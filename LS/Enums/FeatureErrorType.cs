@@ -6,7 +6,7 @@ namespace LS.Enums
     /// </summary>
     public enum FeatureErrorType
     {
-        AncxCloudText = 100,
+        AncxCloudText = 45, // the cloud link page's notice (configuration/LinkWithCloudSite asks for 45)
         LicenseLimit = 101,
         LicenseLimitAgent = 102,
         LicenseLimitAmazon = 103,

@@ -7,7 +7,8 @@ namespace LS.WS
 {
     /// <summary>
     /// The API keys of configuration/Api/HelpdeskApi.aspx (tsysApiKeys) and what its ApiActions.aspx forms post:
-    /// addapikey answers the new row (description, key, keyid), editapikey the row's new description and key.
+    /// addapikey answers the new row (description, key, keyid), editapikey the row's new description and key (the page's
+    /// script sets them as text), deleteapikey (the table's delete link, posted here by ConfigTable.js) removes the key.
     /// </summary>
     public static class ApiKeys
     {
@@ -36,8 +37,11 @@ namespace LS.WS
                     {
                         DB.ExecuteNonQuery("UPDATE tsysApiKeys SET description = @description, [key] = @key WHERE keyid = @id", DB.NewDBParameter("@description", description),
                             DB.NewDBParameter("@key", key), DB.NewDBParameter("@id", request["id"]));
-                        return ConfigActions.Row(HttpUtility.HtmlEncode(description), HttpUtility.HtmlEncode(key));
+                        return ConfigActions.Row(description, key);
                     });
+                    break;
+                case "deleteapikey":
+                    ConfigActions.Answer(() => ConfigActions.Delete("tsysApiKeys", "keyid", request.Form["keyid"]));
                     break;
             }
         }

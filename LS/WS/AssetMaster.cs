@@ -162,15 +162,20 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
             string prefix = General.PathPrefix();
             string id = HttpUtility.UrlEncode(assetId.ToString());
             MenuItems = new List<AssetMenuItem> { MenuItem("Summary", "summary.png", prefix + "asset.aspx?AssetID=" + id, Currentpage == "asp.asset_aspx") };
+            // an Azure virtual machine's or AWS instance's hardware menu links its sections (HardwareConfigMenu.aspx's showAzure, showAws)
+            string cloud = (row["azureVmID"] != DBNull.Value ? "&showAzure=1" : "") + (Count("SELECT COUNT(*) FROM tblAWSInstance WHERE AssetId = @assetId", assetId) > 0 ? "&showAws=1" : "");
             if (type == AssetType.Windows)
             {
-                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardware.aspx?AssetID=" + id + "&win=1", Currentpage == "asp.hardware_aspx"));
+                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardware.aspx?AssetID=" + id + "&win=1" + cloud, Currentpage == "asp.hardware_aspx"));
                 MenuItems.Add(MenuItem("Software", "software.png", prefix + "AssetSoftware.aspx?AssetID=" + id, Currentpage == "asp.assetsoftware_aspx"));
                 MenuItems.Add(MenuItem("Uptime", "uptime.png", prefix + "uptime.aspx?AssetID=" + id, Currentpage == "asp.uptime_aspx"));
             }
             // the Linux and Mac hardware pages open on the first section of their menu (HardwareConfigMenu.aspx's lin=1, hardwaremac's own)
             else if (type == AssetType.Linux)
-                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardwarelinux.aspx?AssetID=" + id + "&lin=1&maindet=System&subdet=System&long=1", Currentpage == "asp.hardwarelinux_aspx"));
+                MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardwarelinux.aspx?AssetID=" + id + "&lin=1&maindet=System&subdet=System&long=1" + cloud, Currentpage == "asp.hardwarelinux_aspx"));
+            // a Chrome OS device's tabs (ChromeOsConfig.aspx finds the device by the asset)
+            else if (type == AssetType.ChromeOS)
+                MenuItems.Add(MenuItem("Chrome OS", "hardware.png", prefix + "Asset/ChromeOs/ChromeOsConfig.aspx?AssetID=" + id + "&subdet=ChromeOsEntity&Title=Chrome%20OS", Currentpage == "asp.asset_chromeos_chromeosconfig_aspx"));
             else if (type == AssetType.Macintosh)
                 MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardwaremac.aspx?AssetID=" + id + "&maindet=applemac&cfgname=OS&subdet=MacOS&long=1", Currentpage == "asp.hardwaremac_aspx"));
         }

@@ -27,14 +27,14 @@ namespace Tests.Web
                 try
                 {
                     Assert.Contains("value=\"G09 key\"", client.GetStringAsync(Actions + "editapikey&id=" + id).Result);
-                    Assert.Contains("[[\"G09 key &amp; co\",\"k-2\"]]", G12Client.Post(client, Actions + "editapikey&id=" + id, "description", "G09 key & co", "apikey", "k-2"));
+                    Assert.Contains("[[\"G09 key & co\",\"k-2\"]]", G12Client.Post(client, Actions + "editapikey&id=" + id, "description", "G09 key & co", "apikey", "k-2"));
                     string page = client.GetStringAsync("configuration/Api/HelpdeskApi.aspx").Result;
                     Assert.Contains("<td class=\"lock\">G09 key &amp; co</td>", page);
                     Assert.Contains("<td class=\"dummy lock\" axis=\"keyid\">" + id + "</td>", page);
                 }
                 finally
                 {
-                    G12Client.Post(client, "configuration/HelpdeskSetup/HelpdeskSetupActions.aspx?action=deleteapikey", "keyid", id);
+                    G12Client.Post(client, "configuration/Api/ApiActions.aspx", "keyid", id, "action", "deleteapikey");
                 }
                 Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysApiKeys WHERE keyid = " + id)));
             }

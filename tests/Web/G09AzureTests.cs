@@ -32,6 +32,8 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO tblAzureVirtualMachineExtension (AzureVirtualMachineId, Name, Type) VALUES (@p0, 'ext-g09', 'CustomScript')", vm);
             using (HttpClient client = G12Client.Admin(site))
             {
+                // the asset page's hardware tab opens the menu that links the Azure pages
+                Assert.Contains("hardware.aspx?AssetID=" + asset + "&win=1&showAzure=1\"", client.GetStringAsync("asset.aspx?AssetID=" + asset).Result);
                 string summary = client.GetStringAsync("Asset/Azure/SummarySections/AzureVirtualMachine.aspx?assetID=" + asset).Result;
                 Assert.Contains("<strong>Azure Disks</strong>", summary);
                 Assert.Contains("<strong>Azure Extensions</strong>", summary);

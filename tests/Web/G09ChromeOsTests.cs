@@ -31,6 +31,7 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO tblChromeOsTpms (ChromeOsId, Family, ModelNumber) VALUES (@p0, '2.0', 'M9')", device);
             using (HttpClient client = G12Client.Admin(site))
             {
+                Assert.Contains("ChromeOsConfig.aspx?AssetID=" + chromebook + "&subdet=ChromeOsEntity", client.GetStringAsync("asset.aspx?AssetID=" + chromebook).Result);
                 string config = client.GetStringAsync("Asset/ChromeOs/ChromeOsConfig.aspx?AssetID=" + chromebook + "&subdet=Volumes").Result;
                 Assert.Contains("subdet=Uptime&amp;Title=Uptime", config);
                 Assert.Contains("<td valign=\"middle\" class=\"tblcell\" style=\"white-space: nowrap\">Storage total</td>", config);

@@ -26,7 +26,7 @@ namespace Tests.Web
                 string page = client.GetStringAsync("configuration/LinkWithCloudSite/Default.aspx").Result;
                 Assert.Contains("<title>Link with Cloud | Configuration</title>", page);
                 Assert.Contains("navigationLeft", page);
-                Assert.Contains("class=\"licenseWarning\"", page);
+                Assert.Contains("Cloud is disabled without a license.", page);
                 Assert.Contains("id=\"syncInfoText\"  class=\"disabledbutton\"", page);
                 Assert.Contains("<option value=\"" + Environment.MachineName + "\"", page);
                 Assert.Contains("Internet access of the sync server", page);
