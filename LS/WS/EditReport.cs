@@ -72,14 +72,14 @@ namespace LS.WS
 
         private static string TitleError(string title)
         {
-            if (string.IsNullOrWhiteSpace(title)) return "Please enter a title before running/saving the report.";
-            return title.Length > 250 ? "The title can be 250 characters at most." : null;
+            return string.IsNullOrWhiteSpace(title) ? "Please enter a title before running/saving the report." : null;
         }
 
         /// <summary>The database's error for the query, or null when it runs; a report's query only reads.</summary>
         private static string QueryError(string sql)
         {
             if (string.IsNullOrWhiteSpace(sql)) return "Query not filled in.";
+            // the query builder takes a SELECT statement only
             if (!Regex.IsMatch(sql, @"^\s*(select|with)\b", RegexOptions.IgnoreCase)) return "A report's query must be a SELECT statement.";
             try
             {
