@@ -43,6 +43,7 @@ namespace Tests.Web
                 {
                     string shown = client.GetStringAsync("Asset/Azure/" + page + ".aspx?assetID=" + asset).Result;
                     Assert.Contains("AZVM-G09", shown);
+                    Assert.Contains("Asset/Azure/Extensions.aspx?maindet=azure&amp;cfgname=azure&amp;subdet=azureextensions", shown);
                     Assert.Contains("because of your license type", shown);
                 }
                 // the network page's notice stands in each interface's row: none here
