@@ -67,5 +67,28 @@ namespace Tests.Web
                 Assert.Contains("macOS 14 g01b", Get(client, "hardwaremac.aspx?AssetID=" + mac + "&maindet=applemac&cfgname=OS&subdet=MacOS&long=1"));
             }
         }
+
+        [Fact]
+        public void Every_section_of_the_linux_and_mac_menus_opens_and_shows_its_rows()
+        {
+            int linux = Asset("G01B-LNX2", 2), mac = Asset("G01B-MAC2", 3);
+            Sql.Execute(site.Database, "INSERT INTO tblLinuxMemoryDevices (AssetID, Locator, Size) VALUES (@p0, 'DIMM g01b', '8192 MB')", linux);
+            Sql.Execute(site.Database, "INSERT INTO tblMacNetworkVolumes (AssetID, Name, MountPoint) VALUES (@p0, 'share', '/Volumes/g01b')", mac);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string[] linuxSections = { "hardware|PhysicalProcessor", "hardware|Processor", "hardware|Memorycontroller", "hardware|Bios",
+                    "hardware|Baseboard", "hardware|Sound", "hardware|Memorymodules", "hardware|pcicards", "hardware|Enclosure", "display|Video",
+                    "disk|physicalharddisks", "disk|Volumes", "disk|VolumeGroups", "disk|PhysicalVolumes", "disk|LogicalVolumes", "disk|Cdrom",
+                    "scannedinfo|FileInfo", "userinfo|LinuxUsers", "userinfo|LinuxGroups", "userinfo|LinuxUsersInGroups", "xenserver|PCIs",
+                    "xenserver|PhysicalCPUs", "xenserver|CrashDumps", "xenserver|ExtraInfo_1", "xenserver|Patches" };
+                foreach (string section in linuxSections)
+                    Get(client, "hardwarelinux.aspx?AssetID=" + linux + "&maindet=" + section.Replace("|", "&subdet=") + "&long=1");
+                Assert.Contains("DIMM g01b", Get(client, "hardwarelinux.aspx?AssetID=" + linux + "&maindet=hardware&cfgname=MemoryDevices&subdet=Memorydevices&long=0"));
+                foreach (string section in new[] { "hardware|System", "hardware|Memorydevices", "devices|Modem", "devices|Firewire", "display|Display", "disk|Cdrom" })
+                    Get(client, "hardwaremac.aspx?AssetID=" + mac + "&maindet=" + section.Replace("|", "&subdet=") + "&long=1");
+                Assert.Contains("/Volumes/g01b", Get(client, "hardwaremac.aspx?AssetID=" + mac + "&maindet=networkinfo&cfgname=networkvolumes&subdet=NetworkVolumes"));
+            }
+        }
     }
 }
