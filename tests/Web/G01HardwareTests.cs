@@ -90,5 +90,20 @@ namespace Tests.Web
                 Assert.Contains("/Volumes/g01b", Get(client, "hardwaremac.aspx?AssetID=" + mac + "&maindet=networkinfo&cfgname=networkvolumes&subdet=NetworkVolumes"));
             }
         }
+
+        [Fact]
+        public void The_configuration_report_titles_the_asset_with_its_description_and_title_block()
+        {
+            int pc = Asset("G01B-CFGREP", -1);
+            Sql.Execute(site.Database, "UPDATE tblAssets SET Description = 'g01b build box', IPAddress = '10.9.8.7' WHERE AssetID = @p0", pc);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string page = Get(client, "configrep.aspx?AssetID=" + pc);
+                Assert.Contains("G01B-CFGREP - g01b build box", page);                    // incdescription.aspx
+                Assert.Contains("<b>IP address:&nbsp;</b></td>\n        <td valign=\"top\" class=\"stippel\" width=\"100%\">10.9.8.7</td>", page.Replace("\r", "")); // inc-comptitel.aspx
+                Assert.Contains(">Windows</td>", page);
+            }
+        }
     }
 }
