@@ -1,16 +1,21 @@
+using System.ComponentModel;
+
 namespace LS.Enums
 {
-    /// <summary>The sub-tabs of a user's helpdesk data on the user page (User/Tabs/Helpdesk/).</summary>
+    /// <summary>The sub-tabs of a user's helpdesk data on the user page (User/Tabs/Helpdesk/). The tab names
+    /// Identification as its parent: the user page's Helpdesk main tab (UserDataType.Helpdesk).</summary>
     public enum HelpdeskUserDataType
     {
-        Identification = 1,
-        HelpdeskInformation = 2
+        Identification = (int)UserDataType.Helpdesk,
+        [Description("Helpdesk information")] HelpdeskInformation = 2,
+        /// <summary>The user page's one helpdesk sub-tab (user.aspx), whose content is the tab's HelpdeskInformation.</summary>
+        [Description("Helpdesk information")] UserData = HelpdeskInformation
     }
 
     public static class HelpdeskUserDataTypeMethods
     {
         /// <summary>The sub-tab's icon, under images/.</summary>
-        public static string GetIcon(HelpdeskUserDataType type)
+        public static string GetIcon(this HelpdeskUserDataType type)
         {
             return type == HelpdeskUserDataType.Identification ? "user.png" : "evinformation.png";
         }

@@ -8,3 +8,5 @@ namespace LS.Commands { }
 namespace LS.SQL { }
 namespace LS.lib { }
 namespace LS.Web.lib { }
+namespace Ralvorix.Html.Controls { }
+namespace Ralvorix.SessionManagers { }

@@ -18,7 +18,7 @@ namespace ASP
     using System.Xml.Linq;
     
     
-    public class user_aspx : global::user, System.Web.IHttpHandler
+    public class user_aspx : global::user, System.Web.IHttpHandler, System.Web.SessionState.IRequiresSessionState
     {
         
         private static bool __initialized;
