@@ -15,7 +15,7 @@ namespace LS.Controllers
     /// An asset with the data of every source that scans it (VMware, agents, Azure, Intune, AWS, Chrome OS, Windows
     /// clusters, Hyper-V, Workspace One UEM, SCCM, Azure AD, certificates, OT, Mac OS, Linux).
     /// </summary>
-    public class AssetController
+    public partial class AssetController
     {
         private readonly AssetRepository _assetRepository;
 
@@ -26,8 +26,8 @@ namespace LS.Controllers
             WindowsClusterLogController windowsClusterLogController, WindowsClusterController windowsClusterController,
             HyperVGuestController hyperVGuestController, HyperVLogController hyperVLogController,
             VMwareWorkspaceOneUemController vmwareWorkspaceOneUemController, SccmController sccmController, AzureAdController azureAdController,
-            CertificateController certificateController, OtController otController, MacOsRepository macOsRepository,
-            LinuxSystemRepository linuxSystemRepository)
+            CertificateController certificateController, OtController otController, MacOsRepository macOsRepository = null,
+            LinuxSystemRepository linuxSystemRepository = null)
         {
             _assetRepository = assetRepository;
         }

@@ -9,7 +9,7 @@ namespace LS.Enums
         Identification = (int)UserDataType.Helpdesk,
         [Description("Helpdesk information")] HelpdeskInformation = 2,
         /// <summary>The user page's one helpdesk sub-tab (user.aspx), whose content is the tab's HelpdeskInformation.</summary>
-        [Description("Helpdesk information")] UserData = HelpdeskInformation
+        UserData = HelpdeskInformation
     }
 
     public static class HelpdeskUserDataTypeMethods

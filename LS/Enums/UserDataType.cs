@@ -24,12 +24,6 @@ namespace LS.Enums
         [Description("Audit")] Audit = 5
     }
 
-    /// <summary>The sub-tab of a user's Office 365 data.</summary>
-    public enum Office365UserDataType
-    {
-        [Description("General")] General = 1
-    }
-
     public static class UserDataTypeMethods
     {
         /// <summary>The main tab's icon, under images/.</summary>
@@ -50,11 +44,6 @@ namespace LS.Enums
         public static string GetIcon(this AzureAdUserDataType type)
         {
             return type == AzureAdUserDataType.General ? "user.png" : "evinformation.png";
-        }
-
-        public static string GetIcon(this Office365UserDataType type)
-        {
-            return "office365.png";
         }
     }
 }
