@@ -119,7 +119,12 @@ namespace LS.CF
                 DB.NewDBParameter("@interval", row["Interval"]), DB.NewDBParameter("@week", row["WeekDays"]), DB.NewDBParameter("@month", row["MonthDays"]),
                 DB.NewDBParameter("@next", row["NextExecution"]), DB.NewDBParameter("@id", id ?? 0) };
             if (id == null)
+            {
                 DB.ExecuteNonQuery("INSERT INTO tsysPackageSchedules (ScheduleName, StartTime, ExecutionMode, Interval, WeekDays, MonthDays, NextExecution) VALUES (@name, @start, @mode, @interval, @week, @month, @next)", values);
+                // the new row of the schedules' table (Configtable adds its icon and delete link; the execution and interval show when the list loads)
+                return ConfigActions.Row(HttpUtility.HtmlEncode(row["ScheduleName"]), DB.ExecuteScalar("SELECT MAX(ScheduleID) FROM tsysPackageSchedules").ToString(),
+                    ((DateTime)row["StartTime"]).ToString(User.Current().DateTimeFormat), row["ExecutionMode"], "", "", "");
+            }
             else
                 DB.ExecuteNonQuery("UPDATE tsysPackageSchedules SET ScheduleName = @name, StartTime = @start, ExecutionMode = @mode, Interval = @interval, WeekDays = @week, MonthDays = @month, NextExecution = @next WHERE ScheduleID = @id", values);
             return new JsReturnObject();
@@ -135,7 +140,7 @@ namespace LS.CF
             DateTime startTime = DateTime.MinValue;
             error = null;
             if (string.IsNullOrWhiteSpace(name)) error = "Fill in the name of the schedule.";
-            else if (!DateTime.TryParseExact(start ?? "", User.Current().DateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out startTime) && !DateTime.TryParse(start ?? "", out startTime))
+            else if (!DateTime.TryParseExact(start ?? "", new[] { User.Current().DateTimeFormat, User.Current().DateFormat + " " + User.Current().TimeFormat.Replace(":ss", "") }, CultureInfo.InvariantCulture, DateTimeStyles.None, out startTime) && !DateTime.TryParse(start ?? "", out startTime))
                 error = "The start time is no date and time.";
             else if (!Modes.Contains(mode)) error = "Select how the schedule runs.";
             if (error != null) return false;

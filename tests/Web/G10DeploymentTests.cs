@@ -69,8 +69,8 @@ namespace Tests.Web
                     Page(G10SoftwareTests.Get(client, "deployment/DeploymentSchedules.aspx"), "New schedule");
                     Assert.Contains("\"Emsg\":\"Fill in the name of the schedule.\"", G11DashboardTests.Post(client, actions + "addSchedule", "__VIEWSTATE", "", "name", "", "startTime", "01/01/2026 08:00:00", "executionMode", "Once"));
                     Assert.Contains("\"Emsg\":\"Select the days of the week.\"", G11DashboardTests.Post(client, actions + "addSchedule", "__VIEWSTATE", "", "name", "G10 Weekly", "startTime", "01/01/2026 08:00:00", "executionMode", "Weekly"));
-                    // Mondays and Fridays at 08:00, from a start in the past
-                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addSchedule", "__VIEWSTATE", "", "name", "G10 Weekly", "startTime", "01/01/2026 08:00:00",
+                    // Mondays and Fridays at 08:00, from a start in the past, in the dialog's format (its date picker leaves out the seconds)
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addSchedule", "__VIEWSTATE", "", "name", "G10 Weekly", "startTime", "13/01/2026 08:00",
                         "executionMode", "Weekly", "WeekExecuteTimes", "once", "repeatWeekDays", "2,6", "repeatDays", "0", "repeatDays", ""));
                     string schedule = Sql.Scalar(site.Database, "SELECT MAX(ScheduleID) FROM tsysPackageSchedules WHERE ScheduleName = 'G10 Weekly'").ToString();
                     DateTime next = Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT NextExecution FROM tsysPackageSchedules WHERE ScheduleID = @p0", int.Parse(schedule)));

@@ -6,6 +6,18 @@
         $(document).ready(function () {
             window.tables = new Array();
         });
+        // The schedule dialog's (ScheduleActions.aspx) sections: the one of the chosen execution shows
+        function setTypeForm(ref, sections) {
+            sections.hide();
+            $("#" + ref).show();
+        }
+        // and each chosen "once" or "every" button is checked, with the hour list it names (ref) on and those of the others in its group off
+        function setLinkedRadioButtons(radios) {
+            radios.each(function () {
+                $(this).prop("checked", true);
+                $("input[name='" + this.name + "']").each(function () { $("select[name='" + $(this).attr("ref") + "']").prop("disabled", !this.checked); });
+            });
+        }
     </script>
 </asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="Server">
