@@ -11,7 +11,7 @@ namespace LS.Extensions
         {
             FieldInfo field = Array.Find(typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static), f => f.GetValue(null).Equals(value));
             var attribute = field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
-            return attribute != null ? attribute.Description : value.ToString();
+            return attribute != null ? attribute.Description : field != null ? field.Name : value.ToString();
         }
     }
 }

@@ -28,6 +28,7 @@ namespace Tests.Web
                     Assert.Contains("Ursula Dir", page);
                     Assert.Contains("Night auditor", page);
                     Assert.Contains("Disabled in AD", page);
+                    Assert.DoesNotContain("AddressInformation", page);   // a sub-tab named by the first of its value's names
                     Assert.Contains("id=\"useroptions\"", page);          // User/Navigation.aspx
                     Assert.Contains("id=\"deleteuser\"", page);
                     Assert.Contains("ctl00_", page);                       // inside main.master
