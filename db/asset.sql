@@ -87,6 +87,85 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 GO
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (66, 'Location', 'location10.png', 'location16.png', 'location48.png')
 GO
+-- the other types of the scans' AssetTypes, so that their assets are counted and named where the pages join their type
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (0, 'Unknown', 'unknown10.png', 'unknown16.png', 'unknown48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (1, 'Network', 'network10.png', 'network16.png', 'network48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (2, 'Linux', 'linux10.png', 'linux16.png', 'linux48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (3, 'Mac', 'mac10.png', 'mac16.png', 'mac48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (4, 'Unix', 'unix10.png', 'unix16.png', 'unix48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (5, 'NAS', 'nas10.png', 'nas16.png', 'nas48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (6, 'Web server', 'webserver10.png', 'webserver16.png', 'webserver48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (7, 'FTP server', 'ftpserver10.png', 'ftpserver16.png', 'ftpserver48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (8, 'SMTP server', 'smtpserver10.png', 'smtpserver16.png', 'smtpserver48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (9, 'IP phone', 'ipphone10.png', 'ipphone16.png', 'ipphone48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (10, 'iPad/iPhone', 'ipadiphone10.png', 'ipadiphone16.png', 'ipadiphone48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (11, 'Appliance host', 'appliancehost10.png', 'appliancehost16.png', 'appliancehost48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (12, 'Network device', 'networkdevice10.png', 'networkdevice16.png', 'networkdevice48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (13, 'vCenter', 'vcenter10.png', 'vcenter16.png', 'vcenter48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (14, 'XenServer', 'xenserver10.png', 'xenserver16.png', 'xenserver48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (15, 'Citrix pool', 'citrixpool10.png', 'citrixpool16.png', 'citrixpool48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (17, 'Chromecast', 'chromecast10.png', 'chromecast16.png', 'chromecast48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (18, 'VMware host', 'vmwarehost10.png', 'vmwarehost16.png', 'vmwarehost48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (19, 'VMware guest', 'vmwareguest10.png', 'vmwareguest16.png', 'vmwareguest48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (20, 'Router', 'router10.png', 'router16.png', 'router48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (21, 'Switch', 'switch10.png', 'switch16.png', 'switch48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (22, 'VoIP phone', 'voipphone10.png', 'voipphone16.png', 'voipphone48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (23, 'Load balancer', 'loadbalancer10.png', 'loadbalancer16.png', 'loadbalancer48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (24, 'Google Cast', 'googlecast10.png', 'googlecast16.png', 'googlecast48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (25, 'Chrome OS', 'chromeos10.png', 'chromeos16.png', 'chromeos48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (26, 'Monitor', 'monitor10.png', 'monitor16.png', 'monitor48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (27, 'Web', 'web10.png', 'web16.png', 'web48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (28, 'Desktop', 'desktop10.png', 'desktop16.png', 'desktop48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (29, 'Server', 'server10.png', 'server16.png', 'server48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (30, 'Laptop', 'laptop10.png', 'laptop16.png', 'laptop48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (31, 'Azure resource group', 'azureresourcegroup10.png', 'azureresourcegroup16.png', 'azureresourcegroup48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (32, 'Server general', 'servergeneral10.png', 'servergeneral16.png', 'servergeneral48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (33, 'Handheld', 'handheld10.png', 'handheld16.png', 'handheld48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (34, 'Disk drive', 'diskdrive10.png', 'diskdrive16.png', 'diskdrive48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (35, 'Removable media device', 'removablemediadevice10.png', 'removablemediadevice16.png', 'removablemediadevice48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (36, 'IP special device', 'ipspecialdevice10.png', 'ipspecialdevice16.png', 'ipspecialdevice48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (37, 'AV/IP control device', 'avipcontroldevice10.png', 'avipcontroldevice16.png', 'avipcontroldevice48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (45, 'AWS container', 'awscontainer10.png', 'awscontainer16.png', 'awscontainer48.png')
+GO
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (92, 'Virtual machine', 'virtualmachine10.png', 'virtualmachine16.png', 'virtualmachine48.png')
+GO
 CREATE TABLE tsysOS (
     OScode nvarchar(100) NOT NULL PRIMARY KEY,
     OSname nvarchar(150) NOT NULL,
