@@ -162,3 +162,20 @@ ALTER TABLE tsysPackageShares ADD KeyHash nvarchar(100) NULL
 GO
 ALTER TABLE tsysConfig ADD DeploymentRunMode int NOT NULL DEFAULT 1
 GO
+-- The software menu's lists (Software/report.aspx?det=..., run by name through ReportJson.aspx): the Windows and Linux
+-- programs with the number of assets that have them, the anti-virus found on assets and the product keys scanned.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50windowssoftware', 'SELECT tblSoftwareUni.softwareName AS Software, tblSoftwareUni.SoftwarePublisher AS Publisher,
+COUNT(DISTINCT tblSoftware.AssetID) AS Total FROM tblSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID
+GROUP BY tblSoftwareUni.softwareName, tblSoftwareUni.SoftwarePublisher ORDER BY tblSoftwareUni.softwareName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50linuxsoftwaretotal', 'SELECT tblSoftwareUni.softwareName AS Software, tblSoftwareUni.SoftwarePublisher AS Publisher,
+COUNT(DISTINCT tblLinuxSoftware.AssetID) AS Total FROM tblLinuxSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID
+GROUP BY tblSoftwareUni.softwareName, tblSoftwareUni.SoftwarePublisher ORDER BY tblSoftwareUni.softwareName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50scannedantivirus', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAntivirus.DisplayName AS [Anti-virus],
+tblAntivirus.onAccessScanningEnabled AS Enabled, tblAntivirus.productUpToDate AS [Up to date], tblAntivirus.Lastchanged
+FROM tblAntivirus INNER JOIN tblAssets ON tblAssets.AssetID = tblAntivirus.AssetID ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50scannedlicensekeys', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblSerialnumber.Product, tblSerialnumber.ProductID,
+tblSerialnumber.Productkey, tblSerialnumber.Lastchanged FROM tblSerialnumber INNER JOIN tblAssets ON tblAssets.AssetID = tblSerialnumber.AssetID ORDER BY tblAssets.AssetName')
+GO

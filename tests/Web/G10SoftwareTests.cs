@@ -35,6 +35,7 @@ namespace Tests.Web
             using (HttpClient client = G11DashboardTests.Admin(site))
             {
                 Assert.Contains("tblsoftware", Get(client, "Software/Authorization/Default.aspx"));
+                Assert.Contains("[\"G10 Editor\",\"G10 Soft\",2]", Get(client, "ReportJson.aspx?det=web50windowssoftware"));
                 string page = Get(client, "Software/Authorization/AuthorActions.aspx?action=getsoftware&sEcho=3&iDisplayStart=0&iDisplayLength=100&sSearch_1=G10%20Ed");
                 Assert.Contains("\"sEcho\":3", page);
                 Assert.Contains("\"iTotalDisplayRecords\":1", page);
