@@ -2066,6 +2066,7 @@ this.serverform = __ctrl;
 
 #line 470 "main.master"
     this.serverform.ID = "serverform";
+    this.serverform.ClientIDMode = ClientIDMode.Static; // as .NET 4 renders a master's form: id="serverform", which the pages' scripts submit (Mono renders ctl00_serverform)
 
 #line default
 #line hidden
