@@ -12,7 +12,8 @@ namespace LS.WS
     /// <summary>
     /// Thumbnail.aspx: a picture <c>size</c> pixels wide (its height in proportion). <c>assetid</c>: the asset's picture
     /// (assetpictures/id.jpg, or id(temp).jpg with <c>temp=1</c>, as asset.master's upload keeps it). <c>user</c> and
-    /// <c>domain</c>, or <c>uid</c>: the helpdesk user's picture (userpictures/ and htblusers.img), else his tile, his
+    /// <c>domain</c>, or <c>uid</c>: the user's own picture (userpictures/domain/user.jpg, user(temp).jpg with <c>temp=1</c>, as
+    /// user.aspx's upload keeps it), else the helpdesk user's picture (userpictures/ and htblusers.img), else his tile, his
     /// initials on his colour (htblusers.metrocolor, or one chosen by his name).
     /// </summary>
     public static class Thumbnailaspx
@@ -38,7 +39,9 @@ namespace LS.WS
                         DB.NewDBParameter("@user", request["user"] ?? ""), DB.NewDBParameter("@domain", request["domain"] ?? ""))).Rows.Cast<DataRow>().FirstOrDefault();
                 string img = user == null ? "" : Path.GetFileName(user["img"].ToString());
                 string file = img == "" ? "" : context.Server.MapPath("~/userpictures/" + img);
-                if (file != "" && File.Exists(file)) picture = Image.FromFile(file);
+                string own = request["user"] == null ? "" : context.Server.MapPath("~/" + General.PathCombine("userpictures", request["domain"], request["user"]) + (request["temp"] == "1" ? "(temp)" : "") + ".jpg");
+                if (own != "" && File.Exists(own)) picture = Image.FromFile(own);
+                else if (file != "" && File.Exists(file)) picture = Image.FromFile(file);
                 else picture = Tile(user == null ? request["name"] ?? request["user"] ?? "" : user["name"] == DBNull.Value ? user["username"].ToString() : user["name"].ToString(),
                     user == null ? "" : user["metrocolor"].ToString(), size);
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using Xunit;
 
@@ -39,6 +40,34 @@ namespace Tests.Web
             finally
             {
                 Sql.Execute(site.Database, "DELETE FROM tblADusers WHERE ADObjectID = @p0", id);
+            }
+        }
+
+        [Fact]
+        public void Saving_a_user_makes_him_a_helpdesk_user_with_his_fields_and_deleting_removes_the_directory_user()
+        {
+            int id = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COALESCE(MAX(ADObjectID), 0) + 1 FROM tblADusers"));
+            Sql.Execute(site.Database, "INSERT INTO tblADusers (ADObjectID, Username, Userdomain, Displayname) VALUES (@p0, 'uwe', 'G01DOM', 'Uwe Dir')", id);
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "makehd", "1" }, { "delimg", "0" }, { "name", "Uwe Helped" }, { "email", "uwe@g01.example" }, { "emaillock", "on" } });
+                    string saved = client.PostAsync("UserActions.aspx?action=saveuser&username=uwe&userdomain=G01DOM&Ou=", form).Result.Content.ReadAsStringAsync().Result;
+                    Assert.Contains("\"Error\":false", saved);
+                    Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblusers WHERE username = 'uwe' AND userdomain = 'G01DOM' " +
+                        "AND name = 'Uwe Helped' AND email = 'uwe@g01.example' AND emailLock = 1 AND nameLock = 0")));
+                    Assert.Contains("Missing username.", client.PostAsync("UserActions.aspx?action=saveuser", new StringContent("")).Result.Content.ReadAsStringAsync().Result);
+
+                    Assert.Contains("id=\"deleteuserfrm\"", client.GetStringAsync("UserActions.aspx?action=deleteuser&username=uwe&userdomain=G01DOM").Result);
+                    client.PostAsync("UserActions.aspx?action=deleteuser&username=uwe&userdomain=G01DOM", new StringContent("")).Wait();
+                    Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblADusers WHERE ADObjectID = @p0", id)));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblADusers WHERE ADObjectID = @p0", id);
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE username = 'uwe' AND userdomain = 'G01DOM'");
             }
         }
     }
