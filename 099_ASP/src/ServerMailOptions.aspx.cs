@@ -60,11 +60,22 @@ public partial class Configuration_Emailalerts_ServerMailOptions : NoViewStatePa
         ViewModel.AlertReports = LS.Utils.FixDbNull<bool>(row["SendAlertReports"]);
         ViewModel.EventAlerts = LS.Utils.FixDbNull<bool>(row["SendEventAlerts"]);
         ViewModel.BasicAuthenticationConfigured = (int)row["Protocol"] == (int)AlertMailingProtocol.Exchange && LS.Utils.FixDbNull<bool>(row["SMTPAuthenticate"]);
+        if (Request["action"] == "basicemailauthentication")
+        {
+            Response.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new LS.WS.Exclude.JsReturnObject { Emsg = ViewModel.BasicAuthenticationConfigured ? "1" : "0" }));
+            Response.End();
+            return;
+        }
         ViewModel.MailConfig = new ServerMailOptionsViewModel.MailConfigModel
         {
             Error = (int)row["Error"], ErrorText = row["ErrorText"].ToString(), LastTried = row["LastTried"] == DBNull.Value ? (DateTime?)null : (DateTime)row["LastTried"]
         };
         protocol.Value = row["Protocol"].ToString();
+        // the rows that the saved protocol doesn't use start hidden, as the protocol list's change shows and hides them
+        int mode = (int)row["Protocol"];
+        foreach (var control in mode == 3 ? new System.Web.UI.Control[] { securityRow, SMTPport, basicAuthenticationRow, smtpServerRow, SMTPAuthenticateRow }
+            : new System.Web.UI.Control[] { graphTooltipContainer, msGraphEndpointRow, msGraphAuthenticationRow, mode == 2 ? securityRow : null, mode == 2 ? SMTPport : null })
+            (control as System.Web.UI.IAttributeAccessor)?.SetAttribute("style", "display: none");
         SMTPserver.Text = row["SMTPserver"].ToString();
         SMTPport.Text = row["SMTPport"].ToString();
         SMTPFROM.Text = row["SMTPFrom"].ToString();

@@ -102,6 +102,9 @@ namespace Tests.Web
                 string page = G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx");
                 Assert.Contains("mail.g10.test", page);
                 Assert.Contains("Not verified", page);
+                // the form opens on the saved protocol's rows (SMTP: not Graph's, whose empty fields its Save would require) and answers the page's check
+                Assert.Contains("<tr id=\"msGraphAuthenticationRow\" style=\"display: none\">", G10SoftwareTests.Get(client, options.Replace("&action=", "")));
+                Assert.Contains("\"Emsg\":\"0\"", client.GetStringAsync(options + "basicemailauthentication").Result);
             }
         }
     }
