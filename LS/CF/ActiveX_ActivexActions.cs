@@ -21,10 +21,10 @@ namespace LS.CF
                     if (((Page)sender).IsPostBack) ConfigActions.Answer(() => Add(request.Form["guid"], request.Form["remark"]));
                     break;
                 case "edittblSafeguid":
-                    ConfigActions.Answer(() => Edit(request.Form["row_id"], ConfigActions.EditedColumn("guid", "Remark"), request.Form["value"]));
+                    ConfigActions.Answer(() => Edit(request.Form["guid"] ?? request.Form["originalvalue"], ConfigActions.EditedColumn("guid", "Remark"), request.Form["value"]));
                     break;
                 case "deltblSafeguid":
-                    ConfigActions.Answer(() => ConfigActions.Delete("tblSafeguids", "guid", request.Form["row_id"]));
+                    ConfigActions.Answer(() => ConfigActions.Delete("tblSafeguids", "guid", request.Form["guid"]));
                     break;
             }
         }

@@ -21,7 +21,7 @@ namespace LS.CF
                     break;
                 case "edittblantivirus":
                     ConfigActions.Answer(() => string.IsNullOrWhiteSpace(request.Form["value"]) ? ConfigActions.Failed("Fill in a name.")
-                        : ConfigActions.Update("tsysantivirus", "software", request.Form["value"].Trim(), "software", request.Form["row_id"]));
+                        : ConfigActions.Update("tsysantivirus", "software", request.Form["value"].Trim(), "software", request.Form["originalvalue"]));
                     break;
                 case "deltblantivirus":
                     ConfigActions.Answer(() => ConfigActions.Delete("tsysantivirus", "software", request.Form["row_id"]));

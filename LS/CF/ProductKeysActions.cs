@@ -7,7 +7,7 @@ namespace LS.CF
 {
     /// <summary>
     /// The actions of the product keys table (TsysSerials, ~/Software/ProductKeys/): frmaddproductkey (its form posted
-    /// back: Product, Regkey, value, Type, Variations, Enabled), edittblserials (a cell or check box changed in place)
+    /// back: Product, Regkey, value, Type, Variations, Enabled), edittblserials (a cell changed in place), CHKedittblserials (a check box)
     /// and deltblserials; a row is keyed by its product.
     /// </summary>
     public static class ProductKeysActions
@@ -21,10 +21,11 @@ namespace LS.CF
                     if (((Page)sender).IsPostBack) ConfigActions.Answer(() => Add(request.Form["Product"], request.Form["Regkey"], request.Form["value"], request.Form["Type"], request.Form["Variations"] != null, request.Form["Enabled"] != null));
                     break;
                 case "edittblserials":
-                    ConfigActions.Answer(() => Edit(request.Form["row_id"], request));
+                case "CHKedittblserials":
+                    ConfigActions.Answer(() => Edit(request.Form["Product"] ?? request.Form["originalvalue"], request));
                     break;
                 case "deltblserials":
-                    ConfigActions.Answer(() => ConfigActions.Delete("TsysSerials", "Product", request.Form["row_id"]));
+                    ConfigActions.Answer(() => ConfigActions.Delete("TsysSerials", "Product", request.Form["Product"]));
                     break;
             }
         }
@@ -44,11 +45,13 @@ namespace LS.CF
         private static JsReturnObject Edit(string product, HttpRequest request)
         {
             foreach (string box in new[] { "Variations", "Enabled" })
-                if (request.Form[box] != null && request.Form["value"] == null) return ConfigActions.Update("TsysSerials", box, request.Form[box] == "1", "Product", product);
+                if (request.Form[box] != null && ConfigActions.Action == "CHKedittblserials") return ConfigActions.Update("TsysSerials", box, request.Form[box] == "1", "Product", product);
             string column = ConfigActions.EditedColumn("Product", "Regkey", "Value", "Type");
             if (column == null) return ConfigActions.Failed("Nothing to change.");
-            if (string.IsNullOrWhiteSpace(request.Form["value"])) return ConfigActions.Failed("Fill in a value.");
-            return ConfigActions.Update("TsysSerials", column, request.Form["value"].Trim(), "Product", product);
+            // the edited cell's value comes first: the Value column's cell is posted under the same name (case-insensitively) after it
+            string value = (request.Form.GetValues("value") ?? new[] { "" })[0];
+            if (string.IsNullOrWhiteSpace(value)) return ConfigActions.Failed("Fill in a value.");
+            return ConfigActions.Update("TsysSerials", column, value.Trim(), "Product", product);
         }
 
         private static string Box(string column, bool isChecked)

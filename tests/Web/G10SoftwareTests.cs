@@ -61,26 +61,32 @@ namespace Tests.Web
                 Assert.Contains("\"Emsg\":\"Fill in the Active-X GUID.\"", G11DashboardTests.Post(client, actions + "frmaddactivex", "__VIEWSTATE", "", "guid", " ", "remark", ""));
                 Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "frmaddactivex", "__VIEWSTATE", "", "guid", "{G10-AX}", "remark", "viewer"));
                 Assert.Contains("already allowed", G11DashboardTests.Post(client, actions + "frmaddactivex", "__VIEWSTATE", "", "guid", "{G10-AX}", "remark", ""));
-                G11DashboardTests.Post(client, actions + "edittblSafeguid", "guid", "{G10-AX}", "row_id", "{G10-AX}", "value", "player");
+                // as Configtable posts a cell edited in place: the row's id is already the new text (bUsesStringAsId), the key is its cell or the original value
+                G11DashboardTests.Post(client, actions + "edittblSafeguid", "value", "player", "guid", "{G10-AX}", "originalvalue", "viewer", "row_id", "player");
                 Assert.Equal("player", Sql.Scalar(site.Database, "SELECT Remark FROM tblSafeguids WHERE guid = '{G10-AX}'"));
                 Assert.Contains("{G10-AX}", Get(client, "Software/Authorization/Default.aspx"));
-                G11DashboardTests.Post(client, actions + "deltblSafeguid", "row_id", "{G10-AX}");
+                G11DashboardTests.Post(client, actions + "deltblSafeguid", "guid", "{G10-AX}", "Remark", "player", "row_id", "player");
                 Assert.Null(Sql.Scalar(site.Database, "SELECT guid FROM tblSafeguids WHERE guid = '{G10-AX}'"));
 
                 actions = "Configuration/Antivirus/AntivirusActions.aspx?action=";
                 Assert.Contains("\"Emsg\":\"Fill in a name.\"", G11DashboardTests.Post(client, actions + "frmaddantivirus", "__VIEWSTATE", "", "name", ""));
                 Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "frmaddantivirus", "__VIEWSTATE", "", "name", "G10 Shield"));
                 Assert.Contains("G10 Shield", Get(client, "Software/Antivirus/Default.aspx"));
-                G11DashboardTests.Post(client, actions + "deltblantivirus", "row_id", "G10 Shield");
-                Assert.DoesNotContain("G10 Shield", Get(client, "Software/Antivirus/Default.aspx"));
+                G11DashboardTests.Post(client, actions + "edittblantivirus", "value", "G10 Guard", "originalvalue", "G10 Shield", "row_id", "G10 Guard");
+                Assert.NotNull(Sql.Scalar(site.Database, "SELECT software FROM tsysantivirus WHERE software = 'G10 Guard'"));
+                G11DashboardTests.Post(client, actions + "deltblantivirus", "software", "G10 Guard", "row_id", "G10 Guard");
+                Assert.DoesNotContain("G10 Guard", Get(client, "Software/Antivirus/Default.aspx"));
 
                 actions = "Configuration/ProductKeys/ProductKeysActions.aspx?action=";
                 Assert.Contains("Fill in the product, the registry key and the value.", G11DashboardTests.Post(client, actions + "frmaddproductkey", "__VIEWSTATE", "", "Product", "G10 Suite", "Regkey", "", "value", ""));
                 Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "frmaddproductkey", "__VIEWSTATE", "", "Product", "G10 Suite", "Regkey", @"SOFTWARE\G10", "value", "DigitalProductId", "Type", "DigitalProductId", "Enabled", "on"));
-                G11DashboardTests.Post(client, actions + "edittblserials", "row_id", "G10 Suite", "Enabled", "0");
+                G11DashboardTests.Post(client, actions + "CHKedittblserials", "Product", "G10 Suite", "Regkey", @"SOFTWARE\G10", "Value", "DigitalProductId", "originalvalue", "", "row_id", "G10 Suite", "Enabled", "0");
                 Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT Enabled FROM TsysSerials WHERE Product = 'G10 Suite'")));
+                // the Value column's cell is posted under the name of the edited cell's value too
+                Assert.Contains("\"AddedRows\":[[\"SOFTWARE\\\\G10\\\\Keys\"]]", G11DashboardTests.Post(client, actions + "edittblserials", "value", @"SOFTWARE\G10\Keys", "Product", "G10 Suite", "Value", "DigitalProductId", "originalvalue", @"SOFTWARE\G10", "row_id", @"SOFTWARE\G10\Keys"));
+                Assert.Equal(@"SOFTWARE\G10\Keys", Sql.Scalar(site.Database, "SELECT Regkey FROM TsysSerials WHERE Product = 'G10 Suite'"));
                 Assert.Contains("G10 Suite", Get(client, "Software/ProductKeys/Default.aspx"));
-                G11DashboardTests.Post(client, actions + "deltblserials", "row_id", "G10 Suite");
+                G11DashboardTests.Post(client, actions + "deltblserials", "Product", "G10 Suite", "Regkey", @"SOFTWARE\G10\Keys", "row_id", @"SOFTWARE\G10\Keys");
                 Assert.Null(Sql.Scalar(site.Database, "SELECT Product FROM TsysSerials WHERE Product = 'G10 Suite'"));
             }
         }
