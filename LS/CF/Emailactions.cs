@@ -215,7 +215,11 @@ namespace LS.CF
             DB.ExecuteNonQuery("INSERT INTO tsyseventalertsDetails (AlertID, Compare, Operator, Comparevalue) VALUES (@id, 5, 1, @source)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@source", source.Trim()));
             if (!string.IsNullOrWhiteSpace(eventId))
                 DB.ExecuteNonQuery("INSERT INTO tsyseventalertsDetails (AlertID, Compare, Operator, Comparevalue) VALUES (@id, 2, 1, @code)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@code", code.ToString()));
-            return ConfigActions.Row("<img src=\"" + General.PathPrefix() + "images/alertreport.png\" />", id, HttpUtility.HtmlEncode(name));
+            // the row's cells after the icon that the table puts first: the id, the name, its e-mail group's list and its edit link
+            string groups = string.Concat(DB.ExecuteDataset("SELECT Mailgroup FROM tsysMailgroups ORDER BY Mailgroup").Rows.Cast<DataRow>()
+                .Select(group => "<option value=\"" + HttpUtility.HtmlEncode(group["Mailgroup"]) + "\">" + HttpUtility.HtmlEncode(group["Mailgroup"]) + "</option>"));
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name), "<select class=\"loademail\" title=\"Mailgroup\"><option value=\"\"></option>" + groups + "</select>",
+                "<a href=\"#\" class=\"editeventalert\" title=\"" + id + "\"><img src=\"" + General.PathPrefix() + "images/edit.png\"/></a>");
         }
 
         /// <summary>An alert renamed in place, or given another e-mail group (its members become the alert's recipients).</summary>

@@ -32,7 +32,11 @@ namespace Tests.Web
                     Assert.Equal("G10 logon failed", G10SoftwareTests.Get(client, actions + "geteventdetails&EventID=4625&SourcenameID=" + source));
                     Assert.Contains("\"Emsg\":\"Select an event or fill in its source.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", " ", "EventID", ""));
                     Assert.Contains("\"Emsg\":\"An event ID is a number.\"", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "x"));
-                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "4625"));
+                    string added = G11DashboardTests.Post(client, actions + "addeventalert", "__VIEWSTATE", "", "Sourcename", "G10Source", "EventID", "4625");
+                    Assert.Contains("\"Error\":false", added);
+                    // the list's row after the icon that the table adds: id, name, e-mail group list and edit link
+                    Assert.Contains("\"G10Source 4625\",\"<select class=\\\"loademail\\\"", added);
+                    Assert.Contains("class=\\\"editeventalert\\\"", added);
                     int alert = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AlertID FROM tsyseventalerts WHERE Alertname = 'G10Source 4625'"));
                     Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
                     string page = G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx");
