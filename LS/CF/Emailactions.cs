@@ -65,14 +65,15 @@ namespace LS.CF
                     if (page.IsPostBack) ConfigActions.Answer(() => AddEventAlert(request.Form["Sourcename"], request.Form["EventID"]));
                     break;
                 case "edittsyseventalerts":
+                case "SELECTedittsyseventalerts":
                     ConfigActions.Answer(() => EditEventAlert(request.Form["row_id"] ?? request.Form["AlertID"], request.Form));
                     break;
                 case "deltsyseventalerts":
                 case "removeeventalert":
                     ConfigActions.Answer(() =>
                     {
-                        ConfigActions.Delete("tsyseventalertsDetails", "AlertID", request.Form["row_id"]);
-                        return ConfigActions.Delete("tsyseventalerts", "AlertID", request.Form["row_id"]);
+                        ConfigActions.Delete("tsyseventalertsDetails", "AlertID", request.Form["row_id"] ?? request.Form["AlertID"]);
+                        return ConfigActions.Delete("tsyseventalerts", "AlertID", request.Form["row_id"] ?? request.Form["AlertID"]);
                     });
                     break;
                 case "addneweventfilter":

@@ -47,14 +47,15 @@ namespace Tests.Web
                     Assert.Contains("Fill in a group name and its e-mail addresses.", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", ""));
                     Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "a@g10.test;b@g10.test"));
                     Assert.Contains("already exists", G11DashboardTests.Post(client, actions + "addmailgroup", "__VIEWSTATE", "", "Mailgroup", "G10 Admins", "Members", "c@g10.test"));
-                    G11DashboardTests.Post(client, actions + "edittsyseventalerts", "row_id", alert.ToString(), "Alertname", "G10Source 4625", "Mailgroup", "G10 Admins");
+                    // the list's e-mail group and delete link post the row's cells as its table sends them
+                    G11DashboardTests.Post(client, actions + "SELECTedittsyseventalerts", "AlertID", alert.ToString(), "Alertname", "G10Source 4625", "Mailgroup", "G10 Admins");
                     Assert.Equal("a@g10.test;b@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
                     Assert.Contains("G10 Admins", G10SoftwareTests.Get(client, actions + "getemailgroups"));
 
                     int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = 'G10 Admins'"));
                     G11DashboardTests.Post(client, actions + "deltsysMailgroups", "row_id", group.ToString());
                     Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert) ?? DBNull.Value);
-                    G11DashboardTests.Post(client, actions + "deltsyseventalerts", "row_id", alert.ToString());
+                    G11DashboardTests.Post(client, actions + "deltsyseventalerts", "AlertID", alert.ToString(), "Alertname", "G10Source 4625");
                     Assert.DoesNotContain("G10Source 4625", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                     Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE AlertID = @p0", alert)));
                 }
