@@ -15,7 +15,7 @@ namespace LS.WS
     /// UserActions.aspx: what user.aspx and hduser.aspx post. saveuser (username, userdomain): the helpdesk user's fields
     /// of the edit form with their locks against scanning (htblusers; makehd=1 first makes him a helpdesk user), and his
     /// picture (userpictures/domain/username.jpg): the uploaded one kept, or delimg=1 removes it. savehduser (uid,
-    /// picture): a helpdesk user's posted fields and picture (htblusers.img). deleteuser: the directory user (tblADusers)
+    /// picture): a helpdesk user's posted fields and his uploaded picture (userpictures/uid.jpg, htblusers.img). deleteuser: the directory user (tblADusers)
     /// with his asset relations. imgupload: the picture posted by the upload frame, kept as username(temp).jpg until the
     /// user is saved; the GET of deleteuser and imgupload is the dialog's markup.
     /// </summary>
@@ -99,7 +99,18 @@ namespace LS.WS
             int.TryParse(request["uid"], out int userId);
             if (DB.ExecuteScalar("SELECT userid FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", userId)) == null)
                 return Fail(Tr.Do("Please select a user"));
-            Update(request, userId, false, request.Form["delimg"] == "1" ? "" : string.IsNullOrEmpty(request["picture"]) ? null : request["picture"]);
+            // the picture that hduser.aspx's upload kept (HelpdeskUsersActions' uploadhduserimage) moves where Thumbnail.aspx reads it
+            string temp = HttpContext.Current.Server.MapPath("~/helpdesk/pictures/" + Path.GetFileName(request["picture"] ?? ""));
+            string img = request.Form["delimg"] == "1" ? "" : null;
+            if (img == null && !string.IsNullOrEmpty(request["picture"]) && File.Exists(temp))
+            {
+                img = userId + ".jpg";
+                string picture = HttpContext.Current.Server.MapPath("~/userpictures/" + img);
+                Directory.CreateDirectory(Path.GetDirectoryName(picture));
+                File.Copy(temp, picture, true);
+                File.Delete(temp);
+            }
+            Update(request, userId, false, img);
             return new JsReturnObject();
         }
 

@@ -44,7 +44,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void Saving_a_user_makes_him_a_helpdesk_user_with_his_fields_and_deleting_removes_the_directory_user()
+        public void Saving_a_user_makes_him_a_helpdesk_user_with_his_fields_hduser_saves_them_and_deleting_removes_the_directory_user()
         {
             int id = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COALESCE(MAX(ADObjectID), 0) + 1 FROM tblADusers"));
             Sql.Execute(site.Database, "INSERT INTO tblADusers (ADObjectID, Username, Userdomain, Displayname) VALUES (@p0, 'uwe', 'G01DOM', 'Uwe Dir')", id);
@@ -57,6 +57,9 @@ namespace Tests.Web
                     Assert.Contains("\"Error\":false", saved);
                     Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblusers WHERE username = 'uwe' AND userdomain = 'G01DOM' " +
                         "AND name = 'Uwe Helped' AND email = 'uwe@g01.example' AND emailLock = 1 AND nameLock = 0")));
+                    int uid = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE username = 'uwe' AND userdomain = 'G01DOM'"));
+                    client.PostAsync("UserActions.aspx?action=savehduser&uid=" + uid + "&picture=", new FormUrlEncodedContent(new Dictionary<string, string> { { "name", "Uwe Again" } })).Wait();
+                    Assert.Equal("Uwe Again", Sql.Scalar(site.Database, "SELECT name FROM htblusers WHERE userid = @p0", uid));
                     Assert.Contains("Missing username.", client.PostAsync("UserActions.aspx?action=saveuser", new StringContent("")).Result.Content.ReadAsStringAsync().Result);
 
                     Assert.Contains("id=\"deleteuserfrm\"", client.GetStringAsync("UserActions.aspx?action=deleteuser&username=uwe&userdomain=G01DOM").Result);
