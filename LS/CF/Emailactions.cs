@@ -138,7 +138,13 @@ namespace LS.CF
                 foreach (string query in selected)
                 {
                     DB.ExecuteNonQuery("UPDATE tsysreports SET Sendmail = 1 WHERE Reportquery = @query", DB.NewDBParameter("@query", query));
-                    answer.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(query), HttpUtility.HtmlEncode(Convert.ToString(DB.ExecuteScalar("SELECT Reporttitle FROM tsysreports WHERE Reportquery = @query", DB.NewDBParameter("@query", query)))) });
+                    // the list's row as its template row has it, less the export error cell that the table adds
+                    answer.AddedRows.Add(new object[] { "", "<img src=\"" + General.PathPrefix() + "images/rep.png\" />", HttpUtility.HtmlEncode(query),
+                        HttpUtility.HtmlEncode(Convert.ToString(DB.ExecuteScalar("SELECT Reporttitle FROM tsysreports WHERE Reportquery = @query", DB.NewDBParameter("@query", query)))),
+                        "<select class=\"loadalerttype\" title=\"AlertType\"><option></option></select>", "<select class=\"loademail\" title=\"Mailgroup\"><option></option></select>",
+                        "<select class=\"loadexporttype\" title=\"ExportType\"><option></option></select>", "<a href=\"#\" class=\"loadtimeschedule\" rel=\"\">Set time schedules</a>",
+                        "<input type=\"checkbox\" class=\"loadoverwrite\" title=\"Overwrite\"/>", "", "", "<a rel=\"deledittsysreports\" href=\"" + General.PathPrefix() +
+                        "configuration/Emailalerts/Emailactions.aspx\" class=\"table-action-deletelink\"><img src=\"" + General.PathPrefix() + "images/delete16.png\" /></a>" });
                 }
                 return answer;
             });

@@ -78,7 +78,10 @@ namespace Tests.Web
                 {
                     Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Mailreports.aspx"));
                     Assert.Contains("\"Emsg\":\"Select a report.\"", G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[]"));
-                    Assert.Contains("G10 mailed report", G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[\"web50g10mailed\"]"));
+                    string added = G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[\"web50g10mailed\"]");
+                    // the list's row: its cells up to the delete link, as the table's template row has them
+                    Assert.Contains("\"web50g10mailed\",\"G10 mailed report\",\"<select class=\\\"loadalerttype\\\"", added);
+                    Assert.Contains("deledittsysreports", added);
                     Assert.Contains("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                     Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getreportqueries"));
                     Sql.Execute(site.Database, "UPDATE tsysreports SET ExportError = 'Disk full' WHERE Reportquery = 'web50g10mailed'");
