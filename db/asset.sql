@@ -136,7 +136,7 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 GO
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (24, 'Google Cast', 'googlecast10.png', 'googlecast16.png', 'googlecast48.png')
 GO
-INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (25, 'Chrome OS', 'chromeos10.png', 'chromeos16.png', 'chromeos48.png')
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (84, 'Chrome OS', 'chromeos10.png', 'chromeos16.png', 'chromeos48.png')
 GO
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (26, 'Monitor', 'monitor10.png', 'monitor16.png', 'monitor48.png')
 GO
@@ -162,7 +162,7 @@ INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetType
 GO
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (37, 'AV/IP control device', 'avipcontroldevice10.png', 'avipcontroldevice16.png', 'avipcontroldevice48.png')
 GO
-INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (45, 'AWS container', 'awscontainer10.png', 'awscontainer16.png', 'awscontainer48.png')
+INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (76, 'AWS container', 'awscontainer10.png', 'awscontainer16.png', 'awscontainer48.png')
 GO
 INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (92, 'Virtual machine', 'virtualmachine10.png', 'virtualmachine16.png', 'virtualmachine48.png')
 GO

@@ -21,10 +21,10 @@ namespace LS.Enums
         VMWareHost = 18,
         Network_Router = 20,
         ChromeOS = 84,
-        AwsEc2Environment = 45,
-        // editasset.aspx's script tells these apart from the type picked; no asset type row of this build has them
-        CloudAwsEc2vpc = 46,
-        CloudAzureRg = 47,
+        // an AWS VPC (tblAWSContainer): asset.aspx loads the AWS summary for 76, 77 and 78, which reads the VPC for this one
+        AwsEc2Environment = 76,
+        CloudAwsEc2vpc = 76,
+        CloudAzureRg = 31,
         Location = 66,
         AndroidsAndTablets = 200,
         Android = 200,

@@ -74,7 +74,7 @@ namespace Tests.Web
         [Fact]
         public void The_cloud_and_mobile_sections_show_the_instance_machine_or_device_that_the_asset_is()
         {
-            int vpcAsset = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('vpc-7', 'vpc-7', 45)");
+            int vpcAsset = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('vpc-7', 'vpc-7', 76)");
             int vpc = Insert("AWSContainerId", "INSERT INTO tblAWSContainer (AssetId, VpcId, State, IsDefault) VALUES (@p0, 'vpc-7', 'pending', 0)", vpcAsset);
             int ec2 = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('i-77', 'i-77', -1)");
             int ami = Insert("AWSAmiId", "INSERT INTO tblAWSAmi (ImageId) VALUES ('ami-77')");
@@ -96,7 +96,7 @@ namespace Tests.Web
                 Assert.Contains("ami-77", instance);
                 Assert.Contains("s2_16.png", instance);                      // stopped
                 Assert.Contains("AssetID=" + vpcAsset, instance);            // its VPC
-                Assert.Contains("pending", client.GetStringAsync("Asset/Summary/Aws.aspx?AssetID=" + vpcAsset + "&type=45").Result);
+                Assert.Contains("pending", client.GetStringAsync("Asset/Summary/Aws.aspx?AssetID=" + vpcAsset + "&type=76").Result);
                 string azure = Section(client, "Azure", vm, "&vmid=1");
                 Assert.Contains("rg-test", azure);
                 Assert.Contains("4GB", azure);

@@ -46,7 +46,7 @@ namespace PrineMex.Utilities.BaseClasses
         VMwareEsx = 18,
         VMWareGuest = 19,
         /// <summary>A Chromebook or other ChromeOS device.</summary>
-        ChromeOS = 25,
+        ChromeOS = 84,
         /// <summary>A device that recognition knows only as a generic one, untyped like Unknown.</summary>
         Generic = 0,
         /// <summary>A monitor, whose warranty can be looked up.</summary>
@@ -57,7 +57,7 @@ namespace PrineMex.Utilities.BaseClasses
         Server = 29,
         Laptop = 30,
         AzureResourceGroup = 31,
-        AWSContainer = 45,
+        AWSContainer = 76,
         /// <summary>A guest machine of a Hyper-V host (the type that the asset type exclusions name 92).</summary>
         VIRTUALMACHINE = 92,
         /// <summary>The device types that AssetClassifier tells from a device's web page or SNMP strings.</summary>
