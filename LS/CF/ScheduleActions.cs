@@ -186,6 +186,14 @@ namespace LS.CF
 
         private static JsReturnObject SaveConfig(int? id, NameValueCollection form)
         {
+            if (form["config"] != null)
+            {
+                // Deploy now (source=config) posts the package and its run options only: it deploys once, on the assets of the deployment it is started from
+                DataRow from = DB.ExecuteDataset("SELECT * FROM tsysPackageScheduleConfigs WHERE ConfigID = @id", DB.NewDBParameter("@id", Id(form["config"]))).Rows.Cast<DataRow>().FirstOrDefault();
+                if (from == null) return ConfigActions.Failed("The deployment doesn't exist (anymore).");
+                form = new NameValueCollection(form) { { "executionPlan", "2" }, { "assetType", from["LinkType"].ToString() }, { "report", from["Reportquery"].ToString() }, { "assetGroup", from["AssetGroupID"].ToString() },
+                    { "assets", string.Join(",", DB.ExecuteDataset("SELECT AssetID FROM tsysPackageScheduleAssets WHERE ConfigID = @id", DB.NewDBParameter("@id", from["ConfigID"])).Rows.Cast<DataRow>().Select(r => r["AssetID"])) } };
+            }
             int package = Id(form["package"]), linkType = Id((form.GetValues("assetType") ?? new[] { "1" })[0]), runMode = Id(form["runMode"]);
             if (package == 0) return ConfigActions.Failed("Select a package.");
             bool afterScan = form["executionPlan"] == "1";

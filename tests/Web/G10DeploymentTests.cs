@@ -87,10 +87,13 @@ namespace Tests.Web
                     Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0 AND ScheduleID = @p1 AND RunMode = 2", int.Parse(package), int.Parse(schedule))));
                     Assert.Contains("G10 Scheduled", G10SoftwareTests.Get(client, actions + "loadConfigs"));
                     string config = Sql.Scalar(site.Database, "SELECT MAX(ConfigID) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package)).ToString();
+                    // Deploy now: once (no schedule, which the service's deployment takes at its next turn), on the deployment's asset group
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addConfig&source=config&packageID=" + package + "&configID=" + config, "__VIEWSTATE", "", "package", package, "config", config, "retry", "0", "runMode", "2"));
+                    Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0 AND ScheduleID IS NULL AND DeployAfterScan = 0 AND AssetGroupID = 1", int.Parse(package))));
                     G11DashboardTests.Post(client, actions + "CHKconfigTbl", "PackageID", package, "ID", config, "enabled", "0");
                     Assert.Equal(false, Sql.Scalar(site.Database, "SELECT Enabled FROM tsysPackageScheduleConfigs WHERE ConfigID = @p0", int.Parse(config)));
                     G11DashboardTests.Post(client, actions + "delSchedule", "Name", "G10 Weekly", "ScheduleID", schedule);
-                    Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package))));
+                    Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0 AND ScheduleID IS NOT NULL", int.Parse(package))));
                 }
                 finally
                 {
