@@ -191,6 +191,27 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_software_license_added_from_its_list_shows_there_with_its_id_for_the_tabs()
+        {
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string page = Get(client, "Software/licenses/SoftwareLicenses.aspx");
+                    Assert.Contains("LicenseActions.aspx?action=addsqllicense&id=-1", page);
+                    Assert.Contains("LicenseActions.aspx?action=getsoftware\"", page);
+                    G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx?action=addsqllicense&id=-1", "__VIEWSTATE", "", "selected", "G10 software licence");
+                    object id = Sql.Scalar(site.Database, "SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = 'G10 software licence'");
+                    Assert.Contains("G10 software licence</td>\n                <td class=\"dummy\" axis=\"LicenseidID\">" + id + "</td>", Get(client, "Software/licenses/SoftwareLicenses.aspx").Replace("\r", ""));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE Name = 'G10 software licence'");
+            }
+        }
+
+        [Fact]
         public void Software_picked_for_a_license_shows_in_its_tab_and_leaves_the_picker_until_it_is_deleted()
         {
             Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G10-PICK', 'G10-PICK', -1)");
