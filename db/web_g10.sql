@@ -179,3 +179,17 @@ GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50scannedlicensekeys', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblSerialnumber.Product, tblSerialnumber.ProductID,
 tblSerialnumber.Productkey, tblSerialnumber.Lastchanged FROM tblSerialnumber INNER JOIN tblAssets ON tblAssets.AssetID = tblSerialnumber.AssetID ORDER BY tblAssets.AssetName')
 GO
+-- The software menu's scanned lists: the operating systems with the number of assets running them, the SQL Servers
+-- found on assets and the Apple Mac programs with the number of assets that have them.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50scannedos', 'SELECT tblOperatingsystem.Caption AS OS, tblOperatingsystem.Version,
+COUNT(DISTINCT tblOperatingsystem.AssetID) AS Total FROM tblOperatingsystem GROUP BY tblOperatingsystem.Caption, tblOperatingsystem.Version
+ORDER BY tblOperatingsystem.Caption')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50scannedqlservers', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblSqlServers.Name AS [SQL Server],
+tblSqlServers.Edition, tblSqlServers.Version, tblSqlServers.SpLevel AS [Service pack], tblSqlServers.Lastchanged
+FROM tblSqlServers INNER JOIN tblAssets ON tblAssets.AssetID = tblSqlServers.AssetID ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50macsoftwaretotal', 'SELECT tblSoftwareUni.softwareName AS Software, tblSoftwareUni.SoftwarePublisher AS Publisher,
+COUNT(DISTINCT tblMacApplications.AssetID) AS Total FROM tblMacApplications INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblMacApplications.softID
+GROUP BY tblSoftwareUni.softwareName, tblSoftwareUni.SoftwarePublisher ORDER BY tblSoftwareUni.softwareName')
+GO

@@ -32,10 +32,19 @@ namespace Tests.Web
             int player = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT SoftID FROM tblSoftwareUni WHERE softwareName = 'G10 Player'"));
             Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID) VALUES (1, @p0)", editor);
             Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID) VALUES (2, @p0)", editor);
+            Sql.Execute(site.Database, "INSERT INTO tblMacApplications (AssetID, softID) VALUES (1, @p0)", player);
+            Sql.Execute(site.Database, "INSERT INTO tblOperatingsystem (AssetID, Caption, Version) VALUES (1, 'G10 OS', '10.1')");
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G10-SQL', 'G10-SQL', -1)");
+            int server = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'G10-SQL'"));
+            Sql.Execute(site.Database, "INSERT INTO tblSqlServers (AssetID, Name, Edition) VALUES (@p0, 'G10SQL', 'G10 Edition')", server);
             using (HttpClient client = G11DashboardTests.Admin(site))
             {
                 Assert.Contains("tblsoftware", Get(client, "Software/Authorization/Default.aspx"));
                 Assert.Contains("[\"G10 Editor\",\"G10 Soft\",2]", Get(client, "ReportJson.aspx?det=web50windowssoftware"));
+                Assert.Contains("[\"G10 Player\",\"G10 Soft\",1]", Get(client, "ReportJson.aspx?det=web50macsoftwaretotal"));
+                Assert.Contains("[\"G10 OS\",\"10.1\",1]", Get(client, "ReportJson.aspx?det=web50scannedos"));
+                Assert.Contains("[" + server + ",\"G10-SQL\",\"G10SQL\",\"G10 Edition\"", Get(client, "ReportJson.aspx?det=web50scannedqlservers"));
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", server);
                 string page = Get(client, "Software/Authorization/AuthorActions.aspx?action=getsoftware&sEcho=3&iDisplayStart=0&iDisplayLength=100&sSearch_1=G10%20Ed");
                 Assert.Contains("\"sEcho\":3", page);
                 Assert.Contains("\"iTotalDisplayRecords\":1", page);
