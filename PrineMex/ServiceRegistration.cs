@@ -217,6 +217,10 @@ namespace PrineMex
             services.AddSingleton<WorkgroupScanningJob>();
             services.AddSingleton<IUserScanning, UserScanning>();
             services.AddSingleton<UserScanningJob>();
+            // svc-mailing
+            services.AddSingleton<EventLogMailingJob>();
+            services.AddSingleton<ReportMailingJob>();
+            services.AddSingleton<LdapConfigurationTestJob>();
             // the upgrade actions, in the order of their upgrades
             services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.PrefillRecognition>();
             services.AddSingleton<PrineMex.UpgradeActions.IUpgradeAction, PrineMex.UpgradeActions.CheckNegotiatedTerms>();

@@ -6,7 +6,7 @@ using LS.Models.AlertMailing;
 
 /// <summary>
 /// The mail options of one scan server (servername), shown inside the e-mail alerts page: the form filled from its
-/// tsysMailConfig row; its actions (savemailconfig, savealertsetting, savereportsetting) saved through LS.CF.EmailAlerts.
+/// tsysMailConfig row; its actions (savemailconfig, savealertsetting, savereportsetting, and mailnow: all mailed reports now) saved through LS.CF.EmailAlerts.
 /// </summary>
 public partial class Configuration_Emailalerts_ServerMailOptions : NoViewStatePage, System.Web.SessionState.IRequiresSessionState
 {
@@ -45,6 +45,10 @@ public partial class Configuration_Emailalerts_ServerMailOptions : NoViewStatePa
         {
             case "savemailconfig":
                 LS.CF.EmailAlerts.SaveMailConfig();
+                Response.End();
+                return;
+            case null when Request["mailnow"] == "true":
+                LS.CF.EmailAlerts.SendAllNow();
                 Response.End();
                 return;
             case "savealertsetting":

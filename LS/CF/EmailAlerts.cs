@@ -53,6 +53,16 @@ namespace LS.CF
             });
         }
 
+        /// <summary>mailnow: every mailed report goes out at once, as the scanning service's report mailing takes those with SendNow set.</summary>
+        public static void SendAllNow()
+        {
+            ConfigActions.Answer(() =>
+            {
+                DB.ExecuteNonQuery("UPDATE tsysreports SET SendNow = 1 WHERE Sendmail = 1");
+                return new JsReturnObject();
+            });
+        }
+
         /// <summary>savemailconfig: the mail options form of a server (servername), with the protocol and the mail server, sender and account.</summary>
         public static void SaveMailConfig()
         {

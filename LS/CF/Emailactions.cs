@@ -93,6 +93,9 @@ namespace LS.CF
                 case "edittsysreports":
                     ConfigActions.Answer(() => EditReport(request.Form));
                     break;
+                case "setsendnow":
+                    ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "SendNow", true, "Reportquery", request["id"]));
+                    break;
                 case "deltsysreports":
                     ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "Sendmail", false, "Reportquery", request.Form["row_id"]));
                     break;
@@ -261,6 +264,8 @@ namespace LS.CF
             if (column == null) return ConfigActions.Failed("Nothing to change.");
             object value = form[column];
             if (column == "AlertType" || column == "Overwrite") value = form[column] == "true" || form[column] == "1" || form[column] == "on";
+            // the page's list posts a format's number and selects the row's format by its text
+            if (column == "DateFormat") value = User.Current().AcceptedDateFormats.TryGetValue(int.TryParse(form[column], out int format) ? format : 0, out string text) ? text : form[column];
             return ConfigActions.Update("tsysreports", column, value, "Reportquery", form["row_id"] ?? form["Reportquery"]);
         }
     }

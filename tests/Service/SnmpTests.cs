@@ -156,6 +156,30 @@ namespace Tests.Service
         }
 
         /// <summary>
+        /// An SNMPv3 credential that the web console stores (type 3, its encryption key in Password2) and maps
+        /// to the address reaches the SNMP scan as v3.
+        /// </summary>
+        [Fact]
+        public void AStoredSnmpV3CredentialOfTheAddressAsksTheAgentAsV3()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ScanConfiguration config = ServiceDatabase.Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysCredentials (Credname, Credtype, Username, Password, Password2, AuthenticationDigest, PrivacyProtocol) VALUES ('lab v3', 3, 'scanv3', 'authsecret1', 'privsecret1', 2, 2)");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysCredentialMappings (MappingType, Target, CredID) SELECT 4, '127.0.0.1', CredID FROM tsysCredentials WHERE Credname = 'lab v3'");
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    config.CredentialManager.Load(connection, DB.Instance);
+                }
+
+                ScanningAsset asset = Scan(provider, config.CredentialManager.GetAllCredentialsForIp("127.0.0.1", PrineMex.Logging.LogSection.SNMP, null).Get(CredentialFamily.Snmp).ToArray());
+
+                AssertSystemGroup(asset);
+                Assert.IsAssignableFrom<ISnmpV3Credential>(Assert.Single(asset.CredentialsUsed));
+            }
+        }
+
+        /// <summary>
         /// A wrong community gets no answer, a wrong v3 password a report: the asset gets the SNMP
         /// error and no SNMP data.
         /// </summary>

@@ -86,6 +86,14 @@ namespace Tests.Web
                     Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getreportqueries"));
                     Sql.Execute(site.Database, "UPDATE tsysreports SET ExportError = 'Disk full' WHERE Reportquery = 'web50g10mailed'");
                     Assert.Contains("[\"web50g10mailed\",\"Disk full\"]", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getexportreporterrors"));
+                    // Export now (setsendnow) and the date format that the row's list posts by its number, as the scanning service's report mailing reads them
+                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=setsendnow&id=web50g10mailed");
+                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=edittsysreports", "row_id", "web50g10mailed", "DateFormat", "3");
+                    Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendNow FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
+                    Assert.Equal("yyyy-MM-dd", Sql.Scalar(site.Database, "SELECT DateFormat FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
+                    Sql.Execute(site.Database, "UPDATE tsysreports SET SendNow = 0");
+                    G11DashboardTests.Post(client, "configuration/Emailalerts/ServerMailOptions.aspx?servername=" + Uri.EscapeDataString(Environment.MachineName) + "&mailnow=true");
+                    Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendNow FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
                     G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=deltsysreports", "row_id", "web50g10mailed");
                     Assert.DoesNotContain("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                 }

@@ -81,7 +81,7 @@ namespace PrineMex.Utilities.Credentials
         /// </summary>
         public void Load(IDbConnection connection, IDB db)
         {
-            DataTable rows = db.ExecuteDataset(connection, "SELECT m.MappingType, m.Target, c.CredID, c.Credname, c.Credtype, c.Username, c.Password, r.Ipstart, r.Ipend " +
+            DataTable rows = db.ExecuteDataset(connection, "SELECT m.MappingType, m.Target, c.CredID, c.Credname, c.Credtype, c.Username, c.Password, c.Password2, c.AuthenticationDigest, c.PrivacyProtocol, c.Context, r.Ipstart, r.Ipend " +
                 "FROM tsysCredentialMappings m INNER JOIN tsysCredentials c ON c.CredID = m.CredID LEFT JOIN tsysIPScanRanges r ON m.MappingType = 5 AND r.IprangeID = m.Target " +
                 "ORDER BY m.MappingType, m.Target, m.Priority, m.MappingID");
             lock (locker)
@@ -113,7 +113,7 @@ namespace PrineMex.Utilities.Credentials
             }
         }
 
-        /// <summary>The credential of a row, or null for the kinds that no domain or IP scan uses (the cloud APIs').</summary>
+        /// <summary>The credential of a row, an SNMPv3 one (type 3) with its encryption key, protocols and context, or null for the kinds that no domain or IP scan uses (the cloud APIs').</summary>
         private static ICredential Stored(DataRow row)
         {
             CredentialFamily family;
@@ -130,11 +130,18 @@ namespace PrineMex.Utilities.Credentials
                 case 10: family = CredentialFamily.Device; type = CredentialType.Citrix; break;
                 default: return null;
             }
-            return new StoredCredential
+            StoredCredential credential = Convert.ToInt32(row["Credtype"]) != 3 ? new StoredCredential() : new StoredSnmpV3Credential
             {
-                Id = Convert.ToInt32(row["CredID"]), Family = family, Type = type, DisplayName = row["Credname"].ToString(), Username = row["Username"].ToString(),
-                Password = MyStrings.StringToSecureString(row["Password"] as string ?? string.Empty)
+                PrivacyPassword = MyStrings.StringToSecureString(row["Password2"] as string ?? string.Empty), Context = row["Context"] as string ?? string.Empty,
+                AuthenticationDigest = (SnmpSharpNet.AuthenticationDigests)Convert.ToInt32(row["AuthenticationDigest"]), PrivacyProtocol = (SnmpSharpNet.PrivacyProtocols)Convert.ToInt32(row["PrivacyProtocol"])
             };
+            credential.Id = Convert.ToInt32(row["CredID"]);
+            credential.Family = family;
+            credential.Type = type;
+            credential.DisplayName = row["Credname"].ToString();
+            credential.Username = row["Username"].ToString();
+            credential.Password = MyStrings.StringToSecureString(row["Password"] as string ?? string.Empty);
+            return credential;
         }
 
         private static void Add(Dictionary<string, List<ICredential>> credentials, string key, ICredential credential)

@@ -137,7 +137,7 @@ namespace PrineMex.Utilities.Data
         }
 
         /// <summary>The first run of a schedule at or after <paramref name="now"/>, as the web console works it out when the schedule is saved.</summary>
-        private static DateTime NextExecution(DateTime start, string mode, long interval, int weekDays, int monthDays, DateTime now)
+        internal static DateTime NextExecution(DateTime start, string mode, long interval, int weekDays, int monthDays, DateTime now)
         {
             if (start >= now && mode == "Interval") return start;
             if (mode == "Interval") return start.AddTicks((now - start).Ticks / interval * interval + ((now - start).Ticks % interval == 0 ? 0 : interval));
