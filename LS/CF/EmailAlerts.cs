@@ -39,7 +39,7 @@ namespace LS.CF
                 DB.NewDBParameter("@server", servername));
         }
 
-        /// <summary>The mail options' actions: savealertsetting and savereportsetting switch the event alerts or the report mails of a server on (state=true) or off.</summary>
+        /// <summary>The mail options' actions: savealertsetting and savereportsetting switch the event alerts or the report mails of a server on (state=1, as the page's check boxes post it) or off.</summary>
         public static void SaveSetting(string action)
         {
             HttpRequest request = ConfigActions.Request;
@@ -48,7 +48,7 @@ namespace LS.CF
             {
                 MailConfig(request["scanserver"] ?? "");
                 DB.ExecuteNonQuery("UPDATE tsysMailConfig SET " + column + " = @state WHERE ServerName = @server",
-                    DB.NewDBParameter("@state", request["state"] == "true"), DB.NewDBParameter("@server", request["scanserver"] ?? ""));
+                    DB.NewDBParameter("@state", request["state"] == "1"), DB.NewDBParameter("@server", request["scanserver"] ?? ""));
                 return new JsReturnObject();
             });
         }

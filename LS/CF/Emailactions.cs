@@ -91,6 +91,8 @@ namespace LS.CF
                     ConfigActions.Answer(() => ConfigActions.Delete("tsyseventalertsDetails", "DetailID", request.Form["row_id"]));
                     break;
                 case "edittsysreports":
+                case "SELECTedittsysreports":
+                case "CHKedittsysreports":
                     ConfigActions.Answer(() => EditReport(request.Form));
                     break;
                 case "setsendnow":
@@ -256,17 +258,24 @@ namespace LS.CF
             return ConfigActions.Update("tsyseventalertsDetails", column, value, "DetailID", form["row_id"]);
         }
 
-        /// <summary>A mailed report's setting changed in its row: the alert type, e-mail group, export type, overwrite or date format.</summary>
+        /// <summary>
+        /// A mailed report's settings changed in its row: the alert type, e-mail group, export type, overwrite or date format.
+        /// A list or check box changed in the row posts the row's alert and export type with it (their cells' axis), so each
+        /// setting posted is saved.
+        /// </summary>
         private static JsReturnObject EditReport(System.Collections.Specialized.NameValueCollection form)
         {
             string[] columns = { "AlertType", "Mailgroup", "ExportType", "Overwrite", "DateFormat" };
-            string column = columns.FirstOrDefault(c => form[c] != null);
-            if (column == null) return ConfigActions.Failed("Nothing to change.");
-            object value = form[column];
-            if (column == "AlertType" || column == "Overwrite") value = form[column] == "true" || form[column] == "1" || form[column] == "on";
-            // the page's list posts a format's number and selects the row's format by its text
-            if (column == "DateFormat") value = User.Current().AcceptedDateFormats.TryGetValue(int.TryParse(form[column], out int format) ? format : 0, out string text) ? text : form[column];
-            return ConfigActions.Update("tsysreports", column, value, "Reportquery", form["row_id"] ?? form["Reportquery"]);
+            JsReturnObject answer = ConfigActions.Failed("Nothing to change.");
+            foreach (string column in columns.Where(c => form[c] != null))
+            {
+                object value = form[column];
+                if (column == "AlertType" || column == "Overwrite") value = form[column] == "true" || form[column] == "1" || form[column] == "on";
+                // the page's list posts a format's number and selects the row's format by its text
+                if (column == "DateFormat") value = User.Current().AcceptedDateFormats.TryGetValue(int.TryParse(form[column], out int format) ? format : 0, out string text) ? text : form[column];
+                answer = ConfigActions.Update("tsysreports", column, value, "Reportquery", form["row_id"] ?? form["Reportquery"]);
+            }
+            return answer;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using Xunit;
 
@@ -86,11 +87,10 @@ namespace Tests.Web
                     Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getreportqueries"));
                     Sql.Execute(site.Database, "UPDATE tsysreports SET ExportError = 'Disk full' WHERE Reportquery = 'web50g10mailed'");
                     Assert.Contains("[\"web50g10mailed\",\"Disk full\"]", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getexportreporterrors"));
-                    // Export now (setsendnow) and the date format that the row's list posts by its number, as the scanning service's report mailing reads them
+                    // a list changed in the row (here its date format, posted by number) posts the row's alert and export type with it; Export now (setsendnow)
+                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=SELECTedittsysreports", "row_id", "web50g10mailed", "AlertType", "true", "ExportType", "2", "DateFormat", "3");
                     G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=setsendnow&id=web50g10mailed");
-                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=edittsysreports", "row_id", "web50g10mailed", "DateFormat", "3");
-                    Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendNow FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
-                    Assert.Equal("yyyy-MM-dd", Sql.Scalar(site.Database, "SELECT DateFormat FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
+                    Assert.Equal(new object[] { true, 2, "yyyy-MM-dd", true }, new[] { "AlertType", "ExportType", "DateFormat", "SendNow" }.Select(c => Sql.Scalar(site.Database, "SELECT " + c + " FROM tsysreports WHERE Reportquery = 'web50g10mailed'")));
                     Sql.Execute(site.Database, "UPDATE tsysreports SET SendNow = 0");
                     G11DashboardTests.Post(client, "configuration/Emailalerts/ServerMailOptions.aspx?servername=" + Uri.EscapeDataString(Environment.MachineName) + "&mailnow=true");
                     Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendNow FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
@@ -112,7 +112,7 @@ namespace Tests.Web
                 string options = "configuration/Emailalerts/ServerMailOptions.aspx?servername=" + Uri.EscapeDataString(Environment.MachineName) + "&action=";
                 Assert.Contains("\"Emsg\":\"Fill in the mail server.\"", G11DashboardTests.Post(client, options + "savemailconfig", "Protocol", "1", "SMTPserver", "", "SMTPport", "25"));
                 Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, options + "savemailconfig", "Protocol", "1", "SMTPserver", "mail.g10.test", "SMTPport", "587", "SMTPFROM", "lan@g10.test", "SMTPSSL", "1"));
-                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, options + "savealertsetting&state=true", "scanserver", Environment.MachineName));
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, options + "savealertsetting&state=1", "scanserver", Environment.MachineName));
                 Assert.Equal(587, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT SMTPport FROM tsysMailConfig WHERE ServerName = @p0", Environment.MachineName)));
                 Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendEventAlerts FROM tsysMailConfig WHERE ServerName = @p0", Environment.MachineName));
                 string page = G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx");
