@@ -172,6 +172,10 @@ namespace PrineMex
             services.AddSingleton<PrineMex.IBL.Citrix.ICitrixManager, PrineMex.BL.Citrix.CitrixManager>();
             services.AddSingleton<PrineMex.Utilities.Citrix.ICitrixClient, PrineMex.Utilities.Citrix.CitrixClient>();
             services.AddSingleton<ICitrixScanning, CitrixScanning>();
+            // svc-mail (helpdesk mail)
+            services.AddSingleton<PrineMex.IDL.Helpdesk.IEmailAccountRepository, PrineMex.DL.Helpdesk.EmailAccountRepository>();
+            services.AddSingleton<PrineMex.BL.Mailing.MailProcessing>();
+            services.AddSingleton<MailProcessingJob>();
             // svc-start
             services.AddSingleton<IEchoRelayConfigManager>(provider => provider.GetRequiredService<EchoRelayConfigManager>());
             services.AddSingleton<RelayJob>();

@@ -54,6 +54,9 @@ CREATE TABLE htblsource (
 GO
 INSERT INTO htblsource (name, icon) VALUES ('Web', 'world.png')
 GO
+-- source 2 (which the web console offers to no one) is the e-mail that the scanning service makes tickets of
+INSERT INTO htblsource (name, icon) VALUES ('E-mail', 'email.png')
+GO
 CREATE TABLE htblcustomfields (
     fieldid int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     name nvarchar(250) NOT NULL,

@@ -117,7 +117,7 @@ ALTER TABLE htblhdsetup ADD footer nvarchar(max) NOT NULL DEFAULT ''
 GO
 ALTER TABLE htblhdsetup ADD footertype int NOT NULL DEFAULT 0
 GO
-ALTER TABLE htblhdsetup ADD addnewclient bit NOT NULL DEFAULT 1
+ALTER TABLE htblhdsetup ADD addnewclient int NOT NULL DEFAULT 1
 GO
 ALTER TABLE htblhdsetup ADD cannotaddclient bit NOT NULL DEFAULT 0
 GO

@@ -172,12 +172,19 @@ namespace LS.CF
                 case "testemailaccounts":
                     ConfigActions.Answer(() =>
                     {
+                        // a row as the page's script reads it: the account, its state (1 tried, 2 no scanning server sends and receives mail, 4 not
+                        // tried yet), its name, the incoming and outgoing error ("" none, "-1" no such server), when it was tried, whether each error is Gmail's
                         var answer = new JsReturnObject();
-                        foreach (DataRow account in DB.ExecuteDataset("SELECT accountid, displayname, laststatus, lasttried FROM htblemailaccounts ORDER BY displayname").Rows)
+                        bool mailServer = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tsysASServers WHERE Mailserver = 1")) > 0;
+                        foreach (DataRow account in DB.ExecuteDataset("SELECT * FROM htblemailaccounts ORDER BY displayname").Rows)
                         {
                             string[] status = (account["laststatus"].ToString() + "|").Split('|');
-                            answer.AddedRows.Add(new object[] { account["accountid"], HttpUtility.HtmlEncode(account["displayname"]), HttpUtility.HtmlEncode(status[0]),
-                                HttpUtility.HtmlEncode(status[1]), account["lasttried"] == DBNull.Value ? "-1" : Convert.ToDateTime(account["lasttried"]).ToString("yyyy-MM-dd HH:mm:ss") });
+                            string incoming = (bool)account["noincoming"] ? "-1" : status[0], outgoing = (bool)account["nooutgoing"] ? "-1" : status[1];
+                            Func<string, string, string> gmail = (error, server) => (error != "" && error != "-1" && server.Contains("gmail")).ToString().ToLower();
+                            answer.AddedRows.Add(new object[] { account["accountid"], !mailServer ? "2" : account["lasttried"] == DBNull.Value ? "4" : "1",
+                                HttpUtility.HtmlEncode(account["displayname"]), "", HttpUtility.HtmlEncode(incoming), HttpUtility.HtmlEncode(outgoing),
+                                account["lasttried"] == DBNull.Value ? "" : Convert.ToDateTime(account["lasttried"]).ToString("yyyy-MM-dd HH:mm:ss"),
+                                gmail(incoming, account["incomingmailserver"].ToString()), gmail(outgoing, account["SMTPserver"].ToString()) });
                         }
                         return answer;
                     });
@@ -372,16 +379,16 @@ namespace LS.CF
             return new JsReturnObject();
         }
 
-        /// <summary>Connects to an account's incoming and outgoing mail servers and keeps what they answered (laststatus: incoming|outgoing).</summary>
+        /// <summary>Connects to an account's incoming and outgoing mail servers and keeps why one failed (laststatus: incoming|outgoing, empty where none did).</summary>
         private static void Test(DataRow account)
         {
-            string incoming = (bool)account["noincoming"] ? "Not used" : Connect(account["incomingmailserver"].ToString(), Convert.ToInt32(account["serverport"]));
-            string outgoing = (bool)account["nooutgoing"] ? "Not used" : Connect(account["SMTPserver"].ToString(), Convert.ToInt32(account["SMTPport"]));
+            string incoming = (bool)account["noincoming"] ? "" : Connect(account["incomingmailserver"].ToString(), Convert.ToInt32(account["serverport"]));
+            string outgoing = (bool)account["nooutgoing"] ? "" : Connect(account["SMTPserver"].ToString(), Convert.ToInt32(account["SMTPport"]));
             DB.ExecuteNonQuery("UPDATE htblemailaccounts SET laststatus = @status, lasttried = GETDATE() WHERE accountid = @id",
                 DB.NewDBParameter("@status", incoming + "|" + outgoing), DB.NewDBParameter("@id", account["accountid"]));
         }
 
-        /// <summary>The greeting of a mail server (POP3, IMAP and SMTP servers greet first), or why none came.</summary>
+        /// <summary>Empty where a mail server greets (POP3, IMAP and SMTP servers greet first), else why it didn't.</summary>
         private static string Connect(string server, int port)
         {
             if (server == "") return "No server";
@@ -394,7 +401,7 @@ namespace LS.CF
                     using (var reader = new StreamReader(client.GetStream()))
                     {
                         string greeting = reader.ReadLine() ?? "";
-                        return greeting.StartsWith("220") || greeting.StartsWith("+OK") || greeting.StartsWith("* OK") ? "OK: " + greeting : "Unexpected answer: " + greeting;
+                        return greeting.StartsWith("220") || greeting.StartsWith("+OK") || greeting.StartsWith("* OK") ? "" : "Unexpected answer: " + greeting;
                     }
                 }
             }

@@ -1,17 +1,24 @@
 using System;
+using PrineMex.BL.Mailing;
 using PrineMex.Utilities.Jobs;
 
 namespace PrineMex.Jobs
 {
     /// <summary>
-    /// Named by ServiceStart.GetJobs; no file shows its work, so it is declared only and not
-    /// registered (GetService returns null for it and the job runner skips it).
+    /// Every minute, and at start, reads the helpdesk's mail accounts into tickets and notes
+    /// (MailProcessing.ProcessMailboxes).
     /// </summary>
-    public abstract class MailProcessingJob : JobDefinition
+    public class MailProcessingJob : JobDefinition
     {
-        protected MailProcessingJob(TimeSpan interval)
-            : base(interval)
+        private readonly MailProcessing mailProcessing;
+
+        public MailProcessingJob(MailProcessing mailProcessing)
+            : base(TimeSpan.FromMinutes(1))
         {
+            this.mailProcessing = mailProcessing ?? throw new ArgumentNullException(nameof(mailProcessing));
+            this.TriggerOnStartup = true;
         }
+
+        public override void Execute(JobExecutionResultEventArgs e) => this.mailProcessing.ProcessMailboxes();
     }
 }

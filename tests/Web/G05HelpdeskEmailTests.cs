@@ -222,7 +222,8 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "testEmailSettings");
                 string answer = G12Client.Post(client, Actions + "testemailaccounts");
                 string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Test'"));
-                Assert.Contains("[" + account + ",\"G05 Test\",\"Connection refused\",\"OK: 220 ", answer);
+                // as the page's script reads it: tried (or no mail server chosen), the incoming error, no outgoing error
+                Assert.Matches("\\[" + account + ",\"[12]\",\"G05 Test\",\"\",\"Connection refused\",\"\",\"20", answer);
             }
             finally
             {
