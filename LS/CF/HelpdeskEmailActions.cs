@@ -195,7 +195,7 @@ namespace LS.CF
         /// <summary>
         /// Adds an account (id 0) or changes one from its dialog: the edit dialog's fields end in 2 and its authentication,
         /// user, password and protocol fields are numbered 3 (incoming) and 4 (outgoing); the add dialog's in nothing and 2.
-        /// A password left empty on an edit keeps the one stored.
+        /// A password left empty on an edit, or as the edit form shows a stored one (*****), keeps the one stored.
         /// </summary>
         private static JsReturnObject SaveAccount(int id, NameValueCollection form, string edit)
         {
@@ -223,7 +223,7 @@ namespace LS.CF
             };
             foreach (var secret in new[] { new[] { "passwordincoming", "password" + incoming }, new[] { "passwordoutgoing", "password" + outgoing },
                 new[] { "ClientSecretIncoming", "clientSecretIncoming" }, new[] { "ClientSecretOutgoing", "clientSecretOutgoing" } })
-                if (id == 0 || !string.IsNullOrEmpty(form[secret[1]])) values[secret[0]] = form[secret[1]] ?? "";
+                if (id == 0 || !string.IsNullOrEmpty(form[secret[1]]) && form[secret[1]] != "*****") values[secret[0]] = form[secret[1]] ?? "";
             IDbDataParameter[] parameters = values.Select(v => DB.NewDBParameter("@" + v.Key, v.Value)).ToArray();
             if (id == 0)
             {
@@ -242,7 +242,12 @@ namespace LS.CF
                     DB.ExecuteNonQuery("INSERT INTO htblemailaccountaliases (accountid, displayname, email) VALUES (@id, @name, @email)", DB.NewDBParameter("@id", id),
                         DB.NewDBParameter("@name", (form["aliasemailname" + alias] ?? "").Trim()), DB.NewDBParameter("@email", email));
             }
-            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+            // an edited account's row takes its name; a new one the cells of the page's table between its first and last (which the table's script adds)
+            if (edit != "") return ConfigActions.Row(HttpUtility.HtmlEncode(name));
+            string spinner = "<img src=\"" + General.PathPrefix() + "img/spinnerSmall.gif\" width=\"16\" height=\"16\"/>";
+            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name), spinner, spinner, spinner, "",
+                "<a href=\"#\" class=\"editemailaccount\" rel=\"" + id + "\"><img alt=\"\" src=\"" + General.PathPrefix() + "images/edit.png\" width=\"16\" height=\"16\"/></a>",
+                "<a href=\"#\" class=\"alteritemlanguages\" data-type=\"emailaccount\" data-id=\"" + id + "\"><img alt=\"lang\" src=\"" + General.PathPrefix() + "images/translate.png\" width=\"16\" height=\"16\"/></a>");
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace LS.WS
             hasherror = false;
             // an account that logs in to its mail server with a user and password rather than through Microsoft Graph
             BasicAuthenticationConfigured = Convert.ToInt32(DB.ExecuteScalar(@"SELECT COUNT(*) FROM htblemailaccounts
-                WHERE (noincoming = 0 AND protocol <> 3 AND passwordincoming <> '') OR (nooutgoing = 0 AND protocoloutgoing <> 2 AND passwordoutgoing <> '')")) > 0;
+                WHERE (noincoming = 0 AND protocol <> 4 AND passwordincoming <> '') OR (nooutgoing = 0 AND protocoloutgoing <> 3 AND passwordoutgoing <> '')")) > 0;
         }
 
         private static void Links(Dictionary<int, EmailTemplate> templates, string table, string column, Func<EmailTemplate, List<int>> list)

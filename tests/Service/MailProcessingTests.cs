@@ -273,10 +273,10 @@ service pop3-login {{
         }
 
         /// <summary>
-        /// The settings' rules: a filtered subject and an unknown ticket id (rejectunknownid) are
-        /// ignored, an attachment that a filter names is not kept, an unknown sender is added from
-        /// an accepted domain (addnewclient 3) and refused from any other; what is ignored or
-        /// refused goes to the ignored folder.
+        /// The settings' rules: a filtered subject or sender and an unknown ticket id
+        /// (rejectunknownid) are ignored, an attachment that a filter names is not kept, an unknown
+        /// sender is added from an accepted domain (addnewclient 3), unless filtered, and refused
+        /// from any other; what is ignored or refused goes to the ignored folder.
         /// </summary>
         [Fact]
         public void TheIncomingMailRulesIgnoreRefuseOrAddAsSet()
@@ -284,18 +284,19 @@ service pop3-login {{
             using (ServiceProvider provider = Start(2))
             {
                 DB.Instance.ExecuteNonQuery("UPDATE htblhdsetup SET rejectunknownid = 1, addnewclient = 3, accepteddomains = 'corp.example, partner.example'");
-                DB.Instance.ExecuteNonQuery("INSERT INTO htblemailfilters (type, filter) VALUES (1, '^Out of office'), (2, '\\.exe$')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO htblemailfilters (type, filter) VALUES (1, '^Out of office'), (2, '\\.exe$'), (4, '^noreply@')");
                 server.Deliver(Mail("jane@corp.example", "Out of office until Monday", "Away."));
                 server.Deliver(Mail("jane@corp.example", "[HD Ticket #42] Old issue", "Still broken."));
                 server.Deliver(Mail("Bob <bob@partner.example>", "VPN down", "No VPN.", "setup.exe"));
                 server.Deliver(Mail("eve@elsewhere.example", "Cheap pills", "Buy."));
+                server.Deliver(Mail("noreply@partner.example", "Your invoice", "Paid."));
 
                 Run(provider);
 
                 Assert.Equal("VPN down|Bob|bob@partner.example|0", string.Join("|", Rows("SELECT subject, name, email, (SELECT COUNT(*) FROM htblattachements) AS files " +
                     "FROM htblticket INNER JOIN htblusers ON htblusers.userid = fromuserid").Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray))));
-                Assert.Equal(new[] { "Cheap pills", "Out of office until Monday", "[HD Ticket #42] Old issue" }, server.Subjects("Ignored").OrderBy(s => s, StringComparer.Ordinal));
-                Assert.Equal(0, Convert.ToInt32(DB.Instance.ExecuteScalar("SELECT COUNT(*) FROM htblusers WHERE email = 'eve@elsewhere.example'")));
+                Assert.Equal(new[] { "Cheap pills", "Out of office until Monday", "Your invoice", "[HD Ticket #42] Old issue" }, server.Subjects("Ignored").OrderBy(s => s, StringComparer.Ordinal));
+                Assert.Equal(0, Convert.ToInt32(DB.Instance.ExecuteScalar("SELECT COUNT(*) FROM htblusers WHERE email IN ('eve@elsewhere.example', 'noreply@partner.example')")));
             }
         }
 

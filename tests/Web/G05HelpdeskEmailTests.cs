@@ -37,10 +37,11 @@ namespace Tests.Web
                 Assert.Contains("value=\"support@example.org\"", client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result);
 
                 G12Client.Post(client, Actions + "editemailaccount&id=" + account, "__VIEWSTATE", "", "displayname2", "G05 Service desk", "address2", "desk@example.org",
-                    "mailserver2", "imap.example.org", "protocol3", "1", "password3", "");
+                    "mailserver2", "imap.example.org", "protocol3", "1", "password3", "*****");
                 string form = client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result;
                 Assert.Contains("value=\"G05 Service desk\"", form);
                 Assert.Contains("value=\"imap.example.org\"", form);
+                Assert.Contains("<option value=\"1\" selected=\"selected\">POP3", form);
                 Assert.Equal("secret", Convert.ToString(Sql.Scalar(site.Database, "SELECT passwordincoming FROM htblemailaccounts WHERE accountid = @p0", account)));
                 Assert.Contains("G05 Service desk", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
 

@@ -70,7 +70,13 @@ namespace ASP
         private void __Render__control1(HtmlTextWriter __w, Control parameterContainer)
         {
             int form;
-            if (!IsPostBack && FormActions.TryGetValue(Request["action"] ?? "", out form)) parameterContainer.Controls[form].RenderControl(__w);
+            if (IsPostBack || !FormActions.TryGetValue(Request["action"] ?? "", out form)) return;
+            parameterContainer.Controls[form].RenderControl(__w);
+            // the account dialogs' tabs (general, incoming, outgoing: #emailacctabN and the .emailacctabdiv that names it), which no script of the first commit switches
+            if (form <= 1)
+                __w.Write(@"<script type=""text/javascript"">$('#selectserverd > div[id^=emailacctab]').click(function (e) { e.preventDefault();
+    $('#selectserverd > div[id^=emailacctab]').attr('class', 'unselectedtab'); $(this).attr('class', 'selectedtab');
+    $('.emailacctabdiv').css({ position: 'absolute', left: '-9999px' }); $('.emailacctabdiv[rel=' + this.id + ']').css({ position: 'static', left: 'auto' }); });</script>");
         }
     }
 }

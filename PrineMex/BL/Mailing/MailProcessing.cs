@@ -4,7 +4,7 @@
  * POP3 (its mails are deleted from the server once read) or IMAP (its inbox folders; a handled mail
  * is moved to the archive folder, an ignored one to the ignored folder, and deleted where that
  * folder is empty). Each mail, under the helpdesk's e-mail settings (htblhdsetup, htblemailfilters):
- * a subject that a subject filter matches is ignored; a subject holding "<emailprefix> Ticket #<id>"
+ * one whose subject, content or sender a filter of that kind matches is ignored; a subject holding "<emailprefix> Ticket #<id>"
  * of a ticket adds the mail as a public note of the user to that ticket, of an unknown ticket it is
  * ignored where rejectunknownid is set; any other mail makes a new ticket (source 2, e-mail: the
  * web console offers sources 2 and 3 to no one) with the mail as its first note. The sender is the
@@ -154,7 +154,7 @@ namespace PrineMex.BL.Mailing
         {
             string subject = message.Subject ?? string.Empty;
             MailboxAddress sender = message.From.Mailboxes.FirstOrDefault();
-            if (sender == null || Filtered(filters, 1, subject))
+            if (sender == null || Filtered(filters, 1, subject) || Filtered(filters, 3, message.TextBody ?? message.HtmlBody ?? string.Empty) || Filtered(filters, 4, sender.Address))
             {
                 Logger.Info("Helpdesk mail ignored: " + subject);
                 return false;
@@ -213,7 +213,7 @@ namespace PrineMex.BL.Mailing
         }
 
         /// <summary>
-        /// Whether a filter of the type (1 subject, 2 attachment name), a regular expression, matches the text.
+        /// Whether a filter of the type (1 subject, 2 attachment name, 3 content, 4 sender), a regular expression, matches the text.
         /// </summary>
         private static bool Filtered(DataTable filters, int type, string text)
         {
