@@ -7,11 +7,11 @@ CREATE TABLE tblSqlLicenseTypes (
 GO
 INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (1, 'Per server')
 GO
-INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (2, 'Server + CAL')
+INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (2, 'Per processor')
 GO
-INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (3, 'Per processor')
+INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (3, 'Per core')
 GO
-INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (4, 'Per core')
+INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (4, 'Server + CAL')
 GO
 INSERT INTO tblSqlLicenseTypes (LicenseType, LicenseTypeName) VALUES (5, 'Terminal')
 GO
@@ -153,10 +153,12 @@ LEFT JOIN (SELECT sqlLicenseID, SUM(inuse) AS inuse FROM web50softwarelicenseuse
 LEFT JOIN (SELECT sqlLicenseID, SUM(Nrlicenses) AS nrlicenses FROM tblSqlLicenseSubOrders GROUP BY sqlLicenseID) o ON o.sqlLicenseID = l.LicenseID
 ORDER BY l.LicenseID, u.softwareName')
 GO
--- SQL Server licenses by type: the servers a license covers against its server orders, and its terms (NrOfTerms) against its other orders.
+-- SQL Server licenses by type: the servers a license covers against its server orders, and its terms (NrOfTerms a server, or in all where
+-- the servers share their CALs) against its other orders.
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50SQLlicenses', 'SELECT l.LicenseType AS TypeID, l.LicenseID, l.Name AS license, s.Name, s.AssetName, l.PricePerServer, l.PricePerTerm, l.LicenseOwner, l.LicenseContact,
   c.servers AS nrofservers, c.servers AS ServersInUse, o.servers AS ServersPurchased, COALESCE(c.servers, 0) - COALESCE(o.servers, 0) AS ServersMissing,
-  l.NrOfTerms AS InUse, o.terms AS Purchased, l.NrOfTerms - COALESCE(o.terms, 0) AS Missing
+  CASE WHEN l.SharedCAL = 1 THEN l.NrOfTerms ELSE l.NrOfTerms * COALESCE(c.servers, 0) END AS InUse, o.terms AS Purchased,
+  CASE WHEN l.SharedCAL = 1 THEN l.NrOfTerms ELSE l.NrOfTerms * COALESCE(c.servers, 0) END - COALESCE(o.terms, 0) AS Missing
 FROM tblSqlLicenses l LEFT JOIN tblSqlLicensesServer s ON s.sqllicenseID = l.LicenseID
 LEFT JOIN (SELECT sqllicenseID, COUNT(SubServerID) AS servers FROM tblSqlLicensesServer GROUP BY sqllicenseID) c ON c.sqllicenseID = l.LicenseID
 LEFT JOIN (SELECT sqllicenseID, SUM(CASE WHEN serverOrder = 1 THEN Nrlicenses ELSE 0 END) AS servers, SUM(CASE WHEN serverOrder = 1 THEN 0 ELSE Nrlicenses END) AS terms FROM tblSqlLicenseOrders GROUP BY sqllicenseID) o ON o.sqllicenseID = l.LicenseID

@@ -65,6 +65,8 @@ namespace LS.CF
                 ConfigActions.Answer(() => AddSqlServers(int.Parse(id), JsonConvert.DeserializeObject<string[][]>(request.Form["selected"] ?? "[]") ?? new string[0][]));
             else if (action == "addsoftware" && isPostBack)
                 ConfigActions.Answer(() => AddSoftware(int.Parse(id), JsonConvert.DeserializeObject<string[][]>(request.Form["selected"] ?? "[]") ?? new string[0][]));
+            else if (action == "addnewsoftlicense" && request.Form["name"] != null)
+                ConfigActions.Answer(() => NewSoftware(request.Form["name"].Trim(), (request.Form["version"] ?? "").Trim()));
             else if (action == "addsqllicense" && isPostBack)
                 ConfigActions.Answer(() => AddSqlLicense((request.Form["selected"] ?? "").Trim()));
             else if (action == "addorder" && isPostBack)
@@ -167,6 +169,15 @@ namespace LS.CF
                 result.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name), DB.ExecuteScalar("SELECT MAX(LicenseSubID) FROM tblSqlLicensesSub WHERE sqlLicenseID = @id", DB.NewDBParameter("@id", id)), HttpUtility.HtmlEncode(version) });
             }
             return result;
+        }
+
+        /// <summary>addnewsoftlicense: software typed in (not scanned), answered as a row of the software picker, which keeps it
+        /// until its Add stores the chosen rows (addsoftware); the script shows the second cell as the version and matches the
+        /// third with the version search.</summary>
+        private static JsReturnObject NewSoftware(string name, string version)
+        {
+            if (name == "") return ConfigActions.Failed("Fill in a name.");
+            return ConfigActions.Row(HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(version), HttpUtility.HtmlEncode(version));
         }
 
         /// <summary>A SQL Server license group of the given name (per server until its type is chosen), answered as the list's new row.</summary>

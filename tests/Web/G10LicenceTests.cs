@@ -247,5 +247,63 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
         }
+
+        [Fact]
+        public void Software_typed_into_the_picker_is_answered_as_its_row_and_added_to_the_license()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType) VALUES ('G10 typed licence', 0)");
+            int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = 'G10 typed licence'"));
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string typed = "Software/licenses/LicenseActions.aspx?action=addnewsoftlicense";
+                    Assert.Contains("name=\"version\"", G11DashboardTests.Post(client, typed, "data", ""));
+                    Assert.StartsWith("{\"Error\":true,\"Emsg\":\"Fill in a name.\"", G11DashboardTests.Post(client, typed, "name", " ", "version", "1", "chksm", "0"));
+                    string answer = G11DashboardTests.Post(client, typed, "name", "G10 Typed & One", "version", "1.0", "chksm", "0");
+                    Assert.StartsWith("{\"Error\":false,", answer);
+                    Assert.Contains("\"AddedRows\":[[\"G10 Typed &amp; One\",\"1.0\",\"1.0\"]]", answer);
+                    G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx?action=addsoftware&id=" + license, "__VIEWSTATE", "",
+                        "selected", "[[\"G10 Typed & One\",\"1.0\"],[\"G10 Typed Two\",\"2.5\"]]");
+                    string tab = Get(client, "Software/licenses/LicenseActions.aspx?action=getsoftware&id=" + license);
+                    Assert.Contains("G10 Typed &amp; One", tab);
+                    Assert.Contains("G10 Typed Two", tab);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicensesSub WHERE sqlLicenseID = @p0", license);
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
+            }
+        }
+
+        [Fact]
+        public void Sql_licenses_show_under_the_columns_of_their_type_and_count_their_terms_a_server()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType, NrOfTerms, SharedCAL) VALUES ('G10 processors', 2, 4, 0), ('G10 cores', 3, 8, 0), ('G10 shared CALs', 4, 25, 1)");
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicensesServer (sqllicenseID, Name, AssetName) SELECT LicenseID, 'G10-TYPE\\A', 'G10-TYPE' FROM tblSqlLicenses WHERE Name IN ('G10 processors', 'G10 shared CALs')");
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicensesServer (sqllicenseID, Name, AssetName) SELECT LicenseID, 'G10-TYPE\\B', 'G10-TYPE' FROM tblSqlLicenses WHERE Name IN ('G10 processors', 'G10 shared CALs')");
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string page = Get(client, "Software/licenses/licensecalcSQL.aspx").Replace("\r", "");
+                    Func<int, string> table = type => page.Substring(page.IndexOf("id=\"typetable" + type + "\""));
+                    Assert.Matches("id=\"tabnr2\">\\s*<span>Per processor</span>", page);
+                    Assert.Matches("id=\"tabnr4\">\\s*<span>Server \\+ CAL</span>", page);
+                    // two servers of four processors each; 25 CALs that the servers share
+                    Assert.Contains("# Price/Processor", table(2).Substring(0, table(2).IndexOf("G10 processors")));
+                    Assert.Contains("nowrap\">8</td>", table(2).Substring(table(2).IndexOf("G10 processors"), 1500));
+                    Assert.Contains("# Price/Core", table(3).Substring(0, table(3).IndexOf("G10 cores")));
+                    Assert.Contains("# CALs In use", table(4).Substring(0, table(4).IndexOf("G10 shared CALs")));
+                    Assert.Contains("nowrap\">25</td>", table(4).Substring(table(4).IndexOf("G10 shared CALs")));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicensesServer WHERE AssetName = 'G10-TYPE'");
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE Name IN ('G10 processors', 'G10 cores', 'G10 shared CALs')");
+            }
+        }
     }
 }
