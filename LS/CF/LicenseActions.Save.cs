@@ -67,6 +67,8 @@ namespace LS.CF
                 ConfigActions.Answer(() => AddSoftware(int.Parse(id), JsonConvert.DeserializeObject<string[][]>(request.Form["selected"] ?? "[]") ?? new string[0][]));
             else if (action == "addnewsoftlicense" && request.Form["name"] != null)
                 ConfigActions.Answer(() => NewSoftware(request.Form["name"].Trim(), (request.Form["version"] ?? "").Trim()));
+            else if (action == "addnewos" && request.Form["addOS"] != null)
+                ConfigActions.Answer(() => NewSoftware(request.Form["addOS"].Trim(), ""));
             else if (action == "addsqllicense" && isPostBack)
                 ConfigActions.Answer(() => AddSqlLicense((request.Form["selected"] ?? "").Trim()));
             else if (action == "addorder" && isPostBack)
@@ -171,9 +173,9 @@ namespace LS.CF
             return result;
         }
 
-        /// <summary>addnewsoftlicense: software typed in (not scanned), answered as a row of the software picker, which keeps it
-        /// until its Add stores the chosen rows (addsoftware); the script shows the second cell as the version and matches the
-        /// third with the version search.</summary>
+        /// <summary>addnewsoftlicense, addnewos: software or an operating system typed in (not scanned), answered as a row of the
+        /// picker, which keeps it until its Add stores the chosen rows (addsoftware, addos); the software picker's script shows the
+        /// second cell as the version and matches the third with the version search.</summary>
         private static JsReturnObject NewSoftware(string name, string version)
         {
             if (name == "") return ConfigActions.Failed("Fill in a name.");

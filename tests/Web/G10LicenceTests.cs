@@ -263,6 +263,7 @@ namespace Tests.Web
                     string answer = G11DashboardTests.Post(client, typed, "name", "G10 Typed & One", "version", "1.0", "chksm", "0");
                     Assert.StartsWith("{\"Error\":false,", answer);
                     Assert.Contains("\"AddedRows\":[[\"G10 Typed &amp; One\",\"1.0\",\"1.0\"]]", answer);
+                    Assert.Contains("\"AddedRows\":[[\"G10 Typed OS\",", G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx?action=addnewos", "addOS", "G10 Typed OS"));
                     G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx?action=addsoftware&id=" + license, "__VIEWSTATE", "",
                         "selected", "[[\"G10 Typed & One\",\"1.0\"],[\"G10 Typed Two\",\"2.5\"]]");
                     string tab = Get(client, "Software/licenses/LicenseActions.aspx?action=getsoftware&id=" + license);
