@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Mail;
 using System.Text;
 using PrineMex.BL;
 using PrineMex.BL.Mailing;
@@ -93,8 +92,7 @@ namespace PrineMex.Jobs
             {
                 string members = Convert.ToString(db.ExecuteScalar(connection, "SELECT Members FROM tsysMailgroups WHERE Mailgroup = @group", db.NewDBParameter("@group", report["Mailgroup"])));
                 return type == 3 ? mailer.Send(connection, members, title, content, true)
-                    : mailer.Send(connection, members, title, "The report " + title + " (" + rows.Rows.Count + " rows) is attached.", false,
-                        new Attachment(new MemoryStream(Encoding.UTF8.GetBytes(content)), name + Extensions[type]));
+                    : mailer.Send(connection, members, title, "The report " + title + " (" + rows.Rows.Count + " rows) is attached.", false, name + Extensions[type], content);
             }
 
             Directory.CreateDirectory(ExportFolder);

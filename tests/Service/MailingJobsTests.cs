@@ -142,7 +142,7 @@ namespace Tests.Service
                 Assert.True(mailServer.Mails.TryTake(out string mail, 20000));
                 Assert.Contains("Subject: Mail test", mail);
                 Assert.Contains("name=Mail test.csv", mail.Replace("\"", string.Empty));
-                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("AssetName,Lastseen\r\nPC1,")).Substring(0, 24), mail.Replace("\r\n", string.Empty));
+                Assert.Contains("AssetName,Lastseen\nPC1,", mail.Replace("\r", string.Empty));
                 Assert.NotEqual(DBNull.Value, Scalar("SELECT LastAlert FROM tsysreports WHERE Reportquery = 'mailtest'"));
                 Assert.False(Convert.ToBoolean(Scalar("SELECT SendNow FROM tsysreports WHERE Reportquery = 'mailtest'")));
                 Assert.False(File.Exists(file));

@@ -1,8 +1,10 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Net;
-using System.Net.Mail;
+using System.Text;
+using MailKit.Net.Smtp;
+using MailKit.Security;
+using MimeKit;
 using PrineMex.Logging;
 using PrineMex.Utilities.Data;
 
@@ -37,27 +39,33 @@ namespace PrineMex.BL.Mailing
         }
 
         /// <summary>
-        /// Mails the text to the recipients (addresses apart by ; or ,), with the attachment if any, and
-        /// answers the error, null where the mail server took the mail. Only the SMTP protocol (1) sends.
+        /// Mails the text to the recipients (addresses apart by ; or ,), with the attachment if one is named,
+        /// and answers the error, null where the mail server took the mail. Only the SMTP protocol (1) sends;
+        /// SSL is STARTTLS, as the web console's test mail sends it.
         /// </summary>
-        public string Send(IDbConnection connection, string recipients, string subject, string body, bool html, Attachment attachment = null)
+        public string Send(IDbConnection connection, string recipients, string subject, string body, bool html, string attachmentName = null, string attachment = null)
         {
             string error = null;
             try
             {
-                using (var mail = new MailMessage { From = new MailAddress(config["SMTPFrom"].ToString(), config["SMTPFromDisplay"].ToString()), Subject = subject, Body = body, IsBodyHtml = html })
-                using (var client = new SmtpClient(config["SMTPserver"].ToString(), Convert.ToInt32(config["SMTPport"])) { EnableSsl = Flag("SMTPUseSSL"), Timeout = 30000 })
+                if (Convert.ToInt32(config["Protocol"]) != 1) throw new NotSupportedException("Only the SMTP protocol sends mails from this scanning server.");
+                var message = new MimeMessage { Subject = subject };
+                message.From.Add(new MailboxAddress(config["SMTPFromDisplay"].ToString(), config["SMTPFrom"].ToString()));
+                foreach (string address in (recipients ?? string.Empty).Split(';', ',').Select(a => a.Trim()).Where(a => a != string.Empty)) message.To.Add(MailboxAddress.Parse(address));
+                var builder = new BodyBuilder { TextBody = html ? null : body, HtmlBody = html ? body : null };
+                if (attachmentName != null) builder.Attachments.Add(attachmentName, Encoding.UTF8.GetBytes(attachment));
+                message.Body = builder.ToMessageBody();
+                using (var client = new SmtpClient { Timeout = 30000 })
                 {
-                    if (attachment != null) mail.Attachments.Add(attachment);
-                    if (Convert.ToInt32(config["Protocol"]) != 1) throw new NotSupportedException("Only the SMTP protocol sends mails from this scanning server.");
-                    foreach (string address in (recipients ?? string.Empty).Split(';', ',').Select(a => a.Trim()).Where(a => a != string.Empty)) mail.To.Add(address);
-                    if (Flag("SMTPAuthenticate")) client.Credentials = new NetworkCredential(config["SMTPUsername"].ToString(), config["SMTPPassword"].ToString());
-                    client.Send(mail);
+                    client.Connect(config["SMTPserver"].ToString(), Convert.ToInt32(config["SMTPport"]), Flag("SMTPUseSSL") ? SecureSocketOptions.StartTls : SecureSocketOptions.None);
+                    if (Flag("SMTPAuthenticate")) client.Authenticate(config["SMTPUsername"].ToString(), config["SMTPPassword"].ToString());
+                    client.Send(message);
+                    client.Disconnect(true);
                 }
             }
             catch (Exception ex)
             {
-                error = ex.InnerException != null ? ex.Message + " " + ex.InnerException.Message : ex.Message;
+                error = ex.Message;
                 Logger.Warn("Mail '" + subject + "' to " + recipients + " not sent: " + error);
             }
 
