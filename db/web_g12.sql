@@ -51,3 +51,14 @@ ALTER TABLE tsysAutoUpdateConfig ADD Installing bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysAutoUpdateConfig ADD TriggeredByUser bit NOT NULL DEFAULT 0
 GO
+-- a dynamic asset group's filters (configuration/Assetgroups' loadFilters): Compare is the filter type (above 18 a custom
+-- field, Custom1 is 19), Operator 1 = 2 <> 3 Like 4 Not Like 5 >= 6 <=; the group's members are the assets that match all
+CREATE TABLE tsysAssetGroupFilter (
+    FilterID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AssetGroupID int NOT NULL,
+    Compare int NOT NULL,
+    Operator int NOT NULL,
+    Comparevalue nvarchar(max) NOT NULL,
+    VersionCompareValue nvarchar(300) NULL
+)
+GO

@@ -105,4 +105,40 @@ public class main : System.Web.UI.MasterPage
 
         LS.User.Current().CheckRoleRedirect(LS.Enums.Permission.Viewer);
     }
+
+    /// <summary>
+    /// Writes the controls' ids as .NET 4 renders them (Predictable): without the master pages' own ids, so a box in the
+    /// content of nested masters is MainContent_MainContent_box, as the pages' scripts name it, where Mono puts the
+    /// masters' ids in front (ctl00_ctl00_MainContent_MainContent_box). The whole response passes, as the page writes
+    /// parts of it straight to the response.
+    /// </summary>
+    protected override void Render(HtmlTextWriter writer)
+    {
+        Response.Filter = new ClientIds(Response.Filter, Response.ContentEncoding);
+        base.Render(writer);
+    }
+
+    private sealed class ClientIds : System.IO.MemoryStream
+    {
+        private System.IO.Stream output;
+        private readonly System.Text.Encoding encoding;
+
+        public ClientIds(System.IO.Stream output, System.Text.Encoding encoding)
+        {
+            this.output = output;
+            this.encoding = encoding;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && output != null)
+            {
+                byte[] page = encoding.GetBytes(System.Text.RegularExpressions.Regex.Replace(encoding.GetString(ToArray()), @"\b(?:ctl00_)+", ""));
+                output.Write(page, 0, page.Length);
+                output.Close();
+                output = null;
+            }
+            base.Dispose(disposing);
+        }
+    }
 }

@@ -13,9 +13,10 @@ namespace LS.CF
     /// The asset groups page's actions: a static or dynamic group added (frmAddGroup, addDynamicGroup: the form
     /// posted back), renamed in its table (dynAssetGroupTbl) and deleted (delassetgroup, deldynassetgroup), and the IP
     /// locations (tsysIPLocations: their range kept as numbers, shown as addresses) listed (loadiplocations), added
-    /// (frmaddiprangelocation), edited (editIPLocation, by the range it had) and deleted (deliplocation).
+    /// (frmaddiprangelocation), edited (editIPLocation, by the range it had) and deleted (deliplocation), and a dynamic
+    /// group's filters (AssetgroupsActions.Filters.cs).
     /// </summary>
-    public static class AssetgroupsActions
+    public static partial class AssetgroupsActions
     {
         public static void Load(ref DataRow currentFilter, ref DataRow currentIPLocation, ref Dictionary<int, string> filterTypes, ref Dictionary<int, string> customNames,
             ref DataTable customFields, ref DataTable filters, ref DataTable ipLocations, ref DataTable assetTypes, ref DataTable oss, ref DataTable scanServers,
@@ -43,6 +44,7 @@ namespace LS.CF
                     {
                         int id = Convert.ToInt32(request.Form["groupID"]);
                         DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetGroupID = @id", DB.NewDBParameter("@id", id));
+                        DB.ExecuteNonQuery("DELETE FROM tsysAssetGroupFilter WHERE AssetGroupID = @id", DB.NewDBParameter("@id", id));
                         DB.ExecuteNonQuery("DELETE FROM tblAssetGroups WHERE AssetGroupID = @id AND Builtin = 0", DB.NewDBParameter("@id", id));
                         return new JsReturnObject();
                     });
@@ -65,6 +67,14 @@ namespace LS.CF
                     break;
                 case "frmaddiprangelocation":
                     if (postBack) ConfigActions.Answer(() => SaveIPLocation(null, null));
+                    break;
+                case "loadFilters":
+                case "addFilter":
+                case "editFilter":
+                case "delFilter":
+                case "getCustomType":
+                    Filters(ref currentFilter, ref filterTypes, ref customNames, ref customFields, ref filters, ref ipLocations, ref assetTypes, ref oss,
+                        ref scanServers, ref states, ref domainRoles, ref chassiss, postBack);
                     break;
                 case "deliplocation":
                     ConfigActions.Answer(() =>

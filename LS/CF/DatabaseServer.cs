@@ -70,6 +70,7 @@ namespace LS.CF
                 {
                     string text = ((TextBox)box).Text.Trim();
                     if (HttpContext.Current.Request.Form[box.UniqueID] == null || box.ID == "proxyPassword" && text == HiddenPassword) continue;
+                    if (text == "" && row[Column(box.ID)] == DBNull.Value) continue;   // shown empty (no value set) and left empty
                     Type type = row.Table.Columns[Column(box.ID)].DataType;
                     if (type == typeof(int) || type == typeof(long))
                     {

@@ -30,7 +30,7 @@ namespace Tests.Web
                     string page = client.GetStringAsync("hduser.aspx?uid=" + user).Result;
                     foreach (string value in new[] { "Hilda G01", "Prefers phone", "555-0101", "Office manager", "hilda@corp.example", "Hilda&#39;s printer" })
                         Assert.Contains(value, page);
-                    Assert.Contains("ctl00_", page);   // inside main.master
+                    Assert.Contains("id=\"master_Head\"", page);   // inside main.master
                 }
             }
             finally

@@ -46,7 +46,7 @@ namespace Tests.Web
 
                     string found = client.GetStringAsync("quicksearch.aspx?q=QSX").Result;
                     Assert.Contains("goto.aspx?s=" + asset + "&amp;t=1&amp;l=QSX-PRN2\" class=\"clicklink\"> <b>QSX</b>-PRN2", found);
-                    Assert.Contains("ctl00_", found);                                                                 // inside main.master
+                    Assert.Contains("id=\"master_Head\"", found);                                                                 // inside main.master
                     Assert.Contains("goto.aspx?s=CORP%5cqsxuser&t=4", Location(client, "quicksearch.aspx?q=qsxuser")); // one match: opened
                 }
             }

@@ -32,7 +32,7 @@ namespace Tests.Web
                     Assert.DoesNotContain("AddressInformation", page);   // a sub-tab named by the first of its value's names
                     Assert.Contains("id=\"useroptions\"", page);          // User/Navigation.aspx
                     Assert.Contains("id=\"deleteuser\"", page);
-                    Assert.Contains("ctl00_", page);                       // inside main.master
+                    Assert.Contains("id=\"master_Head\"", page);                       // inside main.master
                     Assert.Contains("id=\"saveUserChanges\"", client.GetStringAsync("user.aspx?upn=ursula@g01.example&edit=1").Result);
                     Assert.Contains("Missing username.", client.GetStringAsync("user.aspx").Result);
                 }

@@ -20,12 +20,14 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             try
             {
-                string page = client.GetStringAsync("configuration/DatabaseServer/Default.aspx").Result;
+                // the navigation's link, then the page's own relative request for the sizes
+                string folder = client.GetAsync("Configuration/DatabaseOptions").Result.Headers.Location.OriginalString;
+                string page = client.GetStringAsync(folder).Result;
                 Assert.Contains("<div id=\"navigationLeft\">", page);
                 Assert.Contains("<td>SQL Compact: data/ralvorix.sdf</td>", page);
                 Assert.Contains("options.aspx?action=getsizes", page);
 
-                string sizes = client.GetStringAsync("configuration/DatabaseOptions/Options.aspx?action=getsizes").Result;
+                string sizes = client.GetStringAsync(folder + "options.aspx?action=getsizes").Result;
                 Assert.Matches(@"<td>tsysConfig</td>\s*<td>1</td>", sizes);
 
                 G12Client.Post(client, "configuration/DatabaseOptions/Options.aspx?description=Shrink database log&action=shrinkLog", "shrink", "false");
