@@ -244,7 +244,7 @@ CREATE TABLE tsysIPScanRanges (
     ScanNow bit NOT NULL DEFAULT 0,
     LastScanned datetime NULL,
     Recurring bit NOT NULL DEFAULT 0,
-    WaitTime int NOT NULL DEFAULT 0,
+    WaitTime int NOT NULL DEFAULT 1,
     Minutes bit NOT NULL DEFAULT 0,
     Day1 bit NOT NULL DEFAULT 0,
     Day1Time datetime NULL,

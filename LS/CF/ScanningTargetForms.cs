@@ -113,7 +113,7 @@ namespace LS.CF
         /// </summary>
         private static List<object> Schedule(bool recurring, int waitTime, bool minutes)
         {
-            var columns = new List<object> { "Recurring", recurring, "WaitTime", recurring ? waitTime : 0, "Minutes", minutes };
+            var columns = new List<object> { "Recurring", recurring, "WaitTime", waitTime, "Minutes", minutes };
             for (int day = 1; day <= 7; day++)
             {
                 DateTime time;

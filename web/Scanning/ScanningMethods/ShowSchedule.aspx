@@ -129,7 +129,17 @@
         } else {%>
             <tr><td>Scheduled Scan</td></tr>
             <%
-                if (Request["startDate"] == null && Request["endDate"] == null)
+                // an IP range's (type=IPrange): its days (Day1 Monday to Day7 Sunday) with their times, or its recurrence
+                if (SchedInformation != null && SchedInformation["Recurring"].ToString() == "True")
+                {
+                    %><tr><td>Recurring every <%= HttpUtility.HtmlEncode(SchedInformation["WaitTime"]) + (SchedInformation["Minutes"].ToString() == "True" ? " Minutes" : " Hours") %></td></tr><%
+                } else if (SchedInformation != null && Enumerable.Range(1, 7).Any(day => SchedInformation["Day" + day].ToString() == "True"))
+                {
+                    foreach (int day in Enumerable.Range(1, 7).Where(day => SchedInformation["Day" + day].ToString() == "True"))
+                    {
+                        %><tr><td class="scheduleDay"><%= HttpUtility.HtmlEncode(Enum.GetName(typeof(LS.Enums.DaysOfWeek), day % 7)) %> :</td><td> <%= HttpUtility.HtmlEncode(Convert.ToDateTime(SchedInformation["Day" + day + "Time"]).ToString("HH:mm")) %></td></tr><%
+                    }
+                } else if (Request["startDate"] == null && Request["endDate"] == null)
                 {
                     %><tr><td>No Scan Options</td></tr><%
                 } else if (Request["startDate"] != null && Request["endDate"] != null)
@@ -149,7 +159,8 @@
 
 <script type="text/javascript">
     $('.time').LSTimePicker();
-    var currentQueryArgs = window.frameElement.getAttribute("src");
+    // in a frame, or loaded into the targets list
+    var currentQueryArgs = window.frameElement ? window.frameElement.getAttribute("src") : "";
     if (currentQueryArgs.indexOf("ScanType=0") == -1) {
         $('.scheduleDay').css('width', '90px');
     }
