@@ -122,7 +122,7 @@ CREATE TABLE tsysOIDTargetTypes (
     Icon nvarchar(100) NOT NULL
 )
 GO
-INSERT INTO tsysOIDTargetTypes (TargetTypeID, TargetType, Icon) VALUES (1, 'Asset', 'asset16.png'), (2, 'Asset group', 'assetgroup16.png'), (3, 'Asset type', 'assettype16.png'), (4, 'IP range', 'iprange16.png'), (5, 'Report', 'report16.png')
+INSERT INTO tsysOIDTargetTypes (TargetTypeID, TargetType, Icon) VALUES (1, 'Asset', 'asset16.png'), (2, 'Asset type', 'assettype16.png'), (3, 'Asset group', 'assetgroup16.png'), (4, 'Dynamic asset group', 'assetgroup16.png'), (5, 'IP range', 'iprange16.png'), (6, 'Report', 'report16.png')
 GO
 CREATE TABLE tsysOIDTargets (
     TargetID int IDENTITY(1,1) NOT NULL PRIMARY KEY,

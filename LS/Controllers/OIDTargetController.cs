@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -34,12 +35,28 @@ namespace LS.Controllers
                     TargetTypeName = r["TargetType"].ToString(),
                     Icon = r["Icon"].ToString(),
                     Target = r["Target"].ToString(),
+                    TargetName = TargetName((int)r["TargetTypeID"], r["Target"].ToString()),
                     Manufacturer = r["Manufacturer"].ToString(),
                     Model = r["Model"].ToString(),
                     Enabled = (bool)r["Enabled"],
                     DeleteOnRescan = (bool)r["DeleteOnRescan"],
                     Description = r["Description"].ToString()
                 }).ToList();
+        }
+
+        /// <summary>The name of a target of the type (1 asset, 2 asset type, 3 and 4 asset group, 5 IP range, 6 report), or the target itself where none is found.</summary>
+        private static string TargetName(int type, string target)
+        {
+            string[] names =
+            {
+                "SELECT AssetName FROM tblAssets WHERE AssetID = @target", "SELECT AssetTypename FROM tsysAssetTypes WHERE AssetType = @target",
+                "SELECT AssetGroup FROM tblAssetGroups WHERE AssetGroupID = @target", "SELECT AssetGroup FROM tblAssetGroups WHERE AssetGroupID = @target",
+                "SELECT Ipstart + '-' + Ipend FROM tsysIPScanRanges WHERE IprangeID = @target", "SELECT Reporttitle FROM tsysreports WHERE Reportquery = @target"
+            };
+            int id = 0;
+            if (type < 1 || type > names.Length || type != 6 && !int.TryParse(target, out id)) return target;
+            object name = DB.ExecuteScalar(names[type - 1], DB.NewDBParameter("@target", type == 6 ? (object)target : id));
+            return name == null || name == DBNull.Value ? target : name.ToString();
         }
 
         public List<OIDTarget> RetrieveAllOidTargetsWithOidKeys(string targetIds)

@@ -10,6 +10,8 @@ namespace LS.Models.Oid
         public string TargetTypeName;
         public string Icon;
         public string Target;
+        /// <summary>The name of what Target holds the id of (an asset's, asset type's, group's, range's or report's), as the list shows it.</summary>
+        public string TargetName;
         public string Manufacturer;
         public string Model;
         public bool Enabled;

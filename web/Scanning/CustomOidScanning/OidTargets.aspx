@@ -11,7 +11,7 @@
         <tr data-tid="<%= target.TargetID %>">
             <td><input type="checkbox" class="targetchk" value="<%= target.TargetID %>"/></td>
             <td><a href="<%= LS.General.PathPrefix() %>Scanning/CustomOidScanning/CustomOidScanningActions.aspx?action=EditTarget&amp;tid=<%= target.TargetID %>" class="edittarget"><%= HttpUtility.HtmlEncode(target.TargetTypeName) %></a></td>
-            <td class="targettarget"><%= HttpUtility.HtmlEncode(target.Target) %></td>
+            <td class="targettarget"><%= HttpUtility.HtmlEncode(target.TargetName) %></td>
             <td class="targetmanufacturer"><%= HttpUtility.HtmlEncode(target.Manufacturer) %></td>
             <td class="targetmodel"><%= HttpUtility.HtmlEncode(target.Model) %></td>
             <td><input type="checkbox" class="targetenabled" data-tid="<%= target.TargetID %>" <%= target.Enabled ? "checked=\"checked\"" : "" %>/></td>
