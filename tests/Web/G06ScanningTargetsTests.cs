@@ -82,6 +82,33 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_ranges_schedule_shows_its_days_and_times_and_a_range_that_doesnt_recur_opens_its_edit_form_with_a_recurrence_it_accepts()
+        {
+            using (HttpClient client = site.NewClient())
+            try
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                PostForm(client, Actions + server + "&action=actaddscanningtarget", "ScanningTarget", "3", "txtIpStart", "10.9.3.1", "txtIpend", "10.9.3.9", "txtPingTimeout", "2",
+                    "SSHPort", "22", "SIPPort", "5060", "chMon", "on", "txtMon", "08:30", "chSat", "on", "txtSat", "17:00", "txtRecurr", "1", "minhourip", "Hour", "enabledcheck", "on");
+                object id = Sql.Scalar(site.Database, "SELECT IprangeID FROM tsysIPScanRanges WHERE Ipstart = '10.9.3.1'");
+                // as the targets list's Show schedule link asks for it
+                string schedule = client.GetStringAsync("Scanning/ScanningMethods/ShowSchedule.aspx?type=IPrange&servername=" + server + "&IprangeID=" + id).Result;
+                Assert.Contains("<td class=\"scheduleDay\">Monday :</td><td> 08:30</td>", schedule);
+                Assert.Contains("<td class=\"scheduleDay\">Saturday :</td><td> 17:00</td>", schedule);
+                Assert.DoesNotContain("No Scan Options", schedule);
+
+                // its edit form's recurrence box (min="1") holds what the add form posted; a range the first run adds starts at 1
+                Sql.Execute(site.Database, "INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend) VALUES (@p0, '10.9.4.1', '10.9.4.9')", server);
+                foreach (string range in new[] { "10.9.3.1-10.9.3.9", "10.9.4.1-10.9.4.9" })
+                    Assert.Contains("name=\"txtRecurr\" class=\"number\" min=\"1\" value=\"1\"", client.GetStringAsync(Actions + server + "&action=actEditScanTarget&type=3&UniqueInfo=" + range).Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysIPScanRanges WHERE Ipstart IN ('10.9.3.1', '10.9.4.1')");
+            }
+        }
+
+        [Fact]
         public void Ip_ranges_are_imported_from_a_csv_file_and_a_bad_line_is_named()
         {
             using (HttpClient client = site.NewClient())

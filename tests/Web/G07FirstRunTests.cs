@@ -79,5 +79,24 @@ namespace Tests.Web
             Sql.Execute(site.Database, "DELETE FROM tsysScanQueue WHERE ScanTarget = '10.61.9.9'");
             Sql.Execute(site.Database, "UPDATE tsysASServers SET EnableProxy = 0, ProxyName = NULL, ProxyPort = 0, ProxyTimeout = 100");
         }
+
+        [Fact]
+        public void The_wizards_script_answers_where_the_page_loads_it_and_the_on_premises_choice_gets_its_steps()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("js/Firstrun.js.aspx\"", client.GetStringAsync("Firstrun/Default.aspx").Result);
+                HttpResponseMessage script = client.GetAsync("js/Firstrun.js.aspx").Result;
+                Assert.Equal("text/javascript", script.Content.Headers.ContentType.MediaType);
+                // what the login step and the cloud link call, and the steps it loads
+                string text = script.Content.ReadAsStringAsync().Result;
+                Assert.Contains("function firstRunNextContinue()", text);
+                Assert.Contains("function saveFirstrun()", text);
+                Assert.Contains("var firstrunPrefix = '/';", text);
+                // "Choose on-premise management" as the script posts it: the management type done, then scanning and the scan
+                Assert.Contains("data-pages=\"0,3,4\"", G12Client.Post(client, "Firstrun/FirstRunNavigation.aspx", "classic", "0", "classicoption", "1", "advancedscanning", "0",
+                    "admincredentials", "1", "showcloudlogin", "1", "cloudtokenfilefound", "1"));
+            }
+        }
     }
 }

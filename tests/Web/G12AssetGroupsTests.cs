@@ -69,5 +69,53 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tsysIPLocations WHERE IPLocation LIKE 'G12 %'");
             }
         }
+
+        [Fact]
+        public void A_dynamic_groups_filters_are_added_listed_and_deleted_and_its_members_are_the_assets_matching_them_all()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysOS (OScode, OSname) VALUES ('g12os10', 'G12 OS 10'), ('g12os7', 'G12 OS 7')");
+            foreach (string[] asset in new[] { new[] { "G12DYN1", "g12os10", "1" }, new[] { "G12DYN2", "g12os10", "2" }, new[] { "G12DYN3", "g12os7", "1" } })
+            {
+                Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, OScode, Scanserver) VALUES (@p0, @p0, -1, @p1, 'G12DYNSRV')", asset[0], asset[1]);
+                Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, State) SELECT AssetID, @p1 FROM tblAssets WHERE AssetUnique = @p0", asset[0], asset[2]);
+            }
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName) VALUES ('G12 Tool')");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) SELECT a.AssetID, u.SoftID, '2.1' FROM tblAssets a, tblSoftwareUni u WHERE a.AssetUnique = 'G12DYN3' AND u.softwareName = 'G12 Tool'");
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                G12Client.Post(client, Actions + "addDynamicGroup", "__VIEWSTATE", "", "groupname", "G12 dynamic");
+                string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups"));
+                string filters = Actions + "addFilter&assetGroupID=" + id, count = "Widgets/GroupOverview.aspx?action=getdynamicgroupcount&dynamicGroupId=" + id;
+                Assert.Equal("0", client.GetStringAsync(count).Result.Trim());   // no filter, no member
+                Assert.Contains("value:\"G12 OS 10\"", client.GetStringAsync(filters).Result);
+
+                G12Client.Post(client, filters, "__VIEWSTATE", "", "filterType", "10", "operator", "1", "filter", "G12DYNSRV");
+                Assert.Contains("\"OS\",\"Equal To\",\"G12 OS 10\"", G12Client.Post(client, filters, "__VIEWSTATE", "", "filterType", "8", "operator", "1", "filter", "G12 OS 10"));
+                G12Client.Post(client, filters, "__VIEWSTATE", "", "filterType", "12", "operator", "1", "filter", "1");
+                Assert.Equal("1", client.GetStringAsync(count).Result.Trim());
+                Assert.Contains("Active", client.GetStringAsync(Actions + "loadFilters&assetGroupID=" + id).Result);
+
+                string os = Convert.ToString(Sql.Scalar(site.Database, "SELECT FilterID FROM tsysAssetGroupFilter WHERE AssetGroupID = @p0 AND Compare = 8", id));
+                Assert.Contains("swapFilterType(\"8\")", client.GetStringAsync(Actions + "editFilter&assetGroupID=" + id + "&filterID=" + os).Result);
+                G12Client.Post(client, Actions + "delFilter", "filterID", os);
+                Assert.Equal("2", client.GetStringAsync(count).Result.Trim());
+                // without the software: those that have no such row
+                G12Client.Post(client, filters, "__VIEWSTATE", "", "filterType", "3", "operator", "2", "filter", "G12 Tool", "version", "");
+                Assert.Equal("1", client.GetStringAsync(count).Result.Trim());
+
+                G12Client.Post(client, Actions + "deldynassetgroup", "groupID", id);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysAssetGroupFilter WHERE AssetGroupID = @p0", id)));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSoftware WHERE softID IN (SELECT SoftID FROM tblSoftwareUni WHERE softwareName = 'G12 Tool')");
+                Sql.Execute(site.Database, "DELETE FROM tblSoftwareUni WHERE softwareName = 'G12 Tool'");
+                Sql.Execute(site.Database, "DELETE FROM tblAssetCustom WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE Scanserver = 'G12DYNSRV')");
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE Scanserver = 'G12DYNSRV'");
+                Sql.Execute(site.Database, "DELETE FROM tsysOS WHERE OScode LIKE 'g12os%'");
+                Sql.Execute(site.Database, "DELETE FROM tblAssetGroups WHERE AssetGroup = 'G12 dynamic'");
+            }
+        }
     }
 }

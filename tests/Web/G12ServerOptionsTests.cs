@@ -50,6 +50,30 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_boxes_carry_the_ids_the_pages_scripts_name_and_the_form_saves_with_the_uplink_count_left_empty()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                // .NET 4's ids inside the masters, which the scripts find ($("#MainContent_MainContent_Listenport"), $('#MainContent_pageHeader'))
+                string page = client.GetStringAsync("configuration/ServerOptions/Default.aspx").Result;
+                Assert.Contains("id=\"MainContent_MainContent_Listenport\"", page);
+                Assert.DoesNotContain("id=\"ctl00_", page);
+                Assert.Contains("id=\"MainContent_pageHeader\"", client.GetStringAsync("Default.aspx").Result);
+
+                // the whole form as the script serializes it: a new server has no uplink count, so its box posts empty
+                G12Client.Post(client, "configuration/ServerOptions/Default.aspx?server=" + Server, "__VIEWSTATE", "", "chkr", "x", "chksm", "1",
+                    Box + "Listenport", "9601", Box + "DELHISTDAYS", "120", Box + "NumberOfDevicesToSetInterfaceAsUplink", "");
+                Assert.Equal(9601, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT Listenport FROM tsysASServers WHERE Servername = @p0", Server)));
+                Assert.Equal(120, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT DELHISTDAYS FROM tsysASServers WHERE Servername = @p0", Server)));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE tsysASServers SET Listenport = 9524, DELHISTDAYS = 0");
+            }
+        }
+
+        [Fact]
         public void Warranty_tracking_moves_to_a_running_server_after_its_check_and_is_switched_off_again()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysASServers (Servername, Version, Lastupdate, enableWarrantyScanning) VALUES ('TRACKER', '1', GETDATE(), 1)");
