@@ -1,0 +1,1 @@
+This is a marker file of a precompiled page; its class is in web/bin.
