@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests.Web
@@ -31,6 +34,25 @@ namespace Tests.Web
                 foreach (string style in new[] { "Client.master", "Knowledgebase", "Navigation", "NewTicket", "WebsiteAccessGroups", "firstrun-admincredentials", "helpdesk.master", "ticket" })
                     Answers(client, "css/" + style + ".css.aspx", "text/css", "{");
                 Answers(client, "css/report.css.aspx", "text/css", "#reptable");
+                Answers(client, "css/style.aspx", "text/css", ".display-none");
+            }
+        }
+
+        [Fact]
+        public void A_windows_credential_leaves_the_other_types_required_fields_in_rows_that_the_stylesheet_hides()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                // jQuery Validation skips what isn't displayed (display: none), not what is only invisible
+                var hidden = new HashSet<string>(Regex.Matches(client.GetStringAsync("css/style.aspx").Result, @"([^{}]*)\{\s*display:\s*none;").Cast<Match>()
+                    .SelectMany(rule => Regex.Matches(rule.Groups[1].Value, @"\.([\w-]+)").Cast<Match>().Select(name => name.Groups[1].Value)));
+                string form = client.GetStringAsync("Scanning/Credentials/credentialsactions.aspx?action=addcred").Result;
+                // the row of each required field: a Windows credential's name, login and password, the other types' hidden
+                List<string> rows = Regex.Matches(form, "<(input|textarea)[^>]* class=\"required").Cast<Match>().Select(field => form.Substring(0, field.Index))
+                    .Select(before => before.Substring(before.LastIndexOf("<tr"))).Select(row => row.Substring(0, row.IndexOf('>'))).ToList();
+                Assert.Contains(rows, row => row.Contains("certificateThumbprintRow"));
+                foreach (string row in rows.Where(row => !Regex.IsMatch(row, "id=\"(namerow|loginrow|passwordRow)\"")))
+                    Assert.True(Regex.Match(row, "class=\"([^\"]*)\"").Groups[1].Value.Split(' ').Any(hidden.Contains), row);
             }
         }
 

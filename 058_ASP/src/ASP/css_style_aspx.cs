@@ -7,7 +7,8 @@ namespace ASP {
     /// master's batch names in its object factory; the first commit holds neither its class nor its markup. Written:
     /// only the rules that the pages' behaviour rests on, the classes that their markup and scripts hide elements with
     /// (the type-specific rows of a form, whose fields jQuery Validation then skips; the config tables' template rows
-    /// and id cells, class dummy; paging links that keep their place). The look stays out.
+    /// and id cells, class dummy; the location map's names, hiddenpin; paging links that keep their place). The look
+    /// stays out.
     /// </summary>
     public class css_style_aspx : Page {
 
@@ -26,7 +27,7 @@ namespace ASP {
             HttpContext.Current.Response.AddHeader("Content-Type", "text/css");
             Response.Expires = 10080;
             writer.Write(
-                ".display-none, .hide, .hidden, .dummy {\n    display: none;\n}\n" +
+                ".display-none, .hide, .hidden, .dummy, .hiddenpin {\n    display: none;\n}\n" +
                 ".notshown {\n    visibility: hidden;\n}\n");
         }
     }
