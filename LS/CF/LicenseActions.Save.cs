@@ -37,8 +37,7 @@ namespace LS.CF
         };
 
         /// <summary>Answers the actions that change licenses (the JSON that the tabs' scripts read): an information tab or
-        /// the operating systems chosen for a license (addos) posted back, an operating system typed in to add to the choice
-        /// (addnewos: its row, which the script lists checked), and the delete links; false for the others.</summary>
+        /// the operating systems chosen for a license (addos) posted back, and the delete links; false for the others.</summary>
         private static bool Save(HttpContext context, string action, string id, bool isPostBack)
         {
             string[] tab;
@@ -52,8 +51,6 @@ namespace LS.CF
                 });
             else if (action == "addos" && isPostBack)
                 ConfigActions.Answer(() => AddOs(int.Parse(id), JsonConvert.DeserializeObject<string[]>(request.Form["selected"] ?? "[]") ?? new string[0]));
-            else if (action == "addnewos" && request.Form["addOS"] != null)
-                ConfigActions.Answer(() => new JsReturnObject { AddedRows = { new object[] { HttpUtility.HtmlEncode((request.Form["addOS"] ?? "").Trim()) } } });
             else if (action == "getsoftwarelist")
             {
                 context.Response.Clear();

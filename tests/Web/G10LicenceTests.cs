@@ -140,8 +140,6 @@ namespace Tests.Web
                 {
                     string actions = "Software/licenses/LicenseActions.aspx";
                     Assert.Contains("\"Error\":true,\"Emsg\":\"Select an operating system.\"", G11DashboardTests.Post(client, actions + "?action=addos&id=-1", "__VIEWSTATE", "", "selected", "[]"));
-                    // an operating system typed in the add dialog ("Add Operating system to list") comes back as its row, then is added
-                    Assert.Contains("\"AddedRows\":[[\"G10 OS Added\"]]", G11DashboardTests.Post(client, actions + "?action=addnewos", "addOS", "G10 OS Added "));
                     string added = G11DashboardTests.Post(client, actions + "?action=addos&id=-1", "__VIEWSTATE", "", "selected", "[\"G10 OS Added\"]");
                     int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(OSLicenseID) FROM tblOsLicenses WHERE OS = 'G10 OS Added'"));
                     Assert.Contains("[[\"G10 OS Added\"," + license + "]]", added);
