@@ -28,7 +28,6 @@ namespace LS.CF
             const string refused = "Your license has expired: exporting is not possible until it is renewed.";
             if (request["action"] == "checkIsAllowed")
             {
-                response.ContentType = "application/json";
                 response.Write(JsonConvert.SerializeObject(new { Error = false, Emsg = "", ReturnValues = new { IsAllowed = allowed, Message = allowed ? "" : refused } }));
                 response.End();
                 return;

@@ -26,7 +26,7 @@ namespace LS.WS
             HttpRequest request = page.Request;
             User.Current().CheckUserWebsiteAccess();
             string action = request["action"] ?? "";
-            bool posted = request.HttpMethod == "POST";
+            bool posted = page.IsPostBack;   // as the page writes its forms: a dialog's form posts its __VIEWSTATE, StandardAppendDialog loads one by POST without
 
             // what the dialogs' forms show
             if (!posted)
@@ -56,6 +56,7 @@ namespace LS.WS
                 case "rescanwarranty": answer = RescanWarranty(request); break;
                 case "delete": answer = DeleteAsset(request); break;
                 case "delcomment": answer = DeleteComment(request); break;
+                case "deldoc": answer = DeleteDoc(page); break;
                 case "editportname": answer = EditPortName(request); break;
                 case "showNotScannedTargets":
                     page.Session["showNotScannedTargets"] = request["value"] == "1";
@@ -71,7 +72,7 @@ namespace LS.WS
                     break;
             }
             if (answer == null) return;
-            page.Response.ContentType = answer is string ? "text/html" : "application/json";
+            // as text (the page's text/html): the pages' scripts parse the answer themselves ($.parseJSON, JSON.parse)
             page.Response.Write(answer as string ?? JsonConvert.SerializeObject(answer));
             page.Response.End();
         }
@@ -182,6 +183,20 @@ namespace LS.WS
             string name = txtdocname != null && txtdocname.Text.Trim() != "" ? txtdocname.Text.Trim() : file;
             DB.ExecuteNonQuery("INSERT INTO tblAssetDocs (AssetID, Filename, Displayname) VALUES (@assetId, @file, @name)",
                 DB.NewDBParameter("@assetId", assetId), DB.NewDBParameter("@file", file), DB.NewDBParameter("@name", name));
+            return new JsReturnObject();
+        }
+
+        /// <summary>A document of the asset (AssetDocs.aspx's delete, <c>docId</c>): its row and its file.</summary>
+        private static object DeleteDoc(Page page)
+        {
+            JsReturnObject denied = Denied(Permission.assetdocs);
+            if (denied != null) return denied;
+            IDbDataParameter id = DB.NewDBParameter("@id", ToInt(page.Request["docId"]));
+            DataTable doc = DB.ExecuteDataset("SELECT AssetID, Filename FROM tblAssetDocs WHERE DocID = @id", id);
+            if (doc.Rows.Count == 0) return Fail("This document does not exist.");
+            string file = page.Server.MapPath("~/assetdocs/" + doc.Rows[0]["AssetID"] + "/" + doc.Rows[0]["Filename"]);
+            if (File.Exists(file)) File.Delete(file);
+            DB.ExecuteNonQuery("DELETE FROM tblAssetDocs WHERE DocID = @id", DB.NewDBParameter("@id", ToInt(page.Request["docId"])));
             return new JsReturnObject();
         }
 

@@ -159,6 +159,24 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
                 };
             }
 
+            // an SCCM client: the SCCM server of its site (asset.aspx's "SCCM Server" row)
+            var sccm = new Controllers.Sccm.SccmController(new DAL.SccmRepository());
+            sccmAsset = sccm.GetSccmInfoByAssetId(assetId);
+            if (sccmAsset != null)
+            {
+                DataTable server = DB.ExecuteDataset(@"SELECT tblSccmServer.AssetId, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon16 FROM tblSccmSite
+    INNER JOIN tblSccmServer ON tblSccmServer.SccmServerId = tblSccmSite.SccmServerId LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblSccmServer.AssetId
+    LEFT OUTER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblSccmSite.SccmSiteId = @site", DB.NewDBParameter("@site", sccmAsset.SccmSiteId));
+                SccmServerIcon = "sccm16.png";
+                if (server.Rows.Count > 0 && server.Rows[0]["AssetName"] != DBNull.Value)
+                {
+                    sccmServerAssetId = Convert.ToInt32(server.Rows[0]["AssetId"]);
+                    sccmServerName = server.Rows[0]["AssetName"].ToString();
+                    SccmServerIcon = server.Rows[0]["AssetTypeIcon16"] as string ?? SccmServerIcon;
+                    SccmServer = sccm.GetSccmServerByAssetId(sccmServerAssetId);
+                }
+            }
+
             string prefix = General.PathPrefix();
             string id = HttpUtility.UrlEncode(assetId.ToString());
             MenuItems = new List<AssetMenuItem> { MenuItem("Summary", "summary.png", prefix + "asset.aspx?AssetID=" + id, Currentpage == "asp.asset_aspx") };
@@ -167,12 +185,15 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
             if (type == AssetType.Windows)
             {
                 MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardware.aspx?AssetID=" + id + "&win=1" + cloud, Currentpage == "asp.hardware_aspx"));
-                MenuItems.Add(MenuItem("Software", "software.png", prefix + "AssetSoftware.aspx?AssetID=" + id, Currentpage == "asp.assetsoftware_aspx"));
+                MenuItems.Add(MenuItem("Software", "software.png", prefix + "softcomp.aspx?AssetID=" + id + "&maindet=software&cfgname=Software&subdet=Pointing&long=1&Title=Software%20:%20Software&filter=1", Currentpage == "asp.softcomp_aspx"));
                 MenuItems.Add(MenuItem("Uptime", "uptime.png", prefix + "uptime.aspx?AssetID=" + id, Currentpage == "asp.uptime_aspx"));
             }
             // the Linux and Mac hardware pages open on the first section of their menu (HardwareConfigMenu.aspx's lin=1, hardwaremac's own)
             else if (type == AssetType.Linux)
+            {
                 MenuItems.Add(MenuItem("Hardware", "hardware.png", prefix + "hardwarelinux.aspx?AssetID=" + id + "&lin=1&maindet=System&subdet=System&long=1" + cloud, Currentpage == "asp.hardwarelinux_aspx"));
+                MenuItems.Add(MenuItem("Software", "software.png", prefix + "softlinux.aspx?AssetID=" + id, Currentpage == "asp.softlinux_aspx"));
+            }
             // a Chrome OS device's tabs (ChromeOsConfig.aspx finds the device by the asset)
             else if (type == AssetType.ChromeOS)
                 MenuItems.Add(MenuItem("Chrome OS", "hardware.png", prefix + "Asset/ChromeOs/ChromeOsConfig.aspx?AssetID=" + id + "&subdet=ChromeOsEntity&Title=Chrome%20OS", Currentpage == "asp.asset_chromeos_chromeosconfig_aspx"));

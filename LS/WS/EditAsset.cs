@@ -128,7 +128,51 @@ namespace LS.WS
             }
             foreach (string group in (form["assetgroupsavailable"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 DB.ExecuteNonQuery("DELETE FROM tblAssetGroupLink WHERE AssetGroupID = @group AND AssetID = @assetId", DB.NewDBParameter("@group", int.Parse(group)), DB.NewDBParameter("@assetId", assetId));
+            SaveRelations(form, assetId);
             return assetId;
+        }
+
+        /// <summary>
+        /// What the relation editor (Asset/Relations/EditRelations.aspx) posts with the form: the relations added
+        /// (<c>newAssetRelations</c> "nN;parent;child;type;start;end", 0 for this asset, split by ','; <c>newUserRelations</c>
+        /// "nN;user;domain;type;start;end;kind", split by '#'), those removed (<c>removeAssetRelations</c>, <c>removeUserRelations</c>:
+        /// ids, or nN for one added and removed again) and the dates and comments of each (startdateasset/enddateasset/comments
+        /// + id for an asset relation, startdate/enddate/usercomments + id for a user relation). Comments come HTML-encoded once edited.
+        /// </summary>
+        private static void SaveRelations(System.Collections.Specialized.NameValueCollection form, int assetId)
+        {
+            Func<string, string[]> list = name => (form[name] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            Func<string, object> comments = name => HttpUtility.HtmlDecode(form[name] ?? "");
+            string[] removedAssets = list("removeAssetRelations"), removedUsers = list("removeUserRelations");
+            foreach (string id in form.AllKeys.Where(x => x != null && x.StartsWith("startdateasset")).Select(x => x.Substring(14)))
+                DB.ExecuteNonQuery("UPDATE tblAssetRelations SET StartDate = @start, EndDate = @end, Comments = @comments WHERE RelationID = @id AND (ParentAssetID = @assetId OR ChildAssetID = @assetId)",
+                    DB.NewDBParameter("@start", Date(form["startdateasset" + id])), DB.NewDBParameter("@end", Date(form["enddateasset" + id])),
+                    DB.NewDBParameter("@comments", comments("comments" + id)), DB.NewDBParameter("@id", int.Parse(id)), DB.NewDBParameter("@assetId", assetId));
+            foreach (string id in form.AllKeys.Where(x => x != null && x.StartsWith("startdate") && x.Length > 9 && char.IsDigit(x[9])).Select(x => x.Substring(9)))
+                DB.ExecuteNonQuery("UPDATE tblAssetUserRelations SET StartDate = @start, EndDate = @end, Comments = @comments, Lastchanged = @now WHERE RelationID = @id AND AssetID = @assetId",
+                    DB.NewDBParameter("@start", Date(form["startdate" + id])), DB.NewDBParameter("@end", Date(form["enddate" + id])), DB.NewDBParameter("@comments", comments("usercomments" + id)),
+                    DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@id", int.Parse(id)), DB.NewDBParameter("@assetId", assetId));
+
+            foreach (string[] r in list("newAssetRelations").Select(x => x.Split(';')).Where(x => x.Length == 6 && !removedAssets.Contains(x[0])))
+                DB.ExecuteNonQuery("INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, Comments, StartDate, EndDate) VALUES (@parent, @child, @type, @comments, @start, @end)",
+                    DB.NewDBParameter("@parent", r[1] == "0" ? assetId : int.Parse(r[1])), DB.NewDBParameter("@child", r[2] == "0" ? assetId : int.Parse(r[2])),
+                    DB.NewDBParameter("@type", int.Parse(r[3])), DB.NewDBParameter("@comments", comments("comments" + r[0])), DB.NewDBParameter("@start", Date(r[4])), DB.NewDBParameter("@end", Date(r[5])));
+            foreach (string[] r in (form["newUserRelations"] ?? "").Split(new[] { '#' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(';')).Where(x => x.Length == 7 && !removedUsers.Contains(x[0])))
+            {
+                var kind = (Models.Assets.AssetUserRelation.UserType)int.Parse(r[6]);
+                bool user = kind == Models.Assets.AssetUserRelation.UserType.User || kind == Models.Assets.AssetUserRelation.UserType.LocalUser;
+                DB.ExecuteNonQuery(@"INSERT INTO tblAssetUserRelations (AssetID, Username, Userdomain, Upn, AdObjectID, OU, IsLocalUser, Type, Comments, StartDate, EndDate)
+VALUES (@assetId, @username, @userdomain, @upn, @group, @ou, @local, @type, @comments, @start, @end)",
+                    DB.NewDBParameter("@assetId", assetId), DB.NewDBParameter("@username", user ? r[1] : null), DB.NewDBParameter("@userdomain", user ? r[2] : null),
+                    DB.NewDBParameter("@upn", kind == Models.Assets.AssetUserRelation.UserType.AzureAdUser ? r[1] : null),
+                    DB.NewDBParameter("@group", kind == Models.Assets.AssetUserRelation.UserType.AdGroup ? (object)int.Parse(r[1]) : null),
+                    DB.NewDBParameter("@ou", kind == Models.Assets.AssetUserRelation.UserType.Ou ? r[1] : null), DB.NewDBParameter("@local", kind == Models.Assets.AssetUserRelation.UserType.LocalUser),
+                    DB.NewDBParameter("@type", int.Parse(r[3])), DB.NewDBParameter("@comments", comments("usercomments" + r[0])), DB.NewDBParameter("@start", Date(r[4])), DB.NewDBParameter("@end", Date(r[5])));
+            }
+            foreach (string id in removedAssets.Where(x => !x.StartsWith("n")))
+                DB.ExecuteNonQuery("DELETE FROM tblAssetRelations WHERE RelationID = @id AND (ParentAssetID = @assetId OR ChildAssetID = @assetId)", DB.NewDBParameter("@id", int.Parse(id)), DB.NewDBParameter("@assetId", assetId));
+            foreach (string id in removedUsers.Where(x => !x.StartsWith("n")))
+                DB.ExecuteNonQuery("DELETE FROM tblAssetUserRelations WHERE RelationID = @id AND AssetID = @assetId", DB.NewDBParameter("@id", int.Parse(id)), DB.NewDBParameter("@assetId", assetId));
         }
     }
 }

@@ -67,8 +67,7 @@ namespace LS.WS
 
         private static void Answer(Page page, JsReturnObject result)
         {
-            page.Response.ContentType = "application/json";
-            page.Response.Write(result.GetJson());
+            page.Response.Write(result.GetJson());   // as text: the scripts parse it (JSON.parse)
             page.Response.End();
         }
 

@@ -31,14 +31,14 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             {
                 Assert.Contains("txtcomment", client.GetStringAsync(Actions + "addcomment&assetId=" + pc).Result);   // the dialog's form
-                Assert.Contains("\"Emsg\":\"Please enter a comment.\"", G12Client.Post(client, Actions + "addcomment&assetId=" + pc, "txtcomment", " "));
-                string added = G12Client.Post(client, Actions + "addcomment&assetId=" + pc, "txtcomment", "new <disk>\nfitted");
+                Assert.Contains("\"Emsg\":\"Please enter a comment.\"", G12Client.Post(client, Actions + "addcomment&assetId=" + pc, "__VIEWSTATE", "", "txtcomment", " "));
+                string added = G12Client.Post(client, Actions + "addcomment&assetId=" + pc, "__VIEWSTATE", "", "txtcomment", "new <disk>\nfitted");
                 Assert.Contains("\"comment\":\"new &lt;disk&gt;<br />fitted\"", added);
                 string id = Sql.Scalar(site.Database, "SELECT MAX(CommentID) FROM tblAssetComments WHERE AssetID = @p0", pc).ToString();
                 Assert.Contains("\"id\":" + id, added);
 
                 Assert.Contains(">new &lt;disk&gt;\nfitted</textarea>", client.GetStringAsync(Actions + "editcomment&commentId=" + id).Result);   // the form holds it
-                G12Client.Post(client, Actions + "editcomment&commentId=" + id, "txtcomment", "replaced");
+                G12Client.Post(client, Actions + "editcomment&commentId=" + id, "__VIEWSTATE", "", "txtcomment", "replaced");
                 Assert.Equal("replaced", Sql.Scalar(site.Database, "SELECT Comment FROM tblAssetComments WHERE CommentID = @p0", id));
                 G12Client.Post(client, Actions + "delcomment&commentId=" + id);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssetComments WHERE AssetID = @p0", pc)));
@@ -52,8 +52,8 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             {
                 Assert.Contains(">ACT-OFFICE</option>", client.GetStringAsync(Actions + "addtolocation&assetid=" + pc).Result);
-                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "addtolocation&assetid=" + pc, "locationSelect", office.ToString()));
-                Assert.Contains("already been added to a location", G12Client.Post(client, Actions + "addtolocation&assetid=" + pc, "locationSelect", office.ToString()));
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "addtolocation&assetid=" + pc, "__VIEWSTATE", "", "locationSelect", office.ToString()));
+                Assert.Contains("already been added to a location", G12Client.Post(client, Actions + "addtolocation&assetid=" + pc, "__VIEWSTATE", "", "locationSelect", office.ToString()));
                 Assert.Equal("-1;-1", Sql.Scalar(site.Database, "SELECT Coordinates FROM tblAssetRelations WHERE ParentAssetID = @p0 AND ChildAssetID = @p1", office, pc));
                 G12Client.Post(client, Actions + "removelocation&assetid=" + pc);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssetRelations WHERE ChildAssetID = @p0", pc)));
@@ -84,8 +84,8 @@ namespace Tests.Web
                 Assert.Contains("\"Emsg\":\"2\"", page);                                     // the location left out
                 Assert.Contains("[\"" + b + "\",\"printer16.png\",\"SEL-BETA\"", page);       // the second page of one
                 Assert.DoesNotContain("SEL-ALPHA", page);
-                Assert.Equal("[\"" + b + "\",\"SEL-BETA\",\"printer16.png\"]", G12Client.Post(client, Actions + "selectasset", "addingassets", b.ToString()));
-                Assert.Contains("\"AddedRows\":[[\"" + a + "\",\"SEL-ALPHA\"", G12Client.Post(client, Actions + "selectasset&multiple=1", "addingassets", a + "," + b));
+                Assert.Equal("[\"" + b + "\",\"SEL-BETA\",\"printer16.png\"]", G12Client.Post(client, Actions + "selectasset", "__VIEWSTATE", "", "addingassets", b.ToString()));
+                Assert.Contains("\"AddedRows\":[[\"" + a + "\",\"SEL-ALPHA\"", G12Client.Post(client, Actions + "selectasset&multiple=1", "__VIEWSTATE", "", "addingassets", a + "," + b));
             }
         }
 

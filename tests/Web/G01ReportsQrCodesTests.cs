@@ -30,7 +30,7 @@ namespace Tests.Web
                 Assert.Equal(HttpStatusCode.NotFound, none.StatusCode);
                 Assert.Contains("Please select the assets in the QR code dialog first.", none.Content.ReadAsStringAsync().Result);
 
-                Assert.Equal("[\"2\",\"ff0000\",\"3\",\"1\"]", G03KnowledgebaseTests.Post(client, "AssetActions.aspx?action=qrcodesingle",
+                Assert.Equal("[\"2\",\"ff0000\",\"3\",\"1\"]", G03KnowledgebaseTests.Post(client, "AssetActions.aspx?action=qrcodesingle", "__VIEWSTATE", "",
                     "hostname", "http://qr.example/", "typeselect", "2", "sizeselect", "3", "color", "ff0000", "showname", "on", "Ok", "[\"" + id + "\"]"));
                 HttpResponseMessage jpg = client.GetAsync("QRCodes.aspx?single=1&type=2&color=ff0000&size=3&showname=1").Result;
                 Assert.Equal("image/jpeg", jpg.Content.Headers.ContentType.MediaType);
@@ -43,7 +43,7 @@ namespace Tests.Web
                     Assert.True(image.GetPixel(1, 1).G > 200); // the white margin
                 }
 
-                Assert.Equal("[\"1\",\"1\",\"2x2\",\"000000\",\"1\",\"1\",\"0\",\"0\"]", G03KnowledgebaseTests.Post(client, "AssetActions.aspx?action=qrcodes",
+                Assert.Equal("[\"1\",\"1\",\"2x2\",\"000000\",\"1\",\"1\",\"0\",\"0\"]", G03KnowledgebaseTests.Post(client, "AssetActions.aspx?action=qrcodes", "__VIEWSTATE", "",
                     "hostname", "http://qr.example/", "typeselect", "1", "papertype", "1", "orientation", "1", "ToAppend", "2x2", "url", "on", "color", "000000", "Ok", "[\"" + id + "\"]"));
                 HttpResponseMessage pdf = client.GetAsync("QRCodes.aspx?type=1&orientation=1&document=2x2&color=000000&papertype=1&url=1&textalign=0&titleposition=0").Result;
                 Assert.Equal("application/pdf", pdf.Content.Headers.ContentType.MediaType);

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 namespace ASP {
-    public class user_tabs_onpremisesad_general_aspx : global::User_Tabs_OnPremisesAd_General, System.Web.IHttpHandler {
+    public class user_tabs_onpremisesad_general_aspx : global::User_Tabs_OnPremisesAd_General, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool __initialized;
         
