@@ -37,10 +37,11 @@ namespace Tests.Web
                 Assert.Contains("value=\"support@example.org\"", client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result);
 
                 G12Client.Post(client, Actions + "editemailaccount&id=" + account, "__VIEWSTATE", "", "displayname2", "G05 Service desk", "address2", "desk@example.org",
-                    "mailserver2", "imap.example.org", "protocol3", "1", "password3", "");
+                    "mailserver2", "imap.example.org", "protocol3", "1", "password3", "*****");
                 string form = client.GetStringAsync(Actions + "editemailaccount&id=" + account).Result;
                 Assert.Contains("value=\"G05 Service desk\"", form);
                 Assert.Contains("value=\"imap.example.org\"", form);
+                Assert.Contains("<option value=\"1\" selected=\"selected\">POP3", form);
                 Assert.Equal("secret", Convert.ToString(Sql.Scalar(site.Database, "SELECT passwordincoming FROM htblemailaccounts WHERE accountid = @p0", account)));
                 Assert.Contains("G05 Service desk", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
 
@@ -222,7 +223,8 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "testEmailSettings");
                 string answer = G12Client.Post(client, Actions + "testemailaccounts");
                 string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Test'"));
-                Assert.Contains("[" + account + ",\"G05 Test\",\"Connection refused\",\"OK: 220 ", answer);
+                // as the page's script reads it: tried (or no mail server chosen), the incoming error, no outgoing error
+                Assert.Matches("\\[" + account + ",\"[12]\",\"G05 Test\",\"\",\"Connection refused\",\"\",\"20", answer);
             }
             finally
             {
