@@ -88,8 +88,7 @@ namespace LS.WS
                 case "addDoc": return AddDoc(page, fileup, txtdocname);
                 case "addtogroup": return AddToGroup(request);
                 case "assetfieldschange": return ChangeFields(request);
-                // the dialog's own load posts too (no addingassets: its form is drawn); its callers parse the answer's text
-                case "selectasset": return request.Form["addingassets"] == null ? null : JsonConvert.SerializeObject(SelectAsset(request));
+                case "selectasset": return SelectAsset(request);
                 case "selectuser": return SelectUser(request);
                 case "addrelation": return AddRelation(request);
                 case "imgupload": return UploadImage(page);
