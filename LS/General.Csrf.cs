@@ -5,9 +5,12 @@ namespace LS
 {
     public static partial class General
     {
-        private const string CsrfField = "csrftoken";
+        internal const string CsrfField = "__RequestVerificationToken";
 
-        /// <summary>A hidden field with the session's token against cross-site request forgery, for the forms of the page.</summary>
+        /// <summary>
+        /// A hidden field with the session's token against cross-site request forgery, for the forms of the page; the scripts
+        /// (ralvorix.js, ticket.js) read it by its name and post it along.
+        /// </summary>
         public static string GetCsrfHtml()
         {
             var session = HttpContext.Current.Session;

@@ -81,9 +81,10 @@ namespace LS
             get { return CustomAuth && UserDomain == BuiltInDomain && UserName == BuiltInName; }
         }
 
+        /// <summary>Whether the user's role permits <paramref name="permission"/>; the built-in admin has every permission but an end user's: he is an agent.</summary>
         public bool IsInRole(Permission permission)
         {
-            return IsBuiltInAdmin || Rights.Contains((int)permission);
+            return IsBuiltInAdmin && permission != Permission.EndUser || Rights.Contains((int)permission);
         }
 
         /// <summary>Sends the user to the no-access page where his role doesn't permit <paramref name="permission"/>.</summary>

@@ -15,7 +15,7 @@ namespace LS.CF
             HttpContext context = HttpContext.Current;
             HttpRequest request = context.Request;
             if (request.HttpMethod != "POST" || request["action"] != "imgupload") return;
-            if (request.Form["csrftoken"] == null || request.Form["csrftoken"] != context.Session["csrftoken"] as string)
+            if (request.Form[General.CsrfField] == null || request.Form[General.CsrfField] != context.Session[General.CsrfField] as string)
                 throw new HttpException(403, Tr.Do("The form has expired, please try again"));
             HttpPostedFile file = request.Files[request["in"] ?? ""] ?? (request.Files.Count > 0 ? request.Files[0] : null);
             if (file == null || file.ContentLength == 0 || !(file.ContentType ?? "").StartsWith("image/"))

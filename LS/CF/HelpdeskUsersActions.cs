@@ -14,7 +14,7 @@ namespace LS.CF
     /// addcustomrolemember, addrolemembers (the website access groups chosen),
     /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets, a user's
     /// picture uploaded (uploadhduserimage, shown by tempuserpic until the dialog saves it))
-    /// and what its script posts (showadusers, teamcolor, agentactivity, changeuserrole, delpermission, deleterolemember, clearrolemembers,
+    /// and what its script posts (showadusers, teamcolor, agentactivity, changeuserrole, deluser, delpermission, deleterolemember, clearrolemembers,
     /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
     /// </summary>
     public static class HelpdeskUsersActions
@@ -90,6 +90,15 @@ namespace LS.CF
                     break;
                 case "changeuserrole":
                     ConfigActions.Answer(() => ChangeUserRole(id, request["toagent"] == "1", form["teams"], form["leaders"]));
+                    break;
+                case "deluser":
+                    // a user deleted from the users' list (its row's userid), an agent after he is made a user
+                    ConfigActions.Answer(() =>
+                    {
+                        int user = Convert.ToInt32(form["userid"]);
+                        ChangeUserRole(user, false, null, null);
+                        return ConfigActions.Delete("htblusers", "userid", user);
+                    });
                     break;
                 case "copyfromagent":
                     if (posted) ConfigActions.Answer(() =>

@@ -64,7 +64,8 @@ namespace LS.WS
             "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate",
             "addasset", "addassetnewticket", "getdateinfo",
             "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket",
-            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail", "removesla", "OpenRequiredFields", "selectmergeable", "schedulestate" };
+            "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail", "removesla", "OpenRequiredFields", "selectmergeable", "schedulestate",
+            "addfollowup", "addmultifollowup", "addcustomfollowup", "addmulticustomfollowup" };
 
         private static void Run(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -128,6 +129,21 @@ namespace LS.WS
                     ret.AddedRows.AddRange(mergeable.Skip((mergePage - 1) * 100).Take(100).Select(row => new object[] { row["ticketid"], row["subject"] }));
                     ret.Emsg = mergeable.Count.ToString();
                     break;
+                case "addfollowup":
+                case "addmultifollowup":
+                case "addcustomfollowup":
+                case "addmulticustomfollowup":
+                    // a follow up of the tickets in the days of the menu (length: 0 today, -1 no date, -3 removed) or of the custom form (custfol)
+                    int days;
+                    if (!int.TryParse(action.Contains("custom") ? request.Form["custfol"] : request["length"], out days) || action.Contains("custom") && days < 0)
+                    {
+                        Error(ret, Tr.Do("Please fill in a number of days"));
+                        break;
+                    }
+                    foreach (int ticket in Editable(tickets, ret))
+                        DB.ExecuteNonQuery("UPDATE htblticket SET followup = @followup, followupdate = @date WHERE ticketid = @id", DB.NewDBParameter("@followup", days != -3),
+                            DB.NewDBParameter("@date", days >= 0 ? (object)DateTime.Today.AddDays(days) : DBNull.Value), Id(ticket));
+                    break;
                 case "schedulestate":
                     DB.ExecuteNonQuery("UPDATE htblschedule SET status = @state WHERE scheduleid = @id", DB.NewDBParameter("@state", int.Parse(request["state"] ?? "0")), Id(request["schedid"]));
                     break;
@@ -135,8 +151,9 @@ namespace LS.WS
                     SubmitEmail(request, user, ret);
                     break;
                 case "duplicateticket":
+                    // the copy's id, which the ticket page opens
                     foreach (int ticket in Editable(tickets, ret))
-                        ret.ReturnValues = new Dictionary<string, object> { { "newid", DuplicateTicket(ticket, request, user) } };
+                        ret.Emsg = DuplicateTicket(ticket, request, user).ToString();
                     break;
                 case "assigntickets":
                 case "assignnewticket":
@@ -352,6 +369,8 @@ namespace LS.WS
                 case "notificationschecked":
                 case "geticalendar":
                 case "tryresending":
+                case "alltickets":
+                case "fullsearch":
                     Poll(action, request, user, ret);
                     break;
                 default:

@@ -13,10 +13,10 @@ namespace LS.WS
     {
         /// <summary>
         /// What the ticket and ticket list scripts ask, by GET or POST, with no form of the page: the open ticket's news since the last
-        /// poll and its history, the list's refresh, filter and export, the seen notifications, an attached calendar's lines, a note's mail to send again.
+        /// poll and its history, the list's tickets, refresh, filter and export, the seen notifications, an attached calendar's lines, a note's mail to send again.
         /// </summary>
         private static readonly HashSet<string> Polls = new HashSet<string> { "pollticket", "gettickethistory", "lastupdatedtickets", "getcustomfilter", "exporttickets",
-            "notificationschecked", "geticalendar", "tryresending" };
+            "notificationschecked", "geticalendar", "tryresending", "alltickets", "fullsearch" };
 
         private static void Poll(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -46,6 +46,17 @@ namespace LS.WS
                     break;
                 case "lastupdatedtickets":
                     LastUpdatedTickets(request, ret);
+                    break;
+                case "alltickets":
+                case "fullsearch":
+                    // the list's page of tickets (getTickets) after its filter options, page or sorting changed
+                    int fid = int.Parse(request["fid"] ?? "0");
+                    HelpdeskActions2.RefreshSessionFilter(ref ret, false, fid);
+                    JsReturnObject list = ret.Error ? ret : AllTickets(false, false, fid, false);
+                    ret.Error = list.Error;
+                    ret.ErrorType = list.ErrorType;
+                    ret.Emsg = list.Emsg;
+                    ret.AddedRows = list.AddedRows;
                     break;
                 case "getcustomfilter":
                     GetCustomFilter(request, user, ret);
@@ -79,7 +90,7 @@ namespace LS.WS
             var poll = new Dictionary<string, object> { { "Redirect", false } };
             DataTable details = DB.ExecuteDataset(@"SELECT htblticket.subject, COALESCE(htblticket.lastchanged, htblticket.[date]) AS updated, htblticket.[date], htblticket.ispersonal,
                 agentuser.name AS agentname, htblticketstates.statename, htblticketstates.color AS statecolor, htblticketstates.ticketstateid, htbltickettypes.typename, htbltickettypes.icon,
-                htbltickettypes.addccusers, htblteams.teamname, htblteams.color AS teamcolor, htblpriorities.color AS prioritycolor, htblpriorities.name AS priorityname FROM htblticket
+                htbltickettypes.addccusers, htblteams.teamname, htblteams.color AS teamcolor, htblpriorities.color AS prioritycolor, htblpriorities.name AS priorityname, htblticket.followup, htblticket.followupdate FROM htblticket
                 LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid
                 LEFT JOIN htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid
                 LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid LEFT JOIN htblteams ON htblteams.teamid = htblticketteam.teamid
@@ -135,7 +146,10 @@ namespace LS.WS
                 htblusers.userid FROM htblticketsubscribers INNER JOIN htblagents ON htblagents.agentid = htblticketsubscribers.agentid
                 INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblticketsubscribers.ticketid = @id", Id(ticket)).Rows.Cast<DataRow>()
                 .Select(s => s.ItemArray.Select(Convert.ToString).ToArray()).ToList();
-            poll["Flag"] = "";
+            // the follow up as the page's flag shows it, "days|colour": the days until its date (0 today, below 0 overdue) in the colours of the
+            // follow up menu (red today or overdue, orange within a week, yellow later, blue without a date)
+            int due = row["followupdate"] == DBNull.Value ? 0 : (Convert.ToDateTime(row["followupdate"]).Date - DateTime.Today).Days;
+            poll["Flag"] = !Convert.ToBoolean(row["followup"]) ? "" : due + "|" + (row["followupdate"] == DBNull.Value ? "blue" : due <= 0 ? "red" : due <= 7 ? "orange" : "yellow");
             // the notes whose mail was not sent (their history's status 2 holds the note as its value)
             poll["Unsentnotes"] = agent ? DB.ExecuteDataset("SELECT DISTINCT value FROM htblhistory WHERE ticketid = @id AND status = 2 AND value <> ''", Id(ticket)).Rows.Cast<DataRow>()
                 .Select(s => s[0].ToString()).ToList() : new List<string>();

@@ -59,7 +59,7 @@ namespace LS.WS
             foreach (DataRow ticket in tickets.Rows.Cast<DataRow>().Skip(top > 0 ? (page - 1) * top : 0).Take(top > 0 ? top : int.MaxValue))
             {
                 string id = ticket["ticketid"].ToString(), typeId = ticket["tickettypeid"].ToString();
-                var row = new StringBuilder("<tr data-id=\"" + id + "\"><td><input type=\"checkbox\" class=\"selectticket\"/></td>");
+                var row = new StringBuilder("<tr data-id=\"" + id + "\"><td class=\"checktickettd\"><label><input type=\"checkbox\" class=\"checkticket\" data-id=\"" + id + "\"/></label></td>");
                 row.Append("<td><img src=\"" + prefix + Controllers.CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Icon, typeId) + "\" width=\"16\" height=\"16\" alt=\"\"/></td>");
                 row.Append("<td><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "&fid=" + filtertabid + "\">#" + id + "</a></td>");
                 row.Append("<td class=\"ticketsubject\"><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "&fid=" + filtertabid + "\">" + HttpUtility.HtmlEncode(ticket["subject"]) + "</a></td>");
@@ -96,7 +96,7 @@ namespace LS.WS
         private static void FilterRows(JsReturnObject ret, DataTable filters, string search, string sorting)
         {
             Func<int, object[]> items = type => filters.Select("type = " + type).Select(row => (object)row["itemid"].ToString()).ToArray();
-            string flags = "0" + string.Concat(new[] { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" }
+            string flags = items(10).DefaultIfEmpty("0").First() + string.Concat(new[] { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" }
                 .Select(flag => filters.Select("type = 9 AND itemid = '" + flag + "'").Length > 0 ? "1" : "0"));
             ret.AddedRows.Add(new object[] { "", search, "", flags + "," + sorting });
             foreach (int type in new[] { 1, 2, 3, 4, 7, 0, 5, 6, 0 }) ret.AddedRows.Add(type == 0 ? new object[0] : items(type));
@@ -138,6 +138,11 @@ namespace LS.WS
                     }
                     else if (type.Key == 1 && item == "-1") any.Add("htblticket.ticketstateid <> 1");
                     else if (type.Key == 9) any.Add(item == "assigned" ? "htblticket.agentid = @agentId" : "htblticket.agentid IS NULL");
+                    else if (type.Key == 10)
+                    {
+                        parameters.Add(DB.NewDBParameter(name, DateTime.Today.AddDays(1)));
+                        any.Add(item == "3" ? "htblticket.followup = 0" : item == "2" ? "htblticket.followup = 1 AND htblticket.followupdate < " + name : "htblticket.followup = 1");
+                    }
                     else if (type.Key < columns.Length && int.TryParse(item, out id))
                     {
                         parameters.Add(DB.NewDBParameter(name, id));

@@ -114,6 +114,7 @@ namespace LS.WS
                         DB.NewDBParameter("@email", (request["email"] ?? "").Trim()), DB.NewDBParameter("@userId", user.UserId));
                     break;
                 case "mergetickets":
+                case "merge":
                     if (request.HttpMethod != "POST") return;
                     Merge(request, ret);
                     break;
@@ -159,8 +160,8 @@ namespace LS.WS
         }
 
         /// <summary>
-        /// Gives a ticket another state, where the user may change it (with <paramref name="onlyOwn"/> only a ticket
-        /// assigned to him), and notes the change on the ticket.
+        /// Gives a ticket another state, where the user may change it (with <paramref name="onlyOwn"/> not a ticket
+        /// assigned to another agent), and notes the change on the ticket.
         /// </summary>
         private static void ChangeState(int ticketId, int state, bool onlyOwn)
         {
@@ -168,7 +169,7 @@ namespace LS.WS
             Models.Helpdesk.Ticket ticket = TicketController.GetTicket(ticketId);
             if (ticket == null || ticket.StateID == state) return;
             bool clientClose = (bool)((DataTable)HttpContext.Current.Application["hdsetup"]).Rows[0]["clientclose"];
-            bool allowed = TicketController.HasEditRights(ticketId) && (!onlyOwn || ticket.AgentID == user.AgentId)
+            bool allowed = TicketController.HasEditRights(ticketId) && (!onlyOwn || ticket.AgentID == 0 || ticket.AgentID == user.AgentId)
                 || state == 1 && clientClose && ticket.FromUserID == user.UserId;
             if (!allowed) throw new HttpException(403, Tr.Do("You are not allowed to change this ticket"));
             DB.ExecuteNonQuery("UPDATE htblticket SET ticketstateid = @state, lastchanged = @now WHERE ticketid = @id",
@@ -218,27 +219,34 @@ namespace LS.WS
         }
 
         /// <summary>
-        /// Merges the tickets of the list (ids) into the one chosen (parentid): their notes move to it, each gets the
-        /// state chosen (mergestatus) and a note of the merge.
+        /// Merges tickets into the one chosen: from the list (mergetickets) the tickets of its ids ("3-5") into parentid; from a
+        /// ticket's page (merge) the page's ticket (parentid) and those chosen (ids, "3|5") into the one chosen as mergeparent
+        /// (-1: the page's). The others' notes move to it and they are closed, each with a note of the merge; the chosen one
+        /// gets the state chosen (mergestatus, -1: as it is). Answers its id, which the ticket page opens and the list reads.
         /// </summary>
         private static void Merge(HttpRequest request, JsReturnObject ret)
         {
-            int parent = int.Parse(request.Form["parentid"]);
-            int state = int.Parse(request.Form["mergestatus"] ?? "1");
-            foreach (int child in (request["ids"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).Where(child => child != parent))
+            int parent = int.Parse(request.Form["mergeparent"] ?? "-1");
+            if (parent <= 0) parent = int.Parse(request.Form["parentid"]);
+            int state = int.Parse(request.Form["mergestatus"] ?? "-1");
+            List<int> children = ((request["ids"] ?? "") + "|" + request.Form["parentid"]).Split(new[] { '-', '|', ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(int.Parse).Where(child => child != parent).Distinct().ToList();
+            if (!TicketController.HasEditRights(parent) || children.Any(child => !TicketController.HasEditRights(child)))
             {
-                if (!TicketController.HasEditRights(child))
-                {
-                    Deny(ret);
-                    return;
-                }
+                Deny(ret);
+                return;
+            }
+            foreach (int child in children)
+            {
                 DB.ExecuteNonQuery("UPDATE htblnotes SET ticketid = @parent WHERE ticketid = @child", DB.NewDBParameter("@parent", parent), DB.NewDBParameter("@child", child));
-                DB.ExecuteNonQuery("UPDATE htblticket SET ticketstateid = @state, lastchanged = @now WHERE ticketid = @child",
-                    DB.NewDBParameter("@state", state), DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@child", child));
+                DB.ExecuteNonQuery("UPDATE htblticket SET ticketstateid = 1, lastchanged = @now WHERE ticketid = @child",
+                    DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@child", child));
                 AddNote(child, User.Current().UserId, Tr.Do("Merged into ticket") + " #" + parent, 3);
                 AddNote(parent, User.Current().UserId, Tr.Do("Ticket merged") + " #" + child, 3);
             }
-            ret.AddedRows.Add(new object[] { parent });
+            if (state > 0) ChangeState(parent, state, false);
+            ret.Emsg = parent.ToString();
+            ret.ReturnValues = new Dictionary<string, object> { { "parentid", parent } };
         }
 
         /// <summary>Adds a note to a ticket (notetype 1 public, 2 internal, 3 system) and marks the ticket changed.</summary>

@@ -13,7 +13,8 @@ namespace LS.WS
     /// saved filter's id, -1 the default, -2 one made from the list's link, -10 a new tab that shows nothing yet), its
     /// title ("0" for a new tab), its filter rows (type, itemid), search text, page, page size, sort column and order.
     /// Filter row types: 1 state (-1: every state but closed), 2 ticket type, 3 priority, 4 team, 5 agent, 6 user,
-    /// 7 source, 0 a date range ("from|to", yyyy-MM-dd), 8 the fields shown as columns, 9 a flag (assigned, unassigned).
+    /// 7 source, 0 a date range ("from|to", yyyy-MM-dd), 8 the fields shown as columns, 9 a flag (assigned, unassigned), 10 the follow
+    /// up rule (1 follow ups only, 2 current and overdue ones, 3 none).
     /// </summary>
     public static partial class HelpdeskActions2
     {
@@ -112,7 +113,7 @@ namespace LS.WS
                     if (int.TryParse(request.QueryString[field], out value)) tab[field] = value;
                 }
                 if (request.QueryString["order"] != null) tab["order"] = request.QueryString["order"];
-                if (request.Form["filter"] != null) tab["search"] = request.Form["filter"];
+                if (request.Form["filter"] != null) tab["search"] = string.IsNullOrEmpty(request.Form["search"]) ? request.Form["filter"] : request.Form["search"];
                 DataTable filters = (DataTable)tab["filters"];
                 var options = new[] { "datefilter", "statusfilters", "typefilters", "priorityfilters", "teamfilters", "agentfilters", "clientfilters", "sourcefilters" };
                 for (int type = 1; type < options.Length; type++)
@@ -124,6 +125,8 @@ namespace LS.WS
                 foreach (DataRow row in filters.Select("type = 9")) filters.Rows.Remove(row);
                 foreach (string flag in new[] { "assigned", "unassigned" })
                     if (request.Form[flag] == "1") filters.Rows.Add(9, flag);
+                foreach (DataRow row in filters.Select("type = 10")) filters.Rows.Remove(row);
+                if (new[] { "1", "2", "3" }.Contains(request.Form["flagged"])) filters.Rows.Add(10, request.Form["flagged"]);
                 if (tab["title"].ToString() == "0") tab["title"] = Tr.Do("Tickets");
             }
             else if (Convert.ToInt32(tab["filterid"]) > 0)
@@ -145,7 +148,7 @@ namespace LS.WS
             filters.Columns.Add("itemid", typeof(string));
             DataRow tab = table.NewRow();
             tab["page"] = 1;
-            tab["top"] = 25;
+            tab["top"] = 100;   // the list's first choice of tickets a page (#ticketsperpage)
             tab["sort"] = 1;
             tab["order"] = "desc";
             tab["search"] = "";

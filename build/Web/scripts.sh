@@ -15,12 +15,14 @@ while IFS=$'\t' read -r path pkg file; do
             tgz=$(cd "$cache" && npm pack -q "$pkg" | tail -1)
             mkdir -p "$cache/$pkg" && tar xzf "$cache/$tgz" -C "$cache/$pkg" --strip-components=1 && rm "$cache/$tgz"
         fi
-        [ -f "web/$path" ] && continue
     fi
     mkdir -p "$(dirname "web/$path")"
+    out=web/$path
     case $path in
-        *.aspx) mkdir -p web/App_Data/scripts && cp "$src" "web/App_Data/scripts/${path//\//_}"
-                echo "<%@ Page Language=\"C#\" ContentType=\"text/javascript\" EnableSessionState=\"false\" %><% Response.WriteFile(\"~/App_Data/scripts/${path//\//_}\"); %>" > "web/$path" ;;
-        *) cp "$src" "web/$path" ;;
+        *.aspx) mkdir -p web/App_Data/scripts && out=web/App_Data/scripts/${path//\//_}
+                [ -f "web/$path" ] || echo "<%@ Page Language=\"C#\" ContentType=\"text/javascript\" EnableSessionState=\"false\" %><% Response.WriteFile(\"~/App_Data/scripts/${path//\//_}\"); %>" > "web/$path" ;;
     esac
+    # a path named on the line before too: this file follows that one (a stand-in that hands on to the library before it)
+    if [ "$path" = "${last:-}" ]; then cat "$src" >> "$out"; else cmp -s "$src" "$out" || cp "$src" "$out"; fi
+    last=$path
 done < build/Web/scripts.tsv

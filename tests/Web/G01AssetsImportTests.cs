@@ -44,7 +44,7 @@ namespace Tests.Web
             string page = client.GetStringAsync("AssetsImport.aspx").Result;
             var form = new MultipartFormDataContent();
             form.Add(new StringContent(""), "__VIEWSTATE");
-            form.Add(new StringContent(Regex.Match(page, "name=\"csrftoken\" value=\"([^\"]*)\"").Groups[1].Value), "csrftoken");
+            form.Add(new StringContent(Regex.Match(page, "name=\"__RequestVerificationToken\" value=\"([^\"]*)\"").Groups[1].Value), "__RequestVerificationToken");
             form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("AssetName,AssetType\r\nimp1,Windows\r\n")), "ctl00$MainContent$FileImportAssets", name);
             return client.PostAsync("AssetsImport.aspx", form).Result.Content.ReadAsStringAsync().Result;
         }

@@ -132,7 +132,7 @@ namespace Tests.Web
 
                 string copy = G12Client.Post(client, Actions + "duplicateticket&id=" + ticket, "duplicatedescription", "<p>Since Tuesday</p>", "state", "2", "clientforcopydata", "1");
                 int copied = LastTicket();
-                Assert.Contains("\"ReturnValues\":{\"newid\":" + copied + "}", copy);
+                Assert.Contains("\"Emsg\":\"" + copied + "\"", copy);
                 Assert.Equal("Screen flickers", Sql.Scalar(site.Database, "SELECT subject FROM htblticket WHERE ticketid = @p0", copied));
                 Assert.Equal("<p>Since Tuesday</p>", Sql.Scalar(site.Database, "SELECT note FROM htblnotes WHERE ticketid = @p0 AND notetype = 3", copied));
                 string mergeable = G12Client.Post(client, Actions + "selectmergeable&page=1", "filter", "Screen flick", "tid", ticket.ToString());

@@ -64,8 +64,8 @@ namespace Tests.Web
                 const string editor = "cleditor/CleditorActions.aspx?action=imgupload&in=imgfile&bn=submit1";
                 string form = client.GetStringAsync(editor).Result;
                 Assert.Contains("name=\"imgfile\" type=\"file\"", form);
-                Assert.StartsWith("data:image/png;base64,iVBORw0KGgo", Upload(client, editor, "imgfile", "a.png", "image/png", "csrftoken", Field(form, "csrftoken")));
-                Assert.DoesNotContain("data:image", Upload(client, editor, "imgfile", "a.png", "image/png", "csrftoken", "forged"));
+                Assert.StartsWith("data:image/png;base64,iVBORw0KGgo", Upload(client, editor, "imgfile", "a.png", "image/png", "__RequestVerificationToken", Field(form, "__RequestVerificationToken")));
+                Assert.DoesNotContain("data:image", Upload(client, editor, "imgfile", "a.png", "image/png", "__RequestVerificationToken", "forged"));
             }
         }
     }

@@ -122,6 +122,18 @@ namespace Tests.Web
             }
         }
 
+        [Fact]
+        public void A_user_deleted_from_the_users_list_is_gone_with_his_agent_row()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g05c', 'G05D', 'G05 Cid')");
+            string user = Convert.ToString(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE userdomain = 'G05D'"));
+            Sql.Execute(site.Database, "INSERT INTO htblagents (userid, active) VALUES (@p0, 0)", user);
+            using (HttpClient client = G12Client.Admin(site))
+                Assert.Contains("\"Error\":false", G12Client.Post(client, "configuration/HelpdeskUsers/HelpdeskUsersActions.aspx", "userid", user, "action", "deluser"));
+            Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblusers WHERE userid = @p0", user)));
+            Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblagents WHERE userid = @p0", user)));
+        }
+
         private string Agent(string name)
         {
             return Convert.ToString(Sql.Scalar(site.Database, "SELECT agentid FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblusers.name = @p0", name));

@@ -27,19 +27,19 @@ namespace Tests.Web
                 WebConsole.LogIn(client, "admin", "admin");
                 string form = client.GetStringAsync(Actions + "AddPerformanceTarget&isLoad=true").Result;
                 Assert.Contains("<option value=\"" + group + "\" >Perf servers</option>", form);
-                string token = Regex.Match(client.GetStringAsync("Scanning/ScanningQueue/").Result, "name=\"csrftoken\" value=\"([^\"]*)\"").Groups[1].Value;
+                string token = Regex.Match(client.GetStringAsync("Scanning/ScanningQueue/").Result, "name=\"__RequestVerificationToken\" value=\"([^\"]*)\"").Groups[1].Value;
 
-                Assert.Contains("\"Emsg\":\"The request could not be verified.", G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "name", "Perf", "csrftoken", "wrong"));
+                Assert.Contains("\"Emsg\":\"The request could not be verified.", G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "name", "Perf", "__RequestVerificationToken", "wrong"));
                 Assert.Contains("\"Emsg\":\"The interval must be at least 15 minutes.\"", G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget",
-                    "csrftoken", token, "name", "Perf", "targetGroupType", "1", "assetGroup", group.ToString(), "intervalHours", "0", "intervalMin", "5", "performanceGroup512", "on"));
-                string added = G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "csrftoken", token, "name", "Perf", "targetGroupType", "1",
+                    "__RequestVerificationToken", token, "name", "Perf", "targetGroupType", "1", "assetGroup", group.ToString(), "intervalHours", "0", "intervalMin", "5", "performanceGroup512", "on"));
+                string added = G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "__RequestVerificationToken", token, "name", "Perf", "targetGroupType", "1",
                     "assetGroup", group.ToString(), "intervalHours", "1", "intervalMin", "30", "performanceGroup512", "on", "performanceGroup2048", "on");
                 object id = Sql.Scalar(site.Database, "SELECT Id FROM tblPerformanceCounterTargets WHERE Name = 'Perf' AND Interval = 90 AND Metrics = 2560 AND AssetGroupId = @p0", group);
                 Assert.Contains("[\"" + id + "\",\"<input type='checkbox' checked />\",\"Perf\",\"AssetGroup\",\"Perf servers\",\"CPU and memory, Hardware\",\"1 hour(s) 30 minute(s)\"", added);
 
                 Assert.Contains("value=\"Perf\"", client.GetStringAsync(Actions + "EditPerformanceTarget&isLoad=true&TargetId=" + id).Result);
-                Assert.Contains("[[\"Perf renamed\"]]", G06ScanningTargetsTests.Post(client, Actions + "TblPerformanceTargets", "csrftoken", token, "TargetId", id.ToString(), "Value", "Perf renamed"));
-                G06ScanningTargetsTests.Post(client, Actions + "DeletePerformanceTarget", "csrftoken", token, "TargetId", id.ToString());
+                Assert.Contains("[[\"Perf renamed\"]]", G06ScanningTargetsTests.Post(client, Actions + "TblPerformanceTargets", "__RequestVerificationToken", token, "TargetId", id.ToString(), "Value", "Perf renamed"));
+                G06ScanningTargetsTests.Post(client, Actions + "DeletePerformanceTarget", "__RequestVerificationToken", token, "TargetId", id.ToString());
                 Assert.Null(Sql.Scalar(site.Database, "SELECT Id FROM tblPerformanceCounterTargets WHERE Id = @p0", id));
                 Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysWebLog WHERE Description LIKE '%performance target: Perf%'")));
             }
