@@ -34,5 +34,30 @@ namespace Tests.Service
                 }
             }
         }
+
+        [Fact]
+        public void ADynamicGroupTargetQueuesTheAssetsThatMatchItsFilters()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ServiceDatabase.Start(provider);
+                foreach (string name in new[] { "pc1", "pc3" })
+                    DB.Instance.ExecuteNonQuery($"INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Scanserver) VALUES ('{name}', '{name}', -1, 'scan01')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssetCustom (AssetID, Custom1) SELECT AssetID, CASE AssetName WHEN 'pc1' THEN 'perf lab' ELSE 'office' END FROM tblAssets");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssetGroups (AssetGroup, Dynamic) VALUES ('lab', 1)");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysAssetGroupFilter (AssetGroupID, Compare, Operator, Comparevalue) SELECT MAX(AssetGroupID), 19, 3, 'lab' FROM tblAssetGroups");
+                // as the web console stores an asset group target (TargetGroupType 1)
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType, AssetGroupId) SELECT 'lab', 1, MAX(AssetGroupID) FROM tblAssetGroups");
+                var queue = provider.GetRequiredService<IComputerWaitQueue>();
+
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    provider.GetRequiredService<IPerformanceCounterScanning>().Scan(connection);
+
+                    Assert.Equal(1, queue.Count);
+                    Assert.Equal("pc1", queue.Dequeue().AssetName);
+                }
+            }
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using PrineMex.BL;
+using PrineMex.DL;
 using PrineMex.Domain.Deployment;
 using PrineMex.Domain.Scanning;
 using PrineMex.Utilities.Strings;
@@ -74,6 +75,7 @@ namespace PrineMex.Utilities.Data
         {
             var id = db.NewDBParameter("@id", config["ConfigID"]);
             string assets;
+            HashSet<string> group = null;
             switch (Convert.ToInt32(config["LinkType"]))
             {
                 case 0:
@@ -82,7 +84,8 @@ namespace PrineMex.Utilities.Data
                     assets = "SELECT AssetID FROM " + report;
                     break;
                 case 1:
-                    assets = "SELECT AssetID FROM tblAssetGroupLink WHERE AssetGroupID = @group";
+                    group = new HashSet<string>(new DynamicGroupRepository().Querybuilder(Convert.ToInt32(config["AssetGroupID"]), null, connection).Rows.Cast<DataRow>().Select(r => r["AssetID"].ToString()));
+                    assets = "SELECT AssetID FROM tblAssets";
                     break;
                 default:
                     assets = "SELECT AssetID FROM tsysPackageScheduleAssets WHERE ConfigID = @id";
@@ -93,9 +96,8 @@ namespace PrineMex.Utilities.Data
                 .Rows.Cast<DataRow>().ToDictionary(r => Convert.ToInt32(r["StepNumber"]), r => r["Command"].ToString());
             DataTable share = db.ExecuteDataset(connection, "SELECT TOP 1 Path, Username FROM tsysPackageShares ORDER BY ShareID");
             int runMode = Convert.ToInt32(config["PackageRunMode"]) == -1 ? Convert.ToInt32(config["RunMode"]) : Convert.ToInt32(config["PackageRunMode"]);
-            DataTable targets = db.ExecuteDataset(connection, "SELECT AssetID, AssetName, IPAddress, Domain FROM tblAssets WHERE AssetID IN (" + assets + ")", id,
-                db.NewDBParameter("@group", config["AssetGroupID"]));
-            foreach (DataRow asset in targets.Rows)
+            DataTable targets = db.ExecuteDataset(connection, "SELECT AssetID, AssetName, IPAddress, Domain FROM tblAssets WHERE AssetID IN (" + assets + ")", id);
+            foreach (DataRow asset in targets.Rows.Cast<DataRow>().Where(r => group?.Contains(r["AssetID"].ToString()) ?? true))
             {
                 ScanningAsset target = assetFactory.Create();
                 target.AssetID = asset["AssetID"].ToString();
