@@ -217,9 +217,7 @@ CREATE TABLE tblPerformanceCounterTargets (
     TargetGroupType int NOT NULL,
     ReportQuery nvarchar(300) NULL,
     AssetGroupId int NULL,
-    Metrics bigint NULL,
-    DaysOfWeek int NOT NULL DEFAULT 127,
-    StartTime int NOT NULL DEFAULT 0
+    Metrics bigint NULL
 )
 GO
 CREATE TABLE tblPerformanceCounterTargetScans (

@@ -49,7 +49,7 @@ ALTER TABLE tsysASServers ADD RemoveDisabledAzureAdUsers bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE tsysASServers ADD RefreshAzureAdUserDetails bit NOT NULL DEFAULT 0
 GO
--- The performance scanning targets' interval (minutes) and state that the web console sets (PerformanceActions.aspx)
+-- The performance scanning targets' interval (minutes) and state that the web console sets (PerformanceActions.aspx) and the service schedules by
 ALTER TABLE tblPerformanceCounterTargets ADD Interval int NOT NULL DEFAULT 60
 GO
 ALTER TABLE tblPerformanceCounterTargets ADD Enabled bit NOT NULL DEFAULT 1

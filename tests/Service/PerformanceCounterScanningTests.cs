@@ -4,6 +4,7 @@ using PrineMex;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Interfaces;
 using PrineMex.Queue;
+using PrineMex.Utilities;
 using Xunit;
 
 namespace Tests.Service
@@ -31,6 +32,32 @@ namespace Tests.Service
                     Assert.Equal(1, queue.Count);
                     Assert.Equal("pc1", queue.Dequeue().AssetName);
                     Assert.Equal(string.Empty, DB.Instance.ExecuteScalar(connection, "SELECT ErrorText FROM tblPerformanceCounterTargetScans WHERE PerformanceCounterTargetId = 1 AND ScanServer = 'scan01'"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AnEnabledTargetIsDueOnceItsIntervalHasPassedSinceItsLastRunAndADisabledOneNever()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ServiceDatabase.Start(provider);
+                foreach (string name in new[] { "pc1", "pc2", "pc3" })
+                    DB.Instance.ExecuteNonQuery($"INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Scanserver) VALUES ('{name}', '{name}', -1, 'scan01')");
+                // as the web console saves them: every 15 minutes, enabled or switched off
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType, Interval, Enabled) VALUES ('recent', 3, 15, 1), ('due', 3, 15, 1), ('off', 3, 15, 0)");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargetAssets (PerformanceCounterTargetId, AssetID) SELECT AssetID, AssetID FROM tblAssets");
+                var now = provider.GetRequiredService<IDateTimeService>().GetDatabaseDateTime();
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargetScans (PerformanceCounterTargetId, ScanServer, Lastscanned) VALUES (1, 'scan01', @recent), (2, 'scan01', @due)",
+                    DB.Instance.NewDBParameter("@recent", now.AddMinutes(-14)), DB.Instance.NewDBParameter("@due", now.AddMinutes(-16)));
+                var queue = provider.GetRequiredService<IComputerWaitQueue>();
+
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    provider.GetRequiredService<IPerformanceCounterScanning>().Scan(connection);
+
+                    Assert.Equal(1, queue.Count);
+                    Assert.Equal("pc2", queue.Dequeue().AssetName);
                 }
             }
         }

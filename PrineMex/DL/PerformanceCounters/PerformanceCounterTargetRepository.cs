@@ -15,7 +15,7 @@ namespace PrineMex.DL.PerformanceCounters
         public List<PerformanceCounterTarget> GetAll(IDbContext context)
         {
             List<PerformanceCounterTarget> targets;
-            using (var table = DB.Instance.ExecuteDataset(context.Connection, "SELECT Id, Name, TargetGroupType, ReportQuery, AssetGroupId, Metrics, DaysOfWeek, StartTime FROM tblPerformanceCounterTargets"))
+            using (var table = DB.Instance.ExecuteDataset(context.Connection, "SELECT Id, Name, TargetGroupType, ReportQuery, AssetGroupId, Metrics, Interval, Enabled FROM tblPerformanceCounterTargets"))
             {
                 targets = Utils.DataTableToList<PerformanceCounterTarget>(table);
             }

@@ -6,8 +6,7 @@ namespace PrineMex.Domain.PerformanceCounters
 {
     /// <summary>
     /// A schedule of performance counter scans (tblPerformanceCounterTargets): the assets of a
-    /// report, an asset group or a list, on the days of DaysOfWeek (bit 0 Sunday) from StartTime
-    /// (minutes after midnight).
+    /// report, an asset group or a list, scanned while Enabled, every Interval minutes (as the web console sets them).
     /// </summary>
     public class PerformanceCounterTarget
     {
@@ -18,19 +17,18 @@ namespace PrineMex.Domain.PerformanceCounters
         public int? AssetGroupId { get; set; }
         public AssetGroup AssetGroup { get; set; }
         public long? Metrics { get; set; }
-        public int DaysOfWeek { get; set; }
-        public int StartTime { get; set; }
+        public int Interval { get; set; }
+        public bool Enabled { get; set; }
         public List<PerformanceCounterTargetAsset> PerformanceCounterTargetAssets { get; set; } = new List<PerformanceCounterTargetAsset>();
         public List<PerformanceCounterTargetScan> PerformanceCounterTargetScans { get; set; } = new List<PerformanceCounterTargetScan>();
 
         /// <summary>
-        /// Due on a scheduled day once its start time has passed, unless the server ran it since.
+        /// Due while enabled once its interval has passed since the server last ran it.
         /// </summary>
         public bool IsScanNow(string scanServer, DateTime now)
         {
-            DateTime start = now.Date.AddMinutes(StartTime);
             DateTime? lastScanned = PerformanceCounterTargetScans.FirstOrDefault(e => string.Equals(e.ScanServer, scanServer, StringComparison.InvariantCultureIgnoreCase))?.Lastscanned;
-            return (DaysOfWeek & (1 << (int)now.DayOfWeek)) != 0 && now >= start && (!lastScanned.HasValue || lastScanned.Value < start);
+            return Enabled && (!lastScanned.HasValue || now >= lastScanned.Value.AddMinutes(Interval));
         }
     }
 }
