@@ -1,5 +1,5 @@
 <%@ Assembly Name="HtmlAgilityPack" %>
-<%@ Page Language="c#" Trace="False" CompilerOptions="/optimize+" CodeBehind="GlobalActions.aspx.cs" Inherits="GlobalActions" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" %>
+<%@ Page Language="c#" Trace="False" CompilerOptions="/optimize+" CodeBehind="GlobalActions.aspx.cs" Inherits="GlobalActions" ResponseEncoding="utf-8" EnableViewState="false" EnableEventValidation="false" ValidateRequest="false" %>
 
 <% if (Request["action"] == "shortcutinfo") { %>
     <script type="text/javascript">

@@ -5,17 +5,19 @@ namespace LS.WS
     public static partial class Reportaspx
     {
         /// <summary>
-        /// The left menu's export links of a report page: export.aspx with the report's query string (<paramref name="url"/>)
-        /// and the file type; report.aspx's script checks that exporting is allowed, then adds the sorting and filters.
+        /// The left menu's options of a report page: the ping of its assets (#pinglink, report.aspx's pingassets(); hidden until
+        /// the script finds the report's AssetID column) and the export links: export.aspx with the report's query string
+        /// (<paramref name="url"/>) and the file type; report.aspx's script checks that exporting is allowed, then adds the sorting and filters.
         /// </summary>
         public static string LeftMenuReportOptions(string url, bool isAssetRadar)
         {
             string link = General.PathPrefix() + "export.aspx?" + url + "&type=";
             return new NavigationFrameControl
             {
-                Text = "Export",
+                Text = "Report options",
                 Links = new[]
                 {
+                    new NavigationLinkControl { ID = "pinglink", ImageLocation = "actions", Image = "tester.png", Text = "Ping assets", Link = "javascript:pingassets()", DefaultHidden = true },
                     new NavigationLinkControl { ID = "exportxls", CssClass = "exportlink", Image = "excel.png", Text = "Export to XLSX", Link = link + "xlsx" },
                     new NavigationLinkControl { ID = "exportcsv", CssClass = "exportlink", Image = "csv.png", Text = "Export to CSV", Link = link + "csv" },
                     new NavigationLinkControl { ID = "exportxml", CssClass = "exportlink", Image = "xml.png", Text = "Export to XML", Link = link + "xml" }

@@ -37,7 +37,7 @@ namespace LS.WS
                 case "imgupload": answer = UploadImage(page, username, userdomain); break;
                 default: return;
             }
-            page.Response.ContentType = answer is string ? "text/html" : "application/json";
+            // as text (the page's text/html): user.aspx's and hduser.aspx's scripts parse the answer themselves (JSON.parse)
             page.Response.Write(answer as string ?? JsonConvert.SerializeObject(answer));
             page.Response.End();
         }

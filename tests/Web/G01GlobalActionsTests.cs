@@ -54,6 +54,13 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_script_error_with_its_stack_is_taken()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "jserror", "error", "Url:x\nError: e\nStackTrace: at Array.forEach (<anonymous>)"));
+        }
+
+        [Fact]
         public void A_message_is_shown_without_its_scripts_until_the_user_dismisses_it()
         {
             Sql.Execute(site.Database, "INSERT INTO tblNotification (Content) VALUES ('Maintenance <b>tonight</b><script>alert(1)</script>')");

@@ -53,8 +53,9 @@ namespace Tests.Web
                 using (HttpClient client = G12Client.Admin(site))
                 {
                     var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "makehd", "1" }, { "delimg", "0" }, { "name", "Uwe Helped" }, { "email", "uwe@g01.example" }, { "emaillock", "on" } });
-                    string saved = client.PostAsync("UserActions.aspx?action=saveuser&username=uwe&userdomain=G01DOM&Ou=", form).Result.Content.ReadAsStringAsync().Result;
-                    Assert.Contains("\"Error\":false", saved);
+                    HttpResponseMessage saved = client.PostAsync("UserActions.aspx?action=saveuser&username=uwe&userdomain=G01DOM&Ou=", form).Result;
+                    Assert.Equal("text/html", saved.Content.Headers.ContentType.MediaType);   // as text: user.aspx's script parses it (JSON.parse)
+                    Assert.Contains("\"Error\":false", saved.Content.ReadAsStringAsync().Result);
                     Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblusers WHERE username = 'uwe' AND userdomain = 'G01DOM' " +
                         "AND name = 'Uwe Helped' AND email = 'uwe@g01.example' AND emailLock = 1 AND nameLock = 0")));
                     int uid = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE username = 'uwe' AND userdomain = 'G01DOM'"));

@@ -31,6 +31,17 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_reports_ping_link_stands_hidden_in_the_left_menu_until_its_script_finds_the_assets()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string page = client.GetStringAsync("Scanning/report.aspx?det=Web50LastSeenAssets&title=Last+seen").Result;
+                Assert.Contains("<div class=\"navigation-link\" style=\"display: none;\"><a href=\"javascript:pingassets()\" id=\"pinglink\"", page);
+                Assert.Contains("function pingassets()", page);
+            }
+        }
+
+        [Fact]
         public void Extended_display_scanning_is_switched_on_and_off()
         {
             const string page = "configuration/ScanningSetupGeneral/Default.aspx";

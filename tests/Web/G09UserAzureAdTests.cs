@@ -43,5 +43,25 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblAzureAdUser WHERE UserPrincipalName IN ('ann.g09@contoso.example', 'chief.g09@contoso.example')");
             }
         }
+
+        [Fact]
+        public void The_address_audit_and_organization_tabs_show_dates_in_the_users_format()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAzureAdUser (UserPrincipalName, LastSeen, LastLogon) VALUES ('dora.g09@contoso.example', @p0, @p0)", new DateTime(2026, 3, 4, 5, 6, 7));
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    Assert.Contains("\"Error\":false", G12Client.Post(client, "usersettings.aspx?action=datelang", "dateformat", "3"));   // yyyy-MM-dd
+                    foreach (string tab in new[] { "Address", "Audit", "Organization" })
+                        Assert.Contains("2026-03-04 05:06:07", client.GetStringAsync("User/Tabs/AzureAd/" + tab + ".aspx?upn=dora.g09%40contoso.example").Result);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE htblusers SET dateformat = 'dd/MM/yyyy'");
+                Sql.Execute(site.Database, "DELETE FROM tblAzureAdUser WHERE UserPrincipalName = 'dora.g09@contoso.example'");
+            }
+        }
     }
 }

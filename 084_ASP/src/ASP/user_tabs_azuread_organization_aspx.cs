@@ -7,7 +7,7 @@ namespace ASP {
     ///user_tabs_azuread_organization_aspx 的类。
     ///</summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class user_tabs_azuread_organization_aspx : global::User_Tabs_AzureAd_Organization, System.Web.IHttpHandler {
+    public class user_tabs_azuread_organization_aspx : global::User_Tabs_AzureAd_Organization, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         
