@@ -57,7 +57,7 @@ namespace LS.WS
             "deletesingleattachment", "removetask", "deleteccuser", "deltemplate" };
 
         /// <summary>The actions that a POST asks: the pop-up forms' own and the scripts' posts.</summary>
-        private static readonly HashSet<string> Posts = new HashSet<string> { "savenewticket", "unassign", "unassignall", "assignone", "assigntickets", "assignnewticket",
+        private static readonly HashSet<string> Posts = new HashSet<string> { "savenewticket", "unassign", "unassignall", "assignone", "assignself", "assigntickets", "assignnewticket",
             "subscribeself", "setpersonal", "maychangeteam", "changeteams", "deletetickets", "clientslist", "changetypes", "changepriorities", "renamefiler",
             "spamtickets", "despamify", "addassettoticket", "delasset", "removesubscriptions", "addsubscription", "addmultiplesubscription", "flag", "unflag",
             "changeuser", "selectclient", "addccclient", "removeccclient", "editnote", "editdescription", "settimeworked", "dismissevent", "geticon",
@@ -158,7 +158,9 @@ namespace LS.WS
                 case "assigntickets":
                 case "assignnewticket":
                 case "assignone":
-                    int agent = request["me"] == "1" ? user.AgentId : int.Parse(request.Form["agentid"] ?? request["agentid"] ?? "0");
+                case "assignself":
+                    // assignone and assignself (Pick up, Assign to me) post only the ticket: its agent is the user
+                    int agent = request["me"] == "1" || action == "assignone" || action == "assignself" ? user.AgentId : int.Parse(request.Form["agentid"] ?? request["agentid"] ?? "0");
                     if (agent <= 0 && action != "assignnewticket")
                     {
                         Error(ret, Tr.Do("Please select an agent"));
@@ -174,6 +176,10 @@ namespace LS.WS
                         Assign(ticket, agent);
                         Subscribe(ticket, request.Form["subscr"] == "on" || request.Form["subscr"] == "1" ? user.AgentId : 0, 1);
                     }
+                    if (action != "assignone") break;
+                    // the ticket page's Assign to me shows what it answers as an error: nothing when assigned
+                    HttpContext.Current.Response.Write(ret.Error ? ret.Emsg : "");
+                    HttpContext.Current.Response.End();
                     break;
                 case "unassign":
                 case "unassignall":

@@ -145,6 +145,22 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void Pick_up_and_assign_to_me_give_a_ticket_to_the_agent_who_asks()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                NewTicket(client, "tsubject", "Pick me", "ttype", "1", "tdescription", "Up");
+                int ticket = LastTicket();
+                G12Client.Post(client, Actions + "assignself", "id", ticket.ToString());         // the ticket page's Pick up
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE ticketid = @p0", ticket)));
+                G12Client.Post(client, Actions + "unassign&id=" + ticket);
+                Assert.Equal("", G12Client.Post(client, Actions + "assignone", "id", ticket.ToString()));   // Assign to me: an answer is shown as an error
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE ticketid = @p0", ticket)));
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+            }
+        }
+
+        [Fact]
         public void A_tickets_user_is_edited_and_their_tickets_move_to_another_user_who_replaces_them_on_a_merge()
         {
             Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04from', '', 'G04 From')");
