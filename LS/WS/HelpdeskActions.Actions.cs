@@ -192,24 +192,37 @@ namespace LS.WS
                     break;
                 case "changetypes":
                     int type = int.Parse(request.Form["typeid"] ?? "0");
-                    if (TicketTypeController.GetCachedTicketType(type) == null)
+                    Models.Helpdesk.TicketType chosenType = TicketTypeController.GetCachedTicketType(type);
+                    if (chosenType == null)
                     {
                         Error(ret, Tr.Do("Please select a ticket type"));
                         break;
                     }
+                    // "Adjust agent team accordingly": the type's team (htbltickettypes.teamid), where it has one
+                    object typeTeam = request.Form["adjustteam"] == "on" ? DB.ExecuteScalar("SELECT teamid FROM htbltickettypes WHERE tickettypeid = @type", DB.NewDBParameter("@type", type)) : null;
+                    bool adjust = typeTeam != null && typeTeam != DBNull.Value;
                     foreach (int ticket in Editable(tickets, ret))
+                    {
                         Change(ticket, "tickettypeid", type);
+                        if (adjust) SetTeam(ticket, Convert.ToInt32(typeTeam));
+                    }
+                    object[] typeTeamRow = adjust ? TeamRow(Convert.ToInt32(typeTeam)) : new object[] { "", "" };
+                    // what the ticket page shows of the type (the list reloads on Emsg 1)
+                    ret.ReturnValues = new Dictionary<string, object> { { "TypeName", chosenType.Name }, { "TypeIcon", chosenType.Icon }, { "TypeColor", chosenType.Color },
+                        { "AdjustTeam", adjust ? "1" : "0" }, { "TeamName", typeTeamRow[0] }, { "TeamColor", typeTeamRow[1] } };
                     ret.Emsg = "1";
                     break;
                 case "changepriorities":
                     int priority = int.Parse(request.Form["priority"] ?? "0");
-                    if (PriorityController.GetCachedPriority(priority) == null)
+                    Models.Helpdesk.Priority chosenPriority = PriorityController.GetCachedPriority(priority);
+                    if (chosenPriority == null)
                     {
                         Error(ret, Tr.Do("Please select a priority"));
                         break;
                     }
                     foreach (int ticket in Editable(tickets, ret))
                         Change(ticket, "priority", priority);
+                    ret.AddedRows.Add(new object[] { chosenPriority.Name, chosenPriority.Color });
                     ret.Emsg = "1";
                     break;
                 case "maychangeteam":
@@ -218,11 +231,8 @@ namespace LS.WS
                 case "changeteams":
                     int team = int.Parse(request.Form["teamid"] ?? "0");
                     foreach (int ticket in Editable(tickets, ret))
-                    {
-                        DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @id", Id(ticket));
-                        if (team > 0) DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@id, @team)", Id(ticket), DB.NewDBParameter("@team", team));
-                        Change(ticket, "lastchanged", DateTime.Now);
-                    }
+                        SetTeam(ticket, team);
+                    ret.AddedRows.Add(TeamRow(team));
                     break;
                 case "renamefiler":
                     string title = (request.Form["newtitle"] ?? "").Trim();
@@ -675,6 +685,21 @@ namespace LS.WS
                 ret.Emsg = Tr.Do("You are not allowed to change this ticket");
             }
             return editable;
+        }
+
+        /// <summary>Puts a ticket in a team (0: in none).</summary>
+        private static void SetTeam(int ticket, int team)
+        {
+            DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @id", Id(ticket));
+            if (team > 0) DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@id, @team)", Id(ticket), DB.NewDBParameter("@team", team));
+            Change(ticket, "lastchanged", DateTime.Now);
+        }
+
+        /// <summary>A team's name and colour, as the ticket page shows them.</summary>
+        private static object[] TeamRow(int team)
+        {
+            DataTable row = DB.ExecuteDataset("SELECT teamname, color FROM htblteams WHERE teamid = @team", DB.NewDBParameter("@team", team));
+            return row.Rows.Count > 0 ? new object[] { row.Rows[0]["teamname"], row.Rows[0]["color"] } : new object[] { "", "" };
         }
 
         private static void Assign(int ticket, int agent)

@@ -161,6 +161,36 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_type_priority_or_team_changed_on_a_tickets_page_is_answered_as_the_page_shows_it()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblteams (teamname, color) VALUES ('G04 Printers', '#123456')");
+            int team = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(teamid) FROM htblteams"));
+            Sql.Execute(site.Database, "UPDATE htbltickettypes SET teamid = @p0 WHERE tickettypeid = 1", team);
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    NewTicket(client, "tsubject", "Toner low", "ttype", "1", "tdescription", "Grey prints");
+                    int ticket = LastTicket();
+                    string row = "{\"" + ticket + "\":\"\"}";
+                    string type = G12Client.Post(client, Actions + "changetypes&tid=" + ticket, "adjustteam", "on", "typeid", "1", "Alter", row);
+                    Assert.Contains("\"TypeName\":\"Question\"", type);
+                    Assert.Contains("\"AdjustTeam\":\"1\",\"TeamName\":\"G04 Printers\",\"TeamColor\":\"#123456\"", type);   // the type's team
+                    Assert.Equal(team, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT teamid FROM htblticketteam WHERE ticketid = @p0", ticket)));
+                    Assert.Contains("\"AddedRows\":[[\"High\",", G12Client.Post(client, Actions + "changepriorities&tid=" + ticket, "priority", "3", "Alter", row));
+                    Assert.Contains("\"AddedRows\":[[\"G04 Printers\",\"#123456\"]]", G12Client.Post(client, Actions + "changeteams&tid=" + ticket, "teamid", team.ToString(), "Ok", row));
+                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE htbltickettypes SET teamid = NULL WHERE tickettypeid = 1");
+                Sql.Execute(site.Database, "DELETE FROM htblticketteam WHERE teamid = @p0", team);
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);
+            }
+        }
+
+        [Fact]
         public void A_tickets_user_is_edited_and_their_tickets_move_to_another_user_who_replaces_them_on_a_merge()
         {
             Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04from', '', 'G04 From')");
