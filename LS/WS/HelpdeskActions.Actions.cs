@@ -52,7 +52,7 @@ namespace LS.WS
         }
 
         /// <summary>The actions that a GET asks (the others draw the page's form).</summary>
-        private static readonly HashSet<string> Gets = new HashSet<string> { "getclients", "getattachement", "getfooterattachement", "getdescription", "checkticketagent",
+        private static readonly HashSet<string> Gets = new HashSet<string> { "getclients", "getattachement", "getfooterattachement", "getdescription", "checkticketagent", "getassets",
             "getdateinfo", "despamify", "addassettoticket", "altersubscription", "deleteattachment",
             "deletesingleattachment", "removetask", "deleteccuser", "deltemplate" };
 
@@ -301,6 +301,9 @@ namespace LS.WS
                 case "getclients":
                     GetClients(request, ret);
                     break;
+                case "getassets":
+                    GetAssets(request, ret);
+                    break;
                 case "selectclient":
                 case "addccclient":
                     SelectClients(action, request, user, ret);
@@ -533,6 +536,19 @@ namespace LS.WS
                     HttpUtility.HtmlEncode(row["username"]), HttpUtility.HtmlEncode(row["email"]), cc.Contains(row["userid"].ToString()) ? 1 : 0 });
         }
 
+        /// <summary>The asset picker's page (length a page, from page 1) of the assets whose name, domain or IP address holds s: id, domain, IP address, type, name and type icon; the count as Emsg.</summary>
+        private static void GetAssets(HttpRequest request, JsReturnObject ret)
+        {
+            int length = int.Parse(request["length"] ?? "100"), page = Math.Max(int.Parse(request["page"] ?? "1"), 1);
+            List<DataRow> assets = DB.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.Domain, tblAssets.IPAddress, tsysAssetTypes.AssetTypename, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon10
+                FROM tblAssets LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+                WHERE tblAssets.AssetName LIKE @search OR tblAssets.Domain LIKE @search OR tblAssets.IPAddress LIKE @search ORDER BY tblAssets.AssetName",
+                DB.NewDBParameter("@search", "%" + (request["s"] ?? "") + "%")).Rows.Cast<DataRow>().ToList();
+            foreach (DataRow row in assets.Skip((page - 1) * length).Take(length))
+                ret.AddedRows.Add(row.ItemArray.Select(value => (object)HttpUtility.HtmlEncode(value.ToString())).ToArray());
+            ret.Emsg = assets.Count.ToString();
+        }
+
         /// <summary>
         /// The users chosen in the user picker (clientid: "12,15"): the sender of the ticket (selectclient; of a new
         /// ticket only answered) or its CC users (addccclient). Answers each user's id, name, domain, e-mail and user name.
@@ -559,10 +575,10 @@ namespace LS.WS
             }
         }
 
-        /// <summary>The assets chosen (agentid: "12,15") for a ticket (tid; -1 or none: the ticket list's tickets), or answered for a new ticket.</summary>
+        /// <summary>The assets chosen (agentid: the picker's JSON array, ["12","15"]) for a ticket (tid; -1 or none: the ticket list's tickets), or answered for a new ticket.</summary>
         private static void AddAssets(string action, HttpRequest request, JsReturnObject ret)
         {
-            List<int> assets = (request.Form["agentid"] ?? "").Split(new[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+            List<int> assets = (request.Form["agentid"] ?? "").Split(new[] { ',', '|', '[', ']', '"' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
             if (assets.Count == 0)
             {
                 Error(ret, Tr.Do("Please select an asset"));

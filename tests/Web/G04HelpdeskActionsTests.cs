@@ -191,6 +191,32 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_asset_picker_lists_the_assets_found_and_those_chosen_are_added_to_the_ticket()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress) VALUES ('g04\\plotter', 'G04-PLOTTER', 16, 'g04', '10.4.0.7')");
+            int asset = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetName = 'G04-PLOTTER'"));
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    NewTicket(client, "tsubject", "Plotter jams", "ttype", "1", "tdescription", "A0 paper");
+                    int ticket = LastTicket();
+                    string found = client.GetStringAsync(Actions + "getassets&tid=" + ticket + "&length=100&page=1&s=plotter").Result;
+                    Assert.Contains("\"Emsg\":\"1\"", found);
+                    Assert.Contains("[\"" + asset + "\",\"g04\",\"10.4.0.7\",\"Printer\",\"G04-PLOTTER\",\"printer10.png\"]", found);
+                    G12Client.Post(client, Actions + "addasset&tid=" + ticket, "agentid", "[\"" + asset + "\"]", "Add", "{\"" + ticket + "\":\"\"}");   // the picker's JSON array
+                    Assert.Equal(asset, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT assetid FROM htblticketasset WHERE ticketid = @p0", ticket)));
+                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticketasset WHERE assetid = @p0", asset);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
+
+        [Fact]
         public void A_tickets_user_is_edited_and_their_tickets_move_to_another_user_who_replaces_them_on_a_merge()
         {
             Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04from', '', 'G04 From')");
