@@ -669,7 +669,7 @@ namespace LS.WS
                     foreach (string id in value.Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         int ticket;
-                        if (int.TryParse(id, out ticket)) ids.Add(ticket);
+                        if (int.TryParse(id, out ticket) && ticket > 0) ids.Add(ticket);   // tid -1: the list's chosen rows
                     }
             if (ids.Count > 0) return ids.Distinct().ToList();
             foreach (string key in request.Form.AllKeys.Where(key => key != null))

@@ -191,7 +191,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void The_asset_picker_lists_the_assets_found_and_those_chosen_are_added_to_the_ticket()
+        public void The_asset_picker_lists_the_assets_found_and_those_chosen_are_added_to_the_ticket_or_the_tickets_checked_in_the_list()
         {
             Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress) VALUES ('g04\\plotter', 'G04-PLOTTER', 16, 'g04', '10.4.0.7')");
             int asset = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetName = 'G04-PLOTTER'"));
@@ -206,7 +206,11 @@ namespace Tests.Web
                     Assert.Contains("[\"" + asset + "\",\"g04\",\"10.4.0.7\",\"Printer\",\"G04-PLOTTER\",\"printer10.png\"]", found);
                     G12Client.Post(client, Actions + "addasset&tid=" + ticket, "agentid", "[\"" + asset + "\"]", "Add", "{\"" + ticket + "\":\"\"}");   // the picker's JSON array
                     Assert.Equal(asset, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT assetid FROM htblticketasset WHERE ticketid = @p0", ticket)));
-                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+                    NewTicket(client, "tsubject", "Plotter jams again", "ttype", "1", "tdescription", "A1 paper");
+                    int checkedInList = LastTicket();
+                    G12Client.Post(client, Actions + "addasset&tid=-1", "agentid", "[\"" + asset + "\"]", "Add", "{\"" + checkedInList + "\":" + checkedInList + "}");
+                    Assert.Equal(asset, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT assetid FROM htblticketasset WHERE ticketid = @p0", checkedInList)));
+                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + checkedInList);
                 }
             }
             finally
