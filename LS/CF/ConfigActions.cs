@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using LS.Exceptions;
 using LS.WS.Exclude;
@@ -82,6 +83,22 @@ namespace LS.CF
             var answer = new JsReturnObject();
             answer.AddedRows.Add(cells);
             return answer;
+        }
+
+        /// <summary>
+        /// A new item's row as its page draws it in <paramref name="table"/> (the row whose <paramref name="key"/> cell holds
+        /// <paramref name="id"/>), as a dialog's answer that ConfigTable.js adds to the table: the cells but those that the script
+        /// adds from the table's dummy row, the first (the icon) where <paramref name="iconAdded"/> and the last (the delete link).
+        /// </summary>
+        internal static JsReturnObject PageRow(string page, string table, string key, object id, bool iconAdded, bool deleteAdded = true)
+        {
+            var html = new System.IO.StringWriter();
+            HttpContext.Current.Server.Execute(General.PathPrefix() + page, html, false);
+            string drawn = html.ToString();
+            drawn = drawn.Substring(Math.Max(drawn.IndexOf("id=\"" + table + "\""), 0));
+            string row = Regex.Match(drawn, "<tr[^>]*>((?:(?!</tr>).)*axis=\"" + key + "\"[^>]*>\\s*" + id + "\\s*</td>(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline).Groups[1].Value;
+            string[] cells = Regex.Matches(row, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Cast<Match>().Select(cell => cell.Groups[1].Value.Trim()).ToArray();
+            return Row(cells.Skip(iconAdded ? 1 : 0).Take(cells.Length - (iconAdded ? 1 : 0) - (deleteAdded ? 1 : 0)).ToArray<object>());
         }
     }
 }

@@ -237,9 +237,7 @@ namespace LS.CF
             DB.ExecuteNonQuery("INSERT INTO htblteams (teamname, color) VALUES (@name, @color)", DB.NewDBParameter("@name", name), DB.NewDBParameter("@color", color));
             int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(teamid) FROM htblteams"));
             SetTeamTypes(id, typeids);
-            string types = string.Join(", ", DB.ExecuteDataset(@"SELECT typename FROM htbltickettypes INNER JOIN htbltickettypeteams ON htbltickettypeteams.tickettypeid = htbltickettypes.tickettypeid
-                WHERE htbltickettypeteams.teamid = @id ORDER BY typename", DB.NewDBParameter("@id", id)).Rows.Cast<DataRow>().Select(row => row["typename"].ToString()));
-            return ConfigActions.Row(HttpUtility.HtmlEncode(name), id, color, HttpUtility.HtmlEncode(types));
+            return ConfigActions.PageRow("configuration/HelpdeskUsers/Default.aspx", "tblteams", "teamid", id, true);
         }
 
         internal static void SetTeamTypes(int team, string typeids)

@@ -19,6 +19,9 @@ namespace LS.CF
     /// </summary>
     public static class TicketContentActions
     {
+        /// <summary>The page whose tables the added items' rows join.</summary>
+        private const string ContentPage = "configuration/TicketContent/Default.aspx";
+
         /// <summary>The defaults that selectchange sets, by the select's id.</summary>
         private static readonly string[] Defaults = { "defaulttickettype", "defaultpriority" };
 
@@ -50,7 +53,7 @@ namespace LS.CF
                         string name = (form["name"] ?? "").Trim();
                         if (name == "") return ConfigActions.Failed("Fill in a name.");
                         DB.ExecuteNonQuery("INSERT INTO htbltemplatecategories (name) VALUES (@name)", DB.NewDBParameter("@name", name));
-                        return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(categoryid) FROM htbltemplatecategories"), HttpUtility.HtmlEncode(name));
+                        return ConfigActions.PageRow(ContentPage, "editcategories", "categoryid", DB.ExecuteScalar("SELECT MAX(categoryid) FROM htbltemplatecategories"), true);
                     });
                     break;
                 case "deltickettype":
@@ -123,13 +126,14 @@ namespace LS.CF
                         IDbDataParameter[] fields = { DB.NewDBParameter("@name", name), DB.NewDBParameter("@text", form["templatetext"] ?? ""), DB.NewDBParameter("@id", id),
                             DB.NewDBParameter("@category", Convert.ToInt32(form["templatecategory"] ?? request["cid"])) };
                         if (ConfigActions.Action == "changetemplatetext")
-                            DB.ExecuteNonQuery("UPDATE htbltemplates SET name = @name, text = @text, categoryid = @category WHERE templateid = @id", fields);
-                        else
                         {
-                            DB.ExecuteNonQuery("INSERT INTO htbltemplates (name, text, categoryid) VALUES (@name, @text, @category)", fields);
-                            id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(templateid) FROM htbltemplates"));
+                            DB.ExecuteNonQuery("UPDATE htbltemplates SET name = @name, text = @text, categoryid = @category WHERE templateid = @id", fields);
+                            // the page's edit reads the name, the category (the row leaves a category shown that it left) and whether it has attachments
+                            return ConfigActions.Row(HttpUtility.HtmlEncode(name), fields[3].Value, (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htbltemplateattachements WHERE templateid = @id", fields[2])) > 0).ToString());
                         }
-                        return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+                        DB.ExecuteNonQuery("INSERT INTO htbltemplates (name, text, categoryid) VALUES (@name, @text, @category)", fields);
+                        // the row of the category's table: its id, name, attachments (none), and the two links that the table draws itself
+                        return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(templateid) FROM htbltemplates"), HttpUtility.HtmlEncode(name), "", "", "");
                     });
                     break;
                 case "altertypecustomfields":
@@ -146,7 +150,7 @@ namespace LS.CF
                             DB.NewDBParameter("@type", type), DB.NewDBParameter("@label", form["labeltext"] ?? ""));
                         int field = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(fieldid) FROM htblcustomfields"));
                         AddValues(field, form);
-                        return ConfigActions.Row(field, HttpUtility.HtmlEncode(name));
+                        return ConfigActions.PageRow(ContentPage, "tblcustomfields", "fieldid", field, true, false);
                     });
                     break;
                 case "addvalues":
@@ -245,7 +249,7 @@ namespace LS.CF
                 DB.NewDBParameter("@initialdescription", number("initialdescription", 1)), DB.NewDBParameter("@extraticketoptions", number("extraticketoptions", 2)),
                 DB.NewDBParameter("@addccusers", form["addccusers"] != null), DB.NewDBParameter("@initialpriority", form["initialpriority"] != null),
                 DB.NewDBParameter("@ignoredefaultstate", form["ignoredefaultstate"] != null), DB.NewDBParameter("@timeworked", form["timeworked"] != null));
-            return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(tickettypeid) FROM htbltickettypes"), HttpUtility.HtmlEncode(name));
+            return ConfigActions.PageRow(ContentPage, "tbltickettypes", "tickettypeid", DB.ExecuteScalar("SELECT MAX(tickettypeid) FROM htbltickettypes"), false);
         }
 
         /// <summary>Adds a state or a priority (a name and a colour, and the columns given) last in the order.</summary>
@@ -260,7 +264,7 @@ namespace LS.CF
             parameters.AddRange(columns.Select((c, i) => DB.NewDBParameter("@" + c, values[i])));
             DB.ExecuteNonQuery("INSERT INTO " + table + " (" + nameColumn + ", color, sortorder" + string.Concat(columns.Select(c => ", " + c)) + ") VALUES (@name, @color, "
                 + "(SELECT COALESCE(MAX(sortorder), 0) + 1 FROM " + table + ")" + string.Concat(columns.Select(c => ", @" + c)) + ")", parameters.ToArray());
-            return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(" + key + ") FROM " + table), HttpUtility.HtmlEncode(name), color);
+            return ConfigActions.PageRow(ContentPage, table == "htblticketstates" ? "tblticketstates" : "tblpriorities", key, DB.ExecuteScalar("SELECT MAX(" + key + ") FROM " + table), false);
         }
 
         private static JsReturnObject AddSource(string name, string icon, string description)
@@ -268,7 +272,7 @@ namespace LS.CF
             if (name == "") return ConfigActions.Failed("Fill in a name.");
             DB.ExecuteNonQuery("INSERT INTO htblsource (name, icon, description) VALUES (@name, @icon, @description)",
                 DB.NewDBParameter("@name", name), DB.NewDBParameter("@icon", icon), DB.NewDBParameter("@description", description));
-            return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(sourceid) FROM htblsource"), HttpUtility.HtmlEncode(name));
+            return ConfigActions.PageRow(ContentPage, "tblticketsources", "sourceid", DB.ExecuteScalar("SELECT MAX(sourceid) FROM htblsource"), false);
         }
 
         /// <summary>
@@ -288,7 +292,7 @@ namespace LS.CF
 
         /// <summary>
         /// Adds a list field's values from its form: the rows val1 to val(nroffields) with their colours (color, color2), or the
-        /// values of delimitedfieldinput split on commas.
+        /// values of delimitedfieldinput split on commas; answers each value's id, text and colours, as the page shows it.
         /// </summary>
         private static JsReturnObject AddValues(int field, NameValueCollection form)
         {
@@ -302,7 +306,7 @@ namespace LS.CF
             {
                 DB.ExecuteNonQuery("INSERT INTO htblcustomfieldvalues (fieldid, value, color1, color2) VALUES (@field, @value, @color, @color2)", DB.NewDBParameter("@field", field),
                     DB.NewDBParameter("@value", value[0].Trim()), DB.NewDBParameter("@color", value[1]), DB.NewDBParameter("@color2", value[2]));
-                answer.AddedRows.Add(new object[] { DB.ExecuteScalar("SELECT MAX(fieldvalueid) FROM htblcustomfieldvalues"), HttpUtility.HtmlEncode(value[0].Trim()) });
+                answer.AddedRows.Add(new object[] { DB.ExecuteScalar("SELECT MAX(fieldvalueid) FROM htblcustomfieldvalues"), HttpUtility.HtmlEncode(value[0].Trim()), value[1], value[2] });
             }
             return answer;
         }

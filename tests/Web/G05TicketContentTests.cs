@@ -193,6 +193,45 @@ namespace Tests.Web
             }
         }
 
+        [Fact]
+        public void Items_added_are_answered_as_the_rows_of_their_tables_and_an_edited_template_and_added_values_as_the_page_reads_them()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                // the cells of a table's row but those its script adds (the icon where the table draws one, the delete link)
+                Assert.Equal(18, Cells(G12Client.Post(client, Actions + "addtickettype", "__VIEWSTATE", "", "typename", "G05 Row type")));
+                string state = G12Client.Post(client, Actions + "addticketstate", "__VIEWSTATE", "", "statename", "G05 Row state");
+                Assert.Equal(12, Cells(state));
+                Assert.Contains("class=\\\"alteritemlanguages\\\" data-type=\\\"ticketstate\\\"", state);
+                Assert.Equal(7, Cells(G12Client.Post(client, Actions + "addpriority", "__VIEWSTATE", "", "priority", "G05 Row priority")));
+                Assert.Equal(6, Cells(G12Client.Post(client, Actions + "addticketsource", "__VIEWSTATE", "", "name", "G05 Row source")));
+                Assert.Equal(8, Cells(G12Client.Post(client, Actions + "addcustomfield", "__VIEWSTATE", "", "name", "G05 Row field", "type", "5")));
+                Assert.Equal(2, Cells(G12Client.Post(client, Actions + "addtemplatecategory", "__VIEWSTATE", "", "name", "G05 Row category")));
+                Assert.Equal(5, Cells(G12Client.Post(client, "configuration/HelpdeskUsers/HelpdeskUsersActions.aspx?action=addteam", "__VIEWSTATE", "", "teamname", "G05 Row team")));
+
+                string values = G12Client.Post(client, Actions + "addvalues&id=" + Id("fieldid", "htblcustomfields", "G05 Row field"), "__VIEWSTATE", "", "nroffields", "1",
+                    "val1", "G05 Green", "color1", "#00FF00", "color21", "#00AA00");
+                Assert.Contains(",\"G05 Green\",\"#00FF00\",\"#00AA00\"]", values);   // the swatch is the second colour
+                string category = Id("categoryid", "htbltemplatecategories", "G05 Row category");
+                Assert.Equal(5, Cells(G12Client.Post(client, Actions + "addtemplate&cid=" + category, "__VIEWSTATE", "", "name", "G05 Row thanks")));
+                Assert.Contains("[[\"G05 Row thanks!\"," + category + ",\"False\"]]", G12Client.Post(client, Actions + "changetemplatetext&id=" + Id("templateid", "htbltemplates", "G05 Row thanks"),
+                    "__VIEWSTATE", "", "name", "G05 Row thanks!", "templatecategory", category));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblcustomfieldvalues WHERE value LIKE 'G05 %'");
+                foreach (string[] item in new[] { new[] { "htbltickettypes", "typename" }, new[] { "htblticketstates", "statename" }, new[] { "htblpriorities", "name" },
+                    new[] { "htblsource", "name" }, new[] { "htblcustomfields", "name" }, new[] { "htbltemplates", "name" }, new[] { "htbltemplatecategories", "name" }, new[] { "htblteams", "teamname" } })
+                    Sql.Execute(site.Database, "DELETE FROM " + item[0] + " WHERE " + item[1] + " LIKE 'G05 Row %'");
+            }
+        }
+
+        private static int Cells(string answer)
+        {
+            return ((Newtonsoft.Json.Linq.JArray)Newtonsoft.Json.Linq.JObject.Parse(answer)["AddedRows"][0]).Count;
+        }
+
         private string Id(string key, string table, string name, string column = "name")
         {
             return Convert.ToString(Sql.Scalar(site.Database, "SELECT " + key + " FROM " + table + " WHERE " + column + " = @p0", name));
