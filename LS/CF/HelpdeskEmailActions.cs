@@ -20,6 +20,9 @@ namespace LS.CF
     /// </summary>
     public static class HelpdeskEmailActions
     {
+        /// <summary>The page whose tables the added rules and templates join.</summary>
+        private const string EmailPage = "configuration/HelpdeskEmail/Default.aspx";
+
         /// <summary>The e-mail settings that editsetting changes (htblhdsetup), by their field; servername is the scanning server that sends mail.</summary>
         private static readonly Dictionary<string, string> Settings = new[] { "emailprefix", "footer", "footertype", "addnewclient", "cannotaddclient", "cannotaddclienttext",
             "accepteddomains", "rejectunknownid", "threshold", "timeout", "servername", "disableemails" }.ToDictionary(field => field, field => field == "disableemails" ? "disablenoteemails" : field);
@@ -261,7 +264,8 @@ namespace LS.CF
             if (name == "") return ConfigActions.Failed("Fill in a name.");
             IDbDataParameter[] fields = { DB.NewDBParameter("@name", name), DB.NewDBParameter("@description", form["description"] ?? ""),
                 DB.NewDBParameter("@stop", form["stopdispatching"] != null), DB.NewDBParameter("@id", id) };
-            if (id == 0)
+            bool added = id == 0;
+            if (added)
             {
                 DB.ExecuteNonQuery("INSERT INTO htblspecialrules (name, description, stopdispatching, sortorder) VALUES (@name, @description, @stop, (SELECT COALESCE(MAX(sortorder), 0) + 1 FROM htblspecialrules))", fields);
                 id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(ruleid) FROM htblspecialrules"));
@@ -303,7 +307,12 @@ namespace LS.CF
                 foreach (int team in HelpdeskUsersActions.Ids(value("teams", i)))
                     DB.ExecuteNonQuery("INSERT INTO htblspecialrulestaskteams (ruletaskid, TeamID) VALUES (@task, @team)", DB.NewDBParameter("@task", task), DB.NewDBParameter("@team", team));
             }
-            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+            if (added) return ConfigActions.PageRow(EmailPage, "tbldispatching", "ruleid", id, true);
+            // the page's edit writes the rows into the rule's cells: its name, description and whether it stops the dispatching
+            var answer = new JsReturnObject();
+            answer.AddedRows.AddRange(new[] { new object[] { HttpUtility.HtmlEncode(name) }, new object[] { HttpUtility.HtmlEncode(form["description"] ?? "") },
+                new object[] { form["stopdispatching"] != null ? "1" : "0" } });
+            return answer;
         }
 
         private static void ClearRule(int id)
@@ -325,7 +334,8 @@ namespace LS.CF
                 DB.NewDBParameter("@text", form["templatetext"] ?? form["text"] ?? ""), DB.NewDBParameter("@enabled", form["enabled"] != null),
                 DB.NewDBParameter("@reply", Enum.IsDefined(typeof(Enums.ReplyType), reply) ? reply : 0), DB.NewDBParameter("@history", form["addnotehistory"] != null),
                 DB.NewDBParameter("@id", id) };
-            if (id == 0)
+            bool added = id == 0;
+            if (added)
             {
                 DB.ExecuteNonQuery("INSERT INTO htblemailtemplates (name, subject, text, enabled, replytype, addnotehistory) VALUES (@name, @subject, @text, @enabled, @reply, @history)", parameters);
                 id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(templateid) FROM htblemailtemplates"));
@@ -335,7 +345,10 @@ namespace LS.CF
             Link("htblemailtemplatestickettypes", "templateid", "tickettypeid", id, form["showntypes"]);
             Link("htblemailtemplatesticketstates", "templateid", "ticketstateid", id, form["shownstates"]);
             Link("htblemailtemplatespriorities", "templateid", "priority", id, form["shownpriorities"]);
-            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+            JsReturnObject row = ConfigActions.PageRow(EmailPage, "tbltemplates", "templateid", id, true);
+            // the page's edit writes the name, reply type, states, types and priorities into their cells and sets the two boxes
+            if (!added) row.AddedRows[0] = row.AddedRows[0].Skip(1).Take(5).Concat(new object[] { form["addnotehistory"] != null ? "1" : "0", form["enabled"] != null ? "1" : "0" }).ToArray();
+            return row;
         }
 
         /// <summary>Adds an automatic closing rule: its reminders and closing (a number of hours or days each), its mails and ticket types.</summary>
@@ -356,7 +369,7 @@ namespace LS.CF
                 VALUES (@name, @time1, @day1, @mail1, @message1, @time2, @day2, @mail2, @message2, @time3, @day3)", parameters.ToArray());
             int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(autocloseid) FROM htblautomaticclose"));
             Link("htblautomaticclosetickettypes", "autocloseid", "tickettypeid", id, form["selectedactypes"]);
-            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+            return ConfigActions.PageRow(EmailPage, "tblautomaticclose", "autocloseid", id, true);
         }
 
         /// <summary>Sets the items (a comma list of ids) linked to a template or rule.</summary>

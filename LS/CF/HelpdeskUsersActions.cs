@@ -19,6 +19,9 @@ namespace LS.CF
     /// </summary>
     public static class HelpdeskUsersActions
     {
+        /// <summary>The page whose tables the added teams and roles join.</summary>
+        private const string UsersPage = "configuration/HelpdeskUsers/Default.aspx";
+
         private static readonly string[] ClientFields = { "email", "telephone", "mobile", "fax", "company", "department", "address", "description", "info" };
 
         public static void Load(object sender, EventArgs e)
@@ -237,7 +240,7 @@ namespace LS.CF
             DB.ExecuteNonQuery("INSERT INTO htblteams (teamname, color) VALUES (@name, @color)", DB.NewDBParameter("@name", name), DB.NewDBParameter("@color", color));
             int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(teamid) FROM htblteams"));
             SetTeamTypes(id, typeids);
-            return ConfigActions.PageRow("configuration/HelpdeskUsers/Default.aspx", "tblteams", "teamid", id, true);
+            return ConfigActions.PageRow(UsersPage, "tblteams", "teamid", id, true);
         }
 
         internal static void SetTeamTypes(int team, string typeids)
@@ -253,7 +256,8 @@ namespace LS.CF
             if (name == "") return ConfigActions.Failed("Fill in a role name.");
             if (DB.ExecuteDataset("SELECT roleid FROM tsysroles WHERE name = @name AND roleid <> @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", id)).Rows.Count > 0)
                 return ConfigActions.Failed("A role with this name already exists.");
-            if (id == 0)
+            bool added = id == 0;
+            if (added)
             {
                 DB.ExecuteNonQuery("INSERT INTO tsysroles (name) VALUES (@name)", DB.NewDBParameter("@name", name));
                 id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(roleid) FROM tsysroles"));
@@ -266,7 +270,8 @@ namespace LS.CF
                 if (int.TryParse(key.Substring("permission_".Length), out permission) && Enum.IsDefined(typeof(Enums.Permission), permission))
                     DB.ExecuteNonQuery("INSERT INTO tsysrolepermissions (roleid, permissionid) VALUES (@id, @permission)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@permission", permission));
             }
-            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name));
+            // a changed role's name is what the page's edit shows
+            return added ? ConfigActions.PageRow(UsersPage, "tblpermissions", "permissionid", id, true) : ConfigActions.Row(HttpUtility.HtmlEncode(name));
         }
 
         /// <summary>Adds a user that logs in nowhere (id 0) or changes a user's details.</summary>

@@ -102,11 +102,11 @@ namespace Tests.Web
                 string typeName = Convert.ToString(Sql.Scalar(site.Database, "SELECT typename FROM htbltickettypes WHERE tickettypeid = @p0", type));
                 string state = Convert.ToString(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblticketstates WHERE statename = 'Open'"));
                 Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", ""));
-                G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", "G05 Welcome", "subject", "Hi", "templatetext", "Hello", "enabled", "on",
-                    "autoreplyoptions", "1", "showntypes", type, "shownstates", state);
+                Assert.Equal(10, G05TicketContentTests.Cells(G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", "G05 Welcome", "subject", "Hi",
+                    "templatetext", "Hello", "enabled", "on", "autoreplyoptions", "1", "showntypes", type, "shownstates", state)));
                 Assert.Contains("\"Emsg\":\"Fill in a number.\"", G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "x"));
-                G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3", "time1b", "1", "time2a", "5", "time2b", "1",
-                    "time3a", "36", "time3b", "0", "selectedactypes", type);
+                Assert.Equal(12, G05TicketContentTests.Cells(G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3",
+                    "time1b", "1", "time2a", "5", "time2b", "1", "time3a", "36", "time3b", "0", "selectedactypes", type)));
                 string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Stale'"));
                 G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state);
 
@@ -115,6 +115,10 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "INSERT INTO htblfiles (uid, data) VALUES ('g05-logo', @p0)", new byte[] { 1, 2, 3 });
                 Sql.Execute(site.Database, "INSERT INTO htblemailtemplatesattachements (templateid, fileid, contentid) SELECT @p0, fileid, 'logo' FROM htblfiles WHERE uid = 'g05-logo'", welcome);
                 Assert.Contains("action=getemailtemplateattachment&amp;fileuid=g05-logo&amp;templateid=" + welcome, client.GetStringAsync(Actions + "changetemplatetext&id=" + welcome).Result);
+                string edited = G12Client.Post(client, Actions + "changetemplatetext&id=" + welcome, "__VIEWSTATE", "", "name", "G05 Welcome", "subject", "Hi", "templatetext", "Hello <img src=\"cid:logo\"/>",
+                    "enabled", "on", "autoreplyoptions", "1", "showntypes", type, "shownstates", state);
+                Assert.Equal(7, G05TicketContentTests.Cells(edited));   // the name, reply type, states, types and priorities the page's edit writes, and its two boxes
+                Assert.Contains("\"0\",\"1\"]]", edited);
                 Assert.Equal(new byte[] { 1, 2, 3 }, client.GetByteArrayAsync(Actions + "getemailtemplateattachment&fileuid=g05-logo&templateid=" + welcome).Result);
 
                 string page = client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result;
@@ -145,17 +149,19 @@ namespace Tests.Web
             try
             {
                 Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", ""));
-                G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", "G05 Printers", "description", "G05 printer mail", "nrofconditions", "1",
+                string added = G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", "G05 Printers", "description", "G05 printer mail", "nrofconditions", "1",
                     "conditiontype1", "1", "conditioncondition1", "2", "conditiontext1", "printer", "nrofactions", "2", "actiontype1", "3", "actionaction1", "2",
                     "actiontype2", "6", "tasktitle2", "G05 Check the printer", "teams2", "");
+                Assert.Equal(7, G05TicketContentTests.Cells(added));   // the table's row but its icon and delete link
                 string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Printers'"));
                 string form = client.GetStringAsync(Actions + "editrule&id=" + rule).Result;
                 Assert.Contains("value=\"printer\"", form);
                 Assert.Contains("G05 Check the printer", form);
                 Assert.Contains("G05 printer mail", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
 
-                G12Client.Post(client, Actions + "editrule&id=" + rule, "__VIEWSTATE", "", "name", "G05 Printers", "nrofconditions", "2", "conditiontype", "1", "conditioncondition", "2",
-                    "conditiontext", "printer", "conditiontype", "3", "conditioncondition", "1", "conditiontext", "toner", "nrofactions", "0");
+                Assert.Contains("\"AddedRows\":[[\"G05 Printers\"],[\"G05 printer mails\"],[\"1\"]]", G12Client.Post(client, Actions + "editrule&id=" + rule, "__VIEWSTATE", "",
+                    "name", "G05 Printers", "description", "G05 printer mails", "stopdispatching", "on", "nrofconditions", "2", "conditiontype", "1", "conditioncondition", "2",
+                    "conditiontext", "printer", "conditiontype", "3", "conditioncondition", "1", "conditiontext", "toner", "nrofactions", "0"));   // what the page's edit writes
                 Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulesconditions WHERE ruleid = @p0", rule)));
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblspecialrulestasks WHERE ruleid = @p0", rule)));
                 G12Client.Post(client, Actions + "deleterule", "ruleid", rule);

@@ -56,9 +56,9 @@ namespace Tests.Web
             try
             {
                 Assert.Contains("\"Emsg\":\"Fill in a role name.\"", G12Client.Post(client, Actions + "addpermission", "__VIEWSTATE", "", "name", ""));
-                G12Client.Post(client, Actions + "addpermission", "__VIEWSTATE", "", "name", "G05 Readers", "permission_145", "on");
+                Assert.Equal(5, G05TicketContentTests.Cells(G12Client.Post(client, Actions + "addpermission", "__VIEWSTATE", "", "name", "G05 Readers", "permission_145", "on")));
                 string role = Convert.ToString(Sql.Scalar(site.Database, "SELECT roleid FROM tsysroles WHERE name = 'G05 Readers'"));
-                G12Client.Post(client, Actions + "changepermission&id=" + role, "__VIEWSTATE", "", "name", "G05 Viewers", "permission_143", "on", "permission_9999", "on");
+                Assert.Contains("[[\"G05 Viewers\"]]", G12Client.Post(client, Actions + "changepermission&id=" + role, "__VIEWSTATE", "", "name", "G05 Viewers", "permission_143", "on", "permission_9999", "on"));
                 string form = client.GetStringAsync(Actions + "changepermission&id=" + role).Result, page;
                 Assert.Contains("value=\"G05 Viewers\"", form);
                 Assert.Contains("name=\"permission_143\" checked", form);

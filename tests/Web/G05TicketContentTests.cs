@@ -227,7 +227,8 @@ namespace Tests.Web
             }
         }
 
-        private static int Cells(string answer)
+        /// <summary>The cells of an answer's first row.</summary>
+        internal static int Cells(string answer)
         {
             return ((Newtonsoft.Json.Linq.JArray)Newtonsoft.Json.Linq.JObject.Parse(answer)["AddedRows"][0]).Count;
         }
