@@ -93,5 +93,17 @@ namespace Tests.Web
                 Assert.DoesNotContain("G11 custom", client.GetStringAsync("configuration/Widgets/Default.aspx").Result);
             }
         }
+
+        [Fact]
+        public void The_rss_widget_reads_its_feed_as_soon_as_it_is_shown()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string rss = Widget(site, client, "Widgets/RSS.aspx");
+                string page = client.GetStringAsync("Widgets/RSS.aspx?TabControlID=" + rss).Result;
+                Assert.Contains("function Getdata" + rss + "()", page);
+                Assert.Matches("ready\\(function \\(\\) \\{\\s*Getdata" + rss + "\\(\\);", page);   // the function that the page writes
+            }
+        }
     }
 }

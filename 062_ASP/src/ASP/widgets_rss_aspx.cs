@@ -406,7 +406,7 @@ namespace ASP {
                     "ical-align: middle;\n}\n#searchfeed");
             @__w.Write(this.TabControlID);
             @__w.Write(":hover {\n\n    color: black;\n    text-decoration: none;\n}\n    \n</style>\n\n " +
-                    " <script type=\"text/javascript\">      \n\n   $(document).ready(function () {\n      Gete" +
+                    " <script type=\"text/javascript\">      \n\n   $(document).ready(function () {\n      Get" +
                     "data");
             @__w.Write(this.TabControlID);
             @__w.Write("();\n\n      var refresh = $(\"#RSSfeed");
