@@ -29,7 +29,7 @@ namespace LS.Enums
         WarningLicenseAirwatch = 119,
         WarningLicenseAmazon = 120,
         WarningLicenseAssetsNear90 = 121,
-        WarningLicenseAzure = 122,
+        WarningLicenseAzure = 20, // the Azure overview widget asks for 20
         WarningLicenseChromeOs = 123,
         WarningLicenseCredentialFreeIp = 124,
         WarningLicenseCustomOid = 125,
@@ -49,7 +49,7 @@ namespace LS.Enums
         WarningLicenseVCenter = 139,
         WarningLicenseVirtualMachine = 140,
         WarningLicenseWindowsPerformance = 141,
-        WarningLicenseXenServer = 142,
+        WarningLicenseXenServer = 2, // the Citrix overview widget asks for 2
         // the asset page's notices for an asset that no scan could reach fully (Asset/AssetPageFeatureError.aspx)
         vmwareremote = 143,
         xenServer = 144,

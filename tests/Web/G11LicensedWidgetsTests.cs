@@ -33,5 +33,18 @@ namespace Tests.Web
                 }
             }
         }
+
+        [Fact]
+        public void The_citrix_and_azure_widgets_show_their_scanning_notice_without_a_license()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                client.GetStringAsync("Default.aspx").Wait();
+                string citrix = G11WidgetSettingsTests.Widget(site, client, "Widgets/CitrixOverview.aspx");
+                Assert.Contains("Citrix XenServer Scanning is disabled.", client.GetStringAsync("Widgets/CitrixOverview.aspx?TabControlID=" + citrix).Result);
+                string azure = G11WidgetSettingsTests.Widget(site, client, "Widgets/AzureOverview.aspx");
+                Assert.Contains("Azure Scanning is disabled.", client.GetStringAsync("Widgets/AzureOverview.aspx?TabControlID=" + azure).Result);
+            }
+        }
     }
 }
