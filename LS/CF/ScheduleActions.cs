@@ -211,7 +211,8 @@ namespace LS.CF
                 DB.NewDBParameter("@woltime", form["WakeOnLan"] != null ? (object)wolTime : DBNull.Value), DB.NewDBParameter("@retrydate", form["retry"] == "1" ? (object)DateTime.Now : DBNull.Value),
                 DB.NewDBParameter("@retrytime", form["retry"] == "1" ? (object)Id(form["retryTime"]) : DBNull.Value), DB.NewDBParameter("@runmode", runMode == 0 ? 1 : runMode),
                 DB.NewDBParameter("@user", User.Current().UserName), DB.NewDBParameter("@id", id ?? 0) };
-            if (id == null)
+            bool added = id == null;
+            if (added)
             {
                 DB.ExecuteNonQuery("INSERT INTO tsysPackageScheduleConfigs (PackageID, ScheduleID, DeployAfterScan, LinkType, Reportquery, AssetGroupID, WOL, WOLTime, RetryDate, RetryTime, RunMode, Creator) " +
                     "VALUES (@package, @schedule, @after, @link, @report, @group, @wol, @woltime, @retrydate, @retrytime, @runmode, @user)", values);
@@ -223,7 +224,11 @@ namespace LS.CF
             DB.ExecuteNonQuery("DELETE FROM tsysPackageScheduleAssets WHERE ConfigID = @id", DB.NewDBParameter("@id", id));
             foreach (int asset in linkType == 2 ? assets : new List<int>())
                 DB.ExecuteNonQuery("INSERT INTO tsysPackageScheduleAssets (ConfigID, AssetID) VALUES (@id, @asset)", DB.NewDBParameter("@id", id), DB.NewDBParameter("@asset", asset));
-            return new JsReturnObject { ReturnValue = id.ToString() };
+            // a new deployment's row of the deployments' table (ConfigTable adds its icon and delete link; the list loads again after it)
+            JsReturnObject answer = added ? ConfigActions.Row(package, HttpUtility.HtmlEncode(DB.ExecuteScalar("SELECT PackageName FROM tsysPackages WHERE PackageID = @package", DB.NewDBParameter("@package", package))),
+                id, "", "", "", "", "", "", "", HttpUtility.HtmlEncode(User.Current().UserName), DateTime.Now.ToString(User.Current().DateTimeFormat), "", "", "", "True", runMode, "", "") : new JsReturnObject();
+            answer.ReturnValue = id.ToString();
+            return answer;
         }
 
         /// <summary>The assets that a selection can take (of the asset types asked for, if any), a page at a time for the dialog's server-side table.</summary>

@@ -82,8 +82,9 @@ namespace Tests.Web
                     Assert.Contains("\"DT_RowId\":\"asset_" + asset + "\"", G10SoftwareTests.Get(client, actions + "getassetslist&assettype=-1&sEcho=1&sSearch=G10+Lap"));
                     Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", int.Parse(asset));
                     Assert.Contains("\"Emsg\":\"Select a schedule.\"", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "package", package, "assetType", "1", "assetGroup", "1"));
-                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0", "schedule", schedule, "package", package,
-                        "assetType", "1", "assetGroup", "1", "runMode", "2"));
+                    // the new row that the deployments' table adds (its cells but the icon and the delete link)
+                    Assert.Contains("\"AddedRows\":[[" + package + ",\"G10 Scheduled\",", G11DashboardTests.Post(client, actions + "addConfig", "__VIEWSTATE", "", "executionPlan", "0",
+                        "schedule", schedule, "package", package, "assetType", "1", "assetGroup", "1", "runMode", "2"));
                     Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0 AND ScheduleID = @p1 AND RunMode = 2", int.Parse(package), int.Parse(schedule))));
                     Assert.Contains("G10 Scheduled", G10SoftwareTests.Get(client, actions + "loadConfigs"));
                     string config = Sql.Scalar(site.Database, "SELECT MAX(ConfigID) FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package)).ToString();
