@@ -143,16 +143,34 @@ namespace LS.CF
                 foreach (string query in selected)
                 {
                     DB.ExecuteNonQuery("UPDATE tsysreports SET Sendmail = 1 WHERE Reportquery = @query", DB.NewDBParameter("@query", query));
-                    // the list's row as its template row has it, less the export error cell that the table adds
-                    answer.AddedRows.Add(new object[] { "", "<img src=\"" + General.PathPrefix() + "images/rep.png\" />", HttpUtility.HtmlEncode(query),
-                        HttpUtility.HtmlEncode(Convert.ToString(DB.ExecuteScalar("SELECT Reporttitle FROM tsysreports WHERE Reportquery = @query", DB.NewDBParameter("@query", query)))),
-                        "<select class=\"loadalerttype\" title=\"AlertType\"><option></option></select>", "<select class=\"loademail\" title=\"Mailgroup\"><option></option></select>",
-                        "<select class=\"loadexporttype\" title=\"ExportType\"><option></option></select>", "<a href=\"#\" class=\"loadtimeschedule\" rel=\"\">Set time schedules</a>",
-                        "<input type=\"checkbox\" class=\"loadoverwrite\" title=\"Overwrite\"/>", "", "", "<a rel=\"deledittsysreports\" href=\"" + General.PathPrefix() +
-                        "configuration/Emailalerts/Emailactions.aspx\" class=\"table-action-deletelink\"><img src=\"" + General.PathPrefix() + "images/delete16.png\" /></a>" });
+                    answer.AddedRows.Add(ReportRow(query));
                 }
                 return answer;
             });
+        }
+
+        /// <summary>
+        /// A mailed report's row of the list as the page draws it (its send button, lists and time schedules link work on
+        /// it at once), less the export error cell that the table adds; the e-mail groups' list is filled by the page.
+        /// </summary>
+        private static object[] ReportRow(string query)
+        {
+            DataRow r = DB.ExecuteDataset("SELECT * FROM tsysreports WHERE Reportquery = @query", DB.NewDBParameter("@query", query)).Rows[0];
+            DataRow config = EmailAlerts.MailConfig(ConfigActions.Request["servername"] ?? "").Rows.Cast<DataRow>().FirstOrDefault();
+            bool mail = Utils.FixDbNull<bool>(r["AlertType"]), idle = config == null || !Utils.FixDbNull<bool>(config["SendAlertReports"]) || config["Error"].ToString() != "0" || mail && r["Mailgroup"].ToString() == "";
+            string q = HttpUtility.HtmlEncode(query), type = r["ExportType"].ToString();
+            Func<object, string, bool, string> option = (value, text, chosen) => "<option value=\"" + HttpUtility.HtmlEncode(value) + "\"" + (chosen ? " selected=\"selected\"" : "") + ">" + HttpUtility.HtmlEncode(text) + "</option>";
+            return new object[] { "<a href=\"#\" id=\"sendnow\" rel=\"" + q + "\" class=\"btn scannow scanbtn\"" + (idle ? " disabled=\"disabled\"" : "") + "><img alt=\"\" src=\"" + General.PathPrefix() +
+                    "images/scannow.png\" align=\"absbottom\" width=\"10\" height=\"10\" style=\"padding-top: 2px;\"/>&nbsp;" + (mail ? "Send now" : "Export now") + "</a>",
+                "<img src=\"" + General.PathPrefix() + "images/rep.png\" />", q, HttpUtility.HtmlEncode(r["Reporttitle"]),
+                "<select class=\"loadalerttype\" title=\"AlertType\">" + option("true", "E-mail", mail) + option("false", "Directory", !mail) + "</select>",
+                "<select" + (mail ? "" : " disabled") + " class=\"loademail\" title=\"Mailgroup\"><option></option></select>",
+                "<select class=\"loadexporttype\" title=\"ExportType\">" + option(1, "Excel", type == "1") + option(2, "CSV", type == "2") + (mail ? option(3, "HTML", type == "3") : "") + "</select>",
+                "<a href=\"#\" id=\"addTimeScheduleBtn\" class=\"loadtimeschedule\" rel=\"" + q + "\">Set time schedules</a>",
+                "<input type=\"checkbox\" class=\"loadoverwrite\" title=\"Overwrite\"" + (Utils.FixDbNull<bool>(r["Overwrite"]) ? " checked" : "") + (mail ? " disabled" : "") + "/>",
+                "<select class=\"loaddateformat\" title=\"DateFormat\" style=\"width: 90px;\">" + string.Concat(User.Current().AcceptedDateFormats.Select(f => option(f.Key, f.Value, r["DateFormat"].ToString() == f.Value))) + "</select>",
+                "", "<a rel=\"deledittsysreports\" href=\"" + General.PathPrefix() + "configuration/Emailalerts/Emailactions.aspx?id=" + q + "\" class=\"table-action-deletelink\"><img src=\"" +
+                    General.PathPrefix() + "images/delete16.png\" /></a>" };
         }
 
         /// <summary>"selected" where a filter's select option is the filter's own value.</summary>

@@ -80,8 +80,10 @@ namespace Tests.Web
                     Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Mailreports.aspx"));
                     Assert.Contains("\"Emsg\":\"Select a report.\"", G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[]"));
                     string added = G11DashboardTests.Post(client, "configuration/Emailalerts/Mailreports.aspx", "__VIEWSTATE", "", "selected", "[\"web50g10mailed\"]");
-                    // the list's row: its cells up to the delete link, as the table's template row has them
-                    Assert.Contains("\"web50g10mailed\",\"G10 mailed report\",\"<select class=\\\"loadalerttype\\\"", added);
+                    // the list's row: its cells up to the delete link, as the page draws them (lists with their options, the report's time schedules link)
+                    Assert.Contains("\"web50g10mailed\",\"G10 mailed report\",\"<select class=\\\"loadalerttype\\\" title=\\\"AlertType\\\"><option value=\\\"true\\\">E-mail</option>", added);
+                    Assert.Contains("<option value=\\\"1\\\" selected=\\\"selected\\\">Excel</option>", added);
+                    Assert.Contains("class=\\\"loadtimeschedule\\\" rel=\\\"web50g10mailed\\\"", added);
                     Assert.Contains("deledittsysreports", added);
                     Assert.Contains("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                     Assert.Contains("web50g10mailed", G10SoftwareTests.Get(client, "configuration/Emailalerts/Emailactions.aspx?action=getreportqueries"));
