@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -61,6 +62,24 @@ namespace Tests.Web
                 Assert.Contains(" G11DOM 0 2 ", Text(client, "widgets/domainoverview.aspx"));
                 Assert.Contains(" G11PC1 ", Text(client, "LastAssets.aspx"));
                 Assert.Contains("G11PC", Text(client, "widgets/lastusers.aspx"));
+            }
+        }
+
+        [Fact]
+        public void Each_entry_of_the_overview_widgets_opens_the_report_of_its_assets()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysOS (OScode, OSname, Image) VALUES ('g11ddos', 'G11DD OS', 'g11.png')");
+            Asset("G11DD1", -1, "G11DDVendor", "G11DD Model", "g11ddos");
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string answers = "";
+                foreach (string url in new[] { "Widgets/AssetOverview.aspx", "Widgets/ChassisOverview.aspx", "Widgets/ManufacturerOverview.aspx", "Widgets/OSOverview.aspx",
+                    "widgets/windowsos.aspx", "Widgets/Windows10OS.aspx", "widgets/compmodel.aspx", "widgets/domainoverview.aspx", "Widgets/ScanserverAssetsOverview.aspx" })
+                    foreach (Match link in Regex.Matches(client.GetStringAsync(url + "?TabControlID=1").Result, "Report/report.aspx\\?det=(\\w+)([^\"]*)\""))
+                        answers += client.GetStringAsync("ReportJson.aspx?det=" + link.Groups[1].Value + string.Concat(System.Net.WebUtility.HtmlDecode(link.Groups[2].Value)
+                            .Split('&').Where(p => p.StartsWith("@")).Select(p => "&" + p))).Result;
+                Assert.DoesNotContain("\"Error\":true", answers);
+                Assert.True(Regex.Matches(answers, "\"G11DD1\"").Count >= 9);   // in the report of each widget's entry that counts it
             }
         }
 
