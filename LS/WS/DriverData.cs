@@ -7,7 +7,7 @@ namespace LS.WS
     /// <summary>
     /// Loads the drivers tab of an asset (Asset/Drivers.aspx) from the drivers its scans store (tblWindowsDrivers by
     /// section: name, maker, version, INF file) and each section's scan item (tsysWaitTime named after the section in
-    /// lower case; WaitDays -1 is not scanned).
+    /// lower case; WaitDays -1 is not scanned, and a section without a row is scanned, as the service scans it).
     /// </summary>
     public static class DriverData
     {
@@ -54,7 +54,7 @@ FROM tsysWaitTime INNER JOIN TsysLastscan ON TsysLastscan.CFGcode = tsysWaitTime
         private static bool Scanned(string item)
         {
             object days = DB.ExecuteScalar("SELECT WaitDays FROM tsysWaitTime WHERE CFGname = @item", DB.NewDBParameter("@item", item));
-            return days != null && System.Convert.ToInt32(days) != -1;
+            return days == null || System.Convert.ToInt32(days) != -1;
         }
     }
 }

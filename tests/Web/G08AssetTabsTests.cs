@@ -68,6 +68,7 @@ namespace Tests.Web
                     Assert.Contains("Last scan attempt:&nbsp;02/01/2025 03:04:05 took", drivers);
                     Assert.Contains("waittime is 5 days.", drivers);
                     Assert.Contains("Scanning of this item is disabled", drivers);   // the system drivers
+                    Assert.Contains("No information found", drivers);                // the Pnp signed drivers: no row, scanned
                 }
             }
             finally
