@@ -92,6 +92,9 @@ ALTER TABLE tblHyperVGuest ADD HealthState int NULL
 GO
 ALTER TABLE tblHyperVGuest ADD Memory int NULL
 GO
+-- When the host's scan last wrote a guest's row (HypervScanning.UpdateAsset reads the column).
+ALTER TABLE tblHyperVGuest ADD Lastchanged datetime NULL
+GO
 -- The last time another asset's scan gathered data of an asset (a Hyper-V host's scan of its guests).
 CREATE TABLE tblIndirectScan (
     AssetId int NOT NULL,
