@@ -106,6 +106,8 @@ namespace PrineMex.BL
 
             var now = DiContainer.GetInstance<IDateTimeService>().GetDatabaseDateTime();
             bool agent = myScanningAsset.ScanMethod == ScanMethod.LsAgent;
+            // the agent's time and version also go to those of the way its scan came (the asset's scan time page reads them)
+            string agentColumns = myScanningAsset.LsAgentScanSource == LsAgentScanSource.RelayServer ? "LastLsAgentThroughRelay, LsAgentVersionThroughRelay" : "LastLsAgentDirect, LsAgentVersionDirect";
             if (agent)
             {
                 myScanningAsset.LastLsAgent = now;
@@ -126,8 +128,8 @@ namespace PrineMex.BL
 
             if (myScanningAsset.AssetIdNumeric <= 0)
             {
-                DB.Instance.ExecuteNonQuery(sqlcon, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress, IPNumeric, Mac, OScode, SP, Description, Username, Userdomain, Uptime, Scanserver, Firstseen, Lastseen, LastLsAgent, LsAgentVersion) " +
-                    "VALUES (@unique, @name, @type, @domain, @ip, @ipnumeric, @mac, @oscode, @sp, @description, @username, @userdomain, @uptime, @server, @now, @now, " + (agent ? "@now, @agentversion" : "NULL, NULL") + ")", Parameters());
+                DB.Instance.ExecuteNonQuery(sqlcon, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress, IPNumeric, Mac, OScode, SP, Description, Username, Userdomain, Uptime, Scanserver, Firstseen, Lastseen, LastLsAgent, LsAgentVersion, " + agentColumns + ") " +
+                    "VALUES (@unique, @name, @type, @domain, @ip, @ipnumeric, @mac, @oscode, @sp, @description, @username, @userdomain, @uptime, @server, @now, @now, " + (agent ? "@now, @agentversion, @now, @agentversion" : "NULL, NULL, NULL, NULL") + ")", Parameters());
                 GetAssetIDFromAssetUnique(myScanningAsset, sqlcon);
                 myScanningAsset.FirstScan = true;
                 Logger.LogSection(LogSection.Scanning, LogLevel.Info, myScanningAsset, "New asset " + myScanningAsset.AssetID);
@@ -138,7 +140,7 @@ namespace PrineMex.BL
             DB.Instance.ExecuteNonQuery(sqlcon, "UPDATE tblAssets SET AssetUnique = @unique, AssetName = CASE WHEN Assetnamelock = 1 THEN AssetName ELSE @name END, Assettype = CASE WHEN AssetTypeLock = 1 THEN Assettype ELSE @type END, " +
                 "Domain = @domain, IPAddress = @ip, IPNumeric = @ipnumeric, Mac = CASE WHEN ManualMAC = 1 THEN Mac ELSE @mac END, OScode = @oscode, SP = @sp, " +
                 "Description = CASE WHEN Descriptionlock = 1 THEN Description ELSE @description END, Username = @username, Userdomain = @userdomain, Uptime = @uptime, Scanserver = @server, Lastseen = @now" +
-                (agent ? ", LastLsAgent = @now, LsAgentVersion = @agentversion" : string.Empty) + " WHERE AssetID = @id", Parameters());
+                (agent ? ", LastLsAgent = @now, LsAgentVersion = @agentversion, " + agentColumns.Replace(", ", " = @now, ") + " = @agentversion" : string.Empty) + " WHERE AssetID = @id", Parameters());
             return myScanningAsset;
         }
 
