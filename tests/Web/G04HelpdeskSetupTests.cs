@@ -91,6 +91,7 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "INSERT INTO tsysAssetRelationTypes (Name, ReverseName, RelationTypeIcon16) VALUES ('G04 powers', 'G04 powered by', 'link.png')");
                 int relation = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(RelationTypeID) FROM tsysAssetRelationTypes"));
                 int type = 0;
+                string shown = "";
                 try
                 {
                     Assert.Contains("\"Emsg\":\"Select an item to exclude\"", Post(client, "addexclusion", "selectedtype", "5", "itemid", ""));
@@ -98,7 +99,9 @@ namespace Tests.Web
                     Assert.DoesNotContain("G04 Urgent", client.GetStringAsync(Actions + "addexclusion").Result);   // an excluded item is offered no more
                     Assert.Contains("data-type=\"5\" data-id=\"" + priority + "\">G04 Urgent</li>", client.GetStringAsync("configuration/HelpdeskSetup/Default.aspx").Result);
 
-                    Post(client, "addshownrelations", "showthese", relation + ";");
+                    // every relation type not shown yet, as other tests' types stand in the shared database too
+                    shown = Convert.ToString(Sql.Scalar(site.Database, "SELECT group_concat(RelationTypeID, ';') FROM tsysAssetRelationTypes WHERE RelationTypeID NOT IN (SELECT RelationTypeID FROM htblshownclientrelations)"));
+                    Post(client, "addshownrelations", "showthese", shown + ";");
                     Assert.Contains("All relations have been added.", client.GetStringAsync(Actions + "addshownrelations").Result);
 
                     Assert.Contains("\"Emsg\":\"The time must be a number above 0\"", Post(client, "adddeadline", "description", "G04 soon", "time", "x"));
@@ -122,7 +125,8 @@ namespace Tests.Web
                 {
                     Sql.Execute(site.Database, "DELETE FROM htblassignexclusions WHERE type = 5 AND typeid = @p0", priority);
                     Sql.Execute(site.Database, "DELETE FROM htblpriorities WHERE priority = @p0", priority);
-                    Sql.Execute(site.Database, "DELETE FROM htblshownclientrelations WHERE RelationTypeID = @p0", relation);
+                    foreach (string id in shown.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                        Sql.Execute(site.Database, "DELETE FROM htblshownclientrelations WHERE RelationTypeID = @p0", Convert.ToInt32(id));
                     Sql.Execute(site.Database, "DELETE FROM tsysAssetRelationTypes WHERE RelationTypeID = @p0", relation);
                     Sql.Execute(site.Database, "DELETE FROM htbldeadlines WHERE description = 'G04 soon'");
                     Sql.Execute(site.Database, "DELETE FROM htblschedule WHERE title = 'G04 day off'");
