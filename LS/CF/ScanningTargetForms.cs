@@ -27,7 +27,8 @@ namespace LS.CF
             if (description.Length >= 1000) return ConfigActions.Failed("The allowed max. length of the description is 1000 characters.");
             bool enabled = Checked(edit ? "enabled" : "enabledcheck");
             string netbios = Field("DomNetbios", "Netbiosdomain").ToUpperInvariant();
-            bool recurring = Checked("chRecurring");
+            // the add form of a Windows computer or directory computer path hides its recurring box: it always recurs
+            bool recurring = Checked("chRecurring") || !edit && (type == ScanningTargetType.WindowsComputer || type == ScanningTargetType.ADComputerPath);
             int waitTime;
             int.TryParse(request.Form["txtRecurr"], out waitTime);
             bool minutes = request.Form["minhourip"] == "Minutes";

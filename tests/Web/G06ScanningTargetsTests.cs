@@ -146,6 +146,18 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_windows_computer_added_recurs_at_the_interval_of_its_add_form_which_has_no_recurring_box()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                PostForm(client, Actions + server + "&action=actaddscanningtarget", "ScanningTarget", "7", "Target", "pc-added", "DomNetbios", "corp",
+                    "txtRecurr", "30", "minhourip", "Minutes", "enabledcheck", "on");
+                Assert.Equal(30, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT IntervalMinutes FROM tsysAdsischedule WHERE ScanTarget = 'pc-added' AND Servername = @p0", server)));
+            }
+        }
+
+        [Fact]
         public void An_exclusion_is_added_for_the_server_listed_and_deleted()
         {
             using (HttpClient client = site.NewClient())
