@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
+using LS.Enums;
 
 namespace LS.CF
 {
@@ -33,14 +35,27 @@ namespace LS.CF
             }
         }
 
-        /// <summary>The schedule of a scanning target (ShowSchedule.aspx): an IP range's (type IPrange, IprangeID).</summary>
+        /// <summary>
+        /// The schedule of a scanning target (ShowSchedule.aspx): an IP range's (type IPrange, IprangeID), an asset collection's
+        /// (AssetGroup, AssetGroupScanID), a directory computer, user or event log schedule's interval (Adsischedule, userschedule,
+        /// EventlogScan; ScheduleID).
+        /// </summary>
         public static void LoadSchedule(object sender, EventArgs e, ref DataRow SchedInformation)
         {
             HttpRequest request = HttpContext.Current.Request;
             if (request["type"] == "IPrange")
                 SchedInformation = DB.ExecuteDataset("SELECT * FROM tsysIPScanRanges WHERE IprangeID = @id", DB.NewDBParameter("@id", Convert.ToInt32(request["IprangeID"])))
                     .Rows.Cast<DataRow>().FirstOrDefault();
+            else if (ScheduleLinks.ContainsKey(request["type"] ?? ""))
+                SchedInformation = new ScanningTarget(ScheduleLinks[request["type"]], request["AssetGroupScanID"] ?? request["ScheduleID"] ?? "", "").Information();
         }
+
+        /// <summary>The kinds of target whose schedule the targets list links by the type it names.</summary>
+        private static readonly Dictionary<string, ScanningTargetType> ScheduleLinks = new Dictionary<string, ScanningTargetType>
+        {
+            { "AssetGroup", ScanningTargetType.AssetGroup }, { "Adsischedule", ScanningTargetType.WindowsComputer },
+            { "userschedule", ScanningTargetType.ADUserPath }, { "EventlogScan", ScanningTargetType.EventlogComputer }
+        };
 
         /// <summary>The filters of a domain's active scanning (each ended by $) as the rows of one column.</summary>
         internal static DataTable Filters(string column, string filters)

@@ -158,6 +158,22 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_schedule_of_a_windows_computer_and_of_an_asset_type_shows_its_interval_and_its_days()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysAdsischedule (Servername, ScanType, ScanTarget, NetbiosDomain, IntervalMinutes) VALUES (@p0, 1, 'pc-shown', 'CORP', 120)", server);
+            Sql.Execute(site.Database, "INSERT INTO tsysAssetGroupScan (Servername, AssetType, Day3, Day3Time) VALUES (@p0, 11, 1, @p1)", server, new DateTime(2000, 1, 1, 7, 15, 0));
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                // as the targets list's Show schedule links ask for them
+                Assert.Contains("Recurring every 2 Hours", client.GetStringAsync("Scanning/ScanningMethods/ShowSchedule.aspx?type=Adsischedule&at=1&ScheduleID="
+                    + Sql.Scalar(site.Database, "SELECT ScheduleID FROM tsysAdsischedule WHERE ScanTarget = 'pc-shown'")).Result);
+                Assert.Contains("<td class=\"scheduleDay\">Wednesday :</td><td> 07:15</td>", client.GetStringAsync("Scanning/ScanningMethods/ShowSchedule.aspx?type=AssetGroup&at=1&AssetGroupID=&AssetGroupScanID="
+                    + Sql.Scalar(site.Database, "SELECT MAX(AssetGroupScanID) FROM tsysAssetGroupScan")).Result);
+            }
+        }
+
+        [Fact]
         public void An_exclusion_is_added_for_the_server_listed_and_deleted()
         {
             using (HttpClient client = site.NewClient())
