@@ -158,8 +158,11 @@ namespace LS.CF
             else
                 DB.ExecuteNonQuery("INSERT INTO tsysDomainControllers (Servername, DomainNetbios, DomainControllerDns) VALUES (@server, @netbios, @dns)",
                     DB.NewDBParameter("@server", server), DB.NewDBParameter("@netbios", netbios), DB.NewDBParameter("@dns", dns));
-            object id = ConfigActions.Action == "EditPreferredDomainController" ? request["id"] : DB.ExecuteScalar("SELECT MAX(DomainControllerID) FROM tsysDomainControllers");
-            return ConfigActions.Row(id, HttpUtility.HtmlEncode(dns), HttpUtility.HtmlEncode(netbios));
+            if (ConfigActions.Action == "EditPreferredDomainController") return ConfigActions.Row(request["id"], HttpUtility.HtmlEncode(dns), HttpUtility.HtmlEncode(netbios));
+            // a new row of the list as the page draws it (the list's script puts the icon before it): its edit and delete links too
+            return ConfigActions.Row(DB.ExecuteScalar("SELECT MAX(DomainControllerID) FROM tsysDomainControllers"), HttpUtility.HtmlEncode(dns), HttpUtility.HtmlEncode(netbios),
+                "<a href=\"#\" class=\"editPrefDomainController\"><img src=\"" + General.PathPrefix() + "images/edit.png\" width=\"16\" height=\"16\" /></a>",
+                "<a href=\"#\" rel=\"delPrefDomainController\" class=\"table-action-deletelink\"><img src=\"" + General.PathPrefix() + "images/delete16.png\" width=\"16\" height=\"16\" /></a>");
         }
 
         /// <summary>

@@ -198,7 +198,8 @@ namespace Tests.Web
             {
                 WebConsole.LogIn(client, "admin", "admin");
                 Assert.Contains("Fill in the domain controller", PostForm(client, Actions + server + "&action=AddPreferredDomainController", "dns", "", "netbios", "CORP"));
-                PostForm(client, Actions + server + "&action=AddPreferredDomainController", "dns", "dc1.corp.test", "netbios", "CORP");
+                // the new row has the list's edit and delete links (six cells with the icon that the list's script adds)
+                Assert.Contains("delPrefDomainController", PostForm(client, Actions + server + "&action=AddPreferredDomainController", "dns", "dc1.corp.test", "netbios", "CORP"));
                 object id = Sql.Scalar(site.Database, "SELECT MAX(DomainControllerID) FROM tsysDomainControllers");
                 Assert.Contains("[[\"" + id + "\",\"dc2.corp.test\",\"CORP\"]]",
                     PostForm(client, Actions + server + "&action=EditPreferredDomainController&id=" + id, "dns", "dc2.corp.test", "netbios", "CORP"));
