@@ -15,6 +15,9 @@ ALTER TABLE tsyslogschedule ADD Description nvarchar(1000) NULL
 GO
 ALTER TABLE tsyslogschedule ADD Enabled bit NOT NULL DEFAULT 1
 GO
+-- The comment of a Windows event exclusion (the exclusion form's event ignores)
+ALTER TABLE tsyseventignore ADD Comment nvarchar(1000) NULL
+GO
 -- The LDAP(S) configurations of the scanning servers (the service writes each server's default row, without a domain)
 ALTER TABLE tsysLdapConfig ADD Description nvarchar(500) NULL
 GO

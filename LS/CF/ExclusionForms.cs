@@ -21,7 +21,17 @@ namespace LS.CF
             HttpRequest request = ConfigActions.Request;
             var type = (ExclusionType)Convert.ToInt32(changeServers ? request.QueryString["type"] : request.Form["ExclusionType"]);
             var kind = ScanningExclusions.Tables.FirstOrDefault(t => t.Type == type);
-            if (kind.Table == null) return ConfigActions.Failed("Windows events are excluded per event in the event log alerts.");
+            if (type == ExclusionType.WindowsEvent && !changeServers)
+            {
+                // an event of a source that event log scans leave (tsyseventignore), for every scanning server
+                int code;
+                string source = (request.Form["Sourcename"] ?? "").Trim();
+                if (source == "" || !int.TryParse(request.Form["EventID"], out code)) return ConfigActions.Failed("Choose an event or fill in its source and event ID.");
+                DB.ExecuteNonQuery("INSERT INTO tsyseventignore (Sourcename, Eventcode, Comment) VALUES (@source, @code, @comment)", DB.NewDBParameter("@source", source),
+                    DB.NewDBParameter("@code", code), DB.NewDBParameter("@comment", (request.Form["comment"] ?? "").Trim()));
+                return new JsReturnObject();
+            }
+            if (kind.Table == null) return ConfigActions.Failed("Choose what kind of exclusion to add.");
             List<string> values;
             if (changeServers) values = new List<string> { Value(type, request.QueryString["target"]) };
             else
@@ -57,6 +67,11 @@ namespace LS.CF
         {
             HttpRequest request = ConfigActions.Request;
             var type = (ExclusionType)Convert.ToInt32(request.QueryString["type"]);
+            if (type == ExclusionType.WindowsEvent)
+            {
+                DB.ExecuteNonQuery("DELETE FROM tsyseventignore WHERE IgnoreID = @id", DB.NewDBParameter("@id", Convert.ToInt32(request.QueryString["eventid"])));
+                return new JsReturnObject();
+            }
             var kind = ScanningExclusions.Tables.FirstOrDefault(t => t.Type == type);
             string value = kind.Table == null ? null : Value(type, request.QueryString["target"]);
             if (value == null) return ConfigActions.Failed("The scanning exclusion was not found.");

@@ -72,6 +72,9 @@ namespace LS.CF
                         string.Join(", ", exclusion.Select(r => r["ServerName"].ToString())), -1);
                 }
             }
+            foreach (DataRow ignored in DB.ExecuteDataset("SELECT IgnoreID, Sourcename, Eventcode, Comment FROM tsyseventignore").Rows)
+                list.Rows.Add((int)ScanningExclusionType.Scanmethod, ScanningExclusionType.Scanmethod.ToString(), ScanningExclusionTypeMethods.GetIcon(ScanningExclusionType.Scanmethod),
+                    ignored["Sourcename"] + " (" + ignored["Eventcode"] + ")", "", ignored["Comment"].ToString(), "", ignored["IgnoreID"]);
             return list;
         }
 

@@ -12,7 +12,7 @@ namespace LS.Enums
         [Description("Domain or workgroup")] Domain = 2,
         [Description("Asset type")] AssetType = 3,
         [Description("IP Address")] IPAddress = 4,
-        [Description("Scan method")] Scanmethod = 5,
+        [Description("Windows event")] Scanmethod = 5,
         [Description("IP Range")] IPRange = 6,
         [Description("MAC Address")] MACAddress = 7
     }

@@ -192,6 +192,23 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_windows_event_exclusion_is_added_for_the_event_log_scans_listed_and_deleted()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                PostForm(client, Actions + server + "&action=acteditexclusion", "ExclusionType", "5", "Sourcename", "Disk", "EventID", "7", "comment", "noisy disk");
+                object id = Sql.Scalar(site.Database, "SELECT IgnoreID FROM tsyseventignore WHERE Sourcename = 'Disk' AND Eventcode = 7");
+                string list = client.GetStringAsync("Scanning/ScanningMethods/ScanningExclusions.aspx?Server=" + server + "&type=5").Result;
+                Assert.Contains("<td class=\"dummy\" axis=\"eventid\">" + id + "</td>", list);
+                Assert.Contains("noisy disk", list);
+
+                PostForm(client, Actions + server + "&action=delExclude&type=5&target=Disk&eventid=" + id);
+                Assert.Null(Sql.Scalar(site.Database, "SELECT IgnoreID FROM tsyseventignore WHERE IgnoreID = @p0", id));
+            }
+        }
+
+        [Fact]
         public void A_preferred_domain_controller_is_added_edited_and_deleted()
         {
             using (HttpClient client = site.NewClient())
