@@ -101,7 +101,7 @@ namespace LS.CF
 
         /// <summary>
         /// The credentials that SelectCredential.aspx offers; posted back, the chosen ones (selected, a JSON list of ids) are
-        /// mapped to the target: the row's (id and mtype of the address) or a new one (mtype and newID of the form).
+        /// mapped to the target: the row's (id and mtype of the address) or a new one (mtype and newID of the form, iprangeselect for an IP range).
         /// </summary>
         public static DataTable SelectLoad(object sender, EventArgs e)
         {
@@ -110,8 +110,9 @@ namespace LS.CF
             {
                 Answer(() =>
                 {
-                    string target = request.QueryString["id"] ?? request.Form["newID"] ?? "";
                     string type = request.QueryString["mtype"] ?? request.Form["mtype"];
+                    // an IP range is chosen in its own list (the form clears newID when the mapping type changes)
+                    string target = request.QueryString["id"] ?? (string.Equals(type, "IpRange", StringComparison.OrdinalIgnoreCase) ? request.Form["iprangeselect"] : request.Form["newID"]) ?? "";
                     List<int> chosen = JsonConvert.DeserializeObject<List<string>>(request.Form["selected"] ?? "[]").Select(int.Parse).ToList();
                     return Map(type, target.Trim(), chosen);
                 });

@@ -87,5 +87,24 @@ namespace Tests.Web
             }
             Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname LIKE 'G07 %'");
         }
+
+        [Fact]
+        public void A_credential_is_mapped_to_the_ip_range_chosen_in_the_forms_range_list()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysIPScanRanges (Servername, Ipstart, Ipend) VALUES (@p0, '10.64.0.1', '10.64.0.9')", Environment.MachineName);
+            Sql.Execute(site.Database, "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password) VALUES ('G07 range', 4, 'root', 'c')");
+            object range = Sql.Scalar(site.Database, "SELECT IprangeID FROM tsysIPScanRanges WHERE Ipstart = '10.64.0.1'");
+            object credential = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'G07 range'");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                // as the form posts it: the mapping type's change cleared newID
+                G06ScanningTargetsTests.PostForm(client, Select, "mtype", "IPRange", "newID", "", "iprangeselect", range.ToString(), "selected", "[\"" + credential + "\"]");
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysCredentialMappings WHERE MappingType = 5 AND Target = @p0 AND CredID = @p1", range.ToString(), credential)));
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentialMappings WHERE CredID = @p0", credential);
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname = 'G07 range'");
+            Sql.Execute(site.Database, "DELETE FROM tsysIPScanRanges WHERE Ipstart = '10.64.0.1'");
+        }
     }
 }
