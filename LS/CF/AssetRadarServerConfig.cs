@@ -49,13 +49,13 @@ namespace LS.CF
         /// <summary>The scanning servers (or the one named) with their radar state.</summary>
         internal static List<AssetRadarServer> Servers(string name)
         {
-            DataTable rows = DB.ExecuteDataset("SELECT Servername, IsAssetRadarEnabled, Lastupdate, AssetRadarCompatible, AssetRadarCompatibleLastScanned, CheckAssetRadarCompatibilityNow, " +
+            DataTable rows = DB.ExecuteDataset("SELECT Servername, IsAssetRadarEnabled, LastStatus, AssetRadarCompatible, AssetRadarCompatibleLastScanned, CheckAssetRadarCompatibilityNow, " +
                 "InstallAssetRadarDriverNow FROM tsysASServers" + (name == null ? "" : " WHERE Servername = @server") + " ORDER BY Servername", DB.NewDBParameter("@server", name ?? ""));
             return rows.Rows.Cast<DataRow>().Select(r => new AssetRadarServer
             {
                 ServerName = r["Servername"].ToString(),
                 IsAssetRadarEnabled = Convert.ToInt32(r["IsAssetRadarEnabled"]),
-                IsServiceRunning = r["Lastupdate"] is DateTime && (DateTime)r["Lastupdate"] >= DateTime.Now.AddMinutes(-ServiceDownMinutes),
+                IsServiceRunning = r["LastStatus"] is DateTime && (DateTime)r["LastStatus"] >= DateTime.Now.AddMinutes(-ServiceDownMinutes),
                 IsAssetRadarCompatible = Convert.ToBoolean(r["AssetRadarCompatible"]),
                 AssetRadarCompatibleLastScanned = r["AssetRadarCompatibleLastScanned"] as DateTime?,
                 CheckAssetRadarCompatibilityNow = Convert.ToBoolean(r["CheckAssetRadarCompatibilityNow"]),

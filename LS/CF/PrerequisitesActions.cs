@@ -67,7 +67,7 @@ namespace LS.CF
                             answer.AddedRows.Add(new object[] { row["Number"].ToString(), row["State"].ToString() });
                         }
                         answer.ReturnValue = states.Count > 0 && states.All(s => s == 0) ? "0" : states.Any(s => s == 1) ? "1" : "";
-                        object lastUpdate = DB.ExecuteScalar("SELECT Lastupdate FROM tsysASServers WHERE Servername = @server", DB.NewDBParameter("@server", server));
+                        object lastUpdate = DB.ExecuteScalar("SELECT LastStatus FROM tsysASServers WHERE Servername = @server", DB.NewDBParameter("@server", server));
                         answer.ReturnValues = new { ServerRunning = lastUpdate is DateTime && (DateTime)lastUpdate >= DateTime.Now.AddMinutes(-5) ? "1" : "0" };
                         return answer;
                     });

@@ -18,7 +18,7 @@ namespace LS.CF
         {
             Servers = DB.ExecuteDataset("SELECT Servername FROM tsysASServers ORDER BY Servername");
             Scanserver = ScanningMethods.Server(Servers, HttpContext.Current.Request["server"]);
-            Serverinfo = DB.ExecuteDataset("SELECT Servername, Version, Lastupdate, ConcurrentThreads, IPScanThreads, ClearQueue FROM tsysASServers WHERE Servername = @server",
+            Serverinfo = DB.ExecuteDataset("SELECT Servername, Version, LastStatus, ConcurrentThreads, IPScanThreads, ClearQueue FROM tsysASServers WHERE Servername = @server",
                 DB.NewDBParameter("@server", Scanserver)).Rows.Cast<DataRow>().FirstOrDefault();
             DataTable queue = DB.ExecuteDataset("SELECT target, IPAddress, priority, scantype FROM tsysCurrentScans WHERE scanserver = @server ORDER BY priority DESC, ScanID",
                 DB.NewDBParameter("@server", Scanserver));

@@ -19,7 +19,7 @@ namespace LS.WS
         public static void Load(object sender, EventArgs e, ref bool inprogress, ref int placeinqueue, ref bool serverdown)
         {
             string server = FirstRun.ServerName();
-            object lastUpdate = DB.ExecuteScalar("SELECT Lastupdate FROM tsysASServers WHERE Servername = @server", DB.NewDBParameter("@server", server));
+            object lastUpdate = DB.ExecuteScalar("SELECT LastStatus FROM tsysASServers WHERE Servername = @server", DB.NewDBParameter("@server", server));
             serverdown = !(lastUpdate is DateTime) || (DateTime)lastUpdate < DateTime.Now.AddMinutes(-ServerDownMinutes);
             int processing = Count("SELECT COUNT(*) FROM tsysCurrentScans WHERE scanserver = @server", server);
             placeinqueue = Count("SELECT COUNT(*) FROM tsysScanQueue WHERE ServerName = @server", server);

@@ -55,5 +55,24 @@ namespace Tests.Web
             }
             Sql.Execute(site.Database, "DELETE FROM tsysCurrentScans WHERE IPAddress = '10.62.9.9'");
         }
+
+        [Fact]
+        public void A_server_whose_service_wrote_its_status_is_shown_running()
+        {
+            // the scanning service's heartbeat (SqlRepository.WriteServiceStatus)
+            Sql.Execute(site.Database, "INSERT INTO tsysASServers (Servername, Version, LastStatus) VALUES ('G07 RADAR', '1', GETDATE())");
+            try
+            {
+                using (HttpClient client = site.NewClient())
+                {
+                    WebConsole.LogIn(client, "admin", "admin");
+                    Assert.Contains("\"IsServiceRunning\":\"1\"", G06ScanningTargetsTests.Post(client, Actions, "action", "getdataforservers", "servername", "G07 RADAR"));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysASServers WHERE Servername = 'G07 RADAR'");
+            }
+        }
     }
 }

@@ -8,7 +8,7 @@
             <div><% foreach (System.Data.DataRow row in Servers.Rows) { %><a href="?server=<%: HttpUtility.UrlEncode(row["Servername"].ToString()) %>" <% if (row["Servername"].ToString() == Scanserver) { %>class="selected"<% } %>><%: row["Servername"] %></a> <% } %></div>
         <% } %>
         <div class="configbar">Scanning queue of <%: Scanserver %></div>
-        <% if (Serverinfo != null) { %><p>Version <%: Serverinfo["Version"] %>, last update <%: Serverinfo["Lastupdate"] %></p><% } %>
+        <% if (Serverinfo != null) { %><p>Version <%: Serverinfo["Version"] %>, last update <%: Serverinfo["LastStatus"] %></p><% } %>
         <% foreach (var queue in new[] { new { Name = "Windows computers", Rows = Windowsscanning, Scanning = Windowsscanproc, Type = 1 }, new { Name = "IP addresses", Rows = Ipscanp, Scanning = Ipscanproc, Type = 2 } }) { %>
             <h3><%: queue.Name %>: <%: queue.Rows.Rows.Count %> in the queue, <%: queue.Scanning %> being scanned</h3>
             <a href="#" class="btn clearQueue" data-type="<%: queue.Type %>">Clear queue</a>
