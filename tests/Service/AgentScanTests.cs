@@ -116,6 +116,7 @@ namespace Tests.Service
                 Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tblSoftware INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID WHERE AssetID = " + first.AssetIdNumeric)));
                 Assert.Equal("Administrator", Scalar("SELECT Name FROM tblUSERS WHERE BuildInAdmin = 1 AND AssetID = " + first.AssetIdNumeric));
                 Assert.Equal("jdoe", Scalar("SELECT Username FROM tblCPlogoninfo WHERE AssetID = " + first.AssetIdNumeric));
+                Assert.Equal("10.2.1.0", Scalar("SELECT LsAgentVersionDirect FROM tblAssets WHERE LastLsAgentDirect IS NOT NULL AND LastLsAgentThroughRelay IS NULL"));
 
                 ScanningAsset second = Save(provider, xml.Replace("7-Zip 23.01 (x64)", "7-Zip 24.08 (x64)").Replace("OptiPlex 7090", "OptiPlex 7010").Replace("120034123776", "98034123776"));
 
@@ -127,6 +128,27 @@ namespace Tests.Service
                 Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tblUSERS WHERE AssetID = " + first.AssetIdNumeric)));
                 Assert.Equal(98034123776, Convert.ToInt64(Scalar("SELECT SUM(Freespace) FROM tblDiskdrives WHERE AssetID = " + first.AssetIdNumeric)));
                 Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM tblNetwork WHERE AssetID = " + first.AssetIdNumeric)));
+            }
+        }
+
+        /// <summary>
+        /// A Hyper-V host's scan: its guest becomes an asset of its own, and the sections saved
+        /// after the guests (here the Windows cluster) are stored too.
+        /// </summary>
+        [Fact]
+        public void HyperVGuestsOfAScanBecomeAssetsAndTheLaterSectionsAreSaved()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                string xml = File.ReadAllText(ScanFile).Replace("</Details>", "<HYPERV><l1><Name value=\"3F2504E0-4F89-11D3-9A0C-0305E82C3301\"/><ElementName value=\"GUEST-VM1\"/>" +
+                    "<EnabledState value=\"2\"/><HealthState value=\"5\"/></l1></HYPERV><HYPERVMEMORY><l1><InstanceID value=\"Microsoft:3F2504E0-4F89-11D3-9A0C-0305E82C3301\"/>" +
+                    "<VirtualQuantity value=\"4096\"/></l1></HYPERVMEMORY><WINDOWSCLUSTER><CLUSTER Name=\"CLU01\"/></WINDOWSCLUSTER></Details>");
+
+                Save(provider, xml);
+
+                Assert.Equal("GUEST-VM1", Scalar("SELECT tblAssets.AssetName FROM tblHyperVGuest INNER JOIN tblAssets ON tblAssets.AssetID = tblHyperVGuest.GuestAssetID"));
+                Assert.Equal("CLU01", Scalar("SELECT Name FROM tblWindowsCluster"));
             }
         }
 

@@ -146,6 +146,34 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_windows_computer_added_recurs_at_the_interval_of_its_add_form_which_has_no_recurring_box()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                PostForm(client, Actions + server + "&action=actaddscanningtarget", "ScanningTarget", "7", "Target", "pc-added", "DomNetbios", "corp",
+                    "txtRecurr", "30", "minhourip", "Minutes", "enabledcheck", "on");
+                Assert.Equal(30, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT IntervalMinutes FROM tsysAdsischedule WHERE ScanTarget = 'pc-added' AND Servername = @p0", server)));
+            }
+        }
+
+        [Fact]
+        public void The_schedule_of_a_windows_computer_and_of_an_asset_type_shows_its_interval_and_its_days()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysAdsischedule (Servername, ScanType, ScanTarget, NetbiosDomain, IntervalMinutes) VALUES (@p0, 1, 'pc-shown', 'CORP', 120)", server);
+            Sql.Execute(site.Database, "INSERT INTO tsysAssetGroupScan (Servername, AssetType, Day3, Day3Time) VALUES (@p0, 11, 1, @p1)", server, new DateTime(2000, 1, 1, 7, 15, 0));
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                // as the targets list's Show schedule links ask for them
+                Assert.Contains("Recurring every 2 Hours", client.GetStringAsync("Scanning/ScanningMethods/ShowSchedule.aspx?type=Adsischedule&at=1&ScheduleID="
+                    + Sql.Scalar(site.Database, "SELECT ScheduleID FROM tsysAdsischedule WHERE ScanTarget = 'pc-shown'")).Result);
+                Assert.Contains("<td class=\"scheduleDay\">Wednesday :</td><td> 07:15</td>", client.GetStringAsync("Scanning/ScanningMethods/ShowSchedule.aspx?type=AssetGroup&at=1&AssetGroupID=&AssetGroupScanID="
+                    + Sql.Scalar(site.Database, "SELECT MAX(AssetGroupScanID) FROM tsysAssetGroupScan")).Result);
+            }
+        }
+
+        [Fact]
         public void An_exclusion_is_added_for_the_server_listed_and_deleted()
         {
             using (HttpClient client = site.NewClient())
@@ -164,13 +192,31 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_windows_event_exclusion_is_added_for_the_event_log_scans_listed_and_deleted()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                PostForm(client, Actions + server + "&action=acteditexclusion", "ExclusionType", "5", "Sourcename", "Disk", "EventID", "7", "comment", "noisy disk");
+                object id = Sql.Scalar(site.Database, "SELECT IgnoreID FROM tsyseventignore WHERE Sourcename = 'Disk' AND Eventcode = 7");
+                string list = client.GetStringAsync("Scanning/ScanningMethods/ScanningExclusions.aspx?Server=" + server + "&type=5").Result;
+                Assert.Contains("<td class=\"dummy\" axis=\"eventid\">" + id + "</td>", list);
+                Assert.Contains("noisy disk", list);
+
+                PostForm(client, Actions + server + "&action=delExclude&type=5&target=Disk&eventid=" + id);
+                Assert.Null(Sql.Scalar(site.Database, "SELECT IgnoreID FROM tsyseventignore WHERE IgnoreID = @p0", id));
+            }
+        }
+
+        [Fact]
         public void A_preferred_domain_controller_is_added_edited_and_deleted()
         {
             using (HttpClient client = site.NewClient())
             {
                 WebConsole.LogIn(client, "admin", "admin");
                 Assert.Contains("Fill in the domain controller", PostForm(client, Actions + server + "&action=AddPreferredDomainController", "dns", "", "netbios", "CORP"));
-                PostForm(client, Actions + server + "&action=AddPreferredDomainController", "dns", "dc1.corp.test", "netbios", "CORP");
+                // the new row has the list's edit and delete links (six cells with the icon that the list's script adds)
+                Assert.Contains("delPrefDomainController", PostForm(client, Actions + server + "&action=AddPreferredDomainController", "dns", "dc1.corp.test", "netbios", "CORP"));
                 object id = Sql.Scalar(site.Database, "SELECT MAX(DomainControllerID) FROM tsysDomainControllers");
                 Assert.Contains("[[\"" + id + "\",\"dc2.corp.test\",\"CORP\"]]",
                     PostForm(client, Actions + server + "&action=EditPreferredDomainController&id=" + id, "dns", "dc2.corp.test", "netbios", "CORP"));
