@@ -17,6 +17,16 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_navigations_link_opens_the_page_in_the_folders_own_case()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Equal("/Configuration/AssetGroups/", client.GetAsync("Configuration/AssetGroups").Result.Headers.Location.OriginalString);
+                Assert.Contains("<title>AssetGroups", client.GetStringAsync("Configuration/AssetGroups/").Result);
+            }
+        }
+
+        [Fact]
         public void A_static_group_is_added_gets_and_loses_members_and_is_deleted_and_an_empty_name_is_refused()
         {
             Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G12GROUPPC', 'G12GROUPPC', -1)");
