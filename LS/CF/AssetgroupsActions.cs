@@ -94,10 +94,8 @@ namespace LS.CF
             if (name == "") return ConfigActions.Failed("The group name can't be empty.");
             DB.ExecuteNonQuery("INSERT INTO tblAssetGroups (AssetGroup, Dynamic, Builtin) VALUES (@name, @dynamic, 0)", DB.NewDBParameter("@name", name), DB.NewDBParameter("@dynamic", dynamic));
             object id = DB.ExecuteScalar("SELECT MAX(AssetGroupID) FROM tblAssetGroups");
-            string prefix = General.PathPrefix();
-            string icon = "<img src=\"" + prefix + "images/tag_green.png\" width=\"16\" height=\"16\" class=\"assetgrimg\" />";
-            string delete = "<a class=\"table-action-deletelink\" rel=\"" + (dynamic ? "deldynassetgroup" : "delassetgroup") + "\" href=\"#\"><img src=\"" + prefix + "images/delete16.png\" /></a>";
-            return dynamic ? ConfigActions.Row(icon, HttpUtility.HtmlEncode(name), id, id, delete) : ConfigActions.Row(icon, HttpUtility.HtmlEncode(name), 0, id, delete);
+            // ConfigTable.js adds the table's icon and delete link around the cells
+            return dynamic ? ConfigActions.Row(HttpUtility.HtmlEncode(name), id, id) : ConfigActions.Row(HttpUtility.HtmlEncode(name), 0, id);
         }
 
         /// <summary>Adds the posted location, or changes the one of the old range.</summary>

@@ -34,8 +34,9 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             try
             {
-                Assert.Contains("\"Servers\",0,", G12Client.Post(client, Actions + "frmAddGroup", "__VIEWSTATE", "", "groupname", "Servers"));
+                string added = G12Client.Post(client, Actions + "frmAddGroup", "__VIEWSTATE", "", "groupname", "Servers");
                 string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups"));
+                Assert.Contains("\"AddedRows\":[[\"Servers\",0," + id + "]]", added);   // ConfigTable.js adds the icon and delete link
                 Assert.Contains("\"Emsg\":\"The group name can't be empty.\"", G12Client.Post(client, Actions + "frmAddGroup", "__VIEWSTATE", "", "groupname", " "));
 
                 Assert.Contains("[\"" + asset + "\",", client.GetStringAsync(Json + "getassets&to=" + id + "&s0=G12GROUP").Result);
@@ -94,8 +95,9 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             try
             {
-                G12Client.Post(client, Actions + "addDynamicGroup", "__VIEWSTATE", "", "groupname", "G12 dynamic");
+                string added = G12Client.Post(client, Actions + "addDynamicGroup", "__VIEWSTATE", "", "groupname", "G12 dynamic");
                 string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups"));
+                Assert.Contains("\"AddedRows\":[[\"G12 dynamic\"," + id + "," + id + "]]", added);
                 string filters = Actions + "addFilter&assetGroupID=" + id, count = "Widgets/GroupOverview.aspx?action=getdynamicgroupcount&dynamicGroupId=" + id;
                 Assert.Equal("0", client.GetStringAsync(count).Result.Trim());   // no filter, no member
                 Assert.Contains("value:\"G12 OS 10\"", client.GetStringAsync(filters).Result);
