@@ -11,7 +11,7 @@ namespace LS.CF
 {
     /// <summary>
     /// The asset groups page's actions: a static or dynamic group added (frmAddGroup, addDynamicGroup: the form
-    /// posted back), renamed in its table (dynAssetGroupTbl) and deleted (delassetgroup, deldynassetgroup), and the IP
+    /// posted back), renamed in its table (assetgrouptable, dynAssetGroupTbl) and deleted (delassetgroup, deldynassetgroup), and the IP
     /// locations (tsysIPLocations: their range kept as numbers, shown as addresses) listed (loadiplocations), added
     /// (frmaddiprangelocation), edited (editIPLocation, by the range it had) and deleted (deliplocation), and a dynamic
     /// group's filters (AssetgroupsActions.Filters.cs).
@@ -30,6 +30,7 @@ namespace LS.CF
                 case "addDynamicGroup":
                     if (postBack) ConfigActions.Answer(() => AddGroup(request.Form["groupname"], ConfigActions.Action == "addDynamicGroup"));
                     break;
+                case "assetgrouptable":
                 case "dynAssetGroupTbl":
                     ConfigActions.Answer(() =>
                     {

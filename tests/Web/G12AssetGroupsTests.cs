@@ -27,7 +27,7 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_static_group_is_added_gets_and_loses_members_and_is_deleted_and_an_empty_name_is_refused()
+        public void A_static_group_is_added_gets_and_loses_members_is_renamed_and_deleted_and_an_empty_name_is_refused()
         {
             Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G12GROUPPC', 'G12GROUPPC', -1)");
             string asset = Convert.ToString(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'G12GROUPPC'"));
@@ -47,6 +47,8 @@ namespace Tests.Web
 
                 G12Client.Post(client, Json + "deletefromgroup", "id", id + "_" + asset + ",");
                 Assert.Contains("\"Emsg\":\"0\"", client.GetStringAsync(Json + "getassetsingroup&id=" + id).Result);
+                G12Client.Post(client, "configuration/Assetgroups/AssetgroupsActions.aspx", "action", "assetgrouptable", "groupID", id, "value", "Server room");
+                Assert.Equal("Server room", Sql.Scalar(site.Database, "SELECT AssetGroup FROM tblAssetGroups WHERE AssetGroupID = @p0", id));
                 G12Client.Post(client, Actions + "delassetgroup", "groupID", id);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroupID = @p0", id)));
             }
@@ -54,7 +56,7 @@ namespace Tests.Web
             {
                 Sql.Execute(site.Database, "DELETE FROM tblAssetGroupLink WHERE AssetID = @p0", asset);
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
-                Sql.Execute(site.Database, "DELETE FROM tblAssetGroups WHERE AssetGroup = 'Servers'");
+                Sql.Execute(site.Database, "DELETE FROM tblAssetGroups WHERE AssetGroup LIKE 'Server%'");
             }
         }
 
