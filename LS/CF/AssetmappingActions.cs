@@ -92,16 +92,17 @@ namespace LS.CF
             return new JsReturnObject();
         }
 
-        /// <summary>A new type takes the number after the highest.</summary>
+        /// <summary>A new type takes the number after the highest, 900 at least: the page lets the user remove the types from 900 up.</summary>
         private static JsReturnObject AddAssetType(string name, string icon10, string icon16, string icon48)
         {
             if (string.IsNullOrWhiteSpace(name)) return ConfigActions.Failed("Fill in a name.");
-            int type = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetType) FROM tsysAssetTypes")) + 1;
+            int type = Math.Max(900, Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(AssetType) FROM tsysAssetTypes")) + 1);
             DB.ExecuteNonQuery("INSERT INTO tsysAssetTypes (AssetType, AssetTypename, AssetTypeIcon10, AssetTypeIcon16, AssetTypeIcon48) VALUES (@type, @name, @icon10, @icon16, @icon48)",
                 DB.NewDBParameter("@type", type), DB.NewDBParameter("@name", name.Trim()), DB.NewDBParameter("@icon10", icon10 ?? ""),
                 DB.NewDBParameter("@icon16", icon16 ?? ""), DB.NewDBParameter("@icon48", icon48 ?? ""));
-            return ConfigActions.Row("<img src=\"" + General.PathPrefix() + "images/" + HttpUtility.HtmlAttributeEncode(icon16) + "\"/>", type,
-                HttpUtility.HtmlEncode(name.Trim()), HttpUtility.HtmlEncode(icon10), HttpUtility.HtmlEncode(icon16), HttpUtility.HtmlEncode(icon48));
+            // the cells in the order of the table's template row: the name before the type
+            return ConfigActions.Row("<img src=\"" + General.PathPrefix() + "images/" + HttpUtility.HtmlAttributeEncode(icon16) + "\"/>",
+                HttpUtility.HtmlEncode(name.Trim()), type, HttpUtility.HtmlEncode(icon10), HttpUtility.HtmlEncode(icon16), HttpUtility.HtmlEncode(icon48));
         }
 
         /// <summary>

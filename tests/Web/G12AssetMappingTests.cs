@@ -47,10 +47,12 @@ namespace Tests.Web
             {
                 string added = G12Client.Post(client, Actions + "?action=addassettype", "__VIEWSTATE", "", "name", "Drone", "icon10", "d10.png", "icon16", "d16.png", "icon48", "d48.png");
                 string type = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(AssetType) FROM tsysAssetTypes"));
-                Assert.Contains("," + type + ",\"Drone\",\"d10.png\"", added);
+                Assert.Contains("\"Drone\"," + type + ",\"d10.png\"", added);   // as the table's template row orders them
                 Assert.Contains("\"Error\":true", G12Client.Post(client, Actions + "?action=addassettype", "__VIEWSTATE", "", "name", " "));
                 G12Client.Post(client, Actions, "action", "edittsysassettypes", "AssetType", type, "AssetTypeIcon10", "d10.png", "AssetTypeIcon16", "d16.png", "AssetTypeIcon48", "d48.png", "value", "UAV");
-                Assert.Contains("axis=\"AssetTypename\" >UAV</td>", client.GetStringAsync("configuration/AssetMapping/Default.aspx").Result);
+                string page = client.GetStringAsync("configuration/AssetMapping/Default.aspx").Result;
+                Assert.Contains("axis=\"AssetTypename\" >UAV</td>", page);
+                Assert.Matches("id=\"" + type + "\">((?!</tr>)[\\s\\S])*rel=\"removeassettype\"", page);   // the user's types can be removed
                 Assert.Contains("[\"UAV\"," + type + "]", client.GetStringAsync("configuration/AssetMapping/getJson.aspx?action=getassettypes").Result);
                 G12Client.Post(client, Actions, "action", "removeassettype", "AssetType", type);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysAssetTypes WHERE AssetType = @p0", type)));
