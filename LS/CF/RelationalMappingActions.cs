@@ -46,8 +46,9 @@ namespace LS.CF
             DB.ExecuteNonQuery("INSERT INTO tsysAssetRelationTypes (Name, ReverseName, RelationTypeIcon10, RelationTypeIcon16, Standard) VALUES (@name, @reverse, @icon10, @icon16, 0)",
                 DB.NewDBParameter("@name", name.Trim()), DB.NewDBParameter("@reverse", reverseName.Trim()), DB.NewDBParameter("@icon10", icon10 ?? ""), DB.NewDBParameter("@icon16", icon16 ?? ""));
             object id = DB.ExecuteScalar("SELECT MAX(RelationTypeID) FROM tsysAssetRelationTypes");
+            // the cells in the order of the table's template row: the names before the type
             return ConfigActions.Row("<img src=\"" + General.PathPrefix() + "images/" + HttpUtility.HtmlAttributeEncode(string.IsNullOrEmpty(icon16) ? "link16.png" : icon16) + "\"/>",
-                id, HttpUtility.HtmlEncode(name.Trim()), HttpUtility.HtmlEncode(reverseName.Trim()), HttpUtility.HtmlEncode(icon10), HttpUtility.HtmlEncode(icon16));
+                HttpUtility.HtmlEncode(name.Trim()), HttpUtility.HtmlEncode(reverseName.Trim()), id, HttpUtility.HtmlEncode(icon10), HttpUtility.HtmlEncode(icon16));
         }
 
         private static JsReturnObject Edit(string id, string cell, string value)

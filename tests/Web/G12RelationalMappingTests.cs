@@ -24,7 +24,7 @@ namespace Tests.Web
                 string added = G12Client.Post(client, Actions + "?action=addrelationtype", "__VIEWSTATE", "", "name", "Cabled to", "reversename", "Cable of", "icon10", "network10.png", "icon16", "network16.png");
                 string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(RelationTypeID) FROM tsysAssetRelationTypes"));
                 Assert.StartsWith("{\"Error\":false", added);
-                Assert.Contains("," + id + ",\"Cabled to\",\"Cable of\",", added);
+                Assert.Contains("\"Cabled to\",\"Cable of\"," + id + ",", added);   // as the table's template row orders them
 
                 // the name cell is being edited: the row posts its other cells and the new value
                 string edited = G12Client.Post(client, Actions, "action", "relationtypestable", "RelationType", id, "RelationTypenameReverse", "Cable of",
