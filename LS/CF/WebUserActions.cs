@@ -28,7 +28,10 @@ namespace LS.CF
                     if (posted) ConfigActions.Answer(() => SetAccess(request.Form["groups"], true));
                     break;
                 case "addcustomgroup":
-                    if (posted) ConfigActions.Answer(() => AddCustomGroup(request.Form["customgroup"]));
+                    // its form (no runat) posts no view state, so the page isn't a postback and would write the form after the answer
+                    if (request.Form["customgroup"] == null) break;
+                    ConfigActions.Answer(() => AddCustomGroup(request.Form["customgroup"]));
+                    HttpContext.Current.Response.End();
                     break;
                 case "clearwebsiteaccess":
                     ConfigActions.Answer(() =>

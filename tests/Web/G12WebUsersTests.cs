@@ -28,8 +28,9 @@ namespace Tests.Web
                 string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT GroupId FROM tsysWebsiteAccessGroups WHERE Name = 'CORP\\Helpdesk'"));
                 Assert.Contains("data-groupid=\"" + id + "\"", client.GetStringAsync(Actions + "changewebsiteaccess&includewebsiteaccess=0").Result);
                 G12Client.Post(client, Actions + "changewebsiteaccess", "__VIEWSTATE", "", "groups", id);
-                G12Client.Post(client, Actions + "addcustomgroup", "__VIEWSTATE", "", "customgroup", "CORP\\jdoe");
-                Assert.Contains("\"Emsg\":\"Fill in a user or group.\"", G12Client.Post(client, Actions + "addcustomgroup", "__VIEWSTATE", "", "customgroup", ""));
+                // its form has no view state
+                Assert.StartsWith("{\"Error\":false", G12Client.Post(client, Actions + "addcustomgroup", "customgroup", "CORP\\jdoe"));
+                Assert.Contains("\"Emsg\":\"Fill in a user or group.\"", G12Client.Post(client, Actions + "addcustomgroup", "customgroup", ""));
 
                 string page = client.GetStringAsync("configuration/WebUsers/Default.aspx").Result;
                 Assert.Contains("<td>CORP\\Helpdesk</td>", page);
