@@ -11,7 +11,7 @@ namespace LS.CF
 {
     /// <summary>
     /// The asset groups page's actions: a static or dynamic group added (frmAddGroup, addDynamicGroup: the form
-    /// posted back), renamed in its table (dynAssetGroupTbl) and deleted (delassetgroup, deldynassetgroup), and the IP
+    /// posted back), renamed in its table (assetgrouptable, dynAssetGroupTbl) and deleted (delassetgroup, deldynassetgroup), and the IP
     /// locations (tsysIPLocations: their range kept as numbers, shown as addresses) listed (loadiplocations), added
     /// (frmaddiprangelocation), edited (editIPLocation, by the range it had) and deleted (deliplocation), and a dynamic
     /// group's filters (AssetgroupsActions.Filters.cs).
@@ -30,6 +30,7 @@ namespace LS.CF
                 case "addDynamicGroup":
                     if (postBack) ConfigActions.Answer(() => AddGroup(request.Form["groupname"], ConfigActions.Action == "addDynamicGroup"));
                     break;
+                case "assetgrouptable":
                 case "dynAssetGroupTbl":
                     ConfigActions.Answer(() =>
                     {
@@ -94,10 +95,8 @@ namespace LS.CF
             if (name == "") return ConfigActions.Failed("The group name can't be empty.");
             DB.ExecuteNonQuery("INSERT INTO tblAssetGroups (AssetGroup, Dynamic, Builtin) VALUES (@name, @dynamic, 0)", DB.NewDBParameter("@name", name), DB.NewDBParameter("@dynamic", dynamic));
             object id = DB.ExecuteScalar("SELECT MAX(AssetGroupID) FROM tblAssetGroups");
-            string prefix = General.PathPrefix();
-            string icon = "<img src=\"" + prefix + "images/tag_green.png\" width=\"16\" height=\"16\" class=\"assetgrimg\" />";
-            string delete = "<a class=\"table-action-deletelink\" rel=\"" + (dynamic ? "deldynassetgroup" : "delassetgroup") + "\" href=\"#\"><img src=\"" + prefix + "images/delete16.png\" /></a>";
-            return dynamic ? ConfigActions.Row(icon, HttpUtility.HtmlEncode(name), id, id, delete) : ConfigActions.Row(icon, HttpUtility.HtmlEncode(name), 0, id, delete);
+            // ConfigTable.js adds the table's icon and delete link around the cells
+            return dynamic ? ConfigActions.Row(HttpUtility.HtmlEncode(name), id, id) : ConfigActions.Row(HttpUtility.HtmlEncode(name), 0, id);
         }
 
         /// <summary>Adds the posted location, or changes the one of the old range.</summary>
