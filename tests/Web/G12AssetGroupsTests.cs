@@ -17,15 +17,26 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_static_group_is_added_gets_and_loses_members_and_is_deleted_and_an_empty_name_is_refused()
+        public void The_navigations_link_opens_the_page_in_the_folders_own_case()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Equal("/Configuration/AssetGroups/", client.GetAsync("Configuration/AssetGroups").Result.Headers.Location.OriginalString);
+                Assert.Contains("<title>AssetGroups", client.GetStringAsync("Configuration/AssetGroups/").Result);
+            }
+        }
+
+        [Fact]
+        public void A_static_group_is_added_gets_and_loses_members_is_renamed_and_deleted_and_an_empty_name_is_refused()
         {
             Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G12GROUPPC', 'G12GROUPPC', -1)");
             string asset = Convert.ToString(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'G12GROUPPC'"));
             using (HttpClient client = G12Client.Admin(site))
             try
             {
-                Assert.Contains("\"Servers\",0,", G12Client.Post(client, Actions + "frmAddGroup", "__VIEWSTATE", "", "groupname", "Servers"));
+                string added = G12Client.Post(client, Actions + "frmAddGroup", "__VIEWSTATE", "", "groupname", "Servers");
                 string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups"));
+                Assert.Contains("\"AddedRows\":[[\"Servers\",0," + id + "]]", added);   // ConfigTable.js adds the icon and delete link
                 Assert.Contains("\"Emsg\":\"The group name can't be empty.\"", G12Client.Post(client, Actions + "frmAddGroup", "__VIEWSTATE", "", "groupname", " "));
 
                 Assert.Contains("[\"" + asset + "\",", client.GetStringAsync(Json + "getassets&to=" + id + "&s0=G12GROUP").Result);
@@ -36,6 +47,8 @@ namespace Tests.Web
 
                 G12Client.Post(client, Json + "deletefromgroup", "id", id + "_" + asset + ",");
                 Assert.Contains("\"Emsg\":\"0\"", client.GetStringAsync(Json + "getassetsingroup&id=" + id).Result);
+                G12Client.Post(client, "configuration/Assetgroups/AssetgroupsActions.aspx", "action", "assetgrouptable", "groupID", id, "value", "Server room");
+                Assert.Equal("Server room", Sql.Scalar(site.Database, "SELECT AssetGroup FROM tblAssetGroups WHERE AssetGroupID = @p0", id));
                 G12Client.Post(client, Actions + "delassetgroup", "groupID", id);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssetGroups WHERE AssetGroupID = @p0", id)));
             }
@@ -43,7 +56,7 @@ namespace Tests.Web
             {
                 Sql.Execute(site.Database, "DELETE FROM tblAssetGroupLink WHERE AssetID = @p0", asset);
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
-                Sql.Execute(site.Database, "DELETE FROM tblAssetGroups WHERE AssetGroup = 'Servers'");
+                Sql.Execute(site.Database, "DELETE FROM tblAssetGroups WHERE AssetGroup LIKE 'Server%'");
             }
         }
 
@@ -84,8 +97,9 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             try
             {
-                G12Client.Post(client, Actions + "addDynamicGroup", "__VIEWSTATE", "", "groupname", "G12 dynamic");
+                string added = G12Client.Post(client, Actions + "addDynamicGroup", "__VIEWSTATE", "", "groupname", "G12 dynamic");
                 string id = Convert.ToString(Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups"));
+                Assert.Contains("\"AddedRows\":[[\"G12 dynamic\"," + id + "," + id + "]]", added);
                 string filters = Actions + "addFilter&assetGroupID=" + id, count = "Widgets/GroupOverview.aspx?action=getdynamicgroupcount&dynamicGroupId=" + id;
                 Assert.Equal("0", client.GetStringAsync(count).Result.Trim());   // no filter, no member
                 Assert.Contains("value:\"G12 OS 10\"", client.GetStringAsync(filters).Result);
