@@ -109,9 +109,9 @@ namespace Tests.Web
             {
                 NewTicket(client, "tsubject", "Screen flickers", "ttype", "1", "tdescription", "Since Monday");
                 int ticket = LastTicket();
-                // the form takes a ticket to be in a team where teams exist
                 Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G04 Desk')");
                 int team = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(teamid) FROM htblteams"));
+                Assert.Contains("id=\"edittickfrm\"", client.GetStringAsync(Actions + "savefrmticket&id=" + ticket).Result);   // a ticket in no team, where teams exist
                 G12Client.Post(client, Actions + "changeteams&id=" + ticket, "teamid", team.ToString());
                 Assert.Contains("id=\"edittickfrm\"", client.GetStringAsync(Actions + "savefrmticket&id=" + ticket).Result);
                 Assert.Contains("\"ReturnValues\":{}", G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "tid", ticket.ToString(), "ttype", "1",

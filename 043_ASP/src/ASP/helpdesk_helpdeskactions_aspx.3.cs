@@ -426,9 +426,8 @@ namespace ASP {
             __w.Write(";\"\n                                        ");
             
             #line 1221 "d:\TeamCity\buildAgent\work\e32e42a92d3b809d\Sources\NETv4\Website\helpdesk\HelpdeskActions.aspx"
-                                        // The (int) cast on teamid assumes the ticket has a team.
-                                        // The join above yields DBNull when it has none.
-                                        if (t.TeamID == (int)ticketRow["teamid"])
+                                        // The join above yields DBNull when the ticket has no team.
+                                        if (ticketRow["teamid"] is int team && t.TeamID == team)
                                         {
                                             
             
