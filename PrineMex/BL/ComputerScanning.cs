@@ -46,6 +46,7 @@ namespace PrineMex.BL
         /// only behind the licence check. Its old errors are removed and its last try stamped; a
         /// computer whose WMI can't be connected keeps that error. A connected one is stored with
         /// what WMI tells of it, section by section (each section's error kept), and stamped seen.
+        /// Scanned or not, it then leaves the scanning queue (tsysCurrentScans), as an IP scan does.
         /// </summary>
         public void ScanOneComputer(ThreadInfo myThreadInfo)
         {
@@ -108,6 +109,10 @@ namespace PrineMex.BL
             catch (Exception ex)
             {
                 Logger.Info(asset, ex, "Error during computer scan");
+            }
+            finally
+            {
+                DiContainer.GetInstance<PrineMex.Helper.IScanProgressManager>().DeleteScan(asset.AssetUnique);
             }
         }
 

@@ -42,11 +42,12 @@ namespace Tests.Service
             }
         }
 
+        /// <summary>Scans the computer (or, for null, the one already queued) on a computer thread.</summary>
         private static void Dispatch(ServiceProvider provider, ScanningAsset asset)
         {
             provider.GetRequiredService<ScanConfiguration>().ComputerThreads = 1;
             provider.GetRequiredService<ISsdpDiscovery>().FirstSsdpRun = false;
-            provider.GetRequiredService<IScanProgressManager>().AddComputerToQueue(asset, false);
+            if (asset != null) provider.GetRequiredService<IScanProgressManager>().AddComputerToQueue(asset, false);
             provider.GetRequiredService<DispatchJob>().Execute(new JobExecutionResultEventArgs());
             var threads = provider.GetRequiredService<IThreadListManager>().MyThreadList.ToArray();
             Assert.Single(threads);
@@ -76,6 +77,28 @@ namespace Tests.Service
                 Assert.Equal("WMI", error["CFGname"]);
                 Assert.Equal(new NotImplementedException().Message, error["Errortext"]);
                 Assert.Null(Row("SELECT ErrorID FROM tblerrors WHERE CFGname = 'OLD'"));
+            }
+        }
+
+        /// <summary>
+        /// A queued computer is shown in the scanning queue (tsysCurrentScans) until its scan ends,
+        /// here at the licence check.
+        /// </summary>
+        [Fact]
+        public void AScannedComputerLeavesTheScanningQueue()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                var queue = provider.GetRequiredService<ScanProgressJob>();
+                provider.GetRequiredService<IScanProgressManager>().AddComputerToQueue(new ScanningAsset { AssetUnique = "WORKGROUP\\PC4\\1", AssetName = "PC4", Domain = "WORKGROUP" }, false);
+                queue.Execute(new JobExecutionResultEventArgs());
+                Assert.NotNull(Row("SELECT ScanID FROM tsysCurrentScans"));
+
+                Dispatch(provider, null);
+                queue.Execute(new JobExecutionResultEventArgs());
+
+                Assert.Null(Row("SELECT ScanID FROM tsysCurrentScans"));
             }
         }
 
