@@ -68,6 +68,23 @@ namespace Tests.Service
         }
 
         /// <summary>
+        /// A schedule that the web console disabled is not run, even when asked for now.
+        /// </summary>
+        [Fact]
+        public void AdsiScheduleJobLeavesADisabledSchedule()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysAdsischedule (Servername, ScanType, ScanTarget, NetbiosDomain, ScanNow, Enabled) VALUES ('scan01', 2, 'LDAP://OU=PCs,DC=corp,DC=example', 'CORP', 1, 0)");
+
+                Run<AdsiScheduleJob>(provider);
+
+                Assert.Equal(DBNull.Value, Row("SELECT LastScanned FROM tsysAdsischedule")["LastScanned"]);
+            }
+        }
+
+        /// <summary>
         /// A new scan is written to this server's scan queue table; when the server's ClearQueue
         /// flag is set, the run clears the table and the flag, and the cached row no longer asks
         /// for it.

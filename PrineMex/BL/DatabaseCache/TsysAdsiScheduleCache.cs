@@ -25,12 +25,13 @@ namespace PrineMex.BL.DatabaseCache
         }
 
         /// <summary>
-        /// The rows of this server in a schedule table laid out as tsysAdsischedule.
+        /// The enabled rows of this server in a schedule table laid out as tsysAdsischedule (a target that the web
+        /// console disables is left alone).
         /// </summary>
         internal static List<T> Read<T>(IScanConfig scanConfig, string scheduleTable) where T : TsysAdsiScheduleCachedRow, new()
         {
             using (IDbConnection connection = DB.Instance.NewDbConnection())
-            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT ScheduleID, ScanTarget, NetbiosDomain, ScanType, ScanNow, LastScanned, IntervalMinutes FROM " + scheduleTable + " WHERE Servername = @servername",
+            using (DataTable table = DB.Instance.ExecuteDataset(connection, "SELECT ScheduleID, ScanTarget, NetbiosDomain, ScanType, ScanNow, LastScanned, IntervalMinutes FROM " + scheduleTable + " WHERE Servername = @servername AND Enabled = 1",
                        DB.Instance.NewDBParameter("@servername", scanConfig.ThisServer)))
             {
                 return table.Rows.Cast<DataRow>().Select(row => new T
