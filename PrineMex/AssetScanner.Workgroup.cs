@@ -13,7 +13,7 @@ namespace PrineMex
     {
         /// <summary>
         /// Queues an address for the IP scan (the IP wait queue that DispatchJob takes), by the
-        /// given scan method. The IP queue keeps no priority or schedule flag.
+        /// given scan method, and in the scanning queue (tsysCurrentScans). The IP queue keeps no priority or schedule flag.
         /// </summary>
         public static void AddIpAddressToQueue(string ipAddress, ScanMethod scanMethod, string scanMethodDescription, bool priority, bool fromSchedule, bool forceFullRescan)
         {
@@ -21,6 +21,7 @@ namespace PrineMex
             lock (queue.LockObject)
             {
                 queue.Enqueue(new IpAddressToScan { IPToPing = ipAddress, ScanMethod = scanMethod, ScanMethodDescription = scanMethodDescription, ForceFullRescan = forceFullRescan });
+                DiContainer.GetInstance<IScanProgressManager>().NewScan(ipAddress, priority, ScanProgressType.Created, ipAddress);
             }
         }
 

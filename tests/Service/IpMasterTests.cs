@@ -71,6 +71,27 @@ namespace Tests.Service
             }
         }
 
+        /// <summary>
+        /// A queued address stands in the scanning queue that the web console shows (tsysCurrentScans).
+        /// </summary>
+        [Fact]
+        public void AQueuedAddressIsWrittenToTheScanningQueue()
+        {
+            using (ServiceProvider provider = Start())
+            {
+                AddRange("127.0.0.1", "127.0.0.1", ", ScanNow", ", 1");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysASServers (Servername) VALUES ('scan01')");
+
+                provider.GetRequiredService<IpMasterJob>().Execute(new JobExecutionResultEventArgs());
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    provider.GetRequiredService<IScanConfig>().TsysAsServersCache.Update(connection);
+                    provider.GetRequiredService<ScanProgressJob>().Execute(new JobExecutionResultEventArgs());
+                    Assert.Equal("127.0.0.1", DB.Instance.ExecuteScalar(connection, "SELECT target FROM tsysCurrentScans WHERE scanserver = 'scan01'"));
+                }
+            }
+        }
+
         [Fact]
         public void IpMasterJobQueuesTheAddressOfARangeMarkedScanNowAndMarksItScanned()
         {

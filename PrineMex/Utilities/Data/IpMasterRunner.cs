@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using PrineMex.BL;
 using PrineMex.BL.DatabaseCache;
+using PrineMex.Domain;
 using PrineMex.IBL.Helper;
 using PrineMex.Logging;
 using PrineMex.Queue;
@@ -103,7 +104,8 @@ namespace PrineMex.Utilities.Data
         }
 
         /// <summary>
-        /// Queues the range's addresses from Ipstart to Ipend; false when a pause stopped it.
+        /// Queues the range's addresses from Ipstart to Ipend, each also in the scanning queue (tsysCurrentScans), where
+        /// DispatchJob marks it waiting when it takes it; false when a pause stopped it.
         /// </summary>
         private static bool QueueRange(DataRow range, string description, List<TsysIPExcludeCachedRow> exclusions, IIpWaitQueue queue)
         {
@@ -139,6 +141,7 @@ namespace PrineMex.Utilities.Data
                         ScanMethod = ScanMethod.Normal,
                         ScanMethodDescription = description
                     });
+                    DiContainer.GetInstance<PrineMex.Helper.IScanProgressManager>().NewScan(address, false, ScanProgressType.Created, address);
                 }
             }
 
