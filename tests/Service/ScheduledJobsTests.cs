@@ -67,9 +67,7 @@ namespace Tests.Service
             }
         }
 
-        /// <summary>
-        /// A schedule that the web console disabled is not run, even when asked for now.
-        /// </summary>
+        /// <summary>A schedule that the web console's scanning targets disabled is not run, though asked for now.</summary>
         [Fact]
         public void AdsiScheduleJobLeavesADisabledSchedule()
         {

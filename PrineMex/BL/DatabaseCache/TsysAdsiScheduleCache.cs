@@ -25,8 +25,8 @@ namespace PrineMex.BL.DatabaseCache
         }
 
         /// <summary>
-        /// The enabled rows of this server in a schedule table laid out as tsysAdsischedule (a target that the web
-        /// console disables is left alone).
+        /// The enabled rows of this server in a schedule table laid out as tsysAdsischedule (the web console's scanning
+        /// targets switch them on and off).
         /// </summary>
         internal static List<T> Read<T>(IScanConfig scanConfig, string scheduleTable) where T : TsysAdsiScheduleCachedRow, new()
         {
