@@ -585,7 +585,8 @@ CREATE TABLE tblassetMacAddress (
     AssetID int NOT NULL,
     Mac nvarchar(100) NOT NULL,
     FoundByLastScanTypeBitmask int NOT NULL DEFAULT 0,
-    LastSeen datetime NULL
+    LastSeen datetime NULL,
+    PRIMARY KEY (AssetID, Mac)
 )
 GO
 CREATE TABLE tblAssetRadarDevice (

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -117,6 +118,37 @@ namespace Tests.Service
                 Assert.Equal((int)ScannedBy.SubnetScan, Convert.ToInt32(row["ScannedBy"]) & (int)ScannedBy.SubnetScan);
                 Assert.NotNull(Row("SELECT NewValue FROM tblAssetChangeLog WHERE ColumnName = 'Manufacturer' AND OldValue = 'HP' AND NewValue = 'Acme' AND Source = " + (int)AssetChangeSource.Scan));
                 Assert.Null(Row("SELECT NewValue FROM tblAssetChangeLog WHERE ColumnName = 'Model'"));
+            }
+        }
+
+        /// <summary>
+        /// A rescan rewrites the asset's MAC addresses by asset and MAC: a MAC seen again keeps one
+        /// row, one no longer seen is removed, a new one is added.
+        /// </summary>
+        [Fact]
+        public void SaveMacDataKeepsOneRowPerMacOnARescanAndRemovesAMacNoLongerSeen()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ScanConfiguration config = Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, IPAddress) VALUES ('127.0.0.1\\1', 'switch', 6, '127.0.0.1')");
+                var asset = new ScanningAsset { AssetIdNumeric = Convert.ToInt32(Row("SELECT AssetID FROM tblAssets")["AssetID"]), IpAddress = "127.0.0.1", ScannedBy = ScannedBy.SubnetScan };
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    DB.Instance.OpenConn(connection);
+                    foreach (string[] scan in new[] { new[] { "00:11:22:33:44:55", "00:11:22:33:44:66" }, new[] { "00:11:22:33:44:55", "00:11:22:33:44:77" } })
+                    {
+                        asset.MacAddresses.Clear();
+                        Array.ForEach(scan, mac => asset.MacAddresses.AddLast(mac));
+                        IpScanner.SaveMacData(asset, connection, config);
+                    }
+                }
+
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    DataTable rows = DB.Instance.ExecuteDataset(connection, "SELECT Mac FROM tblassetMacAddress ORDER BY Mac");
+                    Assert.Equal(new[] { "00:11:22:33:44:55", "00:11:22:33:44:77" }, rows.Rows.Cast<DataRow>().Select(row => row["Mac"]));
+                }
             }
         }
 
