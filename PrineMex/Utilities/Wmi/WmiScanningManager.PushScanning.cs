@@ -93,11 +93,12 @@ namespace PrineMex.Utilities.Wmi
 
         /// <summary>
         /// Whether the antivirus of a Security Center productState (decimal, 0xAABBCC) scans on
-        /// access: bit 0x10 of its scanner byte BB is set (397568 = 0x061100 does).
+        /// access: bit 0x10 of its scanner byte BB is set (397568 = 0x061100 does), or the state is
+        /// the ENABLED of a running Windows Defender that the scan reads from the services.
         /// </summary>
         public static bool AntivirusEnabled(string productState)
         {
-            return int.TryParse(productState, out int state) && (state & 0x1000) != 0;
+            return productState == "ENABLED" || int.TryParse(productState, out int state) && (state & 0x1000) != 0;
         }
 
         /// <summary>
