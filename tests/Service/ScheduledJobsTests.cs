@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Net;
 using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
@@ -131,7 +132,8 @@ namespace Tests.Service
         }
 
         /// <summary>
-        /// This server's interfaces as last read replace its rows of the asset radar's list.
+        /// This server's interfaces as last read replace its rows of the asset radar's list; an
+        /// interface still there keeps the Enabled that the web console set.
         /// </summary>
         [Fact]
         public void SyncNetworkInterfacesJobWritesThisServersInterfaces()
@@ -140,14 +142,18 @@ namespace Tests.Service
             {
                 ScanConfiguration config = Start(provider);
                 DB.Instance.ExecuteNonQuery("INSERT INTO tsysAssetRadarInterfaces (Servername, IpAddress, SubnetMask) VALUES ('scan01', '10.9.9.9', '255.0.0.0')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysAssetRadarInterfaces (Servername, IpAddress, SubnetMask, Enabled) VALUES ('scan01', '192.168.5.21', '255.255.0.0', 1)");
                 config.LocalIpAddresses.Clear();
                 config.LocalIpAddresses.Add(new Ipv4AndMask(IPAddress.Parse("192.168.5.20"), IPAddress.Parse("255.255.255.0")));
+                config.LocalIpAddresses.Add(new Ipv4AndMask(IPAddress.Parse("192.168.5.21"), IPAddress.Parse("255.255.255.0")));
 
                 Run<SyncNetworkInterfacesJob>(provider);
 
-                DataRow row = Row("SELECT IpAddress, SubnetMask, (SELECT COUNT(*) FROM tsysAssetRadarInterfaces) AS n FROM tsysAssetRadarInterfaces");
-                Assert.Equal("192.168.5.20", row["IpAddress"]);
-                Assert.Equal(1, Convert.ToInt32(row["n"]));
+                using (DataTable rows = DB.Instance.ExecuteDataset("SELECT IpAddress, SubnetMask, Enabled FROM tsysAssetRadarInterfaces ORDER BY IpAddress"))
+                {
+                    Assert.Equal(new object[] { "192.168.5.20", "255.255.255.0", false, "192.168.5.21", "255.255.255.0", true },
+                        rows.Rows.Cast<DataRow>().SelectMany(row => row.ItemArray).Select(value => value is long flag ? (object)(flag != 0) : value));
+                }
             }
         }
     }
