@@ -94,8 +94,9 @@ namespace Tests.Service
                 using (IDbConnection connection = DB.Instance.NewDbConnection())
                 {
                     Assert.NotEqual(System.DBNull.Value, DB.Instance.ExecuteScalar(connection, "SELECT LastStatus FROM tsysASServers WHERE Servername = 'scan01'"));
-                    // the heartbeat the asset radar, scanning queue and first-run pages read
+                    // the heartbeat the asset radar, scanning queue, first-run and cloud link pages read
                     Assert.NotEqual(System.DBNull.Value, DB.Instance.ExecuteScalar(connection, "SELECT Lastupdate FROM tsysASServers WHERE Servername = 'scan01'"));
+                    Assert.NotEqual(System.DBNull.Value, DB.Instance.ExecuteScalar(connection, "SELECT ServiceLastPolled FROM tsysASServers WHERE Servername = 'scan01'"));
                 }
             }
         }

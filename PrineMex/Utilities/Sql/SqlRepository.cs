@@ -83,12 +83,13 @@ namespace PrineMex.Utilities.Sql
         public string GetCurrentDateSql => "GETDATE()";
 
         /// <summary>
-        /// The heartbeat of this server: the time of its last status (LastStatus, which the server options read, and
-        /// Lastupdate, which the asset radar, scanning queue and first-run pages read) and the items it processed.
+        /// The heartbeat of this server: the time of its last status (LastStatus, which the server options read,
+        /// Lastupdate, which the asset radar, scanning queue and first-run pages read, and ServiceLastPolled, which the
+        /// cloud link pages read) and the items it processed.
         /// </summary>
         public void WriteServiceStatus(IDB db, string serverName, int totalProcessed)
         {
-            db.ExecuteNonQuery("UPDATE tsysASServers SET LastStatus = GETDATE(), Lastupdate = GETDATE(), TotalProcessed = @totalprocessed WHERE Servername = @servername",
+            db.ExecuteNonQuery("UPDATE tsysASServers SET LastStatus = GETDATE(), Lastupdate = GETDATE(), ServiceLastPolled = GETDATE(), TotalProcessed = @totalprocessed WHERE Servername = @servername",
                 db.NewDBParameter("@totalprocessed", totalProcessed), db.NewDBParameter("@servername", serverName));
         }
 
