@@ -40,3 +40,25 @@ GO
 -- agents may keep a personal signature (usersettings.aspx's "Change signature", htblagents.footer)
 ALTER TABLE htblhdsetup ADD personalfooter bit NOT NULL DEFAULT 1
 GO
+-- the asset lists of the navigation bar's Assets menu (MainMaster/NavBar.aspx) and of an asset's summary: the assets of a
+-- type, a domain (none: ''), a state, an IP location (none: '') and an asset group
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50getdevicebytype', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain,
+    tblAssets.IPAddress, tblAssets.Description, tblAssets.Lastseen FROM tblAssets WHERE tblAssets.Assettype = @devicetype ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50getdomain', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.IPAddress, tblAssets.Description, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE COALESCE(tblAssets.Domain, '''') = @domain ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50getdevicebystate', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = @state ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50get1IPlocation', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE COALESCE((SELECT MIN(tsysIPLocations.IPLocation) FROM tsysIPLocations WHERE tblAssets.IPNumeric BETWEEN tsysIPLocations.StartIP AND tsysIPLocations.EndIP), '''') = @iplocation
+ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getassetgroups', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+INNER JOIN tblAssetGroupLink ON tblAssetGroupLink.AssetID = tblAssets.AssetID WHERE tblAssetGroupLink.AssetGroupID = @assetgroupid ORDER BY tblAssets.AssetName')
+GO

@@ -82,5 +82,25 @@ namespace Tests.Web
                 Assert.Equal(clicks + 1, Count("SELECT COUNT(*) FROM tsysWebsiteClicks"));
             }
         }
+
+        [Fact]
+        public void Each_asset_list_of_the_navigation_bar_lists_its_assets()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain) VALUES ('NAVLIST01', 'NAVLIST01', 16, 'NAVDOM')");
+            object id = Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'NAVLIST01'");
+            Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, State) VALUES (@p0, 1)", id);
+            Sql.Execute(site.Database, "INSERT INTO tblAssetGroups (AssetGroup, Dynamic, Builtin) VALUES ('Navgroup', 0, 0)");
+            Sql.Execute(site.Database, "INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) SELECT AssetGroupID, @p0 FROM tblAssetGroups WHERE AssetGroup = 'Navgroup'", id);
+            using (HttpClient client = LoggedIn())
+            {
+                string menu = client.GetStringAsync("Default.aspx").Result;
+                foreach (string list in new[] { "@domain=NAVDOM", "title=All+Printer+assets", "title=All+Active+assets", "title=Assets+in+Navgroup" })
+                {
+                    Match link = Regex.Match(menu, "href=\"/Report/report.aspx\\?([^\"]*" + Regex.Escape(list) + "[^\"]*)\"");
+                    Assert.True(link.Success, list);
+                    Assert.Contains("NAVLIST01", client.GetStringAsync("ReportJson.aspx?" + WebUtility.HtmlDecode(link.Groups[1].Value)).Result);
+                }
+            }
+        }
     }
 }
