@@ -37,8 +37,21 @@ namespace LS.WS
                 Error = false,
                 Emsg = rows.Count.ToString(),
                 Columns = rows.Table.Columns.Cast<DataColumn>().Select(x => x.ColumnName),
-                AddedRows = rows.Cast<DataRowView>().Skip((page - 1) * top).Take(top).Select(x => x.Row.ItemArray)
+                AddedRows = rows.Cast<DataRowView>().Skip((page - 1) * top).Take(top).Select(x => Cells(x.Row))
             }));
+        }
+
+        /// <summary>
+        /// A row's cells as the report pages write them: an asset's name links to its page (with its hover card, where the
+        /// row has its AssetID), a date in the user's format, an empty value as empty text.
+        /// </summary>
+        private static object[] Cells(DataRow row)
+        {
+            bool asset = row.Table.Columns.Contains("AssetID");
+            return row.Table.Columns.Cast<DataColumn>().Select(column => row[column] == DBNull.Value ? "" :
+                asset && string.Equals(column.ColumnName, "AssetName", StringComparison.OrdinalIgnoreCase)
+                    ? "<a href=\"" + General.PathPrefix() + "asset.aspx?AssetID=" + row["AssetID"] + "\" class=\"popup\" rel=\"" + row["AssetID"] + "\">" + HttpUtility.HtmlEncode(General.GetAssetID(row[column].ToString())) + "</a>"
+                : row[column] is DateTime date ? date.ToString(User.Current().DateTimeFormat) : row[column]).ToArray();
         }
 
         /// <summary>

@@ -48,5 +48,19 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tsysreports WHERE Reportquery = 'g01jsontotal'");
             }
         }
+
+        [Fact]
+        public void An_asset_row_links_the_asset_and_shows_its_date_in_the_users_format_and_no_value_as_empty()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('g01jsonasset', 'SELECT AssetID, AssetName, Description, Lastseen FROM tblAssets WHERE AssetUnique = ''JSON-LINK''')");
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Lastseen) VALUES ('JSON-LINK', 'JSON-LINK', 16, '2026-03-04 05:06:07')");
+            object id = Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'JSON-LINK'");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string link = "<a href=\\\"/asset.aspx?AssetID=" + id + "\\\" class=\\\"popup\\\" rel=\\\"" + id + "\\\">JSON-LINK</a>";
+                Assert.Contains("\"AddedRows\":[[" + id + ",\"" + link + "\",\"\",\"04/03/2026 05:06:07\"]]", client.GetStringAsync("ReportJson.aspx?det=g01jsonasset").Result);
+            }
+        }
     }
 }
