@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests.Web
@@ -59,6 +61,19 @@ namespace Tests.Web
                 Assert.Contains("configuration/HelpdeskUsers/", client.GetStringAsync("WebrolesChanges.aspx").Result);
             }
             Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT showrolechanges FROM tsysConfig")));
+        }
+
+        [Fact]
+        public void The_all_reports_list_loads_the_script_that_counts_each_reports_total()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string page = client.GetStringAsync("ReportInsert.aspx?det=all").Result;
+                Assert.Contains("gettotals();", page);
+                string scripts = string.Concat(Regex.Matches(page, "<script src=\"/?([^\"]+)\"").Cast<Match>().Select(m => client.GetStringAsync(WebUtility.HtmlDecode(m.Groups[1].Value)).Result));
+                Assert.Matches(@"function gettotals\(\) \{[\s\S]*?\$\.getJSON\('totalreport\.aspx', \{ report: id \}", scripts);
+            }
         }
     }
 }

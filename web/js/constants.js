@@ -9,3 +9,17 @@ $.fn.TabWindowVisibilityManager = function (options) {
     $(document).on('visibilitychange', onFocus);
     return this.on('focus', onFocus);
 };
+
+// The all reports list (ReportInsert.aspx?det=all calls gettotals once its rows are shown): each report's rows counted by
+// totalreport.aspx, one report after the other, into its Total column ('error' where its query fails).
+function gettotals() {
+    window.totalss = $('#reptable tbody tr').map(function () { return this.id; }).get();
+    (function gettotal() {
+        var id = window.totalss.shift();
+        if (id === undefined) return;
+        $.getJSON('totalreport.aspx', { report: id }, function (data) {
+            $('#reptable tbody tr').filter(function () { return this.id == id; }).find('td:nth-child(3)').html(data.Status == '-1' ? 'error' : data.Status);
+            gettotal();
+        });
+    })();
+}
