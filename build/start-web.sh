@@ -16,8 +16,8 @@ done
 for p in $port $fport; do
     ! (exec 3<>/dev/tcp/127.0.0.1/$p) 2>/dev/null || { echo "port $p is in use" >&2; exit 1; }
 done
-# each file under web/ in its own case, for nginx (build/Web/nginx.conf)
-(cd web && find . -path ./bin -prune -o -type f -printf '%P\n') |
+# each file and folder under web/ in its own case, for nginx (build/Web/nginx.conf)
+(cd web && find . -mindepth 1 -path ./bin -prune -o -type f -printf '%P\n' -o -type d -printf '%P/\n') |
     sed 'h; s/[].^$()+?{}|*\\[]/\\&/g; G; s/\n/$ \//; s/^/~*^\//; s/$/;/' > "$dir/paths.map"
 sed "s#@DIR@#$dir#g; s#@ROOT@#$root#g; s#@PORT@#$port#g; s#@FCGI_PORT@#$fport#g" build/Web/nginx.conf > "$dir/nginx.conf"
 # MONO_IOMAP: System.Web then looks the precompiled pages (web/bin/*.compiled) up ignoring case, as IIS does.

@@ -62,5 +62,17 @@ namespace Tests.Web
                 Assert.Contains("login.aspx", noaccess.Content.ReadAsStringAsync().Result);
             }
         }
+
+        [Fact]
+        public void A_folder_named_in_another_case_answers_its_default_page()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                HttpResponseMessage groups = client.GetAsync("configuration/AssetGroups/").Result;   // the navigation bar's "Asset groups"
+                Assert.Equal(HttpStatusCode.OK, groups.StatusCode);
+                Assert.Contains("AssetGroups | Configuration", groups.Content.ReadAsStringAsync().Result);
+            }
+        }
     }
 }
