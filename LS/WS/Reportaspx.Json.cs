@@ -54,6 +54,16 @@ namespace LS.WS
                 : row[column] is DateTime date ? date.ToString(User.Current().DateTimeFormat) : row[column]).ToArray();
         }
 
+        /// <summary>The assets of a dynamic asset group (<c>det=dynamicGroup</c>): those that its filters match, listed as web50getassetgroups lists a static group's.</summary>
+        private static DataTable DynamicGroupAssets(string assetGroupId)
+        {
+            var members = new HashSet<int>(DynamicGroup.Querybuilder(assetGroupId).Rows.Cast<DataRow>().Select(x => Convert.ToInt32(x["AssetID"])));
+            DataTable assets = DB.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type, tblAssets.Domain, tblAssets.IPAddress,
+                tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype ORDER BY tblAssets.AssetName");
+            foreach (DataRow row in assets.Select().Where(x => !members.Contains(Convert.ToInt32(x["AssetID"])))) assets.Rows.Remove(row);
+            return assets;
+        }
+
         /// <summary>
         /// A report's rows (a database object, tsysDBObjects on the Compact database) for the <c>@name</c> parameters of the query
         /// string: those whose column holds the text that <paramref name="filters"/> gives for it, sorted by <c>orderby</c> and
@@ -63,7 +73,8 @@ namespace LS.WS
         {
             IDbDataParameter[] parameters = request.QueryString.AllKeys.Where(x => x != null && x.StartsWith("@"))
                 .Select(x => DB.NewDBParameter(x, request.QueryString[x])).ToArray();
-            DataView rows = DB.ExecuteObject(det, false, parameters).DefaultView;
+            DataView rows = (string.Equals(det, "dynamicGroup", StringComparison.OrdinalIgnoreCase) ? DynamicGroupAssets(request.QueryString["@assetgroupid"])
+                : DB.ExecuteObject(det, false, parameters)).DefaultView;
             if (rows.Table.Columns.Count == 0) return null;
             var filter = new List<string>();
             foreach (KeyValuePair<string, string> value in filters.Where(x => !string.IsNullOrEmpty(x.Value)))

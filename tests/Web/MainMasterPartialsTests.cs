@@ -91,10 +91,12 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, State) VALUES (@p0, 1)", id);
             Sql.Execute(site.Database, "INSERT INTO tblAssetGroups (AssetGroup, Dynamic, Builtin) VALUES ('Navgroup', 0, 0)");
             Sql.Execute(site.Database, "INSERT INTO tblAssetGroupLink (AssetGroupID, AssetID) SELECT AssetGroupID, @p0 FROM tblAssetGroups WHERE AssetGroup = 'Navgroup'", id);
+            Sql.Execute(site.Database, "INSERT INTO tblAssetGroups (AssetGroup, Dynamic, Builtin) VALUES ('Navprinters', 1, 0)");   // a dynamic group: the printers
+            Sql.Execute(site.Database, "INSERT INTO tsysAssetGroupFilter (AssetGroupID, Compare, Operator, Comparevalue) SELECT AssetGroupID, 7, 1, '16' FROM tblAssetGroups WHERE AssetGroup = 'Navprinters'");
             using (HttpClient client = LoggedIn())
             {
                 string menu = client.GetStringAsync("Default.aspx").Result;
-                foreach (string list in new[] { "@domain=NAVDOM", "title=All+Printer+assets", "title=All+Active+assets", "title=Assets+in+Navgroup" })
+                foreach (string list in new[] { "@domain=NAVDOM", "title=All+Printer+assets", "title=All+Active+assets", "title=Assets+in+Navgroup", "title=Assets+in+Navprinters" })
                 {
                     Match link = Regex.Match(menu, "href=\"/Report/report.aspx\\?([^\"]*" + Regex.Escape(list) + "[^\"]*)\"");
                     Assert.True(link.Success, list);
