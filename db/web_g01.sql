@@ -41,7 +41,8 @@ GO
 ALTER TABLE htblhdsetup ADD personalfooter bit NOT NULL DEFAULT 1
 GO
 -- the asset lists of the navigation bar's Assets menu (MainMaster/NavBar.aspx) and of an asset's summary: the assets of a
--- type, a domain (none: ''), a state, an IP location (none: '') and an asset group
+-- type, a domain (none: ''), a state, an IP location (none: ''), an asset group, and those in no location (no relation to a
+-- location asset, as location.aspx places them)
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50getdevicebytype', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssets.Domain,
     tblAssets.IPAddress, tblAssets.Description, tblAssets.Lastseen FROM tblAssets WHERE tblAssets.Assettype = @devicetype ORDER BY tblAssets.AssetName')
 GO
@@ -61,4 +62,9 @@ GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getassetgroups', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
     tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
 INNER JOIN tblAssetGroupLink ON tblAssetGroupLink.AssetID = tblAssets.AssetID WHERE tblAssetGroupLink.AssetGroupID = @assetgroupid ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50nolocation', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssets.Assettype <> 66 AND NOT EXISTS (SELECT tblAssetRelations.RelationID FROM tblAssetRelations INNER JOIN tblAssets AS l ON l.AssetID = tblAssetRelations.ParentAssetID
+    WHERE tblAssetRelations.ChildAssetID = tblAssets.AssetID AND l.Assettype = 66) ORDER BY tblAssets.AssetName')
 GO

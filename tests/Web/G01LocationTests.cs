@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests.Web
@@ -48,6 +49,23 @@ namespace Tests.Web
                 HttpResponseMessage nowhere = client.GetAsync("location.aspx?AssetID=" + office).Result;   // in no location
                 Assert.Equal(HttpStatusCode.Found, nowhere.StatusCode);
                 Assert.EndsWith("asset.aspx?AssetID=" + office, nowhere.Headers.Location.ToString());
+            }
+        }
+
+        [Fact]
+        public void The_summarys_undefined_location_lists_the_assets_in_no_location()
+        {
+            int room = Asset("Room 9", 66), inside = Asset("NOLOC-IN", -1), outside = Asset("NOLOC-OUT", -1);
+            Sql.Execute(site.Database, "INSERT INTO tblAssetRelations (ParentAssetID, ChildAssetID, Type, Coordinates) VALUES (@p0, @p1, 0, '-1;-1')", room, inside);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Match link = Regex.Match(client.GetStringAsync("asset.aspx?AssetID=" + outside).Result, "href=\"/Report/report.aspx\\?(det=web50nolocation[^\"]*)\">Undefined</a>");
+                Assert.True(link.Success);
+                string rows = client.GetStringAsync("ReportJson.aspx?" + link.Groups[1].Value).Result;
+                Assert.Contains("NOLOC-OUT", rows);
+                Assert.DoesNotContain("NOLOC-IN", rows);
+                Assert.DoesNotContain("Room 9", rows);
             }
         }
     }
