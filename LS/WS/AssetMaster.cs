@@ -37,8 +37,9 @@ namespace LS.WS
     tblAssetCustom.Custom16, tblAssetCustom.Custom17, tblAssetCustom.Custom18, tblAssetCustom.Custom19, tblAssetCustom.Custom20,
     tblState.Statename, tsysAssetTypes.AssetTypename, tsysAssetTypes.AssetTypeIcon16, tsysAssetTypes.AssetTypeIcon48,
     tsysOS.OSname AS OS, tblComputersystem.SystemType, tsysAssetVendors.Vendorlogo,
-    (SELECT MIN(tblHyperVGuest.AssetID) FROM tblHyperVGuest WHERE tblHyperVGuest.GuestAssetID = tblAssets.AssetID) AS hostAssetIdFromCurrentGuest,
-    (SELECT MIN(host.AssetName) FROM tblHyperVGuest INNER JOIN tblAssets host ON host.AssetID = tblHyperVGuest.AssetID WHERE tblHyperVGuest.GuestAssetID = tblAssets.AssetID) AS hostNameFromCurrentGuest,
+    (SELECT MIN(tblCitrixHost.AssetID) FROM tblCitrixGuest INNER JOIN tblCitrixHost ON tblCitrixHost.HostID = tblCitrixGuest.HostID WHERE tblCitrixGuest.AssetID = tblAssets.AssetID) AS hostAssetIdFromCurrentGuest,
+    (SELECT MIN(host.AssetName) FROM tblCitrixGuest INNER JOIN tblCitrixHost ON tblCitrixHost.HostID = tblCitrixGuest.HostID
+        INNER JOIN tblAssets host ON host.AssetID = tblCitrixHost.AssetID WHERE tblCitrixGuest.AssetID = tblAssets.AssetID) AS hostNameFromCurrentGuest,
     tblAssets.Firstseen AS [First seen], tblAssets.Username, tblAssets.Userdomain, tblADusers.Displayname, tblAssets.NrProcessors AS Processors,
     tblAssets.Processor AS [Processor type], tblAssets.ScannedBy, tblAssets.Version, tblAssets.BuildNumber, tblAssets.BuildNumber AS Build,
     tblAssetCustom.Comments, tblAssetCustom.LastPatched, tblAssetCustom.LastFullbackup, tblAssetCustom.LastFullimage, tblAssetCustom.HTTPTitle,

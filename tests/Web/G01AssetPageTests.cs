@@ -42,5 +42,26 @@ namespace Tests.Web
                 Assert.DoesNotContain("<strong>SKU:</strong>", page);                      // an empty row is left out
             }
         }
+
+        [Fact]
+        public void The_summary_shows_the_antivirus_and_UPS_values_the_scanning_service_stored()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysOS (OScode, OSname, Image) VALUES ('10.0.av', 'AV OS', 'win.png')");
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, OScode) VALUES ('AV01', 'AV01', -1, '10.0.av')");
+            int id = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets"));
+            Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, State) VALUES (@p0, 1)", id);
+            Sql.Execute(site.Database, "INSERT INTO tblAntivirus (AssetID, DisplayName, onAccessScanningEnabled, productUpToDate) VALUES (@p0, 'Windows Defender', 1, 1)", id);
+            Sql.Execute(site.Database, "INSERT INTO tblUps (AssetId, Model, BatteryStatus) VALUES (@p0, 'Smart-UPS 1500', '2')", id);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string page = client.GetStringAsync("asset.aspx?AssetID=" + id).Result;
+                Assert.Contains("title=\"Windows Defender\">Windows Defender</span>", page);
+                Assert.Contains("& Up To Date", page);
+                Assert.DoesNotContain("No antivirus installed.", page);
+                Assert.Contains("Smart-UPS 1500", page);
+                Assert.Contains(">Normal</span>", page);                                 // battery status 2
+            }
+        }
     }
 }

@@ -60,6 +60,9 @@ namespace Tests.Web
                 Assert.Contains("vif-g08", guestSection);
                 Assert.Contains("xvda-g08", guestSection);
                 Assert.Contains("vdi-g08", guestSection);                             // the disk in the block device
+                string summary = client.GetStringAsync("asset.aspx?AssetID=" + guestAsset).Result;
+                Assert.Contains("<strong>XenServer:</strong>", summary);             // the guest's host
+                Assert.Contains("asset.aspx?AssetID=" + hostAsset + "\">XH-G08</a>", summary);
             }
         }
 
