@@ -56,3 +56,9 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50nolocation', 'SELECT 
 WHERE tblAssets.Assettype <> 66 AND NOT EXISTS (SELECT tblAssetRelations.RelationID FROM tblAssetRelations INNER JOIN tblAssets AS l ON l.AssetID = tblAssetRelations.ParentAssetID
     WHERE tblAssetRelations.ChildAssetID = tblAssets.AssetID AND l.Assettype = 66) ORDER BY tblAssets.AssetName')
 GO
+-- scannedpc.aspx: an asset's scan items (tsysWaitTime), when each was last scanned and how long it took (TsysLastscan, as
+-- the scanning service writes it); an item never scanned has no time
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50lastscancomp', 'SELECT tsysWaitTime.CFGname, tsysWaitTime.WaitDays AS Waitdays, TsysLastscan.Lasttime,
+    TsysLastscan.Scantime FROM tsysWaitTime LEFT OUTER JOIN TsysLastscan ON TsysLastscan.CFGcode = tsysWaitTime.CFGCode AND TsysLastscan.AssetID = @comp
+ORDER BY tsysWaitTime.CFGname')
+GO

@@ -52,6 +52,22 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_assets_scan_items_show_when_each_was_last_scanned_and_an_item_never_scanned_has_no_time()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('SCANNED01', 'SCANNED01', -1)");
+            object id = Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'SCANNED01'");
+            Sql.Execute(site.Database, "INSERT INTO TsysLastscan (AssetID, CFGcode, Lasttime, Scantime) VALUES (@p0, 69, GETDATE(), 1.5)", id);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string items = Regex.Replace(client.GetStringAsync("scannedpc.aspx?AssetID=" + id).Result, @"\s+", " ");
+                Assert.Contains("images/clock.png\" /> </td> <td align=\"left\"> warranty&nbsp;", items);
+                Assert.Contains("1.50", items);
+                Assert.Contains("images/nok.png\" /> </td> <td align=\"left\"> warrantyretry&nbsp;", items);
+            }
+        }
+
+        [Fact]
         public void The_role_changes_notice_is_shown_once_for_everyone()
         {
             Sql.Execute(site.Database, "UPDATE tsysConfig SET showrolechanges = 1");
