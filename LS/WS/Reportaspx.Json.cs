@@ -37,8 +37,31 @@ namespace LS.WS
                 Error = false,
                 Emsg = rows.Count.ToString(),
                 Columns = rows.Table.Columns.Cast<DataColumn>().Select(x => x.ColumnName),
-                AddedRows = rows.Cast<DataRowView>().Skip((page - 1) * top).Take(top).Select(x => x.Row.ItemArray)
+                AddedRows = rows.Cast<DataRowView>().Skip((page - 1) * top).Take(top).Select(x => Cells(x.Row))
             }));
+        }
+
+        /// <summary>
+        /// A row's cells as the report pages write them: an asset's name links to its page (with its hover card, where the
+        /// row has its AssetID), a date in the user's format, an empty value as empty text.
+        /// </summary>
+        private static object[] Cells(DataRow row)
+        {
+            bool asset = row.Table.Columns.Contains("AssetID");
+            return row.Table.Columns.Cast<DataColumn>().Select(column => row[column] == DBNull.Value ? "" :
+                asset && string.Equals(column.ColumnName, "AssetName", StringComparison.OrdinalIgnoreCase)
+                    ? "<a href=\"" + General.PathPrefix() + "asset.aspx?AssetID=" + row["AssetID"] + "\" class=\"popup\" rel=\"" + row["AssetID"] + "\">" + HttpUtility.HtmlEncode(General.GetAssetID(row[column].ToString())) + "</a>"
+                : row[column] is DateTime date ? date.ToString(User.Current().DateTimeFormat) : row[column]).ToArray();
+        }
+
+        /// <summary>The assets of a dynamic asset group (<c>det=dynamicGroup</c>): those that its filters match, listed as web50getassetgroups lists a static group's.</summary>
+        private static DataTable DynamicGroupAssets(string assetGroupId)
+        {
+            var members = new HashSet<int>(DynamicGroup.Querybuilder(assetGroupId).Rows.Cast<DataRow>().Select(x => Convert.ToInt32(x["AssetID"])));
+            DataTable assets = DB.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type, tblAssets.Domain, tblAssets.IPAddress,
+                tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype ORDER BY tblAssets.AssetName");
+            foreach (DataRow row in assets.Select().Where(x => !members.Contains(Convert.ToInt32(x["AssetID"])))) assets.Rows.Remove(row);
+            return assets;
         }
 
         /// <summary>
@@ -50,7 +73,8 @@ namespace LS.WS
         {
             IDbDataParameter[] parameters = request.QueryString.AllKeys.Where(x => x != null && x.StartsWith("@"))
                 .Select(x => DB.NewDBParameter(x, request.QueryString[x])).ToArray();
-            DataView rows = DB.ExecuteObject(det, false, parameters).DefaultView;
+            DataView rows = (string.Equals(det, "dynamicGroup", StringComparison.OrdinalIgnoreCase) ? DynamicGroupAssets(request.QueryString["@assetgroupid"])
+                : DB.ExecuteObject(det, false, parameters)).DefaultView;
             if (rows.Table.Columns.Count == 0) return null;
             var filter = new List<string>();
             foreach (KeyValuePair<string, string> value in filters.Where(x => !string.IsNullOrEmpty(x.Value)))
