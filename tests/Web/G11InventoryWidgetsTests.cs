@@ -79,7 +79,7 @@ namespace Tests.Web
                         answers += client.GetStringAsync("ReportJson.aspx?det=" + link.Groups[1].Value + string.Concat(System.Net.WebUtility.HtmlDecode(link.Groups[2].Value)
                             .Split('&').Where(p => p.StartsWith("@")).Select(p => "&" + p))).Result;
                 Assert.DoesNotContain("\"Error\":true", answers);
-                Assert.True(Regex.Matches(answers, "\"G11DD1\"").Count >= 9);   // in the report of each widget's entry that counts it
+                Assert.True(Regex.Matches(answers, ">G11DD1<").Count >= 9);   // in the report of each widget's entry that counts it
             }
         }
 
