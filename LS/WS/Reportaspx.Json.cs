@@ -15,12 +15,12 @@ namespace LS.WS
         /// <c>det</c> names the report, <c>@name</c> its parameters, the posted fields filter a column each, <c>orderby</c> and
         /// <c>order</c> sort; <c>top</c> rows of page <c>page</c>. Emsg holds the number of all rows, or the error.
         /// <c>det=all</c> lists the reports (title, query, last total) that totalreport.aspx counts one by one.
+        /// The answer is text: the report pages ask for JSON, the helpdesk report widget parses the text itself.
         /// </summary>
         public static void JSON_Load(object sender, EventArgs e)
         {
             HttpRequest request = HttpContext.Current.Request;
             HttpResponse response = HttpContext.Current.Response;
-            response.ContentType = "application/json";
             string det = request["det"] ?? "";
             DataView rows = det == "all"
                 ? DB.ExecuteDataset("SELECT Reporttitle AS Title, Reportquery, Total FROM tsysreports ORDER BY Reporttitle").DefaultView

@@ -50,6 +50,8 @@ namespace Tests.Web
                     page = client.GetStringAsync("Widgets/HelpdeskReport.aspx?TabControlID=" + helpdesk).Result;
                     Assert.Contains("ReportJson.aspx?hd=1&det=Closed tickets&top=5&HDReportWidget=true", page);
                     Assert.Contains("<option selected=\"selected\" value=\"Closed tickets\">", page);
+                    // the widget's script parses the answer's text ($.parseJSON), which jQuery would hand over parsed were it JSON
+                    Assert.Equal("text/html", client.PostAsync("ReportJson.aspx?hd=1&det=Closed tickets&top=5&HDReportWidget=true&page=1", new StringContent("")).Result.Content.Headers.ContentType.MediaType);
                 }
             }
             finally
