@@ -41,6 +41,8 @@ namespace Tests.Web
                     Assert.Equal(2L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT MAX(StepNumber) FROM tsysPackageSteps WHERE PackageID = @p0", int.Parse(package))));
                     Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, actions + "editPackage&packageID=" + package, "PackageName", "G10 Package", "Timeout", "900", "RunMode", "2", "ShutDown", "0"));
                     Assert.Equal(900L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT Timeout FROM tsysPackages WHERE PackageID = @p0", int.Parse(package))));
+                    // the editor's block is loaded into the master's form, where a browser drops a form of its own: Save posts its fields
+                    Assert.Contains("<div id=\"packageFrm\"", G10SoftwareTests.Get(client, actions + "getSteps&id=" + package));
                     Assert.Equal("2", G10SoftwareTests.Get(client, actions + "GetPackageRunMode&PackageID=" + package));
                     Assert.Equal("True", G10SoftwareTests.Get(client, actions + "IsShutDownPackage&packageID=" + package));
 

@@ -55,7 +55,7 @@
     });
     $(document).off("click", "#savePackage").on("click", "#savePackage", function (event) {
         event.preventDefault();
-        $.post("DeploymentActions.aspx?action=editPackage&packageID=" + currentPackageID, $("#packageFrm").serialize(), function (data) {
+        $.post("DeploymentActions.aspx?action=editPackage&packageID=" + currentPackageID, $("#packageFrm :input").serialize(), function (data) {
             var r = $.parseJSON(data);
             if (r.Error) CustomAlert(r.Emsg, "Error", "error");
             else $("#packageTbl tr[data-packageId='" + currentPackageID + "'] td.pName").html(r.AddedRows[0][1]);
@@ -75,7 +75,7 @@
         });
     });
 </script>
-<form id="packageFrm" class="frmConfigPopup">
+<div id="packageFrm" class="frmConfigPopup"><%-- a div: this block is loaded into the master's form, where a form is dropped --%>
     <table class="contentTbl">
         <tr><td>Package name</td><td><input type="text" name="PackageName" class="stylish" style="width: 300px" value="<%: CurrentPackage["PackageName"] %>" /></td></tr>
         <tr><td>Description</td><td><input type="text" name="Description" class="stylish" style="width: 300px" value="<%: CurrentPackage["Description"] %>" /></td></tr>
@@ -89,7 +89,7 @@
             <input type="checkbox" name="Rescan" value="true" <%= Convert.ToBoolean(CurrentPackage["Rescan"]) ? "checked" : "" %> /> Rescan</td></tr>
     </table>
     <a href="#" id="savePackage" class="btn">Save</a>
-</form>
+</div>
 <div class="configbar">Steps</div>
 <a href="<%= LS.General.PathPrefix() %>deployment/DeploymentActions.aspx?action=addStep&packageID=<%= CurrentPackage["PackageID"] %>" class="btn stepDialog" title="Add step"><img class="icon" src="<%= LS.General.PathPrefix() %>images/plus.png" />Add step</a>
 <table id="stepTbl" class="configtable smallTopMargin">
