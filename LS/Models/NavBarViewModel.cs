@@ -67,7 +67,7 @@ namespace LS.Models
                 DsassetgroupsDynamic = DB.ExecuteDataset("SELECT AssetGroupID AS assetgroupid, AssetGroup AS assetgroup FROM tblAssetGroups WHERE Dynamic = @dynamic ORDER BY AssetGroup",
                     DB.NewDBParameter("@dynamic", true)),
                 Dsiplocation = DB.ExecuteDataset(@"SELECT tsysIPLocations.IPLocation AS iplocation, COUNT(tblAssets.AssetID) AS Total
-                    FROM tblAssets LEFT OUTER JOIN tsysIPLocations ON tblAssets.IPNumeric BETWEEN tsysIPLocations.StartIP AND tsysIPLocations.EndIP
+                    FROM tblAssets LEFT OUTER JOIN tsysIPLocations ON tsysIPLocations.LocationID = tblAssets.LocationID
                     GROUP BY tsysIPLocations.IPLocation ORDER BY tsysIPLocations.IPLocation"),
                 DsStates = DB.ExecuteDataset(@"SELECT tblState.State, tblState.Statename, COUNT(tblAssetCustom.AssetID) AS Total
                     FROM tblState LEFT OUTER JOIN tblAssetCustom ON tblAssetCustom.State = tblState.State GROUP BY tblState.State, tblState.Statename ORDER BY tblState.Statename"),

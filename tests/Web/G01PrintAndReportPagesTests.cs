@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests.Web
@@ -50,6 +52,22 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_assets_scan_items_show_when_each_was_last_scanned_and_an_item_never_scanned_has_no_time()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('SCANNED01', 'SCANNED01', -1)");
+            object id = Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'SCANNED01'");
+            Sql.Execute(site.Database, "INSERT INTO TsysLastscan (AssetID, CFGcode, Lasttime, Scantime) VALUES (@p0, 69, GETDATE(), 1.5)", id);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string items = Regex.Replace(client.GetStringAsync("scannedpc.aspx?AssetID=" + id).Result, @"\s+", " ");
+                Assert.Contains("images/clock.png\" /> </td> <td align=\"left\"> warranty&nbsp;", items);
+                Assert.Contains("1.50", items);
+                Assert.Contains("images/nok.png\" /> </td> <td align=\"left\"> warrantyretry&nbsp;", items);
+            }
+        }
+
+        [Fact]
         public void The_role_changes_notice_is_shown_once_for_everyone()
         {
             Sql.Execute(site.Database, "UPDATE tsysConfig SET showrolechanges = 1");
@@ -59,6 +77,19 @@ namespace Tests.Web
                 Assert.Contains("configuration/HelpdeskUsers/", client.GetStringAsync("WebrolesChanges.aspx").Result);
             }
             Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT showrolechanges FROM tsysConfig")));
+        }
+
+        [Fact]
+        public void The_all_reports_list_loads_the_script_that_counts_each_reports_total()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string page = client.GetStringAsync("ReportInsert.aspx?det=all").Result;
+                Assert.Contains("gettotals();", page);
+                string scripts = string.Concat(Regex.Matches(page, "<script src=\"/?([^\"]+)\"").Cast<Match>().Select(m => client.GetStringAsync(WebUtility.HtmlDecode(m.Groups[1].Value)).Result));
+                Assert.Matches(@"function gettotals\(\) \{[\s\S]*?\$\.getJSON\('totalreport\.aspx', \{ report: id \}", scripts);
+            }
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Tests.Web
                 Assert.Contains("[\"G10 Editor\",\"G10 Soft\",2]", Get(client, "ReportJson.aspx?det=web50windowssoftware"));
                 Assert.Contains("[\"G10 Player\",\"G10 Soft\",1]", Get(client, "ReportJson.aspx?det=web50macsoftwaretotal"));
                 Assert.Contains("[\"G10 OS\",\"10.1\",1]", Get(client, "ReportJson.aspx?det=web50scannedos"));
-                Assert.Contains("[" + server + ",\"G10-SQL\",\"G10SQL\",\"G10 Edition\"", Get(client, "ReportJson.aspx?det=web50scannedqlservers"));
+                Assert.Contains("[" + server + ",\"<a href=\\\"/asset.aspx?AssetID=" + server + "\\\" class=\\\"popup\\\" rel=\\\"" + server + "\\\">G10-SQL</a>\",\"G10SQL\",\"G10 Edition\"", Get(client, "ReportJson.aspx?det=web50scannedqlservers"));
                 Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", server);
                 string page = Get(client, "Software/Authorization/AuthorActions.aspx?action=getsoftware&sEcho=3&iDisplayStart=0&iDisplayLength=100&sSearch_1=G10%20Ed");
                 Assert.Contains("\"sEcho\":3", page);
