@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 using LS.Enums;
@@ -88,7 +89,11 @@ namespace LS.CF
                         string column = request.Form["name"];
                         if (!DB.ExecuteDataset("SELECT * FROM TsysCustomLayout").Columns.Contains(column ?? "")) return ConfigActions.Failed("Unknown layout setting: " + column);
                         DB.ExecuteNonQuery("UPDATE TsysCustomLayout SET " + column + " = @value", DB.NewDBParameter("@value", request.Form["value"] ?? ""));
-                        return new JsReturnObject();
+                        // the layout in the order that the page's preview (showCustomLayout) reads it, a switch as '0'/'1'
+                        DataRow layout = DB.ExecuteDataset("SELECT loginlogo, loginheaderheight, loginheaderimg, loginheadercolor, loginfootertext, loginfootertextcolor, loginfooterheight, loginfooterimg, loginfootercolor, loginmessage, loginmessagecolor, showloginmessage, showloginheader, showloginfooter FROM TsysCustomLayout").Rows[0];
+                        JsReturnObject answer = new JsReturnObject();
+                        answer.AddedRows.Add(layout.ItemArray.Select(v => v is bool on ? (on ? "1" : "0") : Convert.ToString(v)).ToArray<object>());
+                        return answer;
                     });
                     break;
             }

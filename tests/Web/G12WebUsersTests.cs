@@ -56,7 +56,8 @@ namespace Tests.Web
             try
             {
                 G12Client.Post(client, Actions + "setbanner", "showbanner", "1", "banner", "welcome.htm");
-                G12Client.Post(client, Actions + "loginlayout", "name", "loginheadercolor", "value", "#FF0000");
+                // the answer is the layout that the page's preview shows
+                Assert.Contains("\"AddedRows\":[[\"logo.png\",\"35\",\"\",\"#FF0000\",", G12Client.Post(client, Actions + "loginlayout", "name", "loginheadercolor", "value", "#FF0000"));
                 Assert.Contains("\"Error\":true", G12Client.Post(client, Actions + "loginlayout", "name", "loginheadercolor = 1; --", "value", "x"));
                 Assert.Equal("welcome.htm|#FF0000", Convert.ToString(Sql.Scalar(site.Database,
                     "SELECT banner || '|' || (SELECT loginheadercolor FROM TsysCustomLayout) FROM tsysConfig WHERE showbanner = 1")));
