@@ -95,6 +95,12 @@ namespace LS.CF
                 case "delserver":
                     ConfigActions.Answer(() => Done(DB.ExecuteNonQuery("DELETE FROM tsysASServers WHERE Servername = @server", DB.NewDBParameter("@server", server))));
                     return;
+                // the server options page's warranty buttons: the failed warranties (their lookup left an error), or all, queued for the service's lookup
+                case "rescanfailedwarranties":
+                case "rescanallwarranties":
+                    ConfigActions.Answer(() => Done(DB.ExecuteNonQuery("INSERT INTO tsysWarrantyQueue (AssetID) SELECT DISTINCT AssetID FROM tblWarranty WHERE (Error IS NOT NULL OR @all = 1) AND AssetID NOT IN (SELECT AssetID FROM tsysWarrantyQueue)",
+                        DB.NewDBParameter("@all", ConfigActions.Action == "rescanallwarranties" ? 1 : 0))));
+                    return;
             }
 
             // the data that the forms show

@@ -101,5 +101,25 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "UPDATE tsysASServers SET LastStatus = NULL");
             }
         }
+
+        [Fact]
+        public void The_warranty_buttons_queue_the_failed_warranties_or_all_for_the_services_lookup()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblWarranty (AssetID, Error) VALUES (9001, 'no answer'), (9002, NULL)");
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                const string Warranties = "Scanning/ScanningMethods/ScanningServerActions.aspx?action=";
+                G12Client.Post(client, Warranties + "rescanfailedwarranties");
+                Assert.Equal("9001", Convert.ToString(Sql.Scalar(site.Database, "SELECT group_concat(AssetID) FROM tsysWarrantyQueue")));
+                G12Client.Post(client, Warranties + "rescanallwarranties");
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysWarrantyQueue")));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysWarrantyQueue");
+                Sql.Execute(site.Database, "DELETE FROM tblWarranty");
+            }
+        }
     }
 }
