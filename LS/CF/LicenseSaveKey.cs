@@ -28,6 +28,7 @@ namespace LS.CF
                 License.Current();
                 return new JsReturnObject();
             });
+            HttpContext.Current.Response.End();   // the dialog's script parses the answer: not the form after it
         }
     }
 }

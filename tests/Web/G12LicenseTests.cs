@@ -26,7 +26,10 @@ namespace Tests.Web
                 Assert.Contains(">No Key found!</td>", page);
                 Assert.Contains("id=\"doUpdate\"", page);
 
-                Assert.Contains("\"Error\":false", G12Client.Post(client, "configuration/LicenseSaveKey.aspx", "__VIEWSTATE", "", "licensekey", "NOT-A-KEY"));
+                // the answer alone, which the dialog's script parses
+                string saved = G12Client.Post(client, "configuration/LicenseSaveKey.aspx", "__VIEWSTATE", "", "licensekey", "NOT-A-KEY");
+                Assert.StartsWith("{\"Error\":false", saved);
+                Assert.EndsWith("}", saved);
                 Assert.Contains("NOT-A-KEY</textarea>", client.GetStringAsync("configuration/LicenseSaveKey.aspx").Result);
                 Assert.Contains("This key is unauthorized.</td>", client.GetStringAsync("configuration/Default.aspx").Result);
             }
