@@ -30,6 +30,8 @@ namespace Ralvorix.GatherLogs
                 for (var index = 0; index < args.Length; index++)
                 {
                     var inputKey = args[index];
+                    // a parameter that the config file (-c) holds comes as -addData followed by the parameter (Utils.ReadFromConfigurationFile)
+                    if (inputKey == "-addData" && index + 1 < args.Length) inputKey = args[++index];
                     var found = inputParameters.Where(parameter => parameter.InputKey == inputKey).ToList();
 
                     if (found.Count == 0) throw new CustomException($"Unknown parameter '{inputKey}', use {InputParameters.Help.InputKey} for the list of parameters");

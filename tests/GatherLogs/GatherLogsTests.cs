@@ -110,6 +110,17 @@ namespace Tests.GatherLogs
         }
 
         [Fact]
+        public void ConfigFileGivesTheParametersItHolds()
+        {
+            var config = Path.Combine(_install.Root, "parameters.config");
+            File.WriteAllText(config, "<configuration><appSettings><add>-w</add><add>-x</add></appSettings></configuration>");
+
+            var zip = _install.Run("-c", config).Zip;
+
+            Assert.Equal(new[] { "Service/Sync", "Web/Website", "logs.log" }, zip.Keys.OrderBy(name => name, StringComparer.Ordinal));
+        }
+
+        [Fact]
         public void AgentLogsAreGatheredFromTheAgentsInstallFolder()
         {
             var (output, zip) = _install.Run("-a");
