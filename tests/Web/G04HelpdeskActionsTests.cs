@@ -109,9 +109,9 @@ namespace Tests.Web
             {
                 NewTicket(client, "tsubject", "Screen flickers", "ttype", "1", "tdescription", "Since Monday");
                 int ticket = LastTicket();
-                // the form takes a ticket to be in a team where teams exist
                 Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G04 Desk')");
                 int team = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(teamid) FROM htblteams"));
+                Assert.Contains("id=\"edittickfrm\"", client.GetStringAsync(Actions + "savefrmticket&id=" + ticket).Result);   // a ticket in no team, where teams exist
                 G12Client.Post(client, Actions + "changeteams&id=" + ticket, "teamid", team.ToString());
                 Assert.Contains("id=\"edittickfrm\"", client.GetStringAsync(Actions + "savefrmticket&id=" + ticket).Result);
                 Assert.Contains("\"ReturnValues\":{}", G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "tid", ticket.ToString(), "ttype", "1",
@@ -141,6 +141,82 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + copied);
                 Sql.Execute(site.Database, "DELETE FROM htblticketteam WHERE teamid = @p0", team);
                 Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);
+            }
+        }
+
+        [Fact]
+        public void Pick_up_and_assign_to_me_give_a_ticket_to_the_agent_who_asks()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                NewTicket(client, "tsubject", "Pick me", "ttype", "1", "tdescription", "Up");
+                int ticket = LastTicket();
+                G12Client.Post(client, Actions + "assignself", "id", ticket.ToString());         // the ticket page's Pick up
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE ticketid = @p0", ticket)));
+                G12Client.Post(client, Actions + "unassign&id=" + ticket);
+                Assert.Equal("", G12Client.Post(client, Actions + "assignone", "id", ticket.ToString()));   // Assign to me: an answer is shown as an error
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE ticketid = @p0", ticket)));
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+            }
+        }
+
+        [Fact]
+        public void A_type_priority_or_team_changed_on_a_tickets_page_is_answered_as_the_page_shows_it()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblteams (teamname, color) VALUES ('G04 Printers', '#123456')");
+            int team = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(teamid) FROM htblteams"));
+            Sql.Execute(site.Database, "UPDATE htbltickettypes SET teamid = @p0 WHERE tickettypeid = 1", team);
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    NewTicket(client, "tsubject", "Toner low", "ttype", "1", "tdescription", "Grey prints");
+                    int ticket = LastTicket();
+                    string row = "{\"" + ticket + "\":\"\"}";
+                    string type = G12Client.Post(client, Actions + "changetypes&tid=" + ticket, "adjustteam", "on", "typeid", "1", "Alter", row);
+                    Assert.Contains("\"TypeName\":\"Question\"", type);
+                    Assert.Contains("\"AdjustTeam\":\"1\",\"TeamName\":\"G04 Printers\",\"TeamColor\":\"#123456\"", type);   // the type's team
+                    Assert.Equal(team, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT teamid FROM htblticketteam WHERE ticketid = @p0", ticket)));
+                    Assert.Contains("\"AddedRows\":[[\"High\",", G12Client.Post(client, Actions + "changepriorities&tid=" + ticket, "priority", "3", "Alter", row));
+                    Assert.Contains("\"AddedRows\":[[\"G04 Printers\",\"#123456\"]]", G12Client.Post(client, Actions + "changeteams&tid=" + ticket, "teamid", team.ToString(), "Ok", row));
+                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE htbltickettypes SET teamid = NULL WHERE tickettypeid = 1");
+                Sql.Execute(site.Database, "DELETE FROM htblticketteam WHERE teamid = @p0", team);
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);
+            }
+        }
+
+        [Fact]
+        public void The_asset_picker_lists_the_assets_found_and_those_chosen_are_added_to_the_ticket_or_the_tickets_checked_in_the_list()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain, IPAddress) VALUES ('g04\\plotter', 'G04-PLOTTER', 16, 'g04', '10.4.0.7')");
+            int asset = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetName = 'G04-PLOTTER'"));
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    NewTicket(client, "tsubject", "Plotter jams", "ttype", "1", "tdescription", "A0 paper");
+                    int ticket = LastTicket();
+                    string found = client.GetStringAsync(Actions + "getassets&tid=" + ticket + "&length=100&page=1&s=plotter").Result;
+                    Assert.Contains("\"Emsg\":\"1\"", found);
+                    Assert.Contains("[\"" + asset + "\",\"g04\",\"10.4.0.7\",\"Printer\",\"G04-PLOTTER\",\"printer10.png\"]", found);
+                    G12Client.Post(client, Actions + "addasset&tid=" + ticket, "agentid", "[\"" + asset + "\"]", "Add", "{\"" + ticket + "\":\"\"}");   // the picker's JSON array
+                    Assert.Equal(asset, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT assetid FROM htblticketasset WHERE ticketid = @p0", ticket)));
+                    NewTicket(client, "tsubject", "Plotter jams again", "ttype", "1", "tdescription", "A1 paper");
+                    int checkedInList = LastTicket();
+                    G12Client.Post(client, Actions + "addasset&tid=-1", "agentid", "[\"" + asset + "\"]", "Add", "{\"" + checkedInList + "\":" + checkedInList + "}");
+                    Assert.Equal(asset, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT assetid FROM htblticketasset WHERE ticketid = @p0", checkedInList)));
+                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + checkedInList);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticketasset WHERE assetid = @p0", asset);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
             }
         }
 
