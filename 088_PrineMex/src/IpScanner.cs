@@ -1926,6 +1926,7 @@ internal sealed class IpScanner : PrineMex.IBL.IIpScan
         SetScanServer(isNew, isIpScan, row);
         SetLastIpScan(isIpScan, row, now, args.GetAsset().ScanMethod);
         SetLsAgentInfo(asset, lsAgent, row, now);
+        if (asset.ScanMethod == ScanMethod.WorkgroupScan) row["LastWorkgroupScan"] = now;
         // For AssetRadar scans, a row seen only by AssetRadar or never scanned becomes AssetRadar
         // alone; otherwise it gets the asset's flags plus AssetRadar. Other scans add SubnetScan
         // to the asset's flags and OR them with the stored flags, so earlier bits are kept.

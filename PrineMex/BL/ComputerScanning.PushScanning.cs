@@ -140,6 +140,7 @@ namespace PrineMex.BL
             DB.Instance.ExecuteNonQuery(sqlcon, "UPDATE tblAssets SET AssetUnique = @unique, AssetName = CASE WHEN Assetnamelock = 1 THEN AssetName ELSE @name END, Assettype = CASE WHEN AssetTypeLock = 1 THEN Assettype ELSE @type END, " +
                 "Domain = @domain, IPAddress = @ip, IPNumeric = @ipnumeric, Mac = CASE WHEN ManualMAC = 1 THEN Mac ELSE @mac END, OScode = @oscode, SP = @sp, " +
                 "Description = CASE WHEN Descriptionlock = 1 THEN Description ELSE @description END, Username = @username, Userdomain = @userdomain, Uptime = @uptime, Scanserver = @server, Lastseen = @now" +
+                (myScanningAsset.ScanMethod == ScanMethod.WorkgroupScan ? ", LastWorkgroupScan = @now" : string.Empty) +
                 (agent ? ", LastLsAgent = @now, LsAgentVersion = @agentversion, " + agentColumns.Replace(", ", " = @now, ") + " = @agentversion" : string.Empty) + " WHERE AssetID = @id", Parameters());
             return myScanningAsset;
         }

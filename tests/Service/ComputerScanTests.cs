@@ -4,10 +4,12 @@ using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
 using PrineMex.Config;
 using PrineMex.DL.Infrastructure;
+using PrineMex.Domain.Enums;
 using PrineMex.Domain.Scanning;
 using PrineMex.Helper;
 using PrineMex.IBL;
 using PrineMex.Jobs;
+using PrineMex.Utilities;
 using PrineMex.Utilities.BaseClasses;
 using PrineMex.Utilities.IpScanning;
 using PrineMex.Utilities.Jobs;
@@ -144,6 +146,34 @@ namespace Tests.Service
                 Assert.True(Convert.ToBoolean(workgroup["ScanNow"]));
                 Assert.Equal(DBNull.Value, workgroup["LastScanned"]);
                 Assert.Equal(0, provider.GetRequiredService<PrineMex.Queue.IComputerWaitQueue>().Count);
+            }
+        }
+
+        /// <summary>
+        /// What the workgroup scan stores, a computer or a device, is stamped with its workgroup
+        /// scan time (the asset's scan time page reads it); another scan leaves that time alone.
+        /// </summary>
+        [Fact]
+        public void AWorkgroupScanStampsTheComputerAndDeviceItStores()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain) VALUES ('WORKGROUP\\PC1\\1', 'PC1', -1, 'WORKGROUP')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, IPAddress) VALUES ('127.0.0.2\\1', 'ssh', 2, '127.0.0.2')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Domain) VALUES ('WORKGROUP\\PC2\\1', 'PC2', -1, 'WORKGROUP')");
+                var scanning = provider.GetRequiredService<PrineMex.Interfaces.IComputerScanning>();
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    scanning.InitAsset(new ScanningAsset { AssetUnique = "WORKGROUP\\PC1\\1", AssetName = "PC1", Domain = "WORKGROUP", AssetIdNumeric = 1, ScanMethod = ScanMethod.WorkgroupScan }, connection);
+                    scanning.InitAsset(new ScanningAsset { AssetUnique = "WORKGROUP\\PC2\\1", AssetName = "PC2", Domain = "WORKGROUP", AssetIdNumeric = 3, ScanMethod = ScanMethod.ActiveDirectory }, connection);
+                    var device = new ScanningAsset { AssetUnique = "127.0.0.2\\1", AssetName = "ssh", IpAddress = "127.0.0.2", AssetType = AssetTypes.Linux, SavePingedIP = true, LoggedOn = DateTime.Now, ScanMethod = ScanMethod.WorkgroupScan };
+                    IpScanner.UpdateAsset(device, connection, provider.GetRequiredService<IDateTimeService>(), false, false, new System.Collections.Generic.Dictionary<AssetField, AssetChangeSource>());
+                }
+
+                Assert.NotEqual(DBNull.Value, Row("SELECT LastWorkgroupScan FROM tblAssets WHERE AssetName = 'PC1'")["LastWorkgroupScan"]);
+                Assert.NotEqual(DBNull.Value, Row("SELECT LastWorkgroupScan FROM tblAssets WHERE AssetName = 'ssh'")["LastWorkgroupScan"]);
+                Assert.Equal(DBNull.Value, Row("SELECT LastWorkgroupScan FROM tblAssets WHERE AssetName = 'PC2'")["LastWorkgroupScan"]);
             }
         }
 
