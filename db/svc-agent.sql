@@ -12,9 +12,9 @@ GO
 CREATE TABLE tblSerialnumber (
     SerialnumberID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AssetID int NOT NULL,
-    Caption nvarchar(300) NULL,
-    Name nvarchar(300) NULL,
-    Description nvarchar(300) NULL,
+    Product nvarchar(300) NULL,
+    ProductID nvarchar(300) NULL,
+    Productkey nvarchar(300) NULL,
     Lastchanged datetime NOT NULL DEFAULT GETDATE()
 )
 GO

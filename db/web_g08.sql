@@ -92,15 +92,9 @@ SELECT ''software'', tblSoftwareHist.Action, tblSoftwareHist.Lastchanged,
 FROM tblSoftwareHist WHERE tblSoftwareHist.AssetID = @comp
 ORDER BY 3 DESC')
 GO
--- The software tabs (softcomp.aspx, softlinux.aspx): a program's approval (0 none, 1 approved, 2 denied) and the product
--- keys of an asset's software (db/svc-agent.sql's tables).
+-- The software tabs (softcomp.aspx, softlinux.aspx): a program's approval (0 none, 1 approved, 2 denied); the product
+-- keys of an asset's software are db/svc-agent.sql's tblSerialnumber.
 ALTER TABLE tblSoftwareUni ADD Approved int NULL
-GO
-ALTER TABLE tblSerialnumber ADD Product nvarchar(300) NULL
-GO
-ALTER TABLE tblSerialnumber ADD ProductID nvarchar(300) NULL
-GO
-ALTER TABLE tblSerialnumber ADD Productkey nvarchar(300) NULL
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50softwarelinux', 'SELECT tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version,
     tblSoftwareUni.SoftwarePublisher AS Publisher, COALESCE(tblSoftwareUni.Approved, 0) AS approved,

@@ -117,6 +117,7 @@ namespace Tests.Service
                 Assert.Equal("Administrator", Scalar("SELECT Name FROM tblUSERS WHERE BuildInAdmin = 1 AND AssetID = " + first.AssetIdNumeric));
                 Assert.Equal("jdoe", Scalar("SELECT Username FROM tblCPlogoninfo WHERE AssetID = " + first.AssetIdNumeric));
                 Assert.True(Convert.ToBoolean(Scalar("SELECT onAccessScanningEnabled FROM tblAntivirus WHERE DisplayName = 'Windows Defender' AND AssetID = " + first.AssetIdNumeric)));
+                Assert.Equal("XXXXX-XXXXX-XXXXX-XXXXX-7QKJ4", Scalar("SELECT Productkey FROM tblSerialnumber WHERE Product = 'Microsoft Office Professional Plus 2021' AND ProductID = '00414-50000-00000-AA987' AND AssetID = " + first.AssetIdNumeric));
                 Assert.Equal("10.2.1.0", Scalar("SELECT LsAgentVersionDirect FROM tblAssets WHERE LastLsAgentDirect IS NOT NULL AND LastLsAgentThroughRelay IS NULL"));
 
                 ScanningAsset second = Save(provider, xml.Replace("7-Zip 23.01 (x64)", "7-Zip 24.08 (x64)").Replace("OptiPlex 7090", "OptiPlex 7010").Replace("120034123776", "98034123776"));
