@@ -52,12 +52,12 @@ namespace LS.WS
         }
 
         /// <summary>The actions that a GET asks (the others draw the page's form).</summary>
-        private static readonly HashSet<string> Gets = new HashSet<string> { "getclients", "getattachement", "getfooterattachement", "getdescription", "checkticketagent",
+        private static readonly HashSet<string> Gets = new HashSet<string> { "getclients", "getattachement", "getfooterattachement", "getdescription", "checkticketagent", "getassets",
             "getdateinfo", "despamify", "addassettoticket", "altersubscription", "deleteattachment",
             "deletesingleattachment", "removetask", "deleteccuser", "deltemplate" };
 
         /// <summary>The actions that a POST asks: the pop-up forms' own and the scripts' posts.</summary>
-        private static readonly HashSet<string> Posts = new HashSet<string> { "savenewticket", "unassign", "unassignall", "assignone", "assigntickets", "assignnewticket",
+        private static readonly HashSet<string> Posts = new HashSet<string> { "savenewticket", "unassign", "unassignall", "assignone", "assignself", "assigntickets", "assignnewticket",
             "subscribeself", "setpersonal", "maychangeteam", "changeteams", "deletetickets", "clientslist", "changetypes", "changepriorities", "renamefiler",
             "spamtickets", "despamify", "addassettoticket", "delasset", "removesubscriptions", "addsubscription", "addmultiplesubscription", "flag", "unflag",
             "changeuser", "selectclient", "addccclient", "removeccclient", "editnote", "editdescription", "settimeworked", "dismissevent", "geticon",
@@ -158,7 +158,9 @@ namespace LS.WS
                 case "assigntickets":
                 case "assignnewticket":
                 case "assignone":
-                    int agent = request["me"] == "1" ? user.AgentId : int.Parse(request.Form["agentid"] ?? request["agentid"] ?? "0");
+                case "assignself":
+                    // assignone and assignself (Pick up, Assign to me) post only the ticket: its agent is the user
+                    int agent = request["me"] == "1" || action == "assignone" || action == "assignself" ? user.AgentId : int.Parse(request.Form["agentid"] ?? request["agentid"] ?? "0");
                     if (agent <= 0 && action != "assignnewticket")
                     {
                         Error(ret, Tr.Do("Please select an agent"));
@@ -174,6 +176,10 @@ namespace LS.WS
                         Assign(ticket, agent);
                         Subscribe(ticket, request.Form["subscr"] == "on" || request.Form["subscr"] == "1" ? user.AgentId : 0, 1);
                     }
+                    if (action != "assignone") break;
+                    // the ticket page's Assign to me shows what it answers as an error: nothing when assigned
+                    HttpContext.Current.Response.Write(ret.Error ? ret.Emsg : "");
+                    HttpContext.Current.Response.End();
                     break;
                 case "unassign":
                 case "unassignall":
@@ -186,24 +192,37 @@ namespace LS.WS
                     break;
                 case "changetypes":
                     int type = int.Parse(request.Form["typeid"] ?? "0");
-                    if (TicketTypeController.GetCachedTicketType(type) == null)
+                    Models.Helpdesk.TicketType chosenType = TicketTypeController.GetCachedTicketType(type);
+                    if (chosenType == null)
                     {
                         Error(ret, Tr.Do("Please select a ticket type"));
                         break;
                     }
+                    // "Adjust agent team accordingly": the type's team (htbltickettypes.teamid), where it has one
+                    object typeTeam = request.Form["adjustteam"] == "on" ? DB.ExecuteScalar("SELECT teamid FROM htbltickettypes WHERE tickettypeid = @type", DB.NewDBParameter("@type", type)) : null;
+                    bool adjust = typeTeam != null && typeTeam != DBNull.Value;
                     foreach (int ticket in Editable(tickets, ret))
+                    {
                         Change(ticket, "tickettypeid", type);
+                        if (adjust) SetTeam(ticket, Convert.ToInt32(typeTeam));
+                    }
+                    object[] typeTeamRow = adjust ? TeamRow(Convert.ToInt32(typeTeam)) : new object[] { "", "" };
+                    // what the ticket page shows of the type (the list reloads on Emsg 1)
+                    ret.ReturnValues = new Dictionary<string, object> { { "TypeName", chosenType.Name }, { "TypeIcon", chosenType.Icon }, { "TypeColor", chosenType.Color },
+                        { "AdjustTeam", adjust ? "1" : "0" }, { "TeamName", typeTeamRow[0] }, { "TeamColor", typeTeamRow[1] } };
                     ret.Emsg = "1";
                     break;
                 case "changepriorities":
                     int priority = int.Parse(request.Form["priority"] ?? "0");
-                    if (PriorityController.GetCachedPriority(priority) == null)
+                    Models.Helpdesk.Priority chosenPriority = PriorityController.GetCachedPriority(priority);
+                    if (chosenPriority == null)
                     {
                         Error(ret, Tr.Do("Please select a priority"));
                         break;
                     }
                     foreach (int ticket in Editable(tickets, ret))
                         Change(ticket, "priority", priority);
+                    ret.AddedRows.Add(new object[] { chosenPriority.Name, chosenPriority.Color });
                     ret.Emsg = "1";
                     break;
                 case "maychangeteam":
@@ -212,11 +231,8 @@ namespace LS.WS
                 case "changeteams":
                     int team = int.Parse(request.Form["teamid"] ?? "0");
                     foreach (int ticket in Editable(tickets, ret))
-                    {
-                        DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @id", Id(ticket));
-                        if (team > 0) DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@id, @team)", Id(ticket), DB.NewDBParameter("@team", team));
-                        Change(ticket, "lastchanged", DateTime.Now);
-                    }
+                        SetTeam(ticket, team);
+                    ret.AddedRows.Add(TeamRow(team));
                     break;
                 case "renamefiler":
                     string title = (request.Form["newtitle"] ?? "").Trim();
@@ -284,6 +300,9 @@ namespace LS.WS
                     break;
                 case "getclients":
                     GetClients(request, ret);
+                    break;
+                case "getassets":
+                    GetAssets(request, ret);
                     break;
                 case "selectclient":
                 case "addccclient":
@@ -517,6 +536,19 @@ namespace LS.WS
                     HttpUtility.HtmlEncode(row["username"]), HttpUtility.HtmlEncode(row["email"]), cc.Contains(row["userid"].ToString()) ? 1 : 0 });
         }
 
+        /// <summary>The asset picker's page (length a page, from page 1) of the assets whose name, domain or IP address holds s: id, domain, IP address, type, name and type icon; the count as Emsg.</summary>
+        private static void GetAssets(HttpRequest request, JsReturnObject ret)
+        {
+            int length = int.Parse(request["length"] ?? "100"), page = Math.Max(int.Parse(request["page"] ?? "1"), 1);
+            List<DataRow> assets = DB.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.Domain, tblAssets.IPAddress, tsysAssetTypes.AssetTypename, tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon10
+                FROM tblAssets LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+                WHERE tblAssets.AssetName LIKE @search OR tblAssets.Domain LIKE @search OR tblAssets.IPAddress LIKE @search ORDER BY tblAssets.AssetName",
+                DB.NewDBParameter("@search", "%" + (request["s"] ?? "") + "%")).Rows.Cast<DataRow>().ToList();
+            foreach (DataRow row in assets.Skip((page - 1) * length).Take(length))
+                ret.AddedRows.Add(row.ItemArray.Select(value => (object)HttpUtility.HtmlEncode(value.ToString())).ToArray());
+            ret.Emsg = assets.Count.ToString();
+        }
+
         /// <summary>
         /// The users chosen in the user picker (clientid: "12,15"): the sender of the ticket (selectclient; of a new
         /// ticket only answered) or its CC users (addccclient). Answers each user's id, name, domain, e-mail and user name.
@@ -543,10 +575,10 @@ namespace LS.WS
             }
         }
 
-        /// <summary>The assets chosen (agentid: "12,15") for a ticket (tid; -1 or none: the ticket list's tickets), or answered for a new ticket.</summary>
+        /// <summary>The assets chosen (agentid: the picker's JSON array, ["12","15"]) for a ticket (tid; -1 or none: the ticket list's tickets), or answered for a new ticket.</summary>
         private static void AddAssets(string action, HttpRequest request, JsReturnObject ret)
         {
-            List<int> assets = (request.Form["agentid"] ?? "").Split(new[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+            List<int> assets = (request.Form["agentid"] ?? "").Split(new[] { ',', '|', '[', ']', '"' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
             if (assets.Count == 0)
             {
                 Error(ret, Tr.Do("Please select an asset"));
@@ -637,7 +669,7 @@ namespace LS.WS
                     foreach (string id in value.Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         int ticket;
-                        if (int.TryParse(id, out ticket)) ids.Add(ticket);
+                        if (int.TryParse(id, out ticket) && ticket > 0) ids.Add(ticket);   // tid -1: the list's chosen rows
                     }
             if (ids.Count > 0) return ids.Distinct().ToList();
             foreach (string key in request.Form.AllKeys.Where(key => key != null))
@@ -669,6 +701,21 @@ namespace LS.WS
                 ret.Emsg = Tr.Do("You are not allowed to change this ticket");
             }
             return editable;
+        }
+
+        /// <summary>Puts a ticket in a team (0: in none).</summary>
+        private static void SetTeam(int ticket, int team)
+        {
+            DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @id", Id(ticket));
+            if (team > 0) DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@id, @team)", Id(ticket), DB.NewDBParameter("@team", team));
+            Change(ticket, "lastchanged", DateTime.Now);
+        }
+
+        /// <summary>A team's name and colour, as the ticket page shows them.</summary>
+        private static object[] TeamRow(int team)
+        {
+            DataTable row = DB.ExecuteDataset("SELECT teamname, color FROM htblteams WHERE teamid = @team", DB.NewDBParameter("@team", team));
+            return row.Rows.Count > 0 ? new object[] { row.Rows[0]["teamname"], row.Rows[0]["color"] } : new object[] { "", "" };
         }
 
         private static void Assign(int ticket, int agent)
