@@ -4,7 +4,7 @@ namespace LS.Enums
 {
     /// <summary>
     /// The kinds of scanning credential (tsysCredentials.Credtype). The pages name some kinds in more than one way
-    /// (WindowsMachine and Windows, intune and Intune...): those names stand for the same number.
+    /// (WindowsMachine and Windows, intune and Intune...): those names stand for the same number, so the lists of kinds skip repeats.
     /// </summary>
     public enum CredentialType
     {
@@ -23,7 +23,7 @@ namespace LS.Enums
         [Description("Amazon Web Services")] AmazonAWS = 11,
         [Description("Amazon Web Services")] Aws = AmazonAWS,
         [Description("Office 365")] Office365 = 12,
-        [Description("Office 365")] MicrosoftCloudService = Office365,
+        [Description("Microsoft Cloud Services")] MicrosoftCloudService = microsoftcloudserviceV2,
         [Description("Azure")] AzureNetCloud = 13,
         [Description("Azure")] Azure = AzureNetCloud,
         [Description("Intune")] intune = 14,

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using Xunit;
 
@@ -40,6 +41,25 @@ namespace Tests.Web
                 G06ScanningTargetsTests.Post(client, Actions + "?action=delcred&id=" + id);
                 Assert.Null(Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE CredID = @p0", id));
             }
+        }
+
+        [Fact]
+        public void Each_kind_is_listed_once_and_stored_with_the_number_the_service_reads()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password) VALUES ('G07 msc', 18, 'app', 'd')");
+            object msc = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'G07 msc'");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                var kinds = System.Text.RegularExpressions.Regex.Matches(client.GetStringAsync(Actions + "?action=addcred").Result, "value=\"(\\d+)\"[^>]*class=\"credTypeOption\"[^>]*>([^\r\n]+)").Cast<System.Text.RegularExpressions.Match>().ToList();
+                Assert.Equal(kinds.Count, kinds.Select(m => m.Groups[2].Value).Distinct().Count());
+                var filter = System.Text.RegularExpressions.Regex.Matches(client.GetStringAsync("Scanning/Credentials/CurrentCredentials.aspx?page=0").Result, "data-cy=\"option-(\\d+)\"").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Equal(filter.Count, filter.Distinct().Count());
+                G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred", "type", kinds.Single(m => m.Groups[2].Value == "SSH").Groups[1].Value, "name", "G07 ssh", "login", "root", "password", "x", "sshSubType", "1");
+                Assert.Equal(4, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT Credtype FROM tsysCredentials WHERE Credname = 'G07 ssh'")));
+                Assert.Matches("<li id=\"" + msc + "\"[^>]*class=\"\\s*mscCredential", client.GetStringAsync(Select).Result);
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname IN ('G07 msc', 'G07 ssh')");
         }
 
         [Fact]

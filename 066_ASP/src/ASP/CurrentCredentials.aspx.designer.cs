@@ -102,7 +102,7 @@ namespace ASP {
         }
 
         static List<CredentialType> FilterableCredentialTypes() {
-            return Enum.GetValues(typeof(CredentialType)).Cast<CredentialType>()
+            return Enum.GetValues(typeof(CredentialType)).Cast<CredentialType>().Distinct()
                 .Where(type => type != CredentialType.AzureAD && type != CredentialType.VCenter
                     && (FeatureTogglesProvider.IsLapsEnabled || type != CredentialType.Laps))
                 .OrderBy(type => EnumExtension.GetDescription(type))

@@ -1667,7 +1667,7 @@ namespace ASP {
             #line hidden
             
             #line 290 "F:\Scanning\Credentials\credentialsactions.aspx/base.aspx"
-            IEnumerable<LS.Enums.CredentialType> values = ((LS.Enums.CredentialType[])Enum.GetValues(typeof(LS.Enums.CredentialType))).Where(type => !disabledCredentialTypes.Contains(type));
+            IEnumerable<LS.Enums.CredentialType> values = ((LS.Enums.CredentialType[])Enum.GetValues(typeof(LS.Enums.CredentialType))).Distinct().Where(type => !disabledCredentialTypes.Contains(type));
             
             #line default
             #line hidden
