@@ -5,7 +5,7 @@ namespace LS.Enums
     /// <summary>
     /// What a credential is mapped to (tsysCredentialMappings.MappingType): a domain or workgroup, a Windows computer, an IP
     /// address or range, a cloud scanning target... The pages name some kinds in more than one way; those names stand for
-    /// the same number.
+    /// the same number, so the list of kinds skips repeats.
     /// </summary>
     public enum CredentialMappingType
     {

@@ -63,6 +63,18 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void Each_mapping_kind_is_listed_once_in_the_mappings_filter()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                var kinds = System.Text.RegularExpressions.Regex.Matches(client.GetStringAsync("Scanning/Credentials/CredentialsMappings.aspx?page=0").Result, "data-cy=\"option-(\\d+)\"").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Contains("17", kinds);
+                Assert.Equal(kinds.Count, kinds.Distinct().Count());
+            }
+        }
+
+        [Fact]
         public void Credentials_are_imported_from_a_csv_file_a_line_each()
         {
             using (HttpClient client = site.NewClient())

@@ -38,7 +38,7 @@
                 <select id="mappingtypefilter" class="selectfilter stylish" style="width: 100%">
                     <option value="0" style="background-image: url(<%=General.PathPrefix()%>images/blank.png); background-repeat: no-repeat; background-position-y: center; padding-left: 20px; margin-left: 5px;" data-cy="option-none-selected">None Selected...</option>
                     <% 
-                        var orderedMappingTypes = (Enum.GetValues(typeof(CredentialMappingType))).Cast<CredentialMappingType>()
+                        var orderedMappingTypes = (Enum.GetValues(typeof(CredentialMappingType))).Cast<CredentialMappingType>().Distinct()
                                                                                 .OrderBy(x => x.GetDescription()).ToList();
 
                         foreach (var ordType in orderedMappingTypes)
