@@ -252,7 +252,7 @@ namespace LS.CF
             }
             var answer = new JsReturnObject { Emsg = "new credential" };
             answer.Error = false;
-            answer.AddedRows.Add(new object[] { id, HttpUtility.HtmlEncode(type.GetDescription()), HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(login), HttpUtility.HtmlEncode(values["ApiURL"]) });
+            answer.AddedRows.Add(new object[] { id, HttpUtility.HtmlEncode(type.GetDescription()), HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(login), CredentialTypeMethods.GetIcon(type) });
             return answer;
         }
 

@@ -63,6 +63,19 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_credential_added_from_the_mapping_dialog_answers_the_kind_and_icon_that_the_dialog_draws()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                // SelectCredential.aspx gives the new row the class of its kind ('AWS', 'Microsoft Cloud Service') and the icon in AddedRows[0][4]
+                Assert.Contains("\"AWS\",\"G07 aws\",\"AKIA\",\"cloud_aws16.png\"]", G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred&to=mapping&mtype=Aws", "type", "11", "name", "G07 aws", "login", "AKIA", "password", "s"));
+                Assert.Contains("\"Microsoft Cloud Service\",\"G07 msc365\"", G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred&to=mapping&mtype=Office365V2", "type", "18", "name", "G07 msc365", "appId", "app", "login", "tenant", "password", "s"));
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname IN ('G07 aws', 'G07 msc365')");
+        }
+
+        [Fact]
         public void Each_mapping_kind_is_listed_once_in_the_mappings_filter()
         {
             using (HttpClient client = site.NewClient())
