@@ -211,7 +211,8 @@ namespace LS.CF
             CredentialType type;
             if (!Enum.TryParse(id == 0 ? form["type"] : form["credtype"], out type) || !Enum.IsDefined(typeof(CredentialType), type))
                 return new JsReturnObject { Error = true, Emsg = "Choose a credential type.", ReturnValues = new Dictionary<string, bool> { { "type", true } } };
-            string name = (form["name"] ?? "").Trim(), login = (form["login"] ?? "").Trim();
+            // a global credential's form shows its name as text and posts none: it keeps it
+            string name = (form["name"] ?? (id == 0 ? "" : LoadCredential(id).CredName)).Trim(), login = (form["login"] ?? "").Trim();
             var errors = new Dictionary<string, bool>();
             if (name == "") errors["name"] = true;
             else if (DB.ExecuteScalar("SELECT CredID FROM tsysCredentials WHERE Credname = @name AND CredID <> @id", DB.NewDBParameter("@name", name), DB.NewDBParameter("@id", id)) != null)

@@ -76,6 +76,19 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_global_credential_is_edited_from_its_form_that_posts_no_name()
+        {
+            object id = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'Global SSH'");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("\"Error\":false", G06ScanningTargetsTests.PostForm(client, Actions + "?action=editcred&global=1&id=" + id, "credtype", "4", "login", "root", "password", "x", "sshSubType", "1"));
+                Assert.Equal("root", Sql.Scalar(site.Database, "SELECT Username FROM tsysCredentials WHERE Credname = 'Global SSH'"));
+            }
+            Sql.Execute(site.Database, "UPDATE tsysCredentials SET Username = '', Password = NULL WHERE CredID = @p0", id);
+        }
+
+        [Fact]
         public void Each_mapping_kind_is_listed_once_in_the_mappings_filter()
         {
             using (HttpClient client = site.NewClient())
