@@ -40,3 +40,25 @@ GO
 -- agents may keep a personal signature (usersettings.aspx's "Change signature", htblagents.footer)
 ALTER TABLE htblhdsetup ADD personalfooter bit NOT NULL DEFAULT 1
 GO
+-- the asset lists of the navigation bar's Assets menu (MainMaster/NavBar.aspx) and of an asset's summary (by type, IP
+-- location and asset group: web_g11.sql): the assets of a domain (none: ''), of a state, and those in no location (no
+-- relation to a location asset, as location.aspx places them)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50getdomain', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.IPAddress, tblAssets.Description, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE COALESCE(tblAssets.Domain, '''') = @domain ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50getdevicebystate', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = @state ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50nolocation', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.Domain, tblAssets.IPAddress, tblAssets.Lastseen FROM tblAssets INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype
+WHERE tblAssets.Assettype <> 66 AND NOT EXISTS (SELECT tblAssetRelations.RelationID FROM tblAssetRelations INNER JOIN tblAssets AS l ON l.AssetID = tblAssetRelations.ParentAssetID
+    WHERE tblAssetRelations.ChildAssetID = tblAssets.AssetID AND l.Assettype = 66) ORDER BY tblAssets.AssetName')
+GO
+-- scannedpc.aspx: an asset's scan items (tsysWaitTime), when each was last scanned and how long it took (TsysLastscan, as
+-- the scanning service writes it); an item never scanned has no time
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50lastscancomp', 'SELECT tsysWaitTime.CFGname, tsysWaitTime.WaitDays AS Waitdays, TsysLastscan.Lasttime,
+    TsysLastscan.Scantime FROM tsysWaitTime LEFT OUTER JOIN TsysLastscan ON TsysLastscan.CFGcode = tsysWaitTime.CFGCode AND TsysLastscan.AssetID = @comp
+ORDER BY tsysWaitTime.CFGname')
+GO
