@@ -20,3 +20,6 @@ CREATE TABLE tblAWSSubnetIpv6CidrBlock (
     Ipv6CidrBlock nvarchar(100) NOT NULL
 )
 GO
+-- the report that a Chrome OS device's status links (Asset/Summary/ChromeOsSummaryData.aspx, Asset/ChromeOs/ConfigObjectView.aspx)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeosstatus', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.Status, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.Status = @status ORDER BY tblAssets.AssetName')
+GO
