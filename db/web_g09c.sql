@@ -20,6 +20,10 @@ CREATE TABLE tblAWSSubnetIpv6CidrBlock (
     Ipv6CidrBlock nvarchar(100) NOT NULL
 )
 GO
--- the report that a Chrome OS device's status links (Asset/Summary/ChromeOsSummaryData.aspx, Asset/ChromeOs/ConfigObjectView.aspx)
+-- the reports that a Chrome OS device's status, OS version and organizational unit link (Asset/Summary/ChromeOsSummaryData.aspx, Asset/ChromeOs/ConfigObjectView.aspx)
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeosstatus', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.Status, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.Status = @status ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeososversion', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.OsVersion, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.OsVersion = @version ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeosou', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.OrgUnitPath, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.OrgUnitPath = @ou ORDER BY tblAssets.AssetName')
 GO

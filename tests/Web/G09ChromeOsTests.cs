@@ -53,15 +53,17 @@ namespace Tests.Web
         }
 
         [Fact]
-        public void A_devices_status_links_the_report_of_the_chromebooks_with_that_status()
+        public void A_devices_status_os_version_and_unit_link_the_reports_of_the_chromebooks_with_them()
         {
             int chromebook = Insert("AssetID", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('CB2-G09', 'CB2-G09', 84)");
             Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, State) VALUES (@p0, 1)", chromebook);
-            Sql.Execute(site.Database, "INSERT INTO tblChromeOs (AssetID, DeviceId, SerialNumber, Status) VALUES (@p0, 'dev2-g09', 'SN92', 'G09LOCKED')", chromebook);
+            Sql.Execute(site.Database, "INSERT INTO tblChromeOs (AssetID, DeviceId, SerialNumber, Status, OsVersion, OrgUnitPath) VALUES (@p0, 'dev2-g09', 'SN92', 'G09LOCKED', 'G09.1', '/G09')", chromebook);
             using (HttpClient client = G12Client.Admin(site))
             {
                 Assert.Contains("@status=G09LOCKED", client.GetStringAsync("Asset/Summary/ChromeOsSummaryData.aspx?type=84&AssetID=" + chromebook).Result);
                 Assert.Contains("CB2-G09</a>\",\"SN92\",\"G09LOCKED\"", client.GetStringAsync("ReportJson.aspx?det=web50getbychromeosstatus&top=250&page=1&@status=G09LOCKED").Result);
+                Assert.Contains("CB2-G09</a>\",\"SN92\",\"G09.1\"", client.GetStringAsync("ReportJson.aspx?det=web50getbychromeososversion&top=250&page=1&@version=G09.1").Result);
+                Assert.Contains("CB2-G09</a>\",\"SN92\",\"/G09\"", client.GetStringAsync("ReportJson.aspx?det=web50getbychromeosou&top=250&page=1&@ou=%2FG09").Result);
             }
         }
     }
