@@ -27,3 +27,6 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeososversio
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeosou', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.OrgUnitPath, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.OrgUnitPath = @ou ORDER BY tblAssets.AssetName')
 GO
+-- the report of a directory group's users that the group links (User/Tabs/OnPremisesAd/General.aspx, Asset/Relations/EditRelations.aspx, Asset/Summary/ShowRelations.aspx)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50usersbyadgroup', 'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.email FROM tblADMembership INNER JOIN tblADusers ON tblADusers.ADObjectID = tblADMembership.ChildAdObjectID WHERE tblADMembership.ParentAdObjectID = CAST(@id AS int) ORDER BY tblADusers.Username')
+GO

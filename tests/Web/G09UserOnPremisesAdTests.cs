@@ -22,6 +22,20 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_users_group_links_the_report_of_the_groups_users()
+        {
+            int user = AdObject("ann.g09"), group = AdObject("Staff G09");
+            Sql.Execute(site.Database, "INSERT INTO tblADusers (ADObjectID, Username, Userdomain, Displayname) VALUES (@p0, 'ann.g09', 'CORPG09', 'Ann G09')", user);
+            Sql.Execute(site.Database, "INSERT INTO tblADGroups (ADObjectID, Name, GroupType) VALUES (@p0, 'Staff G09', 2)", group);
+            Sql.Execute(site.Database, "INSERT INTO tblADMembership (ParentAdObjectID, ChildAdObjectID) VALUES (@p0, @p1)", group, user);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Matches("web50usersbyadgroup[^\"]*@id=" + group + "\"", client.GetStringAsync("User/Tabs/OnPremisesAd/General.aspx?userdomain=CORPG09&username=ann.g09").Result);
+                Assert.Contains("[\"ann.g09\",\"CORPG09\",\"Ann G09\"", client.GetStringAsync("ReportJson.aspx?det=web50usersbyadgroup&top=250&page=1&@id=" + group).Result);
+            }
+        }
+
+        [Fact]
         public void A_directory_user_shows_its_tabs_reports_and_relations()
         {
             int boss = AdObject("boss.g09"), user = AdObject("jdoe.g09"), group = AdObject("Sales G09");
