@@ -30,3 +30,6 @@ GO
 -- the report of a directory group's users that the group links (User/Tabs/OnPremisesAd/General.aspx, Asset/Relations/EditRelations.aspx, Asset/Summary/ShowRelations.aspx)
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50usersbyadgroup', 'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.email FROM tblADMembership INNER JOIN tblADusers ON tblADusers.ADObjectID = tblADMembership.ChildAdObjectID WHERE tblADMembership.ParentAdObjectID = CAST(@id AS int) ORDER BY tblADusers.Username')
 GO
+-- the report that an Entra ID user's state links (User/Tabs/AzureAd/Audit.aspx)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetAzureAdUsersByIsEnabled', 'SELECT tblAzureAdUser.UserPrincipalName, tblAzureAdUser.DisplayName, tblAzureAdUser.Mail, tblAzureAdUser.LastSeen FROM tblAzureAdUser WHERE tblAzureAdUser.AccountEnabled = CAST(@enabled AS int) ORDER BY tblAzureAdUser.UserPrincipalName')
+GO

@@ -16,6 +16,20 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_users_state_links_the_report_of_the_users_in_that_state()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAzureAdUser (UserPrincipalName, DisplayName, AccountEnabled) VALUES ('off.g09@contoso.example', 'Off G09', 0)");
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("web50GetAzureAdUsersByIsEnabled&title=Disabled", client.GetStringAsync("User/Tabs/AzureAd/Audit.aspx?upn=off.g09%40contoso.example").Result);
+                string report = client.GetStringAsync("ReportJson.aspx?det=web50GetAzureAdUsersByIsEnabled&top=250&page=1&@enabled=0").Result;
+                Assert.Contains("off.g09@contoso.example", report);
+                Assert.DoesNotContain("ann.g09@contoso.example", report);
+            }
+            Sql.Execute(site.Database, "DELETE FROM tblAzureAdUser WHERE UserPrincipalName = 'off.g09@contoso.example'");
+        }
+
+        [Fact]
         public void An_azure_ad_user_shows_its_tabs_manager_and_reports()
         {
             Sql.Execute(site.Database, "INSERT INTO tblAzureAdUser (UserPrincipalName, DisplayName, CompanyName) VALUES ('chief.g09@contoso.example', 'Chief G09', 'Contoso G09')");
