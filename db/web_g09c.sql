@@ -20,3 +20,16 @@ CREATE TABLE tblAWSSubnetIpv6CidrBlock (
     Ipv6CidrBlock nvarchar(100) NOT NULL
 )
 GO
+-- the reports that a Chrome OS device's status, OS version and organizational unit link (Asset/Summary/ChromeOsSummaryData.aspx, Asset/ChromeOs/ConfigObjectView.aspx)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeosstatus', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.Status, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.Status = @status ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeososversion', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.OsVersion, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.OsVersion = @version ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50getbychromeosou', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblChromeOs.SerialNumber, tblChromeOs.OrgUnitPath, tblAssets.Lastseen FROM tblAssets INNER JOIN tblAssetCustom ON tblAssetCustom.AssetID = tblAssets.AssetID INNER JOIN tblChromeOs ON tblChromeOs.AssetID = tblAssets.AssetID WHERE tblAssetCustom.State = 1 AND tblChromeOs.OrgUnitPath = @ou ORDER BY tblAssets.AssetName')
+GO
+-- the report of a directory group's users that the group links (User/Tabs/OnPremisesAd/General.aspx, Asset/Relations/EditRelations.aspx, Asset/Summary/ShowRelations.aspx)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50usersbyadgroup', 'SELECT tblADusers.Username, tblADusers.Userdomain, tblADusers.Displayname, tblADusers.email FROM tblADMembership INNER JOIN tblADusers ON tblADusers.ADObjectID = tblADMembership.ChildAdObjectID WHERE tblADMembership.ParentAdObjectID = CAST(@id AS int) ORDER BY tblADusers.Username')
+GO
+-- the report that an Entra ID user's state links (User/Tabs/AzureAd/Audit.aspx)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetAzureAdUsersByIsEnabled', 'SELECT tblAzureAdUser.UserPrincipalName, tblAzureAdUser.DisplayName, tblAzureAdUser.Mail, tblAzureAdUser.LastSeen FROM tblAzureAdUser WHERE tblAzureAdUser.AccountEnabled = CAST(@enabled AS int) ORDER BY tblAzureAdUser.UserPrincipalName')
+GO

@@ -4,7 +4,7 @@ namespace LS.Enums
 {
     /// <summary>
     /// The kinds of scanning credential (tsysCredentials.Credtype). The pages name some kinds in more than one way
-    /// (WindowsMachine and Windows, intune and Intune...): those names stand for the same number.
+    /// (WindowsMachine and Windows, intune and Intune...): those names stand for the same number, so the lists of kinds skip repeats.
     /// </summary>
     public enum CredentialType
     {
@@ -20,10 +20,10 @@ namespace LS.Enums
         [Description("SQL Server")] SqlServer = 8,
         [Description("Oracle")] Oracle = 9,
         [Description("Citrix")] Citrix = 10,
-        [Description("Amazon Web Services")] AmazonAWS = 11,
-        [Description("Amazon Web Services")] Aws = AmazonAWS,
+        [Description("AWS")] AmazonAWS = 11,
+        [Description("AWS")] Aws = AmazonAWS,
         [Description("Office 365")] Office365 = 12,
-        [Description("Office 365")] MicrosoftCloudService = Office365,
+        [Description("Microsoft Cloud Service")] MicrosoftCloudService = microsoftcloudserviceV2,
         [Description("Azure")] AzureNetCloud = 13,
         [Description("Azure")] Azure = AzureNetCloud,
         [Description("Intune")] intune = 14,
@@ -38,10 +38,10 @@ namespace LS.Enums
         [Description("Chrome OS")] GoogleWorkspace = ChromeOS,
         [Description("SCCM")] sccm = 17,
         [Description("SCCM")] SCCM = sccm,
-        [Description("Microsoft Cloud Services")] microsoftcloudserviceV2 = 18,
-        [Description("Microsoft Cloud Services")] MicrosoftCloudServiceV2 = microsoftcloudserviceV2,
-        [Description("Microsoft Cloud Services")] MicrosoftCloudServices = microsoftcloudserviceV2,
-        [Description("Microsoft Cloud Services")] MicrosoftAuditing = microsoftcloudserviceV2,
+        [Description("Microsoft Cloud Service")] microsoftcloudserviceV2 = 18,
+        [Description("Microsoft Cloud Service")] MicrosoftCloudServiceV2 = microsoftcloudserviceV2,
+        [Description("Microsoft Cloud Service")] MicrosoftCloudServices = microsoftcloudserviceV2,
+        [Description("Microsoft Cloud Service")] MicrosoftAuditing = microsoftcloudserviceV2,
         [Description("Microsoft Entra ID (Azure AD)")] AzureAD = 19,
         [Description("LAPS")] LAPS = 20,
         [Description("LAPS")] Laps = LAPS,

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using Xunit;
 
@@ -39,6 +40,63 @@ namespace Tests.Web
                 Assert.Equal("Secret1", Sql.Scalar(site.Database, "SELECT Password FROM tsysCredentials WHERE CredID = @p0", id));
                 G06ScanningTargetsTests.Post(client, Actions + "?action=delcred&id=" + id);
                 Assert.Null(Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE CredID = @p0", id));
+            }
+        }
+
+        [Fact]
+        public void Each_kind_is_listed_once_and_stored_with_the_number_the_service_reads()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysCredentials (Credname, Credtype, Username, Password) VALUES ('G07 msc', 18, 'app', 'd')");
+            object msc = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'G07 msc'");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                var kinds = System.Text.RegularExpressions.Regex.Matches(client.GetStringAsync(Actions + "?action=addcred").Result, "value=\"(\\d+)\"[^>]*class=\"credTypeOption\"[^>]*>([^\r\n]+)").Cast<System.Text.RegularExpressions.Match>().ToList();
+                Assert.Equal(kinds.Count, kinds.Select(m => m.Groups[2].Value).Distinct().Count());
+                var filter = System.Text.RegularExpressions.Regex.Matches(client.GetStringAsync("Scanning/Credentials/CurrentCredentials.aspx?page=0").Result, "data-cy=\"option-(\\d+)\"").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Equal(filter.Count, filter.Distinct().Count());
+                G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred", "type", kinds.Single(m => m.Groups[2].Value == "SSH").Groups[1].Value, "name", "G07 ssh", "login", "root", "password", "x", "sshSubType", "1");
+                Assert.Equal(4, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT Credtype FROM tsysCredentials WHERE Credname = 'G07 ssh'")));
+                Assert.Matches("<li id=\"" + msc + "\"[^>]*class=\"\\s*mscCredential", client.GetStringAsync(Select).Result);
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname IN ('G07 msc', 'G07 ssh')");
+        }
+
+        [Fact]
+        public void A_credential_added_from_the_mapping_dialog_answers_the_kind_and_icon_that_the_dialog_draws()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                // SelectCredential.aspx gives the new row the class of its kind ('AWS', 'Microsoft Cloud Service') and the icon in AddedRows[0][4]
+                Assert.Contains("\"AWS\",\"G07 aws\",\"AKIA\",\"cloud_aws16.png\"]", G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred&to=mapping&mtype=Aws", "type", "11", "name", "G07 aws", "login", "AKIA", "password", "s"));
+                Assert.Contains("\"Microsoft Cloud Service\",\"G07 msc365\"", G06ScanningTargetsTests.PostForm(client, Actions + "?action=addcred&to=mapping&mtype=Office365V2", "type", "18", "name", "G07 msc365", "appId", "app", "login", "tenant", "password", "s"));
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysCredentials WHERE Credname IN ('G07 aws', 'G07 msc365')");
+        }
+
+        [Fact]
+        public void A_global_credential_is_edited_from_its_form_that_posts_no_name()
+        {
+            object id = Sql.Scalar(site.Database, "SELECT CredID FROM tsysCredentials WHERE Credname = 'Global SSH'");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("\"Error\":false", G06ScanningTargetsTests.PostForm(client, Actions + "?action=editcred&global=1&id=" + id, "credtype", "4", "login", "root", "password", "x", "sshSubType", "1"));
+                Assert.Equal("root", Sql.Scalar(site.Database, "SELECT Username FROM tsysCredentials WHERE Credname = 'Global SSH'"));
+            }
+            Sql.Execute(site.Database, "UPDATE tsysCredentials SET Username = '', Password = NULL WHERE CredID = @p0", id);
+        }
+
+        [Fact]
+        public void Each_mapping_kind_is_listed_once_in_the_mappings_filter()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                var kinds = System.Text.RegularExpressions.Regex.Matches(client.GetStringAsync("Scanning/Credentials/CredentialsMappings.aspx?page=0").Result, "data-cy=\"option-(\\d+)\"").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Contains("17", kinds);
+                Assert.Equal(kinds.Count, kinds.Distinct().Count());
             }
         }
 
