@@ -62,3 +62,10 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50lastscancomp', 'SELEC
     TsysLastscan.Scantime FROM tsysWaitTime LEFT OUTER JOIN TsysLastscan ON TsysLastscan.CFGcode = tsysWaitTime.CFGCode AND TsysLastscan.AssetID = @comp
 ORDER BY tsysWaitTime.CFGname')
 GO
+-- the navigation bar's Assets menu: the assets that SCCM knows (tblSccmAsset, with their SCCM site) and those that the
+-- asset radar found (the service adds ScannedBy's AssetRadar bit, 8, and sets LastAssetRadarScan)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50SccmAssets', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysAssetTypes.AssetTypename AS Type,
+    tblAssets.Domain, tblAssets.IPAddress, tblSccmSite.Name AS SccmSite, tblSccmAsset.LastScanDate AS LastSccmScan FROM tblAssets
+INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype INNER JOIN tblSccmAsset ON tblSccmAsset.AssetId = tblAssets.AssetID
+LEFT OUTER JOIN tblSccmSite ON tblSccmSite.SccmSiteId = tblSccmAsset.SccmSiteId ORDER BY tblAssets.AssetName')
+GO

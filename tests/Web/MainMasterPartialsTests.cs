@@ -104,5 +104,35 @@ namespace Tests.Web
                 }
             }
         }
+
+        /// <summary>The rows of the report that the navigation bar's link to <paramref name="det"/> opens.</summary>
+        private string MenuReport(string det)
+        {
+            using (HttpClient client = LoggedIn())
+            {
+                Match link = Regex.Match(client.GetStringAsync("Default.aspx").Result, "href=\"/Report/report.aspx\\?(det=" + det + "[^\"]*)\"");
+                Assert.True(link.Success, det);
+                return client.GetStringAsync("ReportJson.aspx?" + WebUtility.HtmlDecode(link.Groups[1].Value)).Result;
+            }
+        }
+
+        private int Asset(string name)
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES (@p0, @p0, -1)", name);
+            return Convert.ToInt32(Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = @p0", name));
+        }
+
+        [Fact]
+        public void The_sccm_assets_menu_lists_the_assets_that_sccm_knows_with_their_site()
+        {
+            int known = Asset("SCCMLIST-IN");
+            Asset("SCCMLIST-OUT");
+            Sql.Execute(site.Database, "INSERT INTO tblSccmSite (SccmServerId, Name) VALUES (1, 'Navsite')");
+            Sql.Execute(site.Database, "INSERT INTO tblSccmAsset (AssetId, SccmSiteId) SELECT @p0, SccmSiteId FROM tblSccmSite WHERE Name = 'Navsite'", known);
+            string rows = MenuReport("web50SccmAssets");
+            Assert.Contains("SCCMLIST-IN", rows);
+            Assert.Contains("Navsite", rows);
+            Assert.DoesNotContain("SCCMLIST-OUT", rows);
+        }
     }
 }
