@@ -69,3 +69,7 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50SccmAssets', 'SELECT 
 INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype INNER JOIN tblSccmAsset ON tblSccmAsset.AssetId = tblAssets.AssetID
 LEFT OUTER JOIN tblSccmSite ON tblSccmSite.SccmSiteId = tblSccmAsset.SccmSiteId ORDER BY tblAssets.AssetName')
 GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50repallassetsdetectedbyassetradar', 'SELECT tblAssets.AssetID, tblAssets.AssetName,
+    tsysAssetTypes.AssetTypename AS Type, tblAssets.Domain, tblAssets.IPAddress, tblAssets.Mac, tblAssets.LastAssetRadarScan FROM tblAssets
+INNER JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE (tblAssets.ScannedBy & 8) = 8 ORDER BY tblAssets.AssetName')
+GO

@@ -134,5 +134,15 @@ namespace Tests.Web
             Assert.Contains("Navsite", rows);
             Assert.DoesNotContain("SCCMLIST-OUT", rows);
         }
+
+        [Fact]
+        public void The_asset_radar_menu_lists_the_assets_that_the_asset_radar_found()
+        {
+            Sql.Execute(site.Database, "UPDATE tblAssets SET ScannedBy = 12 WHERE AssetID = @p0", Asset("RADARLIST-IN"));   // by an IP scan and the radar
+            Sql.Execute(site.Database, "UPDATE tblAssets SET ScannedBy = 4 WHERE AssetID = @p0", Asset("RADARLIST-OUT"));
+            string rows = MenuReport("web50repallassetsdetectedbyassetradar");
+            Assert.Contains("RADARLIST-IN", rows);
+            Assert.DoesNotContain("RADARLIST-OUT", rows);
+        }
     }
 }
