@@ -51,6 +51,8 @@ namespace PrineMex.BL
         public void ScanOneComputer(ThreadInfo myThreadInfo)
         {
             ScanningAsset asset = myThreadInfo.ScanningAsset;
+            // taken before the scan: a scan that a stopping service aborts still leaves the queue
+            var scanProgress = DiContainer.GetInstance<PrineMex.Helper.IScanProgressManager>();
             try
             {
                 using (IDbConnection conn = DB.Instance.NewDbConnection())
@@ -112,7 +114,7 @@ namespace PrineMex.BL
             }
             finally
             {
-                DiContainer.GetInstance<PrineMex.Helper.IScanProgressManager>().DeleteScan(asset.AssetUnique);
+                scanProgress.DeleteScan(asset.AssetUnique);
             }
         }
 

@@ -65,7 +65,7 @@ namespace Tests.Service
                     Assert.True(WaitFor(output, "Jobs scheduled", 60), output.ToString());
                     Process.Start("kill", "-INT " + process.Id).WaitForExit();
                     Assert.True(process.WaitForExit(30000), output.ToString());
-                    Assert.Equal(0, process.ExitCode);
+                    Assert.True(process.ExitCode == 0, output.ToString());
                 }
                 finally
                 {
