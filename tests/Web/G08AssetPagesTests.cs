@@ -113,5 +113,28 @@ namespace Tests.Web
                 Assert.DoesNotContain("Greenshot", client.GetStringAsync("softlinux.aspx?AssetID=" + linux + "&filter=Flatpak").Result);
             }
         }
+
+        [Fact]
+        public void A_programs_name_version_and_publisher_link_the_reports_of_the_assets_that_have_it()
+        {
+            int pc = Asset("SREP-PC"), other = Asset("SREP-PC2"), linux = Asset("SREP-LNX");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('Inkscape', 'Inkscape Project')");
+            int soft = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(SoftID) FROM tblSoftwareUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (@p0, @p1, '1.3')", pc, soft);
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (@p0, @p1, '1.2')", other, soft);
+            Sql.Execute(site.Database, "INSERT INTO tblLinuxSoftware (AssetID, softID, Version) VALUES (@p0, @p1, '1.3')", linux, soft);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("det=Web50FindsoftwareFullVersion&amp;@soft=Inkscape&amp;@v=1.3", client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=software").Result);
+                string version = client.GetStringAsync("ReportJson.aspx?det=Web50FindsoftwareFullVersion&top=250&page=1&@soft=Inkscape&@v=1.3").Result;
+                Assert.Contains("SREP-PC<", version);
+                Assert.DoesNotContain("SREP-PC2", version);
+                Assert.Contains("SREP-PC2", client.GetStringAsync("ReportJson.aspx?det=Web50FindSoftwareByPublisher&top=250&page=1&@publisher=Inkscape%20Project").Result);
+                Assert.Contains("det=Web50FindLinuxSoftwareByPublisher&amp;@publisher=Inkscape+Project", client.GetStringAsync("softlinux.aspx?AssetID=" + linux).Result);
+                string linuxReport = client.GetStringAsync("ReportJson.aspx?det=Web50FindsoftwareFullLinux&top=250&page=1&@soft=Inkscape").Result;
+                Assert.Contains("SREP-LNX", linuxReport);
+                Assert.DoesNotContain("SREP-PC", linuxReport);
+            }
+        }
     }
 }
