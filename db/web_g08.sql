@@ -586,3 +586,8 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50FindsoftwareFullLinux
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('Web50FindLinuxSoftwareByPublisher', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblSoftwareUni.softwareName AS Software, tblLinuxSoftware.Version, tblSoftwareUni.SoftwarePublisher AS Publisher FROM tblLinuxSoftware INNER JOIN tblAssets ON tblAssets.AssetID = tblLinuxSoftware.AssetID INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblLinuxSoftware.softID WHERE tblSoftwareUni.SoftwarePublisher = @publisher ORDER BY tblSoftwareUni.softwareName, tblAssets.AssetName')
 GO
+-- the reports that a Windows feature's name and caption link on the features tab (softcomp.aspx?maindet=features)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50FeaturesRep', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblFeatureUni.featureName AS Feature, tblFeatureUni.featureCaption AS Caption FROM tblfeature INNER JOIN tblAssets ON tblAssets.AssetID = tblfeature.AssetID INNER JOIN tblFeatureUni ON tblFeatureUni.featuniid = tblfeature.featUniId WHERE tblFeatureUni.featureName = @feat ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50FeaturesRepCapt', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblFeatureUni.featureName AS Feature, tblFeatureUni.featureCaption AS Caption FROM tblfeature INNER JOIN tblAssets ON tblAssets.AssetID = tblfeature.AssetID INNER JOIN tblFeatureUni ON tblFeatureUni.featuniid = tblfeature.featUniId WHERE tblFeatureUni.featureCaption = @feat ORDER BY tblAssets.AssetName')
+GO

@@ -136,5 +136,29 @@ namespace Tests.Web
                 Assert.DoesNotContain("SREP-PC", linuxReport);
             }
         }
+
+        [Fact]
+        public void A_features_name_and_caption_link_the_reports_of_the_assets_that_have_it()
+        {
+            int pc = Asset("FREP-PC"), other = Asset("FREP-PC2");
+            Sql.Execute(site.Database, "INSERT INTO tblFeatureUni (featureName, featureCaption) VALUES ('TelnetClient', 'Telnet Client')");
+            int telnet = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(featuniid) FROM tblFeatureUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblFeatureUni (featureName, featureCaption) VALUES ('TFTP', 'TFTP Client')");
+            int tftp = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(featuniid) FROM tblFeatureUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblfeature (AssetID, featUniId) VALUES (@p0, @p1)", pc, telnet);
+            Sql.Execute(site.Database, "INSERT INTO tblfeature (AssetID, featUniId) VALUES (@p0, @p1)", other, tftp);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string tab = client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=features").Result;
+                Assert.Contains("det=web50FeaturesRep&amp;@feat=TelnetClient", tab);
+                Assert.Contains("det=web50FeaturesRepCapt&amp;@feat=Telnet+Client", tab);
+                foreach (string report in new[] { "web50FeaturesRep&@feat=TelnetClient", "web50FeaturesRepCapt&@feat=Telnet%20Client" })
+                {
+                    string rows = client.GetStringAsync("ReportJson.aspx?top=250&page=1&det=" + report).Result;
+                    Assert.Contains("FREP-PC<", rows);
+                    Assert.DoesNotContain("FREP-PC2", rows);
+                }
+            }
+        }
     }
 }
