@@ -591,3 +591,6 @@ INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50FeaturesRep', 'SELECT
 GO
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50FeaturesRepCapt', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblFeatureUni.featureName AS Feature, tblFeatureUni.featureCaption AS Caption FROM tblfeature INNER JOIN tblAssets ON tblAssets.AssetID = tblfeature.AssetID INNER JOIN tblFeatureUni ON tblFeatureUni.featuniid = tblfeature.featUniId WHERE tblFeatureUni.featureCaption = @feat ORDER BY tblAssets.AssetName')
 GO
+-- the report of the assets' data of an OID that an OID links (assetOIDs.aspx, the mappings of a custom OID scanning target)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50OIDAssets', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblOIDData.Label, tblOIDData.OidKey, tblOIDData.Data FROM tblOIDData INNER JOIN tblAssets ON tblAssets.AssetID = tblOIDData.AssetID WHERE tblOIDData.OidKey = @key ORDER BY tblAssets.AssetName')
+GO

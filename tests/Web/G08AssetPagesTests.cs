@@ -160,5 +160,26 @@ namespace Tests.Web
                 }
             }
         }
+
+        [Fact]
+        public void A_scanned_oid_links_the_report_of_the_assets_data_of_that_oid()
+        {
+            int sw = Asset("OREP-SW"), other = Asset("OREP-SW2");
+            Sql.Execute(site.Database, "INSERT INTO tblOIDData (AssetID, OidKey, Label, Data) VALUES (@p0, '1.3.6.1.2.1.1.6.0', 'Location', 'rack 9')", sw);
+            Sql.Execute(site.Database, "INSERT INTO tblOIDData (AssetID, OidKey, Label, Data) VALUES (@p0, '1.3.6.1.2.1.1.4.0', 'Contact', 'noc')", other);
+            Sql.Execute(site.Database, "INSERT INTO tsysOIDTargets (TargetTypeID, Target) VALUES (1, 'OREP-SW')");
+            object target = Sql.Scalar(site.Database, "SELECT MAX(TargetID) FROM tsysOIDTargets");
+            Sql.Execute(site.Database, "INSERT INTO tsysOIDTargetKeys (TargetID, OidKey, Label) VALUES (@p0, '1.3.6.1.2.1.1.6.0', 'Location')", target);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("det=web50OIDAssets&@label=Location&@key=1.3.6.1.2.1.1.6.0",
+                    client.GetStringAsync("Scanning/CustomOidScanning/CustomOidScanningActions.aspx?action=showmappings&tid=" + target).Result);
+                string report = client.GetStringAsync("ReportJson.aspx?det=web50OIDAssets&top=250&page=1&@label=Location&@key=1.3.6.1.2.1.1.6.0").Result;
+                Assert.Contains("rack 9", report);
+                Assert.DoesNotContain("OREP-SW2", report);
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysOIDTargetKeys WHERE TargetID = @p0", target);
+            Sql.Execute(site.Database, "DELETE FROM tsysOIDTargets WHERE TargetID = @p0", target);
+        }
     }
 }
