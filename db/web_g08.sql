@@ -594,3 +594,10 @@ GO
 -- the report of the assets' data of an OID that an OID links (assetOIDs.aspx, the mappings of a custom OID scanning target)
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50OIDAssets', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblOIDData.Label, tblOIDData.OidKey, tblOIDData.Data FROM tblOIDData INNER JOIN tblAssets ON tblAssets.AssetID = tblOIDData.AssetID WHERE tblOIDData.OidKey = @key ORDER BY tblAssets.AssetName')
 GO
+-- the reports of the ESXi hosts in a datacenter or cluster and of the datastores in a datastore cluster that the VMware section links (Asset/Summary/VmwareSummaryData.aspx)
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50datacenteresxis', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblVmwareInfo.Version, tblVmwareInfo.ConnectionState, tblAssets.Lastseen FROM tblVmwareInfo INNER JOIN tblAssets ON tblAssets.AssetID = tblVmwareInfo.AssetID WHERE tblVmwareInfo.DatacenterId = CAST(@datacenterid AS int) ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50clusteresxis', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tblVmwareInfo.Version, tblVmwareInfo.ConnectionState, tblAssets.Lastseen FROM tblVmwareInfo INNER JOIN tblAssets ON tblAssets.AssetID = tblVmwareInfo.AssetID WHERE tblVmwareInfo.EsxiClusterId = CAST(@clusterid AS int) ORDER BY tblAssets.AssetName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50datastoreclusterdatastores', 'SELECT tblVmwareDatastores.Name AS Datastore, tblVmwareDatastores.Type, tblVmwareDatastores.TotalSpace, tblVmwareDatastores.FreeSpace, tblAssets.AssetID, tblAssets.AssetName FROM tblVmwareDatastores LEFT OUTER JOIN tblVmwareInfo ON tblVmwareInfo.VmwareID = tblVmwareDatastores.HostID LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblVmwareInfo.AssetID WHERE tblVmwareDatastores.DatastoreClusterID = CAST(@datastoreclusterid AS int) ORDER BY tblVmwareDatastores.Name, tblAssets.AssetName')
+GO

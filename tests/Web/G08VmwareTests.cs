@@ -56,5 +56,38 @@ namespace Tests.Web
                 Assert.Contains("03/02/2025 04:05:06", guestSection);
             }
         }
+
+        [Fact]
+        public void A_datacenter_cluster_and_datastore_cluster_link_the_reports_of_their_hosts_and_datastores()
+        {
+            int vcenterAsset = Insert("AssetID", "tblAssets", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('VC-REP', 'VC-REP', 69)");
+            int inCluster = Insert("AssetID", "tblAssets", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('ESX-REP1', 'ESX-REP1', 18)");
+            int elsewhere = Insert("AssetID", "tblAssets", "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('ESX-REP2', 'ESX-REP2', 18)");
+            int vcenter = Insert("VcenterID", "tblVmwareVcenters", "INSERT INTO tblVmwareVcenters (AssetID) VALUES (@p0)", vcenterAsset);
+            Sql.Execute(site.Database, "INSERT INTO tblVmwareProductInfo (VcenterID, FullName, Version) VALUES (@p0, 'vCenter REP', '8.0.3')", vcenter);
+            int datacenter = Insert("DatacenterID", "tblVmwareDatacenters", "INSERT INTO tblVmwareDatacenters (VcenterID, Name) VALUES (@p0, 'DC-REP')", vcenter);
+            int otherDatacenter = Insert("DatacenterID", "tblVmwareDatacenters", "INSERT INTO tblVmwareDatacenters (VcenterID, Name) VALUES (@p0, 'DC-REP2')", vcenter);
+            int cluster = Insert("EsxiClusterID", "tblVmwareEsxiClusters", "INSERT INTO tblVmwareEsxiClusters (DatacenterID, Name) VALUES (@p0, 'CL-REP')", datacenter);
+            int storeCluster = Insert("DatastoreClusterID", "tblVmwareDatastoreClusters", "INSERT INTO tblVmwareDatastoreClusters (DatacenterID, Name) VALUES (@p0, 'DSC-REP')", datacenter);
+            int host = Insert("VmwareID", "tblVmwareInfo", "INSERT INTO tblVmwareInfo (AssetID, DatacenterId, EsxiClusterId, ConnectionState) VALUES (@p0, @p1, @p2, 'connected')", inCluster, datacenter, cluster);
+            int otherHost = Insert("VmwareID", "tblVmwareInfo", "INSERT INTO tblVmwareInfo (AssetID, DatacenterId, ConnectionState) VALUES (@p0, @p1, 'connected')", elsewhere, otherDatacenter);
+            Sql.Execute(site.Database, "INSERT INTO tblVmwareDatastores (HostID, DatacenterID, DatastoreClusterID, Name) VALUES (@p0, @p1, @p2, 'ds-rep-in')", host, datacenter, storeCluster);
+            Sql.Execute(site.Database, "INSERT INTO tblVmwareDatastores (HostID, DatacenterID, Name) VALUES (@p0, @p1, 'ds-rep-out')", otherHost, otherDatacenter);
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string section = client.GetStringAsync("Asset/Summary/VmwareSummaryData.aspx?AssetID=" + vcenterAsset + "&type=69").Result;
+                Assert.Contains("det=web50datacenteresxis&amp;@datacenterid=" + datacenter + "&amp;", section);
+                Assert.Contains("det=web50clusteresxis&amp;@clusterid=" + cluster + "&amp;", section);
+                Assert.Contains("det=web50datastoreclusterdatastores&amp;@datastoreclusterid=" + storeCluster + "&amp;", section);
+                foreach (string report in new[] { "web50datacenteresxis&@datacenterid=" + datacenter, "web50clusteresxis&@clusterid=" + cluster, "web50datastoreclusterdatastores&@datastoreclusterid=" + storeCluster })
+                {
+                    string rows = client.GetStringAsync("ReportJson.aspx?top=250&page=1&det=" + report).Result;
+                    Assert.Contains("ESX-REP1", rows);
+                    Assert.DoesNotContain("ESX-REP2", rows);
+                }
+                Assert.DoesNotContain("ds-rep-out", client.GetStringAsync("ReportJson.aspx?top=250&page=1&det=web50datastoreclusterdatastores&@datastoreclusterid=" + storeCluster).Result);
+            }
+        }
     }
 }
