@@ -95,12 +95,12 @@ namespace Tests.Service
                 var queue = provider.GetRequiredService<ScanProgressJob>();
                 provider.GetRequiredService<IScanProgressManager>().AddComputerToQueue(new ScanningAsset { AssetUnique = "WORKGROUP\\PC4\\1", AssetName = "PC4", Domain = "WORKGROUP" }, false);
                 queue.Execute(new JobExecutionResultEventArgs());
-                Assert.NotNull(Row("SELECT ScanID FROM tsysCurrentScans"));
+                Assert.NotNull(Row("SELECT ScanID FROM tsysCurrentScans WHERE target LIKE '%PC4%'"));
 
                 Dispatch(provider, null);
                 queue.Execute(new JobExecutionResultEventArgs());
 
-                Assert.Null(Row("SELECT ScanID FROM tsysCurrentScans"));
+                Assert.Null(Row("SELECT ScanID FROM tsysCurrentScans WHERE target LIKE '%PC4%'"));
             }
         }
 
