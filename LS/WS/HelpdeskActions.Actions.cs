@@ -204,6 +204,7 @@ namespace LS.WS
                     foreach (int ticket in Editable(tickets, ret))
                     {
                         Change(ticket, "tickettypeid", type);
+                        HelpdeskActions2.AddHistory(ticket, HistoryType.TypeChanged, chosenType.Name, chosenType.Icon);
                         if (adjust) SetTeam(ticket, Convert.ToInt32(typeTeam));
                     }
                     object[] typeTeamRow = adjust ? TeamRow(Convert.ToInt32(typeTeam)) : new object[] { "", "" };
@@ -221,7 +222,10 @@ namespace LS.WS
                         break;
                     }
                     foreach (int ticket in Editable(tickets, ret))
+                    {
                         Change(ticket, "priority", priority);
+                        HelpdeskActions2.AddHistory(ticket, HistoryType.PriorityChanged, chosenPriority.Name, chosenPriority.Color);
+                    }
                     ret.AddedRows.Add(new object[] { chosenPriority.Name, chosenPriority.Color });
                     ret.Emsg = "1";
                     break;
@@ -342,6 +346,7 @@ namespace LS.WS
                     if (action == "delasset") DB.ExecuteNonQuery("DELETE FROM htblticketasset WHERE ticketid = @id AND assetid = @assetId", Id(assetTicket), asset);
                     else if (added) ret.Emsg = "alreadyadded";
                     else DB.ExecuteNonQuery("INSERT INTO htblticketasset (ticketid, assetid) VALUES (@id, @assetId)", Id(assetTicket), asset);
+                    if (action == "delasset" ? added : !added) AssetHistory(assetTicket, int.Parse(request["id"]), action == "delasset");
                     break;
                 case "addasset":
                 case "addassetnewticket":
@@ -429,11 +434,16 @@ namespace LS.WS
                 DB.ExecuteNonQuery("INSERT INTO htblticketuserrelation (ticketid, userid) VALUES (@id, @userId)", Id(ticket), DB.NewDBParameter("@userId", int.Parse(cc)));
             foreach (string sub in form["subscribers"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 Subscribe(ticket, int.Parse(sub.Split('|')[0]), int.Parse(sub.Split('|').Length > 1 ? sub.Split('|')[1] : "1"));
-            foreach (string asset in form["assetsconcerning"].Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Distinct())
-                DB.ExecuteNonQuery("INSERT INTO htblticketasset (ticketid, assetid) VALUES (@id, @assetId)", Id(ticket), DB.NewDBParameter("@assetId", int.Parse(asset)));
-            SaveCustomFields(ticket, form["customfields"], form);
             // the description as it was sent: the ticket's first note (notetype 3), which holds its attachments
-            SaveAttachments(HelpdeskActions2.AddNote(ticket, user.UserId, form["tdescription"], 3), request);
+            int note = HelpdeskActions2.AddNote(ticket, user.UserId, form["tdescription"], 3);
+            HelpdeskActions2.AddHistory(ticket, agent > 0 ? HistoryType.TicketCreatedAndAgentAssigned : HistoryType.TicketCreated, agent > 0 ? AgentName(agent) : "", "", note.ToString());
+            foreach (string asset in form["assetsconcerning"].Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Distinct())
+            {
+                DB.ExecuteNonQuery("INSERT INTO htblticketasset (ticketid, assetid) VALUES (@id, @assetId)", Id(ticket), DB.NewDBParameter("@assetId", int.Parse(asset)));
+                AssetHistory(ticket, int.Parse(asset), false);
+            }
+            SaveCustomFields(ticket, form["customfields"], form);
+            SaveAttachments(note, request);
             ret.Emsg = ticket.ToString();
         }
 
@@ -594,7 +604,10 @@ namespace LS.WS
             foreach (int ticket in Editable(PostedTickets(request), ret))
                 foreach (int asset in assets)
                     if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblticketasset WHERE ticketid = @id AND assetid = @assetId", Id(ticket), DB.NewDBParameter("@assetId", asset))) == 0)
+                    {
                         DB.ExecuteNonQuery("INSERT INTO htblticketasset (ticketid, assetid) VALUES (@id, @assetId)", Id(ticket), DB.NewDBParameter("@assetId", asset));
+                        AssetHistory(ticket, asset, false);
+                    }
         }
 
         /// <summary>A note's new text (its earlier text kept in its history); answers the text.</summary>
@@ -709,6 +722,8 @@ namespace LS.WS
             DB.ExecuteNonQuery("DELETE FROM htblticketteam WHERE ticketid = @id", Id(ticket));
             if (team > 0) DB.ExecuteNonQuery("INSERT INTO htblticketteam (ticketid, teamid) VALUES (@id, @team)", Id(ticket), DB.NewDBParameter("@team", team));
             Change(ticket, "lastchanged", DateTime.Now);
+            object[] row = TeamRow(team);
+            HelpdeskActions2.AddHistory(ticket, HistoryType.TeamChanged, Convert.ToString(row[0]), Convert.ToString(row[1]));
         }
 
         /// <summary>A team's name and colour, as the ticket page shows them.</summary>
@@ -720,7 +735,17 @@ namespace LS.WS
 
         private static void Assign(int ticket, int agent)
         {
+            int old = TicketController.GetTicket(ticket).AgentID;
             Change(ticket, "agentid", agent > 0 ? (object)agent : DBNull.Value);
+            if (agent != old) HelpdeskActions2.AddHistory(ticket, agent > 0 ? HistoryType.AgentAssigned : HistoryType.Unassigned, AgentName(agent > 0 ? agent : old));
+        }
+
+        /// <summary>Writes an asset added to or removed from a ticket into its history: the asset's name and its type's icon.</summary>
+        private static void AssetHistory(int ticket, int asset, bool removed)
+        {
+            foreach (DataRow row in DB.ExecuteDataset(@"SELECT tblAssets.AssetName, tsysAssetTypes.AssetTypeIcon16 FROM tblAssets
+                LEFT JOIN tsysAssetTypes ON tsysAssetTypes.AssetType = tblAssets.Assettype WHERE tblAssets.AssetID = @assetId", DB.NewDBParameter("@assetId", asset)).Rows)
+                HelpdeskActions2.AddHistory(ticket, removed ? HistoryType.AssetRemoved : HistoryType.AssetAdded, row["AssetName"].ToString(), row["AssetTypeIcon16"].ToString());
         }
 
         /// <summary>Sets a column of a ticket.</summary>

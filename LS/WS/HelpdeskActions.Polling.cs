@@ -168,8 +168,14 @@ namespace LS.WS
                 .Select(s => s.ItemArray.Select(Convert.ToString).ToArray()).ToList();
             poll["OutsideNotes"] = new List<string>();
             poll["ClientData"] = new List<string>();
-            poll["HistoryCount"] = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblhistory WHERE ticketid = @id", Id(ticket)));
+            poll["HistoryCount"] = HistoryCount(ticket, agent);
             return poll;
+        }
+
+        /// <summary>The rows of a ticket's history that its History tab lists: an agent's all, a user's those not internal.</summary>
+        internal static int HistoryCount(int ticket, bool agent)
+        {
+            return Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblhistory WHERE ticketid = @id AND (internal = 0 OR @agent = 1)", Id(ticket), DB.NewDBParameter("@agent", agent ? 1 : 0)));
         }
     }
 }

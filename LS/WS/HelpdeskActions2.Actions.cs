@@ -163,7 +163,7 @@ namespace LS.WS
         /// Gives a ticket another state, where the user may change it (with <paramref name="onlyOwn"/> not a ticket
         /// assigned to another agent), and notes the change on the ticket.
         /// </summary>
-        private static void ChangeState(int ticketId, int state, bool onlyOwn)
+        private static void ChangeState(int ticketId, int state, bool onlyOwn, int note = 0, bool isInternal = false)
         {
             User user = User.Current();
             Models.Helpdesk.Ticket ticket = TicketController.GetTicket(ticketId);
@@ -174,7 +174,11 @@ namespace LS.WS
             if (!allowed) throw new HttpException(403, Tr.Do("You are not allowed to change this ticket"));
             DB.ExecuteNonQuery("UPDATE htblticket SET ticketstateid = @state, lastchanged = @now WHERE ticketid = @id",
                 DB.NewDBParameter("@state", state), DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@id", ticketId));
-            AddNote(ticketId, user.UserId, Tr.Do("State changed to") + " " + Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, state.ToString()), 3);
+            string name = Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, state.ToString());
+            AddNote(ticketId, user.UserId, Tr.Do("State changed to") + " " + name, 3);
+            // a note sent with the change (notestatechange) is in the same row of the history
+            AddHistory(ticketId, note == 0 ? HistoryType.StatusChanged : isInternal ? HistoryType.InternalNoteAddedAndStateChanged : HistoryType.NoteAddedAndStateChanged,
+                name, HelpdeskActions.GetStateStyle(state.ToString()), note == 0 ? "" : note.ToString(), isInternal);
         }
 
         /// <summary>
@@ -198,6 +202,9 @@ namespace LS.WS
             }
             int type = user.IsAgent() && request.Form["notetype"] == "2" ? 2 : 1;
             int noteId = AddNote(ticketId, user.UserId, text, type);
+            int state;
+            bool changeState = int.TryParse(request.Form["notestatechange"], out state) && state > 0 && state != TicketController.GetTicket(ticketId).StateID;
+            if (!changeState) AddHistory(ticketId, type == 2 ? HistoryType.AddedInternalNote : HistoryType.AddedPublicNote, "", noteId.ToString(), "", type == 2);
             for (int i = 0; i < request.Files.Count; i++)
             {
                 HttpPostedFile file = request.Files[i];
@@ -209,10 +216,9 @@ namespace LS.WS
                 DB.ExecuteNonQuery("INSERT INTO htblattachements (noteid, fileid, filename) SELECT @noteid, fileid, @filename FROM htblfiles WHERE uid = @uid",
                     DB.NewDBParameter("@noteid", noteId), DB.NewDBParameter("@filename", System.IO.Path.GetFileName(file.FileName)), DB.NewDBParameter("@uid", uid));
             }
-            int state;
-            if (int.TryParse(request.Form["notestatechange"], out state) && state > 0 && state != TicketController.GetTicket(ticketId).StateID)
+            if (changeState)
             {
-                ChangeState(ticketId, state, false);
+                ChangeState(ticketId, state, false, noteId, type == 2);
                 ret.AddedRows.Add(new object[] { Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Color, state.ToString()),
                     HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, state.ToString())) });
             }
@@ -257,6 +263,18 @@ namespace LS.WS
                 DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@userId", userId), DB.NewDBParameter("@note", text), DB.NewDBParameter("@now", now), DB.NewDBParameter("@type", type));
             DB.ExecuteNonQuery("UPDATE htblticket SET lastchanged = @now WHERE ticketid = @ticketId", DB.NewDBParameter("@now", now), DB.NewDBParameter("@ticketId", ticketId));
             return Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(noteid) FROM htblnotes WHERE ticketid = @ticketId", DB.NewDBParameter("@ticketId", ticketId)));
+        }
+
+        /// <summary>
+        /// Writes what the current user did to a ticket into its history (htblhistory), as gettickethistory answers it: the name of what it
+        /// became, its colour, icon or note, the action's text, and whether only agents see it.
+        /// </summary>
+        internal static void AddHistory(int ticketId, HistoryType type, string actionName, string value = "", string action = "", bool isInternal = false)
+        {
+            DB.ExecuteNonQuery(@"INSERT INTO htblhistory (ticketid, [date], historytypeid, userid, actionname, value, action, internal)
+                VALUES (@ticketId, @now, @type, @userId, @actionName, @value, @action, @internal)", DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@now", DateTime.Now),
+                DB.NewDBParameter("@type", (int)type), DB.NewDBParameter("@userId", User.Current().UserId), DB.NewDBParameter("@actionName", actionName ?? ""),
+                DB.NewDBParameter("@value", value ?? ""), DB.NewDBParameter("@action", action), DB.NewDBParameter("@internal", isInternal));
         }
 
         private static void Deny(JsReturnObject ret)

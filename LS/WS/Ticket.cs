@@ -64,7 +64,7 @@ namespace LS.WS
             files = Files(ticketId);
             lastnoteid = notes.Rows.Count == 0 ? 0 : notes.Rows.Cast<DataRow>().Max(row => Convert.ToInt32(row["noteid"]));
             lastfile = files.Rows.Count == 0 ? 0 : files.Rows.Cast<DataRow>().Max(row => Convert.ToInt32(row["fileid"]));
-            historycnt = notes.Rows.Cast<DataRow>().Count(row => Convert.ToInt32(row["notetype"]) == 3);
+            historycnt = HelpdeskActions.HistoryCount(ticketId, user.IsAgent());
             ticketsFromUser = DB.ExecuteDataset(@"SELECT ticketid, subject, ticketstateid, [date] FROM htblticket WHERE fromuserid = @userId AND ticketid <> @ticketId
                 AND deleted = 0 ORDER BY [date] DESC", DB.NewDBParameter("@userId", fromUser), DB.NewDBParameter("@ticketId", ticketId));
             spam = Convert.ToBoolean(ticket["spam"]);

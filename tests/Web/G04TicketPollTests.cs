@@ -49,6 +49,22 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_state_changed_and_a_note_added_on_the_ticket_are_listed_in_its_history_and_counted_on_its_tab()
+        {
+            int ticket = NewTicket("Mouse sticks");
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=changestates&state=1", "change", "{\"" + ticket + "\":\"\"}");
+                G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=sendmessage&tid=" + ticket, "txtmail", "Cleaned it", "notetype", "2");
+                int note = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(noteid) FROM htblnotes WHERE ticketid = @p0 AND notetype = 2", ticket));
+                string history = client.GetStringAsync(Actions + "gettickethistory&tid=" + ticket).Result;
+                Assert.Matches("\\[12,\"[^\"]+\",\"[^\"]+\",\"\",\"" + note + "\",\"\",1,\"\",0,\"\",\"\",1,\"1\"\\],\\[1,", history);   // the internal note, then the state
+                Assert.Contains("\"Closed\",\"background-color: #5C5C5C; color: #FFFFFF;\",\"\",1,", history);
+                Assert.Contains("\"HistoryCount\":2", client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result);
+            }
+        }
+
+        [Fact]
         public void The_history_lists_what_happened_to_the_ticket_and_the_minutes_worked_on_it()
         {
             int ticket = NewTicket("Screen flickers");
