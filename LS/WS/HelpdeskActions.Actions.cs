@@ -224,7 +224,7 @@ namespace LS.WS
                     foreach (int ticket in Editable(tickets, ret))
                     {
                         Change(ticket, "priority", priority);
-                        HelpdeskActions2.AddHistory(ticket, HistoryType.PriorityChanged, chosenPriority.Name, chosenPriority.Color);
+                        HelpdeskActions2.AddHistory(ticket, HistoryType.PriorityChanged, chosenPriority.Name, "background-color: " + chosenPriority.Color + ";");
                     }
                     ret.AddedRows.Add(new object[] { chosenPriority.Name, chosenPriority.Color });
                     ret.Emsg = "1";
