@@ -13,9 +13,13 @@ namespace LS.Enums
         AddedInternalNote = 12,
         TicketCreated = 13,
         AssetRemoved = 14,
+        DeclaredAsSpam = 20,
+        NotSpam = 21,
         NoteAddedAndStateChanged = 30,
         TicketCreatedAndAgentAssigned = 31,
         Unassigned = 35,
+        SetPersonal = 42,
+        UnsetPersonal = 43,
         InternalNoteAddedAndStateChanged = 49
     }
 }

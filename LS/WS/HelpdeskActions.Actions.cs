@@ -256,11 +256,17 @@ namespace LS.WS
                 case "spamtickets":
                 case "despamify":
                     foreach (int ticket in Editable(tickets, ret))
+                    {
                         DB.ExecuteNonQuery("UPDATE htblticket SET spam = @spam WHERE ticketid = @id", DB.NewDBParameter("@spam", action == "spamtickets"), Id(ticket));
+                        HelpdeskActions2.AddHistory(ticket, action == "spamtickets" ? HistoryType.DeclaredAsSpam : HistoryType.NotSpam, "");
+                    }
                     break;
                 case "setpersonal":
                     foreach (int ticket in Editable(tickets, ret))
+                    {
                         DB.ExecuteNonQuery("UPDATE htblticket SET ispersonal = @personal WHERE ticketid = @id", DB.NewDBParameter("@personal", request["type"] == "1"), Id(ticket));
+                        HelpdeskActions2.AddHistory(ticket, request["type"] == "1" ? HistoryType.SetPersonal : HistoryType.UnsetPersonal, "");
+                    }
                     break;
                 case "flag":
                 case "unflag":

@@ -84,7 +84,11 @@ namespace LS.WS
                 case "declarespam":
                     int spam = int.Parse(request["tid"]);
                     if (!TicketController.HasEditRights(spam)) Deny(ret);
-                    else DB.ExecuteNonQuery("UPDATE htblticket SET spam = 1, lastchanged = @now WHERE ticketid = @id", DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@id", spam));
+                    else
+                    {
+                        DB.ExecuteNonQuery("UPDATE htblticket SET spam = 1, lastchanged = @now WHERE ticketid = @id", DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@id", spam));
+                        AddHistory(spam, HistoryType.DeclaredAsSpam, "");
+                    }
                     break;
                 case "sendmessage":
                     SendMessage(request, user, ret);
