@@ -9,6 +9,7 @@ namespace LS.Enums
         TeamChanged = 4,
         AgentAssigned = 5,
         AssetAdded = 7,
+        Flagged = 10,
         AddedPublicNote = 11,
         AddedInternalNote = 12,
         TicketCreated = 13,

@@ -141,8 +141,12 @@ namespace LS.WS
                         break;
                     }
                     foreach (int ticket in Editable(tickets, ret))
+                    {
                         DB.ExecuteNonQuery("UPDATE htblticket SET followup = @followup, followupdate = @date WHERE ticketid = @id", DB.NewDBParameter("@followup", days != -3),
                             DB.NewDBParameter("@date", days >= 0 ? (object)DateTime.Today.AddDays(days) : DBNull.Value), Id(ticket));
+                        // the flag in the colours of the poll's (pollticket Flag), its days as the kind
+                        HelpdeskActions2.AddHistory(ticket, HistoryType.Flagged, "", days < 0 ? "blue" : days == 0 ? "red" : days <= 7 ? "orange" : "yellow", days != -3 ? "1" : "0", false, days);
+                    }
                     break;
                 case "schedulestate":
                     DB.ExecuteNonQuery("UPDATE htblschedule SET status = @state WHERE scheduleid = @id", DB.NewDBParameter("@state", int.Parse(request["state"] ?? "0")), Id(request["schedid"]));

@@ -271,12 +271,12 @@ namespace LS.WS
 
         /// <summary>
         /// Writes what the current user did to a ticket into its history (htblhistory), as gettickethistory answers it: the name of what it
-        /// became, its colour, icon or note, the action's text, and whether only agents see it.
+        /// became, its colour, icon or note, the action's text, whether only agents see it and its kind (a follow up's days).
         /// </summary>
-        internal static void AddHistory(int ticketId, HistoryType type, string actionName, string value = "", string action = "", bool isInternal = false)
+        internal static void AddHistory(int ticketId, HistoryType type, string actionName, string value = "", string action = "", bool isInternal = false, int kind = 0)
         {
-            DB.ExecuteNonQuery(@"INSERT INTO htblhistory (ticketid, [date], historytypeid, userid, actionname, value, action, internal)
-                VALUES (@ticketId, @now, @type, @userId, @actionName, @value, @action, @internal)", DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@now", DateTime.Now),
+            DB.ExecuteNonQuery(@"INSERT INTO htblhistory (ticketid, [date], historytypeid, userid, actionname, value, action, internal, kind)
+                VALUES (@ticketId, @now, @type, @userId, @actionName, @value, @action, @internal, @kind)", DB.NewDBParameter("@kind", kind), DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@now", DateTime.Now),
                 DB.NewDBParameter("@type", (int)type), DB.NewDBParameter("@userId", User.Current().UserId), DB.NewDBParameter("@actionName", actionName ?? ""),
                 DB.NewDBParameter("@value", value ?? ""), DB.NewDBParameter("@action", action), DB.NewDBParameter("@internal", isInternal));
         }
