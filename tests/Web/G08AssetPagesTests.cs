@@ -113,5 +113,73 @@ namespace Tests.Web
                 Assert.DoesNotContain("Greenshot", client.GetStringAsync("softlinux.aspx?AssetID=" + linux + "&filter=Flatpak").Result);
             }
         }
+
+        [Fact]
+        public void A_programs_name_version_and_publisher_link_the_reports_of_the_assets_that_have_it()
+        {
+            int pc = Asset("SREP-PC"), other = Asset("SREP-PC2"), linux = Asset("SREP-LNX");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('Inkscape', 'Inkscape Project')");
+            int soft = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(SoftID) FROM tblSoftwareUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (@p0, @p1, '1.3')", pc, soft);
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, softwareVersion) VALUES (@p0, @p1, '1.2')", other, soft);
+            Sql.Execute(site.Database, "INSERT INTO tblLinuxSoftware (AssetID, softID, Version) VALUES (@p0, @p1, '1.3')", linux, soft);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("det=Web50FindsoftwareFullVersion&amp;@soft=Inkscape&amp;@v=1.3", client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=software").Result);
+                string version = client.GetStringAsync("ReportJson.aspx?det=Web50FindsoftwareFullVersion&top=250&page=1&@soft=Inkscape&@v=1.3").Result;
+                Assert.Contains("SREP-PC<", version);
+                Assert.DoesNotContain("SREP-PC2", version);
+                Assert.Contains("SREP-PC2", client.GetStringAsync("ReportJson.aspx?det=Web50FindSoftwareByPublisher&top=250&page=1&@publisher=Inkscape%20Project").Result);
+                Assert.Contains("det=Web50FindLinuxSoftwareByPublisher&amp;@publisher=Inkscape+Project", client.GetStringAsync("softlinux.aspx?AssetID=" + linux).Result);
+                string linuxReport = client.GetStringAsync("ReportJson.aspx?det=Web50FindsoftwareFullLinux&top=250&page=1&@soft=Inkscape").Result;
+                Assert.Contains("SREP-LNX", linuxReport);
+                Assert.DoesNotContain("SREP-PC", linuxReport);
+            }
+        }
+
+        [Fact]
+        public void A_features_name_and_caption_link_the_reports_of_the_assets_that_have_it()
+        {
+            int pc = Asset("FREP-PC"), other = Asset("FREP-PC2");
+            Sql.Execute(site.Database, "INSERT INTO tblFeatureUni (featureName, featureCaption) VALUES ('TelnetClient', 'Telnet Client')");
+            int telnet = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(featuniid) FROM tblFeatureUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblFeatureUni (featureName, featureCaption) VALUES ('TFTP', 'TFTP Client')");
+            int tftp = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(featuniid) FROM tblFeatureUni"));
+            Sql.Execute(site.Database, "INSERT INTO tblfeature (AssetID, featUniId) VALUES (@p0, @p1)", pc, telnet);
+            Sql.Execute(site.Database, "INSERT INTO tblfeature (AssetID, featUniId) VALUES (@p0, @p1)", other, tftp);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string tab = client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=features").Result;
+                Assert.Contains("det=web50FeaturesRep&amp;@feat=TelnetClient", tab);
+                Assert.Contains("det=web50FeaturesRepCapt&amp;@feat=Telnet+Client", tab);
+                foreach (string report in new[] { "web50FeaturesRep&@feat=TelnetClient", "web50FeaturesRepCapt&@feat=Telnet%20Client" })
+                {
+                    string rows = client.GetStringAsync("ReportJson.aspx?top=250&page=1&det=" + report).Result;
+                    Assert.Contains("FREP-PC<", rows);
+                    Assert.DoesNotContain("FREP-PC2", rows);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_scanned_oid_links_the_report_of_the_assets_data_of_that_oid()
+        {
+            int sw = Asset("OREP-SW"), other = Asset("OREP-SW2");
+            Sql.Execute(site.Database, "INSERT INTO tblOIDData (AssetID, OidKey, Label, Data) VALUES (@p0, '1.3.6.1.2.1.1.6.0', 'Location', 'rack 9')", sw);
+            Sql.Execute(site.Database, "INSERT INTO tblOIDData (AssetID, OidKey, Label, Data) VALUES (@p0, '1.3.6.1.2.1.1.4.0', 'Contact', 'noc')", other);
+            Sql.Execute(site.Database, "INSERT INTO tsysOIDTargets (TargetTypeID, Target) VALUES (1, 'OREP-SW')");
+            object target = Sql.Scalar(site.Database, "SELECT MAX(TargetID) FROM tsysOIDTargets");
+            Sql.Execute(site.Database, "INSERT INTO tsysOIDTargetKeys (TargetID, OidKey, Label) VALUES (@p0, '1.3.6.1.2.1.1.6.0', 'Location')", target);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("det=web50OIDAssets&@label=Location&@key=1.3.6.1.2.1.1.6.0",
+                    client.GetStringAsync("Scanning/CustomOidScanning/CustomOidScanningActions.aspx?action=showmappings&tid=" + target).Result);
+                string report = client.GetStringAsync("ReportJson.aspx?det=web50OIDAssets&top=250&page=1&@label=Location&@key=1.3.6.1.2.1.1.6.0").Result;
+                Assert.Contains("rack 9", report);
+                Assert.DoesNotContain("OREP-SW2", report);
+            }
+            Sql.Execute(site.Database, "DELETE FROM tsysOIDTargetKeys WHERE TargetID = @p0", target);
+            Sql.Execute(site.Database, "DELETE FROM tsysOIDTargets WHERE TargetID = @p0", target);
+        }
     }
 }
