@@ -302,9 +302,11 @@ namespace LS.WS
                     break;
                 case "removesubscriptions":
                     foreach (int ticket in tickets)
-                        DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE ticketid = @id AND agentid = @agentId", Id(ticket), DB.NewDBParameter("@agentId", user.AgentId));
+                        Unsubscribe(ticket, user.AgentId);
                     break;
                 case "altersubscription":
+                    foreach (DataRow row in DB.ExecuteDataset("SELECT ticketid, agentid FROM htblticketsubscribers WHERE subscriberid = @id", Id(request["id"])).Rows)
+                        HelpdeskActions2.AddHistory(Convert.ToInt32(row[0]), HistoryType.Subscribertypealtered, AgentName(Convert.ToInt32(row[1])), "", "", false, int.Parse(request["type"]));
                     DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET type = @type WHERE subscriberid = @id", DB.NewDBParameter("@type", int.Parse(request["type"])), Id(request["id"]));
                     break;
                 case "clientslist":
@@ -327,12 +329,13 @@ namespace LS.WS
                     int ccTicket = int.Parse(request["tid"] ?? request.Form["ticketid"] ?? "0");
                     if (Editable(new List<int> { ccTicket }, ret).Count == 0) break;
                     foreach (string cc in (request["uid"] ?? request.Form["clients"] ?? "").Split(new[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries))
-                        DB.ExecuteNonQuery("DELETE FROM htblticketuserrelation WHERE ticketid = @id AND userid = @userId", Id(ccTicket), DB.NewDBParameter("@userId", int.Parse(cc)));
+                        if (DB.ExecuteNonQuery("DELETE FROM htblticketuserrelation WHERE ticketid = @id AND userid = @userId", Id(ccTicket), DB.NewDBParameter("@userId", int.Parse(cc))) > 0)
+                            HelpdeskActions2.AddHistory(ccTicket, HistoryType.CCClientRemoved, "", UserName(int.Parse(cc)));
                     break;
                 case "changeuser":
                     int changeTicket = int.Parse(request["tid"]);
                     if (Editable(new List<int> { changeTicket }, ret).Count == 0) break;
-                    Change(changeTicket, "fromuserid", int.Parse(request["uid"]));
+                    ChangeUser(changeTicket, int.Parse(request["uid"]));
                     break;
                 case "editnote":
                     EditNote(request, user, ret);
@@ -589,9 +592,12 @@ namespace LS.WS
                 if (row.Rows.Count == 0) continue;
                 ret.AddedRows.Add(row.Rows[0].ItemArray.Select(value => (object)value.ToString()).ToArray());
                 if (ticket <= 0) continue;
-                if (action == "selectclient") Change(ticket, "fromuserid", id);
+                if (action == "selectclient") ChangeUser(ticket, id);
                 else if (Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblticketuserrelation WHERE ticketid = @id AND userid = @userId", Id(ticket), DB.NewDBParameter("@userId", id))) == 0)
+                {
                     DB.ExecuteNonQuery("INSERT INTO htblticketuserrelation (ticketid, userid) VALUES (@id, @userId)", Id(ticket), DB.NewDBParameter("@userId", id));
+                    HelpdeskActions2.AddHistory(ticket, HistoryType.CCClientAdded, "", row.Rows[0]["name"].ToString());
+                }
             }
         }
 
@@ -768,9 +774,32 @@ namespace LS.WS
         private static void Subscribe(int ticket, int agent, int type)
         {
             if (agent <= 0) return;
+            object old = DB.ExecuteScalar("SELECT type FROM htblticketsubscribers WHERE ticketid = @id AND agentid = @agentId", Id(ticket), DB.NewDBParameter("@agentId", agent));
             DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE ticketid = @id AND agentid = @agentId", Id(ticket), DB.NewDBParameter("@agentId", agent));
             DB.ExecuteNonQuery("INSERT INTO htblticketsubscribers (ticketid, agentid, type) VALUES (@id, @agentId, @type)", Id(ticket), DB.NewDBParameter("@agentId", agent),
                 DB.NewDBParameter("@type", type));
+            if (old == null || old == DBNull.Value || Convert.ToInt32(old) != type)
+                HelpdeskActions2.AddHistory(ticket, old == null || old == DBNull.Value ? HistoryType.SubscriberAdded : HistoryType.Subscribertypealtered, AgentName(agent), "", "", false, type);
+        }
+
+        /// <summary>Ends an agent's subscription to a ticket, written to its history where he had one.</summary>
+        private static void Unsubscribe(int ticket, int agent)
+        {
+            if (DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE ticketid = @id AND agentid = @agentId", Id(ticket), DB.NewDBParameter("@agentId", agent)) > 0)
+                HelpdeskActions2.AddHistory(ticket, HistoryType.Subscriberremoved, AgentName(agent));
+        }
+
+        /// <summary>Sets the user a ticket is for, written to its history from the one before to the new one.</summary>
+        private static void ChangeUser(int ticket, int userId)
+        {
+            int old = Convert.ToInt32(DB.ExecuteScalar("SELECT COALESCE(fromuserid, 0) FROM htblticket WHERE ticketid = @id", Id(ticket)) ?? 0);
+            Change(ticket, "fromuserid", userId);
+            if (old != userId) HelpdeskActions2.AddHistory(ticket, HistoryType.TicketuserAltered, "", UserName(old), "", false, 0, UserName(userId));
+        }
+
+        private static string UserName(int userId)
+        {
+            return Convert.ToString(DB.ExecuteScalar("SELECT name FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", userId)));
         }
 
         private static string AgentName(int agent)

@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.Data;
 using System.Linq;
 using System.Web;
+using LS.Enums;
 
 namespace LS.WS
 {
@@ -33,7 +34,7 @@ namespace LS.WS
                 Subscribe(ticket, int.Parse(sub.Split('|')[0]), int.Parse(sub.Split('|').Length > 1 ? sub.Split('|')[1] : "1"));
             foreach (string sub in form["editfrmsubscribersremove"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 if (!form["editfrmsubscribers"].Split(',').Any(s => s.Split('|')[0] == sub))
-                    DB.ExecuteNonQuery("DELETE FROM htblticketsubscribers WHERE ticketid = @id AND agentid = @agentId", Id(ticket), DB.NewDBParameter("@agentId", int.Parse(sub)));
+                    Unsubscribe(ticket, int.Parse(sub));
             SaveCustomFields(ticket, form["customfields"] + "|" + form["customfieldsIndependant"], form);
             foreach (string field in form["deletedCustomFields"].Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 DB.ExecuteNonQuery("DELETE FROM htblticketcustomfields WHERE ticketid = @id AND fieldid = @fieldId", Id(ticket), DB.NewDBParameter("@fieldId", int.Parse(field)));
@@ -88,6 +89,8 @@ namespace LS.WS
             foreach (string attachment in form["dupattach"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 DB.ExecuteNonQuery("INSERT INTO htblattachements (noteid, fileid, filename, contentid) SELECT @note, fileid, filename, contentid FROM htblattachements WHERE attachmentid = @attachment",
                     DB.NewDBParameter("@note", note), DB.NewDBParameter("@attachment", int.Parse(attachment)));
+            HelpdeskActions2.AddHistory(ticket, HistoryType.CreatedDuplicate, "", "", copy.ToString());
+            HelpdeskActions2.AddHistory(copy, HistoryType.DuplicatedFrom, "", "", ticket.ToString());
             return copy;
         }
     }

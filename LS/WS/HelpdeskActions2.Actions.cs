@@ -253,6 +253,7 @@ namespace LS.WS
                     DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@child", child));
                 AddNote(child, User.Current().UserId, Tr.Do("Merged into ticket") + " #" + parent, 3);
                 AddNote(parent, User.Current().UserId, Tr.Do("Ticket merged") + " #" + child, 3);
+                AddHistory(parent, HistoryType.Merged, "", "", "", false, child);
             }
             if (state > 0) ChangeState(parent, state, false);
             ret.Emsg = parent.ToString();
@@ -271,12 +272,12 @@ namespace LS.WS
 
         /// <summary>
         /// Writes what the current user did to a ticket into its history (htblhistory), as gettickethistory answers it: the name of what it
-        /// became, its colour, icon or note, the action's text, whether only agents see it and its kind (a follow up's days).
+        /// became, its colour, icon or note, the action's text, whether only agents see it, its kind (a follow up's days) and its new value.
         /// </summary>
-        internal static void AddHistory(int ticketId, HistoryType type, string actionName, string value = "", string action = "", bool isInternal = false, int kind = 0)
+        internal static void AddHistory(int ticketId, HistoryType type, string actionName, string value = "", string action = "", bool isInternal = false, int kind = 0, string newValue = "")
         {
-            DB.ExecuteNonQuery(@"INSERT INTO htblhistory (ticketid, [date], historytypeid, userid, actionname, value, action, internal, kind)
-                VALUES (@ticketId, @now, @type, @userId, @actionName, @value, @action, @internal, @kind)", DB.NewDBParameter("@kind", kind), DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@now", DateTime.Now),
+            DB.ExecuteNonQuery(@"INSERT INTO htblhistory (ticketid, [date], historytypeid, userid, actionname, value, action, internal, kind, newvalue)
+                VALUES (@ticketId, @now, @type, @userId, @actionName, @value, @action, @internal, @kind, @newValue)", DB.NewDBParameter("@kind", kind), DB.NewDBParameter("@newValue", newValue), DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@now", DateTime.Now),
                 DB.NewDBParameter("@type", (int)type), DB.NewDBParameter("@userId", User.Current().UserId), DB.NewDBParameter("@actionName", actionName ?? ""),
                 DB.NewDBParameter("@value", value ?? ""), DB.NewDBParameter("@action", action), DB.NewDBParameter("@internal", isInternal));
         }

@@ -79,5 +79,28 @@ namespace Tests.Web
                 Assert.Contains("\"Error\":true", client.GetStringAsync(Actions + "gettickethistory&tid=0").Result);
             }
         }
+
+        [Fact]
+        public void A_merge_a_duplicate_and_the_subscribers_and_cc_users_added_or_removed_are_listed_in_the_tickets_history()
+        {
+            int parent = NewTicket("Fan loud"), child = NewTicket("Fan loud again");
+            string admin = Convert.ToString(Sql.Scalar(site.Database, "SELECT name FROM htblusers WHERE userid = 1"));
+            string agent = Convert.ToString(Sql.Scalar(site.Database, "SELECT htblusers.name FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE agentid = 1"));
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=mergetickets&ids=" + child + "-" + parent, "parentid", parent.ToString());
+                G12Client.Post(client, Actions + "duplicateticket&id=" + parent, "duplicatedescription", "<p>Again</p>", "clientforcopydata", "1");
+                int copy = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ticketid) FROM htblticket"));
+                G12Client.Post(client, Actions + "savefrmticket&id=" + parent, "editfrmsubscribers", "1|2");
+                G12Client.Post(client, Actions + "savefrmticket&id=" + parent, "editfrmsubscribersremove", "1");
+                G12Client.Post(client, Actions + "addccclient", "clientid", "1", "ticketid", parent.ToString());
+                G12Client.Post(client, Actions + "deleteccuser&tid=" + parent + "&uid=1");
+                string history = client.GetStringAsync(Actions + "gettickethistory&tid=" + parent).Result;
+                string row = "\\[{0},\"[^\"]+\",\"[^\"]+\",\"{1}\",\"{2}\",\"\",1,\"{3}\",{4},";   // type, by, when, name, value, reason, status, action, kind
+                Assert.Matches(string.Format(row, 40, "", admin, "", 0) + ".*" + string.Format(row, 41, "", admin, "", 0) + ".*" + string.Format(row, 34, agent, "", "", 0)
+                    + ".*" + string.Format(row, 32, agent, "", "", 2) + ".*" + string.Format(row, 38, "", "", copy, 0) + ".*" + string.Format(row, 9, "", "", "", child), history);
+                Assert.Matches(string.Format(row, 39, "", "", parent, 0), client.GetStringAsync(Actions + "gettickethistory&tid=" + copy).Result);
+            }
+        }
     }
 }
