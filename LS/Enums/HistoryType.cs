@@ -9,14 +9,18 @@ namespace LS.Enums
         TeamChanged = 4,
         AgentAssigned = 5,
         AssetAdded = 7,
+        TaskAdded = 8,
         Merged = 9,
         Flagged = 10,
         AddedPublicNote = 11,
         AddedInternalNote = 12,
         TicketCreated = 13,
         AssetRemoved = 14,
+        TaskRemoved = 15,
         DeclaredAsSpam = 20,
         NotSpam = 21,
+        EditedNote = 22,
+        EditedTask = 23,
         NoteAddedAndStateChanged = 30,
         TicketuserAltered = 25,
         TicketCreatedAndAgentAssigned = 31,
@@ -30,6 +34,11 @@ namespace LS.Enums
         CCClientAdded = 41,
         SetPersonal = 42,
         UnsetPersonal = 43,
-        InternalNoteAddedAndStateChanged = 49
+        TaskRemovedFromTicket = 44,
+        UserTransfer = 45,
+        TimeWorkedEdited = 47,
+        TimeWorkedRemoved = 48,
+        InternalNoteAddedAndStateChanged = 49,
+        AttachmentRemoved = 50
     }
 }

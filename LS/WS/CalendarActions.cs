@@ -127,6 +127,7 @@ namespace LS.WS
                 DB.NewDBParameter("@reminder", int.Parse(request.Form["reminder"] ?? "0")), DB.NewDBParameter("@public", request.Form["public"] == "on"),
                 DB.NewDBParameter("@userId", user.UserId), DB.NewDBParameter("@agentId", user.AgentId), DB.NewDBParameter("@id", id)
             };
+            int old = id == 0 ? 0 : Convert.ToInt32(DB.ExecuteScalar("SELECT COALESCE(ticketid, 0) FROM htblschedule WHERE scheduleid = @id", DB.NewDBParameter("@id", id)) ?? 0);
             if (id == 0)
             {
                 DB.ExecuteNonQuery(@"INSERT INTO htblschedule (title, description, [date], enddate, typeid, allday, ticketid, reminder, [public], createdby)
@@ -138,6 +139,8 @@ namespace LS.WS
                 DB.ExecuteNonQuery(@"UPDATE htblschedule SET title = @title, description = @description, [date] = @date, enddate = @enddate, typeid = @typeid,
                     allday = @allday, ticketid = @ticketid, reminder = @reminder, [public] = @public, alteredby = @userId WHERE scheduleid = @id", values);
             }
+            if (old > 0 && old != ticketId) HelpdeskActions2.AddHistory(old, HistoryType.TaskRemovedFromTicket, "", "", title);
+            if (ticketId > 0) HelpdeskActions2.AddHistory(ticketId, old == ticketId ? HistoryType.EditedTask : HistoryType.TaskAdded, "", "", title);
             SaveMembers(id, request.Form["agents"], "htblscheduleagents", "AgentID");
             SaveMembers(id, request.Form["teams"], "htblscheduleteams", "TeamID");
             SaveRepeat(id, request.Form);
@@ -171,8 +174,16 @@ namespace LS.WS
             }
             DB.ExecuteNonQuery("UPDATE htblschedule SET deleted = 1, alteredby = @userId WHERE scheduleid = @id",
                 DB.NewDBParameter("@userId", User.Current().UserId), DB.NewDBParameter("@id", id));
+            Removed(id);
             ret.AddedRows.Add(new object[] { id });
             return ret;
+        }
+
+        /// <summary>Writes an event deleted into the history of the ticket it was for.</summary>
+        internal static void Removed(int id)
+        {
+            foreach (DataRow row in DB.ExecuteDataset("SELECT ticketid, title FROM htblschedule WHERE scheduleid = @id AND ticketid > 0", DB.NewDBParameter("@id", id)).Rows)
+                HelpdeskActions2.AddHistory(Convert.ToInt32(row[0]), HistoryType.TaskRemoved, "", "", row[1].ToString());
         }
 
         /// <summary>

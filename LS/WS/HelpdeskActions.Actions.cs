@@ -379,6 +379,7 @@ namespace LS.WS
                     break;
                 case "removetask":
                     DB.ExecuteNonQuery("UPDATE htblschedule SET deleted = 1 WHERE scheduleid = @id", Id(request["schedid"]));
+                    CalendarActions.Removed(int.Parse(request["schedid"]));
                     break;
                 case "dismissevent":
                     DB.ExecuteNonQuery("UPDATE htblschedule SET reminder = 0 WHERE scheduleid = @id", Id(request["eid"]));
@@ -518,12 +519,13 @@ namespace LS.WS
 
         private static void DeleteAttachment(string action, HttpRequest request, JsReturnObject ret)
         {
-            DataTable attachment = DB.ExecuteDataset(@"SELECT htblnotes.ticketid, htblattachements.fileid FROM htblattachements
+            DataTable attachment = DB.ExecuteDataset(@"SELECT htblnotes.ticketid, htblattachements.fileid, htblattachements.filename FROM htblattachements
                 INNER JOIN htblnotes ON htblnotes.noteid = htblattachements.noteid WHERE htblattachements.attachmentid = @id", Id(request["attachmentid"]));
             if (attachment.Rows.Count == 0 || Editable(new List<int> { Convert.ToInt32(attachment.Rows[0]["ticketid"]) }, ret).Count == 0) return;
             if (action == "deletesingleattachment") DB.ExecuteNonQuery("DELETE FROM htblattachements WHERE attachmentid = @id", Id(request["attachmentid"]));
             else DB.ExecuteNonQuery("DELETE FROM htblattachements WHERE fileid = @fileId AND noteid IN (SELECT noteid FROM htblnotes WHERE ticketid = @ticketId)",
                 DB.NewDBParameter("@fileId", attachment.Rows[0]["fileid"]), DB.NewDBParameter("@ticketId", attachment.Rows[0]["ticketid"]));
+            HelpdeskActions2.AddHistory(Convert.ToInt32(attachment.Rows[0]["ticketid"]), HistoryType.AttachmentRemoved, "", "", attachment.Rows[0]["filename"].ToString());
         }
 
         /// <summary>The icon (under images/) of a file by its extension.</summary>
@@ -635,6 +637,7 @@ namespace LS.WS
             DB.ExecuteNonQuery("INSERT INTO htblnotehistory (noteid, note, userid, [date]) VALUES (@id, @note, @userId, @now)",
                 Id(request.Form["id"] ?? request["id"]), DB.NewDBParameter("@note", note.Rows[0]["note"]), DB.NewDBParameter("@userId", user.UserId), Now());
             DB.ExecuteNonQuery("UPDATE htblnotes SET note = @note WHERE noteid = @id", DB.NewDBParameter("@note", text), Id(request.Form["id"] ?? request["id"]));
+            HelpdeskActions2.AddHistory(Convert.ToInt32(note.Rows[0]["ticketid"]), HistoryType.EditedNote, "");
             ret.AddedRows.Add(new object[] { text });
         }
 
@@ -677,6 +680,7 @@ namespace LS.WS
             DB.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @minutes WHERE noteid = @nid AND ticketid = @id",
                 DB.NewDBParameter("@minutes", total == 0 ? DBNull.Value : (object)total), DB.NewDBParameter("@nid", int.Parse(request["nid"])), Id(request["id"]));
             ret.AddedRows.Add(new object[] { total == 0 ? "" : TimeSpan.FromMinutes(total).Days + "d " + TimeSpan.FromMinutes(total).Hours + "h " + TimeSpan.FromMinutes(total).Minutes + "m" });
+            HelpdeskActions2.AddHistory(int.Parse(request["id"]), total == 0 ? HistoryType.TimeWorkedRemoved : HistoryType.TimeWorkedEdited, "", "", ret.AddedRows[0][0].ToString());
         }
 
         /// <summary>The text the note or description editor opens with, its inline images linked to their files.</summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web;
+using LS.Enums;
 using LS.WS.Exclude;
 
 namespace LS.WS
@@ -54,6 +55,8 @@ namespace LS.WS
                 return;
             }
             var ids = new[] { DB.NewDBParameter("@from", from), DB.NewDBParameter("@to", to) };
+            foreach (DataRow row in DB.ExecuteDataset("SELECT ticketid FROM htblticket WHERE fromuserid = @from", DB.NewDBParameter("@from", from)).Rows)
+                HelpdeskActions2.AddHistory(Convert.ToInt32(row[0]), HistoryType.UserTransfer, UserName(from), UserName(to));
             DB.ExecuteNonQuery("UPDATE htblticket SET fromuserid = @to WHERE fromuserid = @from", ids);
             DB.ExecuteNonQuery("UPDATE htblnotes SET userid = @to WHERE userid = @from", ids);
             DB.ExecuteNonQuery("UPDATE htblticketuserrelation SET userid = @to WHERE userid = @from", ids);

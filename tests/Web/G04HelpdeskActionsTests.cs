@@ -94,6 +94,7 @@ namespace Tests.Web
                 Assert.Contains("[[\"<p>Edited</p>\"]]", G12Client.Post(client, Actions + "editnote&id=" + note, "id", note.ToString(), "text", "<p>Edited</p>"));
                 Assert.Contains("Left button", client.GetStringAsync(Actions + "editnotehistory&id=" + note).Result);
                 Assert.Contains("[[\"0d 2h 15m\"]]", G12Client.Post(client, Actions + "settimeworked&id=" + ticket + "&nid=" + note, "hours", "2", "minutes", "15"));
+                Assert.Matches("\\[47,(\"[^\"]*\",){5}1,\"0d 2h 15m\",0,.*\\[22,", client.GetStringAsync(Actions + "gettickethistory&tid=" + ticket).Result);   // the time worked, then the note edited
 
                 Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "unassign&id=" + ticket));
                 Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT agentid FROM htblticket WHERE ticketid = @p0", ticket));
