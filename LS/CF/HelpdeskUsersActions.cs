@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
+using LS.Enums;
 using LS.WS.Exclude;
 
 namespace LS.CF
@@ -127,6 +128,8 @@ namespace LS.CF
                     {
                         int source = Convert.ToInt32(form["agentselect"]), agent = AgentId(Convert.ToInt32(form["id"] ?? request["id"]));
                         if (agent == 0 || agent == source) return ConfigActions.Failed("Select another agent.");
+                        foreach (DataRow row in DB.ExecuteDataset("SELECT ticketid FROM htblticket WHERE agentid = @source", DB.NewDBParameter("@source", source)).Rows)
+                            WS.HelpdeskActions2.AddHistory(Convert.ToInt32(row[0]), HistoryType.AgentTransferAgent, WS.HelpdeskActions.AgentName(source), WS.HelpdeskActions.AgentName(agent));
                         // the tickets, subscriptions, default agent of ticket types and dispatching rules' events of the agent
                         foreach (string table in new[] { "htblticket", "htblticketsubscribers", "htbltickettypes", "htblspecialrulestaskagents" })
                             DB.ExecuteNonQuery("UPDATE " + table + " SET agentid = @agent WHERE agentid = @source", DB.NewDBParameter("@agent", agent), DB.NewDBParameter("@source", source));

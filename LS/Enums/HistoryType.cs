@@ -28,6 +28,7 @@ namespace LS.Enums
         Subscribertypealtered = 33,
         Subscriberremoved = 34,
         Unassigned = 35,
+        AgentTransferAgent = 37,
         CreatedDuplicate = 38,
         DuplicatedFrom = 39,
         CCClientRemoved = 40,

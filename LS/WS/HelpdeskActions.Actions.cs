@@ -806,7 +806,7 @@ namespace LS.WS
             return Convert.ToString(DB.ExecuteScalar("SELECT name FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", userId)));
         }
 
-        private static string AgentName(int agent)
+        internal static string AgentName(int agent)
         {
             return Convert.ToString(DB.ExecuteScalar("SELECT htblusers.name FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblagents.agentid = @agentId",
                 DB.NewDBParameter("@agentId", agent)));
