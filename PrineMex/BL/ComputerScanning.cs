@@ -52,9 +52,10 @@ namespace PrineMex.BL
         {
             ScanningAsset asset = myThreadInfo.ScanningAsset;
             // taken before the scan: a scan that a stopping service aborts still leaves the queue
-            var scanProgress = DiContainer.GetInstance<PrineMex.Helper.IScanProgressManager>();
+            PrineMex.Helper.IScanProgressManager scanProgress = null;
             try
             {
+                scanProgress = DiContainer.GetInstance<PrineMex.Helper.IScanProgressManager>();
                 using (IDbConnection conn = DB.Instance.NewDbConnection())
                 {
                     DB.Instance.OpenConn(conn);
@@ -114,7 +115,7 @@ namespace PrineMex.BL
             }
             finally
             {
-                scanProgress.DeleteScan(asset.AssetUnique);
+                scanProgress?.DeleteScan(asset.AssetUnique);
             }
         }
 
