@@ -79,7 +79,8 @@ namespace Tests.Service
         {
             using (ServiceProvider provider = Start())
             {
-                AddRange("127.0.0.1", "127.0.0.1", ", ScanNow", ", 1");
+                // an address that no other test queues: the scanning queue's maps are static
+                AddRange("127.0.0.31", "127.0.0.31", ", ScanNow", ", 1");
                 DB.Instance.ExecuteNonQuery("INSERT INTO tsysASServers (Servername) VALUES ('scan01')");
 
                 provider.GetRequiredService<IpMasterJob>().Execute(new JobExecutionResultEventArgs());
@@ -87,8 +88,7 @@ namespace Tests.Service
                 {
                     provider.GetRequiredService<IScanConfig>().TsysAsServersCache.Update(connection);
                     provider.GetRequiredService<ScanProgressJob>().Execute(new JobExecutionResultEventArgs());
-                    // the queue may still hold addresses that an earlier test left
-                    Assert.Contains("127.0.0.1", DB.Instance.ExecuteDataset(connection, "SELECT target FROM tsysCurrentScans WHERE scanserver = 'scan01'").Rows.Cast<DataRow>().Select(row => row[0]));
+                    Assert.Contains("127.0.0.31", DB.Instance.ExecuteDataset(connection, "SELECT target FROM tsysCurrentScans WHERE scanserver = 'scan01'").Rows.Cast<DataRow>().Select(row => row[0]));
                 }
             }
         }
