@@ -111,14 +111,15 @@ namespace Tests.Web
             {
                 const string Warranties = "Scanning/ScanningMethods/ScanningServerActions.aspx?action=";
                 G12Client.Post(client, Warranties + "rescanfailedwarranties");
-                Assert.Equal("9001", Convert.ToString(Sql.Scalar(site.Database, "SELECT group_concat(AssetID) FROM tsysWarrantyQueue")));
+                Assert.Equal("9001", Convert.ToString(Sql.Scalar(site.Database, "SELECT group_concat(AssetID) FROM tsysWarrantyQueue WHERE AssetID IN (9001, 9002)")));
                 G12Client.Post(client, Warranties + "rescanallwarranties");
-                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysWarrantyQueue")));
+                Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysWarrantyQueue WHERE AssetID IN (9001, 9002)")));
             }
             finally
             {
+                // other tests' warranties stand in the shared database
                 Sql.Execute(site.Database, "DELETE FROM tsysWarrantyQueue");
-                Sql.Execute(site.Database, "DELETE FROM tblWarranty");
+                Sql.Execute(site.Database, "DELETE FROM tblWarranty WHERE AssetID IN (9001, 9002)");
             }
         }
     }
