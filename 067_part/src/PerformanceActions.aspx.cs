@@ -83,7 +83,7 @@ public partial class Scanning_PerformanceScanning_PerformanceActions : PageBase
         returnObject.AddedRows.Add(new[]
         {
             performanceTarget.Id.ToString(),
-            "<input type='checkbox' " + (performanceTarget.Enabled ? "checked" : "") + " />",
+            "<input type='checkbox' title='Enabled' " + (performanceTarget.Enabled ? "checked" : "") + " />",
             HttpUtility.HtmlEncode(performanceTarget.Name),
             performanceTarget.TargetGroupType.GetDescription(),
             HttpUtility.HtmlEncode(performanceTarget.TargetGroupText),

@@ -35,13 +35,33 @@ namespace Tests.Web
                 string added = G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "__RequestVerificationToken", token, "name", "Perf", "targetGroupType", "1",
                     "assetGroup", group.ToString(), "intervalHours", "1", "intervalMin", "30", "performanceGroup512", "on", "performanceGroup2048", "on");
                 object id = Sql.Scalar(site.Database, "SELECT Id FROM tblPerformanceCounterTargets WHERE Name = 'Perf' AND Interval = 90 AND Metrics = 2560 AND AssetGroupId = @p0", group);
-                Assert.Contains("[\"" + id + "\",\"<input type='checkbox' checked />\",\"Perf\",\"AssetGroup\",\"Perf servers\",\"CPU and memory, Hardware\",\"1 hour(s) 30 minute(s)\"", added);
+                Assert.Contains("[\"" + id + "\",\"<input type='checkbox' title='Enabled' checked />\",\"Perf\",\"AssetGroup\",\"Perf servers\",\"CPU and memory, Hardware\",\"1 hour(s) 30 minute(s)\"", added);
 
                 Assert.Contains("value=\"Perf\"", client.GetStringAsync(Actions + "EditPerformanceTarget&isLoad=true&TargetId=" + id).Result);
                 Assert.Contains("[[\"Perf renamed\"]]", G06ScanningTargetsTests.Post(client, Actions + "TblPerformanceTargets", "__RequestVerificationToken", token, "TargetId", id.ToString(), "Value", "Perf renamed"));
                 G06ScanningTargetsTests.Post(client, Actions + "DeletePerformanceTarget", "__RequestVerificationToken", token, "TargetId", id.ToString());
                 Assert.Null(Sql.Scalar(site.Database, "SELECT Id FROM tblPerformanceCounterTargets WHERE Id = @p0", id));
                 Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysWebLog WHERE Description LIKE '%performance target: Perf%'")));
+            }
+        }
+
+        [Fact]
+        public void The_page_lists_a_target_that_the_actions_added()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssetGroups (AssetGroup, Dynamic) VALUES ('Listed servers', 0)");
+            object group = Sql.Scalar(site.Database, "SELECT MAX(AssetGroupID) FROM tblAssetGroups");
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                string token = Regex.Match(client.GetStringAsync("Scanning/PerformanceScanning/").Result, "name=\"__RequestVerificationToken\" value=\"([^\"]*)\"").Groups[1].Value;
+                G06ScanningTargetsTests.Post(client, Actions + "AddPerformanceTarget", "__RequestVerificationToken", token, "name", "Listed target", "targetGroupType", "1",
+                    "assetGroup", group.ToString(), "intervalHours", "0", "intervalMin", "15", "performanceGroup2048", "on");
+                object id = Sql.Scalar(site.Database, "SELECT Id FROM tblPerformanceCounterTargets WHERE Name = 'Listed target'");
+
+                string page = client.GetStringAsync("Scanning/PerformanceScanning/").Result;
+                Assert.Contains("<td class=\"dummy\" axis=\"TargetId\">" + id + "</td>", page);
+                Assert.Contains("<td axis=\"Name\">Listed target</td>", page);
+                Assert.Contains("<td class=\"lock\">Listed servers</td>", page);
             }
         }
     }
