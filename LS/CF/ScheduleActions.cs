@@ -235,11 +235,12 @@ namespace LS.CF
         private static void AssetsList(HttpRequest request)
         {
             List<int> types = (request["assettype"] ?? "").Split(',').Select(t => t.Trim()).Where(t => t != "").Select(Id).ToList();
-            DataTable assets = DB.ExecuteDataset("SELECT AssetID, AssetName, Assettype FROM tblAssets WHERE AssetName LIKE @search ORDER BY AssetName", DB.NewDBParameter("@search", "%" + (request["sSearch"] ?? "") + "%"));
+            DataTable assets = DB.ExecuteDataset("SELECT a.AssetID, a.AssetName, a.Assettype, t.AssetTypeIcon16 FROM tblAssets a LEFT OUTER JOIN tsysAssetTypes t ON t.AssetType = a.Assettype WHERE a.AssetName LIKE @search ORDER BY a.AssetName", DB.NewDBParameter("@search", "%" + (request["sSearch"] ?? "") + "%"));
             List<DataRow> found = assets.Rows.Cast<DataRow>().Where(r => types.Count == 0 || types.Contains(Convert.ToInt32(r["Assettype"]))).ToList();
             int start = Id(request["iDisplayStart"]), length = Id(request["iDisplayLength"]);
             var rows = found.Skip(start).Take(length > 0 ? length : 25).Select(r => new Dictionary<string, object> { { "DT_RowId", "asset_" + r["AssetID"] },
-                { "0", "<input type=\"checkbox\"/>" }, { "1", HttpUtility.HtmlEncode(r["AssetName"].ToString()) } }).ToList();
+                { "0", "<input type=\"checkbox\"/>" }, { "1", (types.Count > 1 ? "<img src=\"" + General.PathPrefix() + "images/" + HttpUtility.HtmlAttributeEncode(r["AssetTypeIcon16"].ToString()) + "\" width=\"16\" height=\"16\"/> " : "")
+                    + HttpUtility.HtmlEncode(r["AssetName"].ToString()) } }).ToList();
             HttpContext.Current.Response.Clear();
             HttpContext.Current.Response.Write(JsonConvert.SerializeObject(new { sEcho = request["sEcho"], iTotalRecords = found.Count, iTotalDisplayRecords = found.Count, aaData = rows }));
         }
