@@ -137,7 +137,7 @@ namespace PrineMex.Config
         }
 
         /// <summary>
-        /// Reloads the cached rows of the database.
+        /// Reloads the cached rows of the database, the performance scanning targets among them.
         /// </summary>
         public void Refresh(IDbConnection connection, IDB db, IDateTimeService dateTimeService)
         {
@@ -145,6 +145,7 @@ namespace PrineMex.Config
             TsysAsServersCache.Update(connection);
             TsysWaitTime.Update(connection);
             CredentialManager.Load(connection, db);
+            PerformanceCounterTargetsCache.ForceUpdate();
         }
 
         public void ResetTotalProcessed()
