@@ -114,7 +114,8 @@ namespace Tests.Service
         }
 
         /// <summary>
-        /// A setting changed in the database after the start reaches the cached server row.
+        /// A setting changed in the database after the start reaches the cached server row, and a performance scanning
+        /// target added in the web console meanwhile reaches the cached targets.
         /// </summary>
         [Fact]
         public void ConfigRefreshJobReadsTheChangedServerSettings()
@@ -122,12 +123,15 @@ namespace Tests.Service
             using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
             {
                 ScanConfiguration config = Start(provider);
+                Assert.Empty(config.PerformanceCounterTargetsCache.CachedItems);
                 DB.Instance.ExecuteNonQuery("UPDATE tsysASServers SET EnableAssetRecognition = 1 WHERE Servername = 'scan01'");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType) VALUES ('added later', 3)");
                 Assert.False(config.TsysAsServersCache.ThisServer.EnableAssetRecognition);
 
                 Run<ConfigRefreshJob>(provider);
 
                 Assert.True(config.TsysAsServersCache.ThisServer.EnableAssetRecognition);
+                Assert.Equal("added later", config.PerformanceCounterTargetsCache.CachedItems.Single().Name);
             }
         }
 
