@@ -64,7 +64,7 @@ namespace LS.WS
         }
 
         /// <summary>
-        /// A copy of a ticket (duplicateticket) for the user chosen (clientforcopydata): its subject, the description edited in the
+        /// A copy of a ticket (duplicateticket) for the user chosen (clientforcopydata): the subject edited (its own where none is posted), the description edited in the
         /// form as its first note with the attachments chosen (dupattach), the type, state, priority, team and agent chosen, the CC
         /// users chosen (dupccusers) and its custom fields. Answers the copy's id.
         /// </summary>
@@ -75,7 +75,7 @@ namespace LS.WS
             int from = form.Int("clientforcopydata", Convert.ToInt32(source["fromuserid"])), agent = form.Int("agentforcopy", 0);
             DB.ExecuteNonQuery(@"INSERT INTO htblticket (ticketstateid, subject, description, [date], lastchanged, fromuserid, agentid, tickettypeid, priority, sourceid)
                 VALUES (@state, @subject, @description, @now, @now, @from, @agent, @type, @priority, @source)",
-                DB.NewDBParameter("@state", form.Int("state", Convert.ToInt32(source["ticketstateid"]))), DB.NewDBParameter("@subject", source["subject"]),
+                DB.NewDBParameter("@state", form.Int("state", Convert.ToInt32(source["ticketstateid"]))), DB.NewDBParameter("@subject", request.Form["subject"] ?? source["subject"]),
                 DB.NewDBParameter("@description", form["duplicatedescription"]), Now(), DB.NewDBParameter("@from", from),
                 DB.NewDBParameter("@agent", agent > 0 ? (object)agent : DBNull.Value), DB.NewDBParameter("@type", form.Int("type", Convert.ToInt32(source["tickettypeid"]))),
                 DB.NewDBParameter("@priority", form.Int("priority", Convert.ToInt32(source["priority"]))), DB.NewDBParameter("@source", source["sourceid"]));

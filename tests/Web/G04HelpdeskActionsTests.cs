@@ -139,7 +139,9 @@ namespace Tests.Web
                 string mergeable = G12Client.Post(client, Actions + "selectmergeable&page=1", "filter", "Screen flick", "tid", ticket.ToString());
                 Assert.Contains("[" + copied + ",\"Screen flickers\"],[" + ticket + ",\"Screen flickers\"]", mergeable);
                 Assert.Contains("\"Emsg\":\"2\"", mergeable);
-                G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + copied);
+                G12Client.Post(client, Actions + "duplicateticket&id=" + ticket, "subject", "Screen flickers (copy)", "duplicatedescription", "<p>Again</p>", "clientforcopydata", "1");
+                Assert.Equal("Screen flickers (copy)", Sql.Scalar(site.Database, "SELECT subject FROM htblticket WHERE ticketid = @p0", LastTicket()));   // the subject edited in the dialog
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + copied + "," + LastTicket());
                 Sql.Execute(site.Database, "DELETE FROM htblticketteam WHERE teamid = @p0", team);
                 Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamid = @p0", team);
             }
