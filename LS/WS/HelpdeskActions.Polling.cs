@@ -146,10 +146,7 @@ namespace LS.WS
                 htblusers.userid FROM htblticketsubscribers INNER JOIN htblagents ON htblagents.agentid = htblticketsubscribers.agentid
                 INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblticketsubscribers.ticketid = @id", Id(ticket)).Rows.Cast<DataRow>()
                 .Select(s => s.ItemArray.Select(Convert.ToString).ToArray()).ToList();
-            // the follow up as the page's flag shows it, "days|colour": the days until its date (0 today, below 0 overdue) in the colours of the
-            // follow up menu (red today or overdue, orange within a week, yellow later, blue without a date)
-            int due = row["followupdate"] == DBNull.Value ? 0 : (Convert.ToDateTime(row["followupdate"]).Date - DateTime.Today).Days;
-            poll["Flag"] = !Convert.ToBoolean(row["followup"]) ? "" : due + "|" + (row["followupdate"] == DBNull.Value ? "blue" : due <= 0 ? "red" : due <= 7 ? "orange" : "yellow");
+            poll["Flag"] = FollowUpFlag(row);
             // the notes whose mail was not sent (their history's status 2 holds the note as its value)
             poll["Unsentnotes"] = agent ? DB.ExecuteDataset("SELECT DISTINCT value FROM htblhistory WHERE ticketid = @id AND status = 2 AND value <> ''", Id(ticket)).Rows.Cast<DataRow>()
                 .Select(s => s[0].ToString()).ToList() : new List<string>();
@@ -170,6 +167,16 @@ namespace LS.WS
             poll["ClientData"] = new List<string>();
             poll["HistoryCount"] = HistoryCount(ticket, agent);
             return poll;
+        }
+
+        /// <summary>
+        /// The follow up as the ticket page's flag shows it (the master's at load, the poll's after), "days|colour": the days until its date (0 today,
+        /// below 0 overdue) in the colours of the follow up menu (red today or overdue, orange within a week, yellow later, blue without a date).
+        /// </summary>
+        internal static string FollowUpFlag(DataRow row)
+        {
+            int due = row["followupdate"] == DBNull.Value ? 0 : (Convert.ToDateTime(row["followupdate"]).Date - DateTime.Today).Days;
+            return !Convert.ToBoolean(row["followup"]) ? "" : due + "|" + (row["followupdate"] == DBNull.Value ? "blue" : due <= 0 ? "red" : due <= 7 ? "orange" : "yellow");
         }
 
         /// <summary>The rows of a ticket's history that its History tab lists: an agent's all, a user's those not internal.</summary>

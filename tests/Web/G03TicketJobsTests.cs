@@ -91,9 +91,11 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             {
                 Func<string> poll = () => client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result;
+                Func<string> page = () => client.GetStringAsync("helpdesk/ticket.aspx?tid=" + ticket).Result;
                 G12Client.Post(client, Actions + "addfollowup&id=" + ticket + "&length=7");
                 Assert.Contains("\"Flag\":\"7|orange\"", poll());
                 Assert.Equal(DateTime.Today.AddDays(7), Convert.ToDateTime(Column("followupdate", ticket)));
+                Assert.Contains("images/flag_orange.png\" alt=\"\" width=\"16\" height=\"16\"/>&nbsp;Follow up: 7 days", page());   // the page opens with the flag
 
                 Assert.Contains("\"Emsg\":\"Please fill in a number of days\"", G12Client.Post(client, Actions + "addcustomfollowup&id=" + ticket, "custfol", "soon"));
                 G12Client.Post(client, Actions + "addcustomfollowup&id=" + ticket, "custfol", "20");
@@ -103,6 +105,7 @@ namespace Tests.Web
 
                 G12Client.Post(client, Actions + "addfollowup&id=" + ticket + "&length=-3");
                 Assert.Contains("\"Flag\":\"\"", poll());
+                Assert.Contains("id=\"singlefollowup\" title=\"Follow up\" style=\"display: none;", page());
                 Assert.Equal(0, Convert.ToInt32(Column("followup", ticket)));
             }
         }
