@@ -90,7 +90,8 @@ namespace LS.WS
             var poll = new Dictionary<string, object> { { "Redirect", false } };
             DataTable details = DB.ExecuteDataset(@"SELECT htblticket.subject, COALESCE(htblticket.lastchanged, htblticket.[date]) AS updated, htblticket.[date], htblticket.ispersonal,
                 agentuser.name AS agentname, htblticketstates.statename, htblticketstates.color AS statecolor, htblticketstates.ticketstateid, htbltickettypes.typename, htbltickettypes.icon,
-                htbltickettypes.addccusers, htblteams.teamname, htblteams.color AS teamcolor, htblpriorities.color AS prioritycolor, htblpriorities.name AS priorityname, htblticket.followup, htblticket.followupdate FROM htblticket
+                htbltickettypes.addccusers, htblteams.teamname, htblteams.color AS teamcolor, htblpriorities.color AS prioritycolor, htblpriorities.name AS priorityname, htblticket.followup, htblticket.followupdate,
+                htblticket.slaname, htblticket.resolvecalc, htblticket.slainitial, htblticket.slaresolved FROM htblticket
                 LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid
                 LEFT JOIN htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid
                 LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid LEFT JOIN htblteams ON htblteams.teamid = htblticketteam.teamid
@@ -138,7 +139,7 @@ namespace LS.WS
             poll["AddingNotes"] = 0;
             poll["NoteUsers"] = "";
             poll["EditedNotes"] = new List<object[]>();
-            poll["SLA"] = "";
+            poll["SLA"] = SlaStatus(row);
             TimeSpan age = DateTime.Now - Convert.ToDateTime(row["date"]);
             poll["Age"] = age.Days + "d " + age.Hours + "h " + age.Minutes + "m";
             // [0] subscriberid, [1] type, [2] name, [3] username, [4] userdomain, [5] userid
@@ -177,6 +178,21 @@ namespace LS.WS
         {
             int due = row["followupdate"] == DBNull.Value ? 0 : (Convert.ToDateTime(row["followupdate"]).Date - DateTime.Today).Days;
             return !Convert.ToBoolean(row["followup"]) ? "" : due + "|" + (row["followupdate"] == DBNull.Value ? "blue" : due <= 0 ? "red" : due <= 7 ? "orange" : "yellow");
+        }
+
+        /// <summary>
+        /// The ticket's SLA as the ticket page shows it (#singleslastatus, the master's at load, the poll's after; "" hides it and its buttons): its name and
+        /// the time left of the deadline that runs now (the initial response's until it is met, then the resolve time's), in red when it is past or
+        /// within half an hour, as the SLA widget shows it.
+        /// </summary>
+        internal static string SlaStatus(DataRow row)
+        {
+            object deadline = Convert.ToBoolean(row["resolvecalc"]) ? row["slaresolved"] : row["slainitial"];
+            if (row["slaname"].ToString() == "" || deadline == DBNull.Value) return "";
+            TimeSpan left = Convert.ToDateTime(deadline) - DateTime.Now, shown = left.Duration();
+            return "<dl><dd>" + HttpUtility.HtmlEncode(row["slaname"]) + "</dd><dd title=\"" + Tr.Do(Convert.ToBoolean(row["resolvecalc"]) ? "Resolve time" : "Initial response time")
+                + "\" style=\"color: " + (left.TotalMinutes < 31 ? "#ff0000" : "#000000") + ";\">" + (left.Ticks < 0 ? "- " : "") + shown.Days + " " + Tr.Do("days") + ", "
+                + shown.Hours + " " + Tr.Do("hours") + ", " + shown.Minutes + " " + Tr.Do("minutes") + "</dd></dl>";
         }
 
         /// <summary>The rows of a ticket's history that its History tab lists: an agent's all, a user's those not internal.</summary>

@@ -88,13 +88,15 @@ namespace LS.WS
             else if (page == "~/helpdesk/newticket.aspx" || page == "~/helpdesk/ticket.aspx")
             {
                 tabid = ticketId;
-                ticketData = DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.spam, htblticket.followup, htblticket.followupdate, htbltickettypes.icon FROM htblticket
+                ticketData = DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.spam, htblticket.followup, htblticket.followupdate,
+                    htblticket.slaname, htblticket.resolvecalc, htblticket.slainitial, htblticket.slaresolved, htbltickettypes.icon FROM htblticket
                     LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid WHERE htblticket.ticketid = @ticketId", DB.NewDBParameter("@ticketId", ticketId));
                 ticketExists = ticketData.Rows.Count > 0;
                 if (ticketExists)
                 {
                     opentabs[ticketId] = ticketData.Rows[0]["subject"].ToString();
                     singleticket[0] = HelpdeskActions.FollowUpFlag(ticketData.Rows[0]);
+                    singleticket[1] = HelpdeskActions.SlaStatus(ticketData.Rows[0]);
                     // the tickets viewed last, the newest at the end
                     lasttickets.Remove(ticketId);
                     lasttickets.Add(ticketId, new[] { ticketData.Rows[0]["icon"].ToString(), ticketData.Rows[0]["subject"].ToString() });

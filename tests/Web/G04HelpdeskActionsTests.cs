@@ -126,8 +126,12 @@ namespace Tests.Web
                 G12Client.Post(client, Actions + "changesla&id=" + ticket, "sladay", "1", "slahour", "0", "slaminute", "0");   // the initial response's time left
                 initial = Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT slainitial FROM htblticket WHERE ticketid = @p0", ticket));
                 Assert.InRange(initial, DateTime.Now.AddHours(23), DateTime.Now.AddHours(25));
+                Func<string> poll = () => client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result;
+                Assert.Contains("\"SLA\":\"<dl><dd>Fast</dd><dd title=\\\"Initial response time\\\" style=\\\"color: #000000;\\\">0 days, 23 hours, 5", poll());
+                Assert.Contains("<span><dl><dd>Fast</dd><dd title=\"Initial response time\"", client.GetStringAsync("helpdesk/ticket.aspx?tid=" + ticket).Result);   // the page opens with it
                 G12Client.Post(client, Actions + "removesla", "ticks", ticket.ToString());
                 Assert.Equal("", Sql.Scalar(site.Database, "SELECT slaname FROM htblticket WHERE ticketid = @p0", ticket));
+                Assert.Contains("\"SLA\":\"\"", poll());
                 G12Client.Post(client, Actions + "savefrmticket&id=" + ticket, "agent", "-1", "removeticketsla", "on", "editfrmsubscribersremove", "1");
                 Assert.Equal("||0", Sql.Scalar(site.Database, "SELECT IFNULL(agentid, '') || '|' || slaname || '|' || (SELECT COUNT(*) FROM htblticketsubscribers WHERE ticketid = @p0) FROM htblticket WHERE ticketid = @p0", ticket));
 
