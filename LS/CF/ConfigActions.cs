@@ -88,9 +88,10 @@ namespace LS.CF
         /// <summary>
         /// A new item's row as its page draws it in <paramref name="table"/> (the row whose <paramref name="key"/> cell holds
         /// <paramref name="id"/>), as a dialog's answer that ConfigTable.js adds to the table: the cells but those that the script
-        /// adds from the table's dummy row, the first (the icon) where <paramref name="iconAdded"/> and the last (the delete link).
+        /// adds from the table's dummy row, the first (the icon) where <paramref name="iconAdded"/>, the last (the delete link) and the one
+        /// before it where <paramref name="secondlastAdded"/> (the dummy row's secondlast cell).
         /// </summary>
-        internal static JsReturnObject PageRow(string page, string table, string key, object id, bool iconAdded, bool deleteAdded = true)
+        internal static JsReturnObject PageRow(string page, string table, string key, object id, bool iconAdded, bool deleteAdded = true, bool secondlastAdded = false)
         {
             var html = new System.IO.StringWriter();
             HttpContext.Current.Server.Execute(General.PathPrefix() + page, html, false);
@@ -98,7 +99,7 @@ namespace LS.CF
             drawn = drawn.Substring(Math.Max(drawn.IndexOf("id=\"" + table + "\""), 0));
             string row = Regex.Match(drawn, "<tr[^>]*>((?:(?!</tr>).)*axis=\"" + key + "\"[^>]*>\\s*" + id + "\\s*</td>(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline).Groups[1].Value;
             string[] cells = Regex.Matches(row, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Cast<Match>().Select(cell => cell.Groups[1].Value.Trim()).ToArray();
-            return Row(cells.Skip(iconAdded ? 1 : 0).Take(cells.Length - (iconAdded ? 1 : 0) - (deleteAdded ? 1 : 0)).ToArray<object>());
+            return Row(cells.Skip(iconAdded ? 1 : 0).Take(cells.Length - (iconAdded ? 1 : 0) - (deleteAdded ? 1 : 0) - (secondlastAdded ? 1 : 0)).ToArray<object>());
         }
     }
 }

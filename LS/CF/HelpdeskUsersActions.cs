@@ -281,7 +281,8 @@ namespace LS.CF
         private static JsReturnObject SaveClient(int id, string name, NameValueCollection form)
         {
             if (name == "") return ConfigActions.Failed("Fill in a name.");
-            if (id == 0)
+            bool added = id == 0;
+            if (added)
             {
                 DB.ExecuteNonQuery("INSERT INTO htblusers (username, userdomain, name) VALUES ('', '', @name)", DB.NewDBParameter("@name", name));
                 id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(userid) FROM htblusers"));
@@ -306,7 +307,11 @@ namespace LS.CF
                 System.IO.File.Delete(picture);
                 DB.ExecuteNonQuery("UPDATE htblusers SET img = '' WHERE userid = @id", DB.NewDBParameter("@id", id));
             }
-            return ConfigActions.Row(id, HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(form["email"] ?? ""));
+            // an added user's row as the users' list filtered by his name draws it (what request validation refuses in a query string
+            // as LIKE's any character), a changed user's name and e-mail as the page's edit writes them
+            return added ? ConfigActions.PageRow("configuration/HelpdeskUsers/CurrentUsers.aspx?name=" + HttpUtility.UrlEncode(name.Replace('<', '_').Replace('&', '_')),
+                    "tblusers", "userid", id, true, secondlastAdded: true)
+                : ConfigActions.Row(HttpUtility.HtmlEncode(name), HttpUtility.HtmlEncode(form["email"] ?? ""));
         }
 
         /// <summary>

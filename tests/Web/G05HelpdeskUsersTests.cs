@@ -146,10 +146,15 @@ namespace Tests.Web
             try
             {
                 Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addclient", "__VIEWSTATE", "", "name", ""));
-                G12Client.Post(client, Actions + "addclient", "__VIEWSTATE", "", "name", "G05 Jane", "email", "jane@example.org");
-                string user = Convert.ToString(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE name = 'G05 Jane'"));
+                string added = G12Client.Post(client, Actions + "addclient", "__VIEWSTATE", "", "name", "G05 Jane <&>", "email", "jane@example.org");
+                string user = Convert.ToString(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE name = 'G05 Jane <&>'"));
+                // her row as the users' list draws it, but the icon, a secondlast cell and the delete link that the page's script adds
+                Assert.Equal(12, G05TicketContentTests.Cells(added));
+                Assert.Contains("[[\"" + user + "\",\"<a ", added);
+                Assert.Contains("rel=\\\"hdu||" + user + "\\\" href=\\\"#\\\">G05 Jane &lt;&amp;&gt;</a>\",\"jane@example.org\",", added);
                 Assert.Contains("value=\"jane@example.org\"", client.GetStringAsync(Actions + "editclientdata&id=" + user).Result);
-                G12Client.Post(client, Actions + "editclientdata&id=" + user, "__VIEWSTATE", "", "displayname", "G05 Jane Doe", "email", "jane.doe@example.org", "telephone", "555");
+                Assert.Contains("\"AddedRows\":[[\"G05 Jane Doe\",\"jane.doe@example.org\"]]",
+                    G12Client.Post(client, Actions + "editclientdata&id=" + user, "__VIEWSTATE", "", "displayname", "G05 Jane Doe", "email", "jane.doe@example.org", "telephone", "555"));
                 Sql.Execute(site.Database, "UPDATE htblusers SET requestedemail = 'jd@example.org' WHERE userid = @p0", user);
                 G12Client.Post(client, Actions + "validateemailrequest", "userid", user);
 
