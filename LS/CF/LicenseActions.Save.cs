@@ -37,7 +37,8 @@ namespace LS.CF
         };
 
         /// <summary>Answers the actions that change licenses (the JSON that the tabs' scripts read): an information tab or
-        /// the operating systems chosen for a license (addos) posted back, and the delete links; false for the others.</summary>
+        /// the operating systems chosen for a license (addos) posted back, and the delete links; false for the others. A document's
+        /// file is sent back as it is.</summary>
         private static bool Save(HttpContext context, string action, string id, bool isPostBack)
         {
             string[] tab;
@@ -73,6 +74,15 @@ namespace LS.CF
                 ConfigActions.Answer(() => AddSqlLicense((request.Form["selected"] ?? "").Trim()));
             else if (action == "addorder" && isPostBack)
                 ConfigActions.Answer(() => AddOrder(request, int.Parse(id)));
+            else if (action == "adddoc" && isPostBack)
+            {
+                ConfigActions.Answer(() => AddDoc(context, DocTabs.First(x => x[0] == (request["to"] ?? "")), int.Parse(id)));
+                context.Response.ContentType = "text/plain";   // the dialog posts through a frame, whose text is read as the answer
+            }
+            else if ((tab = DocTabs.FirstOrDefault(x => x[3] == action)) != null)
+                SendDoc(context, tab, id);
+            else if ((tab = DocTabs.FirstOrDefault(x => x[4] == action)) != null)
+                ConfigActions.Answer(() => DeleteDoc(context, tab, request.Form[tab[5]]));
             else if (action != null && isPostBack && InfoTabs.TryGetValue(action, out tab))
                 ConfigActions.Answer(() => SaveTab(request, tab, int.Parse(id)));
             else

@@ -176,14 +176,20 @@ namespace LS.WS
             if (denied != null) return denied;
             int assetId = ToInt(page.Request["assetid"]);
             if (fileup == null || !fileup.HasFile) return Fail("Please select a file.");
-            string folder = page.Server.MapPath("~/assetdocs/" + assetId);
-            Directory.CreateDirectory(folder);
-            string file = Path.GetFileName(fileup.FileName);
-            fileup.SaveAs(Path.Combine(folder, file));
+            string file = SaveDoc(fileup.PostedFile, page.Server.MapPath("~/assetdocs/" + assetId));
             string name = txtdocname != null && txtdocname.Text.Trim() != "" ? txtdocname.Text.Trim() : file;
             DB.ExecuteNonQuery("INSERT INTO tblAssetDocs (AssetID, Filename, Displayname) VALUES (@assetId, @file, @name)",
                 DB.NewDBParameter("@assetId", assetId), DB.NewDBParameter("@file", file), DB.NewDBParameter("@name", name));
             return new JsReturnObject();
+        }
+
+        /// <summary>Keeps a posted document in the given folder of the site under its own file name, which it answers.</summary>
+        internal static string SaveDoc(HttpPostedFile posted, string folder)
+        {
+            Directory.CreateDirectory(folder);
+            string file = Path.GetFileName(posted.FileName);
+            posted.SaveAs(Path.Combine(folder, file));
+            return file;
         }
 
         /// <summary>A document of the asset (AssetDocs.aspx's delete, <c>docId</c>): its row and its file.</summary>

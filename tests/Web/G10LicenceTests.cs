@@ -306,5 +306,35 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE Name IN ('G10 processors', 'G10 cores', 'G10 shared CALs')");
             }
         }
+
+        [Fact]
+        public void A_document_uploaded_to_a_license_is_listed_sent_back_and_deleted_with_its_file()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType) VALUES ('G10 doc licence', 0)");
+            int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = 'G10 doc licence'"));
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string actions = "Software/licenses/LicenseActions.aspx?action=";
+                    var upload = new MultipartFormDataContent { { new StringContent(""), "__VIEWSTATE" }, { new StringContent("G10 Contract"), "docname" },
+                        { new StringContent("signed"), "doccomment" }, { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("G10 terms")), "fileupload", "g10-contract.txt" } };
+                    string answer = client.PostAsync(actions + "adddoc&id=" + license, upload).Result.Content.ReadAsStringAsync().Result;
+                    string link = Sql.Scalar(site.Database, "SELECT Doclink FROM tblSqlLicenseDocs WHERE SqlLicenseId = @p0", license).ToString();
+                    Assert.Contains("action=getdocfile&id=" + link + "\\\">G10 Contract</a>\",\"" + link + "\",\"signed\"]]", answer);
+                    Assert.Contains("action=getdocfile&id=" + link + "\">G10 Contract</a>", Get(client, actions + "getdocs&id=" + license));
+                    Assert.Equal("G10 terms", Get(client, actions + "getdocfile&id=" + link));
+
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx", "action", "deldoc", "LicensesubdocID", link));
+                    Assert.DoesNotContain("G10 Contract", Get(client, actions + "getdocs&id=" + license));
+                    Assert.False(System.IO.Directory.Exists(System.IO.Path.Combine(WebConsole.Root, "web", "assetdocs", "licenses", link)));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenseDocs WHERE SqlLicenseId = @p0", license);
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
+            }
+        }
     }
 }
