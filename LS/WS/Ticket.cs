@@ -35,7 +35,7 @@ namespace LS.WS
                 htblticket.fromuserid, htblticket.fromuserid AS creatoruserid, htblticket.fromuserid AS userid_hist, htblticket.agentid, htblticket.sourceid,
                 fromuser.username AS fromusername, fromuser.userdomain AS fromuserdomain, fromuser.name AS fromname, fromuser.name AS creatorname, fromuser.email AS fromemail,
                 agentuser.name AS agentname, htblpriorities.color AS prioritycolor, htblsource.icon AS sourceicon, htblticketteam.teamid, htblteams.color AS teamcolor,
-                0 AS agentinitiated, 0 AS ispersonal, 0 AS ignoredefaultstate, 0 AS timeworked, 1 AS defnotetype, '' AS slaname, '' AS calendar, '' AS extradata,
+                0 AS agentinitiated, 0 AS ispersonal, 0 AS ignoredefaultstate, 0 AS timeworked, 1 AS defnotetype, htblticket.slaname, '' AS calendar, '' AS extradata,
                 '' AS emailaccount, '' AS aliasemail, '' AS emailaddress FROM htblticket
                 LEFT JOIN htblusers AS fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid
                 LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid LEFT JOIN htblpriorities ON htblpriorities.priority = htblticket.priority

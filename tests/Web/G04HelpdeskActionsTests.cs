@@ -128,7 +128,9 @@ namespace Tests.Web
                 Assert.InRange(initial, DateTime.Now.AddHours(23), DateTime.Now.AddHours(25));
                 Func<string> poll = () => client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result;
                 Assert.Contains("\"SLA\":\"<dl><dd>Fast</dd><dd title=\\\"Initial response time\\\" style=\\\"color: #000000;\\\">0 days, 23 hours, 5", poll());
-                Assert.Contains("<span><dl><dd>Fast</dd><dd title=\"Initial response time\"", client.GetStringAsync("helpdesk/ticket.aspx?tid=" + ticket).Result);   // the page opens with it
+                string page = client.GetStringAsync("helpdesk/ticket.aspx?tid=" + ticket).Result;   // the page opens with it and its buttons
+                Assert.Contains("<span><dl><dd>Fast</dd><dd title=\"Initial response time\"", page);
+                Assert.DoesNotContain("$('#removesla').hide();", page);
                 G12Client.Post(client, Actions + "removesla", "ticks", ticket.ToString());
                 Assert.Equal("", Sql.Scalar(site.Database, "SELECT slaname FROM htblticket WHERE ticketid = @p0", ticket));
                 Assert.Contains("\"SLA\":\"\"", poll());
