@@ -135,7 +135,7 @@ namespace Tests.Service
 
         /// <summary>
         /// A Hyper-V host's scan: its guest becomes an asset of its own, and the sections saved
-        /// after the guests (here the Windows cluster) are stored too.
+        /// after the guests (here the Windows cluster, with the FQDN and address its page shows) are stored too.
         /// </summary>
         [Fact]
         public void HyperVGuestsOfAScanBecomeAssetsAndTheLaterSectionsAreSaved()
@@ -145,12 +145,12 @@ namespace Tests.Service
                 Start(provider);
                 string xml = File.ReadAllText(ScanFile).Replace("</Details>", "<HYPERV><l1><Name value=\"3F2504E0-4F89-11D3-9A0C-0305E82C3301\"/><ElementName value=\"GUEST-VM1\"/>" +
                     "<EnabledState value=\"2\"/><HealthState value=\"5\"/></l1></HYPERV><HYPERVMEMORY><l1><InstanceID value=\"Microsoft:3F2504E0-4F89-11D3-9A0C-0305E82C3301\"/>" +
-                    "<VirtualQuantity value=\"4096\"/></l1></HYPERVMEMORY><WINDOWSCLUSTER><CLUSTER Name=\"CLU01\"/></WINDOWSCLUSTER></Details>");
+                    "<VirtualQuantity value=\"4096\"/></l1></HYPERVMEMORY><WINDOWSCLUSTER><CLUSTER Name=\"CLU01\" Fqdn=\"clu01.corp.example\" IpAddress=\"10.0.0.50\"/></WINDOWSCLUSTER></Details>");
 
                 Save(provider, xml);
 
                 Assert.Equal("GUEST-VM1", Scalar("SELECT tblAssets.AssetName FROM tblHyperVGuest INNER JOIN tblAssets ON tblAssets.AssetID = tblHyperVGuest.GuestAssetID"));
-                Assert.Equal("CLU01", Scalar("SELECT Name FROM tblWindowsCluster"));
+                Assert.Equal("CLU01 clu01.corp.example 10.0.0.50", Scalar("SELECT Name + ' ' + Fqdn + ' ' + IpAddress FROM tblWindowsCluster"));
             }
         }
 

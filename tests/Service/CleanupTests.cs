@@ -81,16 +81,17 @@ namespace Tests.Service
         }
 
         /// <summary>
-        /// The old scan history, section history and the asset not seen for longer than the
-        /// settings allow go; the recent ones, the asset that may not be cleaned up and the
-        /// directory users of a domain that can't be reached stay.
+        /// The old scan history, section history, the asset not seen for longer than the settings
+        /// allow and the unused unique records of the tables chosen go; the recent ones, the asset
+        /// that may not be cleaned up, approved software, the unique records of the tables not
+        /// chosen and the directory users of a domain that can't be reached stay.
         /// </summary>
         [Fact]
         public void CleanUpJobRemovesWhatItsSettingsSayAndKeepsTheRest()
         {
             using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
             {
-                Start(provider, "ScanHistoryDays = 30, DELHIST = 1, DELHISTDAYS = 30, DELCOMP = 1, DELCOMPDAYS = 60, RMDIUSER = 1, RMADUSER = 1");
+                Start(provider, "ScanHistoryDays = 30, DELHIST = 1, DELHISTDAYS = 30, DELCOMP = 1, DELCOMPDAYS = 60, RMDIUSER = 1, RMADUSER = 1, UniTableCleanupDays = 1, CleanSoftwareUnis = 1, CleanFeatureUnis = 1");
                 int old = Asset("old-pc", 100), kept = Asset("kept-pc", 100, true), recent = Asset("new-pc", 10);
                 foreach (int daysAgo in new[] { 40, 5 })
                 {
@@ -99,6 +100,10 @@ namespace Tests.Service
                 }
 
                 Sql("INSERT INTO tblMacOSInfo (AssetID) VALUES (@p0)", old);
+                Sql("INSERT INTO tblSoftwareUni (SoftID, softwareName, Approved) VALUES (10, 'Old tool', 0), (11, 'Approved tool', 1)");
+                Sql("INSERT INTO tblFeatureUni (featuniid, featureName) VALUES (20, 'Old feature'), (21, 'Used feature')");
+                Sql("INSERT INTO tblfeature (AssetID, featUniId) VALUES (@p0, 21)", recent);
+                Sql("INSERT INTO tblSharesUni (Name, hash) VALUES ('Old share', 'h')");
                 Sql("INSERT INTO tblADObjects (sAMAccountName, Domain) VALUES ('jdoe', 'CORP')");
                 Sql("INSERT INTO tblADusers (ADObjectID, Username, Userdomain) SELECT MAX(ADObjectID), 'jdoe', 'CORP' FROM tblADObjects");
 
@@ -110,6 +115,9 @@ namespace Tests.Service
                 Assert.Equal(0, Count($"SELECT COUNT(*) FROM tblMacOSInfo WHERE AssetID = {old}"));
                 Assert.Equal(2, Count($"SELECT COUNT(*) FROM tblAssets WHERE AssetID IN ({kept}, {recent})"));
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM tblADusers"));
+                Assert.Equal(11, Count("SELECT SUM(SoftID) FROM tblSoftwareUni WHERE SoftID >= 10"));
+                Assert.Equal(21, Count("SELECT SUM(featuniid) FROM tblFeatureUni"));
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM tblSharesUni"));
                 using (IDbConnection connection = DB.Instance.NewDbConnection())
                 {
                     DataRow states = DB.Instance.ExecuteDataset(connection, "SELECT * FROM tsysCleanupConfiguration").Rows[0];

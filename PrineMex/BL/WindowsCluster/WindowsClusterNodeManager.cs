@@ -23,8 +23,8 @@ namespace PrineMex.BL.WindowsCluster
         }
 
         /// <summary>
-        /// Makes the asset a node of the cluster that its scan reported, adding the cluster when it
-        /// is new. The credentials are those of a scan that reads the cluster itself; an agent's
+        /// Makes the asset a node of the cluster that its scan reported (adding the cluster when it
+        /// is new, with its FQDN and address). The credentials are those of a scan that reads the cluster itself; an agent's
         /// scan has none.
         /// </summary>
         public void ScanAndSaveWindowsClusterNodeOfAsset(int assetId, bool scannedByAgent, string domain, string userName, string password, Domain.WindowsCluster.WindowsCluster windowsCluster, IDbContext dbContext)
@@ -34,6 +34,8 @@ namespace PrineMex.BL.WindowsCluster
                 "INSERT INTO tblWindowsCluster (Name, Domain, Description) VALUES (@name, @domain, @description)",
                 db.NewDBParameter("@name", windowsCluster.Name ?? string.Empty), db.NewDBParameter("@domain", domain ?? string.Empty),
                 db.NewDBParameter("@description", (object)windowsCluster.Description ?? System.DBNull.Value));
+            db.ExecuteNonQuery(connection, "UPDATE tblWindowsCluster SET Fqdn = @fqdn, IpAddress = @ip WHERE WindowsClusterId = @cluster", db.NewDBParameter("@fqdn", (object)windowsCluster.Fqdn ?? System.DBNull.Value),
+                db.NewDBParameter("@ip", (object)windowsCluster.IpAddress ?? System.DBNull.Value), db.NewDBParameter("@cluster", clusterId));
             if (Utils.FixDbNullInt(db.ExecuteScalar(connection, "SELECT WindowsClusterNodeId FROM tblWindowsClusterNode WHERE AssetID = @assetid", db.NewDBParameter("@assetid", assetId))) == 0)
             {
                 db.ExecuteNonQuery(connection, "INSERT INTO tblWindowsClusterNode (WindowsClusterId, AssetID, Lastchanged) VALUES (@cluster, @assetid, GETDATE())",

@@ -8,5 +8,7 @@ namespace PrineMex.Domain.WindowsCluster
         public int Id { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
+        public string Fqdn { get; set; }
+        public string IpAddress { get; set; }
     }
 }
