@@ -661,6 +661,8 @@ namespace LS.WS
                 DB.ExecuteNonQuery("INSERT INTO htbloldticketdata (ticketid, subject, description, userid, changed) VALUES (@id, @subject, @description, @userId, @now)", was);
             DB.ExecuteNonQuery("UPDATE htblticket SET subject = @subject, description = COALESCE(@description, description), lastchanged = @now WHERE ticketid = @id",
                 DB.NewDBParameter("@subject", subject), DB.NewDBParameter("@description", (object)request.Unvalidated.Form["text"] ?? DBNull.Value), Now(), Id(ticket));
+            if (request.Unvalidated.Form["text"] != null)   // the description's note (notetype 3), that the copy form and the edit history read
+                DB.ExecuteNonQuery("UPDATE htblnotes SET note = @description WHERE ticketid = @id AND notetype = 3", DB.NewDBParameter("@description", request.Unvalidated.Form["text"]), Id(ticket));
         }
 
         /// <summary>The time worked on a ticket with a note (nid), in days, hours and minutes, or removed; answers it as text.</summary>

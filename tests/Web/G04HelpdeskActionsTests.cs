@@ -89,10 +89,11 @@ namespace Tests.Web
                 Assert.Contains("Left button</textarea>", client.GetStringAsync(Actions + "editdescription&id=" + ticket).Result);
                 G12Client.Post(client, Actions + "editdescription&id=" + ticket, "id", ticket.ToString(), "subject", "Mouse fixed", "text", "Both buttons");
                 Assert.Contains("Mouse broken", client.GetStringAsync(Actions + "editsubjecthistory&id=" + ticket).Result);
+                Assert.Contains("Both buttons", client.GetStringAsync(Actions + "editdescriptionhistory&id=" + ticket).Result);   // the description now, as its copy also reads it
 
                 int note = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT noteid FROM htblnotes WHERE ticketid = @p0", ticket));
                 Assert.Contains("[[\"<p>Edited</p>\"]]", G12Client.Post(client, Actions + "editnote&id=" + note, "id", note.ToString(), "text", "<p>Edited</p>"));
-                Assert.Contains("Left button", client.GetStringAsync(Actions + "editnotehistory&id=" + note).Result);
+                Assert.Contains("Both buttons", client.GetStringAsync(Actions + "editnotehistory&id=" + note).Result);   // the description note, as edited above
                 Assert.Contains("[[\"0d 2h 15m\"]]", G12Client.Post(client, Actions + "settimeworked&id=" + ticket + "&nid=" + note, "hours", "2", "minutes", "15"));
                 Assert.Matches("\\[47,(\"[^\"]*\",){5}1,\"0d 2h 15m\",0,.*\\[22,", client.GetStringAsync(Actions + "gettickethistory&tid=" + ticket).Result);   // the time worked, then the note edited
 
