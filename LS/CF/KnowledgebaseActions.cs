@@ -51,9 +51,13 @@ namespace LS.CF
                             DB.NewDBParameter("@kbcatid", kbcatid), DB.NewDBParameter("@teamid", int.Parse(team.Name)), DB.NewDBParameter("@edit", team.Value.ToString() == "11"));
                     break;
                 case "editcategories":
-                    string name = (request.Form["name"] ?? "").Trim();
+                    string name = (request.Form["value"] ?? "").Trim();   // the edited cell; the table shows the answer's first row
                     if (name == "") Fail(ret, Tr.Do("The title can't be empty"));
-                    else Execute("UPDATE htblknowledgebasecategories SET name = @value WHERE kbcatid = @id", name, int.Parse(request.Form["categoryid"]));
+                    else
+                    {
+                        Execute("UPDATE htblknowledgebasecategories SET name = @value WHERE kbcatid = @id", name, int.Parse(request.Form["categoryid"]));
+                        ret.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(name) });
+                    }
                     break;
                 case "CHKeditcategories":
                     Execute("UPDATE htblknowledgebasecategories SET useraccess = @value WHERE kbcatid = @id", request.Form["useraccess"] == "1", int.Parse(request.Form["categoryid"]));

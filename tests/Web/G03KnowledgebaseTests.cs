@@ -113,6 +113,13 @@ namespace Tests.Web
                 Assert.Contains("class=\"teameditaccess\" type=\"checkbox\" checked=\"checked\"",
                     client.GetStringAsync(Options + "KnowledgebaseActions.aspx?action=getkbcategory&id=2").Result);
                 Post(client, Options + "KnowledgebaseActions.aspx?action=catsort", "ids", "1,2");
+
+                Post(client, Options + "KnowledgebaseActions.aspx?action=addkbcategory", "title", "Desks", "color", "#000000");
+                string desks = Sql.Scalar(site.Database, "SELECT MAX(kbcatid) FROM htblknowledgebasecategories").ToString();
+                Assert.Contains("\"AddedRows\":[[\"Desks &amp; chairs\"]]", Post(client, Options + "KnowledgebaseActions.aspx",   // renamed in the table, as its script posts the cell
+                    "value", "Desks & chairs", "categoryid", desks, "originalvalue", "Desks", "action", "editcategories"));
+                Assert.Equal("Desks & chairs", Sql.Scalar(site.Database, "SELECT name FROM htblknowledgebasecategories WHERE kbcatid = @p0", desks));
+                Post(client, Options + "KnowledgebaseActions.aspx", "categoryid", desks, "action", "delCat");
             }
         }
     }
