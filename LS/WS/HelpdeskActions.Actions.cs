@@ -380,6 +380,7 @@ namespace LS.WS
                 case "removetask":
                     DB.ExecuteNonQuery("UPDATE htblschedule SET deleted = 1 WHERE scheduleid = @id", Id(request["schedid"]));
                     CalendarActions.Removed(int.Parse(request["schedid"]));
+                    ret.ReturnValues = new Dictionary<string, object> { { "ID", int.Parse(request["schedid"]) } };   // the script drops the event's reminder
                     break;
                 case "dismissevent":
                     DB.ExecuteNonQuery("UPDATE htblschedule SET reminder = 0 WHERE scheduleid = @id", Id(request["eid"]));

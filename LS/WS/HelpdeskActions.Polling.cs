@@ -126,8 +126,13 @@ namespace LS.WS
                 FROM htblschedule LEFT JOIN htblagents ON htblagents.agentid = htblschedule.createdby LEFT JOIN htblusers ON htblusers.userid = htblagents.userid
                 WHERE htblschedule.ticketid = @id AND htblschedule.deleted = 0 AND htblschedule.scheduleid > @last ORDER BY htblschedule.scheduleid", Id(ticket),
                 DB.NewDBParameter("@last", lastSchedule)).Rows.Cast<DataRow>()
-                .Select(s => new object[] { s["scheduleid"].ToString(), s["title"], Convert.ToDateTime(s["date"]).ToString(user.ShortDateTimeFormat),
-                    Convert.ToDateTime(s["enddate"]).ToString(user.ShortDateTimeFormat), s["description"], Convert.ToString(s["name"]), agent ? "1" : "0", "", "", "", "" }).ToList();
+                .Select(s =>
+                {
+                    var ev = EventController.GetCachedEvent(Convert.ToInt32(s["scheduleid"]));   // editable and repeating as the page draws them: the script reads "True"
+                    return new object[] { s["scheduleid"].ToString(), s["title"], Convert.ToDateTime(s["date"]).ToString(user.ShortDateTimeFormat),
+                        Convert.ToDateTime(s["enddate"]).ToString(user.ShortDateTimeFormat), s["description"], Convert.ToString(s["name"]),
+                        EventController.IsEventEditable(ev).ToString(), ev.IsRepeating.ToString(), "", "", ev.Summary };
+                }).ToList();
             poll["DeletedAttachments"] = new List<object[]>();
             bool closed = Convert.ToInt32(row["ticketstateid"]) == 1;
             // [0] agent, [3] state, [4] its style, [5] closed, [6] type, [7] its icon, [8] team, [9] its colour, [10] priority's colour, [11] priority

@@ -43,6 +43,10 @@ namespace Tests.Web
                 Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "tryresending&nid=" + note));
                 Assert.Equal(0L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT status FROM htblhistory WHERE ticketid = @p0", ticket)));   // waits to be sent again
                 Assert.Contains("\"Error\":true", G12Client.Post(client, Actions + "tryresending&nid=0"));
+                Sql.Execute(site.Database, "INSERT INTO htblschedule (title, [date], enddate, typeid, createdby, ticketid) VALUES ('Visit', GETDATE(), GETDATE(), 1, 1, @p0)", ticket);
+                Assert.Matches("\"Lastschedules\":\\[\\[[^\\]]*,\"True\",\"False\",", client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result);   // its remove link, not repeating
+                string visit = Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule").ToString();
+                Assert.Contains("\"ReturnValues\":{\"ID\":" + visit + "}", G12Client.Post(client, Actions + "removetask&schedid=" + visit));   // the reminder the script drops
                 Sql.Execute(site.Database, "UPDATE htblticket SET deleted = 1 WHERE ticketid = @p0", ticket);
                 Assert.Contains("\"Redirect\":true", client.GetStringAsync(Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result);
             }
