@@ -22,6 +22,17 @@ namespace LS.CF
         /// <summary>The page whose tables the added items' rows join.</summary>
         private const string ContentPage = "configuration/TicketContent/Default.aspx";
 
+        /// <summary>The page's tables whose cells are edited in place, by their id: the table, its key and the columns (the name first).</summary>
+        private static readonly Dictionary<string, string[]> Tables = new Dictionary<string, string[]>
+        {
+            { "tblteams", new[] { "htblteams", "teamid", "teamname" } },
+            { "tbltickettypes", new[] { "htbltickettypes", "tickettypeid", "typename" } },
+            { "tblticketstates", new[] { "htblticketstates", "ticketstateid", "statename", "description" } },
+            { "tblpriorities", new[] { "htblpriorities", "priority", "name" } },
+            { "tblticketsources", new[] { "htblsource", "sourceid", "name", "description" } },
+            { "editcategories", new[] { "htbltemplatecategories", "categoryid", "name" } }
+        };
+
         /// <summary>The defaults that selectchange sets, by the select's id.</summary>
         private static readonly string[] Defaults = { "defaulttickettype", "defaultpriority" };
 
@@ -104,6 +115,14 @@ namespace LS.CF
                         if (form["trackaswork"] != null) ConfigActions.Update("htblticketstates", "trackaswork", form["trackaswork"] == "1", "ticketstateid", state);
                         return new JsReturnObject();
                     });
+                    break;
+                case "tblteams":
+                case "tbltickettypes":
+                case "tblticketstates":
+                case "tblpriorities":
+                case "tblticketsources":
+                case "editcategories":
+                    ConfigActions.Answer(() => EditCell(Tables[ConfigActions.Action], form));
                     break;
                 case "teamcolor":
                     ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));
@@ -250,6 +269,14 @@ namespace LS.CF
                 DB.NewDBParameter("@addccusers", form["addccusers"] != null), DB.NewDBParameter("@initialpriority", form["initialpriority"] != null),
                 DB.NewDBParameter("@ignoredefaultstate", form["ignoredefaultstate"] != null), DB.NewDBParameter("@timeworked", form["timeworked"] != null));
             return ConfigActions.PageRow(ContentPage, "tbltickettypes", "tickettypeid", DB.ExecuteScalar("SELECT MAX(tickettypeid) FROM htbltickettypes"), false);
+        }
+
+        /// <summary>A cell edited in place (ConfigTable.js posts it as "value", the row's other cells by their axis); a name is required.</summary>
+        private static JsReturnObject EditCell(string[] table, NameValueCollection form)
+        {
+            string column = ConfigActions.EditedColumn(table.Skip(2).ToArray()), value = (form["value"] ?? "").Trim();
+            if (column == table[2] && value == "") return ConfigActions.Failed("Fill in a name.");
+            return ConfigActions.Update(table[0], column, value, table[1], Convert.ToInt32(form[table[1]]));
         }
 
         /// <summary>Adds a state or a priority (a name and a colour, and the columns given) last in the order.</summary>

@@ -46,6 +46,12 @@ namespace Tests.Web
                 Assert.Contains("G05 the chat", page);
                 Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT notetype FROM htbltickettypes WHERE typename = 'G05 Hardware'")));
                 Assert.True(Convert.ToBoolean(Sql.Scalar(site.Database, "SELECT timeworked FROM htbltickettypes WHERE typename = 'G05 Hardware'")));
+
+                string type = Id("tickettypeid", "htbltickettypes", "G05 Hardware", "typename"), source = Id("sourceid", "htblsource", "G05 Chat");   // cells edited in place, as ConfigTable.js posts them
+                Assert.Contains("\"AddedRows\":[[\"G05 Hardware &amp; cables\"]]", G12Client.Post(client, Actions + "tbltickettypes", "value", "G05 Hardware & cables", "tickettypeid", type, "originalvalue", "G05 Hardware"));
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "tbltickettypes", "value", " ", "tickettypeid", type));
+                G12Client.Post(client, Actions + "tblticketsources", "value", "G05 the live chat", "sourceid", source, "name", "G05 Chat");
+                Assert.Equal("G05 Hardware & cables|G05 the live chat", Sql.Scalar(site.Database, "SELECT typename || '|' || (SELECT description FROM htblsource WHERE sourceid = @p1) FROM htbltickettypes WHERE tickettypeid = @p0", type, source));
             }
             finally
             {
