@@ -15,7 +15,7 @@ namespace LS.CF
     /// addcustomrolemember, addrolemembers (the website access groups chosen),
     /// copyfromagent: an agent's teams and e-mail settings, transferfromagent: his tickets, a user's
     /// picture uploaded (uploadhduserimage, shown by tempuserpic until the dialog saves it))
-    /// and what its script posts (showadusers, teamcolor, agentactivity, changeuserrole, deluser, delpermission, deleterolemember, clearrolemembers,
+    /// and what its script posts (showadusers, tblteams, teamcolor, agentactivity, changeuserrole, deluser, delpermission, deleterolemember, clearrolemembers,
     /// validateemailrequest, deleteemailrequest) and the users imported from a CSV file (addcsvusers). The dialogs' lists come from <see cref="Lists"/>.
     /// </summary>
     public static class HelpdeskUsersActions
@@ -36,6 +36,9 @@ namespace LS.CF
             {
                 case "addteam":
                     if (posted) ConfigActions.Answer(() => AddTeam((form["teamname"] ?? "").Trim(), form["color"] ?? "#000000", form["typeids"]));
+                    break;
+                case "tblteams":   // a team renamed in place, as on the ticket content page
+                    ConfigActions.Answer(() => TicketContentActions.EditCell("tblteams", form));
                     break;
                 case "teamcolor":
                     ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));

@@ -122,7 +122,7 @@ namespace LS.CF
                 case "tblpriorities":
                 case "tblticketsources":
                 case "editcategories":
-                    ConfigActions.Answer(() => EditCell(Tables[ConfigActions.Action], form));
+                    ConfigActions.Answer(() => EditCell(ConfigActions.Action, form));
                     break;
                 case "teamcolor":
                     ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));
@@ -272,8 +272,9 @@ namespace LS.CF
         }
 
         /// <summary>A cell edited in place (ConfigTable.js posts it as "value", the row's other cells by their axis); a name is required.</summary>
-        private static JsReturnObject EditCell(string[] table, NameValueCollection form)
+        internal static JsReturnObject EditCell(string tableId, NameValueCollection form)
         {
+            string[] table = Tables[tableId];
             string column = ConfigActions.EditedColumn(table.Skip(2).ToArray()), value = (form["value"] ?? "").Trim();
             if (column == table[2] && value == "") return ConfigActions.Failed("Fill in a name.");
             return ConfigActions.Update(table[0], column, value, table[1], Convert.ToInt32(form[table[1]]));

@@ -41,11 +41,13 @@ namespace Tests.Web
                 page = client.GetStringAsync("configuration/HelpdeskUsers/Default.aspx").Result;
                 Assert.Contains("style=\"background-color: #00FF00;", page);
                 Assert.DoesNotContain("<td class=\"lock teamtypes\" title=\"" + typeName + "\">", page);
+                Assert.Contains("[[\"G05 Second line desk\"]]", G12Client.Post(client, Actions + "tblteams", "value", "G05 Second line desk", "teamid", team, "originalvalue", "G05 Second line"));   // renamed in place
+                Assert.Equal("G05 Second line desk", Sql.Scalar(site.Database, "SELECT teamname FROM htblteams WHERE teamid = @p0", team));
             }
             finally
             {
-                Sql.Execute(site.Database, "DELETE FROM htbltickettypeteams WHERE teamid IN (SELECT teamid FROM htblteams WHERE teamname = 'G05 Second line')");
-                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamname = 'G05 Second line'");
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypeteams WHERE teamid IN (SELECT teamid FROM htblteams WHERE teamname LIKE 'G05 Second line%')");
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamname LIKE 'G05 Second line%'");
             }
         }
 
