@@ -96,7 +96,7 @@ namespace Tests.Web
             using (HttpClient client = LoggedIn())
             {
                 string menu = client.GetStringAsync("Default.aspx").Result;
-                foreach (string list in new[] { "@domain=NAVDOM", "title=All+Printer+assets", "title=All+Active+assets", "title=Assets+in+Navgroup", "title=Assets+in+Navprinters" })
+                foreach (string list in new[] { "@domain=NAVDOM", "title=All+Printer+assets", "title=All+Active+assets", "title=Assets+in+Navgroup", "title=Assets+in+Navprinters", "title=Assets+in+IP+location+Undefined" })
                 {
                     Match link = Regex.Match(menu, "href=\"/Report/report.aspx\\?([^\"]*" + Regex.Escape(list) + "[^\"]*)\"");
                     Assert.True(link.Success, list);
