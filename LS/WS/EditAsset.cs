@@ -85,7 +85,7 @@ namespace LS.WS
             return "$$$$";
         }
 
-        private static object Date(string value)
+        internal static object Date(string value)
         {
             return DateTime.TryParseExact(value ?? "", User.Current().DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? (object)date : DBNull.Value;
         }

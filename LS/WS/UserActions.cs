@@ -58,6 +58,28 @@ namespace LS.WS
             return HttpContext.Current.Server.MapPath("~/" + General.PathCombine("userpictures", userdomain, username));
         }
 
+        /// <summary>
+        /// What user.aspx's relation editor posts with the form: the relations to assets added (<c>newUserRelations</c> "nN;asset;type",
+        /// split by ','; their dates and comments startdaten/enddaten/usercommentsn + N), those removed (<c>removeUserRelations</c>: ids, or
+        /// nN for one added and removed again) and the dates and comments of the others (startdate/enddate/usercomments + id), as the
+        /// asset's editor (<see cref="EditAsset"/>) keeps them. Comments come HTML-encoded.
+        /// </summary>
+        private static void SaveRelations(System.Collections.Specialized.NameValueCollection form, IDbDataParameter[] user)
+        {
+            string[] removed = (form["removeUserRelations"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            Func<string, object[]> values = key => new object[] { EditAsset.Date(form["startdate" + key]), EditAsset.Date(form["enddate" + key]), HttpUtility.HtmlDecode(form["usercomments" + key] ?? "") };
+            Action<string, object[], object[]> run = (sql, row, more) => DB.ExecuteNonQuery(sql, user.Concat(new[] { DB.NewDBParameter("@start", row[0]), DB.NewDBParameter("@end", row[1]),
+                DB.NewDBParameter("@comments", row[2]), DB.NewDBParameter("@id", more[0]), DB.NewDBParameter("@type", more[1]), DB.NewDBParameter("@now", DateTime.Now) }).ToArray());
+            foreach (string id in form.AllKeys.Where(x => x != null && x.StartsWith("startdate") && x.Length > 9 && char.IsDigit(x[9])).Select(x => x.Substring(9)))
+                run("UPDATE tblAssetUserRelations SET StartDate = @start, EndDate = @end, Comments = @comments, Lastchanged = @now WHERE RelationID = @id AND Username = @username AND Userdomain = @userdomain",
+                    values(id), new object[] { int.Parse(id), 0 });
+            foreach (string[] r in (form["newUserRelations"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(';')).Where(x => x.Length == 3 && !removed.Contains(x[0])))
+                run(@"INSERT INTO tblAssetUserRelations (AssetID, Username, Userdomain, IsLocalUser, Type, Comments, StartDate, EndDate)
+VALUES (@id, @username, @userdomain, 0, @type, @comments, @start, @end)", values(r[0]), new object[] { int.Parse(r[1]), int.Parse(r[2]) });
+            foreach (string id in removed.Where(x => !x.StartsWith("n")))
+                run("DELETE FROM tblAssetUserRelations WHERE RelationID = @id AND Username = @username AND Userdomain = @userdomain", values(""), new object[] { int.Parse(id), 0 });
+        }
+
         private static object SaveUser(HttpRequest request, string username, string userdomain)
         {
             JsReturnObject denied = Denied();
@@ -71,6 +93,7 @@ namespace LS.WS
                 userId = DB.ExecuteScalar("SELECT userid FROM htblusers WHERE username = @username AND userdomain = @userdomain", user);
             }
             if (userId != null) Update(request, Convert.ToInt32(userId), true, null);
+            SaveRelations(request.Form, user);
 
             string picture = Picture(username, userdomain);
             if (request.Form["delimg"] == "1")

@@ -74,5 +74,21 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM htblusers WHERE username = 'uwe' AND userdomain = 'G01DOM'");
             }
         }
-    }
+
+        [Fact]
+        public void The_relations_to_assets_edited_on_a_users_page_are_kept_with_his_save()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('G01REL-PC', 'G01REL-PC', -1)");
+            object asset = Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets WHERE AssetName = 'G01REL-PC'");
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                G12Client.Post(client, "UserActions.aspx?action=saveuser&username=rita&userdomain=G01DOM&Ou=", "delimg", "0", "newUserRelations", "n1;" + asset + ";1,n2;" + asset + ";2",
+                    "removeUserRelations", ",n2", "usercommentsn1", "Desk &amp; chair");
+                Assert.Equal("1|Desk & chair", Sql.Scalar(site.Database, "SELECT GROUP_CONCAT(Type || '|' || Comments) FROM tblAssetUserRelations WHERE AssetID = @p0 AND Username = 'rita'", asset));
+                object relation = Sql.Scalar(site.Database, "SELECT RelationID FROM tblAssetUserRelations WHERE AssetID = @p0", asset);
+                G12Client.Post(client, "UserActions.aspx?action=saveuser&username=rita&userdomain=G01DOM&Ou=", "delimg", "0", "removeUserRelations", "," + relation);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssetUserRelations WHERE AssetID = @p0", asset)));
+            }
+        }
+}
 }
