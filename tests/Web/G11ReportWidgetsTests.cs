@@ -22,6 +22,9 @@ namespace Tests.Web
             Sql.Execute(site.Database, "INSERT INTO tsysreports (Reportquery, Reporttitle, Total) VALUES ('g11bad', 'G11 broken report', 0)");
             Sql.Execute(site.Database, "INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('g11rep', 'SELECT ''G11ROW'' + CAST(AssetID AS nvarchar(10)) AS Name, AssetID, 0 AS thestate FROM tblAssets UNION ALL SELECT ''G11ROWA'', 1, 0 UNION ALL SELECT ''G11ROWB'', 2, 0')");
             Sql.Execute(site.Database, "INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('g11bad', 'SELECT nothing FROM g11missing')");
+            Sql.Execute(site.Database, "INSERT INTO tsysreports (Reportquery, Reporttitle, Total) VALUES ('g11date', 'G11 dated report', 1)");
+            Sql.Execute(site.Database, "INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('g11date', 'SELECT AssetID, Firstseen FROM tblAssets WHERE AssetUnique = ''G11-DATE''')");
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Firstseen) VALUES ('G11-DATE', 'G11-DATE', -1, '2026-01-31 10:20:30')");
             try
             {
                 using (HttpClient client = G11DashboardTests.Admin(site))
@@ -42,6 +45,9 @@ namespace Tests.Web
                     Assert.Contains("asset.aspx?AssetID=", page);
                     Assert.Contains("class=\"lgr\"", page);
                     Assert.Single(System.Text.RegularExpressions.Regex.Matches(page, ">G11ROW"));
+                    // a date is shown in the user's format, as the report page shows it
+                    G11DashboardTests.Post(client, "Widgets/onereport.aspx?TabControlID=" + one, "__VIEWSTATE", "", "report", "g11date", "txtheight", "", "txtTop", "1");
+                    Assert.Contains(">31/01/2026 10:20:30</a>", client.GetStringAsync("Widgets/onereport.aspx?TabControlID=" + one).Result);
                     G11DashboardTests.Post(client, "Widgets/onereport.aspx?TabControlID=" + one, "__VIEWSTATE", "", "report", "g11bad", "txtheight", "", "txtTop", "1");
                     Assert.Contains("<p style=\"color: red; margin-left: 15px\">", client.GetStringAsync("Widgets/onereport.aspx?TabControlID=" + one).Result);
 
@@ -56,8 +62,9 @@ namespace Tests.Web
             }
             finally
             {
-                Sql.Execute(site.Database, "DELETE FROM tsysreports WHERE Reportquery IN ('g11rep', 'g11none', 'g11bad')");
-                Sql.Execute(site.Database, "DELETE FROM tsysDBObjects WHERE DBObjName IN ('g11rep', 'g11bad')");
+                Sql.Execute(site.Database, "DELETE FROM tsysreports WHERE Reportquery IN ('g11rep', 'g11none', 'g11bad', 'g11date')");
+                Sql.Execute(site.Database, "DELETE FROM tsysDBObjects WHERE DBObjName IN ('g11rep', 'g11bad', 'g11date')");
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetUnique = 'G11-DATE'");
             }
         }
     }

@@ -21,8 +21,8 @@
             <tbody>
             <% foreach (DataRow row in result.Rows) { %>
                 <tr<% if (hasthestate && row["thestate"].ToString() != "1") { %> class="lgr"<% } %>>
-                <% foreach (DataColumn column in result.Columns) if (column.ColumnName != "AssetID" && column.ColumnName != "thestate") { %>
-                    <td><% if (hasassetid) { %><a href="<%= General.PathPrefix() %>asset.aspx?AssetID=<%= row["AssetID"] %>"><%= HttpUtility.HtmlEncode(row[column].ToString()) %></a><% } else { %><%= HttpUtility.HtmlEncode(row[column].ToString()) %><% } %></td>
+                <% foreach (DataColumn column in result.Columns) if (column.ColumnName != "AssetID" && column.ColumnName != "thestate") { string text = row[column] is DateTime ? ((DateTime)row[column]).ToString(LS.User.Current().DateTimeFormat) : row[column].ToString(); %>
+                    <td><% if (hasassetid) { %><a href="<%= General.PathPrefix() %>asset.aspx?AssetID=<%= row["AssetID"] %>"><%= HttpUtility.HtmlEncode(text) %></a><% } else { %><%= HttpUtility.HtmlEncode(text) %><% } %></td>
                 <% } %>
                 </tr>
             <% } %>
