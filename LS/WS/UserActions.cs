@@ -67,17 +67,17 @@ namespace LS.WS
         private static void SaveRelations(System.Collections.Specialized.NameValueCollection form, IDbDataParameter[] user)
         {
             string[] removed = (form["removeUserRelations"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            Func<string, object[]> values = key => new object[] { EditAsset.Date(form["startdate" + key]), EditAsset.Date(form["enddate" + key]), HttpUtility.HtmlDecode(form["usercomments" + key] ?? "") };
-            Action<string, object[], object[]> run = (sql, row, more) => DB.ExecuteNonQuery(sql, user.Concat(new[] { DB.NewDBParameter("@start", row[0]), DB.NewDBParameter("@end", row[1]),
-                DB.NewDBParameter("@comments", row[2]), DB.NewDBParameter("@id", more[0]), DB.NewDBParameter("@type", more[1]), DB.NewDBParameter("@now", DateTime.Now) }).ToArray());
+            Func<string, IDbDataParameter[]> row = key => user.Concat(new[] { DB.NewDBParameter("@start", EditAsset.Date(form["startdate" + key])),
+                DB.NewDBParameter("@end", EditAsset.Date(form["enddate" + key])), DB.NewDBParameter("@comments", HttpUtility.HtmlDecode(form["usercomments" + key] ?? "")) }).ToArray();
             foreach (string id in form.AllKeys.Where(x => x != null && x.StartsWith("startdate") && x.Length > 9 && char.IsDigit(x[9])).Select(x => x.Substring(9)))
-                run("UPDATE tblAssetUserRelations SET StartDate = @start, EndDate = @end, Comments = @comments, Lastchanged = @now WHERE RelationID = @id AND Username = @username AND Userdomain = @userdomain",
-                    values(id), new object[] { int.Parse(id), 0 });
+                DB.ExecuteNonQuery("UPDATE tblAssetUserRelations SET StartDate = @start, EndDate = @end, Comments = @comments, Lastchanged = @now WHERE RelationID = @id AND Username = @username AND Userdomain = @userdomain",
+                    row(id).Concat(new[] { DB.NewDBParameter("@now", DateTime.Now), DB.NewDBParameter("@id", int.Parse(id)) }).ToArray());
             foreach (string[] r in (form["newUserRelations"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(';')).Where(x => x.Length == 3 && !removed.Contains(x[0])))
-                run(@"INSERT INTO tblAssetUserRelations (AssetID, Username, Userdomain, IsLocalUser, Type, Comments, StartDate, EndDate)
-VALUES (@id, @username, @userdomain, 0, @type, @comments, @start, @end)", values(r[0]), new object[] { int.Parse(r[1]), int.Parse(r[2]) });
+                DB.ExecuteNonQuery("INSERT INTO tblAssetUserRelations (AssetID, Username, Userdomain, IsLocalUser, Type, Comments, StartDate, EndDate) VALUES (@assetId, @username, @userdomain, 0, @type, @comments, @start, @end)",
+                    row(r[0]).Concat(new[] { DB.NewDBParameter("@assetId", int.Parse(r[1])), DB.NewDBParameter("@type", int.Parse(r[2])) }).ToArray());
             foreach (string id in removed.Where(x => !x.StartsWith("n")))
-                run("DELETE FROM tblAssetUserRelations WHERE RelationID = @id AND Username = @username AND Userdomain = @userdomain", values(""), new object[] { int.Parse(id), 0 });
+                DB.ExecuteNonQuery("DELETE FROM tblAssetUserRelations WHERE RelationID = @id AND Username = @username AND Userdomain = @userdomain",
+                    user.Concat(new[] { DB.NewDBParameter("@id", int.Parse(id)) }).ToArray());
         }
 
         private static object SaveUser(HttpRequest request, string username, string userdomain)
