@@ -86,6 +86,8 @@ namespace Tests.Web
                     "removeUserRelations", ",n2", "usercommentsn1", "Desk &amp; chair");
                 Assert.Equal("1|Desk & chair", Sql.Scalar(site.Database, "SELECT GROUP_CONCAT(Type || '|' || Comments) FROM tblAssetUserRelations WHERE AssetID = @p0 AND Username = 'rita'", asset));
                 object relation = Sql.Scalar(site.Database, "SELECT RelationID FROM tblAssetUserRelations WHERE AssetID = @p0", asset);
+                G12Client.Post(client, "UserActions.aspx?action=saveuser&username=rita&userdomain=G01DOM&Ou=", "delimg", "0", "startdate" + relation, "", "usercomments" + relation, "Moved");
+                Assert.Equal("Moved", Sql.Scalar(site.Database, "SELECT Comments FROM tblAssetUserRelations WHERE RelationID = @p0", relation));
                 G12Client.Post(client, "UserActions.aspx?action=saveuser&username=rita&userdomain=G01DOM&Ou=", "delimg", "0", "removeUserRelations", "," + relation);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssetUserRelations WHERE AssetID = @p0", asset)));
             }
