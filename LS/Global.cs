@@ -82,7 +82,8 @@ namespace LS
             lock (context.Application["lock_runningSessions"])
             {
                 var sessions = (Dictionary<string, WebUser>)context.Application["runningSessions"];
-                sessions[context.Session.SessionID] = new WebUser { UserDomain = user.UserDomain, UserName = user.UserName, IP = context.Request.UserHostAddress, AgentId = user.AgentId };
+                sessions[context.Session.SessionID] = new WebUser { UserDomain = user.UserDomain, UserName = user.UserName, IP = context.Request.UserHostAddress, AgentId = user.AgentId,
+                    Displayname = user.Displayname, WebRoles = user.WebRoles };
             }
         }
 

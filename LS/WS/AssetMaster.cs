@@ -127,6 +127,11 @@ FROM tblNetwork LEFT OUTER JOIN tblAssets ON tblAssets.AssetID = tblNetwork.Swit
             DsGraphics = DB.ExecuteDataset("SELECT Caption, MaxRam FROM tblVideoController WHERE AssetID = @assetId", asset);
             DsOptical = DB.ExecuteDataset("SELECT Drive, Caption FROM tblCDROMDrive WHERE AssetID = @assetId", asset);
 
+            // the scanning servers that must not scan the asset (TsysDonotscan, as the scanning server actions read it)
+            string[] excludedBy = DB.ExecuteDataset("SELECT ServerName FROM TsysDonotscan WHERE AssetName = @assetname", DB.NewDBParameter("@assetname", row["AssetName"].ToString()))
+                .Rows.Cast<DataRow>().Select(x => x["ServerName"].ToString()).ToArray();
+            if (excludedBy.Length > 0) DoNotScanWarning = "This asset is excluded from scanning (" + string.Join(", ", excludedBy) + ")";
+
             location = DB.ExecuteDataset(@"SELECT tblAssets.AssetID, tblAssets.AssetName, tblAssetRelations.RelationID FROM tblAssetRelations
     INNER JOIN tblAssets ON tblAssets.AssetID = tblAssetRelations.ParentAssetID WHERE tblAssetRelations.ChildAssetID = @assetId AND tblAssets.Assettype = 66", asset);
 

@@ -12,7 +12,7 @@ namespace LS.WS
     /// <summary>
     /// Loads the software tab of a Windows asset (softcomp.aspx): its software (tblSoftware with tblSoftwareUni; the
     /// filter keeps Microsoft Store apps or the others), product keys (tblSerialnumber), Windows features (tblfeature),
-    /// antivirus products (tblAntivirus) and SQL Server instances (tblSqlServers with their services, databases and
+    /// antivirus products (tblAntivirus, and the installed software that tsysantivirus names) and SQL Server instances (tblSqlServers with their services, databases and
     /// cluster nodes).
     /// </summary>
     public static class Softcomp
@@ -47,10 +47,10 @@ WHERE tblSoftware.AssetID = @assetId" + filter + " ORDER BY tblSoftwareUni.softw
             DsFeatures = DB.ExecuteDataset(@"SELECT tblFeatureUni.featureName, tblFeatureUni.featureCaption FROM tblfeature
     INNER JOIN tblFeatureUni ON tblFeatureUni.featuniid = tblfeature.featUniId WHERE tblfeature.AssetID = @assetId ORDER BY tblFeatureUni.featureCaption", Asset());
             DsAntivirus = DB.ExecuteDataset("SELECT DisplayName, Lastchanged AS LastChanged FROM tblAntivirus WHERE AssetID = @assetId ORDER BY DisplayName", Asset());
-            // No file of the first commit shows how installed software is known as antivirus software: none is listed.
-            DsAntivirusSoftware = new DataTable();
-            DsAntivirusSoftware.Columns.Add("SoftwareName");
-            DsAntivirusSoftware.Columns.Add("Lastchanged", typeof(DateTime));
+            // installed software that the anti-virus list tsysantivirus names, as the asset summary lists it
+            DsAntivirusSoftware = DB.ExecuteDataset(@"SELECT tblSoftwareUni.softwareName AS SoftwareName, tblSoftware.Lastchanged FROM tblSoftware
+    INNER JOIN tblSoftwareUni ON tblSoftwareUni.SoftID = tblSoftware.softID INNER JOIN tsysantivirus ON tsysantivirus.software = tblSoftwareUni.softwareName
+WHERE tblSoftware.AssetID = @assetId ORDER BY tblSoftwareUni.softwareName", Asset());
 
             SqlServers = DB.ExecuteDataset(@"SELECT SqlServerId, Name AS ServiceName, Name AS InstanceName, Edition AS SkuName, Version AS DisplayVersion,
     Version, SpLevel, ClusterName FROM tblSqlServers WHERE AssetID = @assetId ORDER BY Name", Asset()).Rows.Cast<DataRow>().Select(row =>

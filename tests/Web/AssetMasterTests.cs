@@ -48,5 +48,18 @@ namespace Tests.Web
                 Assert.EndsWith("/Default.aspx", unknown.Headers.Location.ToString());
             }
         }
+
+        [Fact]
+        public void An_asset_that_a_scanning_server_must_not_scan_is_marked_in_its_header()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('NOSCAN01', 'NOSCAN01', -1)");
+            object asset = Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets");
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.DoesNotContain("excluded from scanning", client.GetStringAsync("asset.aspx?AssetID=" + asset).Result);
+                Sql.Execute(site.Database, "INSERT INTO TsysDonotscan (Assetname, ServerName) VALUES ('NOSCAN01', 'SCAN1')");
+                Assert.Contains("<span class=\"rred\">This asset is excluded from scanning (SCAN1)</span>", client.GetStringAsync("asset.aspx?AssetID=" + asset).Result);
+            }
+        }
     }
 }

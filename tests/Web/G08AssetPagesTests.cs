@@ -115,6 +115,22 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_antivirus_section_lists_the_installed_programs_that_the_anti_virus_list_names()
+        {
+            int pc = Asset("AV-PC");
+            Sql.Execute(site.Database, "INSERT INTO tsysantivirus (software) VALUES ('G08 Shield')");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('G08 Shield', 'Shield Inc.')");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID, Lastchanged) VALUES (@p0, @p1, '2024-03-02 10:00:00')", pc, Sql.Scalar(site.Database, "SELECT MAX(SoftID) FROM tblSoftwareUni"));
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string page = client.GetStringAsync("softcomp.aspx?AssetID=" + pc + "&maindet=antivirus").Result;
+                Assert.DoesNotContain("No information found", page);
+                Assert.Contains("G08 Shield", page);
+                Assert.Contains("02/03/2024", page);
+            }
+        }
+
+        [Fact]
         public void A_programs_name_version_and_publisher_link_the_reports_of_the_assets_that_have_it()
         {
             int pc = Asset("SREP-PC"), other = Asset("SREP-PC2"), linux = Asset("SREP-LNX");

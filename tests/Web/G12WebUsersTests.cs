@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Net.Http;
 using Xunit;
 
@@ -46,6 +47,43 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tsysWebsiteAccessGroups");
                 Sql.Execute(site.Database, "DELETE FROM tblADGroups");
                 Sql.Execute(site.Database, "DELETE FROM tblADObjects");
+            }
+        }
+
+        [Fact]
+        public void A_logged_on_user_is_listed_with_the_permissions_of_his_role()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysroles (name) VALUES ('G12 readers')");
+            object role = Sql.Scalar(site.Database, "SELECT MAX(roleid) FROM tsysroles");
+            Sql.Execute(site.Database, "INSERT INTO tsysrolepermissions (roleid, permissionid) VALUES (@p0, 7), (@p0, 11)", role);
+            Sql.Execute(site.Database, "UPDATE htblusers SET roleid = @p0 WHERE username = 'Unauthenticated'", role);
+            // from an address of its own: the page lists the first session of a user and address (other tests' admin sessions come first)
+            var cookies = new CookieContainer();
+            string Request(string path, string form = null)
+            {
+                var request = (HttpWebRequest)WebRequest.Create("http://localhost:" + site.Port + "/" + path);
+                request.CookieContainer = cookies;
+                request.AllowAutoRedirect = false;
+                request.ServicePoint.BindIPEndPointDelegate = (point, remote, retries) => new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0);
+                if (form != null)
+                {
+                    request.Method = "POST";
+                    request.ContentType = "application/x-www-form-urlencoded";
+                    using (var body = new System.IO.StreamWriter(request.GetRequestStream())) body.Write(form);
+                }
+                using (WebResponse response = request.GetResponse())
+                using (var reader = new System.IO.StreamReader(response.GetResponseStream())) return reader.ReadToEnd();
+            }
+            try
+            {
+                string login = Request("login.aspx");
+                string Field(string name) => name + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(login, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value));
+                Request("login.aspx", Field("__VIEWSTATE") + "&" + Field("__EVENTVALIDATION") + "&NameTextBox=admin&PasswordTextBox=admin&LoginButton=WINDOWS+LOGIN");
+                Assert.Matches("<td class=\"lock\">127.0.0.2</td>\\s*<td class=\"lock\"[^>]*title=\"AccessDashboards, AccessWebsite\">", Request("configuration/WebUsers/Default.aspx"));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE htblusers SET roleid = NULL WHERE username = 'Unauthenticated'");
             }
         }
 
