@@ -11,7 +11,7 @@ namespace PrineMex
     {
         /// <summary>
         /// Puts a known asset into the computer scan queue (with priority when asked), unless it is
-        /// queued already.
+        /// queued already; it carries the performance counters to read.
         /// </summary>
         public static void ActivateSmartEventFromASS(int assetId, ScanMethod scanMethod, bool priority, IDbConnection connection, int shutDown, int shutDownTime, PerformanceMetrics metrics)
         {
@@ -30,7 +30,8 @@ namespace PrineMex
                 Domain = rows[0]["Domain"].ToString(),
                 IpAddress = rows[0]["IPAddress"].ToString(),
                 ScanDestination = rows[0]["AssetName"].ToString(),
-                ScanMethod = scanMethod
+                ScanMethod = scanMethod,
+                PerformanceMetrics = metrics
             };
             var queue = DiContainer.GetInstance<IComputerWaitQueue>();
             lock (queue.LockObject)

@@ -45,7 +45,8 @@ namespace PrineMex.BL
         /// Scans the queued computer: skipped when excluded, and a computer not stored yet is stored
         /// only behind the licence check. Its old errors are removed and its last try stamped; a
         /// computer whose WMI can't be connected keeps that error. A connected one is stored with
-        /// what WMI tells of it, section by section (each section's error kept), and stamped seen.
+        /// what WMI tells of it, section by section (each section's error kept), and stamped seen;
+        /// a performance counter scan reads only the counters instead.
         /// Scanned or not, it then leaves the scanning queue (tsysCurrentScans), as an IP scan does.
         /// </summary>
         public void ScanOneComputer(ThreadInfo myThreadInfo)
@@ -89,6 +90,12 @@ namespace PrineMex.BL
                     if (!CheckWMI("WMI", asset, conn, ConnectWmi))
                     {
                         Logger.LogSection(LogSection.Scanning, LogLevel.Info, asset, "WMI could not be reached: not scanned");
+                        return;
+                    }
+
+                    if (asset.ScanMethod == ScanMethod.PerformanceCounters)
+                    {
+                        CheckWMI("PERFORMANCECOUNTERS", asset, conn, target => { ScanPerformanceCounters(asset, conn); return true; });
                         return;
                     }
 

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using PrineMex;
+using PrineMex.BL;
 using PrineMex.DL.Infrastructure;
 using PrineMex.Interfaces;
 using PrineMex.Queue;
@@ -83,6 +86,42 @@ namespace Tests.Service
 
                     Assert.Equal(1, queue.Count);
                     Assert.Equal("pc1", queue.Dequeue().AssetName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A target's asset is queued with the target's metrics (here CPU and memory); its counters, as WMI's
+        /// performance classes give them, become rows in the charts' units, and the stamped scan keeps the asset out
+        /// of the queue for five minutes.
+        /// </summary>
+        [Fact]
+        public void AQueuedAssetsCountersOfItsTargetsMetricsAreWrittenAndItsScanIsStamped()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                ServiceDatabase.Start(provider);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Scanserver) VALUES ('pc1', 'pc1', -1, 'scan01')");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType, Metrics, Interval) VALUES ('cpu', 3, 512, 0)");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargetAssets (PerformanceCounterTargetId, AssetID) VALUES (1, 1)");
+                var wmi = new Dictionary<string, IEnumerable<IDictionary<string, object>>>
+                {
+                    ["Win32_PerfFormattedData_PerfOS_Processor"] = new[] { new Dictionary<string, object> { ["Name"] = "_Total", ["PercentProcessorTime"] = 37UL }, new Dictionary<string, object> { ["Name"] = "0", ["PercentProcessorTime"] = 12UL } },
+                    ["Win32_PerfFormattedData_PerfOS_Memory"] = new[] { new Dictionary<string, object> { ["Name"] = null, ["PercentCommittedBytesInUse"] = 64U } }
+                };
+                var scanning = provider.GetRequiredService<IPerformanceCounterScanning>();
+                var queue = provider.GetRequiredService<IComputerWaitQueue>();
+
+                using (IDbConnection connection = DB.Instance.NewDbConnection())
+                {
+                    scanning.Scan(connection);
+                    var asset = queue.Dequeue();
+                    ((ComputerScanning)provider.GetRequiredService<IComputerScanning>()).WritePerformanceCounters(asset, wmiClass => wmi[wmiClass], connection);
+                    scanning.Scan(connection);
+
+                    Assert.Equal(0, queue.Count);
+                    DataTable rows = DB.Instance.ExecuteDataset(connection, "SELECT Metric, Identifier, Value FROM tblPerformanceCountersScan WHERE AssetId = 1 ORDER BY Metric, Identifier");
+                    Assert.Equal(new[] { "1 0 12", "1 _Total 37", "2  64" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]).ToArray());
                 }
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PrineMex.BL.DatabaseCache;
 using PrineMex.Domain.Enums;
+using PrineMex.Domain.PerformanceCounters;
 using PrineMex.Utilities.BaseClasses;
 
 namespace PrineMex.Domain.Scanning
@@ -22,6 +23,8 @@ namespace PrineMex.Domain.Scanning
         public Dictionary<int, SectionLastScan> SectionLastScannedTimes { get; set; }
         public ScanMethod ScanMethod { get; set; }
         public string ScanMethodDescription { get; set; }
+        /// <summary>The counters that a performance counter scan (ScanMethod.PerformanceCounters) reads.</summary>
+        public PerformanceMetrics PerformanceMetrics { get; set; }
         public DateTime LoggedOn { get; set; }
         public ScannedBy ScannedBy { get; set; }
         public bool ForceFullRescan { get; set; }
