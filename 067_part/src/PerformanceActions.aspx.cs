@@ -147,6 +147,17 @@ public partial class Scanning_PerformanceScanning_PerformanceActions : PageBase
         return new JsReturnObject { AddedRows = { new[] { value } } };
     }
 
+    private JsReturnObject LastScans()
+    {
+        int targetId = int.Parse(Request["TargetId"]);
+        return new JsReturnObject { ReturnObject = _performanceTargetController.GetPerformanceTargetScans(targetId).Rows.Cast<DataRow>().Select(row => new
+        {
+            ScanServer = row["ScanServer"].ToString(),
+            LastScanned = row["Lastscanned"] == DBNull.Value ? "" : ((DateTime)row["Lastscanned"]).ToString(LS.User.Current().DateTimeFormat),
+            ErrorText = row["ErrorText"].ToString()
+        }) };
+    }
+
     private void ValidatePerformanceTarget(PerformanceCounters.PerformanceTarget performanceTarget)
     {
         if (performanceTarget.Interval < MinimumInterval)

@@ -24,6 +24,11 @@ namespace LS.Controllers
             return repository.GetPerformanceTargets(targetId).FirstOrDefault();
         }
 
+        public System.Data.DataTable GetPerformanceTargetScans(int targetId)
+        {
+            return repository.GetScans(targetId);
+        }
+
         public void AddPerformanceTarget(PerformanceTarget target)
         {
             target.Id = 0;

@@ -8,7 +8,7 @@ using LS.Models.PerformanceCounters;
 
 namespace LS.DAL
 {
-    /// <summary>The performance scanning targets (tblPerformanceCounterTargets) and their selected assets (tblPerformanceCounterTargetAssets).</summary>
+    /// <summary>The performance scanning targets (tblPerformanceCounterTargets), their selected assets (tblPerformanceCounterTargetAssets) and runs.</summary>
     public class PerformanceTargetRepository
     {
         public List<PerformanceTarget> GetPerformanceTargets(int? id = null)
@@ -33,6 +33,13 @@ namespace LS.DAL
                     LEFT OUTER JOIN tsysAssetTypes t ON t.AssetType = a.Assettype WHERE p.PerformanceCounterTargetId = @id ORDER BY a.AssetName", DB.NewDBParameter("@id", target.Id))
                     .Rows.Cast<DataRow>().Select(row => new Asset { AssetId = (int)row["AssetID"], AssetName = row["AssetName"].ToString(), AssetTypeIcon16 = row["AssetTypeIcon16"].ToString() }).ToList();
             return targets;
+        }
+
+        /// <summary>The target's last run on each scanning server (tblPerformanceCounterTargetScans).</summary>
+        public DataTable GetScans(int id)
+        {
+            return DB.ExecuteDataset("SELECT ScanServer, Lastscanned, ErrorText FROM tblPerformanceCounterTargetScans WHERE PerformanceCounterTargetId = @id ORDER BY ScanServer",
+                DB.NewDBParameter("@id", id));
         }
 
         public void Save(PerformanceTarget target)

@@ -64,5 +64,20 @@ namespace Tests.Web
                 Assert.Contains("<td class=\"lock\">Listed servers</td>", page);
             }
         }
+
+        [Fact]
+        public void Show_last_scans_answers_the_targets_run_on_each_scanning_server_in_the_users_format()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType, Metrics) VALUES ('Scanned target', 3, 512)");
+            object id = Sql.Scalar(site.Database, "SELECT MAX(Id) FROM tblPerformanceCounterTargets");
+            Sql.Execute(site.Database, "INSERT INTO tblPerformanceCounterTargetScans (PerformanceCounterTargetId, ScanServer, ErrorText, Lastscanned) VALUES (@p0, 'scan02', 'Invalid target group type', @p1), (@p0, 'scan01', '', @p1)",
+                id, new DateTime(2024, 3, 5, 14, 7, 9));
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Assert.Contains("\"ReturnObject\":[{\"ScanServer\":\"scan01\",\"LastScanned\":\"05/03/2024 14:07:09\",\"ErrorText\":\"\"},{\"ScanServer\":\"scan02\",\"LastScanned\":\"05/03/2024 14:07:09\",\"ErrorText\":\"Invalid target group type\"}]",
+                    G06ScanningTargetsTests.Post(client, Actions + "LastScans", "TargetId", id.ToString()));
+            }
+        }
     }
 }

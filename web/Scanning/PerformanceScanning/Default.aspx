@@ -28,6 +28,24 @@
                 HighlightObject(row);
             });
         });
+
+        $(document).on('click', '#TblPerformanceTargets a.lastscans', function (e) {
+            e.preventDefault();
+            var link = $(this), list = link.next('.lastScansList');
+            if (link.attr('data-shown') == '1') {
+                link.attr('data-shown', '0');
+                list.hide();
+                return;
+            }
+            $.post('<%=LS.General.PathPrefix()%>Scanning/PerformanceScanning/PerformanceActions.aspx?action=LastScans&TargetId=' + link.data('id'), function (data) {
+                var r = JSON.parse(data), table = $('<table class="oddEvenTable"><tr><th>Scanning server</th><th>Last scanned</th><th>Error</th></tr></table>');
+                $.each(r.ReturnObject || [], function () {
+                    table.append($('<tr></tr>').append($('<td></td>').text(this.ScanServer), $('<td></td>').text(this.LastScanned), $('<td class="rred"></td>').text(this.ErrorText)));
+                });
+                list.empty().append(r.Error ? $('<span class="rred"></span>').text(r.Emsg) : r.ReturnObject.length ? table : 'Not scanned yet').show();
+                link.attr('data-shown', '1');
+            });
+        });
     </script>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="MainContent" runat="Server">
