@@ -99,7 +99,7 @@ namespace LS.CF
         }
 
         /// <summary>Switches all of the server's interfaces; switching on leaves out the loopback ones.</summary>
-        private static void EnableInterfaces(string server, bool enabled)
+        internal static void EnableInterfaces(string server, bool enabled)
         {
             DB.ExecuteNonQuery("UPDATE tsysAssetRadarInterfaces SET Enabled = @enabled WHERE Servername = @server" + (enabled ? " AND IpAddress NOT LIKE '127.%'" : ""),
                 DB.NewDBParameter("@enabled", enabled), DB.NewDBParameter("@server", server));

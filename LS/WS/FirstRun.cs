@@ -79,6 +79,8 @@ namespace LS.WS
                 }
             DB.ExecuteNonQuery("UPDATE tsysASServers SET IsAssetRadarEnabled = @enabled WHERE Servername = @server",
                 DB.NewDBParameter("@enabled", form["cbAssetRadarEnabled"] == "on" ? 2 : 0), DB.NewDBParameter("@server", server));
+            // the radar listens on all of the server's interfaces (the box's help), as the asset radar page switches them on
+            if (form["cbAssetRadarEnabled"] == "on") CF.AssetRadarActions.EnableInterfaces(server, true);
             // The box is there (and checked) only where extended display scanning is offered.
             if (form["cbIsExtendedDisplayScanningEnabled"] == "on") DB.ExecuteNonQuery("UPDATE tsysConfig SET IsExtendedDisplayScanningEnabled = 1");
             DB.ExecuteNonQuery("UPDATE tsysConfig SET FirstRun = 0");

@@ -38,6 +38,7 @@ namespace Tests.Web
                 Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysIPScanRanges WHERE Servername = @p0 AND Ipstart = '10.61.4.1' AND Ipend = '10.61.7.254'", server)));
                 Assert.False((bool)Sql.Scalar(site.Database, "SELECT FirstRun FROM tsysConfig"));
                 Assert.Equal(2, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT IsAssetRadarEnabled FROM tsysASServers WHERE Servername = @p0", server)));
+                Assert.True((bool)Sql.Scalar(site.Database, "SELECT Enabled FROM tsysAssetRadarInterfaces WHERE InterfaceID = @p0", id));   // the radar listens on it
             }
             Sql.Execute(site.Database, "DELETE FROM tsysIPScanRanges WHERE Ipstart = '10.61.4.1'");
             Sql.Execute(site.Database, "DELETE FROM tsysAssetRadarInterfaces WHERE InterfaceID = @p0", id);
