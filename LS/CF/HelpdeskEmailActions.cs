@@ -144,7 +144,36 @@ namespace LS.CF
                     {
                         Link("htblautomaticclosetickettypes", "autocloseid", "tickettypeid", id, form["showntypes"]);
                         Link("htblautomaticcloseticketstates", "autocloseid", "ticketstateid", id, form["shownstates"]);
-                        return new JsReturnObject();
+                        // the names that the page's script writes into the rule's cells
+                        return new JsReturnObject { ReturnValues = new { states = Models.Helpdesk.HelpdeskEmailNames.TicketStates(HelpdeskUsersActions.Ids(form["shownstates"])),
+                            types = Models.Helpdesk.HelpdeskEmailNames.TicketTypes(HelpdeskUsersActions.Ids(form["showntypes"])) } };
+                    });
+                    break;
+                case "emailaccounts":
+                    ConfigActions.Answer(() => EditCell("htblemailaccounts", "accountid", form, "displayname"));
+                    break;
+                case "tbldispatching":
+                    ConfigActions.Answer(() => EditCell("htblspecialrules", "ruleid", form, "name", "description"));
+                    break;
+                case "tblautomaticclose":
+                    ConfigActions.Answer(() => EditCell("htblautomaticclose", "autocloseid", form, "name"));
+                    break;
+                case "tbltemplates":
+                    ConfigActions.Answer(() => EditCell("htblemailtemplates", "templateid", form, "name"));
+                    break;
+                case "CHKtbldispatching":
+                    ConfigActions.Answer(() => Check("htblspecialrules", "ruleid", form, "enabled", "stopdispatching"));
+                    break;
+                case "CHKtbltemplates":
+                    ConfigActions.Answer(() => Check("htblemailtemplates", "templateid", form, "addnotehistory", "enabled"));
+                    break;
+                case "deltemplate":
+                    ConfigActions.Answer(() =>
+                    {
+                        int template = Convert.ToInt32(form["templateid"]);
+                        foreach (string table in new[] { "htblemailtemplatestickettypes", "htblemailtemplatesticketstates", "htblemailtemplatespriorities", "htblemailtemplatesattachements" })
+                            ConfigActions.Delete(table, "templateid", template);
+                        return ConfigActions.Delete("htblemailtemplates", "templateid", template);
                     });
                     break;
                 case "getemailtemplateattachment":
@@ -370,6 +399,21 @@ namespace LS.CF
             int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(autocloseid) FROM htblautomaticclose"));
             Link("htblautomaticclosetickettypes", "autocloseid", "tickettypeid", id, form["selectedactypes"]);
             return ConfigActions.PageRow(EmailPage, "tblautomaticclose", "autocloseid", id, true);
+        }
+
+        /// <summary>A cell edited in place (ConfigTable.js posts it as "value", the row's other cells by their axis); a name (the first column) is required.</summary>
+        private static JsReturnObject EditCell(string table, string key, NameValueCollection form, params string[] columns)
+        {
+            string column = ConfigActions.EditedColumn(columns), value = (form["value"] ?? "").Trim();
+            if (column == columns[0] && value == "") return ConfigActions.Failed("Fill in a name.");
+            return ConfigActions.Update(table, column, value, key, Convert.ToInt32(form[key]));
+        }
+
+        /// <summary>A box of a row checked or cleared (ConfigTable.js posts it by its title as 1 or 0, the row's cells by their axis).</summary>
+        private static JsReturnObject Check(string table, string key, NameValueCollection form, params string[] boxes)
+        {
+            string box = boxes.First(b => form[b] != null);
+            return ConfigActions.Update(table, box, form[box] == "1", key, Convert.ToInt32(form[key]));
         }
 
         /// <summary>Sets the items (a comma list of ids) linked to a template or rule.</summary>

@@ -108,7 +108,9 @@ namespace Tests.Web
                 Assert.Equal(12, G05TicketContentTests.Cells(G12Client.Post(client, Actions + "addautomaticclose", "__VIEWSTATE", "", "autoclosename", "G05 Stale", "time1a", "3",
                     "time1b", "1", "time2a", "5", "time2b", "1", "time3a", "36", "time3b", "0", "selectedactypes", type)));
                 string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT autocloseid FROM htblautomaticclose WHERE name = 'G05 Stale'"));
-                G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state);
+                // the names that the page's script writes into the rule's cells
+                Assert.Contains("\"ReturnValues\":{\"states\":\"Open\",\"types\":\"" + typeName + "\"}",
+                    G12Client.Post(client, Actions + "alterautoclosetypes&id=" + rule, "__VIEWSTATE", "", "showntypes", type, "shownstates", state));
 
                 string welcome = Convert.ToString(Sql.Scalar(site.Database, "SELECT templateid FROM htblemailtemplates WHERE name = 'G05 Welcome'"));
                 Sql.Execute(site.Database, "UPDATE htblemailtemplates SET text = 'Hello <img src=\"cid:logo\"/>' WHERE templateid = @p0", welcome);
@@ -174,6 +176,42 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM htblspecialrulesactions WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
                 Sql.Execute(site.Database, "DELETE FROM htblspecialrulestasks WHERE ruleid IN (SELECT ruleid FROM htblspecialrules WHERE name LIKE 'G05 %')");
                 Sql.Execute(site.Database, "DELETE FROM htblspecialrules WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void The_names_edited_in_the_tables_and_their_boxes_are_kept_and_a_template_is_deleted_with_its_links()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                G12Client.Post(client, Actions + "addemailaccount", "__VIEWSTATE", "", "displayname", "G05 Box", "address", "box@example.org");
+                G12Client.Post(client, Actions + "addrule", "__VIEWSTATE", "", "name", "G05 Route");
+                G12Client.Post(client, Actions + "addtemplate", "__VIEWSTATE", "", "name", "G05 Note", "showntypes", "1");
+                string account = Convert.ToString(Sql.Scalar(site.Database, "SELECT accountid FROM htblemailaccounts WHERE displayname = 'G05 Box'"));
+                string rule = Convert.ToString(Sql.Scalar(site.Database, "SELECT ruleid FROM htblspecialrules WHERE name = 'G05 Route'"));
+                string template = Convert.ToString(Sql.Scalar(site.Database, "SELECT templateid FROM htblemailtemplates WHERE name = 'G05 Note'"));
+                // as ConfigTable.js posts them: the edited cell as value, the row's other cells by their axis, a box by its title
+                Assert.Contains("[[\"G05 Inbox\"]]", G12Client.Post(client, Actions + "emailaccounts", "accountid", account, "value", "G05 Inbox"));
+                Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "tbldispatching", "ruleid", rule, "description", "", "value", " "));
+                G12Client.Post(client, Actions + "tbldispatching", "ruleid", rule, "name", "G05 Route", "value", "G05 printers");
+                G12Client.Post(client, Actions + "CHKtbldispatching", "ruleid", rule, "name", "G05 Route", "description", "G05 printers", "enabled", "0");
+                G12Client.Post(client, Actions + "tbltemplates", "templateid", template, "value", "G05 Notice");
+                G12Client.Post(client, Actions + "CHKtbltemplates", "templateid", template, "name", "G05 Notice", "addnotehistory", "1");
+                Assert.Equal("G05 Inbox", Sql.Scalar(site.Database, "SELECT displayname FROM htblemailaccounts WHERE accountid = @p0", account));
+                Assert.Equal("G05 printers|0", Sql.Scalar(site.Database, "SELECT description || '|' || enabled FROM htblspecialrules WHERE ruleid = @p0", rule));
+                Assert.Equal("G05 Notice|1", Sql.Scalar(site.Database, "SELECT name || '|' || addnotehistory FROM htblemailtemplates WHERE templateid = @p0", template));
+
+                G12Client.Post(client, Actions + "deltemplate", "templateid", template, "name", "G05 Notice");
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblemailtemplatestickettypes WHERE templateid = @p0", template)));
+                Assert.DoesNotContain("G05 Notice", client.GetStringAsync("configuration/HelpdeskEmail/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblemailaccounts WHERE displayname LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblspecialrules WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplatestickettypes WHERE templateid IN (SELECT templateid FROM htblemailtemplates WHERE name LIKE 'G05 %')");
+                Sql.Execute(site.Database, "DELETE FROM htblemailtemplates WHERE name LIKE 'G05 %'");
             }
         }
 
