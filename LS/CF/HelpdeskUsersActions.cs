@@ -40,6 +40,10 @@ namespace LS.CF
                 case "tblteams":   // a team renamed in place, as on the ticket content page
                     ConfigActions.Answer(() => TicketContentActions.EditCell("tblteams", form));
                     break;
+                case "tblpermissions":   // a role renamed in place
+                    ConfigActions.Answer(() => (form["value"] ?? "").Trim() == "" ? ConfigActions.Failed("Fill in a role name.")
+                        : ConfigActions.Update("tsysroles", "name", form["value"].Trim(), "roleid", Convert.ToInt32(form["permissionid"])));
+                    break;
                 case "teamcolor":
                     ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));
                     break;
@@ -296,6 +300,10 @@ namespace LS.CF
                 string value = form[field] ?? (field == "description" ? form["desc"] : null);
                 if (value != null) DB.ExecuteNonQuery("UPDATE htblusers SET " + field + " = @value WHERE userid = @id", DB.NewDBParameter("@value", value.Trim()), DB.NewDBParameter("@id", id));
             }
+            // the edit dialog's boxes that lock the name and the fields against scanning, as the ticket page's user edit keeps them
+            if (!added)
+                foreach (string field in ClientFields.Where(f => f != "info").Concat(new[] { "name" }))
+                    DB.ExecuteNonQuery("UPDATE htblusers SET " + field + "Lock = @lock WHERE userid = @id", DB.NewDBParameter("@lock", form[field + "lock"] == "on"), DB.NewDBParameter("@id", id));
             if (id > 0 && form["teams"] != null && AgentId(id) > 0) SetTeams(AgentId(id), form["teams"], form["leaders"]);
             // a picture uploaded in the dialog (kept as the uploader's temporary picture), or the one there was deleted
             string picture = HttpContext.Current.Server.MapPath("~/helpdesk/pictures/" + id + ".jpg");

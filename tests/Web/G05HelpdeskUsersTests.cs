@@ -136,6 +136,29 @@ namespace Tests.Web
             Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblagents WHERE userid = @p0", user)));
         }
 
+        [Fact]
+        public void The_locks_of_the_edit_user_dialog_and_a_role_renamed_in_place_are_kept()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name, emailLock) VALUES ('', '', 'G05 Lee', 1)");
+                Sql.Execute(site.Database, "INSERT INTO tsysroles (name) VALUES ('G05 Staff')");
+                string user = Convert.ToString(Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE name = 'G05 Lee'"));
+                string role = Convert.ToString(Sql.Scalar(site.Database, "SELECT roleid FROM tsysroles WHERE name = 'G05 Staff'"));
+                G12Client.Post(client, Actions + "editclientdata&id=" + user, "__VIEWSTATE", "", "displayname", "G05 Lee", "namelock", "on", "telephonelock", "on");
+                Assert.Equal("1|0|1", Sql.Scalar(site.Database, "SELECT nameLock || '|' || emailLock || '|' || telephoneLock FROM htblusers WHERE userid = @p0", user));
+                Assert.Contains("\"Emsg\":\"Fill in a role name.\"", G12Client.Post(client, Actions + "tblpermissions", "permissionid", role, "value", ""));
+                Assert.Contains("[[\"G05 Staff desk\"]]", G12Client.Post(client, Actions + "tblpermissions", "permissionid", role, "value", "G05 Staff desk", "originalvalue", "G05 Staff"));
+                Assert.Equal("G05 Staff desk", Sql.Scalar(site.Database, "SELECT name FROM tsysroles WHERE roleid = @p0", role));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE name = 'G05 Lee'");
+                Sql.Execute(site.Database, "DELETE FROM tsysroles WHERE name LIKE 'G05 Staff%'");
+            }
+        }
+
         private string Agent(string name)
         {
             return Convert.ToString(Sql.Scalar(site.Database, "SELECT agentid FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblusers.name = @p0", name));
