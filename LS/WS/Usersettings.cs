@@ -39,7 +39,7 @@ namespace LS.WS
         private static void SaveDateLang(HttpRequest request, User user)
         {
             if (int.TryParse(request.Form["dateformat"], out int format) && user.AcceptedDateFormats.ContainsKey(format)) user.DateFormat = user.AcceptedDateFormats[format];
-            if (int.TryParse(request.Form["firstdayofweek"], out int day) && day >= 0 && day <= 6) user.Firstdayofweek = day;
+            if (int.TryParse(request.Form["firstdayoftheweek"], out int day) && day >= 0 && day <= 6) user.Firstdayofweek = day;
             if (int.TryParse(request.Form["language"], out int language) && Enum.IsDefined(typeof(Language), language)) user.Lang = (Language)language;
             if (request.Form["sortascending"] != null) user.SortAscending = request.Form["sortascending"] == "1";
             if (request.Form["ticketssort"] != null) user.TicketsSort = request.Form["ticketssort"];

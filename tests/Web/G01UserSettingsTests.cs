@@ -31,7 +31,7 @@ namespace Tests.Web
                 using (HttpClient client = site.NewClient())
                 {
                     WebConsole.LogIn(client, "admin", "admin");
-                    Post(client, "datelang", "dateformat", "3", "firstdayofweek", "0", "language", "1", "sortascending", "0", "ticketssort", "21");
+                    Post(client, "datelang", "dateformat", "3", "firstdayoftheweek", "0", "language", "1", "sortascending", "0", "ticketssort", "21");
                     Post(client, "agentmails", "emailonassigned", "on", "NoMailAsUser", "on");
                     Post(client, "datelang", "dateformat", "99");   // a format it doesn't offer: kept as it was
                 }
