@@ -90,7 +90,9 @@ namespace LS.CF
                     if (posted) ConfigActions.Answer(() => SaveClient(0, (form["name"] ?? "").Trim(), form));
                     break;
                 case "editclientdata":
-                    if (posted) ConfigActions.Answer(() => SaveClient(id, (form["displayname"] ?? "").Trim(), form));
+                    // the built-in admin's name field is disabled, so not posted: his name stays
+                    if (posted) ConfigActions.Answer(() => SaveClient(id, (form["displayname"] ?? Convert.ToString(DB.ExecuteScalar("SELECT name FROM htblusers WHERE userid = @id",
+                        DB.NewDBParameter("@id", id)))).Trim(), form));
                     break;
                 case "addadclients":
                 case "addlocalclients":

@@ -180,6 +180,9 @@ namespace Tests.Web
                 Assert.Contains("value=\"jane@example.org\"", client.GetStringAsync(Actions + "editclientdata&id=" + user).Result);
                 Assert.Contains("\"AddedRows\":[[\"G05 Jane Doe\",\"jane.doe@example.org\"]]",
                     G12Client.Post(client, Actions + "editclientdata&id=" + user, "__VIEWSTATE", "", "displayname", "G05 Jane Doe", "email", "jane.doe@example.org", "telephone", "555"));
+                // the built-in admin's dialog posts no name (its field is disabled)
+                object admin = Sql.Scalar(site.Database, "SELECT userid FROM htblusers WHERE username = 'Unauthenticated'");
+                Assert.Contains("\"AddedRows\":[[\"Admin\",\"\"]]", G12Client.Post(client, Actions + "editclientdata&id=" + admin, "__VIEWSTATE", "", "email", ""));
                 Sql.Execute(site.Database, "UPDATE htblusers SET requestedemail = 'jd@example.org' WHERE userid = @p0", user);
                 G12Client.Post(client, Actions + "validateemailrequest", "userid", user);
 
