@@ -24,7 +24,8 @@ namespace LS.CF
         };
 
         /// <summary>The rows that the tabs' delete links remove (the link's rel: the table, its key and the posted cell
-        /// that holds the key); an operating system license goes with its operating systems, orders and documents.</summary>
+        /// that holds the key; a table written table:key has a key of its own); an operating system license goes with its
+        /// operating systems, orders and documents, a SQL Server license with its servers, software, orders and documents.</summary>
         private static readonly Dictionary<string, string[]> Deletes = new Dictionary<string, string[]>
         {
             { "delsoftware", new[] { "tblSqlLicensesSub", "LicenseSubID", "LicenseSubID" } },
@@ -33,11 +34,28 @@ namespace LS.CF
             { "delsqlserver", new[] { "tblSqlLicensesServer", "SubServerID", "SubServerID" } },
             { "delossoftware", new[] { "tblOsLicensesSub", "OSLicensesubid", "OSLicensesubid" } },
             { "delosorder", new[] { "tblOsLicenseSubOrders", "OSLicensesuborderid", "OSLicensesuborderid" } },
-            { "delosLicense", new[] { "tblOsLicensesSub", "OSLicenseID", "LicenseidID", "tblOsLicenseSubOrders", "tblOsLicenseDocs", "tblOsLicenses" } }
+            { "delosLicense", new[] { "tblOsLicensesSub", "OSLicenseID", "LicenseidID", "tblOsLicenseSubOrders", "tblOsLicenseDocs", "tblOsLicenses" } },
+            { "delsqllicense", new[] { "tblSqlLicensesServer", "sqlLicenseID", "LicenseID", "tblSqlLicensesSub", "tblSqlLicenseSubOrders", "tblSqlLicenseOrders", "tblSqlLicenseDocs", "tblSqlLicenses:LicenseID" } }
+        };
+
+        /// <summary>The tabs' tables whose cells are edited in place (the table's id is the action): the table saved to, its key,
+        /// the posted cell that holds the key, then the cells that may be edited (column and kind, as an information tab's fields).</summary>
+        private static readonly Dictionary<string, string[]> Edits = new Dictionary<string, string[]>
+        {
+            { "orderstable", new[] { "tblSqlLicenseSubOrders", "Licensesuborderid", "LicensesuborderID", "Orderdate:date", "Nrlicenses:number", "Priceperlicense:price", "Ordernumber:text", "Comments:text", "Licensekey:text" } },
+            { "osorderstable", new[] { "tblOsLicenseSubOrders", "OSLicensesuborderid", "OSLicensesuborderid", "Orderdate:date", "Nrlicenses:number", "Priceperlicense:price", "Ordernumber:text", "Comments:text", "Licensekey:text" } },
+            { "sqlserverorderstable", new[] { "tblSqlLicenseOrders", "Licenseorderid", "Licenseorderid", "Orderdate:date", "Nrlicenses:number", "Priceperlicense:price", "Ordernumber:text", "Comments:text" } },
+            { "sqlorderstable", new[] { "tblSqlLicenseOrders", "Licenseorderid", "Licenseorderid", "Orderdate:date", "Nrlicenses:number", "Priceperlicense:price", "Ordernumber:text", "Comments:text" } },
+            { "editsoftware", new[] { "tblSqlLicensesSub", "LicenseSubID", "LicenseSubID", "softwareName:text", "softwareVersion:text" } },
+            { "ossoftware", new[] { "tblOsLicensesSub", "OSLicensesubid", "OSLicensesubid", "OS:text" } },
+            { "editsservers", new[] { "tblSqlLicensesServer", "SubServerID", "SubServerID", "Name:text", "AssetName:text" } },
+            { "docstable", new[] { "tblSqlLicenseDocs", "Doclink", "LicensesubdocID", "Comments:text" } },
+            { "docstableos", new[] { "tblOsLicenseDocs", "Doclink", "LicensesubdocID", "Comments:text" } },
+            { "docstablesql", new[] { "tblSqlLicenseDocs", "Doclink", "LicensedocID", "Comments:text" } }
         };
 
         /// <summary>Answers the actions that change licenses (the JSON that the tabs' scripts read): an information tab or
-        /// the operating systems chosen for a license (addos) posted back, and the delete links; false for the others. A document's
+        /// the operating systems chosen for a license (addos) posted back, the delete links and the tables' in-place edits; false for the others. A document's
         /// file is sent back as it is.</summary>
         private static bool Save(HttpContext context, string action, string id, bool isPostBack)
         {
@@ -46,10 +64,12 @@ namespace LS.CF
             if (action != null && Deletes.TryGetValue(action, out tab))
                 ConfigActions.Answer(() =>
                 {
-                    foreach (string table in tab.Take(1).Concat(tab.Skip(3)))
-                        DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE " + tab[1] + " = @id", DB.NewDBParameter("@id", int.Parse(request.Form[tab[2]])));
+                    foreach (string[] table in tab.Take(1).Concat(tab.Skip(3)).Select(x => (x + ":" + tab[1]).Split(':')))
+                        DB.ExecuteNonQuery("DELETE FROM " + table[0] + " WHERE " + table[1] + " = @id", DB.NewDBParameter("@id", int.Parse(request.Form[tab[2]])));
                     return new JsReturnObject();
                 });
+            else if (action != null && Edits.TryGetValue(action, out tab))
+                ConfigActions.Answer(() => EditCell(request, tab));
             else if (action == "addos" && isPostBack)
                 ConfigActions.Answer(() => AddOs(int.Parse(id), JsonConvert.DeserializeObject<string[]>(request.Form["selected"] ?? "[]") ?? new string[0]));
             else if (action == "getsoftwarelist")
@@ -244,6 +264,18 @@ namespace LS.CF
             }
             DB.ExecuteNonQuery("UPDATE " + tab[0] + " SET " + string.Join(", ", sets) + " WHERE " + tab[1] + " = @id", parameters.ToArray());
             return new JsReturnObject();
+        }
+
+        /// <summary>The cell of a tab's table edited in place (the one that the posted row leaves out; its new value comes as
+        /// value), saved to its column and answered as the tab's new rows show it; a value that can't be read answers its message.</summary>
+        private static JsReturnObject EditCell(HttpRequest request, string[] tab)
+        {
+            string[] field = tab.Skip(3).Select(x => x.Split(':')).First(x => request.Form[x[0]] == null);
+            string value = (request.Form["value"] ?? "").Trim();
+            object parsed = Parse(value, field[1]);
+            if (parsed == null) return ConfigActions.Failed("'" + value + "' is not a valid " + (field[1] == "date" ? "date" : "number") + ".");
+            JsReturnObject answer = ConfigActions.Update(tab[0], field[0], parsed, tab[1], request.Form[tab[2]]);
+            return parsed is DateTime date ? ConfigActions.Row(date.ToString(User.Current().DateFormat)) : parsed is decimal price ? ConfigActions.Row(price.ToString("N2")) : answer;
         }
 
         /// <summary>A posted value as its column keeps it (an empty date is none), or null when it can't be read.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using Xunit;
@@ -333,6 +334,85 @@ namespace Tests.Web
             finally
             {
                 Sql.Execute(site.Database, "DELETE FROM tblSqlLicenseDocs WHERE SqlLicenseId = @p0", license);
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
+            }
+        }
+
+        [Fact]
+        public void An_order_edited_in_place_is_saved_to_the_column_of_its_cell_and_a_bad_number_answers_its_message()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType) VALUES ('G10 edited orders', 4)");
+            int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = 'G10 edited orders'"));
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenseOrders (sqllicenseID, Orderdate, Nrlicenses, Priceperlicense, Ordernumber, serverOrder) VALUES (@p0, '2026-03-01', 4, 50, 'G10-CAL', 0)", license);
+            string order = Sql.Scalar(site.Database, "SELECT Licenseorderid FROM tblSqlLicenseOrders WHERE sqllicenseID = @p0", license).ToString();
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    // the row as the table's script posts it, but the edited cell, whose new value comes as value
+                    string[] row = { "serverorder", "0", "Orderdate", "01/03/2026", "Nrlicenses", "4", "Priceperlicense", "50", "Ordernumber", "G10-CAL", "Comments", "",
+                        "Licenseorderid", order, "originalvalue", "", "chksm", "0", "action", "sqlorderstable", "id", "" };
+                    Func<string, string, string> edit = (cell, value) => G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx",
+                        row.Take(Array.IndexOf(row, cell)).Concat(row.Skip(Array.IndexOf(row, cell) + 2)).Concat(new[] { "value", value }).ToArray());
+                    Assert.Contains("\"Emsg\":\"'many' is not a valid number.\"", edit("Nrlicenses", "many"));
+                    Assert.Contains("\"AddedRows\":[[\"02/04/2027\"]]", edit("Orderdate", "02/04/2027"));
+                    Assert.Contains("02/04/2027", Get(client, "Software/licenses/LicenseActions.aspx?action=getsqlorders&id=" + license));
+                    Assert.Equal("4", Sql.Scalar(site.Database, "SELECT Nrlicenses FROM tblSqlLicenseOrders WHERE Licenseorderid = @p0", order).ToString());
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenseOrders WHERE sqllicenseID = @p0", license);
+                Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
+            }
+        }
+
+        [Fact]
+        public void A_document_comment_edited_in_place_is_saved_and_shows_in_its_tab()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblOsLicenses (OS) VALUES ('G10 OS documented')");
+            int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(OSLicenseID) FROM tblOsLicenses WHERE OS = 'G10 OS documented'"));
+            Sql.Execute(site.Database, "INSERT INTO tblOsLicenseDocs (OSLicenseId, Docname, Doclink, comments) VALUES (@p0, 'G10 OS terms', 'g10-os-terms', 'old')", license);
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    Assert.Contains("\"AddedRows\":[[\"G10 signed &amp; filed\"]]", G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx", "LicensesubdocID", "g10-os-terms",
+                        "originalvalue", "old", "chksm", "0", "action", "docstableos", "id", "", "value", "G10 signed & filed"));
+                    Assert.Contains("G10 signed &amp; filed", Get(client, "Software/licenses/LicenseActions.aspx?action=getosdocs&id=" + license));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblOsLicenseDocs WHERE OSLicenseId = @p0", license);
+                Sql.Execute(site.Database, "DELETE FROM tblOsLicenses WHERE OSLicenseID = @p0", license);
+            }
+        }
+
+        [Fact]
+        public void A_sql_server_license_deleted_leaves_its_list_with_its_servers_orders_and_documents()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenses (Name, LicenseType) VALUES ('G10 deleted SQL licence', 1)");
+            int license = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(LicenseID) FROM tblSqlLicenses WHERE Name = 'G10 deleted SQL licence'"));
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicensesServer (sqllicenseID, Name, AssetName) VALUES (@p0, 'G10-DEL\\SQL', 'G10-DEL')", license);
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenseOrders (sqllicenseID, Nrlicenses, serverOrder) VALUES (@p0, 1, 1)", license);
+            Sql.Execute(site.Database, "INSERT INTO tblSqlLicenseDocs (SqlLicenseId, Docname, Doclink) VALUES (@p0, 'G10 deleted doc', 'g10-deleted')", license);
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    Assert.Contains("rel=\"delsqllicense\"", Get(client, "Software/licenses/SQLLicenses.aspx"));
+                    Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, "Software/licenses/LicenseActions.aspx", "Name", "G10 deleted SQL licence", "LicenseID", license.ToString(),
+                        "originalvalue", "", "chksm", "0", "action", "delsqllicense"));
+                    Assert.DoesNotContain("G10 deleted SQL licence", Get(client, "Software/licenses/SQLLicenses.aspx"));
+                    foreach (string table in new[] { "tblSqlLicensesServer", "tblSqlLicenseOrders", "tblSqlLicenseDocs" })
+                        Assert.Null(Sql.Scalar(site.Database, "SELECT sqllicenseID FROM " + table + " WHERE sqllicenseID = @p0", license));
+                }
+            }
+            finally
+            {
+                foreach (string table in new[] { "tblSqlLicensesServer", "tblSqlLicenseOrders", "tblSqlLicenseDocs" })
+                    Sql.Execute(site.Database, "DELETE FROM " + table + " WHERE sqllicenseID = @p0", license);
                 Sql.Execute(site.Database, "DELETE FROM tblSqlLicenses WHERE LicenseID = @p0", license);
             }
         }
