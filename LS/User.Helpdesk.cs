@@ -36,13 +36,14 @@ namespace LS
             }
         }
 
-        /// <summary>The helpdesk settings of the user's htblusers row and, where he is an active agent, his agent id.</summary>
+        /// <summary>The helpdesk settings of the user's htblusers row and, where he is an active agent, his agent id; whether he is an inactive one.</summary>
         private void LoadHelpdeskSettings(DataRow row)
         {
             CalendarView = Convert.ToInt32(row["calendarview"]);
             Firstdayofweek = Convert.ToInt32(row["firstdayofweek"]);
             SortAscending = Convert.ToBoolean(row["sortascending"]);
             AgentId = Convert.ToInt32(DB.ExecuteScalar("SELECT agentid FROM htblagents WHERE userid = @userId AND active = 1", DB.NewDBParameter("@userId", UserId)) ?? 0);
+            Inactive = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblagents WHERE userid = @userId AND active = 0", DB.NewDBParameter("@userId", UserId))) > 0;
             if (HttpContext.Current != null) IP = HttpContext.Current.Request.UserHostAddress;
             Tabs = WS.HelpdeskActions2.LoadFilterTabs(UserId);
         }

@@ -20,9 +20,11 @@ namespace LS.Models
         public static MenuNotificationsViewModel GetViewModel()
         {
             License license = License.Current();
+            User user = User.Current();
+            if (user.IsAgent()) user.Cache.RefreshMenuNotifications(user);
             return new MenuNotificationsViewModel
             {
-                HdCache = User.Current().Cache,
+                HdCache = user.Cache,
                 License = license,
                 AssetCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM tblAssets")),
                 FeatureWarningQuerystring = license.HasAccessToFeatures() ? "" : "status=" + (int)license.Status,

@@ -666,7 +666,7 @@ namespace LS.WS
                 DB.ExecuteNonQuery("UPDATE htblnotes SET note = @description WHERE ticketid = @id AND notetype = 3", DB.NewDBParameter("@description", request.Unvalidated.Form["text"]), Id(ticket));
         }
 
-        /// <summary>The time worked on a ticket with a note (nid), in days, hours and minutes, or removed; answers it as text.</summary>
+        /// <summary>The time worked on a ticket with a note (nid), in days, hours and minutes, or removed; answers it as text. Its history row holds the note.</summary>
         private static void SetTimeWorked(HttpRequest request, JsReturnObject ret)
         {
             if (Editable(new List<int> { int.Parse(request["id"]) }, ret).Count == 0) return;
@@ -683,7 +683,7 @@ namespace LS.WS
             DB.ExecuteNonQuery("UPDATE htblnotes SET timeworked = @minutes WHERE noteid = @nid AND ticketid = @id",
                 DB.NewDBParameter("@minutes", total == 0 ? DBNull.Value : (object)total), DB.NewDBParameter("@nid", int.Parse(request["nid"])), Id(request["id"]));
             ret.AddedRows.Add(new object[] { total == 0 ? "" : TimeSpan.FromMinutes(total).Days + "d " + TimeSpan.FromMinutes(total).Hours + "h " + TimeSpan.FromMinutes(total).Minutes + "m" });
-            HelpdeskActions2.AddHistory(int.Parse(request["id"]), total == 0 ? HistoryType.TimeWorkedRemoved : HistoryType.TimeWorkedEdited, "", "", ret.AddedRows[0][0].ToString());
+            HelpdeskActions2.AddHistory(int.Parse(request["id"]), total == 0 ? HistoryType.TimeWorkedRemoved : HistoryType.TimeWorkedEdited, "", request["nid"], ret.AddedRows[0][0].ToString());
         }
 
         /// <summary>The text the note or description editor opens with, its inline images linked to their files.</summary>

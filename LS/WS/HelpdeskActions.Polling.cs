@@ -90,7 +90,7 @@ namespace LS.WS
             var poll = new Dictionary<string, object> { { "Redirect", false } };
             DataTable details = DB.ExecuteDataset(@"SELECT htblticket.subject, COALESCE(htblticket.lastchanged, htblticket.[date]) AS updated, htblticket.[date], htblticket.ispersonal,
                 agentuser.name AS agentname, htblticketstates.statename, htblticketstates.color AS statecolor, htblticketstates.ticketstateid, htbltickettypes.typename, htbltickettypes.icon,
-                htbltickettypes.addccusers, htblteams.teamname, htblteams.color AS teamcolor, htblpriorities.color AS prioritycolor, htblpriorities.name AS priorityname, htblticket.followup, htblticket.followupdate,
+                htbltickettypes.addccusers, htbltickettypes.timeworked, htblteams.teamname, htblteams.color AS teamcolor, htblpriorities.color AS prioritycolor, htblpriorities.name AS priorityname, htblticket.followup, htblticket.followupdate,
                 htblticket.slaname, htblticket.resolvecalc, htblticket.slainitial, htblticket.slaresolved FROM htblticket
                 LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid
                 LEFT JOIN htblticketstates ON htblticketstates.ticketstateid = htblticket.ticketstateid LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid
@@ -160,9 +160,12 @@ namespace LS.WS
             poll["Ispersonal"] = Convert.ToBoolean(row["ispersonal"]);
             poll["Subject"] = "";
             poll["Description"] = "";
-            poll["TimeWorked"] = "0";
-            poll["NotesTimeWorked"] = new List<string>();
-            poll["TimeWorkedOn"] = "";
+            poll["TimeWorked"] = Convert.ToBoolean(row["timeworked"]) ? "1" : "0";
+            // [0] noteid | what the note's time worked shows, as the page draws it
+            DataRow[] worked = Ticket.Notes(ticket).Select("timeworked IS NOT NULL");
+            poll["NotesTimeWorked"] = worked.Select(note => note["noteid"] + "|<b>&nbsp;" + Tr.Do("Worked on") + ":&nbsp;</b><span>" + Ticket.TimeWorked(Convert.ToInt32(note["timeworked"]))
+                + "</span><span style=\"color: #888;\">(" + HttpUtility.HtmlEncode(note["timeworkedname"]) + "&nbsp;-&nbsp;" + Convert.ToDateTime(note["timeworkeddate"]).ToString(user.DateTimeFormat) + ")</span>").ToList();
+            poll["TimeWorkedOn"] = Ticket.TimeWorked(worked.Sum(note => Convert.ToInt32(note["timeworked"])));
             poll["DescriptionEdit"] = "";
             poll["AddCCClient"] = agent && Convert.ToBoolean(row["addccusers"]);
             // [0] userid, [1] name, [2] username, [3] userdomain

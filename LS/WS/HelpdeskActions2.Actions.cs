@@ -112,6 +112,9 @@ namespace LS.WS
                     // a reminder seen, or put off: it goes from the list of reminders to show
                     int eventId = int.Parse(request["eid"]);
                     lock (user.Cache.EventReminders) user.Cache.EventReminders.RemoveAll(reminder => reminder.Event.EventID == eventId);
+                    if (request["action"] == "checkevent")   // a change of the event seen (its htblscheduleinfo row, iid)
+                        DB.ExecuteNonQuery("INSERT INTO htbleventinfochecks (InfoID, userid) VALUES (@infoId, @userId)", DB.NewDBParameter("@infoId", int.Parse(request["iid"])),
+                            DB.NewDBParameter("@userId", user.UserId));
                     break;
                 case "asksubmitemail":
                     DB.ExecuteNonQuery("UPDATE htblusers SET email = @email WHERE userid = @userId",

@@ -35,12 +35,13 @@ namespace LS.WS
                 htblticket.fromuserid, htblticket.fromuserid AS creatoruserid, htblticket.fromuserid AS userid_hist, htblticket.agentid, htblticket.sourceid,
                 fromuser.username AS fromusername, fromuser.userdomain AS fromuserdomain, fromuser.name AS fromname, fromuser.name AS creatorname, fromuser.email AS fromemail,
                 agentuser.name AS agentname, htblpriorities.color AS prioritycolor, htblsource.icon AS sourceicon, htblticketteam.teamid, htblteams.color AS teamcolor,
-                0 AS agentinitiated, 0 AS ispersonal, 0 AS ignoredefaultstate, 0 AS timeworked, 1 AS defnotetype, htblticket.slaname, '' AS calendar, '' AS extradata,
+                htblticket.agentinitiated, htblticket.ispersonal, htbltickettypes.ignoredefaultstate, htbltickettypes.timeworked, htbltickettypes.notetype AS defnotetype, htblticket.slaname, '' AS calendar, '' AS extradata,
                 '' AS emailaccount, '' AS aliasemail, '' AS emailaddress FROM htblticket
                 LEFT JOIN htblusers AS fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid
                 LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid LEFT JOIN htblpriorities ON htblpriorities.priority = htblticket.priority
                 LEFT JOIN htblsource ON htblsource.sourceid = htblticket.sourceid LEFT JOIN htblticketteam ON htblticketteam.ticketid = htblticket.ticketid
-                LEFT JOIN htblteams ON htblteams.teamid = htblticketteam.teamid WHERE htblticket.ticketid = @ticketId AND htblticket.deleted = 0", id);
+                LEFT JOIN htblteams ON htblteams.teamid = htblticketteam.teamid LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid
+                WHERE htblticket.ticketid = @ticketId AND htblticket.deleted = 0", id);
             foreach (string flag in new[] { "agentinitiated", "ispersonal", "ignoredefaultstate", "timeworked" })
                 Flag(ticketdetails, flag);
             if (ticketdetails.Rows.Count == 0) return;
@@ -48,7 +49,7 @@ namespace LS.WS
             int fromUser = Convert.ToInt32(ticket["fromuserid"]);
 
             users = DB.ExecuteDataset(@"SELECT userid, name, username, userdomain, username AS adusername, userdomain AS aduserdomain, email, telephone, mobile,
-                '' AS fax, company, department, address, '' AS description, '' AS info FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", fromUser));
+                fax, company, department, address, description, info FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", fromUser));
             userdetails = users;
             customfields = DB.ExecuteDataset("SELECT fieldid, value FROM htblticketcustomfields WHERE ticketid = @ticketId", DB.NewDBParameter("@ticketId", ticketId));
             independantCFCount = 0;
@@ -61,6 +62,7 @@ namespace LS.WS
                 .Select(row => new[] { row["AssetID"].ToString(), row["AssetName"].ToString(), row["Domain"].ToString(), row["AssetTypeIcon16"].ToString() }).ToList();
             asset = DB.ExecuteDataset("SELECT AssetID, AssetName, Domain, '' AS AssetTypeIcon16 FROM tblAssets WHERE 1 = 0");
             notes = Notes(ticketId);
+            timeworkedon = TimeWorked(notes.Rows.Cast<DataRow>().Sum(row => row["timeworked"] == DBNull.Value ? 0 : Convert.ToInt32(row["timeworked"])));
             files = Files(ticketId);
             lastnoteid = notes.Rows.Count == 0 ? 0 : notes.Rows.Cast<DataRow>().Max(row => Convert.ToInt32(row["noteid"]));
             lastfile = files.Rows.Count == 0 ? 0 : files.Rows.Cast<DataRow>().Max(row => Convert.ToInt32(row["fileid"]));
@@ -85,15 +87,20 @@ namespace LS.WS
             agentimg = "images/agent.png";
         }
 
-        /// <summary>A ticket's notes with their writers, oldest or newest first as the user reads them.</summary>
+        /// <summary>
+        /// A ticket's notes with their writers, oldest or newest first as the user reads them; for a note with time worked, who set it and when
+        /// (the last history row of time worked that holds the note, as settimeworked writes it).
+        /// </summary>
         internal static DataTable Notes(int ticketId)
         {
             DataTable notes = DB.ExecuteDataset(@"SELECT htblnotes.noteid, htblnotes.ticketid, htblnotes.userid, htblnotes.note, htblnotes.[date], htblnotes.notetype,
                 htblnotes.notetype AS dtype, htblusers.name, htblusers.username, htblusers.userdomain, htblagents.agentid, 0 AS status, 0 AS edited, '' AS appendage,
-                '' AS calendar, htblnotes.timeworked, NULL AS timeworkeddate, '' AS timeworkedname FROM htblnotes
+                '' AS calendar, htblnotes.timeworked, worked.[date] AS timeworkeddate, worker.name AS timeworkedname FROM htblnotes
                 LEFT JOIN htblusers ON htblusers.userid = htblnotes.userid LEFT JOIN htblagents ON htblagents.userid = htblnotes.userid
+                LEFT JOIN htblhistory AS worked ON worked.histid = (SELECT MAX(histid) FROM htblhistory WHERE ticketid = htblnotes.ticketid AND historytypeid = @worked
+                    AND value = CAST(htblnotes.noteid AS nvarchar(20))) LEFT JOIN htblusers AS worker ON worker.userid = worked.userid
                 WHERE htblnotes.ticketid = @ticketId ORDER BY htblnotes.[date] " + (User.Current().SortAscending ? "ASC" : "DESC") + ", htblnotes.noteid",
-                DB.NewDBParameter("@ticketId", ticketId));
+                DB.NewDBParameter("@ticketId", ticketId), DB.NewDBParameter("@worked", (int)HistoryType.TimeWorkedEdited));
             Flag(notes, "edited");
             // each note's own attachments
             DataTable files = Files(ticketId);
@@ -115,6 +122,13 @@ namespace LS.WS
                 INNER JOIN htblfiles ON htblfiles.fileid = htblattachements.fileid WHERE htblnotes.ticketid = @ticketId", DB.NewDBParameter("@ticketId", ticketId));
             Flag(files, "deleted");
             return files;
+        }
+
+        /// <summary>Minutes worked as the ticket page writes them: the days, hours and minutes that aren't 0.</summary>
+        internal static string TimeWorked(int minutes)
+        {
+            return string.Concat(new[] { minutes / 1440 + "&nbsp;" + Tr.Do("days"), minutes / 60 % 24 + "&nbsp;" + Tr.Do("hours"), minutes % 60 + "&nbsp;" + Tr.Do("minutes") }
+                .Where(part => !part.StartsWith("0&")).Select(part => part + "&nbsp;"));
         }
 
         /// <summary>Makes a 0/1 column of the query a boolean one, as the pages read it ((bool)row[...]).</summary>

@@ -15,8 +15,8 @@ namespace LS.WS
             if (!TicketController.HasTicketAccess(ticketId)) throw new HttpException(403, Tr.Do("You do not have access to this ticket"));
             User user = User.Current();
             Notes = Ticket.Notes(ticketId);
-            Ticketdata = DB.ExecuteDataset("SELECT ticketid, subject, 0 AS ispersonal, 0 AS timeworked FROM htblticket WHERE ticketid = @ticketId",
-                DB.NewDBParameter("@ticketId", ticketId));
+            Ticketdata = DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.ispersonal, htbltickettypes.timeworked FROM htblticket
+                LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid WHERE htblticket.ticketid = @ticketId", DB.NewDBParameter("@ticketId", ticketId));
             Ticket.Flag(Ticketdata, "ispersonal");
             Ticket.Flag(Ticketdata, "timeworked");
             Subtype = Utils.FixDbNull<int>(DB.ExecuteScalar(@"SELECT MAX(htblticketsubscribers.type) FROM htblticketsubscribers INNER JOIN htblagents

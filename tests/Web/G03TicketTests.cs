@@ -59,6 +59,33 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_personal_agent_initiated_ticket_opens_as_such_with_its_types_note_type_the_senders_details_and_the_time_worked_on_its_note()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name, fax, description, info) VALUES ('ppaige', 'CORP', 'Pat Paige', '555-0199', 'Night shift', 'Mail first')");
+            object sender = Sql.Scalar(site.Database, "SELECT MAX(userid) FROM htblusers");
+            Sql.Execute(site.Database, "INSERT INTO htbltickettypes (typename, icon, enabled, notetype, ignoredefaultstate, timeworked) VALUES ('Visit', 'world.png', 1, 2, 1, 1)");
+            Sql.Execute(site.Database, @"INSERT INTO htblticket (ticketstateid, subject, [date], fromuserid, tickettypeid, agentinitiated, ispersonal)
+                SELECT 2, 'Desk move', GETDATE(), @p0, MAX(tickettypeid), 1, 1 FROM htbltickettypes", sender);
+            int ticket = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(ticketid) FROM htblticket"));
+            Sql.Execute(site.Database, "INSERT INTO htblnotes (ticketid, userid, note, [date], notetype) VALUES (@p0, 1, 'Desk moved', GETDATE(), 2)", ticket);
+            string note = Sql.Scalar(site.Database, "SELECT MAX(noteid) FROM htblnotes").ToString();
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                G12Client.Post(client, "helpdesk/HelpdeskActions.aspx?action=settimeworked&id=" + ticket + "&nid=" + note, "days", "0", "hours", "1", "minutes", "30");
+                string page = client.GetStringAsync("helpdesk/ticket.aspx?tid=" + ticket).Result;
+                Assert.Contains("var Isetpersonal = '1' === '1';", page);
+                Assert.Contains("<b>agent initiated</b> for", page);
+                Assert.Contains("<option value=\"2\" selected=\"selected\"", page);                      // the type's note type
+                foreach (string detail in new[] { "555-0199", "Night shift", "Mail first" }) Assert.Contains(detail, page);
+                Assert.Matches("1&nbsp;hours&nbsp;30&nbsp;minutes&nbsp;\\s*</span>\\s*<span style=\"color: #888;\">\\(Admin&nbsp;-&nbsp;\\d", page);
+                string poll = client.GetStringAsync("helpdesk/HelpdeskActions.aspx?action=pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0").Result;
+                Assert.Contains("\"Ispersonal\":true", poll);
+                Assert.Contains("\"TimeWorked\":\"1\",\"NotesTimeWorked\":[\"" + note + "|", poll);
+                Assert.Contains("\"TimeWorkedOn\":\"1&nbsp;hours&nbsp;30&nbsp;minutes&nbsp;\"", poll);
+            }
+        }
+
+        [Fact]
         public void The_filter_of_a_tab_keeps_to_the_states_chosen_and_is_saved_under_a_title_that_is_required()
         {
             int open = Ticket("Mouse squeaks", 2), closed = Ticket("Old monitor", 1);

@@ -67,6 +67,57 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_agent_is_alerted_to_unassigned_tickets_to_what_others_did_on_his_tickets_until_seen_and_to_his_due_and_changed_events()
+        {
+            Func<string, int> last = sql => Convert.ToInt32(Sql.Scalar(site.Database, sql));
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('jdoe', 'CORP', 'Jo Doe')");
+            int jo = last("SELECT MAX(userid) FROM htblusers");
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], fromuserid, priority) VALUES (2, 'Nobody took it', GETDATE(), @p0, 3)", jo);
+            int free = last("SELECT MAX(ticketid) FROM htblticket");
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], fromuserid, priority, agentid) VALUES (2, 'Mine now', GETDATE(), @p0, 1, 1)", jo);
+            int mine = last("SELECT MAX(ticketid) FROM htblticket");
+            Sql.Execute(site.Database, "INSERT INTO htblhistory (ticketid, [date], historytypeid, userid) VALUES (@p0, GETDATE(), 5, @p1)", mine, jo);
+            int history = last("SELECT MAX(histid) FROM htblhistory");
+            Sql.Execute(site.Database, "INSERT INTO htblschedule (title, [date], enddate, typeid, createdby, reminder) VALUES ('Server swap', @p0, @p0, 1, 1, 30)", DateTime.Now.AddMinutes(10));
+            int swap = last("SELECT MAX(scheduleid) FROM htblschedule");
+            Sql.Execute(site.Database, "INSERT INTO htblschedule (title, [date], enddate, typeid, createdby, alteredby) VALUES ('Team lunch', @p0, @p0, 1, 1, @p1)", DateTime.Now.AddDays(3), jo);
+            int lunch = last("SELECT MAX(scheduleid) FROM htblschedule");
+            Sql.Execute(site.Database, "INSERT INTO htblscheduleinfo (scheduleid, datechanged) VALUES (@p0, GETDATE())", lunch);
+            int info = last("SELECT MAX(InfoID) FROM htblscheduleinfo");
+            using (HttpClient client = LoggedIn())
+            {
+                string menu = client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result;
+                Assert.Matches("data-tid=\"" + free + "\">\\s*<td valign=\"top\" title=\"High\">(?:(?!</tr>).)*#" + free + ": Nobody took it", menu.Replace("\n", " "));
+                Assert.Contains("#" + mine + ": Mine now", menu);
+                Assert.Contains("<div class=\"notificationhistoryid\">" + history + "</div>", menu);
+                Assert.Matches("Starts in \\d+ minutes</div>(?:(?!</tr>).)*rel=\"" + swap + "\" class=\"snoozeevent\"", menu.Replace("\n", " "));
+                Assert.Contains("data-id=\"" + lunch + "\" data-info=\"" + info + "\" class=\"checkevent\"", menu);
+
+                G12Client.Post(client, "helpdesk/helpdeskactions.aspx?action=notificationschecked");   // the list opened
+                G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=checkevent", "eid", lunch.ToString(), "iid", info.ToString());
+                menu = client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result;
+                Assert.DoesNotContain("<div class=\"notificationhistoryid\">" + history + "</div>", menu);
+                Assert.DoesNotContain("data-info=\"" + info + "\"", menu);
+                Assert.Contains("#" + free + ": Nobody took it", menu);
+            }
+        }
+
+        [Fact]
+        public void An_inactive_helpdesk_agent_is_told_so()
+        {
+            Sql.Execute(site.Database, "UPDATE htblagents SET active = 0 WHERE userid = 1");
+            try
+            {
+                using (HttpClient client = LoggedIn())
+                    Assert.Contains("You are currently an inactive helpdesk agent", client.GetStringAsync("Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "UPDATE htblagents SET active = 1 WHERE userid = 1");
+            }
+        }
+
+        [Fact]
         public void The_information_on_a_cloud_feature_records_the_click_and_an_unknown_feature_shows_nothing()
         {
             using (HttpClient client = LoggedIn())
