@@ -74,6 +74,7 @@ namespace Tests.Web
             int jo = last("SELECT MAX(userid) FROM htblusers");
             Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], fromuserid, priority) VALUES (2, 'Nobody took it', GETDATE(), @p0, 3)", jo);
             int free = last("SELECT MAX(ticketid) FROM htblticket");
+            Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], fromuserid, priority) VALUES (1, 'Closed untaken', GETDATE(), @p0, 3)", jo);
             Sql.Execute(site.Database, "INSERT INTO htblticket (ticketstateid, subject, [date], fromuserid, priority, agentid) VALUES (2, 'Mine now', GETDATE(), @p0, 1, 1)", jo);
             int mine = last("SELECT MAX(ticketid) FROM htblticket");
             Sql.Execute(site.Database, "INSERT INTO htblhistory (ticketid, [date], historytypeid, userid) VALUES (@p0, GETDATE(), 5, @p1)", mine, jo);
@@ -89,6 +90,7 @@ namespace Tests.Web
                 string menu = client.GetStringAsync("MainMaster/MenuNotifications.aspx").Result;
                 Assert.Matches("data-tid=\"" + free + "\">\\s*<td valign=\"top\" title=\"High\">(?:(?!</tr>).)*#" + free + ": Nobody took it", menu.Replace("\n", " "));
                 Assert.Contains("#" + mine + ": Mine now", menu);
+                Assert.DoesNotContain("Closed untaken", menu);
                 Assert.Contains("<div class=\"notificationhistoryid\">" + history + "</div>", menu);
                 Assert.Matches("Starts in \\d+ minutes</div>(?:(?!</tr>).)*rel=\"" + swap + "\" class=\"snoozeevent\"", menu.Replace("\n", " "));
                 Assert.Contains("data-id=\"" + lunch + "\" data-info=\"" + info + "\" class=\"checkevent\"", menu);

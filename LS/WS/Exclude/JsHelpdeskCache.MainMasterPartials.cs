@@ -37,7 +37,7 @@ namespace LS.WS.Exclude
                 foreach (DataRow row in DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.[date], htblpriorities.name AS priorityname,
                     htblpriorities.color AS prioritycolor, htbltickettypes.typename, htbltickettypes.color AS typecolor, htbltickettypes.icon FROM htblticket
                     LEFT JOIN htblpriorities ON htblpriorities.priority = htblticket.priority LEFT JOIN htbltickettypes ON htbltickettypes.tickettypeid = htblticket.tickettypeid
-                    WHERE htblticket.agentid IS NULL AND htblticket.deleted = 0").Rows)
+                    WHERE htblticket.agentid IS NULL AND htblticket.deleted = 0 AND htblticket.ticketstateid <> 1").Rows)
                     Unassigned[Convert.ToInt32(row["ticketid"])] = new UnassignedNotification
                     {
                         TicketID = Convert.ToInt32(row["ticketid"]), Subject = row["subject"].ToString(), Icon = Convert.ToString(row["icon"]), Date = Utils.FixDbNull<DateTime>(row["date"]),
