@@ -53,15 +53,15 @@ namespace LS.WS
 
         /// <summary>The actions that a GET asks (the others draw the page's form).</summary>
         private static readonly HashSet<string> Gets = new HashSet<string> { "getclients", "getattachement", "getfooterattachement", "getdescription", "checkticketagent", "getassets",
-            "getdateinfo", "despamify", "addassettoticket", "altersubscription", "deleteattachment",
-            "deletesingleattachment", "removetask", "deleteccuser", "deltemplate" };
+            "getdateinfo", "despamify", "addassettoticket", "deleteattachment",
+            "deletesingleattachment", "removetask", "deleteccuser", "OpenRequiredFields" };
 
         /// <summary>The actions that a POST asks: the pop-up forms' own and the scripts' posts.</summary>
         private static readonly HashSet<string> Posts = new HashSet<string> { "savenewticket", "unassign", "unassignall", "assignone", "assignself", "assigntickets", "assignnewticket",
             "subscribeself", "setpersonal", "maychangeteam", "changeteams", "deletetickets", "clientslist", "changetypes", "changepriorities", "renamefiler",
             "spamtickets", "despamify", "addassettoticket", "delasset", "removesubscriptions", "addsubscription", "addmultiplesubscription", "flag", "unflag",
             "changeuser", "selectclient", "addccclient", "removeccclient", "editnote", "editdescription", "settimeworked", "dismissevent", "geticon",
-            "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate",
+            "jumptoticket", "changefooter", "addnewtemplate", "edittemplate", "selecttemplate", "deltemplate", "altersubscription",
             "addasset", "addassetnewticket", "getdateinfo",
             "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket",
             "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail", "removesla", "OpenRequiredFields", "selectmergeable", "schedulestate",
@@ -306,7 +306,8 @@ namespace LS.WS
                     break;
                 case "altersubscription":
                     foreach (DataRow row in DB.ExecuteDataset("SELECT ticketid, agentid FROM htblticketsubscribers WHERE subscriberid = @id", Id(request["id"])).Rows)
-                        HelpdeskActions2.AddHistory(Convert.ToInt32(row[0]), HistoryType.Subscribertypealtered, AgentName(Convert.ToInt32(row[1])), "", "", false, int.Parse(request["type"]));
+                        if (request["type"] == "0") Unsubscribe(Convert.ToInt32(row[0]), Convert.ToInt32(row[1]));   // type 0: the subscriber's delete icon
+                        else HelpdeskActions2.AddHistory(Convert.ToInt32(row[0]), HistoryType.Subscribertypealtered, AgentName(Convert.ToInt32(row[1])), "", "", false, int.Parse(request["type"]));
                     DB.ExecuteNonQuery("UPDATE htblticketsubscribers SET type = @type WHERE subscriberid = @id", DB.NewDBParameter("@type", int.Parse(request["type"])), Id(request["id"]));
                     break;
                 case "clientslist":
@@ -473,7 +474,7 @@ namespace LS.WS
             }
         }
 
-        /// <summary>The files posted with a note (or a new ticket's description note), kept as its attachments.</summary>
+        /// <summary>The files posted with a note (or a new ticket's description note), and the template's files it names, kept as its attachments.</summary>
         private static void SaveAttachments(int note, HttpRequest request)
         {
             for (int i = 0; i < request.Files.Count; i++)
@@ -492,6 +493,7 @@ namespace LS.WS
                 if (string.IsNullOrEmpty(dataUrl) || dataUrl.IndexOf(',') < 0) continue;
                 SaveFile(note, request.Form["inlineattachmentname" + i], Convert.FromBase64String(dataUrl.Substring(dataUrl.IndexOf(',') + 1)));
             }
+            SaveTemplateFiles(note, request);
         }
 
         private static void SaveFile(int note, string name, byte[] data)
@@ -546,7 +548,7 @@ namespace LS.WS
 
         /// <summary>
         /// The users to choose from (helpdesk users, page by page): their id, key, name, domain, user name, e-mail and
-        /// whether they are CC users of the ticket (ccuserstid); excluded: ids not to list.
+        /// whether they are CC users of the ticket (ccuserstid); excluded: ids not to list. The count found as Emsg.
         /// </summary>
         private static void GetClients(HttpRequest request, JsReturnObject ret)
         {
@@ -554,12 +556,13 @@ namespace LS.WS
             List<string> excluded = (request["excluded"] ?? "").Split(new[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             var cc = new HashSet<string>(DB.ExecuteDataset("SELECT userid FROM htblticketuserrelation WHERE ticketid = @id", Id(request["ccuserstid"] ?? "0")).Rows
                 .Cast<DataRow>().Select(row => row["userid"].ToString()));
-            IEnumerable<DataRow> users = DB.ExecuteDataset(@"SELECT userid, name, userdomain, username, email FROM htblusers WHERE userid > 0
+            List<DataRow> users = DB.ExecuteDataset(@"SELECT userid, name, userdomain, username, email FROM htblusers WHERE userid > 0
                 AND (name LIKE @search OR username LIKE @search OR email LIKE @search)" + (request["domonly"] == "1" ? " AND userdomain <> ''" : "") + " ORDER BY name",
-                DB.NewDBParameter("@search", "%" + (request["s"] ?? "") + "%")).Rows.Cast<DataRow>().Where(row => !excluded.Contains(row["userid"].ToString()));
+                DB.NewDBParameter("@search", "%" + (request["s"] ?? "") + "%")).Rows.Cast<DataRow>().Where(row => !excluded.Contains(row["userid"].ToString())).ToList();
             foreach (DataRow row in users.Skip(Math.Max(page - 1, 0) * length).Take(length))
                 ret.AddedRows.Add(new object[] { row["userid"], row["userid"], HttpUtility.HtmlEncode(row["name"]), HttpUtility.HtmlEncode(row["userdomain"]),
                     HttpUtility.HtmlEncode(row["username"]), HttpUtility.HtmlEncode(row["email"]), cc.Contains(row["userid"].ToString()) ? 1 : 0 });
+            ret.Emsg = users.Count.ToString();
         }
 
         /// <summary>The asset picker's page (length a page, from page 1) of the assets whose name, domain or IP address holds s: id, domain, IP address, type, name and type icon; the count as Emsg.</summary>
@@ -696,11 +699,11 @@ namespace LS.WS
             return text == null ? "" : text.ToString();
         }
 
-        /// <summary>The tickets a post names: id, ids, ticks or tid ("12|13"), or the JSON object of the ticket list's chosen rows.</summary>
+        /// <summary>The tickets a post names: id, ids, ticks, tid or ticketid ("12|13"), or the JSON object of the chosen rows (a form's value, or ticketids).</summary>
         private static List<int> PostedTickets(HttpRequest request)
         {
             var ids = new List<int>();
-            foreach (string value in new[] { request["id"], request.Form["ids"], request.Form["ticks"], request["tid"] })
+            foreach (string value in new[] { request["id"], request.Form["ids"], request.Form["ticks"], request["tid"], request["ticketid"] })
                 if (!string.IsNullOrEmpty(value))
                     foreach (string id in value.Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
@@ -708,9 +711,9 @@ namespace LS.WS
                         if (int.TryParse(id, out ticket) && ticket > 0) ids.Add(ticket);   // tid -1: the list's chosen rows
                     }
             if (ids.Count > 0) return ids.Distinct().ToList();
-            foreach (string key in request.Form.AllKeys.Where(key => key != null))
+            foreach (string posted in request.Form.AllKeys.Where(key => key != null).Select(key => request.Form[key]).Concat(new[] { request.QueryString["ticketids"] ?? "" }))
             {
-                string value = request.Form[key].Trim();
+                string value = posted.Trim();
                 if (!value.StartsWith("{")) continue;
                 try
                 {

@@ -109,7 +109,8 @@ namespace LS.WS
             poll["Status"] = "";
             poll["LastUpdate"] = Convert.ToDateTime(row["updated"]).ToString("yyyyMMddHHmmss");
             poll["EditRestriction"] = !TicketController.HasEditRights(ticket);
-            poll["EditingUsers"] = "";
+            List<(string Name, bool Editing, bool Adding)> others = Watching(ticket, user, request["editmode"] == "1", request["addingnote"] == "1");
+            poll["EditingUsers"] = string.Join(", ", others.Where(other => other.Editing).Select(other => other.Name));
             // [0] noteid, [1] notetype, [2] note, [3] date, [4] userid, [5] email, [6] userdomain, [7] username, [8] display name, [9] name, [10] files,
             // [11] may edit, [12] dtype, [13] link; a user sees no internal note
             poll["Lastnotes"] = Ticket.Notes(ticket).Rows.Cast<DataRow>()
@@ -141,8 +142,8 @@ namespace LS.WS
                 Convert.ToString(row["prioritycolor"]), Convert.ToString(row["priorityname"]) };
             poll["AgentImg"] = "agent.png";
             poll["UpdateText"] = Convert.ToDateTime(row["updated"]).ToString(user.ShortDateTimeFormat);
-            poll["AddingNotes"] = 0;
-            poll["NoteUsers"] = "";
+            poll["AddingNotes"] = others.Count(other => other.Adding);
+            poll["NoteUsers"] = string.Join(", ", others.Where(other => other.Adding).Select(other => other.Name));
             poll["EditedNotes"] = new List<object[]>();
             poll["SLA"] = SlaStatus(row);
             TimeSpan age = DateTime.Now - Convert.ToDateTime(row["date"]);
@@ -173,6 +174,23 @@ namespace LS.WS
             poll["ClientData"] = new List<string>();
             poll["HistoryCount"] = HistoryCount(ticket, agent);
             return poll;
+        }
+
+        /// <summary>Who has each ticket's page open, by session: when he last polled, his name, whether he edits the ticket and whether he writes a note.</summary>
+        private static readonly Dictionary<int, Dictionary<string, (DateTime Polled, string Name, bool Editing, bool Adding)>> Watchers =
+            new Dictionary<int, Dictionary<string, (DateTime Polled, string Name, bool Editing, bool Adding)>>();
+
+        /// <summary>Keeps whether the session's user edits the ticket (the poll's editmode) or writes a note on it (addingnote); answers the others who polled it within the last minute.</summary>
+        private static List<(string Name, bool Editing, bool Adding)> Watching(int ticket, User user, bool editing, bool adding)
+        {
+            lock (Watchers)
+            {
+                if (!Watchers.TryGetValue(ticket, out var sessions)) Watchers[ticket] = sessions = new Dictionary<string, (DateTime Polled, string Name, bool Editing, bool Adding)>();
+                foreach (string gone in sessions.Where(session => session.Value.Polled < DateTime.Now.AddMinutes(-1)).Select(session => session.Key).ToList()) sessions.Remove(gone);
+                string own = HttpContext.Current.Session.SessionID;
+                sessions[own] = (DateTime.Now, user.Displayname, editing, adding);
+                return sessions.Where(session => session.Key != own).Select(session => (session.Value.Name, session.Value.Editing, session.Value.Adding)).ToList();
+            }
         }
 
         /// <summary>

@@ -61,8 +61,8 @@ namespace LS.WS
                     ret.Emsg = template2.ToString();
                     break;
                 case "deltemplate":
-                    DB.ExecuteNonQuery("DELETE FROM htbltemplates WHERE templateid = @id", Id(request["id"]));
-                    foreach (string file in TemplateFiles(folder, int.Parse(request["id"]))) File.Delete(Path.Combine(folder, file));
+                    DB.ExecuteNonQuery("DELETE FROM htbltemplates WHERE templateid = @id", Id(request["tempid"]));
+                    foreach (string file in TemplateFiles(folder, int.Parse(request["tempid"]))) File.Delete(Path.Combine(folder, file));
                     break;
             }
         }
@@ -70,6 +70,20 @@ namespace LS.WS
         private static List<string> TemplateFiles(string folder, int template)
         {
             return Directory.Exists(folder) ? new DirectoryInfo(folder).GetFiles(template + "_*").Select(file => file.Name).ToList() : new List<string>();
+        }
+
+        /// <summary>The template's files that a note or new ticket form names (templateattachment1 to templateattachments, as selecttemplate answered them), kept as the note's attachments.</summary>
+        internal static void SaveTemplateFiles(int note, HttpRequest request)
+        {
+            string folder = Enums.FolderMethods.GetPath(Enums.LSFolder.Attachments);
+            int count, template;
+            int.TryParse(request.Form["templateattachments"], out count);
+            for (int i = 1; i <= count; i++)
+            {
+                string file = request.Form["templateattachment" + i] ?? "";   // one removed from the form is not posted
+                if (int.TryParse(file.Split('_')[0], out template) && TemplateFiles(folder, template).Contains(file))
+                    SaveFile(note, file.Substring(file.IndexOf('_') + 1), File.ReadAllBytes(Path.Combine(folder, file)));
+            }
         }
 
         /// <summary>A template's text with the variables of the user it answers (clientid) and of the agent filled in.</summary>

@@ -66,7 +66,7 @@ namespace LS.WS
         /// <summary>
         /// A copy of a ticket (duplicateticket) for the user chosen (clientforcopydata): the subject edited (its own where none is posted), the description edited in the
         /// form as its first note with the attachments chosen (dupattach), the type, state, priority, team and agent chosen, the CC
-        /// users chosen (dupccusers) and its custom fields. Answers the copy's id.
+        /// users chosen (dupccusers), its custom fields and the follow up chosen. Answers the copy's id.
         /// </summary>
         private static int DuplicateTicket(int ticket, HttpRequest request, User user)
         {
@@ -91,6 +91,13 @@ namespace LS.WS
                     DB.NewDBParameter("@note", note), DB.NewDBParameter("@attachment", int.Parse(attachment)));
             HelpdeskActions2.AddHistory(ticket, HistoryType.CreatedDuplicate, "", "", copy.ToString());
             HelpdeskActions2.AddHistory(copy, HistoryType.DuplicatedFrom, "", "", ticket.ToString());
+            // the follow up chosen (followuptype: the days, -1 no date, -2 the custom days of custfol, -3 none), as the follow up menu sets one
+            int days = form.Int("followuptype", -3) == -2 ? form.Int("custfol", -3) : form.Int("followuptype", -3);
+            if (days >= -1)
+            {
+                DB.ExecuteNonQuery("UPDATE htblticket SET followup = 1, followupdate = @date WHERE ticketid = @id", DB.NewDBParameter("@date", days >= 0 ? (object)DateTime.Today.AddDays(days) : DBNull.Value), Id(copy));
+                HelpdeskActions2.AddHistory(copy, HistoryType.Flagged, "", days < 0 ? "blue" : days == 0 ? "red" : days <= 7 ? "orange" : "yellow", "1", false, days);
+            }
             return copy;
         }
     }

@@ -187,7 +187,7 @@ namespace LS.WS
 
         /// <summary>
         /// A note sent from a ticket's page (txtmail): a public reply (notetype 1) or, from an agent, an internal note (2),
-        /// with its attachments; notestatechange gives the ticket another state with it. An empty note is refused.
+        /// with its attachments and the template's files it names; notestatechange gives the ticket another state with it. An empty note is refused.
         /// </summary>
         private static void SendMessage(HttpRequest request, User user, JsReturnObject ret)
         {
@@ -220,6 +220,7 @@ namespace LS.WS
                 DB.ExecuteNonQuery("INSERT INTO htblattachements (noteid, fileid, filename) SELECT @noteid, fileid, @filename FROM htblfiles WHERE uid = @uid",
                     DB.NewDBParameter("@noteid", noteId), DB.NewDBParameter("@filename", System.IO.Path.GetFileName(file.FileName)), DB.NewDBParameter("@uid", uid));
             }
+            HelpdeskActions.SaveTemplateFiles(noteId, request);
             if (changeState)
             {
                 ChangeState(ticketId, state, false, noteId, type == 2);

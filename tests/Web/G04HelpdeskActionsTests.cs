@@ -295,6 +295,110 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void Closing_asks_whether_a_field_required_on_closing_is_empty_by_the_pages_gets_and_post()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES (@p0, 1)", "Cause");
+            int field = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(fieldid) FROM htblcustomfields"));
+            Sql.Execute(site.Database, "INSERT INTO htbltickettypecustomfield (tickettypeid, fieldid, requiredOnClosing) VALUES (1, @p0, 1)", field);
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    NewTicket(client, "tsubject", "Fan noisy", "ttype", "1", "tdescription", "Loud");
+                    int ticket = LastTicket();
+                    Assert.Equal("True", client.GetStringAsync(Actions + "OpenRequiredFields&ticketid=" + ticket).Result);   // the note form and the state menu
+                    Assert.Equal("True", G12Client.Post(client, Actions + "OpenRequiredFields&ticketid=" + ticket));   // the Close button
+                    Sql.Execute(site.Database, "INSERT INTO htblticketcustomfields (ticketid, fieldid, value) VALUES (@p0, @p1, 'Dust')", ticket, field);
+                    Assert.Equal("False", client.GetStringAsync(Actions + "OpenRequiredFields&ticketids=" + Uri.EscapeDataString("{\"" + ticket + "\":\"\"}")).Result);   // an event that closes it
+                    G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypecustomfield WHERE fieldid = @p0", field);
+            }
+        }
+
+        [Fact]
+        public void A_subscribers_notification_type_is_changed_and_the_subscriber_removed_by_the_pages_posts()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                NewTicket(client, "tsubject", "Disk full", "ttype", "1", "tdescription", "C:", "subscribers", "1|1");
+                int ticket = LastTicket();
+                int subscriber = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT subscriberid FROM htblticketsubscribers WHERE ticketid = @p0", ticket));
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "altersubscription&id=" + subscriber + "&type=3"));
+                Assert.Equal(3L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT type FROM htblticketsubscribers WHERE subscriberid = @p0", subscriber)));
+                G12Client.Post(client, Actions + "altersubscription&id=" + subscriber + "&type=0");   // its delete icon
+                Assert.Null(Sql.Scalar(site.Database, "SELECT type FROM htblticketsubscribers WHERE subscriberid = @p0", subscriber));
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+            }
+        }
+
+        [Fact]
+        public void A_template_is_deleted_by_the_select_template_dialogs_post()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htbltemplates (name, text, categoryid) VALUES ('G04 Old reply', 'Hello', 0)");
+            int template = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(templateid) FROM htbltemplates"));
+            using (HttpClient client = G12Client.Admin(site))
+                Assert.Contains("\"Error\":false", G12Client.Post(client, Actions + "deltemplate&tempid=" + template));
+            Assert.Null(Sql.Scalar(site.Database, "SELECT name FROM htbltemplates WHERE templateid = @p0", template));
+        }
+
+        [Fact]
+        public void A_templates_file_inserted_into_a_new_ticket_or_a_note_is_kept_as_its_attachment()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                var form = new MultipartFormDataContent { { new StringContent("G04 Manual"), "\"name\"" }, { new StringContent("<p>See the manual</p>"), "\"text\"" },
+                    { new StringContent("0"), "\"category\"" }, { new ByteArrayContent(new byte[] { 1, 2, 3 }), "\"file\"", "manual.pdf" } };
+                client.PostAsync(Actions + "addnewtemplate", form).Wait();
+                int template = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(templateid) FROM htbltemplates"));
+                string file = template + "_manual.pdf";
+                Assert.Contains("[" + (template + "_").Length + ",\"" + file + "\"]", G12Client.Post(client, Actions + "selecttemplate", "templateid", template.ToString(), "clientid", "1"));
+                NewTicket(client, "tsubject", "Where is the manual", "ttype", "1", "tdescription", "<p>See the manual</p>", "templateattachments", "1", "templateattachment1", file);
+                int ticket = LastTicket();
+                G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=sendmessage&tid=" + ticket, "txtmail", "Here it is", "templateattachments", "2", "templateattachment2", file);   // the first removed from the form
+                Assert.Equal(2L, Convert.ToInt64(Sql.Scalar(site.Database, @"SELECT COUNT(*) FROM htblattachements INNER JOIN htblnotes ON htblnotes.noteid = htblattachements.noteid
+                    INNER JOIN htblfiles ON htblfiles.fileid = htblattachements.fileid WHERE htblnotes.ticketid = @p0 AND htblattachements.filename = 'manual.pdf' AND length(htblfiles.data) = 3", ticket)));
+                G12Client.Post(client, Actions + "deltemplate&tempid=" + template);
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket.ToString());
+            }
+        }
+
+        [Fact]
+        public void A_copy_gets_the_follow_up_chosen_in_the_duplicate_dialog()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                NewTicket(client, "tsubject", "Badge lost", "ttype", "1", "tdescription", "At lunch");
+                int ticket = LastTicket();
+                G12Client.Post(client, Actions + "duplicateticket&id=" + ticket, "duplicatedescription", "<p>Again</p>", "clientforcopydata", "1", "followuptype", "-2", "custfol", "3");
+                Assert.Equal(DateTime.Today.AddDays(3), Convert.ToDateTime(Sql.Scalar(site.Database, "SELECT followupdate FROM htblticket WHERE ticketid = @p0 AND followup = 1", LastTicket())));
+                G12Client.Post(client, Actions + "deletetickets", "ids", ticket + "," + LastTicket());
+            }
+        }
+
+        [Fact]
+        public void The_user_picker_is_told_how_many_users_it_found_for_its_pages()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04pick1', '', 'G04 Picked One'), ('g04pick2', '', 'G04 Picked Two')");
+            try
+            {
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    string found = client.GetStringAsync(Actions + "getclients&length=1&page=2&hdusersonly=0&domonly=0&excluded=&s=G04 Picked").Result;
+                    Assert.Contains("\"Emsg\":\"2\"", found);
+                    Assert.Contains("\"G04 Picked Two\"", found);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE username IN ('g04pick1', 'g04pick2')");
+            }
+        }
+
+        [Fact]
         public void A_saved_filter_is_renamed_but_not_to_an_empty_title()
         {
             Sql.Execute(site.Database, "INSERT INTO htblcustomticketfilters (userid, title) VALUES (1, @p0)", "Printers");

@@ -53,6 +53,23 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_second_session_on_the_ticket_sees_who_edits_it_and_who_writes_a_note_until_they_stop()
+        {
+            int ticket = NewTicket("Laptop slow");
+            string poll = Actions + "pollticket&tid=" + ticket + "&lastnoteid=0&lastfileid=0&lastscheduleid=0&isinternal=0";
+            using (HttpClient first = G12Client.Admin(site))
+            using (HttpClient second = G12Client.Admin(site))
+            {
+                first.GetStringAsync(poll + "&editmode=1&addingnote=1").Wait();
+                string seen = second.GetStringAsync(poll + "&editmode=0&addingnote=0").Result;
+                Assert.Contains("\"EditingUsers\":\"Admin\"", seen);
+                Assert.Contains("\"AddingNotes\":1,\"NoteUsers\":\"Admin\"", seen);
+                Assert.Contains("\"EditingUsers\":\"\"", first.GetStringAsync(poll + "&editmode=0&addingnote=0").Result);   // not himself, and the second does neither
+                Assert.Contains("\"AddingNotes\":0,\"NoteUsers\":\"\"", second.GetStringAsync(poll + "&editmode=0&addingnote=0").Result);
+            }
+        }
+
+        [Fact]
         public void A_state_changed_and_a_note_added_on_the_ticket_are_listed_in_its_history_and_counted_on_its_tab()
         {
             int ticket = NewTicket("Mouse sticks");
