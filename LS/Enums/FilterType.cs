@@ -6,6 +6,8 @@ namespace LS.Enums
     public enum FilterType
     {
         [Description("Owner")] Owner = 0,
-        [Description("Relation number")] RelationNumber = 1
+        [Description("Relation number")] RelationNumber = 1,
+        [Description("Description")] Description = 17,
+        [Description("Title")] Title = 24
     }
 }

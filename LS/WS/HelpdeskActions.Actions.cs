@@ -65,7 +65,7 @@ namespace LS.WS
             "addasset", "addassetnewticket", "getdateinfo",
             "checkticketagent", "selectsubscriber", "deleteccuser", "removetask", "savefrmticket", "changesla", "customsla", "duplicateticket",
             "edittickclient", "addfromoutside", "transferfromuser", "mergewithaduser", "selectsubscribers", "selectknowledge", "submitemail", "removesla", "OpenRequiredFields", "selectmergeable", "schedulestate",
-            "addfollowup", "addmultifollowup", "addcustomfollowup", "addmulticustomfollowup" };
+            "addfollowup", "addmultifollowup", "addcustomfollowup", "addmulticustomfollowup", "selectcustomfields" };
 
         private static void Run(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -395,6 +395,10 @@ namespace LS.WS
                 case "changefooter":
                     DB.ExecuteNonQuery("UPDATE htblagents SET footer = @footer WHERE agentid = @agentId", DB.NewDBParameter("@footer", request.Unvalidated.Form["footertext"] ?? ""),
                         DB.NewDBParameter("@agentId", user.AgentId));
+                    break;
+                case "selectcustomfields":
+                    // the list's shown fields as the dialog left them ("1" + FilterType, "2" + a custom field's id, joined by "|")
+                    ret.AddedRows.Add(new object[] { request.Form["selectedcustomfields"] ?? "" });
                     break;
                 case "getdateinfo":
                     DateTime now = DateTime.Now;

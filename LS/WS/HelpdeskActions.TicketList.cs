@@ -45,7 +45,7 @@ namespace LS.WS
 
             int sort = Convert.ToInt32(tab["sort"]), top = Convert.ToInt32(tab["top"]), page = Math.Max(1, Convert.ToInt32(tab["page"]));
             string order = SortColumns[sort > 0 && sort < SortColumns.Length ? sort : 1] + (tab["order"].ToString().ToLower() == "asc" ? " ASC" : " DESC");
-            DataTable tickets = DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.[date], htblticket.lastchanged, htblticket.ticketstateid,
+            DataTable tickets = DB.ExecuteDataset(@"SELECT htblticket.ticketid, htblticket.subject, htblticket.description, htblticket.[date], htblticket.lastchanged, htblticket.ticketstateid,
                 htblticket.tickettypeid, htblticket.priority, fromuser.name AS fromname, agentuser.name AS agentname FROM htblticket
                 LEFT JOIN htblusers AS fromuser ON fromuser.userid = htblticket.fromuserid LEFT JOIN htblagents ON htblagents.agentid = htblticket.agentid
                 LEFT JOIN htblusers AS agentuser ON agentuser.userid = htblagents.userid WHERE " + where + " ORDER BY " + order,
@@ -53,7 +53,13 @@ namespace LS.WS
 
             string prefix = General.PathPrefix();
             bool priority = user.IsAgent() || (bool)((DataTable)HttpContext.Current.Application["hdsetup"]).Rows[0]["showpriority"];
-            ret.AddedRows.Add(new object[] { "<tr><th></th><th></th><th>#</th><th>" + Tr.Do("Subject") + "</th><th>" + Tr.Do("State") + "</th><th>" + Tr.Do("Type")
+            // the fields shown ("1" + FilterType, "2" + a custom field's id): where none are chosen, the title (the subject column)
+            Dictionary<int, HDCustomField> fields = HDCustomFieldController.GetClonedCachedCustomFields();
+            string[] shown = ((DataTable)tab["filters"]).Select("type = 8").Select(row => row["itemid"].ToString()).DefaultIfEmpty("1" + (int)FilterType.Title).First()
+                .Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).Where(field => field[0] != '2' || fields.ContainsKey(int.Parse(field.Substring(1)))).ToArray();
+            ret.AddedRows.Add(new object[] { "<tr><th></th><th></th><th>#</th>" + string.Concat(shown.Select(field => "<th>" + (field[0] == '2'
+                ? HttpUtility.HtmlEncode(fields[int.Parse(field.Substring(1))].GetNameTranslation(user.Lang)) : field == "1" + (int)FilterType.Description ? Tr.Do("Description") : Tr.Do("Subject"))
+                + "</th>")) + "<th>" + Tr.Do("State") + "</th><th>" + Tr.Do("Type")
                 + "</th>" + (priority ? "<th>" + Tr.Do("Priority") + "</th>" : "") + "<th>" + Tr.Do("User name") + "</th><th>" + Tr.Do("Agent name") + "</th><th>"
                 + Tr.Do("Last changed") + "</th></tr>" });
             foreach (DataRow ticket in tickets.Rows.Cast<DataRow>().Skip(top > 0 ? (page - 1) * top : 0).Take(top > 0 ? top : int.MaxValue))
@@ -62,7 +68,11 @@ namespace LS.WS
                 var row = new StringBuilder("<tr data-id=\"" + id + "\"><td class=\"checktickettd\"><label><input type=\"checkbox\" class=\"checkticket\" data-id=\"" + id + "\"/></label></td>");
                 row.Append("<td><img src=\"" + prefix + Controllers.CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Icon, typeId) + "\" width=\"16\" height=\"16\" alt=\"\"/></td>");
                 row.Append("<td><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "&fid=" + filtertabid + "\">#" + id + "</a></td>");
-                row.Append("<td class=\"ticketsubject\"><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "&fid=" + filtertabid + "\">" + HttpUtility.HtmlEncode(ticket["subject"]) + "</a></td>");
+                foreach (string field in shown)
+                    row.Append(field[0] == '2' ? "<td>" + HttpUtility.HtmlEncode(DB.ExecuteScalar("SELECT value FROM htblticketcustomfields WHERE ticketid = @id AND fieldid = @fieldId",
+                        DB.NewDBParameter("@id", int.Parse(id)), DB.NewDBParameter("@fieldId", int.Parse(field.Substring(1))))) + "</td>"
+                        : field == "1" + (int)FilterType.Description ? "<td>" + HttpUtility.HtmlEncode(ticket["description"]) + "</td>"
+                        : "<td class=\"ticketsubject\"><a href=\"" + prefix + "helpdesk/ticket.aspx?tid=" + id + "&fid=" + filtertabid + "\">" + HttpUtility.HtmlEncode(ticket["subject"]) + "</a></td>");
                 row.Append("<td><span class=\"ticketstate\" style=\"" + GetStateStyle(ticket["ticketstateid"].ToString()) + "\">"
                     + HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.State, TranslationAttribute.Name, ticket["ticketstateid"].ToString())) + "</span></td>");
                 row.Append("<td>" + HttpUtility.HtmlEncode(Controllers.CacheController.GetItemFromCache(CacheItem.TicketType, TranslationAttribute.Name, typeId)) + "</td>");
@@ -90,28 +100,33 @@ namespace LS.WS
         }
 
         /// <summary>
-        /// A filter as the list's script reads it: [0] [-, quick filter, -, "follow-up and the other options' flags,sort,order,per page"];
-        /// [1] to [5] the state, type, priority, team and source ids; [7] and [8] the agents and users; [9] custom fields; [10] the search.
+        /// A filter as the list's script reads it: [0] [-, from date, to date (the user's format), "follow-up and the other options' flags,sort,order,per page"];
+        /// [1] to [5] the state, type, priority, team and source ids; [7] and [8] the agents and users; [9] custom fields ("id|||value");
+        /// [10] the search; [11] the fields shown.
         /// </summary>
         private static void FilterRows(JsReturnObject ret, DataTable filters, string search, string sorting)
         {
             Func<int, object[]> items = type => filters.Select("type = " + type).Select(row => (object)row["itemid"].ToString()).ToArray();
             string flags = items(10).DefaultIfEmpty("0").First() + string.Concat(new[] { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" }
                 .Select(flag => filters.Select("type = 9 AND itemid = '" + flag + "'").Length > 0 ? "1" : "0"));
-            ret.AddedRows.Add(new object[] { "", search, "", flags + "," + sorting });
-            foreach (int type in new[] { 1, 2, 3, 4, 7, 0, 5, 6, 0 }) ret.AddedRows.Add(type == 0 ? new object[0] : items(type));
-            ret.AddedRows.Add(new object[] { "" });
+            string[] dates = (items(0).DefaultIfEmpty("").First() + "|").Split('|');
+            ret.AddedRows.Add(new object[] { "", EditAsset.FormatDateTime(dates[0]), EditAsset.FormatDateTime(dates[1]), flags + "," + sorting });
+            foreach (int type in new[] { 1, 2, 3, 4, 7, 0, 5, 6, 11 })
+                ret.AddedRows.Add(type == 0 ? new object[0] : type == 11 ? items(11).Select(item => (object)HttpUtility.HtmlEncode(item)).ToArray() : items(type));
+            ret.AddedRows.Add(new object[] { search });
+            ret.AddedRows.Add(new object[] { items(8).DefaultIfEmpty("").First() });
         }
 
         /// <summary>
         /// The WHERE clause of the tab's tickets: not deleted; for a user who isn't an agent, those he sent or is named on;
         /// for an agent who may not see all tickets, those of him, his teams or no one; then the tab's filter rows (rows
-        /// of one type are alternatives) and search words.
+        /// of one type are alternatives; each custom field's value holds) and search words.
         /// </summary>
         internal static string FilterSql(DataRow tab, User user, List<System.Data.IDbDataParameter> parameters)
         {
             parameters.Add(DB.NewDBParameter("@userId", user.UserId));
             parameters.Add(DB.NewDBParameter("@agentId", user.AgentId));
+            parameters.Add(DB.NewDBParameter("@now", DateTime.Now));
             var where = new List<string> { "htblticket.deleted = 0" };
             if (!user.IsAgent())
                 where.Add("(htblticket.fromuserid = @userId OR htblticket.ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @userId))");
@@ -120,6 +135,11 @@ namespace LS.WS
                     INNER JOIN htblagentteam ON htblagentteam.teamid = htblticketteam.teamid WHERE htblagentteam.agentid = @agentId))");
             string[] columns = { "", "htblticket.ticketstateid", "htblticket.tickettypeid", "htblticket.priority",
                 "htblticket.ticketid IN (SELECT ticketid FROM htblticketteam WHERE teamid = {0})", "htblticket.agentid", "htblticket.fromuserid", "htblticket.sourceid" };
+            var flags = new Dictionary<string, string> { { "assigned", "htblticket.agentid = @agentId" }, { "unassigned", "htblticket.agentid IS NULL" },
+                { "related", "htblticket.ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @userId)" }, { "isspam", "htblticket.spam = 1" },
+                { "slaovertime", "(CASE WHEN htblticket.resolvecalc = 1 THEN htblticket.slaresolved ELSE htblticket.slainitial END) < @now" },
+                { "subscribed", "htblticket.ticketid IN (SELECT ticketid FROM htblticketsubscribers WHERE agentid = @agentId)" }, { "agentinit", "htblticket.agentinitiated = 1" },
+                { "unanswered", "htblticket.ticketid NOT IN (SELECT ticketid FROM htblnotes WHERE notetype = 1 AND userid <> htblticket.fromuserid)" } };
             foreach (IGrouping<int, DataRow> type in ((DataTable)tab["filters"]).Rows.Cast<DataRow>().GroupBy(row => (int)row["type"]))
             {
                 var any = new List<string>();
@@ -137,7 +157,15 @@ namespace LS.WS
                         any.Clear();
                     }
                     else if (type.Key == 1 && item == "-1") any.Add("htblticket.ticketstateid <> 1");
-                    else if (type.Key == 9) any.Add(item == "assigned" ? "htblticket.agentid = @agentId" : "htblticket.agentid IS NULL");
+                    else if (type.Key == 9) any.Add(flags[item]);
+                    else if (type.Key == 11)
+                    {
+                        string[] field = item.Split(new[] { "|||" }, StringSplitOptions.None);
+                        parameters.Add(DB.NewDBParameter(name + "a", int.Parse(field[0])));
+                        parameters.Add(DB.NewDBParameter(name + "b", field[1]));
+                        where.Add("htblticket.ticketid " + (field[1] == "" || field[1] == "No Value" ? "NOT IN (SELECT ticketid FROM htblticketcustomfields WHERE fieldid = " + name + "a AND value <> '')"
+                            : "IN (SELECT ticketid FROM htblticketcustomfields WHERE fieldid = " + name + "a AND value = " + name + "b)"));
+                    }
                     else if (type.Key == 10)
                     {
                         parameters.Add(DB.NewDBParameter(name, DateTime.Today.AddDays(1)));

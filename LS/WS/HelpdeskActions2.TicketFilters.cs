@@ -13,8 +13,9 @@ namespace LS.WS
     /// saved filter's id, -1 the default, -2 one made from the list's link, -10 a new tab that shows nothing yet), its
     /// title ("0" for a new tab), its filter rows (type, itemid), search text, page, page size, sort column and order.
     /// Filter row types: 1 state (-1: every state but closed), 2 ticket type, 3 priority, 4 team, 5 agent, 6 user,
-    /// 7 source, 0 a date range ("from|to", yyyy-MM-dd), 8 the fields shown as columns, 9 a flag (assigned, unassigned), 10 the follow
-    /// up rule (1 follow ups only, 2 current and overdue ones, 3 none).
+    /// 7 source, 0 a date range ("from|to", yyyy-MM-dd), 8 the fields shown as columns ("1" a ticket field, "2" a custom field, and its id,
+    /// joined by "|"), 9 a flag (assigned, unassigned, related, isspam, slaovertime, subscribed, agentinit, unanswered), 10 the follow
+    /// up rule (1 follow ups only, 2 current and overdue ones, 3 none), 11 a custom field's value ("id|||value").
     /// </summary>
     public static partial class HelpdeskActions2
     {
@@ -123,8 +124,24 @@ namespace LS.WS
                     foreach (JProperty item in JObject.Parse(request.Form[options[type]]).Properties()) filters.Rows.Add(type, item.Name);
                 }
                 foreach (DataRow row in filters.Select("type = 9")) filters.Rows.Remove(row);
-                foreach (string flag in new[] { "assigned", "unassigned" })
+                foreach (string flag in new[] { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" })
                     if (request.Form[flag] == "1") filters.Rows.Add(9, flag);
+                if (request.Form["datefrom"] != null)
+                {
+                    foreach (DataRow row in filters.Select("type = 0")) filters.Rows.Remove(row);
+                    string from = Widgets.TimeChart.Date(request.Form["datefrom"]), to = Widgets.TimeChart.Date(request.Form["dateto"]);
+                    if (from != "" || to != "") filters.Rows.Add(0, from + "|" + to);
+                }
+                if (request.Form["customfields"] != null)
+                {
+                    foreach (DataRow row in filters.Select("type = 11")) filters.Rows.Remove(row);
+                    foreach (JProperty item in JObject.Parse(request.Form["customfields"]).Properties()) filters.Rows.Add(11, item.Name + "|||" + item.Value);
+                }
+                if (request.Form["customfieldsshown"] != null)
+                {
+                    foreach (DataRow row in filters.Select("type = 8")) filters.Rows.Remove(row);
+                    if (request.Form["customfieldsshown"] != "") filters.Rows.Add(8, request.Form["customfieldsshown"]);
+                }
                 foreach (DataRow row in filters.Select("type = 10")) filters.Rows.Remove(row);
                 if (new[] { "1", "2", "3" }.Contains(request.Form["flagged"])) filters.Rows.Add(10, request.Form["flagged"]);
                 if (tab["title"].ToString() == "0") tab["title"] = Tr.Do("Tickets");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net;
 using System.Net.Http;
 using Xunit;
@@ -132,6 +133,67 @@ namespace Tests.Web
                 Assert.Contains("?tid=" + none + "&", hidden);
                 Assert.DoesNotContain("?tid=" + today + "&", hidden);
                 Assert.Contains("[\"\",\"\",\"\",\"300000000,", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);   // the form shows the rule
+            }
+        }
+
+        [Fact]
+        public void The_lists_other_options_dates_and_custom_field_filters_find_their_tickets_and_come_back_to_its_form()
+        {
+            int related = Ticket("Fax related"), ignored = Ticket("Fax ignored"), late = Ticket("Fax late"), initiated = Ticket("Fax initiated"),
+                subscribed = Ticket("Fax subscribed"), answered = Ticket("Fax answered"), old = Ticket("Fax old"), valued = Ticket("Fax valued");
+            Sql.Execute(site.Database, "INSERT INTO htblticketuserrelation (ticketid, userid) VALUES (@p0, 1)", related);
+            Sql.Execute(site.Database, "UPDATE htblticket SET spam = 1 WHERE ticketid = @p0", ignored);
+            Sql.Execute(site.Database, "UPDATE htblticket SET slainitial = @p1 WHERE ticketid = @p0", late, DateTime.Now.AddHours(-1));
+            Sql.Execute(site.Database, "UPDATE htblticket SET agentinitiated = 1 WHERE ticketid = @p0", initiated);
+            Sql.Execute(site.Database, "INSERT INTO htblticketsubscribers (ticketid, agentid) SELECT @p0, agentid FROM htblagents WHERE userid = 1", subscribed);
+            Sql.Execute(site.Database, "INSERT INTO htblnotes (ticketid, userid, note, [date], notetype) VALUES (@p0, 2, 'Done', GETDATE(), 1)", answered);
+            Sql.Execute(site.Database, "UPDATE htblticket SET [date] = @p1 WHERE ticketid = @p0", old, new DateTime(2001, 5, 3));
+            Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES ('Fax line', 1)");
+            int field = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(fieldid) FROM htblcustomfields"));
+            Sql.Execute(site.Database, "INSERT INTO htblticketcustomfields (ticketid, fieldid, value) VALUES (@p0, @p1, '2 & 3')", valued, field);
+            string format = Sql.Scalar(site.Database, "SELECT dateformat FROM htblusers WHERE userid = 1").ToString();
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string tab = Tab(client, "all=1");
+                Func<string[], string> list = options => G12Client.Post(client, Actions + "alltickets&page=1&top=1000&sort=1&order=desc&isnew=1&fid=" + tab, options);
+                foreach (var option in new[] { Tuple.Create("related", related), Tuple.Create("isspam", ignored), Tuple.Create("slaovertime", late),
+                    Tuple.Create("agentinit", initiated), Tuple.Create("subscribed", subscribed), Tuple.Create("unanswered", related) })
+                {
+                    string found = list(new[] { option.Item1, "1", "filter", "" });
+                    Assert.Contains("?tid=" + option.Item2 + "&", found);
+                    Assert.DoesNotContain("?tid=" + (option.Item1 == "unanswered" ? answered : old) + "&", found);
+                }
+                string may = new DateTime(2001, 5, 1).ToString(format, CultureInfo.InvariantCulture);
+                string dated = list(new[] { "datefrom", may, "dateto", new DateTime(2001, 5, 31).ToString(format, CultureInfo.InvariantCulture), "filter", "" });
+                Assert.Contains("?tid=" + old + "&", dated);
+                Assert.DoesNotContain("?tid=" + valued + "&", dated);
+                string custom = list(new[] { "customfields", "{\"" + field + "\":\"2 & 3\"}", "related", "1", "unanswered", "1", "datefrom", "", "filter", "" });
+                Assert.Contains("?tid=" + valued + "&", custom);
+                Assert.DoesNotContain("?tid=" + related + "&", custom);
+                Assert.Contains("[\"\",\"\",\"\",\"000100001,", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);   // the form shows them again
+                Assert.Contains("[\"" + field + "|||2 &amp; 3\"]", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);
+                list(new[] { "datefrom", may, "dateto", "", "filter", "" });
+                Assert.Contains("[\"\",\"" + may + "\",\"\",", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);
+            }
+        }
+
+        [Fact]
+        public void The_columns_chosen_in_the_dialog_are_the_lists_columns_in_their_order()
+        {
+            int ticket = Ticket("Scanner jams");
+            Sql.Execute(site.Database, "INSERT INTO htblcustomfields (name, type) VALUES ('Scanner room', 1)");
+            int field = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(fieldid) FROM htblcustomfields"));
+            Sql.Execute(site.Database, "INSERT INTO htblticketcustomfields (ticketid, fieldid, value) VALUES (@p0, @p1, 'B12')", ticket, field);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string tab = Tab(client, "all=1");
+                Assert.Contains("<option rel=\"1\" value=\"17\">Description</option>", client.GetStringAsync(Actions + "selectcustomfields&current=").Result);
+                string chosen = G12Client.Post(client, Actions + "selectcustomfields&current=", "selectedcustomfields", "2" + field + "|117|124");
+                Assert.Contains("\"AddedRows\":[[\"2" + field + "|117|124\"]]", chosen);
+                string rows = G12Client.Post(client, Actions + "alltickets&page=1&top=1000&sort=1&order=desc&isnew=1&fid=" + tab, "customfieldsshown", "2" + field + "|117|124", "filter", "");
+                Assert.Contains("<th>#</th><th>Scanner room</th><th>Description</th><th>Subject</th><th>State</th>", rows);
+                Assert.Contains("#" + ticket + "</a></td><td>B12</td><td>It hums</td><td class=\\\"ticketsubject\\\">", rows);
+                Assert.Contains("[\"2" + field + "|117|124\"]", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);
             }
         }
 

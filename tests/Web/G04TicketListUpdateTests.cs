@@ -45,10 +45,11 @@ namespace Tests.Web
 
                 G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=refreshsessionfilter&page=1&top=25&sort=1&order=desc&fid=" + tab,
                     "statusfilters", "{\"2\":0}", "filter", "toner", "unassigned", "1");
-                Assert.Contains("[[\"\",\"toner\",\"\",\"001000000,1,desc,25\"],[\"2\"],[]", G12Client.Post(client, Actions + "getcustomfilter&istab=1&id=" + tab));
+                Assert.Contains("[[\"\",\"\",\"\",\"001000000,1,desc,25\"],[\"2\"],[]", G12Client.Post(client, Actions + "getcustomfilter&istab=1&id=" + tab));
                 G12Client.Post(client, "helpdesk/HelpdeskActions2.aspx?action=addcustomfilter&fid=" + tab, "title", "Unassigned toner", "overwritefilter", "0");
                 int saved = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(filterid) FROM htblcustomticketfilters"));
-                Assert.Contains("[[\"\",\"toner\",\"\",\"001000000,1,desc,25\"],[\"2\"],[]", Get(client, Actions + "getcustomfilter&istab=0&id=" + saved));
+                Assert.Contains("[[\"\",\"\",\"\",\"001000000,1,desc,25\"],[\"2\"],[]", Get(client, Actions + "getcustomfilter&istab=0&id=" + saved));
+                Assert.Contains("[],[\"toner\"],[\"\"]]", Get(client, Actions + "getcustomfilter&istab=0&id=" + saved));   // the search, no fields shown
                 Assert.Contains("\"Emsg\":\"This filter no longer exists\"", Get(client, Actions + "getcustomfilter&istab=0&id=-1"));
                 Sql.Execute(site.Database, "DELETE FROM htblcustomticketfilters WHERE filterid = @p0", saved);
 
