@@ -114,7 +114,8 @@ namespace LS.WS
                     if (int.TryParse(request.QueryString[field], out value)) tab[field] = value;
                 }
                 if (request.QueryString["order"] != null) tab["order"] = request.QueryString["order"];
-                if (request.Form["filter"] != null) tab["search"] = string.IsNullOrEmpty(request.Form["search"]) ? request.Form["filter"] : request.Form["search"];
+                // the script also posts its hidden quick filter (filter), which getcustomfilter fills with the from date: the search is its own field
+                if (request.Form["filter"] != null) tab["search"] = request.Form["search"] ?? request.Form["filter"];
                 DataTable filters = (DataTable)tab["filters"];
                 var options = new[] { "datefilter", "statusfilters", "typefilters", "priorityfilters", "teamfilters", "agentfilters", "clientfilters", "sourcefilters" };
                 for (int type = 1; type < options.Length; type++)

@@ -172,7 +172,7 @@ namespace Tests.Web
                 Assert.DoesNotContain("?tid=" + related + "&", custom);
                 Assert.Contains("[\"\",\"\",\"\",\"000100001,", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);   // the form shows them again
                 Assert.Contains("[\"" + field + "|||2 &amp; 3\"]", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);
-                list(new[] { "datefrom", may, "dateto", "", "filter", "" });
+                Assert.Contains("?tid=" + old + "&", list(new[] { "datefrom", may, "dateto", "", "filter", may, "search", "", "customfields", "{}" }));   // the script's hidden quick filter holds the from date
                 Assert.Contains("[\"\",\"" + may + "\",\"\",", client.GetStringAsync(Actions + "getcustomfilter&istab=1&id=" + tab).Result);
             }
         }
