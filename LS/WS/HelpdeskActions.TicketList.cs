@@ -171,6 +171,12 @@ namespace LS.WS
                         parameters.Add(DB.NewDBParameter(name, DateTime.Today.AddDays(1)));
                         any.Add(item == "3" ? "htblticket.followup = 0" : item == "2" ? "htblticket.followup = 1 AND htblticket.followupdate < " + name : "htblticket.followup = 1");
                     }
+                    else if ((type.Key == 5 || type.Key == 6) && !int.TryParse(item, out id))
+                    {
+                        // the list's agent and user filters are kept by name (a link's user by id)
+                        parameters.Add(DB.NewDBParameter(name, item));
+                        any.Add(type.Key == 6 ? "fromuser.name = " + name : "htblticket.agentid IN (SELECT htblagents.agentid FROM htblagents INNER JOIN htblusers ON htblusers.userid = htblagents.userid WHERE htblusers.name = " + name + ")");
+                    }
                     else if (type.Key < columns.Length && int.TryParse(item, out id))
                     {
                         parameters.Add(DB.NewDBParameter(name, id));

@@ -137,6 +137,26 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_lists_agent_and_user_filters_find_the_tickets_of_the_names_chosen()
+        {
+            object admin = Sql.Scalar(site.Database, "SELECT agentid FROM htblagents WHERE userid = 1");
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('ppen', 'CORP', 'Pat Pen')");
+            int taken = Ticket("Pen taken", admin), sent = Ticket("Pen sent");
+            Sql.Execute(site.Database, "UPDATE htblticket SET fromuserid = (SELECT MAX(userid) FROM htblusers) WHERE ticketid = @p0", sent);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string tab = Tab(client, "all=1");
+                Func<string, string, string> list = (agents, users) => G12Client.Post(client, Actions + "alltickets&page=1&top=1000&sort=1&order=desc&isnew=1&fid=" + tab,
+                    "agentfilters", agents, "clientfilters", users, "filter", "");
+                string byAgent = list("{\"Admin\":0}", "{}"), byUser = list("{}", "{\"Pat Pen\":0}");   // the names the lists show
+                Assert.Contains("?tid=" + taken + "&", byAgent);
+                Assert.DoesNotContain("?tid=" + sent + "&", byAgent);
+                Assert.Contains("?tid=" + sent + "&", byUser);
+                Assert.DoesNotContain("?tid=" + taken + "&", byUser);
+            }
+        }
+
+        [Fact]
         public void The_lists_other_options_dates_and_custom_field_filters_find_their_tickets_and_come_back_to_its_form()
         {
             int related = Ticket("Fax related"), ignored = Ticket("Fax ignored"), late = Ticket("Fax late"), initiated = Ticket("Fax initiated"),
