@@ -14,8 +14,8 @@ namespace LS.CF
     /// <summary>
     /// The actions of the ticket content page (configuration/TicketContent): the ticket types, states, priorities and sources
     /// added through their dialogs and deleted with a replacement for their tickets (newid), a team deleted, the defaults
-    /// (selectchange, setdefsource, CHKtblticketstates), the colours of teams and states, the order of states and priorities, a team's ticket types
-    /// (typeteamchange), the ticket templates and their categories, the custom fields with their list values, and a ticket type's custom fields.
+    /// (selectchange, setdefsource, CHKtblticketstates), the tables' check boxes and lists (CHK and SELECT with the table's id), the colours of teams and states, the order of states and priorities, a team's ticket types
+    /// (typeteamchange), the ticket templates and their categories (renamed and deleted in their tables too), the custom fields with their list values, and a ticket type's custom fields.
     /// </summary>
     public static class TicketContentActions
     {
@@ -30,7 +30,17 @@ namespace LS.CF
             { "tblticketstates", new[] { "htblticketstates", "ticketstateid", "statename", "description" } },
             { "tblpriorities", new[] { "htblpriorities", "priority", "name" } },
             { "tblticketsources", new[] { "htblsource", "sourceid", "name", "description" } },
-            { "editcategories", new[] { "htbltemplatecategories", "categoryid", "name" } }
+            { "editcategories", new[] { "htbltemplatecategories", "categoryid", "name" } },
+            { "tblcustomfields", new[] { "htblcustomfields", "fieldid", "name", "labeltext" } },
+            { "tbltemplates", new[] { "htbltemplates", "templateid", "name" } }
+        };
+
+        /// <summary>The ticket types' check boxes and lists, by the title that ConfigTable.js posts: the column each sets.</summary>
+        private static readonly Dictionary<string, string> TypeCells = new Dictionary<string, string>
+        {
+            { "defagent", "agentid" }, { "icon", "icon" }, { "agentteam", "teamid" }, { "defnotetype", "notetype" }, { "initialdescription", "initialdescription" },
+            { "extraticketoptions", "extraticketoptions" }, { "showdifferenttype", "replacementid" }, { "addccusers", "addccusers" }, { "initialpriority", "initialpriority" },
+            { "ignoredefaultstate", "ignoredefaultstate" }, { "timeworked", "timeworked" }, { "enabled", "enabled" }
         };
 
         /// <summary>The defaults that selectchange sets, by the select's id.</summary>
@@ -112,7 +122,7 @@ namespace LS.CF
                             string name = column == "statedefault" ? "isdefault" : column;
                             DB.ExecuteNonQuery("UPDATE htblticketstates SET " + name + " = CASE WHEN ticketstateid = @id THEN 1 ELSE 0 END", DB.NewDBParameter("@id", state));
                         }
-                        if (form["trackaswork"] != null) ConfigActions.Update("htblticketstates", "trackaswork", form["trackaswork"] == "1", "ticketstateid", state);
+                        if (form["statework"] != null) ConfigActions.Update("htblticketstates", "trackaswork", form["statework"] == "1", "ticketstateid", state);
                         return new JsReturnObject();
                     });
                     break;
@@ -122,7 +132,46 @@ namespace LS.CF
                 case "tblpriorities":
                 case "tblticketsources":
                 case "editcategories":
+                case "tblcustomfields":
+                case "tbltemplates":
                     ConfigActions.Answer(() => EditCell(ConfigActions.Action, form));
+                    break;
+                case "CHKtbltickettypes":
+                case "SELECTtbltickettypes":
+                    ConfigActions.Answer(() =>
+                    {
+                        string cell = TypeCells.Keys.FirstOrDefault(c => form[c] != null), value = form[cell ?? ""];
+                        if (cell == null) return ConfigActions.Failed("Nothing to change.");
+                        // a box is on or off; no default agent is none (as a type added without one), the icon is its file's name
+                        object saved = ConfigActions.Action == "CHKtbltickettypes" ? value == "1" : cell == "icon" ? value : cell == "defagent" && value == "0" ? DBNull.Value : (object)Convert.ToInt32(value);
+                        return ConfigActions.Update("htbltickettypes", TypeCells[cell], saved, "tickettypeid", Convert.ToInt32(form["tickettypeid"]));
+                    });
+                    break;
+                case "SELECTtblticketstates":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblticketstates", "replacementid", Convert.ToInt32(form["differentstate"]), "ticketstateid", Convert.ToInt32(form["ticketstateid"])));
+                    break;
+                case "SELECTtblticketsources":
+                    ConfigActions.Answer(() => ConfigActions.Update("htblsource", "icon", form["sourceicon"] ?? "", "sourceid", Convert.ToInt32(form["sourceid"])));
+                    break;
+                case "SELECTtblcustomfields":
+                    ConfigActions.Answer(() =>
+                    {
+                        int type;
+                        if (!int.TryParse(form["type"], out type) || !Enum.IsDefined(typeof(Enums.CustomFieldType), type)) return ConfigActions.Failed("Select a type.");
+                        return ConfigActions.Update("htblcustomfields", "type", type, "fieldid", Convert.ToInt32(form["fieldid"]));
+                    });
+                    break;
+                case "deltemplate":
+                    ConfigActions.Answer(() => DeleteTemplates("templateid", Convert.ToInt32(form["templateid"])));
+                    break;
+                case "delCat":
+                    ConfigActions.Answer(() =>
+                    {
+                        // a category goes with its templates
+                        int category = Convert.ToInt32(form["categoryid"]);
+                        DeleteTemplates("categoryid", category);
+                        return ConfigActions.Delete("htbltemplatecategories", "categoryid", category);
+                    });
                     break;
                 case "teamcolor":
                     ConfigActions.Answer(() => ConfigActions.Update("htblteams", "color", form["color"] ?? "#000000", "teamid", id));
@@ -198,8 +247,11 @@ namespace LS.CF
                     });
                     break;
                 case "testcustomfieldusage":
-                    ConfigActions.Answer(() => new JsReturnObject { ReturnObject = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid = @id",
-                        DB.NewDBParameter("@id", Convert.ToInt32(request["cfid"])))) });
+                    // the fields shown under the field's values on a ticket type, and the tickets that hold a value of it
+                    ConfigActions.Answer(() => new JsReturnObject { ReturnValues = new {
+                        relatedFieldsCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblcustomfieldvaluelinks WHERE fieldvalueid IN (SELECT fieldvalueid FROM htblcustomfieldvalues WHERE fieldid = @id)",
+                            DB.NewDBParameter("@id", Convert.ToInt32(request["cfid"])))),
+                        relatedTicketCount = Convert.ToInt32(DB.ExecuteScalar("SELECT COUNT(*) FROM htblticketcustomfields WHERE fieldid = @id", DB.NewDBParameter("@id", Convert.ToInt32(request["cfid"])))) } });
                     break;
                 case "delcustomfield":
                     ConfigActions.Answer(() =>
@@ -310,12 +362,27 @@ namespace LS.CF
         private static JsReturnObject Delete(int id, string newid, string table, string key, params string[] users)
         {
             int replacement;
-            if (!int.TryParse(newid, out replacement) || replacement == id) return ConfigActions.Failed("Select a replacement.");
+            // a refusal names the e-mail templates and closing rules in the way, which the dialog marks: a missing replacement names none
+            if (!int.TryParse(newid, out replacement) || replacement == id)
+                return new JsReturnObject { Error = true, Emsg = "Select a replacement.", ReturnValues = new { templateConflicts = new int[0], autoCloseConflicts = new int[0] } };
             foreach (string user in users)
                 DB.ExecuteNonQuery("UPDATE " + user + " SET " + key + " = @new WHERE " + key + " = @id", DB.NewDBParameter("@new", replacement), DB.NewDBParameter("@id", id));
             JsReturnObject answer = ConfigActions.Delete(table, key, id);
-            answer.ReturnObject = new { oldid = id, newid = replacement };
+            answer.ReturnValues = new { oldid = id, newid = replacement };
             return answer;
+        }
+
+        /// <summary>Deletes the ticket templates whose column holds the id, with their attachments (the rows of their texts' files, and the files named after them).</summary>
+        private static JsReturnObject DeleteTemplates(string column, int id)
+        {
+            string folder = Enums.FolderMethods.GetPath(Enums.LSFolder.TicketTemplateAttachments);
+            foreach (DataRow template in DB.ExecuteDataset("SELECT templateid FROM htbltemplates WHERE " + column + " = @id", DB.NewDBParameter("@id", id)).Rows)
+            {
+                DB.ExecuteNonQuery("DELETE FROM htbltemplateattachements WHERE templateid = @id", DB.NewDBParameter("@id", template["templateid"]));
+                if (System.IO.Directory.Exists(folder))
+                    foreach (System.IO.FileInfo file in new System.IO.DirectoryInfo(folder).GetFiles(template["templateid"] + "_*")) file.Delete();
+            }
+            return ConfigActions.Delete("htbltemplates", column, id);
         }
 
         /// <summary>

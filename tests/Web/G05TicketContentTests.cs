@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using Xunit;
 
@@ -82,7 +83,8 @@ namespace Tests.Web
                 Assert.Contains("<li data-id=\"" + rule + "\">", dialog);
                 Assert.DoesNotContain("<tr data-id=\"" + state + "\"", dialog);
                 Assert.Contains("\"Emsg\":\"Select a replacement.\"", G12Client.Post(client, Actions + "delticketstate&id=" + state, "__VIEWSTATE", "", "newid", ""));
-                Assert.Contains("\"ReturnObject\":{\"oldid\":" + state + ",\"newid\":" + open + "}",
+                Assert.Contains("\"ReturnValues\":{\"templateConflicts\":[],\"autoCloseConflicts\":[]}", G12Client.Post(client, Actions + "delticketstate&id=" + state, "__VIEWSTATE", "", "newid", state));
+                Assert.Contains("\"ReturnValues\":{\"oldid\":" + state + ",\"newid\":" + open + "}",
                     G12Client.Post(client, Actions + "delticketstate&id=" + state, "__VIEWSTATE", "", "newid", open));
                 Assert.Equal(open, Convert.ToString(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblticket WHERE subject = 'G05 ticket'")));
                 Assert.Equal(open, Convert.ToString(Sql.Scalar(site.Database, "SELECT ticketstateid FROM htblautomaticcloseticketstates WHERE autocloseid = @p0", rule)));
@@ -231,6 +233,109 @@ namespace Tests.Web
                     new[] { "htblsource", "name" }, new[] { "htblcustomfields", "name" }, new[] { "htbltemplates", "name" }, new[] { "htbltemplatecategories", "name" }, new[] { "htblteams", "teamname" } })
                     Sql.Execute(site.Database, "DELETE FROM " + item[0] + " WHERE " + item[1] + " LIKE 'G05 Row %'");
             }
+        }
+
+        [Fact]
+        public void A_ticket_types_boxes_and_lists_are_saved_to_their_columns_and_no_default_agent_is_none()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                G12Client.Post(client, Actions + "addtickettype", "__VIEWSTATE", "", "typename", "G05 Switches");
+                string type = Id("tickettypeid", "htbltickettypes", "G05 Switches", "typename");
+                Sql.Execute(site.Database, "UPDATE htbltickettypes SET agentid = 1 WHERE tickettypeid = @p0", type);
+                // the row as ConfigTable.js posts it: its cells by their axis, the box or list changed by its title
+                Assert.Contains("\"AddedRows\":[[\"False\"]]", Row(client, "CHKtbltickettypes", "typename", "G05 Switches", "tickettypeid", type, "enabled", "0"));
+                Row(client, "SELECTtbltickettypes", "typename", "G05 Switches", "tickettypeid", type, "defnotetype", "2");
+                Row(client, "SELECTtbltickettypes", "typename", "G05 Switches", "tickettypeid", type, "defagent", "0");
+                Assert.Equal("0|2|", Sql.Scalar(site.Database, "SELECT enabled || '|' || notetype || '|' || COALESCE(agentid, '') FROM htbltickettypes WHERE tickettypeid = @p0", type));
+                Assert.Contains("<td axis=\"typename\">G05 Switches", client.GetStringAsync("configuration/TicketContent/Default.aspx").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypes WHERE typename LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void A_states_different_state_and_track_as_work_and_a_sources_icon_are_saved()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                // the page's own Open state (a state added would take an id that another test counts on)
+                string open = Id("ticketstateid", "htblticketstates", "Open", "statename"), closed = Id("ticketstateid", "htblticketstates", "Closed", "statename");
+                object replacement = Sql.Scalar(site.Database, "SELECT replacementid FROM htblticketstates WHERE ticketstateid = @p0", open);
+                object work = Sql.Scalar(site.Database, "SELECT trackaswork FROM htblticketstates WHERE ticketstateid = @p0", open);
+                try
+                {
+                    G12Client.Post(client, Actions + "addticketsource", "__VIEWSTATE", "", "name", "G05 Phone", "icon", "chat.png");
+                    string source = Id("sourceid", "htblsource", "G05 Phone");
+                    Row(client, "SELECTtblticketstates", "ticketstateid", open, "statename", "Open", "differentstate", closed);
+                    Row(client, "CHKtblticketstates", "ticketstateid", open, "statename", "Open", "statework", "1");
+                    Row(client, "SELECTtblticketsources", "sourceid", source, "name", "G05 Phone", "sourceicon", "phone.png");
+                    Assert.Equal(closed + "|1|phone.png", Sql.Scalar(site.Database, "SELECT replacementid || '|' || trackaswork || '|' || (SELECT icon FROM htblsource WHERE sourceid = @p1) FROM htblticketstates WHERE ticketstateid = @p0", open, source));
+                }
+                finally
+                {
+                    Sql.Execute(site.Database, "UPDATE htblticketstates SET replacementid = @p0, trackaswork = @p1 WHERE statename = 'Open'", replacement, work);
+                    Sql.Execute(site.Database, "DELETE FROM htblsource WHERE name LIKE 'G05 %'");
+                }
+            }
+        }
+
+        [Fact]
+        public void A_custom_fields_name_label_and_type_are_edited_in_its_table_and_its_uses_are_answered_before_a_delete()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                G12Client.Post(client, Actions + "addcustomfield", "__VIEWSTATE", "", "name", "G05 Model", "type", "1");
+                string field = Id("fieldid", "htblcustomfields", "G05 Model");
+                Row(client, "tblcustomfields", "fieldid", field, "labeltext", "", "value", "G05 Model number");
+                Row(client, "tblcustomfields", "fieldid", field, "name", "G05 Model number", "value", "The model");
+                Assert.Contains("\"Emsg\":\"Select a type.\"", Row(client, "SELECTtblcustomfields", "fieldid", field, "name", "G05 Model number", "type", "99"));
+                Row(client, "SELECTtblcustomfields", "fieldid", field, "name", "G05 Model number", "labeltext", "The model", "type", "5");
+                Assert.Equal("G05 Model number|The model|5", Sql.Scalar(site.Database, "SELECT name || '|' || labeltext || '|' || type FROM htblcustomfields WHERE fieldid = @p0", field));
+
+                Sql.Execute(site.Database, "INSERT INTO htblticketcustomfields (ticketid, fieldid, value) VALUES (-48, @p0, 'X1')", field);
+                Assert.Contains("\"ReturnValues\":{\"relatedFieldsCount\":0,\"relatedTicketCount\":1}", G12Client.Post(client, Actions + "testcustomfieldusage&cfid=" + field));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblticketcustomfields WHERE ticketid = -48");
+                Sql.Execute(site.Database, "DELETE FROM htblcustomfields WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        [Fact]
+        public void A_ticket_template_is_renamed_and_deleted_in_its_table_and_a_deleted_category_takes_its_templates()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                G12Client.Post(client, Actions + "addtemplatecategory", "__VIEWSTATE", "", "name", "G05 Answers");
+                string category = Id("categoryid", "htbltemplatecategories", "G05 Answers");
+                G12Client.Post(client, Actions + "addtemplate&cid=" + category, "__VIEWSTATE", "", "name", "G05 Hello");
+                G12Client.Post(client, Actions + "addtemplate&cid=" + category, "__VIEWSTATE", "", "name", "G05 Bye");
+                string hello = Id("templateid", "htbltemplates", "G05 Hello");
+                Assert.Contains("\"AddedRows\":[[\"G05 Hi\"]]", Row(client, "tbltemplates", "templateid", hello, "attachments", "", "value", "G05 Hi"));
+                Assert.Contains("G05 Hi", client.GetStringAsync(Actions + "getcategory&id=" + category).Result);
+                Row(client, "deltemplate", "templateid", hello, "name", "G05 Hi", "attachments", "");
+                Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htbltemplates WHERE categoryid = @p0", category)));
+                Row(client, "delCat", "name", "G05 Answers", "categoryid", category);
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT (SELECT COUNT(*) FROM htbltemplates WHERE categoryid = @p0) + (SELECT COUNT(*) FROM htbltemplatecategories WHERE categoryid = @p0)", category)));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htbltemplates WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htbltemplatecategories WHERE name LIKE 'G05 %'");
+            }
+        }
+
+        /// <summary>Posts a table's row to the actions page as ConfigTable.js does (the action among the row's fields).</summary>
+        private static string Row(HttpClient client, string action, params string[] fields)
+        {
+            return G12Client.Post(client, "configuration/TicketContent/TicketContentActions.aspx", fields.Concat(new[] { "action", action }).ToArray());
         }
 
         /// <summary>The cells of an answer's first row.</summary>
