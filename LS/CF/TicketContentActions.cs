@@ -144,7 +144,14 @@ namespace LS.CF
                         if (cell == null) return ConfigActions.Failed("Nothing to change.");
                         // a box is on or off; no default agent is none (as a type added without one), the icon is its file's name
                         object saved = ConfigActions.Action == "CHKtbltickettypes" ? value == "1" : cell == "icon" ? value : cell == "defagent" && value == "0" ? DBNull.Value : (object)Convert.ToInt32(value);
-                        return ConfigActions.Update("htbltickettypes", TypeCells[cell], saved, "tickettypeid", Convert.ToInt32(form["tickettypeid"]));
+                        int type = Convert.ToInt32(form["tickettypeid"]);
+                        if (cell == "agentteam")
+                        {
+                            // the team whose agents see the type's tickets: a type is in one team (the teams' table lists it there, typeteamchange)
+                            DB.ExecuteNonQuery("DELETE FROM htbltickettypeteams WHERE tickettypeid = @type", DB.NewDBParameter("@type", type));
+                            DB.ExecuteNonQuery("INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (@type, @team)", DB.NewDBParameter("@type", type), DB.NewDBParameter("@team", saved));
+                        }
+                        return ConfigActions.Update("htbltickettypes", TypeCells[cell], saved, "tickettypeid", type);
                     });
                     break;
                 case "SELECTtblticketstates":

@@ -248,11 +248,14 @@ namespace Tests.Web
                 Assert.Contains("\"AddedRows\":[[\"False\"]]", Row(client, "CHKtbltickettypes", "typename", "G05 Switches", "tickettypeid", type, "enabled", "0"));
                 Row(client, "SELECTtbltickettypes", "typename", "G05 Switches", "tickettypeid", type, "defnotetype", "2");
                 Row(client, "SELECTtbltickettypes", "typename", "G05 Switches", "tickettypeid", type, "defagent", "0");
-                Assert.Equal("0|2|", Sql.Scalar(site.Database, "SELECT enabled || '|' || notetype || '|' || COALESCE(agentid, '') FROM htbltickettypes WHERE tickettypeid = @p0", type));
+                Row(client, "SELECTtbltickettypes", "typename", "G05 Switches", "tickettypeid", type, "agentteam", "-48");
+                Assert.Equal("0|2||-48", Sql.Scalar(site.Database, "SELECT enabled || '|' || notetype || '|' || COALESCE(agentid, '') || '|' || teamid FROM htbltickettypes WHERE tickettypeid = @p0", type));
+                Assert.Equal(type, Convert.ToString(Sql.Scalar(site.Database, "SELECT tickettypeid FROM htbltickettypeteams WHERE teamid = -48")));
                 Assert.Contains("<td axis=\"typename\">G05 Switches", client.GetStringAsync("configuration/TicketContent/Default.aspx").Result);
             }
             finally
             {
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypeteams WHERE teamid = -48");
                 Sql.Execute(site.Database, "DELETE FROM htbltickettypes WHERE typename LIKE 'G05 %'");
             }
         }
