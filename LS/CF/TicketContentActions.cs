@@ -267,7 +267,8 @@ namespace LS.CF
                         // a link names the field's place on a ticket type (its fieldid) and the value it shows under
                         DB.ExecuteNonQuery(@"DELETE FROM htblcustomfieldvaluelinks WHERE fieldid IN (SELECT tickettypecustomfieldid FROM htbltickettypecustomfield WHERE fieldid = @id)
                             OR fieldvalueid IN (SELECT fieldvalueid FROM htblcustomfieldvalues WHERE fieldid = @id)", DB.NewDBParameter("@id", field));
-                        foreach (string table in new[] { "htbltickettypecustomfield", "htblcustomfieldvalues" })
+                        // the confirm says so: the field is removed from the tickets that hold a value of it
+                        foreach (string table in new[] { "htbltickettypecustomfield", "htblcustomfieldvalues", "htblticketcustomfields" })
                             DB.ExecuteNonQuery("DELETE FROM " + table + " WHERE fieldid = @id", DB.NewDBParameter("@id", field));
                         return ConfigActions.Delete("htblcustomfields", "fieldid", field);
                     });
@@ -327,7 +328,11 @@ namespace LS.CF
                 DB.NewDBParameter("@initialdescription", number("initialdescription", 1)), DB.NewDBParameter("@extraticketoptions", number("extraticketoptions", 2)),
                 DB.NewDBParameter("@addccusers", form["addccusers"] != null), DB.NewDBParameter("@initialpriority", form["initialpriority"] != null),
                 DB.NewDBParameter("@ignoredefaultstate", form["ignoredefaultstate"] != null), DB.NewDBParameter("@timeworked", form["timeworked"] != null));
-            return ConfigActions.PageRow(ContentPage, "tbltickettypes", "tickettypeid", DB.ExecuteScalar("SELECT MAX(tickettypeid) FROM htbltickettypes"), false);
+            object added = DB.ExecuteScalar("SELECT MAX(tickettypeid) FROM htbltickettypes");
+            // the teams' table lists a team's types from htbltickettypeteams, as a type's agent team changed in its table keeps it
+            if (zeroIsNone("defteam") != DBNull.Value)
+                DB.ExecuteNonQuery("INSERT INTO htbltickettypeteams (tickettypeid, teamid) VALUES (@type, @team)", DB.NewDBParameter("@type", added), DB.NewDBParameter("@team", zeroIsNone("defteam")));
+            return ConfigActions.PageRow(ContentPage, "tbltickettypes", "tickettypeid", added, false);
         }
 
         /// <summary>A cell edited in place (ConfigTable.js posts it as "value", the row's other cells by their axis); a name is required.</summary>

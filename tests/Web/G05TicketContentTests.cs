@@ -28,7 +28,10 @@ namespace Tests.Web
                 Assert.Contains("name=\"statename\"", client.GetStringAsync(Actions + "addticketstate").Result);
 
                 Assert.Contains("\"Emsg\":\"Fill in a name.\"", G12Client.Post(client, Actions + "addtickettype", "__VIEWSTATE", "", "typename", ""));
-                G12Client.Post(client, Actions + "addtickettype", "__VIEWSTATE", "", "typename", "G05 Hardware", "defnotetype", "2", "timeworked", "on");
+                Sql.Execute(site.Database, "INSERT INTO htblteams (teamname) VALUES ('G05 Desk')");
+                string desk = Id("teamid", "htblteams", "G05 Desk", "teamname");
+                G12Client.Post(client, Actions + "addtickettype", "__VIEWSTATE", "", "typename", "G05 Hardware", "defnotetype", "2", "timeworked", "on", "defteam", desk);
+                Assert.Equal(desk, Convert.ToString(Sql.Scalar(site.Database, "SELECT teamid FROM htbltickettypeteams WHERE tickettypeid = @p0", Id("tickettypeid", "htbltickettypes", "G05 Hardware", "typename"))));   // the teams' table lists it
                 G12Client.Post(client, Actions + "addticketstate", "__VIEWSTATE", "", "statename", "G05 Waiting", "color", "#123456", "description", "G05 waits for the user");
                 Assert.Contains("\"Emsg\":\"This name is already in use.\"", G12Client.Post(client, Actions + "addticketstate", "__VIEWSTATE", "", "statename", "G05 Waiting"));
                 G12Client.Post(client, Actions + "addpriority", "__VIEWSTATE", "", "priority", "G05 Urgent", "color", "#FF0000");
@@ -62,6 +65,8 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM htblticketstates WHERE statename LIKE 'G05 %'");
                 Sql.Execute(site.Database, "DELETE FROM htblpriorities WHERE name LIKE 'G05 %'");
                 Sql.Execute(site.Database, "DELETE FROM htblsource WHERE name LIKE 'G05 %'");
+                Sql.Execute(site.Database, "DELETE FROM htbltickettypeteams WHERE teamid IN (SELECT teamid FROM htblteams WHERE teamname = 'G05 Desk')");
+                Sql.Execute(site.Database, "DELETE FROM htblteams WHERE teamname = 'G05 Desk'");
             }
         }
 
@@ -154,10 +159,12 @@ namespace Tests.Web
                 Assert.Contains("\\\"parentid\\\":\\\"custom_" + field + "\\\",\\\"parentvalueid\\\":\\\"fieldvalue_" + small + "\\\"", tree);
                 Assert.Equal(1, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid = @p0 AND requiredOnCreation = 1", field)));
 
+                Sql.Execute(site.Database, "INSERT INTO htblticketcustomfields (ticketid, fieldid, value) VALUES (1, @p0, 'SN-1')", serial);
                 G12Client.Post(client, Actions + "delcustomfield&fieldid=" + serial);
                 G12Client.Post(client, Actions + "delcustomfield&fieldid=" + field);
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htbltickettypecustomfield WHERE fieldid IN (@p0, @p1)", field, serial)));
                 Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblcustomfieldvalues WHERE fieldid = @p0", field)));
+                Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM htblticketcustomfields WHERE fieldid = @p0", serial)));   // as its confirm says
                 Assert.DoesNotContain("G05 Size", client.GetStringAsync(Actions + "getCustomFields").Result);
             }
             finally
