@@ -1,19 +1,23 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
+using System.DirectoryServices;
 using System.Linq;
 using System.Net;
 using System.Web;
 using System.Web.UI;
 using LS.WS.Exclude;
+using Newtonsoft.Json;
 
 namespace LS.CF
 {
     /// <summary>
     /// The asset groups page's actions: a static or dynamic group added (frmAddGroup, addDynamicGroup: the form
     /// posted back), renamed in its table (assetgrouptable, dynAssetGroupTbl) and deleted (delassetgroup, deldynassetgroup), and the IP
-    /// locations (tsysIPLocations: their range kept as numbers, shown as addresses) listed (loadiplocations), added
-    /// (frmaddiprangelocation), edited (editIPLocation, by the range it had) and deleted (deliplocation), and a dynamic
+    /// locations (tsysIPLocations: their range kept as numbers, shown as addresses) listed (loadiplocations: filtered, sorted, 100 a
+    /// page), added (frmaddiprangelocation) or imported (importiplocation: a CSV file; importiplocationAD: the directory's subnets),
+    /// edited (editIPLocation, by the range it had), renamed in place (iprangelocations) and deleted (deliplocation), and a dynamic
     /// group's filters (AssetgroupsActions.Filters.cs).
     /// </summary>
     public static partial class AssetgroupsActions
@@ -56,6 +60,31 @@ namespace LS.CF
                         || !Matches(r["Realend"], request["end"]) || !Matches(r["PackageShare"], request["share"]) || !Matches(r["ShareUsername"], request["sharename"])))
                         ipLocations.Rows.Remove(row);
                     count = ipLocations.Rows.Count;
+                    // sorted by the header clicked (s1 to s6: name, start, end, share, share user, password), a page of 100 as the pager asks
+                    int column = int.TryParse((request["order"] ?? "").TrimStart('s'), out int c) && c >= 1 && c <= 6 ? c : 1, page = int.TryParse(request["page"], out int p) ? p : 0;
+                    ipLocations.DefaultView.Sort = new[] { "IPLocation", "StartIP", "EndIP", "PackageShare", "ShareUsername", "SharePassword" }[column - 1] + (request["sort"] == "DESC" ? " DESC" : "");
+                    ipLocations = ipLocations.DefaultView.ToTable();
+                    foreach (DataRow row in ipLocations.Select().Where((r, i) => i / 100 != page)) ipLocations.Rows.Remove(row);
+                    break;
+                case "iprangelocations":
+                    ConfigActions.Answer(() =>
+                    {
+                        string name = (request.Form["value"] ?? "").Trim();
+                        long start, end;
+                        if (name == "") return ConfigActions.Failed("The location name can't be empty.");
+                        if (!TryParseIP(request.Form["Realstart"], out start) || !TryParseIP(request.Form["Realend"], out end)) return ConfigActions.Failed("Invalid IP range.");
+                        DB.ExecuteNonQuery("UPDATE tsysIPLocations SET IPLocation = @name WHERE StartIP = @start AND EndIP = @end", DB.NewDBParameter("@name", name), DB.NewDBParameter("@start", start), DB.NewDBParameter("@end", end));
+                        return ConfigActions.Row(HttpUtility.HtmlEncode(name));
+                    });
+                    break;
+                case "importiplocation":
+                    // the CSV file's lines: name, start and end address and, if given, package share, share user and password
+                    ConfigActions.Answer(() => request.Files.Count == 0 ? ConfigActions.Failed("Choose a CSV file.") : ImportIPLocations(new System.IO.StreamReader(request.Files[0].InputStream).ReadToEnd()
+                        .Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Split(',', ';').Select(cell => cell.Trim().Trim('"')).ToArray())));
+                    break;
+                case "loadimportrangesAD":
+                case "importiplocationAD":
+                    DirectorySubnets(request);
                     break;
                 case "editIPLocation":
                     if (!postBack)
@@ -99,19 +128,19 @@ namespace LS.CF
             return dynamic ? ConfigActions.Row(HttpUtility.HtmlEncode(name), id, id) : ConfigActions.Row(HttpUtility.HtmlEncode(name), 0, id);
         }
 
-        /// <summary>Adds the posted location, or changes the one of the old range.</summary>
-        private static JsReturnObject SaveIPLocation(string oldStart, string oldEnd)
+        /// <summary>Adds the posted location (or the one of <paramref name="form"/>), or changes the one of the old range.</summary>
+        private static JsReturnObject SaveIPLocation(string oldStart, string oldEnd, NameValueCollection form = null)
         {
-            HttpRequest request = ConfigActions.Request;
-            string name = (request.Form["IPLocation"] ?? "").Trim();
+            form = form ?? ConfigActions.Request.Form;
+            string name = (form["IPLocation"] ?? "").Trim();
             long start, end;
             if (name == "") return ConfigActions.Failed("The location name can't be empty.");
-            if (!TryParseIP(request.Form["Realstart"], out start) || !TryParseIP(request.Form["Realend"], out end) || start > end) return ConfigActions.Failed("Invalid IP range.");
+            if (!TryParseIP(form["Realstart"], out start) || !TryParseIP(form["Realend"], out end) || start > end) return ConfigActions.Failed("Invalid IP range.");
             var values = new[]
             {
                 DB.NewDBParameter("@name", name), DB.NewDBParameter("@start", start), DB.NewDBParameter("@end", end),
-                DB.NewDBParameter("@share", request.Form["PackageShare"] ?? ""), DB.NewDBParameter("@user", request.Form["ShareUsername"] ?? ""),
-                DB.NewDBParameter("@password", request.Form["SharePassword"] ?? "")
+                DB.NewDBParameter("@share", form["PackageShare"] ?? ""), DB.NewDBParameter("@user", form["ShareUsername"] ?? ""),
+                DB.NewDBParameter("@password", form["SharePassword"] ?? "")
             };
             if (oldStart == null)
                 DB.ExecuteNonQuery("INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP, PackageShare, ShareUsername, SharePassword) SELECT ISNULL(MAX(LocationID), 0) + 1, @name, @start, @end, @share, @user, @password FROM tsysIPLocations", values);
@@ -125,6 +154,71 @@ namespace LS.CF
                     values.Concat(new[] { DB.NewDBParameter("@oldStart", previousStart), DB.NewDBParameter("@oldEnd", previousEnd) }).ToArray());
             }
             return new JsReturnObject();
+        }
+
+        /// <summary>
+        /// Adds each location (name, start and end address and, if given, package share, share user and password) whose range
+        /// overlaps no other; the rows added are answered, the others listed in the message with the reason.
+        /// </summary>
+        private static JsReturnObject ImportIPLocations(IEnumerable<string[]> locations)
+        {
+            var answer = new JsReturnObject();
+            var refused = new List<string>();
+            foreach (string[] location in locations.Select(l => l.Concat(new string[6]).ToArray()))
+            {
+                long start, end;
+                var form = new NameValueCollection { { "IPLocation", location[0] }, { "Realstart", location[1] }, { "Realend", location[2] }, { "PackageShare", location[3] },
+                    { "ShareUsername", location[4] }, { "SharePassword", location[5] } };
+                JsReturnObject saved = TryParseIP(location[1], out start) && TryParseIP(location[2], out end) && Convert.ToInt32(DB.ExecuteScalar(
+                    "SELECT COUNT(*) FROM tsysIPLocations WHERE StartIP <= @end AND EndIP >= @start", DB.NewDBParameter("@start", start), DB.NewDBParameter("@end", end))) > 0
+                    ? ConfigActions.Failed("The range overlaps another location's.") : SaveIPLocation(null, null, form);
+                if (saved.Error) refused.Add(HttpUtility.HtmlEncode(string.Join(" ", location.Take(3))) + ": " + saved.Emsg);
+                else answer.AddedRows.Add(new object[] { HttpUtility.HtmlEncode(location[0].Trim()), location[1].Trim(), location[2].Trim(), HttpUtility.HtmlEncode(location[3] ?? ""), HttpUtility.HtmlEncode(location[4] ?? ""), "" });
+            }
+            answer.Emsg = answer.AddedRows.Count + " IP location(s) imported." + string.Concat(refused.Select(r => "<br/>" + r));
+            return answer;
+        }
+
+        /// <summary>
+        /// The subnets of the directory's sites (the web server's domain, its configuration's CN=Subnets,CN=Sites), each named by its
+        /// site: a page of them for the import dialog's table (loadimportrangesAD), or those selected there imported (importiplocationAD).
+        /// </summary>
+        private static void DirectorySubnets(HttpRequest request)
+        {
+            var subnets = new List<string[]>();
+            string error = null;
+            try
+            {
+                string configuration = new DirectoryEntry("LDAP://RootDSE").Properties["configurationNamingContext"].Value.ToString();
+                using (var searcher = new DirectorySearcher(new DirectoryEntry("LDAP://CN=Subnets,CN=Sites," + configuration), "(objectClass=subnet)", new[] { "cn", "siteObject" }))
+                    foreach (SearchResult subnet in searcher.FindAll())
+                    {
+                        string[] range = subnet.Properties["cn"][0].ToString().Split('/');
+                        long first, size = 1L << (32 - Convert.ToInt32(range[1]));
+                        if (!TryParseIP(range[0], out first)) continue;
+                        string site = subnet.Properties["siteObject"].Count > 0 ? subnet.Properties["siteObject"][0].ToString() : "CN=" + subnet.Properties["cn"][0];
+                        subnets.Add(new[] { site.Substring(3, site.IndexOf(",CN=") > 0 ? site.IndexOf(",CN=") - 3 : site.Length - 3), ToIP(first / size * size), ToIP(first / size * size + size - 1) });
+                    }
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+            }
+            if (ConfigActions.Action == "importiplocationAD")
+            {
+                // the dialog's selection: each row's id (subnet and its number) with its text
+                Dictionary<string, string> selected = JsonConvert.DeserializeObject<Dictionary<string, string>>(request.Form["tempSelectedOptions"] ?? "") ?? new Dictionary<string, string>();
+                ConfigActions.Answer(() => error != null ? ConfigActions.Failed(error) : ImportIPLocations(subnets.Where((s, i) => selected.ContainsKey("subnet" + i))));
+                return;
+            }
+            int from = int.TryParse(request["iDisplayStart"], out from) ? from : 0, length = int.TryParse(request["iDisplayLength"], out length) && length > 0 ? length : 80;
+            HttpContext.Current.Response.Clear();
+            HttpContext.Current.Response.Write(JsonConvert.SerializeObject(new
+            {
+                sEcho = request["sEcho"], iTotalRecords = subnets.Count, iTotalDisplayRecords = subnets.Count, sError = error,
+                aaData = subnets.Select((s, i) => new Dictionary<string, object> { { "DT_RowId", "subnet" + i }, { "0", "<input type=\"checkbox\" class=\"chksoft\"/>" },
+                    { "1", HttpUtility.HtmlEncode(s[0] + ": " + s[1] + " - " + s[2]) } }).Skip(from).Take(length)
+            }));
         }
 
         /// <summary>The IP locations with their range as addresses (Realstart, Realend), by name.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Text;
 using Xunit;
 
 namespace Tests.Web
@@ -76,6 +77,48 @@ namespace Tests.Web
 
                 G12Client.Post(client, Actions + "deliplocation", "Realstart", "10.9.1.1", "Realend", "10.9.1.254");
                 Assert.DoesNotContain("G12 branch", client.GetStringAsync(Actions + "loadiplocations").Result);
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysIPLocations WHERE IPLocation LIKE 'G12 %'");
+            }
+        }
+
+        [Fact]
+        public void Ip_locations_are_imported_from_a_csv_file_but_an_overlapping_range_and_from_the_directory_that_no_server_answers_here()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                var form = new MultipartFormDataContent();
+                form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("G12 csv,10.12.1.1,10.12.1.254\r\nG12 share;10.12.2.1;10.12.2.254;\\\\g12\\pkg;g12;pw\r\nG12 overlap,10.12.1.9,10.12.1.20\r\n")), "FileText", "ip.csv");
+                string imported = client.PostAsync(Actions + "importiplocation", form).Result.Content.ReadAsStringAsync().Result;
+                Assert.Contains("\"AddedRows\":[[\"G12 csv\",\"10.12.1.1\",\"10.12.1.254\",\"\",\"\",\"\"],[\"G12 share\",", imported);
+                Assert.Contains("G12 overlap 10.12.1.9 10.12.1.20: The range overlaps another location's.", imported);
+                Assert.Equal("g12", Sql.Scalar(site.Database, "SELECT ShareUsername FROM tsysIPLocations WHERE IPLocation = 'G12 share'"));
+
+                Assert.Contains("\"sError\":\"", client.GetStringAsync(Actions + "loadimportrangesAD&sEcho=1").Result);
+                Assert.Contains("\"Error\":true", G12Client.Post(client, Actions + "importiplocationAD", "tempSelectedOptions", "{\"subnet0\":\"x\"}"));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysIPLocations WHERE IPLocation LIKE 'G12 %'");
+            }
+        }
+
+        [Fact]
+        public void The_ip_locations_list_is_sorted_by_the_header_clicked_and_paged_by_100()
+        {
+            for (int i = 0; i < 101; i++)
+                Sql.Execute(site.Database, "INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP) VALUES (@p0, @p1, @p2, @p2)", 1200 + i, "G12 page " + i.ToString("000"), 168558592L + i);
+            using (HttpClient client = G12Client.Admin(site))
+            try
+            {
+                string last = client.GetStringAsync(Actions + "loadiplocations&name=G12+page&order=s1&sort=DESC&page=1").Result;
+                Assert.Contains("value=\"101\"", last);
+                Assert.Contains("G12 page 000", last);
+                Assert.DoesNotContain("G12 page 001", last);
+                Assert.Contains("G12 page 100", client.GetStringAsync(Actions + "loadiplocations&name=G12+page&order=s2&sort=DESC&page=0").Result);
             }
             finally
             {
