@@ -100,6 +100,10 @@ namespace LS.CF
                         return ConfigActions.Delete("tsysPackageScheduleConfigs", "ConfigID", Id(request.Form["ID"]));
                     });
                     break;
+                case "scheduleTbl":
+                    ConfigActions.Answer(() => string.IsNullOrWhiteSpace(request.Form["value"]) ? ConfigActions.Failed("Fill in the name of the schedule.")
+                        : ConfigActions.Update("tsysPackageSchedules", "ScheduleName", request.Form["value"].Trim(), "ScheduleID", Id(request.Form["ScheduleID"])));
+                    break;
                 case "CHKconfigTbl":
                     ConfigActions.Answer(() => ConfigActions.Update("tsysPackageScheduleConfigs", "Enabled", request.Form["enabled"] == "1", "ConfigID", Id(request.Form["ID"])));
                     break;
@@ -193,6 +197,21 @@ namespace LS.CF
                 if (from == null) return ConfigActions.Failed("The deployment doesn't exist (anymore).");
                 form = new NameValueCollection(form) { { "executionPlan", "2" }, { "assetType", from["LinkType"].ToString() }, { "report", from["Reportquery"].ToString() }, { "assetGroup", from["AssetGroupID"].ToString() },
                     { "assets", string.Join(",", DB.ExecuteDataset("SELECT AssetID FROM tsysPackageScheduleAssets WHERE ConfigID = @id", DB.NewDBParameter("@id", from["ConfigID"])).Rows.Cast<DataRow>().Select(r => r["AssetID"])) } };
+            }
+            // From a report's or a group's page: the rows that it shows (its @-parameters and column filters applied) are the assets deployed on
+            NameValueCollection query = ConfigActions.Request.QueryString;
+            Dictionary<string, string> filters = JsonConvert.DeserializeObject<Dictionary<string, string>>(query["filters"] ?? "") ?? new Dictionary<string, string>();
+            if (!string.IsNullOrEmpty(query["params"]) || filters.Values.Any(v => !string.IsNullOrEmpty(v)))
+            {
+                bool group = query["source"] == "group";
+                string det = !group ? form["report"] : Convert.ToBoolean(DB.ExecuteScalar("SELECT Dynamic FROM tblAssetGroups WHERE AssetGroupID = @id", DB.NewDBParameter("@id", Id(form["assetGroup"])))) ? "dynamicGroup" : "web50getassetgroups";
+                string parameters = group ? "@assetgroupid=" + Id(form["assetGroup"]) : string.Join("&", (query["params"] ?? "").Split(new[] { ";-;" }, StringSplitOptions.RemoveEmptyEntries)
+                    .Select(p => p.Split(new[] { '=' }, 2)).Select(p => HttpUtility.UrlEncode(p[0]) + "=" + HttpUtility.UrlEncode(p.Length > 1 ? p[1] : "")));
+                DataView rows = WS.Reportaspx.Rows(det, new HttpRequest("", "http://localhost/", parameters + "&orderby="), filters);
+                if (rows == null || !rows.Table.Columns.Contains("AssetID")) return ConfigActions.Failed("The report lists no assets.");
+                form = new NameValueCollection(form);
+                form.Set("assetType", "2");
+                form.Set("assets", string.Join(",", rows.Cast<DataRowView>().Select(r => r["AssetID"])));
             }
             int package = Id(form["package"]), linkType = Id((form.GetValues("assetType") ?? new[] { "1" })[0]), runMode = Id(form["runMode"]);
             if (package == 0) return ConfigActions.Failed("Select a package.");

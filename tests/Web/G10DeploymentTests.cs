@@ -108,6 +108,57 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_package_shares_ip_location_and_a_schedule_are_renamed_in_their_tables()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP) SELECT ISNULL(MAX(LocationID), 0) + 1, 'G10 Rename', 167772161, 167772415 FROM tsysIPLocations");
+            Sql.Execute(site.Database, "INSERT INTO tsysPackageSchedules (ScheduleName, StartTime, ExecutionMode) VALUES ('G10 Rename', GETDATE(), 'Once')");
+            string schedule = Sql.Scalar(site.Database, "SELECT MAX(ScheduleID) FROM tsysPackageSchedules").ToString();
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            try
+            {
+                // ConfigTable.js: the row's other cells, the edited one's new value
+                Assert.Contains("\"AddedRows\":[[\"G10 Branch\"]]", G11DashboardTests.Post(client, "configuration/Assetgroups/AssetgroupsActions.aspx", "action", "iprangelocations",
+                    "Realstart", "10.0.0.1", "Realend", "10.0.0.255", "PackageShare", "", "ShareUsername", "", "value", "G10 Branch"));
+                Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysIPLocations WHERE IPLocation = 'G10 Branch'")));
+                Assert.Contains("\"AddedRows\":[[\"G10 Nightly\"]]", G11DashboardTests.Post(client, "deployment/ScheduleActions.aspx", "action", "scheduleTbl", "ScheduleID", schedule, "value", "G10 Nightly"));
+                Assert.Equal("G10 Nightly", Sql.Scalar(site.Database, "SELECT ScheduleName FROM tsysPackageSchedules WHERE ScheduleID = @p0", int.Parse(schedule)));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysIPLocations WHERE IPLocation IN ('G10 Rename', 'G10 Branch')");
+                Sql.Execute(site.Database, "DELETE FROM tsysPackageSchedules WHERE ScheduleID = @p0", int.Parse(schedule));
+            }
+        }
+
+        [Fact]
+        public void A_deployment_from_a_report_page_takes_the_rows_that_its_parameters_and_filters_show()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysPackages (PackageName) VALUES ('G10 Report')");
+            Sql.Execute(site.Database, "INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP) VALUES (1077, 'G10 Lab', 1, 1)");
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, LocationID, Domain) VALUES ('g10-r1', 'G10 R1', -1, 1077, 'G10DOM'), ('g10-r2', 'G10 R2', -1, 1077, 'G10OTHER'), ('g10-r3', 'G10 R3', -1, NULL, 'G10DOM')");
+            Sql.Execute(site.Database, "INSERT INTO tblAssetCustom (AssetID, State) SELECT AssetID, 1 FROM tblAssets WHERE AssetUnique LIKE 'g10-r%'");
+            string package = Sql.Scalar(site.Database, "SELECT MAX(PackageID) FROM tsysPackages").ToString();
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            try
+            {
+                // report.aspx's Deploy: the report's @-parameters and its column filters in the dialog's address
+                string url = "deployment/ScheduleActions.aspx?action=addConfig&report=web50get1IPlocation&source=report&params=" + Uri.EscapeDataString("@iplocation=G10 Lab") + "&filters=" + Uri.EscapeDataString("{\"Domain\":\"G10DOM\"}");
+                Assert.Contains("\"Error\":false", G11DashboardTests.Post(client, url, "__VIEWSTATE", "", "visible", "true", "package", package, "report", "web50get1IPlocation", "assetType", "0", "runMode", "1"));
+                Assert.Equal("G10 R1", Sql.Scalar(site.Database, "SELECT a.AssetName FROM tsysPackageScheduleAssets s INNER JOIN tsysPackageScheduleConfigs c ON c.ConfigID = s.ConfigID INNER JOIN tblAssets a ON a.AssetID = s.AssetID WHERE c.PackageID = @p0 AND c.LinkType = 2", int.Parse(package)));
+                Assert.Equal(1L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsysPackageScheduleAssets s INNER JOIN tsysPackageScheduleConfigs c ON c.ConfigID = s.ConfigID WHERE c.PackageID = @p0", int.Parse(package))));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysPackageScheduleAssets WHERE ConfigID IN (SELECT ConfigID FROM tsysPackageScheduleConfigs WHERE PackageID = @p0)", int.Parse(package));
+                Sql.Execute(site.Database, "DELETE FROM tsysPackageScheduleConfigs WHERE PackageID = @p0", int.Parse(package));
+                Sql.Execute(site.Database, "DELETE FROM tsysPackages WHERE PackageID = @p0", int.Parse(package));
+                Sql.Execute(site.Database, "DELETE FROM tblAssetCustom WHERE AssetID IN (SELECT AssetID FROM tblAssets WHERE AssetUnique LIKE 'g10-r%')");
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetUnique LIKE 'g10-r%'");
+                Sql.Execute(site.Database, "DELETE FROM tsysIPLocations WHERE LocationID = 1077");
+            }
+        }
+
+        [Fact]
         public void The_default_package_share_and_an_IP_locations_share_are_saved_and_listed()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP) SELECT ISNULL(MAX(LocationID), 0) + 1, 'G10 Office', 167772161, 167772415 FROM tsysIPLocations");
