@@ -148,7 +148,8 @@ namespace LS.CF
                     return new JsReturnObject();
                 case "GetRelayStatus":
                     LsAgentRelayConfig relay = lsAgentController.GetLsAgentRelayConfig();
-                    return new JsReturnObject { ReturnValues = relay };
+                    // the page's script reads the members in camel case (enabled, agentKey, ...)
+                    return new JsReturnObject { ReturnValues = Newtonsoft.Json.Linq.JObject.FromObject(relay, JsonSerializer.Create(new JsonSerializerSettings { ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver() })) };
             }
             return Failed("Unknown action.");
         }

@@ -58,7 +58,8 @@ namespace Tests.Web
                 G06ScanningTargetsTests.Post(client, Actions + "?action=EnableRelay&enabled=true");
                 Assert.Contains("Choose a scanning server.", G06ScanningTargetsTests.Post(client, Actions + "?action=ChangeRelayCommunicationServer&server=nowhere"));
                 string key = Sql.Scalar(site.Database, "SELECT RelayKey FROM tsysEchoRelayConfig").ToString();
-                Assert.Contains("\"AgentKey\":\"" + key + "\"", G06ScanningTargetsTests.Post(client, Actions + "?action=GetRelayStatus"));
+                // in the members' names that RelayConfiguration.aspx's script reads
+                Assert.Contains("\"enabled\":true,\"agentKey\":\"" + key + "\"", G06ScanningTargetsTests.Post(client, Actions + "?action=GetRelayStatus"));
                 Assert.Contains(key, client.GetStringAsync("Scanning/Echo/RelayConfiguration.aspx").Result);
             }
             Sql.Execute(site.Database, "DELETE FROM tsysEchoRelayConfig");
