@@ -590,6 +590,7 @@ CREATE TABLE tblassetMacAddress (
 )
 GO
 CREATE TABLE tblAssetRadarDevice (
+    DeviceID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     MacAddress nvarchar(100) NULL,
     Ipv4Address nvarchar(100) NULL,
     Ipv6Address nvarchar(100) NULL,

@@ -31,6 +31,12 @@ ALTER TABLE tsysASServers ADD CheckAssetRadarCompatibilityNow bit NOT NULL DEFAU
 GO
 ALTER TABLE tsysASServers ADD InstallAssetRadarDriverNow bit NOT NULL DEFAULT 0
 GO
+-- Asset radar logs (Scanning/report.aspx, the Scanning menu's): the devices that a server's radar saw (@server), or every server's,
+-- with the asset of their MAC address; DeviceID, AssetID, IPv4Address and DiscoveredBy are what the report page's script reads.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50AssetRadarLogForServer', 'SELECT d.DeviceID, a.AssetID, a.AssetName, d.Ipv4Address AS IPv4Address, d.Ipv6Address AS IPv6Address, d.MacAddress, d.Servername AS DiscoveredBy, d.LastSeen FROM tblAssetRadarDevice d LEFT OUTER JOIN tblAssets a ON a.Mac = d.MacAddress WHERE d.Servername = @server ORDER BY d.LastSeen DESC')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50AssetRadarLogForAllServers', 'SELECT d.DeviceID, a.AssetID, a.AssetName, d.Ipv4Address AS IPv4Address, d.Ipv6Address AS IPv6Address, d.MacAddress, d.Servername AS DiscoveredBy, d.LastSeen FROM tblAssetRadarDevice d LEFT OUTER JOIN tblAssets a ON a.Mac = d.MacAddress ORDER BY d.LastSeen DESC')
+GO
 -- Scanning credentials (Scanning/Credentials) and what they are mapped to, in the order they are tried (Priority).
 CREATE TABLE tsysCredentials (
     CredID int IDENTITY(1,1) NOT NULL PRIMARY KEY,

@@ -11,7 +11,7 @@ namespace LS.CF
     /// <summary>
     /// The asset radar's actions (AssetRadarActions.aspx): the servers' state that the pages poll, the radar's mode of
     /// servers, their interfaces, the compatibility check and driver install asked of their service, and the radar logs'
-    /// addresses added to the scanning queue. The answer is JSON: Error, Emsg, the server names (Columns) and their values.
+    /// addresses added to the scanning queue, and the logs (tblAssetRadarDevice) deleted. The answer is JSON: Error, Emsg, the server names (Columns) and their values.
     /// </summary>
     public static class AssetRadarActions
     {
@@ -79,6 +79,25 @@ namespace LS.CF
                             DB.ExecuteNonQuery("INSERT INTO tsysCurrentScans (target, scanserver, scantype, IPAddress) VALUES (@ip, @server, 2, @ip)",
                                 DB.NewDBParameter("@ip", target.Key), DB.NewDBParameter("@server", server));
                         }
+                        break;
+                    case "deletelogs":
+                        // the dialog that asks, for logs of which some belong to an asset (assets: how many), before its Ok posts them
+                        if (request.HttpMethod != "POST")
+                        {
+                            HttpContext.Current.Response.Write("<form id=\"deletelogsfrm\"><p>" + Convert.ToInt32(request["assets"]) + " of the selected logs belong to an asset. Are you sure you want to delete the selected logs?</p></form>");
+                            return;
+                        }
+                        goto case "deletelogswithoutassets";
+                    case "deletelogswithoutassets":
+                        // the selected logs: each device's id with its asset's
+                        foreach (string device in JsonConvert.DeserializeObject<Dictionary<string, string>>(request["Ok"] ?? "{}").Keys)
+                            DB.ExecuteNonQuery("DELETE FROM tblAssetRadarDevice WHERE DeviceID = @id", DB.NewDBParameter("@id", Convert.ToInt32(device)));
+                        break;
+                    case "deletealllogs":
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetRadarDevice");
+                        break;
+                    case "deletelogsforserver":
+                        DB.ExecuteNonQuery("DELETE FROM tblAssetRadarDevice WHERE Servername = @server", DB.NewDBParameter("@server", request["server"] ?? ""));
                         break;
                     default:
                         throw new CustomException("Unknown action.");

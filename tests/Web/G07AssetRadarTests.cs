@@ -57,6 +57,40 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_radar_logs_are_listed_with_their_asset_and_deleted_by_selection_by_server_and_all()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype, Mac) VALUES ('g07-radar', 'G07 RADAR PC', -1, 'G0:70:00:00:00:01')");
+            Sql.Execute(site.Database, "INSERT INTO tblAssetRadarDevice (MacAddress, Ipv4Address, Servername) VALUES ('G0:70:00:00:00:01', '10.62.8.1', 'G07 R1'), ('G0:70:00:00:00:02', '10.62.8.2', 'G07 R1'), " +
+                "('G0:70:00:00:00:03', '10.62.8.3', 'G07 R1'), ('G0:70:00:00:00:04', '10.62.8.4', 'G07 R2')");
+            string asset = Sql.Scalar(site.Database, "SELECT AssetID FROM tblAssets WHERE AssetUnique = 'g07-radar'").ToString();
+            Func<string, string> device = ip => Sql.Scalar(site.Database, "SELECT DeviceID FROM tblAssetRadarDevice WHERE Ipv4Address = @p0", ip).ToString();
+            Func<long> left = () => Convert.ToInt64(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tblAssetRadarDevice WHERE Servername LIKE 'G07 R%'"));
+            try
+            {
+                using (HttpClient client = site.NewClient())
+                {
+                    WebConsole.LogIn(client, "admin", "admin");
+                    string logs = client.GetStringAsync("ReportJson.aspx?det=web50AssetRadarLogForServer&@server=G07+R1").Result;
+                    Assert.Contains("\"Columns\":[\"DeviceID\",\"AssetID\",\"AssetName\",\"IPv4Address\",", logs);
+                    Assert.Contains("[" + device("10.62.8.1") + "," + asset + ",", logs);
+                    Assert.Contains("\"Emsg\":\"3\"", logs);
+
+                    G06ScanningTargetsTests.Post(client, Actions + "?action=deletelogswithoutassets", "Ok", "{\"" + device("10.62.8.2") + "\":\"\"}");
+                    Assert.Contains("1 of the selected logs belong to an asset.", client.GetStringAsync(Actions + "?action=deletelogs&assets=1&isLoad=true").Result);
+                    G06ScanningTargetsTests.Post(client, Actions + "?action=deletelogs&assets=1", "Ok", "{\"" + device("10.62.8.1") + "\":\"" + asset + "\"}");
+                    Assert.Equal(2L, left());
+                    G06ScanningTargetsTests.Post(client, Actions + "?action=deletelogsforserver", "server", "G07 R1");
+                    Assert.Equal("G07 R2", Sql.Scalar(site.Database, "SELECT Servername FROM tblAssetRadarDevice WHERE Servername LIKE 'G07 R%'"));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tblAssetRadarDevice WHERE Servername LIKE 'G07 R%'");
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetUnique = 'g07-radar'");
+            }
+        }
+
+        [Fact]
         public void A_server_whose_service_wrote_its_status_is_shown_running()
         {
             // the scanning service's heartbeat (SqlRepository.WriteServiceStatus)
