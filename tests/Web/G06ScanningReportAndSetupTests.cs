@@ -27,6 +27,7 @@ namespace Tests.Web
                 Assert.Contains("<title>Scanned in last 7 days</title>", page);
                 Assert.Contains("ReportJson.aspx?det=web50scannedinlast7days&%40server=lab&top=", page);
                 Assert.Contains("id=\"exportxls\" class=\"exportlink\"", page);   // the master's report options
+                Assert.Contains("class=\"clicklink executeNow\"", page);   // its Deploy package, which report.aspx's script opens
             }
         }
 
