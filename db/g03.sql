@@ -174,7 +174,7 @@ CREATE TABLE htblschedulerepeat (
     scheduleid int NOT NULL,
     repeattype int NOT NULL,
     amount int NOT NULL DEFAULT 1,
-    dayofmonth int NOT NULL DEFAULT 0,
+    dayofmonth bit NOT NULL DEFAULT 0,
     [day] int NOT NULL DEFAULT 0,
     weekdays nvarchar(20) NOT NULL DEFAULT '',
     ends int NOT NULL DEFAULT 0,

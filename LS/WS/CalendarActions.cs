@@ -233,8 +233,10 @@ namespace LS.WS
         }
 
         /// <summary>
-        /// Saves how the event repeats (the form's repeat box): every "amount" days, weeks (on the checked weekdays),
-        /// months or years, ending never (1), after "occurrences" times (2) or on "repeatenddate" (3).
+        /// Saves how the event repeats (the form's repeat box): every "amount" days, weeks (on the checked weekdays, kept as
+        /// the form reads them: seven 1s and 0s from Monday), months (by the day of the month, "repeatby" 1, or by the n-th
+        /// weekday, kept as the digits n and the weekday) or years, ending never (1), after "occurrences" times (2) or on
+        /// "repeatenddate" (3).
         /// </summary>
         private static void SaveRepeat(int id, System.Collections.Specialized.NameValueCollection form)
         {
@@ -245,11 +247,13 @@ namespace LS.WS
             int.TryParse(form["amount"], out amount);
             int.TryParse(form["occurrences"], out occurrences);
             bool hasEnd = ParseDate(form["repeatenddate"], "23:59", out until);
-            string weekdays = string.Join(",", Enumerable.Range(1, 7).Where(day => form["weekday" + day] == "on"));
+            string weekdays = string.Concat(Enumerable.Range(1, 7).Select(day => form["weekday" + day] == "on" ? "1" : "0"));
+            bool dayOfMonth = form["repeatby"] == "1";
             DB.ExecuteNonQuery(@"INSERT INTO htblschedulerepeat (scheduleid, repeattype, amount, dayofmonth, [day], weekdays, ends, occurrences, enddate)
                 VALUES (@id, @type, @amount, @dayofmonth, @day, @weekdays, @ends, @occurrences, @enddate)",
                 DB.NewDBParameter("@id", id), DB.NewDBParameter("@type", int.Parse(form["repeattype"] ?? "1")), DB.NewDBParameter("@amount", Math.Max(1, amount)),
-                DB.NewDBParameter("@dayofmonth", form["repeatby"] == "2" ? 1 : 0), DB.NewDBParameter("@day", int.Parse(form["monthday"] ?? "0")),
+                DB.NewDBParameter("@dayofmonth", dayOfMonth),
+                DB.NewDBParameter("@day", int.Parse(dayOfMonth ? form["monthday"] ?? "1" : (form["monthweekday"] ?? "1") + (form["monthweekdayday"] ?? "1"))),
                 DB.NewDBParameter("@weekdays", weekdays), DB.NewDBParameter("@ends", int.Parse(form["ends"] ?? "1")),
                 DB.NewDBParameter("@occurrences", occurrences), DB.NewDBParameter("@enddate", hasEnd ? (object)until : null));
         }
@@ -272,7 +276,7 @@ namespace LS.WS
         {
             var items = new List<CalendarItem>();
             DataTable events = DB.ExecuteDataset(@"SELECT htblschedule.*, htbleventtypes.color, htblusers.name AS creatorname, htblschedulerepeat.repeattype,
-                htblschedulerepeat.amount, htblschedulerepeat.weekdays, htblschedulerepeat.ends, htblschedulerepeat.occurrences, htblschedulerepeat.enddate AS repeatenddate
+                htblschedulerepeat.amount, htblschedulerepeat.weekdays, htblschedulerepeat.dayofmonth, htblschedulerepeat.[day], htblschedulerepeat.ends, htblschedulerepeat.occurrences, htblschedulerepeat.enddate AS repeatenddate
                 FROM htblschedule LEFT JOIN htbleventtypes ON htbleventtypes.typeid = htblschedule.typeid
                 LEFT JOIN htblagents ON htblagents.agentid = htblschedule.createdby LEFT JOIN htblusers ON htblusers.userid = htblagents.userid
                 LEFT JOIN htblschedulerepeat ON htblschedulerepeat.scheduleid = htblschedule.scheduleid
@@ -321,13 +325,20 @@ namespace LS.WS
             int type = Convert.ToInt32(row["repeattype"]), amount = Math.Max(1, Convert.ToInt32(row["amount"])), ends = Convert.ToInt32(row["ends"]);
             int occurrences = Convert.ToInt32(row["occurrences"]);
             DateTime until = ends == 3 && row["repeatenddate"] != DBNull.Value ? (DateTime)row["repeatenddate"] : start.AddYears(5);
-            List<int> weekdays = Ids(row["weekdays"].ToString());
+            List<int> weekdays = Enumerable.Range(1, 7).Where(day => row["weekdays"].ToString().ElementAtOrDefault(day - 1) == '1').ToList();
             int count = 1;
-            for (int step = type == 2 && weekdays.Count > 0 ? 0 : 1; ; step++)
+            for (int step = type == 2 && weekdays.Count > 0 || type == 3 ? 0 : 1; ; step++)
             {
                 var next = new List<DateTime>();
                 if (type == 1) next.Add(start.AddDays(step * amount));
-                else if (type == 3) next.Add(start.AddMonths(step * amount));
+                else if (type == 3)
+                {
+                    // the day of the month, or the n-th (5: the last) weekday (0 Sunday) of the month: the digits of "day"
+                    DateTime first = start.AddMonths(step * amount).AddDays(1 - start.AddMonths(step * amount).Day);
+                    int day = Convert.ToInt32(row["day"]), days = DateTime.DaysInMonth(first.Year, first.Month);
+                    DateTime nth = first.AddDays((day % 10 - (int)first.DayOfWeek + 7) % 7 + 7 * (day / 10 - 1));
+                    next.Add(Convert.ToBoolean(row["dayofmonth"]) ? first.AddDays(Math.Min(Math.Max(day, 1), days) - 1) : nth.Month == first.Month ? nth : nth.AddDays(-7));
+                }
                 else if (type == 4) next.Add(start.AddYears(step * amount));
                 else if (weekdays.Count == 0) next.Add(start.AddDays(7 * step * amount));
                 else

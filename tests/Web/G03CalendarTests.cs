@@ -87,5 +87,24 @@ namespace Tests.Web
                 G03KnowledgebaseTests.Post(client, Actions + "deleteevent&id=" + Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule"));
             }
         }
+
+        [Fact]
+        public void A_monthly_event_on_the_second_Tuesday_comes_back_on_it_and_opens_again_in_its_form()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Save(client, Actions + "scheduleinfo", "Patch day", "18:00", "19:00", "repeat", "on", "repeattype", "3", "amount", "1", "repeatby", "0",
+                    "monthday", "1", "monthweekday", "2", "monthweekdayday", "2", "ends", "2", "occurrences", "3");
+                object id = Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule");
+                string feed = Feed(client);
+                foreach (string day in new[] { "03-03", "03-11", "04-08" })
+                    Assert.Contains("\"title\":\"Patch day\",\"start\":\"2031-" + day + "T18:00:00\"", feed);
+                Assert.DoesNotContain("\"title\":\"Patch day\",\"start\":\"2031-05-", feed);
+                string form = client.GetStringAsync(Actions + "scheduleinfo&id=" + id).Result;
+                Assert.Contains("id=\"repeatby1\" name=\"repeatby\" value=\"0\" checked=\"checked\"", form);
+                G03KnowledgebaseTests.Post(client, Actions + "deleteevent&id=" + id);
+            }
+        }
     }
 }
