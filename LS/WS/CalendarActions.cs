@@ -93,7 +93,13 @@ namespace LS.WS
                 ret.Emsg = Tr.Do("You are not allowed to edit this event");
                 return ret;
             }
-            if (id != 0 && request.Form["delete"] == "true") return Delete(id);
+            if (id != 0 && request.Form["delete"] == "true")
+            {
+                // the form's script reads the reminder's row ([13]) of each answer: a deleted event's reminder goes as well
+                ret = Delete(id);
+                if (!ret.Error) ret.AddedRows.AddRange(Enumerable.Repeat(new object[] { "True" }, 13));
+                return ret;
+            }
 
             string title = (request.Form["title"] ?? "").Trim();
             bool allDay = request.Form["alllday"] == "on";

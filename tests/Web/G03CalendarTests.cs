@@ -59,6 +59,20 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_event_deleted_from_its_form_is_gone_and_answers_the_reminder_row_that_the_script_reads()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Save(client, Actions + "scheduleinfo", "Cancelled visit", "14:00", "15:00");
+                object id = Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule");
+                string answer = Save(client, Actions + "scheduleinfo&id=" + id, "Cancelled visit", "14:00", "15:00", "delete", "true");
+                Assert.Equal("True", (string)Newtonsoft.Json.Linq.JObject.Parse(answer)["AddedRows"][13][0]);
+                Assert.DoesNotContain("\"title\":\"Cancelled visit\"", Feed(client));
+            }
+        }
+
+        [Fact]
         public void A_form_without_a_title_or_ending_before_it_starts_answers_with_its_message_and_saves_nothing()
         {
             using (HttpClient client = site.NewClient())
