@@ -8,6 +8,7 @@ using LS.Controllers;
 using LS.Controllers.Helpdesk;
 using LS.Enums;
 using LS.Models;
+using LS.Models.Helpdesk;
 
 namespace LS.CF
 {
@@ -23,6 +24,21 @@ namespace LS.CF
         public static void Load(object sender, EventArgs e, ref Dictionary<int, string[]> langdata, ref List<string> cols)
         {
             var request = ConfigActions.Request;
+            if (request["type"] == "kb")
+            {
+                // a knowledge base article's title and text (altertextlanguages, the options page's articles): the markup shows
+                // them, a save is kept as the knowledge base page keeps it; the row gets the title and "last changed by|||last changed"
+                cols = new List<string> { "Title", "Text" };
+                if (((Page)sender).IsPostBack) ConfigActions.Answer(() =>
+                {
+                    WS.KnowledgebasePageActions.SaveTranslations(request);
+                    KBArticle article = KBArticleController.GetCachedArticle(int.Parse(request["id"]));
+                    Client alterer = ClientController.GetCachedClient(article.AlteredBy);
+                    bool altered = article.Added != article.Altered && article.Altered != Utils.FixDbNull<DateTime>(null);
+                    return ConfigActions.Row(HttpUtility.HtmlEncode(article.Name), "", altered ? HttpUtility.HtmlEncode(alterer == null ? "" : alterer.Name) + "|||" + article.Altered.ToString(User.Current().DateTimeFormat) : "|||");
+                });
+                return;
+            }
             if (request["type"] != "kbcategory") throw new ArgumentException("No translations for the type " + request["type"]);
             int id = int.Parse(request["id"]);
             if (((Page)sender).IsPostBack)

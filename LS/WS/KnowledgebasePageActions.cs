@@ -92,7 +92,7 @@ namespace LS.WS
         /// language's id, the text in "lang" + id + "x"): English, the knowledge base's own language, in its own row, the
         /// others as translations; an empty translation is taken away.
         /// </summary>
-        private static void SaveTranslations(HttpRequest request)
+        internal static void SaveTranslations(HttpRequest request)
         {
             int id = int.Parse(request.Form["id"]);
             bool category = request.Form["type"] == "kbcategory";

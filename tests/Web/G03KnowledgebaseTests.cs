@@ -62,6 +62,24 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_article_translated_from_the_options_page_keeps_its_title_and_text_in_each_language()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Post(client, Options + "KnowledgebaseActions.aspx?action=addkbarticle&id=1", "title", "Toner", "kbtext", "<p>Shake it</p>", "catid", "1");
+                string kbid = Sql.Scalar(site.Database, "SELECT MAX(kbid) FROM htblknowledgebase").ToString();
+                string url = "configuration/HdConfigActions.aspx?action=altertextlanguages&type=kb&id=" + kbid;
+                Assert.Contains("id=\"altertextlanguagesfrm\"", client.GetStringAsync(url).Result);
+                Assert.Contains("\"AddedRows\":[[\"Toner cartridge\",\"\",\"|||\"]]", Post(client, url, "__VIEWSTATE", "",
+                    "lang1", "Toner cartridge", "lang1x", "<p>Shake it gently</p>", "lang2", "Tonerkartusche", "lang2x", "<p>Sanft schütteln</p>", "id", kbid, "type", "kb"));
+                Assert.Equal("<p>Shake it gently</p>", Sql.Scalar(site.Database, "SELECT message FROM htblknowledgebase WHERE kbid = @p0", kbid));
+                Assert.Equal("Tonerkartusche", Sql.Scalar(site.Database, "SELECT name FROM htblknowledgebaseLang WHERE kbid = @p0 AND [language] = 2", kbid));
+                Post(client, Options + "KnowledgebaseActions.aspx", "action", "delkbarticle", "kbid", kbid);
+            }
+        }
+
+        [Fact]
         public void A_form_without_a_title_answers_with_its_message_and_saves_nothing()
         {
             using (HttpClient client = site.NewClient())

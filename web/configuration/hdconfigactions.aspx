@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="hdconfig_HdConfigActions" EnableViewState="false" ResponseEncoding="utf-8" EnableEventValidation="false" MasterPageFile="" %>
+<%@ Page Language="C#" Inherits="hdconfig_HdConfigActions" EnableViewState="false" ResponseEncoding="utf-8" EnableEventValidation="false" ValidateRequest="false" MasterPageFile="" %>
 
 <%@ Import Namespace="LS" %>
 <%@ Import Namespace="LS.Enums" %>
