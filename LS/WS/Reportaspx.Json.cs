@@ -43,13 +43,17 @@ namespace LS.WS
 
         /// <summary>
         /// A row's cells as the report pages write them: an asset's name links to its page (with its hover card, where the
-        /// row has its AssetID), a date in the user's format, an empty value as empty text.
+        /// row has its AssetID), a report's title in the all reports list to the report, a date in the user's format, an empty
+        /// value as empty text.
         /// </summary>
         private static object[] Cells(DataRow row)
         {
             bool asset = row.Table.Columns.Contains("AssetID");
             return row.Table.Columns.Cast<DataColumn>().Select(column => row[column] == DBNull.Value ? "" :
-                asset && string.Equals(column.ColumnName, "AssetName", StringComparison.OrdinalIgnoreCase)
+                column.ColumnName == "Title" && row.Table.Columns.Contains("Reportquery")
+                    ? "<a class=\"replink\" href=\"" + General.PathPrefix() + "Report/report.aspx?det=" + HttpUtility.UrlEncode(row["Reportquery"].ToString()) + "&amp;title="
+                        + HttpUtility.UrlEncode(row[column].ToString()) + "\" id=\"name" + HttpUtility.HtmlAttributeEncode(row["Reportquery"].ToString()) + "\">" + HttpUtility.HtmlEncode(row[column]) + "</a>"
+                : asset && string.Equals(column.ColumnName, "AssetName", StringComparison.OrdinalIgnoreCase)
                     ? "<a href=\"" + General.PathPrefix() + "asset.aspx?AssetID=" + row["AssetID"] + "\" class=\"popup\" rel=\"" + row["AssetID"] + "\">" + HttpUtility.HtmlEncode(General.GetAssetID(row[column].ToString())) + "</a>"
                 : row[column] is DateTime date ? date.ToString(User.Current().DateTimeFormat) : row[column]).ToArray();
         }

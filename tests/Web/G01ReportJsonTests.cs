@@ -39,7 +39,8 @@ namespace Tests.Web
 
                     Assert.Equal("{\"Status\":\"3\"}", client.GetStringAsync("totalreport.aspx?report=g01jsontotal").Result);
                     Assert.Equal(3, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT Total FROM tsysreports WHERE Reportquery = 'g01jsontotal'")));
-                    Assert.Contains("[\"Json marked\",\"g01jsontotal\",3]", client.GetStringAsync("ReportJson.aspx?det=all").Result);
+                    Assert.Contains("[\"<a class=\\\"replink\\\" href=\\\"/Report/report.aspx?det=g01jsontotal&amp;title=Json+marked\\\" id=\\\"nameg01jsontotal\\\">Json marked</a>\",\"g01jsontotal\",3]",
+                        client.GetStringAsync("ReportJson.aspx?det=all").Result);   // a report's title opens it
                     Assert.Equal("{\"Status\":\"-1\"}", client.GetStringAsync("totalreport.aspx?report=g01jsontest").Result); // its parameter is missing
                 }
             }
