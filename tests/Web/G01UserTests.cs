@@ -44,6 +44,22 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_users_audit_state_opens_the_report_of_the_directory_users_in_that_state()
+        {
+            int id = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COALESCE(MAX(ADObjectID), 0) + 1 FROM tblADusers"));
+            Sql.Execute(site.Database, "INSERT INTO tblADObjects (ADObjectID, sAMAccountName, Domain) VALUES (@p0, 'olaf', 'G01AUD')", id);
+            Sql.Execute(site.Database, "INSERT INTO tblADusers (ADObjectID, Username, Userdomain, Displayname, IsEnabled) VALUES (@p0, 'olaf', 'G01AUD', 'Olaf Off', 0)", id);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                Assert.Contains("det=web50UsersDisabledEnabledInAd&title=Disabled%20in%20AD&@enabled=0",
+                    client.GetStringAsync("User/Tabs/OnPremisesAd/Audit.aspx?userdomain=G01AUD&username=olaf").Result);
+                string report = client.GetStringAsync("ReportJson.aspx?det=web50UsersDisabledEnabledInAd&@enabled=0").Result;
+                Assert.Contains("[\"olaf\",\"G01AUD\",\"Olaf Off\"", report);
+                Assert.DoesNotContain("\"olaf\"", client.GetStringAsync("ReportJson.aspx?det=web50UsersDisabledEnabledInAd&@enabled=1").Result);
+            }
+        }
+
+        [Fact]
         public void Saving_a_user_makes_him_a_helpdesk_user_with_his_fields_hduser_saves_them_and_deleting_removes_the_directory_user()
         {
             int id = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COALESCE(MAX(ADObjectID), 0) + 1 FROM tblADusers"));
