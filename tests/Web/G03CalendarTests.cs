@@ -59,6 +59,20 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_event_deleted_from_its_form_is_gone_and_answers_the_reminder_row_that_the_script_reads()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Save(client, Actions + "scheduleinfo", "Cancelled visit", "14:00", "15:00");
+                object id = Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule");
+                string answer = Save(client, Actions + "scheduleinfo&id=" + id, "Cancelled visit", "14:00", "15:00", "delete", "true");
+                Assert.Equal("True", (string)Newtonsoft.Json.Linq.JObject.Parse(answer)["AddedRows"][13][0]);
+                Assert.DoesNotContain("\"title\":\"Cancelled visit\"", Feed(client));
+            }
+        }
+
+        [Fact]
         public void A_form_without_a_title_or_ending_before_it_starts_answers_with_its_message_and_saves_nothing()
         {
             using (HttpClient client = site.NewClient())
@@ -85,6 +99,25 @@ namespace Tests.Web
                     Assert.Contains("\"title\":\"Stand-up\",\"start\":\"2031-03-" + day + "T09:00:00\"", feed);
                 Assert.DoesNotContain("\"start\":\"2031-03-17T09:00:00\"", feed);
                 G03KnowledgebaseTests.Post(client, Actions + "deleteevent&id=" + Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule"));
+            }
+        }
+
+        [Fact]
+        public void A_monthly_event_on_the_second_Tuesday_comes_back_on_it_and_opens_again_in_its_form()
+        {
+            using (HttpClient client = site.NewClient())
+            {
+                WebConsole.LogIn(client, "admin", "admin");
+                Save(client, Actions + "scheduleinfo", "Patch day", "18:00", "19:00", "repeat", "on", "repeattype", "3", "amount", "1", "repeatby", "0",
+                    "monthday", "1", "monthweekday", "2", "monthweekdayday", "2", "ends", "2", "occurrences", "3");
+                object id = Sql.Scalar(site.Database, "SELECT MAX(scheduleid) FROM htblschedule");
+                string feed = Feed(client);
+                foreach (string day in new[] { "03-03", "03-11", "04-08" })
+                    Assert.Contains("\"title\":\"Patch day\",\"start\":\"2031-" + day + "T18:00:00\"", feed);
+                Assert.DoesNotContain("\"title\":\"Patch day\",\"start\":\"2031-05-", feed);
+                string form = client.GetStringAsync(Actions + "scheduleinfo&id=" + id).Result;
+                Assert.Contains("id=\"repeatby1\" name=\"repeatby\" value=\"0\" checked=\"checked\"", form);
+                G03KnowledgebaseTests.Post(client, Actions + "deleteevent&id=" + id);
             }
         }
     }
