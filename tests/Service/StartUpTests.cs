@@ -100,5 +100,24 @@ namespace Tests.Service
                 }
             }
         }
+
+        [Fact]
+        public void NoGCCollectSettingLeavesOutTheCollectionAfterAScan()
+        {
+            using (ServiceProvider provider = ServiceRegistration.Build(ServiceRegistration.Create()))
+            {
+                var config = provider.GetRequiredService<ScanConfiguration>();
+                var memoryHelper = provider.GetRequiredService<PrineMex.IBL.IMemoryHelper>();
+                config.NoGCCollect = true;
+                int collections = System.GC.CollectionCount(System.GC.MaxGeneration);
+
+                memoryHelper.ForceGarbageCollector();
+                Assert.Equal(collections, System.GC.CollectionCount(System.GC.MaxGeneration));
+
+                config.NoGCCollect = false;
+                memoryHelper.ForceGarbageCollector();
+                Assert.True(System.GC.CollectionCount(System.GC.MaxGeneration) > collections);
+            }
+        }
     }
 }
