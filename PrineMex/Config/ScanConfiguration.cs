@@ -146,6 +146,8 @@ namespace PrineMex.Config
             TsysWaitTime.Update(connection);
             CredentialManager.Load(connection, db);
             PerformanceCounterTargetsCache.ForceUpdate();
+            ChromeOsScanningTargetCache.ForceUpdate();
+            VMwareWorkspaceOneUemScanningTargetCache.ForceUpdate();
         }
 
         public void ResetTotalProcessed()

@@ -114,8 +114,8 @@ namespace Tests.Service
         }
 
         /// <summary>
-        /// A setting changed in the database after the start reaches the cached server row, and a performance scanning
-        /// target added in the web console meanwhile reaches the cached targets.
+        /// A setting changed in the database after the start reaches the cached server row, and a performance scanning,
+        /// Chrome OS or Workspace One target added in the web console meanwhile reaches the cached targets.
         /// </summary>
         [Fact]
         public void ConfigRefreshJobReadsTheChangedServerSettings()
@@ -126,12 +126,18 @@ namespace Tests.Service
                 Assert.Empty(config.PerformanceCounterTargetsCache.CachedItems);
                 DB.Instance.ExecuteNonQuery("UPDATE tsysASServers SET EnableAssetRecognition = 1 WHERE Servername = 'scan01'");
                 DB.Instance.ExecuteNonQuery("INSERT INTO tblPerformanceCounterTargets (Name, TargetGroupType) VALUES ('added later', 3)");
+                Assert.Empty(config.ChromeOsScanningTargetCache.CachedItems);
+                Assert.Empty(config.VMwareWorkspaceOneUemScanningTargetCache.CachedItems);
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysChromeOsScanningTargets (ScanNow) VALUES (1)");
+                DB.Instance.ExecuteNonQuery("INSERT INTO tsysVMwareWorkspaceOneUemScanningTargets (ScanNow) VALUES (1)");
                 Assert.False(config.TsysAsServersCache.ThisServer.EnableAssetRecognition);
 
                 Run<ConfigRefreshJob>(provider);
 
                 Assert.True(config.TsysAsServersCache.ThisServer.EnableAssetRecognition);
                 Assert.Equal("added later", config.PerformanceCounterTargetsCache.CachedItems.Single().Name);
+                Assert.True(config.ChromeOsScanningTargetCache.CachedItems.Single().IsScanNow());
+                Assert.True(config.VMwareWorkspaceOneUemScanningTargetCache.CachedItems.Single().IsScanNow());
             }
         }
 
