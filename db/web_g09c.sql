@@ -33,3 +33,8 @@ GO
 -- the report that an Entra ID user's state links (User/Tabs/AzureAd/Audit.aspx)
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50GetAzureAdUsersByIsEnabled', 'SELECT tblAzureAdUser.UserPrincipalName, tblAzureAdUser.DisplayName, tblAzureAdUser.Mail, tblAzureAdUser.LastSeen FROM tblAzureAdUser WHERE tblAzureAdUser.AccountEnabled = CAST(@enabled AS int) ORDER BY tblAzureAdUser.UserPrincipalName')
 GO
+-- the reports that a user's Microsoft 365 tab links (User/Tabs/Office365/General.aspx): a group's members, a licence's users
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50Office365Group', 'SELECT tblO365User.DisplayName, tblO365User.UserPrincipalName, tblO365User.Mail FROM tblO365GroupMember INNER JOIN tblO365User ON tblO365User.O365UserId = tblO365GroupMember.O365UserId WHERE tblO365GroupMember.O365GroupId = CAST(@groupid AS int) ORDER BY tblO365User.DisplayName')
+GO
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50Office365LicenseUsers', 'SELECT tblO365User.DisplayName, tblO365User.UserPrincipalName, tblO365User.Mail FROM tblO365UserLicense INNER JOIN tblO365User ON tblO365User.O365UserId = tblO365UserLicense.O365UserId WHERE tblO365UserLicense.O365LicenseId = CAST(@id AS int) ORDER BY tblO365User.DisplayName')
+GO
