@@ -62,6 +62,10 @@ namespace LS.CF
                 case "editStep":
                     ConfigActions.Answer(() => SaveStep(request["packageID"], action == "editStep" ? request["stepID"] : null, request.Form));
                     break;
+                case "packageTbl":
+                    ConfigActions.Answer(() => string.IsNullOrWhiteSpace(request.Form["value"]) ? ConfigActions.Failed("Fill in the name of the package.")
+                        : ConfigActions.Update("tsysPackages", "PackageName", request.Form["value"].Trim(), "PackageID", Convert.ToInt32(request.Form["packageID"])));
+                    break;
                 case "delStep":
                     ConfigActions.Answer(() =>
                     {

@@ -59,6 +59,25 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_package_is_renamed_in_its_table_whose_name_cell_opens_it()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysPackages (PackageName) VALUES ('G10 Rename me')");
+            string package = Sql.Scalar(site.Database, "SELECT MAX(PackageID) FROM tsysPackages").ToString();
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            try
+            {
+                // a click edits the name in place (ConfigTable's packageTbl) and stops there: the package opens as the button goes down
+                Assert.Contains("on(\"mousedown\", \"#packageTbl td.pName\"", G10SoftwareTests.Get(client, "deployment/DeploymentActions.aspx?action=loadPackages"));
+                Assert.Contains("\"AddedRows\":[[\"G10 Renamed\"]]", G11DashboardTests.Post(client, "deployment/DeploymentActions.aspx", "action", "packageTbl", "packageID", package, "value", "G10 Renamed"));
+                Assert.Equal("G10 Renamed", Sql.Scalar(site.Database, "SELECT PackageName FROM tsysPackages WHERE PackageID = @p0", int.Parse(package)));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysPackages WHERE PackageID = @p0", int.Parse(package));
+            }
+        }
+
+        [Fact]
         public void A_schedule_and_a_deployment_on_it_are_saved_with_the_schedules_next_run()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysPackages (PackageName) VALUES ('G10 Scheduled')");

@@ -14,7 +14,7 @@
     function loadPackagesPage(page) {
         $("#currentPackages").load("CurrentPackages.aspx?page=" + page);
     }
-    $(document).off("click", "#packageTbl td.pName").on("click", "#packageTbl td.pName", function () {
+    $(document).off("mousedown", "#packageTbl td.pName").on("mousedown", "#packageTbl td.pName", function () { // a click edits the name in place (ConfigTable), which stops the click
         showPackage($(this).closest("tr").attr("data-packageId"));
     });
     $(document).off("click", ".actDupPackage").on("click", ".actDupPackage", function (event) {
