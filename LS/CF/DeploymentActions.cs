@@ -144,7 +144,7 @@ namespace LS.CF
                 DB.NewDBParameter("@id", id ?? "0") };
             if (id == null)
                 DB.ExecuteNonQuery("INSERT INTO tsysPackageSteps (PackageID, StepNumber, StepTypeID, Description, Command, SuccessStep, FailureStep) " +
-                    "SELECT @package, COUNT(*) + 1, @type, @description, @command, @success, @failure FROM tsysPackageSteps WHERE PackageID = @package", values);
+                    "SELECT @package, ISNULL(MAX(StepNumber), 0) + 1, @type, @description, @command, @success, @failure FROM tsysPackageSteps WHERE PackageID = @package", values);
             else DB.ExecuteNonQuery("UPDATE tsysPackageSteps SET StepTypeID = @type, Description = @description, Command = @command, SuccessStep = @success, FailureStep = @failure WHERE StepID = @id", values);
             return new JsReturnObject();
         }

@@ -78,6 +78,26 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_step_added_after_a_deleted_one_follows_the_last_step()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsysPackages (PackageName) VALUES ('G10 Steps')");
+            int package = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(PackageID) FROM tsysPackages"));
+            Sql.Execute(site.Database, "INSERT INTO tsysPackageSteps (PackageID, StepNumber, StepTypeID, Command) VALUES (@p0, 1, 1, 'one'), (@p0, 2, 1, 'two'), (@p0, 3, 1, 'three')", package);
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            try
+            {
+                G11DashboardTests.Post(client, "deployment/DeploymentActions.aspx?action=delStep", "StepID", Sql.Scalar(site.Database, "SELECT StepID FROM tsysPackageSteps WHERE PackageID = @p0 AND StepNumber = 2", package).ToString());
+                G11DashboardTests.Post(client, "deployment/DeploymentActions.aspx?action=addStep&packageID=" + package, "__VIEWSTATE", "", "StepTypeID", "1", "Command", "four");
+                Assert.Equal(4L, Convert.ToInt64(Sql.Scalar(site.Database, "SELECT StepNumber FROM tsysPackageSteps WHERE PackageID = @p0 AND Command = 'four'", package)));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysPackageSteps WHERE PackageID = @p0", package);
+                Sql.Execute(site.Database, "DELETE FROM tsysPackages WHERE PackageID = @p0", package);
+            }
+        }
+
+        [Fact]
         public void A_schedule_and_a_deployment_on_it_are_saved_with_the_schedules_next_run()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysPackages (PackageName) VALUES ('G10 Scheduled')");
