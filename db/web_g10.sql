@@ -162,6 +162,12 @@ ALTER TABLE tsysPackageShares ADD KeyHash nvarchar(100) NULL
 GO
 ALTER TABLE tsysConfig ADD DeploymentRunMode int NOT NULL DEFAULT 1
 GO
+-- The deployment logs of a scanning server (the Deployment menu's and the deployments' "No entry in logs" links), newest first.
+INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50deploymentLogs', 'SELECT tblAssets.AssetID, tblAssets.AssetName, tsysPackageLogs.PackageID, tsysPackages.PackageName AS Package,
+tsysPackageLogs.ScheduleName AS Deployment, tsysPackageLogs.Success, tsysPackageLogs.Errormessage AS Message, tsysPackageLogs.Executor, tsysPackageLogs.Added AS Date
+FROM tsysPackageLogs INNER JOIN tblAssets ON tblAssets.AssetID = tsysPackageLogs.AssetID LEFT OUTER JOIN tsysPackages ON tsysPackages.PackageID = tsysPackageLogs.PackageID
+WHERE tsysPackageLogs.Servername = @Servername AND tsysPackageLogs.IsVisible = 1 ORDER BY tsysPackageLogs.Added DESC')
+GO
 -- The software menu's lists (Software/report.aspx?det=..., run by name through ReportJson.aspx): the Windows and Linux
 -- programs with the number of assets that have them, the anti-virus found on assets and the product keys scanned.
 INSERT INTO tsysDBObjects (DBObjName, Query) VALUES ('web50windowssoftware', 'SELECT tblSoftwareUni.softwareName AS Software, tblSoftwareUni.SoftwarePublisher AS Publisher,

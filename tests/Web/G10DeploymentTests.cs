@@ -98,6 +98,28 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_deployment_logs_of_a_scanning_server_list_its_deployments()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblAssets (AssetUnique, AssetName, Assettype) VALUES ('g10-logged', 'G10 Logged', -1)");
+            int asset = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MAX(AssetID) FROM tblAssets"));
+            Sql.Execute(site.Database, "INSERT INTO tsysPackageLogs (AssetID, PackageID, TypeID, Servername, Errorcode, Errormessage, Success, IsVisible, PackageScheduleID, RunMode, Added) " +
+                "VALUES (@p0, 0, 1, 'G10SCAN', 0, 'G10 finished', 1, 1, 0, 1, GETDATE())", asset);
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            try
+            {
+                string logs = G10SoftwareTests.Get(client, "ReportJson.aspx?det=web50deploymentLogs&@Servername=G10SCAN");
+                Assert.Contains("G10 Logged", logs);
+                Assert.Contains("\"G10 finished\"", logs);
+                Assert.DoesNotContain("G10 Logged", G10SoftwareTests.Get(client, "ReportJson.aspx?det=web50deploymentLogs&@Servername=G10OTHER"));
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsysPackageLogs WHERE AssetID = @p0", asset);
+                Sql.Execute(site.Database, "DELETE FROM tblAssets WHERE AssetID = @p0", asset);
+            }
+        }
+
+        [Fact]
         public void A_schedule_and_a_deployment_on_it_are_saved_with_the_schedules_next_run()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysPackages (PackageName) VALUES ('G10 Scheduled')");
