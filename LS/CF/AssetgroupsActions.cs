@@ -143,7 +143,8 @@ namespace LS.CF
                 DB.NewDBParameter("@password", form["SharePassword"] ?? "")
             };
             if (oldStart == null)
-                DB.ExecuteNonQuery("INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP, PackageShare, ShareUsername, SharePassword) SELECT ISNULL(MAX(LocationID), 0) + 1, @name, @start, @end, @share, @user, @password FROM tsysIPLocations", values);
+                // the add form's password box starts as *****: untouched, it holds no password
+                DB.ExecuteNonQuery("INSERT INTO tsysIPLocations (LocationID, IPLocation, StartIP, EndIP, PackageShare, ShareUsername, SharePassword) SELECT ISNULL(MAX(LocationID), 0) + 1, @name, @start, @end, @share, @user, CASE WHEN @password = '*****' THEN '' ELSE @password END FROM tsysIPLocations", values);
             else
             {
                 long previousStart, previousEnd;

@@ -67,7 +67,8 @@ namespace Tests.Web
             using (HttpClient client = G12Client.Admin(site))
             try
             {
-                G12Client.Post(client, Actions + "frmaddiprangelocation", "__VIEWSTATE", "", "IPLocation", "G12 office", "Realstart", "10.9.0.1", "Realend", "10.9.0.254");
+                G12Client.Post(client, Actions + "frmaddiprangelocation", "__VIEWSTATE", "", "IPLocation", "G12 office", "Realstart", "10.9.0.1", "Realend", "10.9.0.254", "SharePassword", "*****");
+                Assert.Equal("", Sql.Scalar(site.Database, "SELECT SharePassword FROM tsysIPLocations WHERE IPLocation = 'G12 office'"));   // the untouched box holds none
                 Assert.Contains("\"Emsg\":\"Invalid IP range.\"", G12Client.Post(client, Actions + "frmaddiprangelocation", "__VIEWSTATE", "", "IPLocation", "Bad", "Realstart", "10.9.0.9", "Realend", "10.9.0.1"));
                 Assert.Contains("G12 office", client.GetStringAsync(Actions + "loadiplocations&name=G12").Result);
 
