@@ -583,8 +583,9 @@ namespace LS.WS
         }
 
         /// <summary>
-        /// The users chosen in the user picker (clientid: "12,15"): the sender of the ticket (selectclient; of a new
-        /// ticket only answered) or its CC users (addccclient). Answers each user's id, name, domain, e-mail and user name.
+        /// The users chosen in the user picker (clientid: "12,15"): the sender of the ticket (selectclient with single=1; of a new
+        /// ticket only answered), a new ticket's CC users (selectclient, answered) or a ticket's CC users (addccclient). Answers each
+        /// user's id, name, domain, e-mail and user name.
         /// </summary>
         private static void SelectClients(string action, HttpRequest request, User user, JsReturnObject ret)
         {
@@ -594,9 +595,9 @@ namespace LS.WS
                 Error(ret, Tr.Do("Please select a user"));
                 return;
             }
-            int ticket = int.Parse(request.Form["ticketid"] ?? request["tid"] ?? "0");
+            int.TryParse(request.Form["ticketid"] ?? request["tid"], out int ticket);   // the new ticket's picker posts an empty ticketid
             if (ticket > 0 && Editable(new List<int> { ticket }, ret).Count == 0) return;
-            foreach (int id in action == "selectclient" ? ids.Take(1) : ids)
+            foreach (int id in action == "selectclient" && request["single"] == "1" ? ids.Take(1) : ids)
             {
                 DataTable row = DB.ExecuteDataset("SELECT userid, name, userdomain, email, username FROM htblusers WHERE userid = @userId", DB.NewDBParameter("@userId", id));
                 if (row.Rows.Count == 0) continue;

@@ -399,6 +399,29 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_new_ticket_forms_user_and_cc_user_pickers_answer_the_users_chosen()
+        {
+            Sql.Execute(site.Database, "INSERT INTO htblusers (username, userdomain, name) VALUES ('g04cc1', '', 'G04 Cc One'), ('g04cc2', '', 'G04 Cc Two')");
+            try
+            {
+                string ids = Sql.Scalar(site.Database, "SELECT MIN(userid) FROM htblusers WHERE username LIKE 'g04cc%'") + "," + Sql.Scalar(site.Database, "SELECT MAX(userid) FROM htblusers WHERE username LIKE 'g04cc%'");
+                using (HttpClient client = G12Client.Admin(site))
+                {
+                    string user = G12Client.Post(client, Actions + "selectclient&single=1", "clientid", ids.Split(',')[0], "adclientid", "", "ticketid", "");
+                    Assert.Contains("\"Error\":false", user);
+                    Assert.DoesNotContain("G04 Cc Two", user);
+                    string cc = G12Client.Post(client, Actions + "selectclient&excluded=", "clientid", ids, "adclientid", "", "ticketid", "");
+                    Assert.Contains("\"G04 Cc One\"", cc);
+                    Assert.Contains("\"G04 Cc Two\"", cc);
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM htblusers WHERE username LIKE 'g04cc%'");
+            }
+        }
+
+        [Fact]
         public void A_saved_filter_is_renamed_but_not_to_an_empty_title()
         {
             Sql.Execute(site.Database, "INSERT INTO htblcustomticketfilters (userid, title) VALUES (1, @p0)", "Printers");
