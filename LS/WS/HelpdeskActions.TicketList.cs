@@ -13,10 +13,12 @@ namespace LS.WS
 {
     public static partial class HelpdeskActions
     {
-        /// <summary>The sort columns of the list's sort menu, in its order (1 ticket number ... 8 priority).</summary>
+        /// <summary>The sort columns of the list's sort menu, in its order (1 ticket number ... 8 priority, 9 SLA time left, 10 follow up, 11 last user note).</summary>
         private static readonly string[] SortColumns =
             { "htblticket.ticketid", "htblticket.ticketid", "htblticket.subject", "fromuser.name", "htblticket.lastchanged", "htblticket.tickettypeid",
-              "agentuser.name", "htblticket.ticketstateid", "htblticket.priority" };
+              "agentuser.name", "htblticket.ticketstateid", "htblticket.priority",
+              "CASE WHEN htblticket.resolvecalc = 1 THEN htblticket.slaresolved ELSE htblticket.slainitial END", "htblticket.followupdate",
+              "(SELECT MAX(htblnotes.[date]) FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid AND htblnotes.userid = htblticket.fromuserid AND htblnotes.notetype = 1)" };
 
         /// <summary>
         /// The tickets of the filter tab that the user may see, a page of them as the list's rows: the first row the

@@ -137,6 +137,25 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_list_sorts_by_sla_time_left_follow_up_and_last_user_note()
+        {
+            int soon = Ticket("Toner soon"), later = Ticket("Toner later");
+            Sql.Execute(site.Database, "UPDATE htblticket SET slainitial = @p1, followupdate = @p2 WHERE ticketid = @p0", soon, DateTime.Now.AddHours(1), DateTime.Now.AddDays(9));
+            Sql.Execute(site.Database, "UPDATE htblticket SET slainitial = @p1, followupdate = @p2 WHERE ticketid = @p0", later, DateTime.Now.AddHours(5), DateTime.Now.AddDays(1));
+            Sql.Execute(site.Database, "INSERT INTO htblnotes (ticketid, userid, note, [date], notetype) VALUES (@p0, 1, 'Any news?', GETDATE(), 1)", soon);
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                string tab = Tab(client, "all=1");
+                Func<int, string> list = sort => G12Client.Post(client, Actions + "alltickets&page=1&top=1000&sort=" + sort + "&order=asc&isnew=1&fid=" + tab, "filter", "Toner");
+                Func<string, int, int> at = (rows, ticket) => rows.IndexOf("?tid=" + ticket + "&", StringComparison.Ordinal);
+                string sla = list(9), followup = list(10), usernote = list(11);
+                Assert.True(at(sla, soon) < at(sla, later), sla);
+                Assert.True(at(followup, later) < at(followup, soon), followup);
+                Assert.True(at(usernote, later) < at(usernote, soon), usernote);           // none before the one written
+            }
+        }
+
+        [Fact]
         public void The_lists_agent_and_user_filters_find_the_tickets_of_the_names_chosen()
         {
             object admin = Sql.Scalar(site.Database, "SELECT agentid FROM htblagents WHERE userid = 1");
