@@ -109,14 +109,14 @@ namespace LS.WS
         }
 
         /// <summary>
-        /// The user's open tabs, kept in his session: the fixed ones (dashboard, ticket list, calendar, knowledge base) first,
+        /// The user's open tabs, kept in his session: the fixed ones (dashboard, calendar, knowledge base; the ticket list's are its filter tabs) first,
         /// then the tickets and new tickets he opened and has not closed.
         /// </summary>
         internal static Dictionary<int, string> OpenTabs(User user)
         {
             object tabs;
             if (!user.SessionObjects.TryGetValue("opentabs", out tabs))
-                user.SessionObjects["opentabs"] = tabs = new Dictionary<int, string> { { -4, "Dashboard" }, { -2, "Tickets" }, { -1, "Calendar" }, { -3, "Knowledgebase" } };
+                user.SessionObjects["opentabs"] = tabs = new Dictionary<int, string> { { -4, "Dashboard" }, { -1, "Calendar" }, { -3, "Knowledgebase" } };
             return (Dictionary<int, string>)tabs;
         }
     }

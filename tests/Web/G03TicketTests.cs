@@ -113,6 +113,19 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_lists_selected_tab_is_its_filter_tab_whose_id_the_save_filter_dialog_posts()
+        {
+            using (HttpClient client = G12Client.Admin(site))
+            {
+                int tab = Convert.ToInt32(client.GetAsync("helpdesk/Tickets.aspx?newtab=1").Result.Headers.Location.ToString().Split('=')[1]);
+                string list = client.GetStringAsync("helpdesk/Tickets.aspx?fid=" + tab).Result;
+                int selected = list.IndexOf("class=\"selectedtab\"", StringComparison.Ordinal);   // the script's $('.selectedtab').parent().attr('data-fid')
+                Assert.True(selected > 0);
+                Assert.Equal("<li data-fid=\"" + tab + "\"", list.Substring(list.LastIndexOf("<li", selected, StringComparison.Ordinal), ("<li data-fid=\"" + tab + "\"").Length));
+            }
+        }
+
+        [Fact]
         public void The_idle_check_answers_whether_the_session_has_to_log_out()
         {
             using (HttpClient client = site.NewClient())
