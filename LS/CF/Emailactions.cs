@@ -98,7 +98,7 @@ namespace LS.CF
                 case "setsendnow":
                     ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "SendNow", true, "Reportquery", request["id"]));
                     break;
-                case "deltsysreports":
+                case "deledittsysreports":
                     ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "Sendmail", false, "Reportquery", request.Form["row_id"]));
                     break;
                 case "getemailgroups":

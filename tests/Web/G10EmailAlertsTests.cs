@@ -96,7 +96,8 @@ namespace Tests.Web
                     Sql.Execute(site.Database, "UPDATE tsysreports SET SendNow = 0");
                     G11DashboardTests.Post(client, "configuration/Emailalerts/ServerMailOptions.aspx?servername=" + Uri.EscapeDataString(Environment.MachineName) + "&mailnow=true");
                     Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendNow FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
-                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=deltsysreports", "row_id", "web50g10mailed");
+                    // the row's delete link posts its cells with the action that it names
+                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx", "Reportquery", "web50g10mailed", "row_id", "web50g10mailed", "action", "deledittsysreports");
                     Assert.DoesNotContain("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                 }
             }
