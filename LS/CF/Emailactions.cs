@@ -102,7 +102,7 @@ namespace LS.CF
                     ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "Sendmail", false, "Reportquery", request.Form["row_id"]));
                     break;
                 case "getemailgroups":
-                    Json(DB.ExecuteDataset("SELECT Mailgroup FROM tsysMailgroups ORDER BY Mailgroup").Rows.Cast<DataRow>().Select(r => r["Mailgroup"].ToString()).ToArray());
+                    Json(DB.ExecuteDataset("SELECT Mailgroup FROM tsysMailgroups ORDER BY Mailgroup").Rows.Cast<DataRow>().Select(r => r["Mailgroup"].ToString()).ToDictionary(name => name));
                     break;
                 case "geteventdetails":
                     HttpContext.Current.Response.Clear();

@@ -51,7 +51,8 @@ namespace Tests.Web
                     // the list's e-mail group and delete link post the row's cells as its table sends them
                     G11DashboardTests.Post(client, actions + "SELECTedittsyseventalerts", "AlertID", alert.ToString(), "Alertname", "G10Source 4625", "Mailgroup", "G10 Admins");
                     Assert.Equal("a@g10.test;b@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
-                    Assert.Contains("G10 Admins", G10SoftwareTests.Get(client, actions + "getemailgroups"));
+                    // the name of each group for its option's text and value, as the script that reloads the lists reads them
+                    Assert.Contains("\"G10 Admins\":\"G10 Admins\"", G10SoftwareTests.Get(client, actions + "getemailgroups"));
 
                     int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = 'G10 Admins'"));
                     G11DashboardTests.Post(client, actions + "deltsysMailgroups", "row_id", group.ToString());
