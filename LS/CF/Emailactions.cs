@@ -81,14 +81,19 @@ namespace LS.CF
                     {
                         DB.ExecuteNonQuery("INSERT INTO tsyseventalertsDetails (AlertID, Compare, Operator, Comparevalue) VALUES (@alert, 5, 1, '')", DB.NewDBParameter("@alert", int.Parse(request["alertid"])));
                         object id = DB.ExecuteScalar("SELECT MAX(DetailID) FROM tsyseventalertsDetails");
-                        return ConfigActions.Row(Convert.ToInt32(id), "", "", "");
+                        // the row as the alert's dialog draws it: its field (Source) and operator (Equal) lists, its id and an empty value
+                        Func<string, string[], int, string> list = (title, names, chosen) => "<select title=\"" + title + "\">" + string.Concat(names.Select((name, i) =>
+                            "<option value=\"" + (i + 1) + "\"" + (i + 1 == chosen ? " selected=\"selected\"" : "") + ">" + name + "</option>")) + "</select>";
+                        return ConfigActions.Row(list("Compare", new[] { "Computer", "EventID", "Eventtype", "Logfile", "Source", "User", "Domain", "Message" }, 5),
+                            list("Operator", new[] { "Equal", "Not Equal", "Like", "Not Like" }, 1), Convert.ToInt32(id), "");
                     });
                     break;
-                case "edittblAlertDetails":
+                case "tblAlertDetails":
+                case "SELECTtblAlertDetails":
                     ConfigActions.Answer(() => EditFilter(request.Form));
                     break;
                 case "delalertdetails":
-                    ConfigActions.Answer(() => ConfigActions.Delete("tsyseventalertsDetails", "DetailID", request.Form["row_id"]));
+                    ConfigActions.Answer(() => ConfigActions.Delete("tsyseventalertsDetails", "DetailID", request.Form["FilterID"]));
                     break;
                 case "edittsysreports":
                 case "SELECTedittsysreports":
@@ -269,11 +274,11 @@ namespace LS.CF
         /// <summary>A filter's field (Compare), operator or value changed.</summary>
         private static JsReturnObject EditFilter(System.Collections.Specialized.NameValueCollection form)
         {
-            string column = form["value"] != null ? "Comparevalue" : form["Compare"] != null ? "Compare" : "Operator";
+            string column = form["value"] != null || form["filter"] != null ? "Comparevalue" : form["Compare"] != null ? "Compare" : "Operator";
             string value = form["value"] ?? form["Compare"] ?? form["Operator"] ?? form["filter"];
             int number;
             if (column != "Comparevalue" && !int.TryParse(value, out number)) return ConfigActions.Failed("Choose a field and an operator.");
-            return ConfigActions.Update("tsyseventalertsDetails", column, value, "DetailID", form["row_id"]);
+            return ConfigActions.Update("tsyseventalertsDetails", column, value, "DetailID", form["FilterID"]);
         }
 
         /// <summary>

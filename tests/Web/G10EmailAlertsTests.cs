@@ -71,6 +71,35 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void An_alerts_filter_added_in_its_dialog_is_changed_in_place_and_deleted_by_its_FilterID()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsyseventalerts (Alertname) VALUES ('G10 filtered')");
+            string alert = Sql.Scalar(site.Database, "SELECT MAX(AlertID) FROM tsyseventalerts").ToString();
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string actions = "configuration/Emailalerts/Emailactions.aspx";
+                    // the new row's cells as the dialog's table draws them: field and operator lists, id, value
+                    string added = G11DashboardTests.Post(client, actions + "?action=addneweventfilter&alertid=" + alert);
+                    Assert.Contains("[[\"<select title=\\\"Compare\\\">", added);
+                    string filter = Sql.Scalar(site.Database, "SELECT MAX(DetailID) FROM tsyseventalertsDetails WHERE AlertID = @p0", int.Parse(alert)).ToString();
+                    // the table's posts: a list changed (SELECT + table id), a cell edited (the table id), the delete link; each with the row's FilterID cell
+                    G11DashboardTests.Post(client, actions, "FilterID", filter, "Operator", "3", "action", "SELECTtblAlertDetails");
+                    G11DashboardTests.Post(client, actions, "value", "Disk%", "FilterID", filter, "action", "tblAlertDetails");
+                    Assert.Equal("3 Disk%", Sql.Scalar(site.Database, "SELECT CAST(Operator AS nvarchar) + ' ' + Comparevalue FROM tsyseventalertsDetails WHERE DetailID = @p0", int.Parse(filter)));
+                    G11DashboardTests.Post(client, actions, "FilterID", filter, "action", "delalertdetails");
+                    Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE DetailID = @p0", int.Parse(filter))));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsyseventalertsDetails WHERE AlertID = @p0", int.Parse(alert));
+                Sql.Execute(site.Database, "DELETE FROM tsyseventalerts WHERE AlertID = @p0", int.Parse(alert));
+            }
+        }
+
+        [Fact]
         public void A_report_chosen_to_be_mailed_shows_in_the_mailed_reports_until_it_is_removed()
         {
             Sql.Execute(site.Database, "INSERT INTO tsysreports (Reportquery, Reporttitle, Total) VALUES ('web50g10mailed', 'G10 mailed report', 0)");
