@@ -47,15 +47,15 @@ namespace LS.CF
                     if (page.IsPostBack) ConfigActions.Answer(() => AddMailgroup(request.Form["Mailgroup"], request.Form["Members"]));
                     break;
                 case "edittsysmailgroups":
-                    ConfigActions.Answer(() => EditMailgroup(request.Form["row_id"], ConfigActions.EditedColumn("Mailgroup", "Members"), request.Form["value"]));
+                    ConfigActions.Answer(() => EditMailgroup(request.Form["MailgroupID"], ConfigActions.EditedColumn("Mailgroup", "Members"), request.Form["value"]));
                     break;
                 case "deltsysMailgroups":
                     ConfigActions.Answer(() =>
                     {
-                        string name = Convert.ToString(DB.ExecuteScalar("SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id", DB.NewDBParameter("@id", request.Form["row_id"])));
+                        string name = Convert.ToString(DB.ExecuteScalar("SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id", DB.NewDBParameter("@id", request.Form["MailgroupID"])));
                         DB.ExecuteNonQuery("UPDATE tsyseventalerts SET Mailgroup = NULL, MailRecipients = NULL WHERE Mailgroup = @name", DB.NewDBParameter("@name", name));
                         DB.ExecuteNonQuery("UPDATE tsysreports SET Mailgroup = NULL WHERE Mailgroup = @name", DB.NewDBParameter("@name", name));
-                        JsReturnObject answer = ConfigActions.Delete("tsysMailgroups", "MailgroupID", request.Form["row_id"]);
+                        JsReturnObject answer = ConfigActions.Delete("tsysMailgroups", "MailgroupID", request.Form["MailgroupID"]);
                         answer.Action = action;
                         answer.ReturnValue = name;
                         return answer;
@@ -234,7 +234,7 @@ namespace LS.CF
                 DB.ExecuteNonQuery("UPDATE tsysreports SET Mailgroup = @name WHERE Mailgroup = @old", DB.NewDBParameter("@name", value.Trim()), DB.NewDBParameter("@old", old));
                 answer.ReturnValue = "edittsysmailgroups||" + old + "||" + value.Trim();
             }
-            DB.ExecuteNonQuery("UPDATE a SET MailRecipients = g.Members FROM tsyseventalerts a INNER JOIN tsysMailgroups g ON g.Mailgroup = a.Mailgroup WHERE g.MailgroupID = @id", DB.NewDBParameter("@id", id));
+            DB.ExecuteNonQuery("UPDATE tsyseventalerts SET MailRecipients = (SELECT Members FROM tsysMailgroups WHERE MailgroupID = @id) WHERE Mailgroup = (SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id)", DB.NewDBParameter("@id", id));
             return answer;
         }
 

@@ -55,7 +55,10 @@ namespace Tests.Web
                     Assert.Contains("\"G10 Admins\":\"G10 Admins\"", G10SoftwareTests.Get(client, actions + "getemailgroups"));
 
                     int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = 'G10 Admins'"));
-                    G11DashboardTests.Post(client, actions + "deltsysMailgroups", "row_id", group.ToString());
+                    // a group's row posts its cells (MailgroupID) when its members are edited in place or it is deleted
+                    G11DashboardTests.Post(client, actions + "edittsysmailgroups", "MailgroupID", group.ToString(), "Mailgroup", "G10 Admins", "value", "c@g10.test");
+                    Assert.Equal("c@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
+                    G11DashboardTests.Post(client, actions + "deltsysMailgroups", "MailgroupID", group.ToString());
                     Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert) ?? DBNull.Value);
                     G11DashboardTests.Post(client, actions + "deltsyseventalerts", "AlertID", alert.ToString(), "Alertname", "G10Source 4625");
                     Assert.DoesNotContain("G10Source 4625", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
