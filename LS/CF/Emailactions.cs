@@ -47,15 +47,15 @@ namespace LS.CF
                     if (page.IsPostBack) ConfigActions.Answer(() => AddMailgroup(request.Form["Mailgroup"], request.Form["Members"]));
                     break;
                 case "edittsysmailgroups":
-                    ConfigActions.Answer(() => EditMailgroup(request.Form["row_id"], ConfigActions.EditedColumn("Mailgroup", "Members"), request.Form["value"]));
+                    ConfigActions.Answer(() => EditMailgroup(request.Form["MailgroupID"], ConfigActions.EditedColumn("Mailgroup", "Members"), request.Form["value"]));
                     break;
                 case "deltsysMailgroups":
                     ConfigActions.Answer(() =>
                     {
-                        string name = Convert.ToString(DB.ExecuteScalar("SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id", DB.NewDBParameter("@id", request.Form["row_id"])));
+                        string name = Convert.ToString(DB.ExecuteScalar("SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id", DB.NewDBParameter("@id", request.Form["MailgroupID"])));
                         DB.ExecuteNonQuery("UPDATE tsyseventalerts SET Mailgroup = NULL, MailRecipients = NULL WHERE Mailgroup = @name", DB.NewDBParameter("@name", name));
                         DB.ExecuteNonQuery("UPDATE tsysreports SET Mailgroup = NULL WHERE Mailgroup = @name", DB.NewDBParameter("@name", name));
-                        JsReturnObject answer = ConfigActions.Delete("tsysMailgroups", "MailgroupID", request.Form["row_id"]);
+                        JsReturnObject answer = ConfigActions.Delete("tsysMailgroups", "MailgroupID", request.Form["MailgroupID"]);
                         answer.Action = action;
                         answer.ReturnValue = name;
                         return answer;
@@ -81,14 +81,19 @@ namespace LS.CF
                     {
                         DB.ExecuteNonQuery("INSERT INTO tsyseventalertsDetails (AlertID, Compare, Operator, Comparevalue) VALUES (@alert, 5, 1, '')", DB.NewDBParameter("@alert", int.Parse(request["alertid"])));
                         object id = DB.ExecuteScalar("SELECT MAX(DetailID) FROM tsyseventalertsDetails");
-                        return ConfigActions.Row(Convert.ToInt32(id), "", "", "");
+                        // the row as the alert's dialog draws it: its field (Source) and operator (Equal) lists, its id and an empty value
+                        Func<string, string[], int, string> list = (title, names, chosen) => "<select title=\"" + title + "\">" + string.Concat(names.Select((name, i) =>
+                            "<option value=\"" + (i + 1) + "\"" + (i + 1 == chosen ? " selected=\"selected\"" : "") + ">" + name + "</option>")) + "</select>";
+                        return ConfigActions.Row(list("Compare", new[] { "Computer", "EventID", "Eventtype", "Logfile", "Source", "User", "Domain", "Message" }, 5),
+                            list("Operator", new[] { "Equal", "Not Equal", "Like", "Not Like" }, 1), Convert.ToInt32(id), "");
                     });
                     break;
-                case "edittblAlertDetails":
+                case "tblAlertDetails":
+                case "SELECTtblAlertDetails":
                     ConfigActions.Answer(() => EditFilter(request.Form));
                     break;
                 case "delalertdetails":
-                    ConfigActions.Answer(() => ConfigActions.Delete("tsyseventalertsDetails", "DetailID", request.Form["row_id"]));
+                    ConfigActions.Answer(() => ConfigActions.Delete("tsyseventalertsDetails", "DetailID", request.Form["FilterID"]));
                     break;
                 case "edittsysreports":
                 case "SELECTedittsysreports":
@@ -98,11 +103,11 @@ namespace LS.CF
                 case "setsendnow":
                     ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "SendNow", true, "Reportquery", request["id"]));
                     break;
-                case "deltsysreports":
+                case "deledittsysreports":
                     ConfigActions.Answer(() => ConfigActions.Update("tsysreports", "Sendmail", false, "Reportquery", request.Form["row_id"]));
                     break;
                 case "getemailgroups":
-                    Json(DB.ExecuteDataset("SELECT Mailgroup FROM tsysMailgroups ORDER BY Mailgroup").Rows.Cast<DataRow>().Select(r => r["Mailgroup"].ToString()).ToArray());
+                    Json(DB.ExecuteDataset("SELECT Mailgroup FROM tsysMailgroups ORDER BY Mailgroup").Rows.Cast<DataRow>().Select(r => r["Mailgroup"].ToString()).ToDictionary(name => name));
                     break;
                 case "geteventdetails":
                     HttpContext.Current.Response.Clear();
@@ -229,7 +234,7 @@ namespace LS.CF
                 DB.ExecuteNonQuery("UPDATE tsysreports SET Mailgroup = @name WHERE Mailgroup = @old", DB.NewDBParameter("@name", value.Trim()), DB.NewDBParameter("@old", old));
                 answer.ReturnValue = "edittsysmailgroups||" + old + "||" + value.Trim();
             }
-            DB.ExecuteNonQuery("UPDATE a SET MailRecipients = g.Members FROM tsyseventalerts a INNER JOIN tsysMailgroups g ON g.Mailgroup = a.Mailgroup WHERE g.MailgroupID = @id", DB.NewDBParameter("@id", id));
+            DB.ExecuteNonQuery("UPDATE tsyseventalerts SET MailRecipients = (SELECT Members FROM tsysMailgroups WHERE MailgroupID = @id) WHERE Mailgroup = (SELECT Mailgroup FROM tsysMailgroups WHERE MailgroupID = @id)", DB.NewDBParameter("@id", id));
             return answer;
         }
 
@@ -269,11 +274,11 @@ namespace LS.CF
         /// <summary>A filter's field (Compare), operator or value changed.</summary>
         private static JsReturnObject EditFilter(System.Collections.Specialized.NameValueCollection form)
         {
-            string column = form["value"] != null ? "Comparevalue" : form["Compare"] != null ? "Compare" : "Operator";
+            string column = form["value"] != null || form["filter"] != null ? "Comparevalue" : form["Compare"] != null ? "Compare" : "Operator";
             string value = form["value"] ?? form["Compare"] ?? form["Operator"] ?? form["filter"];
             int number;
             if (column != "Comparevalue" && !int.TryParse(value, out number)) return ConfigActions.Failed("Choose a field and an operator.");
-            return ConfigActions.Update("tsyseventalertsDetails", column, value, "DetailID", form["row_id"]);
+            return ConfigActions.Update("tsyseventalertsDetails", column, value, "DetailID", form["FilterID"]);
         }
 
         /// <summary>

@@ -51,10 +51,14 @@ namespace Tests.Web
                     // the list's e-mail group and delete link post the row's cells as its table sends them
                     G11DashboardTests.Post(client, actions + "SELECTedittsyseventalerts", "AlertID", alert.ToString(), "Alertname", "G10Source 4625", "Mailgroup", "G10 Admins");
                     Assert.Equal("a@g10.test;b@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
-                    Assert.Contains("G10 Admins", G10SoftwareTests.Get(client, actions + "getemailgroups"));
+                    // the name of each group for its option's text and value, as the script that reloads the lists reads them
+                    Assert.Contains("\"G10 Admins\":\"G10 Admins\"", G10SoftwareTests.Get(client, actions + "getemailgroups"));
 
                     int group = Convert.ToInt32(Sql.Scalar(site.Database, "SELECT MailgroupID FROM tsysMailgroups WHERE Mailgroup = 'G10 Admins'"));
-                    G11DashboardTests.Post(client, actions + "deltsysMailgroups", "row_id", group.ToString());
+                    // a group's row posts its cells (MailgroupID) when its members are edited in place or it is deleted
+                    G11DashboardTests.Post(client, actions + "edittsysmailgroups", "MailgroupID", group.ToString(), "Mailgroup", "G10 Admins", "value", "c@g10.test");
+                    Assert.Equal("c@g10.test", Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert));
+                    G11DashboardTests.Post(client, actions + "deltsysMailgroups", "MailgroupID", group.ToString());
                     Assert.Equal(DBNull.Value, Sql.Scalar(site.Database, "SELECT MailRecipients FROM tsyseventalerts WHERE AlertID = @p0", alert) ?? DBNull.Value);
                     G11DashboardTests.Post(client, actions + "deltsyseventalerts", "AlertID", alert.ToString(), "Alertname", "G10Source 4625");
                     Assert.DoesNotContain("G10Source 4625", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
@@ -66,6 +70,35 @@ namespace Tests.Web
                 Sql.Execute(site.Database, "DELETE FROM tblNtlog WHERE SourcenameID = @p0", int.Parse(source));
                 Sql.Execute(site.Database, "DELETE FROM tblNtlogSource WHERE SourcenameID = @p0", int.Parse(source));
                 Sql.Execute(site.Database, "DELETE FROM tblNtlogMessage WHERE Hash = 'g10'");
+            }
+        }
+
+        [Fact]
+        public void An_alerts_filter_added_in_its_dialog_is_changed_in_place_and_deleted_by_its_FilterID()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tsyseventalerts (Alertname) VALUES ('G10 filtered')");
+            string alert = Sql.Scalar(site.Database, "SELECT MAX(AlertID) FROM tsyseventalerts").ToString();
+            try
+            {
+                using (HttpClient client = G11DashboardTests.Admin(site))
+                {
+                    string actions = "configuration/Emailalerts/Emailactions.aspx";
+                    // the new row's cells as the dialog's table draws them: field and operator lists, id, value
+                    string added = G11DashboardTests.Post(client, actions + "?action=addneweventfilter&alertid=" + alert);
+                    Assert.Contains("[[\"<select title=\\\"Compare\\\">", added);
+                    string filter = Sql.Scalar(site.Database, "SELECT MAX(DetailID) FROM tsyseventalertsDetails WHERE AlertID = @p0", int.Parse(alert)).ToString();
+                    // the table's posts: a list changed (SELECT + table id), a cell edited (the table id), the delete link; each with the row's FilterID cell
+                    G11DashboardTests.Post(client, actions, "FilterID", filter, "Operator", "3", "action", "SELECTtblAlertDetails");
+                    G11DashboardTests.Post(client, actions, "value", "Disk%", "FilterID", filter, "action", "tblAlertDetails");
+                    Assert.Equal("3 Disk%", Sql.Scalar(site.Database, "SELECT CAST(Operator AS nvarchar) + ' ' + Comparevalue FROM tsyseventalertsDetails WHERE DetailID = @p0", int.Parse(filter)));
+                    G11DashboardTests.Post(client, actions, "FilterID", filter, "action", "delalertdetails");
+                    Assert.Equal(0, Convert.ToInt32(Sql.Scalar(site.Database, "SELECT COUNT(*) FROM tsyseventalertsDetails WHERE DetailID = @p0", int.Parse(filter))));
+                }
+            }
+            finally
+            {
+                Sql.Execute(site.Database, "DELETE FROM tsyseventalertsDetails WHERE AlertID = @p0", int.Parse(alert));
+                Sql.Execute(site.Database, "DELETE FROM tsyseventalerts WHERE AlertID = @p0", int.Parse(alert));
             }
         }
 
@@ -96,7 +129,8 @@ namespace Tests.Web
                     Sql.Execute(site.Database, "UPDATE tsysreports SET SendNow = 0");
                     G11DashboardTests.Post(client, "configuration/Emailalerts/ServerMailOptions.aspx?servername=" + Uri.EscapeDataString(Environment.MachineName) + "&mailnow=true");
                     Assert.Equal(true, Sql.Scalar(site.Database, "SELECT SendNow FROM tsysreports WHERE Reportquery = 'web50g10mailed'"));
-                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx?action=deltsysreports", "row_id", "web50g10mailed");
+                    // the row's delete link posts its cells with the action that it names
+                    G11DashboardTests.Post(client, "configuration/Emailalerts/Emailactions.aspx", "Reportquery", "web50g10mailed", "row_id", "web50g10mailed", "action", "deledittsysreports");
                     Assert.DoesNotContain("id=\"web50g10mailed\"", G10SoftwareTests.Get(client, "configuration/Emailalerts/Default.aspx"));
                 }
             }
