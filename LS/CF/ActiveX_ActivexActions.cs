@@ -34,7 +34,8 @@ namespace LS.CF
             if (string.IsNullOrWhiteSpace(guid)) return ConfigActions.Failed("Fill in the Active-X GUID.");
             if (DB.ExecuteScalar("SELECT guid FROM tblSafeguids WHERE guid = @guid", DB.NewDBParameter("@guid", guid.Trim())) != null) return ConfigActions.Failed("This Active-X GUID is already allowed.");
             DB.ExecuteNonQuery("INSERT INTO tblSafeguids (guid, Remark) VALUES (@guid, @remark)", DB.NewDBParameter("@guid", guid.Trim()), DB.NewDBParameter("@remark", remark ?? ""));
-            return ConfigActions.Row("<img src=\"" + General.PathPrefix() + "images/activex.png\" width=\"16\" height=\"16\" />", HttpUtility.HtmlEncode(guid.Trim()), HttpUtility.HtmlEncode(remark));
+            // the icon and the delete link come from the table's dummy row (ConfigTable.js's AddtoTable)
+            return ConfigActions.Row(HttpUtility.HtmlEncode(guid.Trim()), HttpUtility.HtmlEncode(remark));
         }
 
         private static JsReturnObject Edit(string guid, string column, string value)

@@ -34,7 +34,8 @@ namespace LS.CF
             if (string.IsNullOrWhiteSpace(name)) return ConfigActions.Failed("Fill in a name.");
             if (DB.ExecuteScalar("SELECT software FROM tsysantivirus WHERE software = @name", DB.NewDBParameter("@name", name.Trim())) != null) return ConfigActions.Failed("This anti-virus program is already in the list.");
             DB.ExecuteNonQuery("INSERT INTO tsysantivirus (software) VALUES (@name)", DB.NewDBParameter("@name", name.Trim()));
-            return ConfigActions.Row("<img src=\"" + General.PathPrefix() + "images/antivirus.png\" width=\"16\" height=\"16\" />", HttpUtility.HtmlEncode(name.Trim()));
+            // the icon and the delete link come from the table's dummy row (ConfigTable.js's AddtoTable)
+            return ConfigActions.Row(HttpUtility.HtmlEncode(name.Trim()));
         }
     }
 }

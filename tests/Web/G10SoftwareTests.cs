@@ -101,6 +101,19 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void A_row_added_by_a_dialog_answers_the_cells_between_the_icon_and_the_delete_link_that_its_table_adds()
+        {
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                Assert.Contains("\"AddedRows\":[[\"{G10-ROW}\",\"new\"]]", G11DashboardTests.Post(client, "Software/Authorization/ActivexActions.aspx?action=frmaddactivex", "__VIEWSTATE", "", "guid", "{G10-ROW}", "remark", "new"));
+                Assert.Contains("\"AddedRows\":[[\"G10 Row Shield\"]]", G11DashboardTests.Post(client, "Configuration/Antivirus/AntivirusActions.aspx?action=frmaddantivirus", "__VIEWSTATE", "", "name", "G10 Row Shield"));
+                Assert.Contains("\"AddedRows\":[[\"G10 Row Suite\",", G11DashboardTests.Post(client, "Configuration/ProductKeys/ProductKeysActions.aspx?action=frmaddproductkey", "__VIEWSTATE", "", "Product", "G10 Row Suite", "Regkey", "SOFTWARE", "value", "Key"));
+                // ConfigTable.js puts the dummy row's first cell before the answer: the product keys' table has its icon there
+                Assert.Matches("<tr class=\"dummy\">\\s*<td><img ", Get(client, "Software/ProductKeys/Default.aspx"));
+            }
+        }
+
+        [Fact]
         public void The_software_report_opens_inside_the_software_master()
         {
             using (HttpClient client = G11DashboardTests.Admin(site))
