@@ -11,12 +11,12 @@ namespace LS.CF
     /// <summary>
     /// export.aspx: a report's rows as a file. <c>det</c> names the report (a database object, tsysDBObjects on the Compact
     /// database), each <c>@name</c> of the query is one of its parameters, <c>[column]=text</c> keeps the rows whose column
-    /// holds the text, <c>orderby</c> and <c>order</c> sort them; <c>export</c> is the format: csv, xls (a table Excel
+    /// holds the text, <c>orderby</c> and <c>order</c> sort them; <c>export</c> is the format: csv, xls or xlsx (a table Excel
     /// opens) or xml; <c>title</c> names the file. <c>action=checkIsAllowed</c> answers whether exporting is allowed.
     /// </summary>
     public static class ExportActions
     {
-        /// <param name="format">csv, xls or xml; export.aspx's <c>export</c> where none is given (ExportFile.aspx gives its <c>type</c>).</param>
+        /// <param name="format">csv, xls, xlsx or xml; export.aspx's <c>export</c> where none is given (ExportFile.aspx gives its <c>type</c>).</param>
         public static void Load(string format = null)
         {
             HttpContext context = HttpContext.Current;
@@ -65,7 +65,7 @@ namespace LS.CF
                 response.AddHeader("Content-Disposition", "attachment; filename=\"" + title + ".xml\"");
                 data.WriteXml(response.Output);
             }
-            else if (format == "xls")
+            else if (format == "xls" || format == "xlsx")
             {
                 response.ContentType = "application/vnd.ms-excel";
                 response.AddHeader("Content-Disposition", "attachment; filename=\"" + title + ".xls\"");

@@ -6,12 +6,12 @@ namespace LS.WS
     {
         /// <summary>
         /// The left menu's options of a report page: the ping of its assets (#pinglink, report.aspx's pingassets(); hidden until
-        /// the script finds the report's AssetID column) and the export links: export.aspx with the report's query string
+        /// the script finds the report's AssetID column) and the export links: ExportFile.aspx with the report's query string
         /// (<paramref name="url"/>) and the file type; report.aspx's script checks that exporting is allowed, then adds the sorting and filters; and the deployment of a package to the report's assets.
         /// </summary>
         public static string LeftMenuReportOptions(string url, bool isAssetRadar)
         {
-            string link = General.PathPrefix() + "export.aspx?" + url + "&type=";
+            string link = General.PathPrefix() + "ExportFile.aspx?" + url + "&type=";
             return new NavigationFrameControl
             {
                 Text = "Report options",

@@ -101,6 +101,24 @@ namespace Tests.Web
         }
 
         [Fact]
+        public void The_software_reports_export_links_give_the_file_type_they_name()
+        {
+            Sql.Execute(site.Database, "INSERT INTO tblSoftwareUni (softwareName, SoftwarePublisher) VALUES ('G10 Export Tool', 'G10 Soft')");
+            Sql.Execute(site.Database, "INSERT INTO tblSoftware (AssetID, softID) SELECT 1, SoftID FROM tblSoftwareUni WHERE softwareName = 'G10 Export Tool'");
+            using (HttpClient client = G11DashboardTests.Admin(site))
+            {
+                string page = Get(client, "Software/report.aspx?det=web50windowssoftware&title=Windows%20Software");
+                Func<string, string> link = id => WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page, "<a href=\"/([^\"]+)\" id=\"" + id + "\"").Groups[1].Value);
+                HttpResponseMessage xml = client.GetAsync(link("exportxml")).Result;
+                Assert.Equal("text/xml", xml.Content.Headers.ContentType.MediaType);
+                Assert.Contains("<Software>G10 Export Tool</Software>", xml.Content.ReadAsStringAsync().Result);
+                HttpResponseMessage excel = client.GetAsync(link("exportxls")).Result;
+                Assert.Equal("application/vnd.ms-excel", excel.Content.Headers.ContentType.MediaType);
+                Assert.Contains("<td>G10 Export Tool</td>", excel.Content.ReadAsStringAsync().Result);
+            }
+        }
+
+        [Fact]
         public void A_row_added_by_a_dialog_answers_the_cells_between_the_icon_and_the_delete_link_that_its_table_adds()
         {
             using (HttpClient client = G11DashboardTests.Admin(site))
