@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -71,6 +72,14 @@ namespace LS.CF
         {
             return "<select title=\"Icon\" name=\"Icon\" style=\"font-size:11px;\">" + string.Concat(AssetPages.Icons().Where(f => f.Name != "Thumbs.db").Select(f =>
                 "<option value=\"" + HttpUtility.HtmlAttributeEncode(f.Name) + "\"" + (f.Name == selected ? " selected='selected'" : "") + ">" + HttpUtility.HtmlEncode(f.Name) + "</option>")) + "</select>";
+        }
+
+        /// <summary>A cell edited in place (ConfigTable.js posts it as "value", the row's other cells by their axis); a name (the first column) is required.</summary>
+        internal static JsReturnObject EditCell(string table, string key, NameValueCollection form, params string[] columns)
+        {
+            string column = EditedColumn(columns), value = (form["value"] ?? "").Trim();
+            if (column == columns[0] && value == "") return Failed("Fill in a name.");
+            return Update(table, column, value, key, Convert.ToInt32(form[key]));
         }
 
         internal static JsReturnObject Failed(string message)

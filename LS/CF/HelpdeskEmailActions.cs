@@ -150,16 +150,16 @@ namespace LS.CF
                     });
                     break;
                 case "emailaccounts":
-                    ConfigActions.Answer(() => EditCell("htblemailaccounts", "accountid", form, "displayname"));
+                    ConfigActions.Answer(() => ConfigActions.EditCell("htblemailaccounts", "accountid", form, "displayname"));
                     break;
                 case "tbldispatching":
-                    ConfigActions.Answer(() => EditCell("htblspecialrules", "ruleid", form, "name", "description"));
+                    ConfigActions.Answer(() => ConfigActions.EditCell("htblspecialrules", "ruleid", form, "name", "description"));
                     break;
                 case "tblautomaticclose":
-                    ConfigActions.Answer(() => EditCell("htblautomaticclose", "autocloseid", form, "name"));
+                    ConfigActions.Answer(() => ConfigActions.EditCell("htblautomaticclose", "autocloseid", form, "name"));
                     break;
                 case "tbltemplates":
-                    ConfigActions.Answer(() => EditCell("htblemailtemplates", "templateid", form, "name"));
+                    ConfigActions.Answer(() => ConfigActions.EditCell("htblemailtemplates", "templateid", form, "name"));
                     break;
                 case "CHKtbldispatching":
                     ConfigActions.Answer(() => Check("htblspecialrules", "ruleid", form, "enabled", "stopdispatching"));
@@ -399,14 +399,6 @@ namespace LS.CF
             int id = Convert.ToInt32(DB.ExecuteScalar("SELECT MAX(autocloseid) FROM htblautomaticclose"));
             Link("htblautomaticclosetickettypes", "autocloseid", "tickettypeid", id, form["selectedactypes"]);
             return ConfigActions.PageRow(EmailPage, "tblautomaticclose", "autocloseid", id, true);
-        }
-
-        /// <summary>A cell edited in place (ConfigTable.js posts it as "value", the row's other cells by their axis); a name (the first column) is required.</summary>
-        private static JsReturnObject EditCell(string table, string key, NameValueCollection form, params string[] columns)
-        {
-            string column = ConfigActions.EditedColumn(columns), value = (form["value"] ?? "").Trim();
-            if (column == columns[0] && value == "") return ConfigActions.Failed("Fill in a name.");
-            return ConfigActions.Update(table, column, value, key, Convert.ToInt32(form[key]));
         }
 
         /// <summary>A box of a row checked or cleared (ConfigTable.js posts it by its title as 1 or 0, the row's cells by their axis).</summary>

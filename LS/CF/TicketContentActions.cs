@@ -339,9 +339,7 @@ namespace LS.CF
         internal static JsReturnObject EditCell(string tableId, NameValueCollection form)
         {
             string[] table = Tables[tableId];
-            string column = ConfigActions.EditedColumn(table.Skip(2).ToArray()), value = (form["value"] ?? "").Trim();
-            if (column == table[2] && value == "") return ConfigActions.Failed("Fill in a name.");
-            return ConfigActions.Update(table[0], column, value, table[1], Convert.ToInt32(form[table[1]]));
+            return ConfigActions.EditCell(table[0], table[1], form, table.Skip(2).ToArray());
         }
 
         /// <summary>Adds a state or a priority (a name and a colour, and the columns given) last in the order.</summary>

@@ -113,7 +113,8 @@ namespace LS.WS
             poll["EditingUsers"] = string.Join(", ", others.Where(other => other.Editing).Select(other => other.Name));
             // [0] noteid, [1] notetype, [2] note, [3] date, [4] userid, [5] email, [6] userdomain, [7] username, [8] display name, [9] name, [10] files,
             // [11] may edit, [12] dtype, [13] link; a user sees no internal note
-            poll["Lastnotes"] = Ticket.Notes(ticket).Rows.Cast<DataRow>()
+            DataTable notes = Ticket.Notes(ticket);
+            poll["Lastnotes"] = notes.Rows.Cast<DataRow>()
                 .Where(note => Convert.ToInt32(note["noteid"]) > lastNote && (agent || Convert.ToInt32(note["notetype"]) == 1) && Convert.ToInt32(note["notetype"]) != 3)
                 .Select(note => new object[] { note["noteid"].ToString(), note["notetype"].ToString(), note["note"], Convert.ToDateTime(note["date"]).ToString(user.ShortDateTimeFormat),
                     note["userid"].ToString(), "", Convert.ToString(note["userdomain"]), Convert.ToString(note["username"]), Convert.ToString(note["name"]), Convert.ToString(note["name"]),
@@ -163,7 +164,7 @@ namespace LS.WS
             poll["Description"] = "";
             poll["TimeWorked"] = Convert.ToBoolean(row["timeworked"]) ? "1" : "0";
             // [0] noteid | what the note's time worked shows, as the page draws it
-            DataRow[] worked = Ticket.Notes(ticket).Select("timeworked IS NOT NULL");
+            DataRow[] worked = notes.Select("timeworked IS NOT NULL");
             poll["NotesTimeWorked"] = worked.Select(note => note["noteid"] + "|<b>&nbsp;" + Tr.Do("Worked on") + ":&nbsp;</b><span>" + Ticket.TimeWorked(Convert.ToInt32(note["timeworked"]))
                 + "</span><span style=\"color: #888;\">(" + HttpUtility.HtmlEncode(note["timeworkedname"]) + "&nbsp;-&nbsp;" + Convert.ToDateTime(note["timeworkeddate"]).ToString(user.DateTimeFormat) + ")</span>").ToList();
             poll["TimeWorkedOn"] = Ticket.TimeWorked(worked.Sum(note => Convert.ToInt32(note["timeworked"])));

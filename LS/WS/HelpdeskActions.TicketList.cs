@@ -13,11 +13,17 @@ namespace LS.WS
 {
     public static partial class HelpdeskActions
     {
+        /// <summary>The list's "Other" options as its script posts them and reads their flags back, in that order (type-9 filter rows).</summary>
+        internal static readonly string[] OtherFilters = { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" };
+
+        /// <summary>The deadline of a ticket's SLA that runs now: the resolve time once the initial response is met, else the initial response.</summary>
+        private const string SlaDeadline = "CASE WHEN htblticket.resolvecalc = 1 THEN htblticket.slaresolved ELSE htblticket.slainitial END";
+
         /// <summary>The sort columns of the list's sort menu, in its order (1 ticket number ... 8 priority, 9 SLA time left, 10 follow up, 11 last user note).</summary>
         private static readonly string[] SortColumns =
             { "htblticket.ticketid", "htblticket.ticketid", "htblticket.subject", "fromuser.name", "htblticket.lastchanged", "htblticket.tickettypeid",
               "agentuser.name", "htblticket.ticketstateid", "htblticket.priority",
-              "CASE WHEN htblticket.resolvecalc = 1 THEN htblticket.slaresolved ELSE htblticket.slainitial END", "htblticket.followupdate",
+              SlaDeadline, "htblticket.followupdate",
               "(SELECT MAX(htblnotes.[date]) FROM htblnotes WHERE htblnotes.ticketid = htblticket.ticketid AND htblnotes.userid = htblticket.fromuserid AND htblnotes.notetype = 1)" };
 
         /// <summary>
@@ -109,7 +115,7 @@ namespace LS.WS
         private static void FilterRows(JsReturnObject ret, DataTable filters, string search, string sorting)
         {
             Func<int, object[]> items = type => filters.Select("type = " + type).Select(row => (object)row["itemid"].ToString()).ToArray();
-            string flags = items(10).DefaultIfEmpty("0").First() + string.Concat(new[] { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" }
+            string flags = items(10).DefaultIfEmpty("0").First() + string.Concat(OtherFilters
                 .Select(flag => filters.Select("type = 9 AND itemid = '" + flag + "'").Length > 0 ? "1" : "0"));
             string[] dates = (items(0).DefaultIfEmpty("").First() + "|").Split('|');
             ret.AddedRows.Add(new object[] { "", EditAsset.FormatDateTime(dates[0]), EditAsset.FormatDateTime(dates[1]), flags + "," + sorting });
@@ -139,7 +145,7 @@ namespace LS.WS
                 "htblticket.ticketid IN (SELECT ticketid FROM htblticketteam WHERE teamid = {0})", "htblticket.agentid", "htblticket.fromuserid", "htblticket.sourceid" };
             var flags = new Dictionary<string, string> { { "assigned", "htblticket.agentid = @agentId" }, { "unassigned", "htblticket.agentid IS NULL" },
                 { "related", "htblticket.ticketid IN (SELECT ticketid FROM htblticketuserrelation WHERE userid = @userId)" }, { "isspam", "htblticket.spam = 1" },
-                { "slaovertime", "(CASE WHEN htblticket.resolvecalc = 1 THEN htblticket.slaresolved ELSE htblticket.slainitial END) < @now" },
+                { "slaovertime", "(" + SlaDeadline + ") < @now" },
                 { "subscribed", "htblticket.ticketid IN (SELECT ticketid FROM htblticketsubscribers WHERE agentid = @agentId)" }, { "agentinit", "htblticket.agentinitiated = 1" },
                 { "unanswered", "htblticket.ticketid NOT IN (SELECT ticketid FROM htblnotes WHERE notetype = 1 AND userid <> htblticket.fromuserid)" } };
             foreach (IGrouping<int, DataRow> type in ((DataTable)tab["filters"]).Rows.Cast<DataRow>().GroupBy(row => (int)row["type"]))

@@ -125,7 +125,7 @@ namespace LS.WS
                     foreach (JProperty item in JObject.Parse(request.Form[options[type]]).Properties()) filters.Rows.Add(type, item.Name);
                 }
                 foreach (DataRow row in filters.Select("type = 9")) filters.Rows.Remove(row);
-                foreach (string flag in new[] { "assigned", "unassigned", "related", "isspam", "slaovertime", "subscribed", "agentinit", "unanswered" })
+                foreach (string flag in HelpdeskActions.OtherFilters)
                     if (request.Form[flag] == "1") filters.Rows.Add(9, flag);
                 if (request.Form["datefrom"] != null)
                 {
